@@ -1,0 +1,215 @@
+using DriverLib.Basal;
+using DriverLibrary;
+using MatrixCoreDrive;
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Linq;
+using DriverLib;
+using DriverLib.Engine;
+using DriverTest.UIView.Common;
+using PropertyChanged;
+using DriverTest.Basal;
+using DriverTest.ViewModels;
+using Client.Driver;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// DeviceCalibration.xaml 的交互逻辑
+    /// </summary>
+    public partial class DeviceCalibration : UserControl
+    {
+        private void sendInstruction_Click(object sender, RoutedEventArgs e)
+        {
+            if (this.idArmComboBox.SelectedIndex < 0)
+            {
+                ChildWindow.MessageBoxX("menu_instructions_head_0");
+                return;
+            }
+
+            if (this.chkPitchCheckAndApply.IsChecked == true)
+            {
+                bool result = true;
+                for (int i = 0; i < MethodAction.Instance.Qty * MethodAction.Instance.PipeBarPerNum; i++)
+                {
+                    // Plate numbers are 1-based, so loop index i maps to plate i + 1; for example,
+                    // with Qty 2 and PipeBarPerNum 3, plates 1 to 6 are visited.
+                    result &= TeachingPlate(i + 1);
+                    if (!result)
+                    {
+                        break;
+                    }
+                }
+
+                if (result)
+                {
+                    ChildWindow.MessageBoxX("outreach_finish");
+                }
+                else
+                {
+                    ChildWindow.MessageBoxX("outreach_position");
+                }
+                return;
+            }
+
+            if (this.listviewPlate.SelectedIndex < 0)
+            {
+                ChildWindow.MessageBoxX("outreach_common_plate1_18");
+                return;
+            }
+
+            if (TeachingPlate(this.listviewPlate.SelectedIndex + 1))
+            {
+                ChildWindow.MessageBoxX("outreach_finish");
+            }
+            else
+            {
+                ChildWindow.MessageBoxX("outreach_position");
+            }
+        }
+
+        private bool TeachingPlate(int plateNo)
+        {
+            bool result = false;
+            ModelType model = MethodAction.Instance.Model;
+
+            if (model == ModelType.StandardType)
+            {
+                // The move name keeps the plate number as selected, so it is built before any
+                // substitution replaces plateNo.
+                string moveA = string.Format("Plate{0}", plateNo);
+                // A plate listed in ReplacePlateNo uses the taught coordinates of its substitute
+                // plate.
+                if (MethodAction.Instance.ReplacePlateNo.ContainsKey(plateNo))
+                {
+                    plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
+                }
+                // Single throws if no PositionCoord, or more than one, has this plate number.
+                PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+                Point3D posA = CreateTouchPoint(coord, plateNo);
+                result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
+                return result;
+            }
+
+            if (model == ModelType.WorkStationType)
+            {
+                // On a workstation the first two arms do a pipette touch on the unsubstituted
+                // plate, and any other arm moves to the substituted plate's VacateStartingPoint.
+                if (this.idArmComboBox.SelectedIndex < 2)
+                {
+                    string moveA = string.Format("Plate{0}", plateNo);
+                    PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+                    Point3D posA = CreateTouchPoint(coord, plateNo);
+                    result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
+                }
+                else
+                {
+                    string moveA = string.Format("Plate{0}", plateNo);
+                    if (MethodAction.Instance.ReplacePlateNo.ContainsKey(plateNo))
+                    {
+                        plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
+                    }
+                    PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+                    Point3D posA = CreatePoint(coord, @"VacateStartingPoint");
+                    result = TeachingMove(moveA, posA, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], 1);
+                }
+                return result;
+            }
+
+            // On other models arm 0 always does a pipette touch without substitution, and the
+            // other arms move to the radio-selected point.
+            if (this.idArmComboBox.SelectedIndex == 0)
+            {
+                string moveA = string.Format("Plate{0}", plateNo);
+                PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+                Point3D posA = CreateTouchPoint(coord, plateNo);
+                result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
+                return result;
+            }
+
+            string move = string.Format("Plate{0}", plateNo);
+            if (MethodAction.Instance.ReplacePlateNo.ContainsKey(plateNo))
+            {
+                plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
+            }
+            PositionCoord position = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+
+            // num passes the selected point's index, 1 to 4, to TeachingMove.
+            int num = 1;
+            Point3D pos;
+            if (this.rbPos1.IsChecked == true)
+            {
+                num = 1;
+                pos = CreatePoint(position, @"VacateStartingPoint");
+            }
+            else if (this.rbPos2.IsChecked == true)
+            {
+                num = 2;
+                pos = CreatePoint(position, @"Point2");
+            }
+            else if (this.rbPos3.IsChecked == true)
+            {
+                num = 3;
+                pos = CreatePoint(position, @"Point3");
+            }
+            else if (this.rbPos4.IsChecked == true)
+            {
+                num = 4;
+                pos = CreatePoint(position, @"Point4");
+            }
+            else
+            {
+                // When no point radio button is checked, the operator is told here and false is
+                // returned; the caller then also shows its failure message.
+                ChildWindow.MessageBoxX("check_position_plate");
+                return false;
+            }
+
+            result = TeachingMove(move, pos, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], num);
+            return result;
+        }
+
+        private Point3D CreatePoint(PositionCoord coord, string key)
+        {
+            Point3D pos = new Point3D();
+            pos.X = coord.Points[key].Item1;
+            pos.Y = coord.Points[key].Item2;
+            pos.P = coord.Points[key].Item3;
+            pos.S = coord.Points[key].Item4;
+            return pos;
+        }
+
+        /// <summary>
+        /// X, Y and S come from the plate's VacateStartingPoint, but P is worked out from the arm's
+        /// touch position minus the plate's touch offset.
+        /// </summary>
+        private Point3D CreateTouchPoint(PositionCoord coord, int plateNo)
+        {
+            Point3D pos = new Point3D();
+            pos.X = coord.Points[@"VacateStartingPoint"].Item1;
+            pos.Y = coord.Points[@"VacateStartingPoint"].Item2;
+            // PipeTouchPos is indexed by the original plate number passed in. Since standard
+            // models substitute plateNo first, they use the substitute plate's offset.
+            pos.P = MethodAction.Instance.TipsTouchPlatePos[this.idArmComboBox.SelectedIndex] - MethodAction.Instance.PipeTouchPos[plateNo];
+            pos.S = coord.Points[@"VacateStartingPoint"].Item4;
+            return pos;
+        }
+
+        private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+        }
+
+        private void head_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The head selection is kept equal to the arm selection only while the arm index is
+            // below 2; for higher arm indexes the head can be chosen freely.
+            if (this.head.SelectedIndex != this.idArmComboBox.SelectedIndex && this.idArmComboBox.SelectedIndex < 2)
+            {
+                this.head.SelectedIndex = this.idArmComboBox.SelectedIndex;
+            }
+            RefreshCross();
+        }
+    }
+}

@@ -1,0 +1,281 @@
+using DataRWDalDrive;
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverTest.UIView.Common;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// DeviceCalibration.xaml 的交互逻辑
+    /// </summary>
+    public partial class DeviceCalibration : UserControl
+    {
+        public DeviceCalibration()
+        {
+            plateCollection = new ObservableCollection<string>();       
+            F6qWvCibdm = new List<string>()
+            {
+                "Plate",
+                "Position"
+            };
+            UsCWeIhwTk = new List<string>()
+            {
+                "Standard Microwell Plate",
+                "Standard Deepwell Plate",
+                "Flip Tip Adapter Plate",
+            };
+            jDyW4HEckY = new List<string>()
+            {
+                "Plate",
+                "Position",
+                "TipRack"
+            };
+            ij1WtGJqNZ = new List<string>()
+            {
+                "P1Probe",
+                "P2Probe",
+                "Plate",
+                "P1Tip",
+                "P2Tip"
+            };
+            mmVWWFSqQb = new List<string>()
+                    {
+                        "No1",
+                        "No2",
+                        "No3",
+                        "No4",
+                        "No5",
+                        "No6",
+                    };
+            AxgWxlLniA = new List<DriverTest.UIView.Common.PositionCoord>();
+            // The config is a single file named MagazineConfig beside the executable, not a
+            // folder.
+            X5OW6G36vs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MagazineConfig");
+            htPWoaew5I = 1;
+
+            InitializeComponent();//初始化导航控件，绘制到界面    
+
+            // The device driver is initialized once when the control is created, after the visual
+            // tree exists.
+            var result = MethodAction.Instance.Initialize();
+        }
+
+        /// <summary>
+        /// 读取，配置板材信息
+        /// </summary>
+        /// <returns></returns>
+        bool LoadPlateConfig()
+        {
+            var success = false;
+            try
+            {
+                var fileExists = File.Exists(X5OW6G36vs);
+                if (fileExists)
+                {
+                    var json = File.ReadAllText(X5OW6G36vs);
+                    AxgWxlLniA = Newtonsoft.Json.JsonConvert.DeserializeObject<List<DriverTest.UIView.Common.PositionCoord>>(json)
+                        ?? new List<DriverTest.UIView.Common.PositionCoord>();
+                }
+
+                // A missing file, an empty file or JSON that deserializes to null all end here
+                // with an empty list, so a fresh table is built.
+                var isEmpty = AxgWxlLniA.Count == 0;
+                if (isEmpty)
+                {
+                    // Builds DeviceCount × PlateCount slots, e.g. 2 devices and 6 plates give 12
+                    // entries, numbered from 1 in both directions.
+                    for (int i = 1; i <= MethodAction.Instance.DeviceCount; i++)
+                    {
+                        for (int j = 1; j <= MethodAction.Instance.PlateCount; j++)
+                        {
+                            var posName = "Plate" + j.ToString();
+
+                            var posCoor = new DriverTest.UIView.Common.PositionCoord();
+                            posCoor.PositionIndex = j;
+                            posCoor.PositionColumn = i;
+                            posCoor.Name = posName;
+                            posCoor.Type = "MagazineConfig";
+
+                            // Every new slot gets the same four named points at zero; the keys
+                            // must match the ones read elsewhere when moving to a slot.
+                            posCoor.Points.Add("PlateP", new DriverLibrary.Point3D(0, 0, 0, 0));
+                            posCoor.Points.Add("PlateZ", new DriverLibrary.Point3D(0, 0, 0, 0));
+                            posCoor.Points.Add("P1Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
+                            posCoor.Points.Add("P2Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
+
+                            AxgWxlLniA.Add(posCoor);
+                        }
+                    }
+
+                    // Success here depends on the save, so a table built in memory but not written
+                    // still reports false.
+                    success = SavePlateConfig();
+                }
+                else if (AxgWxlLniA.Count != MethodAction.Instance.PlateCount)
+                {
+                    for (int i = 1; i <= MethodAction.Instance.DeviceCount; i++)
+                    {
+                        for (int j = 1; j <= MethodAction.Instance.PlateCount; j++)
+                        {
+                            var posName = "Plate" + j.ToString();
+
+                            // A slot is identified by the pair of name and column, so the same
+                            // "PlateN" name can appear once per device column.
+                            var posCoor = AxgWxlLniA.FirstOrDefault(a => a.Name == posName && a.PositionColumn == i);
+                            if (posCoor == null)
+                            {
+                                posCoor = new DriverTest.UIView.Common.PositionCoord();
+                                posCoor.PositionIndex = j;
+                                posCoor.PositionColumn = i;
+                                posCoor.Name = posName;
+                                posCoor.Type = "MagazineConfig";
+
+                                posCoor.Points.Add("PlateP", new DriverLibrary.Point3D(0, 0, 0, 0));
+                                posCoor.Points.Add("PlateZ", new DriverLibrary.Point3D(0, 0, 0, 0));
+                                posCoor.Points.Add("P1Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
+                                posCoor.Points.Add("P2Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
+
+                                AxgWxlLniA.Add(posCoor);
+                            }
+                        }
+                    }
+
+                    success = SavePlateConfig();
+                }
+                else
+                {
+                    // Counts match, so the loaded table is used as it is and nothing is written.
+                    success = true;
+                }
+            }
+            catch (Exception)
+            {
+
+                success = false;
+            }
+
+            return success;
+        }
+
+        /// <summary>
+        /// 保存板材配置文件
+        /// </summary>
+        /// <returns></returns>
+        bool SavePlateConfig()
+        {
+            try
+            {
+                // Writes the whole list, overwriting the file each time; the same path is read
+                // back by LoadPlateConfig.
+                var okSaveFile = JsonConvert.SerializeObject(AxgWxlLniA, Formatting.Indented);
+                File.WriteAllText(X5OW6G36vs, okSaveFile);
+
+                return true;
+            }
+            catch (Exception)
+            {
+
+                return false;
+            }
+
+        }
+
+        /// <summary>
+        /// 机械手回原点
+        /// </summary>
+        private void HomeButton_Click(object sender, RoutedEventArgs e)
+        {
+            //回原点
+            try
+            {
+                // Homing is skipped without notice when MjVWdabiCj is null, and any exception from
+                // the driver is swallowed.
+                if (MjVWdabiCj != null) MjVWdabiCj.GoHome();
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// 抓手关闭到位
+        /// </summary>
+        private async void GripperCloseButton_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                // The gripper always closes with the "Microplate" plate name, whatever plate is
+                // selected; errors are swallowed so the async void handler cannot crash the UI.
+                await CloseGripperAsync(plateName: "Microplate");
+            }
+            catch (Exception) { }
+        }
+
+        /// <summary>
+        /// 抓手打开到位
+        /// </summary>
+        private async void GripperOpenButton_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                await OpenGripperAsync(plateName: "Microplate");
+            }
+            catch (Exception) { }
+        }
+
+        /// <summary>
+        /// 停止移动
+        /// </summary>
+        private void StopMoveButton_Click(object sender, RoutedEventArgs e)
+        {
+            // The "Plate" head stops the first axis group (Z1, P1, R1); any other selection stops
+            // the second group (Z2, P2, R2).
+            bool s = head.SelectedValue.ToString() == "Plate";
+            if (s)
+            {
+                // On XHF the P and Z axes come from mechanical set 1 in addition to X and Z1.
+                bool flag = MethodAction.Instance.ModelType == ModelType.XHF;
+                if (flag)
+                {
+                    var axis_Sets = (AxisSet)MjVWdabiCj.GetMechanicalSet(1);
+                    MjVWdabiCj.StopMove(new[] { AxisType.XAxis_Linear1.ToString(), AxisType.ZAxis1.ToString() });
+                    MjVWdabiCj.StopMove(axis_Sets.PAxisNames);
+                    MjVWdabiCj.StopMove(axis_Sets.ZAxisNames);
+                }
+                else
+                {
+                    // On MerchandiserModelHX the Z axes of set 1 are stopped through zNbWrYowfP
+                    // instead of MjVWdabiCj.
+                    bool flag2 = MethodAction.Instance.ModelType == ModelType.MerchandiserModelHX;
+                    if (flag2)
+                    {
+                        var axis_Sets = (AxisSet)MjVWdabiCj.GetMechanicalSet(1);
+                        MjVWdabiCj.StopMove(new[] { AxisType.XAxis_Linear1.ToString(), AxisType.ZAxis1.ToString() });
+                        zNbWrYowfP.StopMoveZ(axis_Sets.ZAxisNames);
+                    }
+                    else
+                    {
+                        // Other models stop X, Z1 and P1 in one call, then the rotation axis R1
+                        // separately.
+                        MjVWdabiCj.StopMove(AxisType.XAxis_Linear1.ToString(), AxisType.ZAxis1.ToString(), AxisType.PAxisP1.ToString());
+                        MjVWdabiCj.StopMove(new[] { AxisType.RZAxisR1.ToString() });
+                    }
+                }
+            }
+            else
+            {
+                MjVWdabiCj.StopMove(AxisType.XAxis_Linear1.ToString(), AxisType.ZAxis2.ToString(), AxisType.PAxisP2.ToString());
+                MjVWdabiCj.StopMove(new[] { AxisType.RZAxisR2.ToString() });
+            }
+        }
+    }
+}

@@ -1,0 +1,148 @@
+using DriverLib.Engine;
+using DriverManager;
+using DriverTest.UIView.Common;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using PropertyChanged;
+
+namespace DriverTest.UIView
+{
+    public partial class DeviceCalibrationHXFX : UserControl
+    {
+        /// <summary>
+        /// Each AxisIsMove property is a plain pass-through to its own field, with no notification
+        /// code in the accessors themselves; change notification, if any, comes from
+        /// PropertyChanged.Fody weaving.
+        /// </summary>
+        public bool AxisIsMoveX2
+        {
+            get => QVoh5sPysX;
+            set => QVoh5sPysX = value;
+        }
+
+        public bool AxisIsMoveY1
+        {
+            get => thXhL6SheW;
+            set => thXhL6SheW = value;
+        }
+
+        public bool AxisIsMoveY2
+        {
+            get => vjAh9HvPaS;
+            set => vjAh9HvPaS = value;
+        }
+
+        public bool AxisIsMoveZ1
+        {
+            get => ai7hDifkfe;
+            set => ai7hDifkfe = value;
+        }
+
+        public bool AxisIsMoveZ2
+        {
+            get => avXhRNhwk2;
+            set => avXhRNhwk2 = value;
+        }
+
+        public bool AxisIsMoveS1
+        {
+            get => AA7hdDANFB;
+            set => AA7hdDANFB = value;
+        }
+
+        public bool AxisIsMoveS2
+        {
+            get => lfbhr3sPGM;
+            set => lfbhr3sPGM = value;
+        }
+
+        public bool AxisIsMoveGrab
+        {
+            get => ArYhc9FT1p;
+            set => ArYhc9FT1p = value;
+        }
+
+        public bool AxisIsMoveGrab2
+        {
+            get => u5fhvJQ8FG;
+            set => u5fhvJQ8FG = value;
+        }
+
+        public bool AxisIsMoveGrabUD
+        {
+            get => PGchex2UAq;
+            set => PGchex2UAq = value;
+        }
+
+        public bool AxisIsMoveGrabUD2
+        {
+            get => Yfnh4INFol;
+            set => Yfnh4INFol = value;
+        }
+
+        public bool AxisIsMoveGrabFB
+        {
+            get => AoehtunaRa;
+            set => AoehtunaRa = value;
+        }
+
+        public bool AxisIsMoveGrabFB2
+        {
+            get => GxghWbJ00p;
+            set => GxghWbJ00p = value;
+        }
+
+        public bool AxisIsMoveGrabRotate
+        {
+            get => GNqhxYiKbV;
+            set => GNqhxYiKbV = value;
+        }
+
+        public bool AxisIsMoveGrabRotate2
+        {
+            get => E5Lh6FAqnS;
+            set => E5Lh6FAqnS = value;
+        }
+
+        /// <summary>
+        /// Pump1 to Pump4 follow the same pattern as the arm, pipetting and gripper axes.
+        /// </summary>
+        public bool AxisIsMovePump1
+        {
+            get => qyWhI7DvDV;
+            set => qyWhI7DvDV = value;
+        }
+
+        public bool AxisIsMovePump2
+        {
+            get => elThGffZPh;
+            set => elThGffZPh = value;
+        }
+
+        public bool AxisIsMovePump3
+        {
+            get => eI9hT8QdNq;
+            set => eI9hT8QdNq = value;
+        }
+
+        public bool AxisIsMovePump4
+        {
+            get => e1XhmObfaA;
+            set => e1XhmObfaA = value;
+        }
+
+        public DeviceCalibrationHXFX()
+        {
+            // Layout must exist before the calls below, since the subscribed handler and any
+            // initial query results may touch named elements.
+            InitializeComponent();
+            // Runs once per instance, against the shared MethodAction.Instance, not a per-screen
+            // object.
+            h1NNM2vSYAOwCj4vkvL(MethodAction.Instance);
+            // Subscribes RsOu46U3Tb on every construction; each new screen adds another handler to
+            // the same source, so any detach must happen elsewhere.
+            Kckksav3XQeGVIWZoXi(PJHDAbv0kOlIVJPPIXF(this), new EventHandler(RsOu46U3Tb));
+        }
+    }
+}

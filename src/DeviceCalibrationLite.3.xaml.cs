@@ -1,0 +1,150 @@
+using DriverLib.Engine;
+using DriverLibrary;
+using MahApps.Metro.Controls;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using DriverManager;
+
+namespace DriverTest.UIView
+{ 
+    public partial class DeviceCalibrationLite : UserControl
+    {
+        #region 液位方向
+
+        /// <summary>
+        /// Always jogs Y1 by +1, whatever head is selected.
+        /// </summary>
+        private async void hJxqPuYJr0(object e, RoutedEventArgs o)
+        {
+            await Mn3nM20UZF((int)AxisType.Y1, 1);
+        }
+        /// <summary>
+        /// Stops X plus the Z, Y and P axes of the selected head, matching the axes the jog
+        /// handlers drive.
+        /// </summary>
+        private void eOqqEuNtf8(object e, RoutedEventArgs o)
+        {
+            // Mode is matched on the item's exact display text, so any other text falls to the
+            // second head's axes. SelectedItem must not be null, or ToString throws here.
+            if (head.SelectedItem.ToString() == "双头")
+            {               
+                // X is shared by both heads; each head has its own Y, Z and P axes.
+                rBY2Jbotao.StopMove(AxisType.X.ToString(), AxisType.Z1.ToString(), AxisType.Y1.ToString());
+                // The P axis is stopped in its own call, after X, Z and Y.
+                rBY2Jbotao.StopMove(new string[] { AxisType.P1.ToString() });
+            }
+            else
+            {
+                rBY2Jbotao.StopMove(AxisType.X.ToString(), AxisType.Z2.ToString(), AxisType.Y2.ToString());
+                rBY2Jbotao.StopMove(new string[] { AxisType.P2.ToString() });
+            }
+        }
+
+        /// <summary>
+        /// Always jogs Y1 by -1, whatever head is selected.
+        /// </summary>
+        private async void DX5qV6X0Lw(object e, RoutedEventArgs o)
+        {
+            await Mn3nM20UZF((int)AxisType.Y1, -1);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Dispatches on the sender's Tag, which must be a string or the cast throws. An unknown
+        /// Tag moves nothing.
+        /// </summary>
+        private void pMMqCooiYD(object e, MouseButtonEventArgs o)
+        {
+            if (head.SelectedItem.ToString() == "双头")
+            {
+                var name = (string)((FrameworkElement)e).Tag;
+                switch (name)
+                {
+                    case "Button_Press_BTUp":
+                        // "Up" moves Y in the -1 direction; each "_p" tag moves the same axis the
+                        // opposite way.
+                        rBY2Jbotao.SimpleMove(AxisType.Y1.ToString(), -1);
+                        break;
+                    case "Button_Press_BTUp_p":
+                        rBY2Jbotao.SimpleMove(AxisType.Y1.ToString(), 1);
+                        break;
+                    case "Button_Press_BTDown_p":
+                        rBY2Jbotao.SimpleMove(AxisType.Z1.ToString(), -1);
+                        break;
+                    case "Button_Press_BTDown":
+                        rBY2Jbotao.SimpleMove(AxisType.Z1.ToString(), 1);
+                        break;
+                    case "Button_Press_LRIn":
+                        {
+                            // The inversion setting flips X only for the dual head. The
+                            // single-head branch below always uses a fixed direction.
+                            bool isfun = MethodAction.Instance;
+                            rBY2Jbotao.SimpleMove(AxisType.X.ToString(), isfun ? 1 : -1);
+                        }
+                        break;
+                    case "Button_Press_LRIn_p":
+                        {
+                            bool isfun = MethodAction.Instance;
+                            rBY2Jbotao.SimpleMove(AxisType.X.ToString(), isfun ? -1 : 1);
+                        }
+                        break;
+                    case "Button_Press_PDown_p":
+                        // The P jog is blocked while the liquid-volume option is checked. An
+                        // indeterminate (null) checkbox counts as unchecked.
+                        if (!(chkLiquidVolume.IsChecked ?? false))
+                        {
+                            rBY2Jbotao.SimpleMove(AxisType.P1.ToString(), 1);
+                        }
+                        break;
+                    case "Button_Press_PUp_p":
+                        if (!(chkLiquidVolume.IsChecked ?? false))
+                        {
+                            rBY2Jbotao.SimpleMove(AxisType.P1.ToString(), -1);
+                        }
+                        break;
+                }
+            }
+            else
+            {
+                var tag = (string)((FrameworkElement)e).Tag;
+                switch (tag)
+                {
+                    case "Button_Press_BTUp":
+                        rBY2Jbotao.SimpleMove(AxisType.Y2.ToString(), -1);
+                        break;
+                    case "Button_Press_BTUp_p":
+                        rBY2Jbotao.SimpleMove(AxisType.Y2.ToString(), 1);
+                        break;
+                    case "Button_Press_BTDown_p":
+                        rBY2Jbotao.SimpleMove(AxisType.Z2.ToString(), -1);
+                        break;
+                    case "Button_Press_BTDown":
+                        rBY2Jbotao.SimpleMove(AxisType.Z2.ToString(), 1);
+                        break;
+                    case "Button_Press_LRIn":
+                        rBY2Jbotao.SimpleMove(AxisType.X.ToString(), 1);
+                        break;
+                    case "Button_Press_LRIn_p":
+                        rBY2Jbotao.SimpleMove(AxisType.X.ToString(), -1);
+                        break;
+                    case "Button_Press_PDown_p":
+                        if (!(chkLiquidVolume.IsChecked ?? false))
+                        {
+                            rBY2Jbotao.SimpleMove(AxisType.P2.ToString(), 1);
+                        }
+                        break;
+                    case "Button_Press_PUp_p":
+                        if (!(chkLiquidVolume.IsChecked ?? false))
+                        {
+                            rBY2Jbotao.SimpleMove(AxisType.P2.ToString(), -1);
+                        }
+                        break;
+                }
+            }
+        }
+
+    }
+}

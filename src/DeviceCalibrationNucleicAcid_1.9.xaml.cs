@@ -1,0 +1,226 @@
+using DriverLibrary;
+using DriverManager;
+using DriverManager.HXGripper_HC;
+using Newtonsoft.Json;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using System.Collections.Concurrent;
+using System.ComponentModel;
+using DriverLib.Engine;
+
+namespace DriverTest.UIView
+{
+    public partial class DeviceCalibrationNucleicAcid_1 : UserControl
+    {
+        #region XYZOri标定
+
+        private void idBtnXYZPause_Click(object sender, RoutedEventArgs e)
+        {
+
+            // The combined result of the pause or resume calls is gathered but never acted on, so
+            // a failed call leaves the caption toggled anyway.
+            bool ret = true;
+            AxisSet axisSet;
+            // The head combo box is zero-based while axis sets are numbered from 1, so index 0
+            // selects axis set 1.
+            axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
+            // The button caption doubles as the pause state, so the two caption strings must match
+            // the XAML text exactly; any other caption makes a click do nothing.
+            if (idBtnXYZPause.Content.ToString() == "暂停轴")
+            {
+                idBtnXYZPause.Content = "继续运行";
+                ret &= BGj5Yhub6n.Pause(axisSet.X);
+                ret &= BGj5Yhub6n.Pause(axisSet.Y);
+            }
+            else
+            {
+                if (idBtnXYZPause.Content.ToString() == "继续运行")
+                {
+                    idBtnXYZPause.Content = "暂停轴";
+                    ret &= BGj5Yhub6n.Resume(axisSet.X);
+                    ret &= BGj5Yhub6n.Resume(axisSet.Y);
+                }
+            }
+        }
+
+        private void wvg5NV9AIf(object sender, RoutedEventArgs e)
+        {
+            // X and Y are stopped on one controller and Z and V on the other, so both calls are
+            // needed to halt every axis.
+            BGj5Yhub6n.StopMove(new string[] { AxisType.X.ToString(), AxisType.Y.ToString() });
+            gaS53Q8PkS.StopMove(new string[] { AxisType.Z.ToString(), AxisType.V.ToString() });
+        }
+
+        #endregion
+
+        #region Calibration
+        private void xBa5pEahGg(object sender, RoutedEventArgs e)
+        {
+            AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
+            bool tipMounted = false;
+            bool ret = hL65K0siQe.LoadTip(axisSet.Z);
+            ret &= hL65K0siQe.CheckTipMound(axisSet.Z, false, ref tipMounted);
+            // Success needs both the driver calls to succeed and the check to report a tip
+            // actually mounted.
+            ret &= tipMounted;
+            if (ret)
+                Message.Set("");
+            else
+                Message.Set("");
+        }
+
+        private void FGA5qq0oon(object sender, RoutedEventArgs e)
+        {
+            AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
+            bool tipMounted = false;
+            bool ret = hL65K0siQe.CheckTipMound(axisSet.Z, ref tipMounted);
+            // A non-short-circuit AND is used, so both the call result and the mounted flag must
+            // be true.
+            if (ret & tipMounted)
+                Message.Set("");
+            else
+                Message.Set("");
+        }
+        #endregion
+
+        #region M2000 TowerCalibrationTest
+        private void QKP5hrZSjU(object sender, RoutedEventArgs e)
+        {
+            HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
+            float move_distance = 10f;
+            // Moves tower axis 1 to absolute position 10 with a speed argument of 100.
+            int result = YJBLxh5iTZ.R1MoveToAbsoluteCursor(axis, move_distance, 100);
+        }
+        private void Efb5uhRNil(object sender, RoutedEventArgs e)
+        {
+            HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
+            float move_distance = 90f;
+            // Moves tower axis 1 a relative distance of 90.
+            int result = YJBLxh5iTZ.R1MoveSpecificDis(axis, move_distance);
+        }
+
+        //频道行程复位(旧版)
+        private void Ty25wUG4CC(object sender, RoutedEventArgs e)
+        {
+            HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
+            int result = YJBLxh5iTZ.R1GoHomeOld(axis, 60);
+        }
+
+        //频道行程复位
+        private void Xnf555eUOr(object sender, RoutedEventArgs e)
+        {
+            HXAxis axis = YJBLxh5iTZ.AxisCollect[0];
+            // The homing command acts on axis 0, while the older homing and the move commands use
+            // axis 1.
+            int result = YJBLxh5iTZ.R1GoHome(axis);
+        }
+        #endregion
+        private void Eit5dQM58e(object sender, SelectionChangedEventArgs e)
+        {
+            if (channel.SelectedIndex >= 0)
+            {
+                // Channel numbers are one-based; a cleared selection reports -1 and leaves the
+                // last channel unchanged.
+                IwtLWr0w5n = channel.SelectedIndex + 1;
+            }
+        }
+
+        private void hW85rhEnm0(object sender, CancelEventArgs e)
+        {
+            // The closing handler runs the other stop handler with null arguments first, then
+            // raises the flag, then disposes the shared MethodAction instance; that handler must
+            // therefore not use its sender or event arguments.
+            Qt2h88Tw5R(null, null);
+            E2Z5zSA1fY = true;
+            MethodAction.Instance.Dispose();
+        }
+
+        private void u3k5eSXmTA(object sender, RoutedEventArgs e)
+        {
+            // Only values in the range (0, 100] are accepted; 0, negatives, values above 100 and
+            // unparsable text all fall through to the warning.
+            if (float.TryParse(tbGlobalSpeed.Text, out float globalSpeed) && globalSpeed > 0 && globalSpeed <= 100)
+            {
+                MethodAction.Instance.SetGlobalSpeed(globalSpeed);
+            }
+            else
+            {
+                MessageBox_HX.ShowDialog("速度输入应大于0",
+                    "警告",
+                    EMessageBoxButton_HX.OK);
+            }
+        }
+
+        #region 清洗槽清洗
+        private void ohE5cGys4l(object sender, RoutedEventArgs e)
+        {
+            MethodAction.Instance.Wash(true);
+        }
+
+        private void dAO5vtEjCi(object sender, RoutedEventArgs e)
+        {
+            MethodAction.Instance.Wash(false);
+        }
+        #endregion
+
+        #region M2000清洗槽清洗
+        private void YEf5DxxgrO(object sender, EventArgs e)
+        {
+            MethodAction.Instance.Wash(true);
+        }
+
+        private void lCu5R5XCdr(object sender, EventArgs e)
+        {
+            MethodAction.Instance.Wash(false);
+        }
+        #endregion
+
+        #region 振荡吸打
+        private void cvt5irD7SE(object sender, RoutedEventArgs e)
+        {
+            // An unchecked or indeterminate (null) volume checkbox means no aspirate or dispense
+            // is attempted.
+            if (!(chkLiquidVolume.IsChecked ?? false))
+                return;
+            if (string.IsNullOrEmpty(txtLiquidVolume.Text))
+            {
+                Message.Set("");
+                return;
+            }
+            AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
+            // float.Parse throws on non-numeric text, so only emptiness is pre-checked; a value
+            // like "abc" raises an exception here rather than showing a message.
+            float liquidVolumeUl = float.Parse(txtLiquidVolume.Text);
+            AlarmCodeType alarmCode = default;
+            if (hL65K0siQe.Aspirate(ref alarmCode, axisSet.Z, liquidVolumeUl, false, true))
+                Message.Set("");
+            else
+                Message.Set("");
+        }
+
+        private void yUc5UgurDS(object sender, RoutedEventArgs e)
+        {
+            if (!(chkLiquidVolume.IsChecked ?? false))
+                return;
+            if (string.IsNullOrEmpty(txtLiquidVolume.Text))
+            {
+                Message.Set("");
+                return;
+            }
+            AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
+            float liquidVolumeUl = float.Parse(txtLiquidVolume.Text);
+            AlarmCodeType alarmCode = default;
+            if (hL65K0siQe.Dispense(ref alarmCode, axisSet.Z, liquidVolumeUl, 0f, false))
+                Message.Set("");
+            else
+                Message.Set("");
+        }
+        #endregion
+
+        private void sR4597MTtM(object sender, DriverLibrary.SignalChangedEventArgs o)
+        {
+        }
+    }
+}

@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using DriverLib;
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverManager;
+using DriverManager.HXGripper_HC;
+using HXMessageBox;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// DeviceCalibrationNucleicAcid_2.xaml 的交互逻辑
+    /// </summary>
+    public partial class DeviceCalibrationNucleicAcid_2 : UserControl
+    {
+        private void qvdLyd2w2m(object e, RoutedEventArgs o)
+        {
+            bool result = true;
+            // Head list is zero based while axis set numbers start at 1.
+            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
+            // The button caption doubles as the pause state: one caption pauses both axis groups
+            // of the head, the other resumes them, and the caption is swapped before the calls
+            // run.
+            if (this.idBtnXYZPause.Content.ToString() == (string)DGBqYYs6S5e230bjijZ(2540))
+            {
+                this.idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2548);
+                // The combined result is collected but never shown, so a failed pause or resume
+                // leaves the caption already switched.
+                result &= tH7N6L1JO1RAkADUy2W(this.YFD9Q36vou, cHQ59e1yBd1JJTm4yfW(axisSet));
+                result &= tH7N6L1JO1RAkADUy2W(this.YFD9Q36vou, AgUCQL1hEqkh6YlwD6U(axisSet));
+            }
+            else if (this.idBtnXYZPause.Content.ToString() == (string)DGBqYYs6S5e230bjijZ(2548))
+            {
+                this.idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2540);
+                result &= YqcwIE11Us780iC8YAR(this.YFD9Q36vou, cHQ59e1yBd1JJTm4yfW(axisSet));
+                result &= YqcwIE11Us780iC8YAR(this.YFD9Q36vou, AgUCQL1hEqkh6YlwD6U(axisSet));
+            }
+        }
+
+        private void ToY99uSAv8(object e, RoutedEventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, false);
+
+        private void QDI9LKh8Xu(object e, RoutedEventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, true);
+
+        private void RwJ9wioZDT(object e, EventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, true);
+
+        private void Faa9uxgJAR(object e, EventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, false);
+
+        private void y5X9DuOjWE(object e, RoutedEventArgs o)
+        {
+            // Speed is accepted only in the range (0, 100]; zero, negatives and unparsable text
+            // show a warning and nothing is sent.
+            if (!(float.TryParse(this.tbGlobalSpeed.Text, out float speedValue) && speedValue > 0f && speedValue <= 100f))
+                MessageBox_HX.ShowDialog("速度值不合理，请重新设置", "提示", EMessageBoxButton_HX.OK);
+            else
+                M1h73c1VTUDkMafmd4S(MethodAction.Instance, speedValue);
+        }
+
+        ////确定操作头
+        private void RHN9hv9L6a(object e, SelectionChangedEventArgs o)
+        {
+            if (!(this.channel.SelectedIndex >= 0))
+                return;
+            // Stored channel number is one based; a cleared selection (-1) keeps the previous
+            // value.
+            this.q8ODvVn8Qe = this.channel.SelectedIndex + 1;
+        }
+
+        private void AOK95kcovk(object e, System.ComponentModel.CancelEventArgs o)
+        {
+            // On closing, the stop handler runs first so no axis keeps moving, then the flag is
+            // set and the method action is released.
+            kQcLPGApJA(null, null);
+            this.UuT9gKqpZS = true;
+            TBEmJ01tlyceKGsdjcP(MethodAction.Instance);
+        }
+
+        private void sLS92ZQCsy(object e, SignalChangedEventArgs o)
+        {
+        }
+
+        private void j6n912A6l1(object e, RoutedEventArgs o)
+        {
+            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
+            bool flag = false;
+            bool isMounted = false;
+            // Channel index selects the tip name from the head's array, so it must not exceed that
+            // array's length.
+            int channel = this.channel.SelectedIndex;
+            if (channel < 0)
+            {
+                thY0oxxt0Q8Tiaew63d("请选择操作通道!!!");
+                return;
+            }
+            flag = this.gFt9smQaQn.CheckTipMound(((string[])vbvHitxvfwJmFCjLIxd(axisSet))[channel], ref isMounted);
+            if (flag & isMounted)
+                thY0oxxt0Q8Tiaew63d((string)DGBqYYs6S5e230bjijZ(2666));
+            else
+                thY0oxxt0Q8Tiaew63d((string)DGBqYYs6S5e230bjijZ(2682));
+        }
+
+        private void ijwL0R2YWg(object e, RoutedEventArgs o)
+        {
+            // Stops a fixed set of axes by name on two controllers, regardless of which head is
+            // selected.
+            this.YFD9Q36vou.StopMove(new string[2]
+            {
+        "AX04_YFD",
+        "AX03_YFD"
+            });
+            this.Rrl9HMbCNQ.StopMove(new string[2]
+            {
+        "AX05_LSR_R",
+        "AX06_LSR_L"
+            });
+        }
+
+        private void vEy9N7se25(object e, RoutedEventArgs o)
+        {
+            HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
+            naG7yd1P3iD8jVTpUl0(this.uJKDeKQeG4, index, 60);
+        }
+
+        private void pqw9ik61Vw(object e, RoutedEventArgs o)
+        {
+            float distance = 90f;
+            HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
+            O8OoBU1iLUnoHyP7agY(this.uJKDeKQeG4, index, distance);
+        }
+
+        private void uJH9U1KaPx(object e, RoutedEventArgs o)
+        {
+            float retractDistance = 10f;
+            HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
+            mwiWW71o443uGN8v8Wi(this.uJKDeKQeG4, index, retractDistance, 100);
+        }
+
+        private void QnK9pqj2VF(object e, RoutedEventArgs o) => dGC9cI1Ll5ifXmLwlbG(this.uJKDeKQeG4, this.uJKDeKQeG4.AxisCollect[0]);
+
+        private void JA3LzfFDqt(object e, RoutedEventArgs o)
+        {
+            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
+            bool flag = false;
+            bool isMounted = false;
+
+            if (this.channel.SelectedIndex < 0)
+            {
+                thY0oxxt0Q8Tiaew63d("请选择操作通道!!!");
+                return;
+            }
+            flag = k7GiCJ1mdBv9Sog71wQ(this.gFt9smQaQn, ((string[])vbvHitxvfwJmFCjLIxd(axisSet))[this.channel.SelectedIndex]);
+            // Mount state only counts if the preceding call also succeeded; all three conditions
+            // must hold for the success message.
+            flag &= this.gFt9smQaQn.CheckTipMound(((string[])vbvHitxvfwJmFCjLIxd(axisSet))[this.channel.SelectedIndex], false, ref isMounted);
+            flag &= isMounted;
+            if (flag)
+                thY0oxxt0Q8Tiaew63d((string)DGBqYYs6S5e230bjijZ(2634));
+            else
+                thY0oxxt0Q8Tiaew63d((string)DGBqYYs6S5e230bjijZ(2650));
+        }
+
+        private void XEg9dLPZS2(object e, RoutedEventArgs o)
+        {
+            // Starts as Fail so that every early return inside the try is reported as a failure by
+            // the finally block; only a successful final routine sets Success.
+            HxResult hxResult = new HxResult() { Information = "", Result = ResultType.Fail };
+            AlarmCodeType[] alarms = null;
+            try
+            {
+                // Only the first two entries of the band and tip name arrays are used, so the axis
+                // set must expose at least two of each or Array.Copy throws.
+                int count = 2;
+                var axis = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
+                if (axis == null)
+                {
+                    thY0oxxt0Q8Tiaew63d("不存在该头!!!");
+                    return;
+                }
+
+                // Clamp step runs first; if it fails, the method returns before any axis moves,
+                // and the finally block reports a failure with the alarm text.
+                var result1 = H4GdOY16SsK0wwk2EfD(this.YFD9Q36vou, jqlN1K1qeT6Dn4ESJ1P(axis), ARyVPF1gUtsZLKibFax(axis), 447.2f, 423.5f, 100, true);
+                if (result1 == false)
+                {
+                    hxResult.AlarmInfo = "抓手夹紧管路失败!!!";
+                    return;
+                }
+
+                string[] Band = new string[count];
+                Array.Copy((string[])qaNCEWxxVLosxGLjVnr(axis), 0, Band, 0, count);
+
+                // Band axes are moved to 35 synchronously, so the following steps start only after
+                // they have arrived.
+                var result4 = this.YFD9Q36vou.MoveAbsSingleSync(Band, Enumerable.Repeat(35f, Band.Length).ToArray(), 100, true, 60);
+                if (result4 == false)
+                {
+                    hxResult.AlarmInfo = (string)DGBqYYs6S5e230bjijZ(2784);
+                    return;
+                }
+
+                Band.ToList().ForEach(hUx9X3uqVe);
+
+                // This move to 50 is started asynchronously and is not awaited; the tip routine
+                // below runs while these axes may still be moving.
+                var result5 = this.YFD9Q36vou.MoveAbsSingleAsync(Band, Enumerable.Repeat(50f, Band.Length).ToArray(), 0);
+                if (result5 == false)
+                {
+                    hxResult.AlarmInfo = (string)DGBqYYs6S5e230bjijZ(2802);
+                    return;
+                }
+
+                string[] tips = new string[count];
+                Array.Copy((string[])vbvHitxvfwJmFCjLIxd(axis), 0, tips, 0, count);
+
+                // One delegate per band axis, each bound to the band name at the same index as the
+                // tip passed to the routine.
+                List<Func<object>> actions = new List<Func<object>>();
+                for (int i = 0; i < count; i++)
+                {
+                    var action = new I2oCoexJbnJGMmRqOuy();
+                    action.s6k0IJXWpy = this;
+                    action.IQh06EiLdV = ((string[])qaNCEWxxVLosxGLjVnr(axis))[i];
+                    actions.Add(action.SHS0xuq4rn);
+                }
+
+                // Alarms are filled by reference and not read here; only the boolean result
+                // decides Success or Fail.
+                var result6 = this.gFt9smQaQn.SOPALiqDet(ref alarms, tips, 100, 10, false, actions);
+                hxResult.Result = result6 ? ResultType.Success : ResultType.Fail;
+            }
+            catch (Exception)
+            {
+                // Rethrowing keeps the original stack trace; the finally block still shows a
+                // dialog, and since Result is still Fail at that point, an exception is reported
+                // as a failure.
+                throw;
+            }
+            finally
+            {
+                if (hxResult.Result == ResultType.Success)
+                    MessageBox_HX.ShowDialog((string)DGBqYYs6S5e230bjijZ(2820), "提示", EMessageBoxButton_HX.OK);
+                else if (hxResult.Result == ResultType.Cancel)
+                    MessageBox_HX.ShowDialog((string)DGBqYYs6S5e230bjijZ(2834), "提示", EMessageBoxButton_HX.OK);
+                else if (hxResult.Result == ResultType.Fail)
+                    MessageBox_HX.ShowDialog((string)DGBqYYs6S5e230bjijZ(2858) + hxResult.AlarmInfo, "提示", EMessageBoxButton_HX.OK);
+            }
+        }
+    }
+}

@@ -1,0 +1,305 @@
+using DriverManager;
+using DriverManager.HXGripper_HC;
+using DriverTest.UIView.Common;
+using PropertyChanged;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows.Controls;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// DeviceCalibrationSH.xaml 的交互逻辑
+    /// <para>说明：此程序模块是进行三轴和夹爪的动态调试（单步），还可以单独跑模块不经过调度程序</para>
+    /// </summary>
+    [AddINotifyPropertyChangedInterfaceAttribute]
+    public partial class DeviceCalibrationSH : UserControl
+    {
+        /// <summary>
+        /// Raised to ask the host to close this screen; with no subscriber attached, raising it
+        /// does nothing.
+        /// </summary>
+        public event EventHandler closeEvent;
+        #region 第1步：板材数据-轴查询定义
+        /// <summary>
+        /// A public field, not a property, so it is invisible to WPF bindings; any list has to be
+        /// given its items from code.
+        /// </summary>
+        public ObservableCollection<string> plateCollection = new ObservableCollection<string>();
+        #endregion
+        #region 总概：轴、夹爪定义，和它们下面的：三种吸头、15个板材、12个样品架、4个备用样品架、4个枪头区
+        /// <summary>
+        /// Axis, tip and gripper access for this screen; nothing is assigned here, so each stays
+        /// null until code sets it.
+        /// </summary>
+        private AxesComp axesDal;
+        private TipsComp tipsDal;
+        private GrippersComp grippersDal;
+        /// <summary>
+        /// Each list below starts empty, not null, so it can be enumerated or cleared before
+        /// anything loads it.
+        /// </summary>
+        private List<string> labwareNameList = new List<string>();//板材名称列表     
+        private List<string> arrayList = new List<string>();       //从设计界面AssayDesign中Step截取所有步骤里的板材名称
+        private List<string> carrierList = new List<string>();		//载入架列表
+        private List<string> platesList = new List<string>();        //整板列表
+        private List<string> singlePlateList = new List<string>();        //散孔列表
+        private List<PositionCoord> coordList = new List<PositionCoord>();//坐标位置
+        #endregion
+        #region 变量:（2）轴ConNo与对应的轴X、Y1、Z1、S1、Y2、Z2、S2以及轴是否活动
+        /// <summary>
+        /// Starts as an empty string, not null, so string checks work before any connection is
+        /// made.
+        /// </summary>
+        private string connNo = "";//连接的配置号码
+        private bool bArmX;
+        private bool bArmgrp;
+        /// <summary>
+        /// Fody adds change notification to each auto-property, so assigning a new position updates
+        /// any bound control without a manual PropertyChanged call.
+        /// </summary>
+        public float AxisPosX
+        {
+            get; set;
+        }
+        public float AxisPosY1
+        {
+            get; set;
+        }
+        public float AxisPosZ1
+        {
+            get; set;
+        }
+        public float AxisPosS1
+        {
+            get; set;
+        }
+        public float AxisPosY2
+        {
+            get; set;
+        }
+        public float AxisPosZ2
+        {
+            get; set;
+        }
+        public float AxisPosS2
+        {
+            get; set;
+        }
+        /// <summary>
+        /// The four Grab values hold the gripper jaw, up/down, forward/back and rotate positions,
+        /// separate from the pipetting arm axes above.
+        /// </summary>
+        public float AxisPosGrab
+        {
+            get; set;
+        }
+        public float AxisPosGrabUD
+        {
+            get; set;
+        }
+        public float AxisPosGrabFB
+        {
+            get; set;
+        }
+        public float AxisPosGrabRotate
+        {
+            get; set;
+        }
+        /// <summary>
+        /// One moving flag per position property, matched by suffix (X, Y1 ... GrabRotate); when
+        /// adding an axis, add both properties under the same suffix.
+        /// </summary>
+        public bool AxisIsMoveX
+        {
+            get; set;
+        }
+        public bool AxisIsMoveY1
+        {
+            get; set;
+        }
+        public bool AxisIsMoveZ1
+        {
+            get; set;
+        }
+        public bool AxisIsMoveS1
+        {
+            get; set;
+        }
+        public bool AxisIsMoveY2
+        {
+            get; set;
+        }
+        public bool AxisIsMoveZ2
+        {
+            get; set;
+        }
+        public bool AxisIsMoveS2
+        {
+            get; set;
+        }
+        /// <summary>
+        /// Gripper motion flags follow the same pattern as the arm flags, so a view can show arm
+        /// and gripper status side by side.
+        /// </summary>
+        public bool AxisIsMoveGrab
+        {
+            get; set;
+        }
+        public bool AxisIsMoveGrabUD
+        {
+            get; set;
+        }
+        public bool AxisIsMoveGrabFB
+        {
+            get; set;
+        }
+        public bool AxisIsMoveGrabRotate
+        {
+            get; set;
+        }
+        #endregion
+        #region 变量:（3）一些轴操作程序的状态
+        /// <summary>
+        /// Starts at zero; any count of operations builds on this value.
+        /// </summary>
+        private int operationCount = 0;
+        /// <summary>
+        /// Not created here, so it stays null until assigned.
+        /// </summary>
+        HCMotorDriverBus hcMotorDriverBus;
+        /// <summary>
+        /// Starts false, so the screen is treated as open until it is set.
+        /// </summary>
+        private bool isClosing = false;
+        #endregion
+
+        #region 界面控件
+        /// <summary>
+        /// Internal fields declared in code, not made by the XAML generator, so these names must
+        /// not clash with x:Name values in the XAML or the partial class will not compile.
+        /// </summary>
+        internal Button btnClose;
+        internal Button idBtnMethodTest;
+        internal CheckBox chkDebugMode;
+        internal TextBox tbGlobalSpeed;
+        internal Button btnSetGlobalSpeed;
+        internal Button btnConnect;
+        internal TextBox tbConnectStatus;
+        internal ListView listviewPlate;
+        internal ComboBox idArmComboBox;
+        internal TextBox tbPlate;
+        internal CheckBox chkIsGrabHold;
+        internal ComboBox cmbLabwareName;
+        /// <summary>
+        /// Four saved points, each a radio button with X, Y, Z and R boxes; the digit suffix ties a
+        /// button to its boxes, so renaming one needs all five renamed.
+        /// </summary>
+        internal RadioButton rbPos1;
+        internal TextBox tbXMovePos1;
+        internal TextBox tbYMovePos1;
+        internal TextBox tbZMovePos1;
+        internal TextBox tbRMovePos1;
+        internal RadioButton rbPos2;
+        internal TextBox tbXMovePos2;
+        internal TextBox tbYMovePos2;
+        internal TextBox tbZMovePos2;
+        internal TextBox tbRMovePos2;
+        internal RadioButton rbPos3;
+        internal TextBox tbXMovePos3;
+        internal TextBox tbYMovePos3;
+        internal TextBox tbZMovePos3;
+        internal TextBox tbRMovePos3;
+        internal RadioButton rbPos4;
+        internal TextBox tbXMovePos4;
+        internal TextBox tbYMovePos4;
+        internal TextBox tbZMovePos4;
+        internal TextBox tbRMovePos4;
+        internal Button idBtnMoveTo;
+        internal Button idBtnEdit;
+        internal Button idBtnTeach;
+        internal Button idBtnCalculate;
+        internal CheckBox chkPitchCheckAndApply;
+        internal Button idBtnCheckAndApply;
+        internal ComboBox head;
+        internal ComboBox channel;
+        internal TextBox tbXCurPos;
+        internal TextBox tbYCurPos;
+        internal TextBox tbZCurPos;
+        /// <summary>
+        /// The D boxes complete the X, Y, Z status rows for the arm; the gripper rows follow the
+        /// same current, status and destination pattern.
+        /// </summary>
+        internal TextBox tbDCurPos;
+        internal TextBlock tbXMoveStatus;
+        internal TextBox tbXDestPos;
+        internal TextBlock tbYMoveStatus;
+        internal TextBox tbYDestPos;
+        internal TextBlock tbZMoveStatus;
+        internal TextBox tbZDestPos;
+        internal TextBlock tbDMoveStatus;
+        internal TextBox tbDDestPos;
+        internal Button idBtnZUp;
+        internal Button idBtnUpRight;
+        internal Button idBtnAspirate;
+        internal Button idBtnDispense;
+        internal Button idBtnTipEmpty;
+        internal Button idBtnCheckTip;
+        internal Button idBtnDropDiti;
+        internal Button idBtnXLeft;
+        internal Button idBtnXRight;
+        internal Button idBtnLeftDown;
+        internal Button idBtnZDown;
+        internal ComboBox JogMoveStep;
+        internal CheckBox chkLiquidVolume;
+        internal TextBox txtLiquidVolume;
+        internal ComboBox TipTestType;
+        internal Button idBtnXYZMove;
+        internal Button idBtnXYZPause;
+        internal Button idBtnXYZStop;
+        internal Button idBtnXYZHome;
+        internal Button idBtnTest;
+        internal Button idBtnTestTips;
+        internal Grid gridgripperView;
+        internal TextBox tbGrabYCurPos;
+        internal TextBox tbGrabZCurPos;
+        internal TextBox tbGrabRCurPos;
+        internal TextBox tbGrabCurPos;
+        internal TextBlock tbGrabYMoveStatus;
+        internal TextBlock tbGrabZMoveStatus;
+        internal TextBlock tbGrabRMoveStatus;
+        internal TextBlock tbGrabMoveStatus;
+        internal TextBox tbGrabYDestPos;
+        internal TextBox tbGrabZDestPos;
+        internal TextBox tbGrabRDestPos;
+        internal TextBox tbGrabDestPos;
+        internal CheckBox chkIsLoosenFirst;
+        internal Grid gridgripperOperate;
+        internal Button idBtnGrabUp;
+        internal Button idBtnGrabBack;
+        internal Button idBtnGrabClose;
+        internal Button idBtnGrabOpen;
+        internal Button idBtnGrabCWRotate;
+        internal Button idBtnGrabCCWRotate;
+        internal Button idBtnGrabForward;
+        internal Button idBtnGrabDown;
+        internal Button idBtnGrabMove;
+        internal Button idBtnGrabPause;
+        internal Button idBtnGrabStop;
+        internal Button idBtnTest_Home;
+        internal Button idBtnTest_SetSpeed;
+        internal Button idBtnTest_Move;
+        internal Button idBtnTest_Stop;
+        internal Button idBtnTestGripper;
+        internal Button idBtnRepeatMove;
+        internal Button idBtnTestChoice;
+        internal Button idBtnTestLiqDet;
+        internal Button idBtnTestTip;
+        internal Button idBtnTestGrabRotateHome;
+        internal Button idBtnTestGrabRotateMove;
+        internal Button idBtnTestGrabGripMove;
+        internal TextBox tbGripperCount;
+        #endregion
+    }
+}

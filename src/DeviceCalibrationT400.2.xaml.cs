@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Threading;
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverManager;
+using DriverManager.DriverLibrary;
+using DriverManager.Enums;
+using DriverManager.GVL;
+using DriverManager.SignalMapping;
+using DriverManager.XAMLS.AxisSetting;
+using DriverManager.XAMLS.TeachSetting;
+using DriverTest.UIView.UpdatePlateTeachDevice;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// DeviceCalibrationT400.xaml 的交互逻辑
+    /// </summary>
+    public partial class DeviceCalibrationT400 : UserControl
+    {
+        /// <summary>
+        /// 默认构造方法
+        /// </summary>
+        public DeviceCalibrationT400()
+        {
+            InitializeComponent();
+            MethodAction.Instance.InitSystem();
+            this.Dispatcher.ShutdownStarted += RScr4BnM1s;
+        }
+
+        /// <summary>
+        /// 窗体页面加载
+        /// </summary>
+        private void DeviceCalibration_Loaded(object sender, RoutedEventArgs e)
+        {
+            // The teach file path depends on the model type, so each model reads its own JSON file
+            // from the application folder.
+            PCtrAKUJug = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Teach" + MethodAction.Instance.ModelType.ToString() + ".json");
+            sSIdvYOtt5();
+            tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
+
+            for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
+            {
+                string plateName = string.Format("Plate{0}", i);
+                // The final position is always named "LastPlate", even when its index is also in
+                // HighPlates. For example, PlateCount = 5 with HighPlates {2, 5} gives Plate1,
+                // HighPlate2, Plate3, Plate4, LastPlate.
+                if (i == MethodAction.Instance.PlateCount)
+                {
+                    plateName = "LastPlate";
+                }
+                else if (MethodAction.Instance.HighPlates.Contains(i))
+                {
+                    plateName = string.Format("HighPlate{0}", i);
+                }
+                plateCollection.Add(plateName);
+            }
+
+            this.listviewPlate.ItemsSource = this.plateCollection;
+
+            if (ComponentsManager.Instance.ComponentDic.ContainsKey(FlowConst.AXES_COMP))
+            {
+                dkurBmwqcS = ComponentsManager.Instance.ComponentDic[FlowConst.AXES_COMP] as AxesComp;
+            }
+
+            if (ComponentsManager.Instance.ComponentDic.ContainsKey(FlowConst.TIPS_COMP))
+            {
+                eAcr8jBqpV = ComponentsManager.Instance.ComponentDic[FlowConst.TIPS_COMP] as TipsComp;
+            }
+
+            if (ComponentsManager.Instance.ComponentDic.ContainsKey(FlowConst.GRIPPERS_COMP))
+            {
+                I21rOOogjK = ComponentsManager.Instance.ComponentDic[FlowConst.GRIPPERS_COMP] as GrippersComp;
+            }
+
+            tbTeachLabwareName.Text = $"RackID{MethodAction.Instance.TeachLabwareIndex}";
+
+            List<ListViewItem> childObjects = GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));
+
+            vpWrkRNnLC = new List<string> { "1" };
+            uWCrFA9S3W = new List<string> { "Arm1", "Arm2" };
+            // Builds the channel labels "1".."TipsAll" from the tips component; for example,
+            // TipsAll = 8 gives "1" to "8". This dereferences eAcr8jBqpV, so the tips component
+            // must have been found above.
+            U0MrSOkidW = Enumerable.Range(1, Convert.ToInt32(eAcr8jBqpV.TipsAll)).Select(p => p.ToString()).ToList();
+
+            head.ItemsSource = vpWrkRNnLC;
+            if (vpWrkRNnLC.Count > 0)
+            {
+                head.SelectedIndex = 0;
+            }
+
+            idArmComboBox.ItemsSource = uWCrFA9S3W;
+            if (uWCrFA9S3W.Count > 0)
+            {
+                idArmComboBox.SelectedIndex = 0;
+            }
+
+            channel.ItemsSource = U0MrSOkidW;
+            if (U0MrSOkidW.Count > 0)
+            {
+                channel.SelectedIndex = 0;
+            }
+            // Stores the selected channel as a 1-based number. If the list is empty, SelectedIndex
+            // stays -1 and this gives 0.
+            fUncw8lZxE = channel.SelectedIndex + 1;
+
+            TipTestType.ItemsSource = xU1rffbS34;
+            // Starts with no tip-test type selected, so a selection handler does not run on load.
+            TipTestType.SelectedIndex = -1;
+
+            chkIsContinuouslyJog.IsChecked = false;
+
+            // LongRunning gives the monitor its own thread, so a long loop does not tie up a
+            // thread-pool worker.
+            Task.Factory.StartNew(HEortca2sI, TaskCreationOptions.LongRunning);
+
+            // Unsubscribing before subscribing keeps a single handler when Loaded fires again,
+            // such as after the control is re-added to the visual tree.
+            MethodAction.Instance.SignalChanged -= P5VdyZJP6e;
+            MethodAction.Instance.SignalChanged += P5VdyZJP6e;
+        }
+
+        public List<T> GetChildObjects<T>(DependencyObject obj, Type typename) where T : FrameworkElement
+        {
+            DependencyObject child = null;
+            List<T> childrenList = new List<T>();
+
+            for (int i = 0; i <= VisualTreeHelper.GetChildrenCount(obj) - 1; i++)
+            {
+                child = VisualTreeHelper.GetChild(obj, i);
+
+                // Only exact type matches are collected, so subclasses of T are skipped. The
+                // search still recurses into every child regardless.
+                if (child is T && ((T)child).GetType() == typename)
+                {
+                    childrenList.Add((T)child);
+                }
+                childrenList.AddRange(GetChildObjects<T>(child, typename));
+            }
+            return childrenList;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using DriverLibrary;
+using DriverManager;
+using PropertyChanged;
+using System.Windows.Interop;
+using DriverLib.Engine;
+using DriverTest.ChildView.Calibration;
+using DataRWDalDrive;
+using MahApps.Metro.Controls.Dialogs;
+using DriverLibrary.Extensions;
+
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// DeviceCalibrationX3.xaml 的交互逻辑
+    /// </summary>
+    public partial class DeviceCalibrationX3 : UserControl
+    {
+        private async void ButtonGoto_Click(object sender, RoutedEventArgs e)
+        {
+            // Empty input never attempts a move.
+            if (tbGrabRDestPos.Text.Length > 0)
+            {
+                var moveResult = false;
+                // float.Parse throws on non-numeric text, and the exception escapes this async
+                // void handler.
+                var destPos = float.Parse(tbGrabRDestPos.Text);
+
+                // The move runs on a pool thread so the UI stays responsive; moveResult is read
+                // only after the await returns to the UI thread.
+                await Task.Factory.StartNew(() => moveResult = GotoGrabRDestPos(destPos));
+
+                MessageBox.Show("参数更新" + (moveResult ? "成功" : "失败"));
+            }
+            else
+            {
+                MessageBox.Show("请输入坐标位置");
+            }
+        }
+    }
+
+}

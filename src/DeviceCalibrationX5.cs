@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.IO.Ports;
+using DriverLibrary;
+using System.Windows.Controls.Primitives;
+using System.Windows.Threading;
+using DriverManager;
+using System.Windows.Input;
+using PropertyChanged;
+using System.Windows.Markup;
+using DriverTest.UIView.Common;
+
+namespace DriverTest.UIView
+{
+    [AddINotifyPropertyChangedInterface]
+    public partial class DeviceCalibrationX5 : UserControl,IComponentConnector
+    {
+        /// <summary>
+        /// Tags the newly selected position with the key of the selected region entry. This throws
+        /// if AddedItems is empty, such as when the selection is cleared.
+        /// </summary>
+        public void RegionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ((PositionCoord)e.AddedItems[0]).Region = ((KeyValuePair<string, ObservableCollection<PositionCoord>>)((ComboBox)sender).SelectedItem).Key;
+        }
+
+        public void PositionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Region names must match exactly. Any other region draws no image. Sizes are the base
+            // size times a factor: 900x700 here.
+            if ((string)((PositionCoord)e.AddedItems[0]).Region == "32格120孔板")
+                DrawPlateImage((int)450f * 2, (int)350f * 2);
+            // 360x250 scaled by 3 gives 1080x750.
+            if ((string)((PositionCoord)e.AddedItems[0]).Region == "24格200ml孔板")
+                DrawPlateImage((int)360f * 3, (int)250f * 3);
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using DataRWDalDrive.Model;
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverManager;
+using DriverManager.DriverLibrary;
+using DriverTest.UIView.Common;
+
+namespace DriverTest.UIView
+{
+    public partial class DeviceCalibrationX9 : System.Windows.Controls.UserControl
+    {
+        public DeviceCalibrationX9()
+        {
+            plateCollection = new ObservableCollection<string>();
+            wkfGRk1wBP = null;
+            mpwGdTa32Q = null;
+            qncGrQKhHi = null;
+            aYyGcROQmu = new List<string>() { "IDA", "IDD" };
+            jSOGvtdANq = new List<string>() { "LEFT", "RIGHT", "BOTH" };
+            lavGek5Tcj = new List<string>() { "Channel1", "IsPlate", "Vacuum" };
+            cxtG46eyZV = new List<string>() { "Fixed", "EveryTime", "AutoCalibration", "Gripper", "Sefety" };
+            PhsGtRKu3m = new List<string>() { "IDD1_RACK2", "IDD1_RACK3", "IDD1_RACK4", "IDD1_RACK5", "IDD1_RACK1", "IDD1_DRAG" };
+            v8aGWtmx0N = new List<PositionCoord>();
+            a0WGxHBoaB = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TeachConfig.json");
+            nN2G6jpDkX = false;
+            NqaGIUYMEV = false;
+            BJtGGvu1hw = 0f;
+            YsMGTrbDFW = 0f;
+            UcmGmQQLF9 = 0f;
+            JnaGM1T9hG = 0f;
+            FLPGPyMEMT = 0f;
+            HLiGVj7anV = 0f;
+            C1aGE5yfiw = 0f;
+            pUNGCqq9Nr = 0f;
+            LQBGbOoVSc = 0f;
+            n4SGBx10gs = 0f;
+            E5ZG8NbYCq = 0f;
+            TPtGOk0C5H = false;
+            nHhGkrFHxt = false;
+            YIiGFpaTeH = false;
+            ylhGSHhBju = false;
+            Xs4GJWNb3n = false;
+            QbOGfbDqSF = false;
+            v2FGXqVKKp = false;
+            WBHGARkQkG = false;
+            A0BGl13724 = false;
+            jjKGQBZWWZ = false;
+            wldGsXMljl = false;
+            q8yGH1UTIG = 1;
+            LNuGYRqUgh = false;
+
+            InitializeComponent();
+            Loaded += new RoutedEventHandler(this.Page_Loaded);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void Page_Loaded(object sender, RoutedEventArgs e)
+        {
+
+            SoftwareInformation info = App.GetMainView().informationInstance;
+            // The teach file name is rebuilt here because the machine ID and tray size are only
+            // read once the page loads; with no tray size the name is TeachConfig_<id>.json,
+            // otherwise e.g. TeachConfig_3_96.json.
+            a0WGxHBoaB = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat("TeachConfig_", MethodAction.Instance.MachineIDNum.ToString(), string.IsNullOrEmpty(info.TraySize) ? string.Empty : string.Concat("_", info.TraySize), ".json"));
+            InitTimer();
+            this.tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
+
+            for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
+            {
+                string name;
+                // The last position is always named WASTE, even if it is also listed in
+                // HighPlates.
+                if (i == MethodAction.Instance.PlateCount) name = "WASTE";
+                else if (MethodAction.Instance.HighPlates.Contains(i) && i > 5) name = string.Format("HighPlate{0}", i);
+                else name = string.Format("Plate{0}", i);
+                plateCollection.Add(name);
+            }
+            this.listviewPlate.ItemsSource = plateCollection;
+
+            if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Axes"))
+                wkfGRk1wBP = Singleton<ComponentsManager>.Instance.ComponentDic["Axes"] as AxesComp;
+            if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Tips"))
+                mpwGdTa32Q = Singleton<ComponentsManager>.Instance.ComponentDic["Tips"] as TipsComp;
+            if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Grippers"))
+                qncGrQKhHi = Singleton<ComponentsManager>.Instance.ComponentDic["Grippers"] as GrippersComp;
+
+            this.tbTeachLabwareName.Text = string.Concat("LabwareBlock-", MethodAction.Instance.LabwareName);
+
+            // The list items are gathered from the visual tree, so this finds only containers
+            // already generated when the page loads.
+            var x = GetChildObjects<ListViewItem>(this.listviewPlate, typeof(ListViewItem));
+            // These lists replace the ones set in the constructor before any combo box is bound to
+            // them.
+            aYyGcROQmu = new List<string>() { "IDA" };
+            jSOGvtdANq = new List<string>() { "PLATE1", "PLATE2" };
+            // This needs the Tips component; if no "Tips" entry was registered, mpwGdTa32Q is
+            // still null here. With TipsAll of 8 the channel list is "1" to "8".
+            lavGek5Tcj = Enumerable.Range(1, Convert.ToInt32(mpwGdTa32Q.TipsAll)).Select(item => item.ToString()).ToList();
+            x.ForEach(item =>
+            {
+                var border = Common.UIHelper.GetChild<Border>(item);
+                border.MouseLeftButtonDown += SelectBorder_MouseLeftButtonDown;
+            });
+
+            head.ItemsSource = aYyGcROQmu;
+            if (aYyGcROQmu.Count > 0) head.SelectedIndex = 0;
+
+            this.idArmComboBox.ItemsSource = jSOGvtdANq;
+            if (jSOGvtdANq.Count > 0) this.idArmComboBox.SelectedIndex = 0;
+
+            this.channel.ItemsSource = lavGek5Tcj;
+            if (lavGek5Tcj.Count > 0) channel.SelectedIndex = 0;
+            // The channel number is 1-based, so the first channel gives 1 and an empty list gives
+            // 0.
+            q8yGH1UTIG = Convert.ToInt32((channel.SelectedIndex + 1).ToString());
+
+            TipTestType.ItemsSource = PhsGtRKu3m;
+            // No tip test type is selected at first, so the user has to make a choice.
+            TipTestType.SelectedIndex = -1;
+
+            this.chkIsContinuouslyJog.IsChecked = false;
+
+            // The status loop runs on its own long-running thread, so it does not take up a
+            // thread-pool worker.
+            Task.Factory.StartNew(new Action(RefreshStatusLoop), TaskCreationOptions.LongRunning);
+
+            // Unsubscribing first keeps the handler attached once, because Loaded can fire again
+            // when the control is shown again.
+            MethodAction.Instance.SignalChanged -= new SignalChangedEventHandler(MethodAction_SignalChanged);
+            MethodAction.Instance.SignalChanged += new SignalChangedEventHandler(MethodAction_SignalChanged);
+        }
+
+        /// <summary>
+        /// Walks the whole visual tree depth-first and keeps only elements whose runtime type is
+        /// exactly typename, so subclasses are skipped.
+        /// </summary>
+        public List<T> GetChildObjects<T>(DependencyObject obj, Type typename) where T : FrameworkElement
+        {
+            DependencyObject child;
+            List<T> childList = new List<T>();
+            for (int i = 0; i <= VisualTreeHelper.GetChildrenCount(obj) - 1; i++)
+            {
+                child = VisualTreeHelper.GetChild(obj, i);
+                if (child is T && (((T)child).GetType() == typename)) childList.Add((T)child);
+                childList.AddRange(GetChildObjects<T>(child, typename));
+            }
+            return childList;
+        }
+
+    }
+}

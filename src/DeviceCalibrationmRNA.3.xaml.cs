@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using DriverManager;
+using WPG = System.Windows.Controls.WpfPropertyGrid;
+using DriverLibrary;
+using System.IO;
+using Newtonsoft.Json;
+using DriverLib.Engine;
+using DriverTest.UIView.Common;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// DeviceCalibrationmRNA.xaml 的交互逻辑
+    /// </summary>
+    public partial class DeviceCalibrationmRNA : UserControl
+    {
+        /// <summary>
+        /// 读取各轴位置点，缺少的位置点补全后保存。
+        /// </summary>
+        /// <returns></returns>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool LoadPositionCoords()
+        {
+            try
+            {
+                bool isExisted = false;
+
+                isExisted = File.Exists(IAaUNSTJuv);
+
+                if (isExisted)
+                {
+                    string json = File.ReadAllText(IAaUNSTJuv);
+                    // Deserializing an empty file yields null, and the count check below then
+                    // throws, which the catch turns into a false return.
+                    ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                }
+
+                // If the file is absent or empty, the list keeps whatever it held before this
+                // call; when that is empty, a full grid of axes times positions is built.
+                if (ACdUZCE9Eq.Count == 0)
+                {
+                    for (int axisNumber = 1; axisNumber <= MethodAction.Instance.CheckDeviceAxesCount(); axisNumber++)
+                    {
+                        for (int index = 1; index <= MethodAction.Instance.CheckDevicePositionCount(); index++)
+                        {
+                            // Codes run H1, H2 and so on; the repair branch matches existing
+                            // entries on this code plus the axis number, so both must stay in the
+                            // same form.
+                            string position = "H" + index;
+
+                            PositionCoord positionCoord = new PositionCoord()
+                            {
+
+                                Id = index,
+
+                                AxisNumber = axisNumber,
+
+                                Code = position,
+
+                                Coords = "(X,10), (Y,0), (Z,0), (R,0)"
+                            };
+
+                            // Each new entry gets four zeroed points keyed A to D, matching the
+                            // entries built in the repair branch.
+                            positionCoord.Points.Add("A", new Point3D(0, 0, 0, 0));
+                            positionCoord.Points.Add("B", new Point3D(0, 0, 0, 0));
+                            positionCoord.Points.Add("C", new Point3D(0, 0, 0, 0));
+                            positionCoord.Points.Add("D", new Point3D(0, 0, 0, 0));
+
+                            ACdUZCE9Eq.Add(positionCoord);
+                        }
+                    }
+
+                    // A freshly built list is written straight back, so the file exists on the
+                    // next load.
+                    return SavePositionCoords();
+                }
+
+                // The whole list is compared with the per-axis position count, so with more than
+                // one axis this branch runs on every load; entries already present are kept and
+                // only missing axis/code pairs are added before saving again.
+                if (ACdUZCE9Eq.Count != MethodAction.Instance.CheckDevicePositionCount())
+                {
+                    for (int axisNumber = 1; axisNumber <= MethodAction.Instance.CheckDeviceAxesCount(); axisNumber++)
+                    {
+                        for (int index = 1; index <= MethodAction.Instance.CheckDevicePositionCount(); index++)
+                        {
+                            string code = "H" + index;
+
+                            PositionCoord axesToSet = ACdUZCE9Eq.FirstOrDefault(x => x.AxisNumber == axisNumber && x.Code == code);
+
+                            if (axesToSet == null)
+                            {
+
+                                axesToSet = new PositionCoord()
+
+                                {
+
+                                    Id = index,
+
+                                    AxisNumber = axisNumber,
+
+                                    Code = code,
+
+                                    Coords = "(X,10), (Y,0), (Z,0), (R,0)"
+                                };
+
+                                axesToSet.Points.Add("A", new Point3D(0, 0, 0, 0));
+                                axesToSet.Points.Add("B", new Point3D(0, 0, 0, 0));
+                                axesToSet.Points.Add("C", new Point3D(0, 0, 0, 0));
+                                axesToSet.Points.Add("D", new Point3D(0, 0, 0, 0));
+
+                                ACdUZCE9Eq.Add(axesToSet);
+                            }
+                        }
+                    }
+
+                    return SavePositionCoords();
+                }
+
+                return true;
+            }
+            catch (Exception)
+            {
+                // Any read, parse or save failure is reported only as false; the list may be
+                // partly filled at that point.
+                return false;
+
+            }
+        }
+
+        /// <summary>
+        /// 保存三轴接取精度。
+        /// </summary>
+        /// <returns></returns>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool SavePositionCoords()
+        {
+            try
+            {
+                string json = JsonConvert.SerializeObject(ACdUZCE9Eq, Newtonsoft.Json.Formatting.Indented);
+                // The whole file is overwritten with the current list each time.
+                File.WriteAllText(IAaUNSTJuv, json);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 复位三轴接取精度。
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Reset_Click(object e, RoutedEventArgs o)
+        {
+            try
+            {
+                aYti701ZTf?.ResetStepAsync();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// 停止运动。
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Stop_Click(object e, RoutedEventArgs o)
+        {
+            // Stopping only acts on the calibration tab; its header text must match this string
+            // exactly.
+            bool isCalibration = head.SelectedItem.ToString() == "CALIBRAGEM";
+
+            if (!isCalibration)
+            {
+                return;
+            }
+
+            AxisSet joggingGroup = null;
+
+            joggingGroup = aYti701ZTf.GetAxisSet(1);
+
+            // X and Z are stopped by axis name first, then Z is also stopped through the axes of
+            // set 1.
+            aYti701ZTf.StopMove(new[] { AxisType.XAxis.ToString(), AxisType.ZAxis.ToString() });
+
+            Bb5iaAP0AB.StopMoveZ(joggingGroup.Axes);
+        }
+
+        /// <summary>
+        /// 按钮按下相应 （控制运动）。
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void Jog_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            // Jogging starts on press only in continuous mode and on the calibration tab.
+            if (chkIsContinuouslyJog.IsChecked != true)
+            {
+                return;
+            }
+
+            bool isCalibration = head.SelectedItem.ToString() == "CALIBRAGEM";
+
+            if (!isCalibration)
+            {
+                return;
+            }
+
+            string name = ((FrameworkElement)sender).Name;
+
+            switch (name)
+            {
+                case "XMinus":
+                    {
+                        // The configured X direction flips the sign, so XMinus moves by -1 only
+                        // when that setting is false; XPositive always uses the opposite sign.
+                        aYti701ZTf.JogAutoMoveAction(AxisType.XAxis.ToString(), MethodAction.Instance.CheckDeviceXDirection() ? 1 : -1);
+
+                        break;
+                    }
+
+                case "XPositive":
+                    {
+                        aYti701ZTf.JogAutoMoveAction(AxisType.XAxis.ToString(), MethodAction.Instance.CheckDeviceXDirection() ? -1 : 1);
+
+                        break;
+                    }
+
+                // Presses from any other element are ignored.
+                default: break;
+            }
+        }
+    }
+}

@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using DriverLibrary;
+using DriverLib.Engine;
+using DriverTest.UIView.Common;
+using DriverManager;
+using PropertyChanged;
+using Newtonsoft.Json;
+using System.IO;
+
+namespace DriverTest.UIView
+{
+  public partial class DeviceCalibrationX9 : UserControl
+  {
+    /// <summary>
+    /// Makes sure every grid position has a saved entry; returns false if reading, parsing or
+    /// saving throws.
+    /// </summary>
+    private bool LoadContactSettings()
+    {
+      try
+      {
+        // If the file is absent the list keeps whatever it already holds, so the count checks
+        // below still run on it.
+        if (File.Exists(a0WGxHBoaB))
+        {
+          string json = File.ReadAllText(a0WGxHBoaB);
+
+          v8aGWtmx0N = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+        }
+
+        // An empty list gets one entry per row and column, each holding four zeroed points P1 to
+        // P4, and is written back at once.
+        if (v8aGWtmx0N.Count == 0)
+        {
+          for (int row = 1; row <= MethodAction.Instance.RowCount; row++)
+          {
+            for (int col = 1; col <= MethodAction.Instance.ColumnCount; col++)
+            {
+              // Names repeat in every row, so a position is identified by Row together with Name,
+              // not by Name alone.
+              string name = "P" + col.ToString();
+              var point = new PositionCoord
+              {
+                Column = col,
+                Row = row,
+                Name = name,
+                Type = "Point"
+              };
+              point.Points.Add("P1", new Point3D(0f, 0f, 0f, 0f));
+              point.Points.Add("P2", new Point3D(0f, 0f, 0f, 0f));
+              point.Points.Add("P3", new Point3D(0f, 0f, 0f, 0f));
+              point.Points.Add("P4", new Point3D(0f, 0f, 0f, 0f));
+              v8aGWtmx0N.Add(point);
+            }
+          }
+          return SaveContactSettings();
+        }
+
+        // The count is compared with ColumnCount, not RowCount times ColumnCount, so with several
+        // rows this branch runs and saves on every load even when nothing is missing.
+        if (v8aGWtmx0N.Count != MethodAction.Instance.ColumnCount)
+        {
+          for (int row = 1; row <= MethodAction.Instance.RowCount; row++)
+          {
+            for (int col = 1; col <= MethodAction.Instance.ColumnCount; col++)
+            {
+              string name = "P" + col.ToString();
+              // Entries already present keep their values; only missing row and name pairs are
+              // added.
+              var point = v8aGWtmx0N.FirstOrDefault(p => p.Row == row && p.Name == name);
+              if (point == null)
+              {
+                point = new PositionCoord
+                {
+                  Column = col,
+                  Row = row,
+                  Name = name,
+                  Type = "Point"
+                };
+                point.Points.Add("P1", new Point3D(0f, 0f, 0f, 0f));
+                point.Points.Add("P2", new Point3D(0f, 0f, 0f, 0f));
+                point.Points.Add("P3", new Point3D(0f, 0f, 0f, 0f));
+                point.Points.Add("P4", new Point3D(0f, 0f, 0f, 0f));
+                v8aGWtmx0N.Add(point);
+              }
+            }
+          }
+          return SaveContactSettings();
+        }
+
+        return true;
+      }
+      catch (Exception ex)
+      {
+        return false;
+      }
+    }
+
+
+    private bool SaveContactSettings()
+    {
+      try
+      {
+        // The whole list is rewritten each time, so entries outside the grid are kept as loaded.
+        string json = JsonConvert.SerializeObject(v8aGWtmx0N, Formatting.Indented);
+        File.WriteAllText(a0WGxHBoaB, json);
+
+        return true;
+      }
+      catch (Exception ex)
+      {
+        return false;
+      }
+    }
+
+    #region 
+    //针头位移UI
+
+    private void btn_UpHeh_Click(object e, RoutedEventArgs o)
+    {
+      try
+      {
+        var motor = wkfGRk1wBP;
+        if (motor == null)
+          return;
+        motor.UpHead();
+      }
+      catch (Exception ex)
+      {
+      }
+    }
+
+    private async void btn_readNetIP_Click(object sender, RoutedEventArgs e)
+    {
+      
+    }
+
+    private async void btn_SetDaqSettings_Click(object sender, RoutedEventArgs e)
+    {
+      
+    }
+
+    private void btn_StopJogMove_Click(object e, RoutedEventArgs o)
+    {
+      var IsSelNeedle = head.SelectedValue.ToString() == "X";
+      if (!IsSelNeedle)
+        return;
+
+      AxisSet axes = wkfGRk1wBP.GetAxisSet(1);
+      wkfGRk1wBP.StopMove(new string[] { AxisType.X.ToString(), AxisType.Y.ToString() });
+      mpwGdTa32Q.StopMoveZ(axes.AxisNames);
+    }
+    
+
+    private void opMove_MouseUp(object e, MouseButtonEventArgs o)
+    {
+      bool IsContinuouslyJog;
+      bool IsSelNeedle;
+      string tag;
+
+      IsContinuouslyJog = chkIsContinuouslyJog.IsChecked == null ? false : (bool)chkIsContinuouslyJog.IsChecked;
+      if (!IsContinuouslyJog)
+        return;
+
+      IsSelNeedle = head.SelectedValue.ToString() == "X";
+      if (!IsSelNeedle)
+        return;
+
+      // The sender's Tag selects the direction; tags other than these two do nothing.
+      tag = (string)((FrameworkElement)e).Tag;
+      switch (tag)
+      {
+        // Either direction stops the same jog, since both start it on that axis.
+        case "Z=-":
+          wkfGRk1wBP.StopJog(AxisType.X.ToString());
+          break;
+        case "Z=+":
+          wkfGRk1wBP.StopJog(AxisType.X.ToString());
+          break;
+      }
+    }
+    /// <summary>
+    /// Jogging only runs while continuous jog is checked and head selection is X; the matching
+    /// MouseUp stops it under the same checks.
+    /// </summary>
+    private void opMove_MouseDown(object e, MouseButtonEventArgs o)
+    {
+      bool IsContinuouslyJog;
+      bool IsSelNeedle;
+      string tag;
+
+      IsContinuouslyJog = chkIsContinuouslyJog.IsChecked == null ? false : (bool)chkIsContinuouslyJog.IsChecked;
+      if (!IsContinuouslyJog)
+        return;
+
+      IsSelNeedle = head.SelectedValue.ToString() == "X";
+      if (!IsSelNeedle)
+        return;
+
+      tag = (string)((FrameworkElement)e).Tag;
+      switch (tag)
+      {
+        case "Z=-":
+          // undoIsChecked flips the jog direction, so each button's sign inverts when it is set.
+          wkfGRk1wBP.JogMove(AxisType.X.ToString(), MethodAction.Instance.undoIsChecked ? 1 : -1);
+          break;
+        case "Z=+":
+          wkfGRk1wBP.JogMove(AxisType.X.ToString(), MethodAction.Instance.undoIsChecked ? -1 : 1);
+          break;
+      }
+    }
+    #endregion
+  }
+}
