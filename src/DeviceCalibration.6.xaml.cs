@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using System.IO.Ports;
 using DriverManager;
 using DriverTest.UIView.Common;
 using DriverManager.HXGripper_HC;
@@ -39,9 +38,9 @@ namespace DriverTest.UIView
         /// <summary>
         /// These start null and must be assigned before any member is read through them.
         /// </summary>
-        AxesComp armNum = null;
-        TipsComp tipNum = null;
-        GrippersComp GrippersNum = null;
+        AxesComp MjVWdabiCj = null;
+        TipsComp zNbWrYowfP = null;
+        GrippersComp kvCWc13kJU = null;
         #endregion
 
         #region 板下拉框内容
@@ -49,14 +48,25 @@ namespace DriverTest.UIView
         /// Item sources for the selection lists. They are null until filled, so any code that walks
         /// them must expect null.
         /// </summary>
-        List<string> selArmeIndex = null;
-        List<string> selHeadIndex = null;
-        List<string> selChannelIndex = null;
-        List<string> selLiquidDetIndex = null;
-        List<string> selTipTestTypeIndex = null;
-        List<PositionCoord> plateInfoLst = null;
+        List<string> UsCWeIhwTk = null;
+        List<string> F6qWvCibdm = null;
+        List<string> jDyW4HEckY = null;
+        List<string> ij1WtGJqNZ = null;
+        List<string> mmVWWFSqQb = null;
+        List<PositionCoord> AxgWxlLniA = null;
 
         #endregion
+
+        /// <summary>The plate configuration file.</summary>
+        string X5OW6G36vs;
+
+        /// <summary>The selected channel, from 1.</summary>
+        int htPWoaew5I;
+
+        /// <summary>The gripper axis's closed and open stops, and its speed.</summary>
+        const float GripperClosedPosition = 0f;
+        const float GripperOpenPosition = 30f;
+        const int GripperSpeed = 100;
 
         string driverError = null;
 
@@ -233,15 +243,127 @@ namespace DriverTest.UIView
         internal TextBox tbGripperCount;
         #endregion
 
-        #region 构造函数
-        public DeviceCalibration()
+        #region 界面
+        /// <summary>
+        /// The view, built in code: creates every element above, names it and places it.
+        /// </summary>
+        private void InitializeComponent()
         {
-            InitializeComponent();
-            // This runs after InitializeComponent because tbConnectStatus is only assigned by that
-            // call, so reading it earlier would throw a NullReferenceException. The engine status
-            // is shown as its JSON text.
-            string json = ConnectedInterfaces.GetInstance.SerializeObjectToJson(DriverLib.EngineStatus.GetInstance());
-            tbConnectStatus.Text = json;
+            var root = new WrapPanel();
+            Content = new ScrollViewer { Content = root };
+
+            btnClose = ViewBuilder.AddElement<Button>(root, "btnClose");
+            idBtnMethodTest = ViewBuilder.AddElement<Button>(root, "idBtnMethodTest");
+            chkDebugMode = ViewBuilder.AddElement<CheckBox>(root, "chkDebugMode");
+            tbGlobalSpeed = ViewBuilder.AddElement<TextBox>(root, "tbGlobalSpeed");
+            btnSetGlobalSpeed = ViewBuilder.AddElement<Button>(root, "btnSetGlobalSpeed");
+            btnConnect = ViewBuilder.AddElement<Button>(root, "btnConnect");
+            tbConnectStatus = ViewBuilder.AddElement<TextBox>(root, "tbConnectStatus");
+            listviewPlate = ViewBuilder.AddElement<ListView>(root, "listviewPlate");
+            idArmComboBox = ViewBuilder.AddElement<ComboBox>(root, "idArmComboBox");
+            tbPlate = ViewBuilder.AddElement<TextBox>(root, "tbPlate");
+            chkIsGrabHold = ViewBuilder.AddElement<CheckBox>(root, "chkIsGrabHold");
+            cmbLabwareName = ViewBuilder.AddElement<ComboBox>(root, "cmbLabwareName");
+            rbPos1 = ViewBuilder.AddElement<RadioButton>(root, "rbPos1");
+            tbXMovePos1 = ViewBuilder.AddElement<TextBox>(root, "tbXMovePos1");
+            tbYMovePos1 = ViewBuilder.AddElement<TextBox>(root, "tbYMovePos1");
+            tbZMovePos1 = ViewBuilder.AddElement<TextBox>(root, "tbZMovePos1");
+            tbRMovePos1 = ViewBuilder.AddElement<TextBox>(root, "tbRMovePos1");
+            rbPos2 = ViewBuilder.AddElement<RadioButton>(root, "rbPos2");
+            tbXMovePos2 = ViewBuilder.AddElement<TextBox>(root, "tbXMovePos2");
+            tbYMovePos2 = ViewBuilder.AddElement<TextBox>(root, "tbYMovePos2");
+            tbZMovePos2 = ViewBuilder.AddElement<TextBox>(root, "tbZMovePos2");
+            tbRMovePos2 = ViewBuilder.AddElement<TextBox>(root, "tbRMovePos2");
+            rbPos3 = ViewBuilder.AddElement<RadioButton>(root, "rbPos3");
+            tbXMovePos3 = ViewBuilder.AddElement<TextBox>(root, "tbXMovePos3");
+            tbYMovePos3 = ViewBuilder.AddElement<TextBox>(root, "tbYMovePos3");
+            tbZMovePos3 = ViewBuilder.AddElement<TextBox>(root, "tbZMovePos3");
+            tbRMovePos3 = ViewBuilder.AddElement<TextBox>(root, "tbRMovePos3");
+            rbPos4 = ViewBuilder.AddElement<RadioButton>(root, "rbPos4");
+            tbXMovePos4 = ViewBuilder.AddElement<TextBox>(root, "tbXMovePos4");
+            tbYMovePos4 = ViewBuilder.AddElement<TextBox>(root, "tbYMovePos4");
+            tbZMovePos4 = ViewBuilder.AddElement<TextBox>(root, "tbZMovePos4");
+            tbRMovePos4 = ViewBuilder.AddElement<TextBox>(root, "tbRMovePos4");
+            idBtnMoveTo = ViewBuilder.AddElement<Button>(root, "idBtnMoveTo");
+            idBtnEdit = ViewBuilder.AddElement<Button>(root, "idBtnEdit");
+            idBtnTeach = ViewBuilder.AddElement<Button>(root, "idBtnTeach");
+            idBtnCalculate = ViewBuilder.AddElement<Button>(root, "idBtnCalculate");
+            chkPitchCheckAndApply = ViewBuilder.AddElement<CheckBox>(root, "chkPitchCheckAndApply");
+            idBtnCheckAndApply = ViewBuilder.AddElement<Button>(root, "idBtnCheckAndApply");
+            head = ViewBuilder.AddElement<ComboBox>(root, "head");
+            channel = ViewBuilder.AddElement<ComboBox>(root, "channel");
+            tbXCurPos = ViewBuilder.AddElement<TextBox>(root, "tbXCurPos");
+            tbYCurPos = ViewBuilder.AddElement<TextBox>(root, "tbYCurPos");
+            tbZCurPos = ViewBuilder.AddElement<TextBox>(root, "tbZCurPos");
+            tbDCurPos = ViewBuilder.AddElement<TextBox>(root, "tbDCurPos");
+            tbXMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbXMoveStatus");
+            tbXDestPos = ViewBuilder.AddElement<TextBox>(root, "tbXDestPos");
+            tbYMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbYMoveStatus");
+            tbYDestPos = ViewBuilder.AddElement<TextBox>(root, "tbYDestPos");
+            tbZMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbZMoveStatus");
+            tbZDestPos = ViewBuilder.AddElement<TextBox>(root, "tbZDestPos");
+            tbDMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbDMoveStatus");
+            tbDDestPos = ViewBuilder.AddElement<TextBox>(root, "tbDDestPos");
+            idBtnZUp = ViewBuilder.AddElement<Button>(root, "idBtnZUp");
+            idBtnUpRight = ViewBuilder.AddElement<Button>(root, "idBtnUpRight");
+            idBtnAspirate = ViewBuilder.AddElement<Button>(root, "idBtnAspirate");
+            idBtnDispense = ViewBuilder.AddElement<Button>(root, "idBtnDispense");
+            idBtnTipEmpty = ViewBuilder.AddElement<Button>(root, "idBtnTipEmpty");
+            idBtnCheckTip = ViewBuilder.AddElement<Button>(root, "idBtnCheckTip");
+            idBtnDropDiti = ViewBuilder.AddElement<Button>(root, "idBtnDropDiti");
+            idBtnXLeft = ViewBuilder.AddElement<Button>(root, "idBtnXLeft");
+            idBtnXRight = ViewBuilder.AddElement<Button>(root, "idBtnXRight");
+            idBtnLeftDown = ViewBuilder.AddElement<Button>(root, "idBtnLeftDown");
+            idBtnZDown = ViewBuilder.AddElement<Button>(root, "idBtnZDown");
+            JogMoveStep = ViewBuilder.AddElement<ComboBox>(root, "JogMoveStep");
+            chkLiquidVolume = ViewBuilder.AddElement<CheckBox>(root, "chkLiquidVolume");
+            txtLiquidVolume = ViewBuilder.AddElement<TextBox>(root, "txtLiquidVolume");
+            TipTestType = ViewBuilder.AddElement<ComboBox>(root, "TipTestType");
+            idBtnXYZMove = ViewBuilder.AddElement<Button>(root, "idBtnXYZMove");
+            idBtnXYZPause = ViewBuilder.AddElement<Button>(root, "idBtnXYZPause");
+            idBtnXYZStop = ViewBuilder.AddElement<Button>(root, "idBtnXYZStop");
+            idBtnXYZHome = ViewBuilder.AddElement<Button>(root, "idBtnXYZHome");
+            idBtnTest = ViewBuilder.AddElement<Button>(root, "idBtnTest");
+            idBtnTestTips = ViewBuilder.AddElement<Button>(root, "idBtnTestTips");
+            gridgripperView = ViewBuilder.AddElement<Grid>(root, "gridgripperView");
+            tbGrabYCurPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabYCurPos");
+            tbGrabZCurPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabZCurPos");
+            tbGrabRCurPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabRCurPos");
+            tbGrabCurPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabCurPos");
+            tbGrabYMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbGrabYMoveStatus");
+            tbGrabZMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbGrabZMoveStatus");
+            tbGrabRMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbGrabRMoveStatus");
+            tbGrabMoveStatus = ViewBuilder.AddElement<TextBlock>(root, "tbGrabMoveStatus");
+            tbGrabYDestPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabYDestPos");
+            tbGrabZDestPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabZDestPos");
+            tbGrabRDestPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabRDestPos");
+            tbGrabDestPos = ViewBuilder.AddElement<TextBox>(root, "tbGrabDestPos");
+            chkIsLoosenFirst = ViewBuilder.AddElement<CheckBox>(root, "chkIsLoosenFirst");
+            gridgripperOperate = ViewBuilder.AddElement<Grid>(root, "gridgripperOperate");
+            idBtnGrabUp = ViewBuilder.AddElement<Button>(root, "idBtnGrabUp");
+            idBtnGrabBack = ViewBuilder.AddElement<Button>(root, "idBtnGrabBack");
+            idBtnGrabClose = ViewBuilder.AddElement<Button>(root, "idBtnGrabClose");
+            idBtnGrabOpen = ViewBuilder.AddElement<Button>(root, "idBtnGrabOpen");
+            idBtnGrabCWRotate = ViewBuilder.AddElement<Button>(root, "idBtnGrabCWRotate");
+            idBtnGrabCCWRotate = ViewBuilder.AddElement<Button>(root, "idBtnGrabCCWRotate");
+            idBtnGrabForward = ViewBuilder.AddElement<Button>(root, "idBtnGrabForward");
+            idBtnGrabDown = ViewBuilder.AddElement<Button>(root, "idBtnGrabDown");
+            idBtnGrabMove = ViewBuilder.AddElement<Button>(root, "idBtnGrabMove");
+            idBtnGrabPause = ViewBuilder.AddElement<Button>(root, "idBtnGrabPause");
+            idBtnGrabStop = ViewBuilder.AddElement<Button>(root, "idBtnGrabStop");
+            idBtnTest_Home = ViewBuilder.AddElement<Button>(root, "idBtnTest_Home");
+            idBtnTest_SetSpeed = ViewBuilder.AddElement<Button>(root, "idBtnTest_SetSpeed");
+            idBtnTest_Move = ViewBuilder.AddElement<Button>(root, "idBtnTest_Move");
+            idBtnTest_Stop = ViewBuilder.AddElement<Button>(root, "idBtnTest_Stop");
+            idBtnTestGripper = ViewBuilder.AddElement<Button>(root, "idBtnTestGripper");
+            idBtnRepeatMove = ViewBuilder.AddElement<Button>(root, "idBtnRepeatMove");
+            idBtnTestChoice = ViewBuilder.AddElement<Button>(root, "idBtnTestChoice");
+            idBtnTestLiqDet = ViewBuilder.AddElement<Button>(root, "idBtnTestLiqDet");
+            idBtnTestTip = ViewBuilder.AddElement<Button>(root, "idBtnTestTip");
+            idBtnTestGrabRotateHome = ViewBuilder.AddElement<Button>(root, "idBtnTestGrabRotateHome");
+            idBtnTestGrabRotateMove = ViewBuilder.AddElement<Button>(root, "idBtnTestGrabRotateMove");
+            idBtnTestGrabGripMove = ViewBuilder.AddElement<Button>(root, "idBtnTestGrabGripMove");
+            tbGripperCount = ViewBuilder.AddElement<TextBox>(root, "tbGripperCount");
         }
         #endregion
     }

@@ -1,6 +1,6 @@
-using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary;
+using DriverManager;
 using DriverTest.UIView.Common;
 using Newtonsoft.Json;
 using System;
@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -62,6 +63,7 @@ namespace DriverTest.UIView
             htPWoaew5I = 1;
 
             InitializeComponent();//初始化导航控件，绘制到界面    
+            tbConnectStatus.Text = ConnectedInterfaces.GetInstance.SerializeObjectToJson(DriverLib.EngineStatus.GetInstance());
 
             // The device driver is initialized once when the control is created, after the visual
             // tree exists.
@@ -231,6 +233,14 @@ namespace DriverTest.UIView
             }
             catch (Exception) { }
         }
+
+        /// <summary>
+        /// Drives the gripper axis (U2, the axis the Gripper jog buttons move) to its closed or
+        /// open stop and waits there. The simulated gripper closes alike on every plate.
+        /// </summary>
+        private Task CloseGripperAsync(string plateName) => Task.Run(() => MjVWdabiCj.MoveTo(AxisType.U2.ToString(), GripperClosedPosition, GripperSpeed, true));
+
+        private Task OpenGripperAsync(string plateName) => Task.Run(() => MjVWdabiCj.MoveTo(AxisType.U2.ToString(), GripperOpenPosition, GripperSpeed, true));
 
         /// <summary>
         /// 停止移动

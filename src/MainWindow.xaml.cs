@@ -1,9 +1,4 @@
-using DebugTool;
-using DebugTool.Common;
-using DriverTest.Common;
-using DriverTest.UI.Views;
 using DataRWDalDrive.Model;
-using DriverManager;
 using PropertyChanged;
 using System;
 using System.Collections.Generic;
@@ -11,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 
 namespace DriverTest.UIView
 {

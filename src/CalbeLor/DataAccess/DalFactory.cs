@@ -1,3 +1,5 @@
+using Microsoft.EntityFrameworkCore;
+
 namespace CalbeLor.DataAccess
 {
     public class DalFactory

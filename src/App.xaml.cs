@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace DriverTest.UIView
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for the robot driver's command result (DriverLib.Engine): what every command of the
+// simulated machine returns.
+using System.Collections.Generic;
+
+namespace DriverLib.Engine
+{
+    /// <summary>
+    /// The outcome of a command. The callers spell success in many ways; all of those names are
+    /// one value, so each caller reaches its success branch when the command succeeded. A new
+    /// HxResult carries None, which no caller checks.
+    /// </summary>
+    public enum ResultType
+    {
+        None = 0,
+        Pass = 1,
+        OK = Pass, Ok = Pass, Success = Pass, SUCCESS = Pass, ReturnSuccess = Pass, Finish = Pass, Done = Pass,
+        Right = Pass, EXECUTE_SUCCESS = Pass, STA_OK = Pass, Normal = Pass, TargetMatch = Pass, 成功 = Pass,
+        Fail = 2,
+        FAIL, FAILED, Failed, Failure, NG, Err, Error, ERROR, STA_Error, OPERATION_FAILED, 报错, 走针卡盘失败,
+        Alarm, ALARM, AlarmFFEM, ReturnAlarm, WARNING, Warning, 报警, EMERGENCY, Exception,
+        Abort, Cancel, Canceled, STA_Cancel, 取消, Interrupt, Interruption, Stop, STOP, ReturnStop, StoppedByMS,
+        Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
+    }
+
+    public class HxResult
+    {
+        public ResultType Result { get; set; }
+        public string AlarmInfo { get; set; }
+        public List<string> Details { get; set; } = new List<string>();
+
+        /// <summary>A command that the simulated machine carried out.</summary>
+        public static HxResult Passed(params string[] details)
+        {
+            return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
+        }
+    }
+}
