@@ -2,14 +2,9 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
-using System.Xml.Linq;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverTest.UIView.Camera;
 using DriverTest.UIView.Common;
-using ComboBox = System.Windows.Controls.ComboBox;
-using TextBox = System.Windows.Controls.TextBox;
 
 namespace DriverTest.UIView
 {
@@ -58,26 +53,25 @@ namespace DriverTest.UIView
                     // blank or non-numeric box throws here and the catch drops the save silently.
                     target.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     target.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
-                    // The Z text box goes into Idle, and the R text box goes into Z.
-                    target.Idle = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
+                    target.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
                     // Only the arm at index 0 keeps its typed R value; every other arm stores 0.
-                    target.Z = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
+                    target.R = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos2.IsChecked != null && rbPos2.IsChecked.Value)
                 {
                     target = dto.Points[LocalizationConfig.OutSide];
                     target.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     target.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
-                    target.Idle = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
-                    target.Z = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
+                    target.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
+                    target.R = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos3.IsChecked != null && rbPos3.IsChecked.Value)
                 {
                     target = dto.Points[LocalizationConfig.OutSideNotStain];
                     target.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     target.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
-                    target.Idle = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
-                    target.Z = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
+                    target.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
+                    target.R = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos4.IsChecked != null && rbPos4.IsChecked.Value)
                 {
@@ -95,8 +89,8 @@ namespace DriverTest.UIView
                     target = dto.Points[LocalizationConfig.InsideNotStain];
                     target.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     target.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
-                    target.Idle = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
-                    target.Z = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
+                    target.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
+                    target.R = Convert.ToSingle((idArmComboBox.SelectedIndex == 0 ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
                 }
                 else
                 {

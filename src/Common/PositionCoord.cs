@@ -13,5 +13,8 @@ namespace DriverTest.UIView.Common
         public int PositionIndex { get; set; }
         public int PositionColumn { get; set; }
         public Dictionary<string, Point3D> Points { get; set; } = new Dictionary<string, Point3D>();
+        public bool IsSelect { get; set; }
+        public int HoldarmId { get; set; }
+        public string PlateCode { get; set; }
     }
 }

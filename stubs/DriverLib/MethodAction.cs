@@ -1,5 +1,7 @@
 // Stand-in for the robot driver's engine (DriverLib.Engine.MethodAction): a simulated machine
 // whose commands succeed at once.
+using System.Collections.Generic;
+
 namespace DriverLib.Engine
 {
     public class MethodAction
@@ -19,6 +21,16 @@ namespace DriverLib.Engine
         {
             IsInitialized = true;
             return HxResult.Passed();
+        }
+
+        public string ConnectStatus => IsInitialized ? "Connected" : "Not connected";
+
+        /// <summary>The powder in each plate slot of the simulated machine; none is loaded yet.</summary>
+        public List<string> CurPowder { get; set; }
+
+        public MethodAction()
+        {
+            CurPowder = new List<string>(new string[PlateCount]);
         }
     }
 }

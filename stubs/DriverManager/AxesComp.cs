@@ -1,6 +1,7 @@
 // Stand-in for the robot driver's axis component (DriverManager.AxesComp): the simulated
 // machine's motion axes. A move reaches its target at once; positions are kept by axis name.
 using System.Collections.Generic;
+using System.Linq;
 using DriverLibrary;
 
 namespace DriverManager
@@ -42,5 +43,8 @@ namespace DriverManager
         public void StopMove(params string[] axes)
         {
         }
+
+        /// <summary>Every axis that has moved, with its position.</summary>
+        public IEnumerable<HXAxis> Axes => positions.Select(p => new HXAxis { Name = p.Key, Posission = p.Value }).ToList();
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the robot driver's gripper component (DriverManager.GrippersComp).
+// Stand-in for the robot driver's gripper component (DriverManager.GrippersComp): the simulated
+// gripper axes, kept like the other axes.
 namespace DriverManager
 {
-    public class GrippersComp
+    public class GrippersComp : AxesComp
     {
     }
 }

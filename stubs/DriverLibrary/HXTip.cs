@@ -1,0 +1,15 @@
+// Stand-in for the robot driver's pipetting channel (DriverLibrary.HXTip) and its pump.
+namespace DriverLibrary
+{
+    public class HXTip
+    {
+        public string HoldCode { get; set; }
+        public HXPump Pump { get; set; } = new HXPump();
+    }
+
+    public class HXPump
+    {
+        public float Position { get; set; }
+        public bool IsMoving { get; set; }
+    }
+}
