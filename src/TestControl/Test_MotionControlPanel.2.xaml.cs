@@ -1,14 +1,7 @@
 using DriverLib.Engine;
-using DriverManager;
-using DriverTest.Base;
 using PropertyChanged;
-using System;
-using System.CodeDom.Compiler;
-using System.Diagnostics.CodeAnalysis;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Automation;
 using System.Windows.Controls;
 
 namespace DriverTest.UIView.TestControl
@@ -57,6 +50,7 @@ namespace DriverTest.UIView.TestControl
         internal Button BtnGripperHomeRotate;
         internal Button BtnGripperMoveForwardRotate;
         internal Button BtnGripperMoveBackwardRotate;
+        internal TextBox Textbox_AxisPara;
 
         /// <summary>
         /// Builds the panel in code: creates every button, lays them out as one row per axis, then
@@ -118,7 +112,44 @@ namespace DriverTest.UIView.TestControl
             rows.Children.Add(CreateRow("Gripper Grab", BtnGripperClearAlarmGrab, BtnGripperHomeGrab, BtnGripperMoveOpenGrab, BtnGripperMoveCloseGrab));
             rows.Children.Add(CreateRow("Gripper Rotate", BtnGripperClearAlarmRotate, BtnGripperHomeRotate, BtnGripperMoveForwardRotate, BtnGripperMoveBackwardRotate));
             mainGroupBox.Content = rows;
-            Content = mainGroupBox;
+
+            WrapPanel tests = new WrapPanel();
+            ViewBuilder.AddElement<Button>(tests, "BtnArmBclampReleaseHoming").Click += Button_ArmBclampReleaseHoming;
+            ViewBuilder.AddElement<Button>(tests, "BtnADPZReset").Click += Button_ADPZReset;
+            ViewBuilder.AddElement<Button>(tests, "BtnADPZ8DownReset").Click += Button_ADPZ8DownReset;
+            ViewBuilder.AddElement<Button>(tests, "BtnADPZReset9_16").Click += Button_ADPZReset9_16;
+            ViewBuilder.AddElement<Button>(tests, "BtnADPSReset").Click += Button_ADPSReset;
+            ViewBuilder.AddElement<Button>(tests, "BtnGripperXAlarmReset").Click += Button_GripperXAlarmReset;
+            ViewBuilder.AddElement<Button>(tests, "BtnGripperYAlarmReset").Click += Button_GripperYAlarmReset;
+            ViewBuilder.AddElement<Button>(tests, "BtnSimpleMoveAbsolute").Click += BtnSimpleMoveAbsolute_OnClick;
+            ViewBuilder.AddElement<Button>(tests, "BtnSimpleMove99999999").Click += Btn_99999999_OnClick;
+            ViewBuilder.AddElement<Button>(tests, "BtnSimpleMoveRelative").Click += BtnSimpleMoveRelative_OnClick;
+            ViewBuilder.AddElement<Button>(tests, "BtnHoming").Click += Homing_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnAbsMove").Click += AbsMove_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnAutoTension").Click += AutoTension_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnMainMotorPesTestQuery").Click += MainMotor_PesTestQuery_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnMainMotorPesTestStart").Click += MainMotor_PesTestStart_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnMainMotorPesTestEnd").Click += MainMotor_PesTestEnd_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnMainMotorPesTestSet").Click += MainMotor_PesTestSet_Click;
+            Textbox_AxisPara = ViewBuilder.AddElement<TextBox>(tests, "Textbox_AxisPara");
+            Textbox_AxisPara.MinWidth = 80;
+            Textbox_AxisPara.Text = "0";
+            ViewBuilder.AddElement<Button>(tests, "BtnInitAxis").Click += Button_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnCleanAxis").Click += Button_Click_1;
+            ViewBuilder.AddElement<Button>(tests, "BtnInitAxisWithSpeed").Click += Button_Click_2;
+            ViewBuilder.AddElement<Button>(tests, "BtnMovePos").Click += Button_Click_3;
+            ViewBuilder.AddElement<Button>(tests, "BtnZero").Click += Button_ZERO_Click;
+            ViewBuilder.AddElement<Button>(tests, "BtnReturnHome").Click += Btn_Return_Home;
+            ViewBuilder.AddElement<Button>(tests, "BtnReturnStandard").Click += Btn_Return_Standard;
+            foreach (FrameworkElement element in tests.Children)
+            {
+                element.Margin = new Thickness(2);
+            }
+
+            StackPanel panels = new StackPanel();
+            panels.Children.Add(mainGroupBox);
+            panels.Children.Add(new GroupBox { Header = "Tests", Content = tests });
+            Content = panels;
 
             BtnADPClearAlarmX.Click += BtnADPClearAlarmX_Click;
             BtnADPHomeX.Click += BtnADPHomeX_Click;
@@ -138,6 +169,8 @@ namespace DriverTest.UIView.TestControl
             BtnGripperHomeGrab.Click += BtnGripperHomeGrab_Click;
             BtnGripperClearAlarmRotate.Click += BtnGripperClearAlarmRotate_Click;
             BtnGripperHomeRotate.Click += BtnGripperHomeRotate_Click;
+            BtnADPAspirateS.Click += Btn_AspirateS_Click;
+            BtnADPDispenseS.Click += Btn_DispenseS_Click;
         }
 
         /// <summary>

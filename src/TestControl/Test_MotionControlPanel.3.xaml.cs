@@ -4,14 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using DriverLibrary;
-using MahApps.Metro.Controls;
-using PropertyChanged;
 
 namespace DriverTest.UIView.TestControl
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class Test_MotionControlPanel : UserControl
     {
         private async void Button_ArmBclampReleaseHoming(object sender, RoutedEventArgs e)

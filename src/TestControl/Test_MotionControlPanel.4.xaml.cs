@@ -6,10 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using DriverLib.Engine;
 using DriverCtrl.Instruction;
-using DriverTest.UIModel;
-using DriverTest.Util;
-using DriverUtil;
-using DataRWDalDrive;
 using PropertyChanged;
 
 namespace DriverTest.UIView.TestControl

@@ -25,7 +25,7 @@ namespace DriverTest.UIView.TestControl
             // that owns the control.
             await Task.Factory.StartNew(() =>
             {
-                result = DriverManager.Instance.GetAxis(ESys2DCmd.CYPMAG).AxisHoming();
+                result = DriverManager.DriverManager.Instance.GetAxis(ESys2DCmd.CYPMAG).AxisHoming();
             });
             // Any result type other than these three shows no message at all.
             if (result.Result == ResultType.Right)
@@ -51,7 +51,7 @@ namespace DriverTest.UIView.TestControl
             var result = new HxResult();
             await Task.Factory.StartNew(() =>
             {
-                result = DriverManager.Instance.GetAxis(ESys2DCmd.CYPMAG).AxisMove();
+                result = DriverManager.DriverManager.Instance.GetAxis(ESys2DCmd.CYPMAG).AxisMove();
             });
             if (result.Result == ResultType.Right)
             {

@@ -1,11 +1,6 @@
 using DriverLib.Engine;
 using DriverManager.MotionPara;
-using DriverTest.UIView.PopWin;
-using DriverTest.WinchHelper;
-using DriverTest.WinchHelper.FactoryReset;
-using DriverTest.WinchHelper.SetWinchHelper.TensionSetModel;
 using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -16,7 +11,6 @@ namespace DriverTest.UIView.TestControl
     /// <summary>
     /// Test_MotionControlPanel.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class Test_MotionControlPanel : UserControl
     {
         /// <summary>

@@ -1,17 +1,14 @@
 using DriverLib.Engine;
 using DriverTest.UIView.Engine;
 using MahApps.Metro.Controls.Dialogs;
-using PropertyChanged;
 using System.IO.Ports;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Forms;
 
 namespace DriverTest.UIView.TestControl
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class Test_MotionControlPanel : System.Windows.Controls.UserControl
     {
         private async void Button_Click(object sender, System.Windows.RoutedEventArgs e)

@@ -1,6 +1,5 @@
 using DriverLib.Engine;
 using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -11,7 +10,6 @@ namespace DriverTest.UIView.TestControl
     /// <summary>
     /// Interaction logic for Test_MotionControlPanel.xaml
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class Test_MotionControlPanel : UserControl
     {
         private async void Btn_Return_Home(object sender, RoutedEventArgs e)
@@ -60,6 +58,18 @@ namespace DriverTest.UIView.TestControl
                     }
                 }
             }
+        }
+
+        /// <summary>Moves the first arm to the origin.</summary>
+        private HxResult ReturnHome()
+        {
+            return MethodAction.Instance.Home(new HomeMParam());
+        }
+
+        /// <summary>Moves the first arm to the standard position the repeat tests return to.</summary>
+        private HxResult ReturnStandard()
+        {
+            return MethodAction.Instance.Home(new HomeMParam { xAxisVal = 100, yAxisVal = 100, zAxisVal = 50 });
         }
     }
 }

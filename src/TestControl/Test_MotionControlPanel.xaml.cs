@@ -3,21 +3,20 @@ namespace DriverTest.UIView.TestControl
     using DriverLibrary;
     using DriverManager;
     using DriverManager.DriverLibrary;
-    using PropertyChanged;
-    using System.CodeDom.Compiler;
     using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Markup;
 
-    [AddINotifyPropertyChangedInterface]
-    public partial class Test_MotionControlPanel : UserControl, IComponentConnector
+    public partial class Test_MotionControlPanel : UserControl
     {
         /// <summary>
         /// Shared message and status component taken from the component manager, not created here,
         /// so this panel does not own it.
         /// </summary>
         private TipsComp m_TipsComp;
+
+        /// <summary>The tips of the head, as the channel resets count them.</summary>
+        private TipsComp viewModel => m_TipsComp;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Test_MotionControlPanel()
@@ -36,6 +35,14 @@ namespace DriverTest.UIView.TestControl
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Btn_DispenseS_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
         }
     }

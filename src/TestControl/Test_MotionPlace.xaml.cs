@@ -1,9 +1,7 @@
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverLibrary.Log;
 using DriverManager;
 using DriverManager.DriverLibrary;
-using HXControls.Controls.MessageBox;
 using PropertyChanged;
 using System;
 using System.Threading.Tasks;

@@ -1,6 +1,5 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
-using DriverManager.Classes;
 using MahApps.Metro.Controls;
 using PropertyChanged;
 using System;

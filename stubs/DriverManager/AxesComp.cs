@@ -42,5 +42,8 @@ namespace DriverManager
         public void StopMove(params string[] axes)
         {
         }
+
+        /// <summary>The motion card of the simulated machine.</summary>
+        public AxisCard card { get; } = new AxisCard();
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the robot driver's pipetting-channel component (DriverManager.TipsComp).
+using System.Collections.Generic;
+
 namespace DriverManager
 {
     public class TipsComp
@@ -7,5 +9,8 @@ namespace DriverManager
         public void StopMoveZ(string[] axes)
         {
         }
+
+        /// <summary>The channel numbers of the tips on the head.</summary>
+        public List<int> TipsAll { get; set; } = new List<int>();
     }
 }

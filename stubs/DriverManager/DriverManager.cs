@@ -1,0 +1,43 @@
+// Stand-in for the robot driver's axis manager (DriverManager.DriverManager): hands out the
+// simulated axis behind a command name.
+using DriverLib;
+using DriverLib.Engine;
+using DriverManager.DriverLibrary;
+using XUI;
+
+namespace DriverManager
+{
+    public class DriverManager
+    {
+        public static DriverManager Instance { get; } = new DriverManager();
+
+        public SimulatedAxis GetAxis(ESys2DCmd command) => new SimulatedAxis(command.ToString());
+    }
+
+    /// <summary>One axis of the simulated machine: homing puts it at 0, a move at its target.</summary>
+    public class SimulatedAxis
+    {
+        private readonly string name;
+
+        public SimulatedAxis(string name)
+        {
+            this.name = name;
+        }
+
+        public float Target { get; set; }
+
+        private static AxesComp Axes => ComponentsManager.Instance.ComponentDic[HXConstant.Component_Axes] as AxesComp;
+
+        public HxResult AxisHoming()
+        {
+            Axes.MoveTo(name, 0f, 0, true);
+            return HxResult.Passed();
+        }
+
+        public HxResult AxisMove()
+        {
+            Axes.MoveTo(name, Target, 0, true);
+            return HxResult.Passed();
+        }
+    }
+}

@@ -1,0 +1,47 @@
+// Stand-in for the robot driver's winch and main-motor commands (DriverManager.MotionPara): the
+// simulated machine carries them out at once and keeps the test parameters it is sent.
+using DriverLib.Engine;
+
+namespace DriverManager.MotionPara
+{
+    public static class CliSysSetOperate
+    {
+        public static HxResult AutoTension() => HxResult.Passed();
+    }
+
+    public static class CliMotionDebugOperate
+    {
+        /// <summary>The parameters of the last main-motor test set.</summary>
+        public static MortorPesTestParaModel TestParameters { get; private set; }
+
+        public static bool TestRunning { get; private set; }
+
+        public static HxResult MainMotor_PesTestQuery() => HxResult.Passed(TestRunning.ToString());
+
+        public static HxResult MainMotor_PesTestStart()
+        {
+            TestRunning = true;
+            return HxResult.Passed();
+        }
+
+        public static HxResult MainMotor_PesTestEnd()
+        {
+            TestRunning = false;
+            return HxResult.Passed();
+        }
+
+        public static HxResult MainMotor_PesTestSet(MortorPesTestParaModel parameters)
+        {
+            TestParameters = parameters;
+            return HxResult.Passed();
+        }
+    }
+
+    /// <summary>The shared main-motor test parameters.</summary>
+    public class MortorPesTestParaModel
+    {
+        private static readonly MortorPesTestParaModel instance = new MortorPesTestParaModel();
+
+        public static MortorPesTestParaModel GetInstance() => instance;
+    }
+}
