@@ -46,7 +46,7 @@ namespace DriverTest.UIView.TestControl
             DispenseParam.afterAirDelay = 1000;//后吐气延时 毫秒
             DispenseParam.dispenseSpeed = 10f;//分液速度
             DispenseParam.dispenseAcceleration = 10f;//加速度
-            DispenseParam.dispenseAcceleration = 10f;//加速度
+            DispenseParam.dispenseDeceleration = 10f;//减速度
             DispenseParam.dispenseEnterSpeed = 100f;//进管速度
             DispenseParam.dispenseOutSpeed = 100f;//出管速度
             DispenseParam.pAxisVal = 50f;
@@ -90,7 +90,7 @@ namespace DriverTest.UIView.TestControl
             DispenseParamWH.afterAirDelay = 1000;//后吐气延时 毫秒
             DispenseParamWH.dispenseSpeed = 10f;//分液速度
             DispenseParamWH.dispenseAcceleration = 10f;//加速度
-            DispenseParamWH.dispenseAcceleration = 10f;//加速度
+            DispenseParamWH.dispenseDeceleration = 10f;//减速度
             DispenseParamWH.dispenseEnterSpeed = 100f;//进管速度
             DispenseParamWH.dispenseOutSpeed = 100f;//出管速度
             DispenseParamWH.pAxisVal = new float[] { 50f, 50f };//P轴列表
@@ -121,7 +121,7 @@ namespace DriverTest.UIView.TestControl
             DispenseParamSH.afterAirDelay = 1000;
             DispenseParamSH.dispenseSpeed = 500f;
             DispenseParamSH.dispenseAcceleration = 20000f;
-            DispenseParamSH.dispenseAcceleration = 10f;
+            DispenseParamSH.dispenseDeceleration = 10f;
             DispenseParamSH.dispenseEnterSpeed = 100f;
             DispenseParamSH.dispenseOutSpeed = 100f;
             DispenseParamSH.pAxisVal = Enumerable.Repeat(50f, DispenseParamSH.channelCount).ToArray();

@@ -1,21 +1,15 @@
 namespace DriverTest.UIView.TestControl
 {
-    using System;
-    using System.CodeDom.Compiler;
-    using System.ComponentModel;
-    using System.Diagnostics;
-    using System.Runtime.CompilerServices;
     using System.Threading.Tasks;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Controls.WpfPropertyGrid;
-    using System.Windows.Markup;
     using DriverLib.Engine;
     using DriverManager;
     using PropertyChanged;
 
     [AddINotifyPropertyChangedInterface]
-    public class Test_MotionHome : UserControl, IComponentConnector
+    public partial class Test_MotionHome : UserControl
     {
         private AxesComp axesComp;
 
@@ -23,13 +17,13 @@ namespace DriverTest.UIView.TestControl
 
         private bool isLanguageSwitched;
 
-        internal HXPropertyGrid PropertyGrdid_PosChoice;
-
-        internal HXPropertyGrid PropertyGrdid_HomeParam;
-
-        internal Button TestLanguage;
-
-        private bool _contentLoaded;
+        public Test_MotionHome()
+        {
+            HomeParam = new HomeMParam();
+            posChoice = new PosChoice();
+            InitializeComponent();
+            PropertyGrdid_HomeParam.SelectedObject = HomeParam;
+        }
 
         #region Property
 
@@ -105,57 +99,6 @@ namespace DriverTest.UIView.TestControl
             }
         }
 
-        #endregion
-
-        #region Auto-Generated InitializeComponent
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!this._contentLoaded)
-            {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri("/TestControls;component/uiview/testcontrol/test_motionhome.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        internal Delegate _CreateDelegate(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.PropertyGrdid_PosChoice = (HXPropertyGrid)target;
-                    break;
-                case 2:
-                    this.PropertyGrdid_HomeParam = (HXPropertyGrid)target;
-                    break;
-                case 3:
-                    ((Button)target).Click += this.BtnHome_Click;
-                    break;
-                case 4:
-                    ((Button)target).Click += this.Button_Click_1;
-                    break;
-                case 5:
-                    this.TestLanguage = (Button)target;
-                    this.TestLanguage.Click += this.TestLanguage_ClickAsync;
-                    break;
-                default:
-                    this._contentLoaded = true;
-                    break;
-            }
-        }
         #endregion
     }
 }

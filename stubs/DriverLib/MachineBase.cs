@@ -1,6 +1,8 @@
 // Stand-in for the robot driver's machine base (DriverLib.Engine.MachineBase): what every machine
 // of the simulated engine offers, its liquid-handler structure and the mix command.
 
+using System.Threading;
+
 namespace DriverLib.Engine
 {
     public class MachineBase
@@ -9,8 +11,18 @@ namespace DriverLib.Engine
         public ADPStructureType ADPStructure { get; set; } = ADPStructureType.Standard;
 
         /// <summary>Mixing moves no axis of the simulated machine: the liquid is mixed in place.</summary>
-        public HxResult Mix(MixMParam param) => HxResult.Passed();
-        public HxResult Mix(MixMParamWH param) => HxResult.Passed();
-        public HxResult Mix(MixMParamSH param) => HxResult.Passed();
+        public HxResult Mix(MixMParam param) => Completed();
+        public HxResult Mix(MixMParamWH param) => Completed();
+        public HxResult Mix(MixMParamSH param) => Completed();
+
+        /// <summary>
+        /// A motion or reading of the simulated machine ends at once; the short pause only keeps
+        /// a repeat loop of the program from spinning.
+        /// </summary>
+        protected static HxResult Completed(params string[] details)
+        {
+            Thread.Sleep(10);
+            return HxResult.Passed(details);
+        }
     }
 }

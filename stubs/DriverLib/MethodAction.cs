@@ -49,7 +49,7 @@ namespace DriverLib.Engine
             if (x.HasValue) Axes.MoveTo("X" + armId, x.Value, 0, true);
             if (y.HasValue) Axes.MoveTo("Y" + armId, y.Value, 0, true);
             if (z.HasValue) Axes.MoveTo("Z" + armId, z.Value, 0, true);
-            return HxResult.Passed();
+            return Completed();
         }
 
         private int FirstArm => ArmIds[0];
@@ -71,13 +71,13 @@ namespace DriverLib.Engine
         public HxResult FFUSpeed(int speed) { FFUSpeedValue = speed; return HxResult.Passed(); }
 
         /// <summary>The simulated air stands still.</summary>
-        public HxResult Anemograph(int id) => HxResult.Passed("0");
+        public HxResult Anemograph(int id) => Completed("0");
         /// <summary>The simulated machine senses no item.</summary>
         public HxResult GetExistStatus(string name) => HxResult.Passed();
         /// <summary>The distance read is the first arm's Z position, once per measuring point.</summary>
-        public HxResult DistanceMeasure() => HxResult.Passed(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture));
+        public HxResult DistanceMeasure() => Completed(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture));
         public HxResult DistanceMeasure(UltrasonicMParam param) =>
-            HxResult.Passed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param.objectDividePointXVal.Length)).ToArray());
+            Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param.objectDividePointXVal.Length)).ToArray());
 
         public HxResult LoadTip(LoadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult LoadTip(LoadTipsMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
@@ -95,7 +95,7 @@ namespace DriverLib.Engine
         public HxResult Dispense(DispenseMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Dispense(DispenseMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Dispense(DispenseMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult AddLiquid(AddLiquidMParamSH param) => MoveArm(FirstArm, param.xAxisVal.FirstOrDefault(), param.yAxisVal.FirstOrDefault(), null);
+        public HxResult AddLiquid(AddLiquidMParamSH param) => MoveArm(FirstArm, param?.xAxisVal.FirstOrDefault(), param?.yAxisVal.FirstOrDefault(), null);
         public HxResult Coating(CoatingMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Coating(CoatingMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Coating(CoatingMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
