@@ -63,43 +63,8 @@ namespace DriverLib.Engine
         public int armId { get; set; }
     }
 
-    public class AspirateMParamSH
+    public class AspirateMParamSH : AspirateMParamWH
     {
-        public int armId { get; set; }
-        [DisplayName("液体处理示教")]
-        public int channelCount { get; set; }
-        public float xAxisVal { get; set; }
-        public float yAxisVal { get; set; }
-        public float[] zAxisVal { get; set; } = new float[0];
-        public int[] channelId { get; set; } = new int[0];
-        public float basezAxisVal { get; set; }
-        public float aspirateSpeed { get; set; }
-        public float aspirateAcceleration { get; set; }
-        public float aspirateDeceleration { get; set; }
-        public bool isBeforeAir { get; set; }
-        public float beforeAirpAxisVal { get; set; }
-        public int beforeAirDelay { get; set; }
-        public bool isAfterAir { get; set; }
-        public float afterAirpAxisVal { get; set; }
-        public int afterAirDelay { get; set; }
-        public bool isSurvey { get; set; }
-        public float aspirateEnterSpeed { get; set; }
-        public float aspirateOutSpeed { get; set; }
-        public bool isMix { get; set; }
-        public int mixCount { get; set; }
-        public float[] pAxisVal { get; set; } = new float[0];
-        public bool isIncLiquidBefore { get; set; }
-        public float IncLiquidBeforepAxisVal { get; set; }
-        public bool isIncLiquidAfter { get; set; }
-        public float IncLiquidAfterpAxisVal { get; set; }
-        public int aspirateDelay { get; set; }
-        public bool isKnockWall { get; set; }
-        public int knockDirection { get; set; }
-        public float knockWellzAxisVal { get; set; }
-        public float knockWellxOryAxisVal { get; set; }
-        public float knockSpeed { get; set; }
-        public int knockWallDelay { get; set; }
-        public float mixvolume { get; set; }
         public float yChannelGapVal { get; set; }
         public float[] yChannelUnequalGapVal { get; set; } = new float[0];
         public int mixAspiratePositionValue { get; set; }
@@ -236,17 +201,8 @@ namespace DriverLib.Engine
         public string centerPointVal { get; set; }
     }
 
-    public class ChoiceMParamWH
+    public class ChoiceMParamWH : ChoiceMParam
     {
-        public int armId { get; set; }
-        public float channelId { get; set; }
-        public float xAxisVal { get; set; }
-        public float yAxisVal { get; set; }
-        public float zAxisVal { get; set; }
-        public float basezAxisVal { get; set; }
-        public float currentLengthOfTip { get; set; }
-        public float xLengthOfGap { get; set; }
-        public float yLengthOfGap { get; set; }
         public string latticeName { get; set; }
         public string centerPointVal { get; set; }
     }
@@ -271,31 +227,8 @@ namespace DriverLib.Engine
         public bool isFirstSupersonic { get; set; }
     }
 
-    public class CoatingMParamSH
+    public class CoatingMParamSH : CoatingMParamWH
     {
-        public int[] channelId { get; set; } = new int[0];
-        [DisplayName("Channel num")]
-        public int channelCount { get; set; }
-        public float[] zAxisVal { get; set; } = new float[0];
-        public float[] zChAxisVal { get; set; } = new float[0];
-        public int armId { get; set; }
-        public float rangeVal { get; set; }
-        public int coatingShape { get; set; }
-        public float xAxisVal { get; set; }
-        public float yAxisVal { get; set; }
-        public float basezAxisVal { get; set; }
-        public float coatingSpeed { get; set; }
-        public float coatingTipsInWidth { get; set; }
-        public float coatingTipsOutWidth { get; set; }
-        public float currentLengthOfTip { get; set; }
-        public float xLengthOfGap { get; set; }
-        public float yLengthOfGap { get; set; }
-        public bool enableSupersonic { get; set; }
-        public bool isFirstSupersonic { get; set; }
-        public string centerPointVal { get; set; }
-        public string latticeName { get; set; }
-        public int zAxisOffsetCount { get; set; }
-        public float zAxisOffsetVal { get; set; }
         public float yChannelGapVal { get; set; }
         public float[] yChannelUnequalGapVal { get; set; } = new float[0];
     }
@@ -368,35 +301,9 @@ namespace DriverLib.Engine
         public float dispenseDeceleration { get; set; }
     }
 
-    public class DispenseMParamSH
+    public class DispenseMParamSH : DispenseMParamWH
     {
-        public int armId { get; set; }
-        public int channelCount { get; set; }
-        public float xAxisVal { get; set; }
-        public float yAxisVal { get; set; }
-        public float[] zAxisVal { get; set; } = new float[0];
-        public int[] channelId { get; set; } = new int[0];
-        public float basezAxisVal { get; set; }
-        public bool isBeforeAir { get; set; }
-        public float beforeAirpAxisVal { get; set; }
-        public int beforeAirDelay { get; set; }
-        public bool isAfterAir { get; set; }
-        public float afterAirpAxisVal { get; set; }
-        public int afterAirDelay { get; set; }
-        public float dispenseSpeed { get; set; }
-        public float dispenseAcceleration { get; set; }
-        public float dispenseEnterSpeed { get; set; }
-        public float dispenseOutSpeed { get; set; }
-        public float[] pAxisVal { get; set; } = new float[0];
-        public int dispenseDelay { get; set; }
-        public bool isKnockWall { get; set; }
-        public int knockDirection { get; set; }
-        public float knockWellzAxisVal { get; set; }
-        public float knockWellxOryAxisVal { get; set; }
-        public float knockSpeed { get; set; }
-        public int knockWallDelay { get; set; }
         public int mixCount { get; set; }
-        public float mixvolume { get; set; }
         public float yChannelGapVal { get; set; }
         public float[] yChannelUnequalGapVal { get; set; } = new float[0];
         public int mixAspiratePositionValue { get; set; }
@@ -439,7 +346,6 @@ namespace DriverLib.Engine
         public bool isCheckDispenseEmpty { get; set; }
         public int[] dispenseEmptyThreshhold { get; set; } = new int[0];
         public int[] dispenseBlockThreshhold { get; set; } = new int[0];
-        public float dispenseDeceleration { get; set; }
     }
 
     public class DispenseMParamWH
@@ -502,17 +408,8 @@ namespace DriverLib.Engine
         public float basezAxisVal { get; set; }
     }
 
-    public class LoadTipsMParamSH
+    public class LoadTipsMParamSH : LoadTipsMParamWH
     {
-        [DisplayName("ArmId")]
-        public int armId { get; set; }
-        public int channelCount { get; set; }
-        public float xAxisVal { get; set; }
-        public float yAxisVal { get; set; }
-        public float[] zAxisVal { get; set; } = new float[0];
-        public int[] channelId { get; set; } = new int[0];
-        public float basezAxisVal { get; set; }
-        public int loadModel { get; set; }
         public float yChannelGapVal { get; set; }
         public float[] yChannelUnequalGapVal { get; set; } = new float[0];
     }
@@ -561,27 +458,10 @@ namespace DriverLib.Engine
         public float[] multiPointMixDispenseSpeed { get; set; } = new float[0];
     }
 
-    public class MixMParamSH
+    public class MixMParamSH : MixMParamWH
     {
-        public int armId { get; set; }
-        public int channelCount { get; set; }
-        public float xAxisVal { get; set; }
-        public float yAxisVal { get; set; }
-        public float[] zAxisVal { get; set; } = new float[0];
-        public int[] channelId { get; set; } = new int[0];
-        public float basezAxisVal { get; set; }
         public float yChannelGapVal { get; set; }
         public float[] yChannelUnequalGapVal { get; set; } = new float[0];
-        public float wellzAxisVal { get; set; }
-        public float mixAspirateSpeed { get; set; }
-        public float mixDispenseSpeed { get; set; }
-        public int mixAspiratePositionValue { get; set; }
-        public int mixDispensePositionValue { get; set; }
-        public float mixAspirateDistance { get; set; }
-        public float mixDispenseDistance { get; set; }
-        public bool isSurvey { get; set; }
-        public int mixCount { get; set; }
-        public float mixvolume { get; set; }
         public float wellBottomzAxisVal { get; set; }
         public int followupType { get; set; }
         public float surveyInitzVal { get; set; }
@@ -710,16 +590,8 @@ namespace DriverLib.Engine
         public float basezAxisVal { get; set; }
     }
 
-    public class UnloadTipsMParamSH
+    public class UnloadTipsMParamSH : UnloadTipsMParamWH
     {
-        public int armId { get; set; }
-        public float xAxisVal { get; set; }
-        public float yAxisVal { get; set; }
-        [DisplayName("SeparateVector")]
-        public int channelCount { get; set; }
-        public int[] channelId { get; set; } = new int[0];
-        public float[] zAxisVal { get; set; } = new float[0];
-        public float basezAxisVal { get; set; }
         public float yChannelGapVal { get; set; }
         public float[] yChannelUnequalGapVal { get; set; } = new float[0];
     }
