@@ -46,5 +46,7 @@ namespace DriverManager
 
         /// <summary>Every axis that has moved, with its position.</summary>
         public IEnumerable<HXAxis> Axes => positions.Select(p => new HXAxis { Name = p.Key, Posission = p.Value }).ToList();
+        /// <summary>The motion card of the simulated machine.</summary>
+        public AxisCard card { get; } = new AxisCard();
     }
 }
