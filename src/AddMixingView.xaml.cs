@@ -8,6 +8,7 @@ namespace DriverTest.UIView
         /// </summary>
         OK,
         OKCancel,
+        YesNo,
     }
 
     /// <summary>

@@ -8,7 +8,6 @@ namespace DriverTest.UIView
 
     //AddINotifyPropertyChangedInterface 为第三方通知
 
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         /// <summary>
@@ -140,113 +139,72 @@ namespace DriverTest.UIView
             // Loaded and Unloaded come as a pair; anything started in the Loaded handler is
             // expected to be stopped in the Unloaded handler, since the control can be loaded
             // again later.
-            Loaded += new RoutedEventHandler(DeviceCalibrationSH_Loaded);
-            Unloaded += new RoutedEventHandler(DeviceCalibrationSH_Unloaded);
+            Loaded += new RoutedEventHandler(openWindow);
+            Loaded += new RoutedEventHandler(UserControl_Loaded);
+            Unloaded += new RoutedEventHandler(jjFUbKuWQb);
 
-            btnClose.Click += new RoutedEventHandler(BtnClose_Click);
-            idBtnMethodTest.Click += new RoutedEventHandler(IdBtnMethodTest_Click);
-            // Checked and Unchecked are separate events, so both must be hooked for debug mode to
-            // follow the box in both directions.
-            chkDebugMode.Checked += new RoutedEventHandler(ChkDebugMode_Checked);
-            chkDebugMode.Unchecked += new RoutedEventHandler(ChkDebugMode_Unchecked);
-            btnSetGlobalSpeed.Click += new RoutedEventHandler(BtnSetGlobalSpeed_Click);
-            btnConnect.Click += new RoutedEventHandler(BtnConnect_Click);
+            AttachMethodWindowHandler();
             // SelectionChanged also fires when the selection is cleared, so its handlers can see
             // an empty selection as well as a new item.
-            listviewPlate.SelectionChanged += new SelectionChangedEventHandler(ListviewPlate_SelectionChanged);
-            idArmComboBox.SelectionChanged += new SelectionChangedEventHandler(IdArmComboBox_SelectionChanged);
+            listviewPlate.SelectionChanged += new SelectionChangedEventHandler(listviewPlate_SelectionChanged);
+            idArmComboBox.SelectionChanged += new SelectionChangedEventHandler(ArmIdComboBox_SelectionChanged);
 
-            idBtnMoveTo.Click += new RoutedEventHandler(IdBtnMoveTo_Click);
-            idBtnEdit.Click += new RoutedEventHandler(IdBtnEdit_Click);
-            idBtnTeach.Click += new RoutedEventHandler(IdBtnTeach_Click);
-            idBtnCalculate.Click += new RoutedEventHandler(IdBtnCalculate_Click);
-            idBtnCheckAndApply.Click += new RoutedEventHandler(IdBtnCheckAndApply_Click);
-            head.SelectionChanged += new SelectionChangedEventHandler(Head_SelectionChanged);
-            channel.SelectionChanged += new SelectionChangedEventHandler(Channel_SelectionChanged);
+            idBtnMoveTo.Click += (sender, e) => AsyncDeviceCalibration();
+            idBtnEdit.Click += new RoutedEventHandler(SavePos_Click);
+            idBtnTeach.Click += new RoutedEventHandler(FeedPos_Click1);
+            idBtnCalculate.Click += new RoutedEventHandler(GoStartR2Calibration);
+            idBtnCheckAndApply.Click += new RoutedEventHandler(platebtnSetP_Click);
+            head.SelectionChanged += new SelectionChangedEventHandler(head_SelectionChanged);
 
             // Jog buttons use the tunnelling Preview mouse events rather than Click. Button
             // handles MouseLeftButtonDown itself, so only the Preview events reliably report both
             // the press and the release, and together they give hold-to-move behaviour. Every jog
             // button shares the same two handlers, so those handlers must use the sender to tell
             // which direction was pressed.
-            idBtnZUp.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnZUp.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
-            idBtnUpRight.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnUpRight.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
+            idBtnZUp.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnZUp.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
+            idBtnUpRight.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnUpRight.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
             // Aspirate is wired to both the jog press and release handlers and to Click. With the
             // default release click mode, one press runs the down handler, then the up handler,
             // and then Click last, so the click handler runs after the jog release has been
             // handled.
-            idBtnAspirate.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnAspirate.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
-            idBtnAspirate.Click += new RoutedEventHandler(IdBtnAspirate_Click);
+            idBtnAspirate.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnAspirate.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
+            idBtnAspirate.Click += new RoutedEventHandler(QgcpZXOxFN);
             // Dispense uses the same three-event wiring as Aspirate, with the same order on each
             // press: press, release, then Click.
-            idBtnDispense.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnDispense.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
-            idBtnDispense.Click += new RoutedEventHandler(IdBtnDispense_Click);
-            // Tip-empty, tip-check and tip-drop act once per click and have no press-and-hold
-            // behaviour.
-            idBtnTipEmpty.Click += new RoutedEventHandler(IdBtnTipEmpty_Click);
-            idBtnCheckTip.Click += new RoutedEventHandler(IdBtnCheckTip_Click);
-            idBtnDropDiti.Click += new RoutedEventHandler(IdBtnDropDiti_Click);
-            idBtnXLeft.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnXLeft.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
-            idBtnXRight.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnXRight.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
-            idBtnLeftDown.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnLeftDown.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
-            idBtnZDown.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonDown);
-            idBtnZDown.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(JogButton_PreviewMouseLeftButtonUp);
+            idBtnDispense.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnDispense.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
+            idBtnDispense.Click += new RoutedEventHandler(n6IpNjXxrI);
+            // Tip-check acts once per click and has no press-and-hold behaviour.
+            idBtnCheckTip.Click += new RoutedEventHandler(BkRpUX3DIQ);
+            idBtnXLeft.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnXLeft.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
+            idBtnXRight.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnXRight.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
+            idBtnLeftDown.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnLeftDown.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
+            idBtnZDown.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
+            idBtnZDown.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
 
             // Move, pause, stop and home for the pipetting arm are single-click actions, separate
             // from the hold-to-jog buttons above.
-            idBtnXYZMove.Click += new RoutedEventHandler(IdBtnXYZMove_Click);
-            idBtnXYZPause.Click += new RoutedEventHandler(IdBtnXYZPause_Click);
-            idBtnXYZStop.Click += new RoutedEventHandler(IdBtnXYZStop_Click);
-            idBtnXYZHome.Click += new RoutedEventHandler(IdBtnXYZHome_Click);
-            idBtnTest.Click += new RoutedEventHandler(IdBtnTest_Click);
-            idBtnTestTips.Click += new RoutedEventHandler(IdBtnTestTips_Click);
+            idBtnXYZMove.Click += new RoutedEventHandler(BtnNodeMove_Click);
+            idBtnXYZPause.Click += new RoutedEventHandler(CZiUjDItah);
+            idBtnXYZStop.Click += new RoutedEventHandler(SRxp1KrVJ0);
+            idBtnXYZHome.Click += (sender, e) => XYZHome();
+            idBtnTestTips.Click += new RoutedEventHandler(Btn_TipTest_Click);
 
-            // Gripper jog buttons follow the same pattern as the arm jog buttons, but they use
-            // their own pair of handlers, so gripper motion is kept apart from arm motion. The
-            // shared handlers again tell the direction or action from the sender.
-            idBtnGrabUp.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabUp.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            idBtnGrabBack.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabBack.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            idBtnGrabClose.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabClose.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            idBtnGrabOpen.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabOpen.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabCWRotate.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            idBtnGrabForward.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabForward.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            idBtnGrabDown.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonDown);
-            idBtnGrabDown.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(GrabButton_PreviewMouseLeftButtonUp);
-            // Gripper move, pause and stop are single-click actions that pair with the gripper jog
-            // buttons above.
-            idBtnGrabMove.Click += new RoutedEventHandler(IdBtnGrabMove_Click);
-            idBtnGrabPause.Click += new RoutedEventHandler(IdBtnGrabPause_Click);
-            idBtnGrabStop.Click += new RoutedEventHandler(IdBtnGrabStop_Click);
+            // Gripper move is a single-click action.
+            idBtnGrabMove.Click += (sender, e) => btnMoveToDest_Click();
 
             // These test buttons each have their own click handler, and none of them uses the
             // press-and-release wiring.
-            idBtnTest_Home.Click += new RoutedEventHandler(IdBtnTest_Home_Click);
-            idBtnTest_SetSpeed.Click += new RoutedEventHandler(IdBtnTest_SetSpeed_Click);
-            idBtnTest_Move.Click += new RoutedEventHandler(IdBtnTest_Move_Click);
-            idBtnTest_Stop.Click += new RoutedEventHandler(IdBtnTest_Stop_Click);
-            idBtnTestGripper.Click += new RoutedEventHandler(IdBtnTestGripper_Click);
-            idBtnRepeatMove.Click += new RoutedEventHandler(IdBtnRepeatMove_Click);
-            idBtnTestChoice.Click += new RoutedEventHandler(IdBtnTestChoice_Click);
-            idBtnTestLiqDet.Click += new RoutedEventHandler(IdBtnTestLiqDet_Click);
-            idBtnTestTip.Click += new RoutedEventHandler(IdBtnTestTip_Click);
-            idBtnTestGrabRotateHome.Click += new RoutedEventHandler(IdBtnTestGrabRotateHome_Click);
-            idBtnTestGrabRotateMove.Click += new RoutedEventHandler(IdBtnTestGrabRotateMove_Click);
-            idBtnTestGrabGripMove.Click += new RoutedEventHandler(IdBtnTestGrabGripMove_Click);
+            idBtnTestGripper.Click += (sender, e) => OnRunAsync();
+            idBtnTestGrabRotateHome.Click += new RoutedEventHandler(LPCpqSbQdF);
+            idBtnTestGrabRotateMove.Click += new RoutedEventHandler(fX2p2NnD4d);
+            idBtnTestGrabGripMove.Click += new RoutedEventHandler(Qhcpw63rSv);
         }
     }
 }

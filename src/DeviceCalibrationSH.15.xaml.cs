@@ -3,21 +3,14 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using PropertyChanged;
-using MahApps.Metro.Controls.Dialogs;
 using DriverLibrary;
-using DriverTest.Device;
-using DriverTest.MainModule;
-using DriverTest.Utilities;
-using DriverLib.Engine.SH;
 using DriverLib.Engine;
-using DriverTest.Model.SHMethods;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// A SH设备点位示教界面
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         #region 事件

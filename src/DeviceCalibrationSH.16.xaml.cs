@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using NanoUI;
 using PropertyChanged;
 
 namespace DriverTest.UIView
@@ -13,7 +12,6 @@ namespace DriverTest.UIView
     /// DeviceCalibration.xaml 的交互逻辑
     /// </summary>
     /// 
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         #region 主方法
@@ -60,7 +58,7 @@ namespace DriverTest.UIView
                     result = new HxResult();
                     // The blocking call runs off the UI thread. The check below reads whatever the
                     // callback stored by the time the task completes.
-                    await Task.Run(() => { m_pGripTransport.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     // Any non-success result ends the test, and the counter keeps the last fully
                     // completed cycle.
                     if (result.Result != ResultType.Success)
@@ -87,7 +85,7 @@ namespace DriverTest.UIView
                     parameter.Speed = 100f;
                     parameter.Acc = 30f;
                     result = new HxResult();
-                    await Task.Run(() => { m_pGripTransport.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     if (result.Result != ResultType.Success)
                     {
                         return;
@@ -110,7 +108,7 @@ namespace DriverTest.UIView
                     parameter.Speed = 100f;
                     parameter.Acc = 30f;
                     result = new HxResult();
-                    await Task.Run(() => { m_pGripTransport.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     if (result.Result != ResultType.Success)
                     {
                         return;
@@ -133,7 +131,7 @@ namespace DriverTest.UIView
                     parameter.Speed = 100f;
                     parameter.Acc = 30f;
                     result = new HxResult();
-                    await Task.Run(() => { m_pGripTransport.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     if (result.Result != ResultType.Success)
                     {
                         return;

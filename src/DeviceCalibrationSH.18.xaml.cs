@@ -1,13 +1,10 @@
 using DriverLib.Engine;
-using DriverLib.Enum;
-using DriverManager.Engine;
 using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using static DriverLib.Engine.PreprocessParmeter;
 using MessageBox = System.Windows.MessageBox;
 
 namespace DriverTest.UIView
@@ -15,7 +12,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibrationSH.xaml
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         /// <summary>

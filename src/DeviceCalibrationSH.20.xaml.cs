@@ -1,6 +1,4 @@
-using DataRWDal;
 using DriverLib;
-using DriverLib.Device;
 using DriverLib.Engine;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
@@ -16,7 +14,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationSH.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         /// <summary>

@@ -3,7 +3,6 @@ using DriverManager;
 using DriverLib.Engine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using InstrumentDrivers.UI.IEM;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -15,7 +14,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationSH.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         /// <summary>
@@ -85,7 +83,7 @@ namespace DriverTest.UIView
             float.TryParse(tbZDestPos.Text, out z);
             float.TryParse(tbDDestPos.Text, out d);
             // Axis sets are numbered from 1, so the first head (index 0) maps to set 1.
-            AxisSet axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = axesDal.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("获取轴组失败");

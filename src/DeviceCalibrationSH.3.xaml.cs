@@ -31,8 +31,8 @@ namespace DriverTest.UIView
                 return;
             }
 
-            aoGpYJuEsY = McCardConfigs.Instance.axesComp;
-            OqcpK8h2XZ = McCardConfigs.Instance.tipsComp;
+            axesDal = McCardConfigs.Instance.axesComp;
+            tipsDal = McCardConfigs.Instance.tipsComp;
             // Loading runs off the UI thread. Its result is discarded, and the log line is written
             // even when loading failed.
             await Task.Run(() => { LoadDefaultData();
@@ -47,17 +47,17 @@ namespace DriverTest.UIView
             if (!judge) return;
             // The position is read before stopping, and its axis points decide which Z axes are
             // stopped.
-            var axis = (AxisSet)aoGpYJuEsY.GetNowAxesPosition(1);
-            aoGpYJuEsY.StopMove(new string[] { AxisType.AXIS_X.ToString(), AxisType.AXIS_Y.ToString() });
-            OqcpK8h2XZ.StopMoveZ(axis.AxesPoints);
+            var axis = (AxisSet)axesDal.GetNowAxesPosition(1);
+            axesDal.StopMove(new string[] { AxisType.AXIS_X.ToString(), AxisType.AXIS_Y.ToString() });
+            tipsDal.StopMoveZ(axis.AxesPoints);
         }
 
         private void jjFUbKuWQb(object sender, RoutedEventArgs e) {
             // Exceptions are swallowed so that closing the view never fails on a stop error.
             try {
-                if (aoGpYJuEsY != null)
+                if (axesDal != null)
                 {
-                    aoGpYJuEsY.StopAxesMove();
+                    axesDal.StopAxesMove();
                 }
 
             }
@@ -77,17 +77,17 @@ namespace DriverTest.UIView
 
             try
             {
-                bool isRoute = File.Exists(Cbep0awCY9);
+                bool isRoute = File.Exists(connNo);
                 if (isRoute)
                 {
-                    var datas = File.ReadAllText(Cbep0awCY9);
-                    LbopyHulU3 = JsonConvert.DeserializeObject<List<PositionCoord>>(datas);
+                    var datas = File.ReadAllText(connNo);
+                    coordList = JsonConvert.DeserializeObject<List<PositionCoord>>(datas);
                 }
 
                 // If the file is absent, the previously held list is used. A file whose content
                 // deserializes to null makes Count throw, and the catch returns false without
                 // saving.
-                bool tpty = LbopyHulU3.Count == 0;
+                bool tpty = coordList.Count == 0;
                 if (tpty)
                 {
                     // Each new point gets zeroed X, Y, Z and R entries, one per axis and index, so
@@ -106,16 +106,16 @@ namespace DriverTest.UIView
                             lpkj.Points.Add(AxisType.AXIS_Y.ToString(), new Point3D(0, 0, 0, 0));
                             lpkj.Points.Add(AxisType.AXIS_Z.ToString(), new Point3D(0, 0, 0, 0));
                             lpkj.Points.Add(AxisType.AXIS_R.ToString(), new Point3D(0, 0, 0, 0));
-                            LbopyHulU3.Add(lpkj);
+                            coordList.Add(lpkj);
                         }
                     }
 
                     return SaveData();
                 }
 
-                // With 2 axes and 10 points a full list holds 20 entries, so this early exit is
-                // taken only when the count is exactly PointCount.
-                bool wmst = LbopyHulU3.Count == MethodAction.Instance.PointCount;
+                // With 2 axes and 10 points a full list holds 20 entries; a full list is kept as
+                // loaded.
+                bool wmst = coordList.Count == MethodAction.Instance.AxisCount * MethodAction.Instance.PointCount;
                 if (wmst)
                 {
                     return true;
@@ -129,7 +129,7 @@ namespace DriverTest.UIView
                         // Entries are matched by Axis and Name, not Index. Existing ones are kept
                         // as loaded, and missing ones are appended at the end, so the list is not
                         // sorted by axis or index.
-                        var lpca = LbopyHulU3.FirstOrDefault(p => p.Axis == x && p.Name == name);
+                        var lpca = coordList.FirstOrDefault(p => p.Axis == x && p.Name == name);
                         if (lpca != null) continue;
 
                         PositionCoord etgp = new PositionCoord();
@@ -141,7 +141,7 @@ namespace DriverTest.UIView
                         etgp.Points.Add(AxisType.AXIS_Y.ToString(), new Point3D(0, 0, 0, 0));
                         etgp.Points.Add(AxisType.AXIS_Z.ToString(), new Point3D(0, 0, 0, 0));
                         etgp.Points.Add(AxisType.AXIS_R.ToString(), new Point3D(0, 0, 0, 0));
-                        LbopyHulU3.Add(etgp);
+                        coordList.Add(etgp);
                     }
                 }
 
@@ -159,9 +159,9 @@ namespace DriverTest.UIView
         private bool SaveData() {
 
             try {
-                string data = JsonConvert.SerializeObject(LbopyHulU3, Newtonsoft.Json.Formatting.Indented);
+                string data = JsonConvert.SerializeObject(coordList, Newtonsoft.Json.Formatting.Indented);
                 // The whole file is rewritten. Any write error returns false instead of throwing.
-                File.WriteAllText(Cbep0awCY9, data);
+                File.WriteAllText(connNo, data);
                 return true;
             }
             catch (Exception ex) {

@@ -15,7 +15,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         #region 运动相关操作
@@ -31,8 +30,8 @@ namespace DriverTest.UIView
             {
                 case "上针测试上Z运动":
                     {
-                        var axisSet = aoGpYJuEsY.GetAxisSet(1);
-                        var axis = OqcpK8h2XZ.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
+                        var axisSet = axesDal.GetAxisSet(1);
+                        var axis = tipsDal.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
                         // A step that is not a number makes float.Parse throw here, before any
                         // motion. Moving up is clamped to MaxLimit, e.g. 95 + 10 with a limit of
                         // 100 gives 100.
@@ -44,7 +43,7 @@ namespace DriverTest.UIView
                         // The collision check runs on the clamped target for the single selected
                         // channel. If it reports neither safe nor needLift, no motion starts and
                         // no message is shown.
-                        var result = OqcpK8h2XZ.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
+                        var result = tipsDal.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
                         if (isSafe)
                         {
                             // Copy the index on the UI thread, because the background task must
@@ -64,8 +63,8 @@ namespace DriverTest.UIView
                     break;
                 case "上针测试下Z运动":
                     {
-                        var axisSet = aoGpYJuEsY.GetAxisSet(1);
-                        var axis = OqcpK8h2XZ.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
+                        var axisSet = axesDal.GetAxisSet(1);
+                        var axis = tipsDal.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
                         // Moving down is clamped to MinLimit the same way, e.g. 3 - 5 with a limit
                         // of 0 gives 0.
                         var target = axis.Position - float.Parse(JogMoveStep.Text);
@@ -73,7 +72,7 @@ namespace DriverTest.UIView
                         bool isSafe = false, needLift = false;
                         List<int> conflicts = null;
                         string message = null;
-                        var result = OqcpK8h2XZ.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
+                        var result = tipsDal.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
                         if (isSafe)
                         {
                             var index = channel.SelectedIndex;
@@ -89,18 +88,18 @@ namespace DriverTest.UIView
                 case "液面判定上Z运动":
                     // The jog sign flips with XAxisReverse, so "up" keeps the same on-screen
                     // direction on reversed machines; the down case uses the opposite sign.
-                    aoGpYJuEsY.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? -1 : 1);
+                    axesDal.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? -1 : 1);
                     break;
                 case "液面判定下Z运动":
-                    aoGpYJuEsY.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? 1 : -1);
+                    axesDal.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? 1 : -1);
                     break;
 
                 case "扇针Z先运动":
-                    aoGpYJuEsY.AxisMove($"{AxisType.Z}", 1);
+                    axesDal.AxisMove($"{AxisType.Z}", 1);
                     break;
 
                 case "TIP仓Z运动":
-                    aoGpYJuEsY.AxisMove($"{AxisType.Z}", -1);
+                    axesDal.AxisMove($"{AxisType.Z}", -1);
                     break;
 
                 default: break;
@@ -122,15 +121,15 @@ namespace DriverTest.UIView
                 case "上针测试下Z运动":
                     // Stops every Z axis of set 1, not only the selected channel, so a move
                     // already handed to a background task is halted too.
-                    OqcpK8h2XZ.StopMoveZ(aoGpYJuEsY.GetAxisSet(1).AxisNames);
+                    tipsDal.StopMoveZ(axesDal.GetAxisSet(1).AxisNames);
                     break;
                 case "液面判定上Z运动":
                 case "液面判定下Z运动":
-                    aoGpYJuEsY.AxisStop($"{AxisType.X}");
+                    axesDal.AxisStop($"{AxisType.X}");
                     break;
                 case "扇针Z先运动":
                 case "TIP仓Z运动":
-                    aoGpYJuEsY.AxisStop($"{AxisType.Z}");
+                    axesDal.AxisStop($"{AxisType.Z}");
                     break;
                 default: break;
             }
@@ -147,16 +146,16 @@ namespace DriverTest.UIView
             switch (data)
             {
                 case "轨道双机Z运动":
-                    aoGpYJuEsY.AxisMove($"{AxisType.TrackZ}", -1);
+                    axesDal.AxisMove($"{AxisType.TrackZ}", -1);
                     break;
                 case "轨道双机Z回程运动":
-                    aoGpYJuEsY.AxisMove($"{AxisType.TrackZ}", 1);
+                    axesDal.AxisMove($"{AxisType.TrackZ}", 1);
                     break;
                 case "TIP仓YZ运动":
-                    aoGpYJuEsY.AxisMove($"{AxisType.TipZ}", 1);
+                    axesDal.AxisMove($"{AxisType.TipZ}", 1);
                     break;
                 case "TIP仓YZ回程运动":
-                    aoGpYJuEsY.AxisMove($"{AxisType.TipZ}", -1);
+                    axesDal.AxisMove($"{AxisType.TipZ}", -1);
                     break;
                 case "流程一":
                     Task.Factory.StartNew<bool>(RunProcess1);

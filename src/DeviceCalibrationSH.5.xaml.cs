@@ -4,16 +4,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using DataDALCore;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.DataDALCore;
 using PropertyChanged;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// Interaction logic for DeviceCalibrationSH.xaml
     /// </summary>
@@ -26,17 +23,17 @@ namespace DriverTest.UIView
             {
                 case "Camera_Up":
                     {
-                        aoGpYJuEsY.StopMove(AxisType.DoubleXYMotor.ToString());
+                        axesDal.StopMove(AxisType.DoubleXYMotor.ToString());
                         break;
                     }
                 case "Camera_Down":
                     {
-                        aoGpYJuEsY.StopMove(AxisType.DoubleXYMotor.ToString());
+                        axesDal.StopMove(AxisType.DoubleXYMotor.ToString());
                         break;
                     }
                 case "Plate_Up":
                     {
-                        qWip3wMEKt.StopMove(new List<string>
+                        grippersDal.StopMove(new List<string>
                         {
                             AxisType.FeedMotor.ToString()
                         });
@@ -44,7 +41,7 @@ namespace DriverTest.UIView
                     }
                 case "Plate_Down":
                     {
-                        qWip3wMEKt.StopMove(new List<string>
+                        grippersDal.StopMove(new List<string>
                         {
                             AxisType.FeedMotor.ToString()
                         });
@@ -52,7 +49,7 @@ namespace DriverTest.UIView
                     }
                 case "Lift_Up":
                     {
-                        qWip3wMEKt.StopMove(new List<string>
+                        grippersDal.StopMove(new List<string>
                         {
                             AxisType.GripperMotor.ToString()
                         });
@@ -60,7 +57,7 @@ namespace DriverTest.UIView
                     }
                 case "Lift_Down":
                     {
-                        qWip3wMEKt.StopMove(new List<string>
+                        grippersDal.StopMove(new List<string>
                         {
                             AxisType.GripperMotor.ToString()
                         });
@@ -68,12 +65,12 @@ namespace DriverTest.UIView
                     }
                 case "Clamp_Plate":
                     {
-                        aoGpYJuEsY.StopMove(AxisType.LiftUnclampMotor.ToString());
+                        axesDal.StopMove(AxisType.LiftUnclampMotor.ToString());
                         break;
                     }
                 case "UnClamp_Plate":
                     {
-                        aoGpYJuEsY.StopMove(AxisType.LiftUnclampMotor.ToString());
+                        axesDal.StopMove(AxisType.LiftUnclampMotor.ToString());
                         break;
                     }
             }
@@ -84,7 +81,7 @@ namespace DriverTest.UIView
             for (int i = 0; i < 200; ++i)
             {
                 bool single = (i % 2 == 0) ? true : false;
-                aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
+                axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                 if (single)
                 {
                     Thread.Sleep(1000);
@@ -104,13 +101,13 @@ namespace DriverTest.UIView
                 bool isSingle = (i % 2 == 0) ? true : false;
                 if(isSingle)
                 {
-                    aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
+                    axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                     Thread.Sleep(1000);
                 }
                 else
                 {
                     //吸真空60KPa
-                    aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 60f, 100, true);
+                    axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 60f, 100, true);
                     //延时3s
                     Thread.Sleep(3000);
                 }
@@ -122,7 +119,7 @@ namespace DriverTest.UIView
             for (int i = 0; i < 200; ++i)
             {
                 bool isSingle = (i % 2 == 0) ? true : false;
-                aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
+                axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                 if (isSingle)
                 {
                     Thread.Sleep(1000);
@@ -133,12 +130,6 @@ namespace DriverTest.UIView
                     Thread.Sleep(3000);
                 }
             }
-        }
-
-        private void StrengthtensionConfig_Button_Click(object sender, RoutedEventArgs o)
-        {
-            MethodWindow methodwindow = new MethodWindow();
-            methodwindow.ShowDialog();
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
@@ -174,7 +165,7 @@ namespace DriverTest.UIView
                     idBtnCheckAndApply.IsEnabled = true;
                 }
                 tbPlate.Text = listviewPlate.SelectedItem.ToString();
-                RefreshPlateInfo();
+                ShowPlatePositions();
             }
         }
     }

@@ -48,7 +48,7 @@ namespace DriverTest.UIView
             }
             // Single throws unless exactly one entry has an ID equal to the list's selected index,
             // so plate IDs must match their list positions.
-            var selPos = LbopyHulU3.Single(m => m.ID == listviewPlate.SelectedIndex);
+            var selPos = coordList.Single(m => m.ID == listviewPlate.SelectedIndex);
             if (rbPos1.IsChecked == true)
             {
                 Point3D p3d;
@@ -123,7 +123,7 @@ namespace DriverTest.UIView
                 // not refreshed.
                 return;
             }
-            RefreshPlatePositions();
+            ShowPlatePositions();
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace DriverTest.UIView
             }
             // Single throws unless exactly one entry has an ID equal to the list's selected index.
             // This runs outside the try block, so that exception is not caught here.
-            var selPos = LbopyHulU3.Single(m => m.ID == listviewPlate.SelectedIndex);
+            var selPos = coordList.Single(m => m.ID == listviewPlate.SelectedIndex);
             try
             {
                 Point3D p3d;
@@ -197,7 +197,7 @@ namespace DriverTest.UIView
                 }
                 // The list is refreshed only when every field parsed. A bad number or a missing
                 // key is swallowed by the empty catch below, with no message to the operator.
-                RefreshPlatePositions();
+                ShowPlatePositions();
             }
             catch (Exception)
             {

@@ -33,9 +33,9 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Matches on the trimmed ID against the combo text; Single throws unless exactly one
-            // coordinate matches.
-            coord = LbopyHulU3.Single(c => c.ID.Trim().CompareTo(idArmComboBox.Text) == 0);
+            // Matches the selected plate's ID (list row 0 is plate 1); Single throws unless
+            // exactly one coordinate matches.
+            coord = coordList.Single(c => c.ID == listviewPlate.SelectedIndex + 1);
 
             try
             {
@@ -90,10 +90,10 @@ namespace DriverTest.UIView
                 {
                     for (int j = 0; j < MethodAction.Instance.ColumnCount; j++)
                     {
-                        // Plate IDs count from Plate1 in the same row-major order as the list
+                        // Plate IDs count from 1 in the same row-major order as the list
                         // view; Single throws if an ID is absent or duplicated.
-                        string plateId = "Plate" + (i * MethodAction.Instance.ColumnCount + j + 1);
-                        PositionCoord plate = LbopyHulU3.Single(c => c.ID.Trim().CompareTo(plateId) == 0);
+                        int plateId = i * MethodAction.Instance.ColumnCount + j + 1;
+                        PositionCoord plate = coordList.Single(c => c.ID == plateId);
                         // The indexer throws when a plate lacks this key; only Position4 is added
                         // on demand, and only on the arm's coordinate.
                         Point3D cell = plate.Points[key];
@@ -105,7 +105,7 @@ namespace DriverTest.UIView
                     }
                 }
 
-                SaveCoordinateData();
+                SaveData();
             }
             catch (Exception)
             {
@@ -124,13 +124,13 @@ namespace DriverTest.UIView
             if (tbGrabDestPos.Text.Length > 0)
             {
                 float target = Convert.ToSingle(tbGrabDestPos.Text);
-                HXAxis axis = qWip3wMEKt.GetAxis(AxisType.AX_Z.ToString());
+                HXAxis axis = grippersDal.GetAxis(AxisType.AX_Z.ToString());
                 bool result;
                 // Moving down uses the lower speed argument of 30 instead of 100.
                 if (target < axis.CurrentPosition)
-                    result = qWip3wMEKt.AxisMoveAbs("Z", target, 100, 30f, 10);
+                    result = grippersDal.AxisMoveAbs("Z", target, 100, 30f, 10);
                 else
-                    result = qWip3wMEKt.AxisMoveAbs("Z", target, 100, 100f, 10);
+                    result = grippersDal.AxisMoveAbs("Z", target, 100, 100f, 10);
 
                 MessageBox.Show("移动到目标位置" + (result ? "成功" : "失败"));
             }
@@ -147,8 +147,8 @@ namespace DriverTest.UIView
         private void BtnLevelTest_Click(object sender, RoutedEventArgs e)
         {
             // Resets first so the level test starts from a known state.
-            BtnReset_Click(null, null);
-            Ja4pzQ1Bbl = true;
+            jjFUbKuWQb(null, null);
+            bArmX = true;
             MethodAction.Instance.Start();
         }
     }

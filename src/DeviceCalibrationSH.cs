@@ -8,10 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Timers;
 using PropertyChanged;
-using DOF = DriverManager.DegreeOfFreedomID;
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑
     /// </summary>
@@ -70,7 +68,7 @@ namespace DriverTest.UIView
             }
             // SelectedIndex is zero-based while GetAxisSet takes a one-based number, so the first
             // head (index 0) asks for axis set 1.
-            o.AxisSet = (AxisSet)this.axesComp.GetAxisSet(this.head.SelectedIndex + 1);
+            o.AxisSet = (AxisSet)this.axesDal.GetAxisSet(this.head.SelectedIndex + 1);
             if (o.AxisSet == null)
             {
                 MessageBox.Show("");

@@ -6,14 +6,12 @@ using System.Windows;
 using System.Windows.Controls;
 using DriverLibrary;
 using PropertyChanged;
-using StreamUtil;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     ///  用户控件(标定)
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationSH : UserControl
     {
         /// <summary>
@@ -122,23 +120,23 @@ namespace DriverTest.UIView
                 // the fixed pair of sets 1 and 2.
                 if (idArmComboBox.SelectedIndex < 1)
                 {
-                    AxisSet curAxisSet = (AxisSet)hXDevice2.GetAxisSet(idArmComboBox.SelectedIndex + 1);
+                    AxisSet curAxisSet = (AxisSet)axesDal.GetAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (curAxisSet == null)
                     {
                         DandDMessage("抓放构不确定!");
                         return;
                     }
 
-                    HXAxis effectorAxis = hXDevice1.Axes.First(U => U.Name == curAxisSet.EffectorName);
+                    HXAxis effectorAxis = grippersDal.Axes.First(U => U.Name == curAxisSet.EffectorName);
                     float effectorPos = effectorAxis.GetBasePos();
 
                     //先复位公共轴
-                    float commonZPos = hXDevice2.Axes.First(U => U.Name == curAxisSet.CommonZAxisName).GetBasePos();
+                    float commonZPos = axesDal.Axes.First(U => U.Name == curAxisSet.CommonZAxisName).GetBasePos();
                     // Only a common Z above zero by more than 0.01 is raised back to 0 before any
                     // horizontal move, so the arm never travels sideways while lowered.
                     if (commonZPos > 0 && Math.Abs(commonZPos) > 0.01)
                     {
-                        isOk = RunBySpeed(hXDevice2, curAxisSet.CommonZAxisName, 0f, 100, true, 60);
+                        isOk = RunBySpeed(axesDal, curAxisSet.CommonZAxisName, 0f, 100, true, 60);
                         if (!isOk)
                         {
                             DandDMessage("Z轴复位失败！");
@@ -146,25 +144,25 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    float rotatePos = hXDevice2.Axes.First(U => U.Name == curAxisSet.RZAxisName).GetBasePos();
-                    HXGripper gripper = (HXGripper)hXDevice1.GetGripper(curAxisSet.EffectorName);
+                    float rotatePos = axesDal.Axes.First(U => U.Name == curAxisSet.RZAxisName).GetBasePos();
+                    HXGripper gripper = (HXGripper)grippersDal.GetGripper(curAxisSet.EffectorName);
 
                     // Gripper service (unloading, rotate reset, gripper reset) runs only when the
                     // target X lies beyond the gripper's motor unit length; closer targets skip
                     // it.
                     if (posX > gripper.GetUnitLengthFromMotor())
                     {
-                        isOk = hXDevice1.CheckObjectInHand(curAxisSet.EffectorName, false, out bool hasObject, true);
+                        isOk = grippersDal.CheckObjectInHand(curAxisSet.EffectorName, false, out bool hasObject, true);
                         //是否有料
                         if (isOk && hasObject)
                         {
                             //取出夹爪上的料
-                            HXAxis getGripAxis = hXDevice1.Axes.First(F => F.Name.Contains(curAxisSet.EffectorName));
+                            HXAxis getGripAxis = grippersDal.Axes.First(F => F.Name.Contains(curAxisSet.EffectorName));
                             // Unloading is skipped when the grip axis already sits within 0.1 of
                             // zero, since it is then open.
                             if (Math.Abs(getGripAxis.GetBasePos()) > 0.1)
                             {
-                                isOk = RunBySpeedAndLag(hXDevice1, curAxisSet.EffectorName, 0f, 100, 30f, 10);
+                                isOk = RunBySpeedAndLag(grippersDal, curAxisSet.EffectorName, 0f, 100, 30f, 10);
                                 if (!isOk)
                                 {
                                     DandDMessage("夹爪取料失败！");
@@ -177,7 +175,7 @@ namespace DriverTest.UIView
                         // 0.01 avoids re-driving an axis already in place.
                         if (Math.Abs(rotatePos - gripper.GetRotateResetPos()) > 0.01)
                         {
-                            isOk = RunBySpeed(hXDevice2, curAxisSet.RZAxisName, gripper.GetRotateResetPos(), 100, true, 60);
+                            isOk = RunBySpeed(axesDal, curAxisSet.RZAxisName, gripper.GetRotateResetPos(), 100, true, 60);
                             if (!isOk)
                             {
                                 DandDMessage("夹爪平移失败！");
@@ -187,7 +185,7 @@ namespace DriverTest.UIView
                         //夹爪复位
                         if (Math.Abs(effectorPos - gripper.GetResetPos()) > 0.1)
                         {
-                            isOk = GetPos(hXDevice1, curAxisSet.EffectorName, gripper.GetResetPos(), 100, 0f, 60);
+                            isOk = RunBySpeedAndLag(grippersDal, curAxisSet.EffectorName, gripper.GetResetPos(), 100, 0f, 60);
                             if (!isOk)
                             {
                                 DandDMessage("夹爪复位失败！");
@@ -198,7 +196,7 @@ namespace DriverTest.UIView
 
                     // Any rotary axis in the set is brought to posR before the X/Y move, so posR
                     // defaults to 0 when no R was entered.
-                    List<HXAxis> axes = curAxisSet.ToAxisNameList().Select(o => hXDevice2.AxisSafeFind(o)).ToList();
+                    List<HXAxis> axes = curAxisSet.ToAxisNameList().Select(o => axesDal.AxisSafeFind(o)).ToList();
                     List<HXAxis> rAxes = axes.FindAll(o => o.Type == HXAxisType.RAxis);
                     if (rAxes.Count > 0)
                     {
@@ -228,7 +226,7 @@ namespace DriverTest.UIView
                     }
 
                     //移动固定高度
-                    safeMoveChecker.CheckSafeMoveZ(new string[] { curAxisSet.ZAxisNames[this.channel.SelectedIndex] }, new float[] { posZ }, out bool cancel, out List<int> cancelAxes, out bool isChangeOther, out var device);
+                    tipsDal.CheckSafeMoveZ(new string[] { curAxisSet.ZAxisNames[this.channel.SelectedIndex] }, new float[] { posZ }, out bool cancel, out List<int> cancelAxes, out bool isChangeOther, out var device);
 
                     // When the safety checker cancels the combined move, only the Z of the
                     // selected channel is driven, at speed 50, on the device the checker returned.
@@ -260,20 +258,20 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    AxisSet axisSet = (AxisSet)hXDevice2.GetAxisSet(1);
+                    AxisSet axisSet = (AxisSet)axesDal.GetAxisSet(1);
                     if (axisSet == null)
                     {
                         DandDMessage("抓放构不确定!");
                         return;
                     }
-                    AxisSet putAxisSet = (AxisSet)hXDevice2.GetAxisSet(2);
+                    AxisSet putAxisSet = (AxisSet)axesDal.GetAxisSet(2);
                     if (putAxisSet == null)
                     {
                         DandDMessage("抓放构不确定!");
                         return;
                     }
 
-                    List<HXAxis> axes = axisSet.ToAxisNameList().Select(o => hXDevice2.AxisSafeFind(o)).ToList();
+                    List<HXAxis> axes = axisSet.ToAxisNameList().Select(o => axesDal.AxisSafeFind(o)).ToList();
                     List<HXAxis> rAxes = axes.FindAll(o => o.Type == HXAxisType.RAxis);
                     if (rAxes.Count > 0)
                     {
@@ -288,7 +286,7 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    HXAxis commomZ = hXDevice2.Axes.First(U => axisSet.CommonZAxisName == U.Name);
+                    HXAxis commomZ = axesDal.Axes.First(U => axisSet.CommonZAxisName == U.Name);
                     float commonZPos = commomZ.GetBasePos();
                     float zLimit = commomZ.GetUnitLengthFromMotor();
 
@@ -310,7 +308,7 @@ namespace DriverTest.UIView
                     //取料
                     if (chkIsGrabHold.IsChecked != true)
                     {
-                        HXAxis hxaxis = hXDevice1.Axes.First(U => U.Name == axisSet.EffectorName);
+                        HXAxis hxaxis = grippersDal.Axes.First(U => U.Name == axisSet.EffectorName);
                         float getI = hxaxis.GetBasePos();
                         // Positions 1 and 2 bring the effector to its motor unit length; positions
                         // 3 and 4 use its reset position instead.

@@ -13,5 +13,10 @@ namespace DriverTest.UIView.Common
         public int PositionIndex { get; set; }
         public int PositionColumn { get; set; }
         public Dictionary<string, Point3D> Points { get; set; } = new Dictionary<string, Point3D>();
+        public int Index { get; set; }
+        public int Axis { get; set; }
+        public string Remark { get; set; }
+        public int Plated { get; set; }
+        public int ID { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the robot driver's command result (DriverLib.Engine): what every command of the
 // simulated machine returns.
 using System.Collections.Generic;
+using DriverLibrary;
 
 namespace DriverLib.Engine
 {
@@ -20,6 +21,8 @@ namespace DriverLib.Engine
         Alarm, ALARM, AlarmFFEM, ReturnAlarm, WARNING, Warning, 报警, EMERGENCY, Exception,
         Abort, Cancel, Canceled, STA_Cancel, 取消, Interrupt, Interruption, Stop, STOP, ReturnStop, StoppedByMS,
         Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
+        Progress,
+        EXECUTEOVER = Pass,
     }
 
     public class HxResult
@@ -27,6 +30,10 @@ namespace DriverLib.Engine
         public ResultType Result { get; set; }
         public string AlarmInfo { get; set; }
         public List<string> Details { get; set; } = new List<string>();
+        public string Information { get; set; }
+
+        /// <summary>The point a measuring command hands back.</summary>
+        public Point3D ParamOut { get; set; } = new Point3D();
 
         /// <summary>A command that the simulated machine carried out.</summary>
         public static HxResult Passed(params string[] details)

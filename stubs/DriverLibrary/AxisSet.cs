@@ -1,5 +1,8 @@
 // Stand-in for the robot driver's axis group of one arm (DriverLibrary.AxisSet): the names of
 // the axes that move together.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace DriverLibrary
 {
     public class AxisSet
@@ -7,5 +10,39 @@ namespace DriverLibrary
         public int ArmId { get; set; }
         public string[] PAxisNames { get; set; } = new string[0];
         public string[] ZAxisNames { get; set; } = new string[0];
+
+        /// <summary>The channel axes of the arm, one per tip channel (ids, names and points alike).</summary>
+        public string[] AxisIds { get; set; } = new string[0];
+        public string[] AxisNames { get; set; } = new string[0];
+        public string[] AxesPoints { get; set; } = new string[0];
+        public ulong Code { get; set; }
+        public string CommonZAxisName { get; set; }
+        public string EffectorName { get; set; }
+        public string RZAxisName { get; set; }
+
+        /// <summary>The arm's own axes by role.</summary>
+        public string X { get; set; }
+        public string Y { get; set; }
+        public string Z { get; set; }
+        public string R { get; set; }
+        public string AxisOf5 { get; set; }
+        public string AxisOf6 { get; set; }
+
+        /// <summary>The gripper and tip-choice axes of the arm.</summary>
+        public HXAxis AxisGrabUD { get; set; }
+        public HXAxis AxisGrabFB { get; set; }
+        public HXAxis AxisChoiceChannelZ { get; set; }
+        public HXAxis AxisChoiceChannelS { get; set; }
+        public HXGripper Gripper { get; set; }
+
+        public List<string> ToAxisNameList()
+        {
+            return new[] { X, Y, Z, R }.Where(name => name != null).ToList();
+        }
+
+        public string[] ToAxisNameArray()
+        {
+            return ToAxisNameList().ToArray();
+        }
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the robot driver's taught point (DriverLibrary.Point3D).
+using Newtonsoft.Json;
+
 namespace DriverLibrary
 {
     public class Point3D
@@ -13,6 +15,15 @@ namespace DriverLibrary
         public Point3D(float x, float y, float z, float r)
         {
             X = x; Y = y; Z = z; R = r;
+        }
+
+        /// <summary>The rotation under the name some callers use; it is R.</summary>
+        [JsonIgnore]
+        public float Rotate { get => R; set => R = value; }
+
+        public Point3D Clone()
+        {
+            return new Point3D(X, Y, Z, R);
         }
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the robot driver's axis component (DriverManager.AxesComp): the simulated
 // machine's motion axes. A move reaches its target at once; positions are kept by axis name.
 using System.Collections.Generic;
+using System.Linq;
+using DriverLib.Engine;
 using DriverLibrary;
 
 namespace DriverManager
@@ -42,5 +44,151 @@ namespace DriverManager
         public void StopMove(params string[] axes)
         {
         }
+
+        private readonly List<HXAxis> axes = new List<HXAxis>();
+        private readonly Dictionary<int, AxisSet> axisSets = new Dictionary<int, AxisSet>();
+        private readonly Dictionary<ulong, object[]> axesCodes = new Dictionary<ulong, object[]>();
+
+        /// <summary>The axes the machine has shown so far; a copy, so pollers may walk it.</summary>
+        public List<HXAxis> Axes
+        {
+            get { lock (axes) return new List<HXAxis>(axes); }
+        }
+
+        /// <summary>The axis codes of each arm's axis set, by the set's code.</summary>
+        public Dictionary<ulong, object[]> AxesCodes => axesCodes;
+
+        /// <summary>The arms' axis sets by arm number (1-based).</summary>
+        public AxisSetTable DeviceEnable => new AxisSetTable(this);
+
+        public class AxisSetTable
+        {
+            private readonly AxesComp owner;
+
+            public AxisSetTable(AxesComp owner)
+            {
+                this.owner = owner;
+            }
+
+            public AxisSet this[int armNo] => owner.GetAxisSet(armNo);
+        }
+
+        /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
+        public HXAxis AxisSafeFind(string name)
+        {
+            lock (axes)
+            {
+                HXAxis axis = axes.FirstOrDefault(a => a.Name == name);
+                if (axis == null)
+                {
+                    axis = new HXAxis(name) { CurPos = GetPosition(name) };
+                    axes.Add(axis);
+                }
+                return axis;
+            }
+        }
+
+        /// <summary>
+        /// The axis set of arm armNo: X, Y{n}, Z{n}, R{n} and the gripper axes, with one Z axis per
+        /// tip channel (Z1 to Z8).
+        /// </summary>
+        public AxisSet GetAxisSet(int armNo)
+        {
+            lock (axisSets)
+            {
+                if (!axisSets.TryGetValue(armNo, out AxisSet set))
+                {
+                    string[] channels = Enumerable.Range(1, 8).Select(c => "Z" + c).ToArray();
+                    set = new AxisSet
+                    {
+                        ArmId = armNo,
+                        Code = (ulong)armNo,
+                        X = "X",
+                        Y = "Y" + armNo,
+                        Z = "Z" + armNo,
+                        R = "R" + armNo,
+                        AxisOf5 = "GrabUD",
+                        AxisOf6 = "GrabFB",
+                        CommonZAxisName = "GrabUD",
+                        EffectorName = "Grab",
+                        RZAxisName = "GrabRotate",
+                        AxisIds = channels,
+                        AxisNames = channels,
+                        AxesPoints = channels,
+                        ZAxisNames = channels,
+                        PAxisNames = new[] { "PAxisP" + armNo },
+                        AxisGrabUD = AxisSafeFind("GrabUD"),
+                        AxisGrabFB = AxisSafeFind("GrabFB"),
+                        AxisChoiceChannelZ = AxisSafeFind("ChoiceChannelZ" + armNo),
+                        AxisChoiceChannelS = AxisSafeFind("ChoiceChannelS" + armNo),
+                        Gripper = new HXGripper(),
+                    };
+                    foreach (string name in set.ToAxisNameList().Concat(new[] { set.CommonZAxisName, set.RZAxisName }))
+                    {
+                        AxisSafeFind(name);
+                    }
+                    AxisSafeFind(set.R).Type = HXAxisType.RAxis;
+                    AxisSafeFind(set.RZAxisName).Type = HXAxisType.RAxis;
+                    axesCodes[set.Code] = channels.Cast<object>().ToArray();
+                    axisSets[armNo] = set;
+                }
+                return set;
+            }
+        }
+
+        public AxisSet GetNowAxesPosition(int armNo) => GetAxisSet(armNo);
+
+        public string[] GetPortNamesByAxisSet(AxisSet set) => set.ToAxisNameArray();
+
+        public string[] GetPortNamesByAxesSet(AxisSet set) => set.AxisNames;
+
+        private void Place(string name, float position)
+        {
+            MoveTo(name, position, 100, true);
+            AxisSafeFind(name).CurPos = position;
+        }
+
+        /// <summary>A jog moves the axis one unit in the given direction.</summary>
+        public void AxisMove(string name, int direction)
+        {
+            Place(name, AxisSafeFind(name).CurPos + direction);
+        }
+
+        public void AxisStop(string name)
+        {
+        }
+
+        public void JogMove(string name, float value, int speed, bool wait)
+        {
+            Place(name, value);
+        }
+
+        public bool MoveAbsSingleSync(string[] names, float[] positions, int speed, bool wait, int timeout = 0)
+        {
+            for (int i = 0; i < names.Length; i++)
+            {
+                Place(names[i], positions[i]);
+            }
+            return true;
+        }
+
+        public bool MoveAbsSingleAsync(string[] names, float[] positions, int speed)
+        {
+            return MoveAbsSingleSync(names, positions, speed, false);
+        }
+
+        /// <summary>Moves the named axis to its named (home) position.</summary>
+        public void MoveByName(string name, int timeout)
+        {
+            Place(name, AxisSafeFind(name).ResetPos);
+        }
+
+        public void StopAxesMove()
+        {
+        }
+
+        public bool Pause(string name) => true;
+
+        public bool Resume(string name) => true;
     }
 }

@@ -1,0 +1,94 @@
+// Stand-in for the carrier-calibration engine (HY.Pipelines.Device.Model): the simulated carrier
+// measures its channels' first move points, keeps the XY offsets it is given and saves the
+// machine configuration to a file beside the program.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using DriverLibrary;
+using Newtonsoft.Json;
+
+namespace HY.Pipelines.Device.Model
+{
+    public class XYRObject
+    {
+        public float X { get; set; }
+        public float Y { get; set; }
+        public float R { get; set; }
+
+        public override string ToString() => $"({X}, {Y}, {R})";
+    }
+
+    public class DriverRunEngine
+    {
+        public static DriverRunEngine Instance { get; } = new DriverRunEngine();
+
+        public CarrierOptimizeManager CarrierOptimizeMgr { get; } = new CarrierOptimizeManager();
+        public NineRunManager NineRunMgr { get; } = new NineRunManager();
+        public MachineConfiger Configer { get; } = new MachineConfiger();
+    }
+
+    public class CarrierOptimizeManager
+    {
+        /// <summary>The channels still to calibrate; entry 0 is the carrier itself.</summary>
+        public List<int> CalibrationChannelNums { get; } = Enumerable.Range(0, 10).ToList();
+    }
+
+    public class NineRunManager
+    {
+        public WashBoardGrabManager WashBoardGrabMgr { get; } = new WashBoardGrabManager();
+    }
+
+    public class WashBoardGrabManager
+    {
+        public Dictionary<int, XYRObject> CarrierPosXYOffset { get; set; } = new Dictionary<int, XYRObject>();
+        public Dictionary<int, XYRObject> CarrierCalibratePosOffset { get; set; } = new Dictionary<int, XYRObject>();
+
+        /// <summary>
+        /// Moves a channel to the carrier position and measures the first move point of each of
+        /// the nine channels: the stored offset of the channel, or the origin.
+        /// </summary>
+        public Task<bool> MeaureFirstMoveWithPosName(int channelId, string posName, Dictionary<int, Point3D> points)
+        {
+            for (int channel = 1; channel <= 9; channel++)
+            {
+                XYRObject offset = CarrierPosXYOffset.TryGetValue(channel, out XYRObject value) ? value : new XYRObject();
+                points[channel] = new Point3D(offset.X, offset.Y, 0f, offset.R);
+            }
+            return Task.FromResult(true);
+        }
+
+        public float CalculateDistance(Point3D a, Point3D b)
+        {
+            return (float)Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
+        }
+
+        public string GetShortCarrierPosCalibrationRetStr()
+        {
+            return string.Join("; ", CarrierPosXYOffset.Select(o => $"{o.Key}={o.Value}"));
+        }
+    }
+
+    public class WashConfig
+    {
+        public Dictionary<int, XYRObject> WashBinaCalibratePos { get; set; }
+        public Dictionary<int, XYRObject> WashChannelCaliratePos { get; set; }
+    }
+
+    public class MachineConfig
+    {
+        public WashConfig WashConfig { get; set; } = new WashConfig();
+    }
+
+    public class MachineConfiger
+    {
+        public MachineConfig MachineConfig { get; set; } = new MachineConfig();
+
+        public void ConfigMachineSave()
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MachineConfig.json");
+            File.WriteAllText(path, JsonConvert.SerializeObject(MachineConfig, Formatting.Indented));
+        }
+    }
+}
