@@ -74,19 +74,7 @@ namespace DriverManager
         }
 
         /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
-        public HXAxis AxisSafeFind(string name)
-        {
-            lock (axes)
-            {
-                HXAxis axis = axes.FirstOrDefault(a => a.Name == name);
-                if (axis == null)
-                {
-                    axis = new HXAxis(name) { CurPos = GetPosition(name) };
-                    axes.Add(axis);
-                }
-                return axis;
-            }
-        }
+        public HXAxis AxisSafeFind(string name) => SimulatedAxes.FindOrAdd(axes, name, GetPosition(name));
 
         /// <summary>
         /// The axis set of arm armNo: X, Y{n}, Z{n}, R{n} and the gripper axes, with one Z axis per
@@ -138,8 +126,10 @@ namespace DriverManager
 
         public AxisSet GetNowAxesPosition(int armNo) => GetAxisSet(armNo);
 
-        public string[] GetPortNamesByAxisSet(AxisSet set) => set.ToAxisNameArray();
+        /// <summary>The ports of the set's X and Y axes.</summary>
+        public string[] GetPortNamesByAxisSet(AxisSet set) => new[] { set.X, set.Y };
 
+        /// <summary>The ports of the set's channel axes.</summary>
         public string[] GetPortNamesByAxesSet(AxisSet set) => set.AxisNames;
 
         private void Place(string name, float position)

@@ -19,19 +19,7 @@ namespace DriverManager
         }
 
         /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
-        public HXAxis GetAxis(string name)
-        {
-            lock (axes)
-            {
-                HXAxis axis = axes.FirstOrDefault(a => a.Name == name);
-                if (axis == null)
-                {
-                    axis = new HXAxis(name);
-                    axes.Add(axis);
-                }
-                return axis;
-            }
-        }
+        public HXAxis GetAxis(string name) => SimulatedAxes.FindOrAdd(axes, name);
 
         public bool AxisMoveAbs(string name, float position, int speed, float acceleration, int timeout)
         {

@@ -27,19 +27,7 @@ namespace DriverManager
         }
 
         /// <summary>The channel axis of that name; the simulated machine has every axis it is asked for.</summary>
-        public HXAxis AxisSafeFind(string name)
-        {
-            lock (axes)
-            {
-                HXAxis axis = axes.FirstOrDefault(a => a.Name == name);
-                if (axis == null)
-                {
-                    axis = new HXAxis(name);
-                    axes.Add(axis);
-                }
-                return axis;
-            }
-        }
+        public HXAxis AxisSafeFind(string name) => SimulatedAxes.FindOrAdd(axes, name);
 
         public HXAxis GetAxis(string name) => AxisSafeFind(name);
 

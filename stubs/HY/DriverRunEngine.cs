@@ -1,6 +1,7 @@
 // Stand-in for the carrier-calibration engine (HY.Pipelines.Device.Model): the simulated carrier
-// measures its channels' first move points, keeps the XY offsets it is given and saves the
-// machine configuration to a file beside the program.
+// stands at the origin, so every channel measures its first move point there; the engine keeps
+// the XY offsets it is given (a carrier or channel not yet calibrated has a zero offset) and saves
+// the machine configuration to a file beside the program.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,19 +43,18 @@ namespace HY.Pipelines.Device.Model
 
     public class WashBoardGrabManager
     {
-        public Dictionary<int, XYRObject> CarrierPosXYOffset { get; set; } = new Dictionary<int, XYRObject>();
-        public Dictionary<int, XYRObject> CarrierCalibratePosOffset { get; set; } = new Dictionary<int, XYRObject>();
+        public XYROffsets CarrierPosXYOffset { get; set; } = new XYROffsets();
+        public XYROffsets CarrierCalibratePosOffset { get; set; } = new XYROffsets();
 
         /// <summary>
         /// Moves a channel to the carrier position and measures the first move point of each of
-        /// the nine channels: the stored offset of the channel, or the origin.
+        /// the nine channels.
         /// </summary>
         public Task<bool> MeaureFirstMoveWithPosName(int channelId, string posName, Dictionary<int, Point3D> points)
         {
             for (int channel = 1; channel <= 9; channel++)
             {
-                XYRObject offset = CarrierPosXYOffset.TryGetValue(channel, out XYRObject value) ? value : new XYRObject();
-                points[channel] = new Point3D(offset.X, offset.Y, 0f, offset.R);
+                points[channel] = new Point3D(0f, 0f, 0f, 0f);
             }
             return Task.FromResult(true);
         }
@@ -67,6 +67,16 @@ namespace HY.Pipelines.Device.Model
         public string GetShortCarrierPosCalibrationRetStr()
         {
             return string.Join("; ", CarrierPosXYOffset.Select(o => $"{o.Key}={o.Value}"));
+        }
+    }
+
+    /// <summary>XY offsets by carrier type or channel; one not yet calibrated reads zero.</summary>
+    public class XYROffsets : Dictionary<int, XYRObject>
+    {
+        public new XYRObject this[int key]
+        {
+            get => TryGetValue(key, out XYRObject offset) ? offset : base[key] = new XYRObject();
+            set => base[key] = value;
         }
     }
 
