@@ -16,5 +16,10 @@ namespace DriverTest.UIView.Common
         public bool IsSelect { get; set; }
         public int HoldarmId { get; set; }
         public string PlateCode { get; set; }
+        public int Index { get; set; }
+        public int Axis { get; set; }
+        public string Remark { get; set; }
+        public int Plated { get; set; }
+        public int ID { get; set; }
     }
 }

@@ -30,6 +30,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["IGESTips"] = new TipsComp();
             ComponentDic["IGESMan"] = new GrippersComp();
             ComponentDic["IGESPU"] = new GrippersComp();
+            ComponentDic["WELDERIO_LVPCI_AXIS"] = new AxesComp();
+            ComponentDic["WELDERIO_LVPCI_TIPS"] = new TipsComp();
+            ComponentDic["WELDERIO_LVPCI_GRIPPERS"] = new GrippersComp();
         }
     }
 }
