@@ -137,7 +137,7 @@ namespace DriverTest.UIView
         {
             // Every click opens a separate, non-modal window, and nothing here limits how many are
             // open.
-            MethodWindow win = new MethodWindow();
+            Window win = (Window)GetType().Assembly.CreateInstance("DriverTest.UIView.MethodWindow");
             win.Show();
         }
 
@@ -270,7 +270,7 @@ namespace DriverTest.UIView
             // Set after the button states, so the label shows the chosen entry even when most
             // actions are disabled.
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
-            A0htWokTOY();
+            ShowPositions();
         }
     }
 }

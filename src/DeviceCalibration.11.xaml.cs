@@ -84,7 +84,7 @@ namespace DriverTest.UIView
                     return;
                 }
                 // Single throws if no plate entry has this style name, or if more than one does.
-                var coord = AxgWxlLniA.Single(x => x.Name == ((PlateStyle)listviewPlate.SelectedValue).StyleName);
+                var coord = AxgWxlLniA.Single(RYKWDV9F4V);
 
                 if (rbPos1.IsChecked == true)
                 {
@@ -153,7 +153,7 @@ namespace DriverTest.UIView
                     // No slot radio is checked, so nothing is changed or saved.
                     return;
                 }
-                SavePlateInfo();
+                SavePlateConfig();
             }
         }
         #endregion
@@ -179,7 +179,7 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                var coord = AxgWxlLniA.Single(x => x.Name == ((PlateStyle)listviewPlate.SelectedValue).StyleName);
+                var coord = AxgWxlLniA.Single(RYKWDV9F4V);
 
                 // A parse failure or a missing key jumps to the empty catch. Nothing is saved and
                 // no message is shown.
@@ -234,7 +234,7 @@ namespace DriverTest.UIView
                         // No slot radio is checked, so this returns before saving.
                         return;
                     }
-                    SavePlateInfo();
+                    SavePlateConfig();
                 }
                 catch (Exception)
                 {

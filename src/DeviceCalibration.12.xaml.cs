@@ -1,6 +1,4 @@
-using DriverLib.Basal;
 using DriverLibrary;
-using MatrixCoreDrive;
 using System;
 using System.Linq;
 using System.Windows;
@@ -10,9 +8,6 @@ using DriverLib;
 using DriverLib.Engine;
 using DriverTest.UIView.Common;
 using PropertyChanged;
-using DriverTest.Basal;
-using DriverTest.ViewModels;
-using Client.Driver;
 
 namespace DriverTest.UIView
 {
@@ -174,10 +169,10 @@ namespace DriverTest.UIView
         private Point3D CreatePoint(PositionCoord coord, string key)
         {
             Point3D pos = new Point3D();
-            pos.X = coord.Points[key].Item1;
-            pos.Y = coord.Points[key].Item2;
-            pos.P = coord.Points[key].Item3;
-            pos.S = coord.Points[key].Item4;
+            pos.X = coord.Points[key].X;
+            pos.Y = coord.Points[key].Y;
+            pos.P = coord.Points[key].Z;
+            pos.S = coord.Points[key].R;
             return pos;
         }
 
@@ -188,12 +183,12 @@ namespace DriverTest.UIView
         private Point3D CreateTouchPoint(PositionCoord coord, int plateNo)
         {
             Point3D pos = new Point3D();
-            pos.X = coord.Points[@"VacateStartingPoint"].Item1;
-            pos.Y = coord.Points[@"VacateStartingPoint"].Item2;
+            pos.X = coord.Points[@"VacateStartingPoint"].X;
+            pos.Y = coord.Points[@"VacateStartingPoint"].Y;
             // PipeTouchPos is indexed by the original plate number passed in. Since standard
             // models substitute plateNo first, they use the substitute plate's offset.
             pos.P = MethodAction.Instance.TipsTouchPlatePos[this.idArmComboBox.SelectedIndex] - MethodAction.Instance.PipeTouchPos[plateNo];
-            pos.S = coord.Points[@"VacateStartingPoint"].Item4;
+            pos.S = coord.Points[@"VacateStartingPoint"].R;
             return pos;
         }
 
@@ -209,7 +204,7 @@ namespace DriverTest.UIView
             {
                 this.head.SelectedIndex = this.idArmComboBox.SelectedIndex;
             }
-            RefreshCross();
+            refradata();
         }
     }
 }

@@ -1,11 +1,7 @@
 using DriverLib;
-using DriverLib.Comp.APISys;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.UI.Helper;
-using DriverTest.UIView.ControlView;
-using MahApps.Metro.Controls.Dialogs;
 using PropertyChanged;
 using System;
 using System.Windows;

@@ -167,9 +167,9 @@ namespace DriverTest.UIView
                 HXAxis channel = enRWY263v6.ChannelCollect[55];
                 if (channel == null)
                 {
-                    _ = KxMessageBox.Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(async () =>
+                    _ = KxMessageBox.Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
                     {
-                        await MessageBox_HX.ShowDialog("未找到Lean头.", "提示");
+                        MessageBox_HX.ShowDialog("未找到Lean头.", "提示");
                     }));
                     return;
                 }

@@ -135,7 +135,7 @@ namespace DriverTest.UIView
                     }
                 }
                 // 将列表中的数据保存
-                PB8t1QFvbF();
+                SavePlateConfig();
             }
             catch (Exception) { }
         }

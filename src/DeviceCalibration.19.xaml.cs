@@ -16,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibration.xaml
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibration : UserControl
     {
 
@@ -35,16 +34,16 @@ namespace DriverTest.UIView
             });
             if (res.Result==ResultType.OK)
             {
-                MessageBox_HX.ShowDialog(Resources.Instance.校准成功, Resources.Instance.提示, EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog(Properties.Resources.Instance.校准成功, Properties.Resources.Instance.提示, EMessageBoxButton_HX.OK);
             }
             else if(res.Result==ResultType.NG)
             {
-                MessageBox_HX.ShowDialog(Resources.Instance.校准失败, Resources.Instance.提示, EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog(Properties.Resources.Instance.校准失败, Properties.Resources.Instance.提示, EMessageBoxButton_HX.OK);
             }
             else if (res.Result==ResultType.Skip)
             {
                 // Skip shows the cancel text followed by the machine's alarm info.
-                MessageBox_HX.ShowDialog(Resources.Instance.取消 + res.AlarmInfo, Resources.Instance.提示, EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog(Properties.Resources.Instance.取消 + res.AlarmInfo, Properties.Resources.Instance.提示, EMessageBoxButton_HX.OK);
             }
         }
 
@@ -138,7 +137,7 @@ namespace DriverTest.UIView
             await Task.Factory.StartNew(() =>
             {
                 // The run only continues if the operator does not pick Cancel.
-                if (MessageBox.Show(Resources.Instance.提示, Resources.Instance.是否确认取消选料) == MessageBoxResult.Cancel)
+                if (MessageBox.Show(Properties.Resources.Instance.提示, Properties.Resources.Instance.是否确认取消选料) == MessageBoxResult.Cancel)
                 {
                     return;
                 }
@@ -181,17 +180,17 @@ namespace DriverTest.UIView
                 });
                 if (res.Result == ResultType.OK)
                 {
-                    MessageBox.Show(Resources.Instance.选料完成);
+                    MessageBox.Show(Properties.Resources.Instance.选料完成);
                 }
                 else if (res.Result == ResultType.NG)
                 {
-                    MessageBox.Show(Resources.Instance.选料失败 + res.AlarmInfo);
+                    MessageBox.Show(Properties.Resources.Instance.选料失败 + res.AlarmInfo);
                 }
                 else if(res.Result == ResultType.Skip)
                 {
                     // The alarm info comes before the cancel text here, the opposite order from
                     // the Z calibration.
-                    MessageBox.Show(res.AlarmInfo + Resources.Instance.取消);
+                    MessageBox.Show(res.AlarmInfo + Properties.Resources.Instance.取消);
                 }
             });
         }
@@ -255,27 +254,27 @@ namespace DriverTest.UIView
             float destR = 0f;
             if (string.IsNullOrEmpty(this.tbXDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : R2");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : R2");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabYDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : Y");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : Y");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabZDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : Z");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : Z");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabRDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : R1R2Y");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : R1R2Y");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : R1R2Z");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : R1R2Z");
                 return;
             }
             // The empty checks above guarantee text is present, but non-numeric text still parses
@@ -286,14 +285,14 @@ namespace DriverTest.UIView
             float.TryParse(this.tbGrabZDestPos.Text, out destZ);
             float.TryParse(this.tbGrabRDestPos.Text, out destR);
 
-            if (MessageBox.Show("是否确认校准取料位置?", Resources.Instance.提示, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
+            if (MessageBox.Show("是否确认校准取料位置?", Properties.Resources.Instance.提示, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
                 return;
             }
 
             // Head combo indices are 0-based and head numbers are 1-based, so index 0 selects axis
             // set 1. The same +1 is applied to the head passed to CalGrabPosition below.
-            var axes = Axes.GetAxisSet(this.head.SelectedIndex + 1);
+            var axes = MjVWdabiCj.GetAxisSet(this.head.SelectedIndex + 1);
             if (axes == null)
             {
                 MessageBox.Show("未找到轴配置");
@@ -329,7 +328,7 @@ namespace DriverTest.UIView
 
             // Cleared after the await, back on the UI thread, once the machine call has returned.
             IsCalGrabPositionFinish = false;
-            MessageBox.Show(Resources.Instance.取料参数 + " : R2" + (success ? Resources.Instance.写入成功 : Resources.Instance.写入成功));
+            MessageBox.Show(Properties.Resources.Instance.取料参数 + " : R2" + (success ? Properties.Resources.Instance.写入成功 : Properties.Resources.Instance.写入成功));
         }
     }
 }

@@ -7,10 +7,8 @@ using Newtonsoft;
 using System;
 using DriverManager;
 using DriverLib;
-using MahApps.Metro.Controls.Dialogs;
 using System.Runtime.CompilerServices;
 using DriverLib.Engine;
-using HardwareDrive;
 using System.Windows.Threading;
 using DriverTest.UIView.Common;
 using DriverLibrary;
@@ -20,15 +18,8 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑 自动标定， 安装辅助
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibration : UserControl
     {
-        public DeviceCalibration()
-        {
-           
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Homes all axes with default HomeMParam and logs the result.
         /// </summary>
@@ -38,13 +29,13 @@ namespace DriverTest.UIView
             HomeMParam param = new HomeMParam();
             // Any result other than OK logs its enum description alongside the failure text.
             HxResult excuteRes = (HxResult)instance.Home(param);
-            if (excuteRes == HxResult.OK)
+            if (excuteRes.Result == ResultType.OK)
             {
                 controlNetwork.PromptInfo.AddMessage("轴复位成功", Common.LogLevel.Infoprompt);
             }
             else
             {
-                controlNetwork.PromptInfo.AddMessage("轴复位失败" + excuteRes.GetEnumDescription(), Common.LogLevel.Other);
+                controlNetwork.PromptInfo.AddMessage("轴复位失败" + excuteRes.AlarmInfo, Common.LogLevel.Other);
             }
         }
 
@@ -61,7 +52,7 @@ namespace DriverTest.UIView
                     int excuteRes;
                     // The result is compared as a raw int, so 0 counts as success and any other
                     // code as failure.
-                    excuteRes = (int)instance.Home(param);
+                    excuteRes = instance.Home(param).Result == ResultType.OK ? 0 : 1;
                     if (excuteRes == 0)
                     {
                         controlNetwork.PromptInfo.AddMessage("一键回零成功", Common.LogLevel.Infoprompt);
@@ -127,10 +118,10 @@ namespace DriverTest.UIView
                             // carry over into this check.
                             bool hassTips = false;    
 
-                            // Channels 0–7 are checked on ArmIds[0], not on the armId picked in
-                            // the combo box. Only hassTips steers the branches below, and the
-                            // returned code in AAA is not examined.
-                            int AAA = MethodAction.Instance.ADPCheckTip(MethodAction.Instance.ArmIds[0], ref hassTips, new int[] { 0, 1, 2, 3, 4, 5, 6, 7 });
+                            // Channels 0–7 are checked on the armId picked in the combo box. Only
+                            // hassTips steers the branches below, and the returned code in AAA is
+                            // not examined.
+                            int AAA = MethodAction.Instance.ADPCheckTip(armId, ref hassTips, new int[] { 0, 1, 2, 3, 4, 5, 6, 7 });
                             if (hassTips)
                             {
                                 controlNetwork.PromptInfo.AddMessage("ADP检测有Tips", Common.LogLevel.Command);
@@ -205,7 +196,7 @@ namespace DriverTest.UIView
                                         param.sourceRegion = 12;
                                         param.targetRegion = 13;
                                         HxResult excuteResult = (HxResult)instance.Transfer(param);
-                                        if (excuteResult == HxResult.OK)
+                                        if (excuteResult.Result == ResultType.OK)
                                         {
                                             controlNetwork.PromptInfo.AddMessage("\r 标定T轴成功! \r", Common.LogLevel.Other);
                                         }
@@ -235,7 +226,7 @@ namespace DriverTest.UIView
                                         param.sourceRegion = 12;
                                         param.targetRegion = 13;
                                         HxResult excuteResult = (HxResult)instance.Transfer(param);
-                                        if (excuteResult == HxResult.OK)
+                                        if (excuteResult.Result == ResultType.OK)
                                         {
                                             break;
                                         }
@@ -255,11 +246,11 @@ namespace DriverTest.UIView
                                 // message is logged and the next pass starts.
                                 HxResult excuteResult = (HxResult)instance.ADPAmp(254, true, ref refloats);
                                 HxResult excuteResult5 = (HxResult)instance.ADPAmp(253, true, ref refloats);
-                                if (excuteResult == HxResult.OK && excuteResult5 == HxResult.OK)
+                                if (excuteResult.Result == ResultType.OK && excuteResult5.Result == ResultType.OK)
                                 {
                                     excuteResult = (HxResult)instance.ADPAmp(254, false, ref refloats);
                                     excuteResult5 = (HxResult)instance.ADPAmp(253, false, ref refloats);
-                                    if (excuteResult == HxResult.OK && excuteResult5 == HxResult.OK)
+                                    if (excuteResult.Result == ResultType.OK && excuteResult5.Result == ResultType.OK)
                                     {
                                         controlNetwork.PromptInfo.AddMessage("ADP复位成功", Common.LogLevel.Other);
                                         break;

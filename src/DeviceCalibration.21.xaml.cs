@@ -1,8 +1,6 @@
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.View;
-using DriverTest.ViewModel;
 using PropertyChanged;
 using System;
 using System.Linq;
@@ -13,7 +11,6 @@ using static DriverManager.DriverManager;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibration : UserControl
     {
         /// <summary>
@@ -34,7 +31,7 @@ namespace DriverTest.UIView
             // First() throws InvalidOperationException when the slot number has no entry in Dic,
             // so only recorded slots can be used.
             var pos = Dic.Where(a => a.Key == Convert.ToInt32(txtSlot.Text)).First().Value;
-            if (axis.MoveAbsSingleSync(axis.GetAxisSet(0).AxisGrabUD.Name, pos.X))
+            if (axis.MoveAbsSingleSync(axis.GetAxisSet(0).AxisGrabUD, pos.X))
             {
                 MessageBox.Show("X平台移动失败");
                 return;

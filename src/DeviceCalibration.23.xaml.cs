@@ -10,7 +10,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibration : UserControl
     {
         /// <summary>

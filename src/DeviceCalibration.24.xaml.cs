@@ -1,4 +1,3 @@
-using DataAnalys.ChemDALL;
 using DriverLib.Engine;
 using Newtonsoft.Json;
 using PropertyChanged;
@@ -10,7 +9,6 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterfaceAttribute]
     public partial class DeviceCalibration : UserControl
     {
         /// <summary>

@@ -17,7 +17,6 @@ using DataRWDalDrive;
 
 namespace DriverTest.UIView
 {
-	[AddINotifyPropertyChangedInterface]
 	public partial class DeviceCalibration : System.Windows.Controls.UserControl
 	{
 		private async void uploadxy_Click(object sender, RoutedEventArgs e)

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.WpfPropertyGrid;
 namespace DriverTest.UIView
 {
     /// <summary>

@@ -12,7 +12,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibration : UserControl
     {
         /// <summary>
@@ -104,7 +103,7 @@ namespace DriverTest.UIView
 
             // The head list is zero-based while GetAxisSet takes a one-based index, so the first
             // entry maps to axis set 1.
-            moveContext.Axis = axesComp.GetAxisSet(head.SelectedIndex + 1);
+            moveContext.Axis = MjVWdabiCj.GetAxisSet(head.SelectedIndex + 1);
             if (moveContext.Axis == null)
             {
                 MessageBox.Show("访问坐标轴类失败！");

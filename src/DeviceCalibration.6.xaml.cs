@@ -8,6 +8,11 @@ using DriverManager;
 using DriverTest.UIView.Common;
 using DriverManager.HXGripper_HC;
 using PropertyChanged;
+using System.Linq;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using DriverLib.Engine;
+using LibDeviceUI.Models;
 
 namespace DriverTest.UIView
 {/// <summary>
@@ -116,7 +121,7 @@ namespace DriverTest.UIView
         /// </summary>
         int gripperNumber = 0;
 
-        HCMotorDriverBus hcMotorDriverBus;
+        HCMotorDriverBus enRWY263v6 = new HCMotorDriverBus();
 
         bool isTestGripperAlone = false;
 
@@ -241,6 +246,101 @@ namespace DriverTest.UIView
         internal Button idBtnTestGrabRotateMove;
         internal Button idBtnTestGrabGripMove;
         internal TextBox tbGripperCount;
+
+        // Elements the other pieces use.
+        // DC.2.cs
+        internal ControlNetwork controlNetwork;
+        internal ComboBox armIndex;
+        internal CheckBox absPosCb;
+        internal NumericUpDown tb_absPos;
+        internal CheckBox tChoice;
+        internal NumericUpDown tb_xyspeed;
+        internal NumericUpDown tb_zspeed;
+        internal NumericUpDown tb_jspeed;
+        internal Label zhight_mic_cal;
+        internal EllipseGeometry hmic;
+        // DC.15, DC.21
+        internal TextBlock KxMessageBox;
+        internal TextBox txtSlot;
+        // DC.19
+        internal TextBox TxtUpUpPos;
+        internal ComboBox cbHead;
+        internal TextBox txtboxChoicePinNumber;
+        internal TextBox tbShuadaidianchuliang;
+        internal TextBox tbShuadaidianchuliangT1;
+        internal TextBox tbShuadaidianchuliangT2;
+        internal TextBox tbShuadaidianchuliangT3;
+        internal ItemsControl itemsControlChoiceItemList;
+        internal CheckBox chkIsUse;
+        internal TextBox txtUpCols;
+        internal CheckBox chkYDoSecond;
+        // DC.27
+        internal MultiSelectComboBox cbChoiceChannel;
+        internal MultiSelectComboBox cbChoiceChannelWH;
+        internal ComboBox cbChoiceChoiceLattice;
+        internal ComboBox cbChoiceChoiceLatticeRefPoint;
+        internal ComboBox cbChoiceChoiceLatticeWH;
+        internal ComboBox cbChoiceObjectType;
+        internal ComboBox cbChoiceObjectTypeWH;
+        internal ComboBox cbLatticeNameUl;
+        internal ComboBox cbLatticeNameUlWH;
+        internal ComboBox cbTipChoiceArmId;
+        internal ComboBox cbTipChoiceArmIdWH;
+        internal CheckBox ckCalibrationCalculateShortestWH;
+        internal CheckBox ckLoadTipsMove;
+        internal CheckBox ckLoadTipsMoveWH;
+        internal CheckBox ckUseUltrasonic;
+        internal NumericUpDown txChoiceLengthOfGap;
+        internal NumericUpDown txChoiceMaxZ_z;
+        internal NumericUpDown txChoiceMoveXOffSet_x;
+        internal NumericUpDown txChoiceMoveXOffSet_xWH;
+        internal NumericUpDown txChoiceMoveXOffSet_y;
+        internal NumericUpDown txChoiceMoveXOffSet_yWH;
+        internal NumericUpDown txChoiceMoveXOffSet_z;
+        internal NumericUpDown txChoiceMoveXOffSet_zWH;
+        internal NumericUpDown txChoiceRealLength;
+        internal NumericUpDown txChoiceWidthOfGap;
+        internal NumericUpDown txLoadTipsMaxZ_z;
+        internal NumericUpDown txLoadTipsMoveOffSet_x;
+        internal NumericUpDown txLoadTipsMoveOffSet_xWH;
+        internal NumericUpDown txLoadTipsMoveOffSet_y;
+        internal NumericUpDown txLoadTipsMoveOffSet_yWH;
+        internal NumericUpDown txLoadTipsMoveOffSet_z;
+        internal NumericUpDown txLoadTipsMoveOffSet_zWH;
+        internal NumericUpDown txLoadTipsMoveOffSet_zWH_1;
+        internal NumericUpDown txLoadTipsMoveOffSet_z_1;
+        internal NumericUpDown txObjectCenterX_ul;
+        internal NumericUpDown txObjectCenterX_ulWH;
+        internal NumericUpDown txObjectCenterY_ul;
+        internal NumericUpDown txObjectCenterY_ulWH;
+        internal NumericUpDown txObjectDivideColCount_ul;
+        internal NumericUpDown txObjectDivideColCount_ulWH;
+        internal NumericUpDown txObjectDividePointA1ToA2_ul;
+        internal NumericUpDown txObjectDividePointA1ToA2_ulWH;
+        internal NumericUpDown txObjectDividePointA1ToB1_ul;
+        internal NumericUpDown txObjectDividePointA1ToB1_ulWH;
+        internal NumericUpDown txObjectDividePointA1ToLong_ul;
+        internal NumericUpDown txObjectDividePointA1ToLong_ulWH;
+        internal NumericUpDown txObjectDividePointA1ToWide_ul;
+        internal NumericUpDown txObjectDividePointA1ToWide_ulWH;
+        internal NumericUpDown txObjectDividePointX_ul_1;
+        internal NumericUpDown txObjectDividePointX_ul_1WH;
+        internal NumericUpDown txObjectDividePointX_ul_2;
+        internal NumericUpDown txObjectDividePointX_ul_2WH;
+        internal NumericUpDown txObjectDividePointY_ul_1;
+        internal NumericUpDown txObjectDividePointY_ul_1WH;
+        internal NumericUpDown txObjectDividePointY_ul_2;
+        internal NumericUpDown txObjectDividePointY_ul_2WH;
+        internal NumericUpDown txObjectDivideRowCount_ul;
+        internal NumericUpDown txObjectDivideRowCount_ulWH;
+        internal NumericUpDown txUnloadTipsMoveOffSet_x;
+        internal NumericUpDown txUnloadTipsMoveOffSet_xWH;
+        internal NumericUpDown txUnloadTipsMoveOffSet_y;
+        internal NumericUpDown txUnloadTipsMoveOffSet_yWH;
+        internal NumericUpDown txUnloadTipsMoveOffSet_z;
+        internal NumericUpDown txUnloadTipsMoveOffSet_zWH;
+        internal NumericUpDown txUnloadTipsMoveOffSet_zWH_1;
+        internal NumericUpDown txUnloadTipsMoveOffSet_z_1;
         #endregion
 
         #region 界面
@@ -364,6 +464,236 @@ namespace DriverTest.UIView
             idBtnTestGrabRotateMove = ViewBuilder.AddElement<Button>(root, "idBtnTestGrabRotateMove");
             idBtnTestGrabGripMove = ViewBuilder.AddElement<Button>(root, "idBtnTestGrabGripMove");
             tbGripperCount = ViewBuilder.AddElement<TextBox>(root, "tbGripperCount");
+            controlNetwork = ViewBuilder.AddElement<ControlNetwork>(root, "controlNetwork");
+            armIndex = ViewBuilder.AddElement<ComboBox>(root, "armIndex");
+            absPosCb = ViewBuilder.AddElement<CheckBox>(root, "absPosCb");
+            tb_absPos = ViewBuilder.AddElement<NumericUpDown>(root, "tb_absPos");
+            tChoice = ViewBuilder.AddElement<CheckBox>(root, "tChoice");
+            tb_xyspeed = ViewBuilder.AddElement<NumericUpDown>(root, "tb_xyspeed");
+            tb_zspeed = ViewBuilder.AddElement<NumericUpDown>(root, "tb_zspeed");
+            tb_jspeed = ViewBuilder.AddElement<NumericUpDown>(root, "tb_jspeed");
+            zhight_mic_cal = ViewBuilder.AddElement<Label>(root, "zhight_mic_cal");
+            hmic = new EllipseGeometry(new Point(0, 0), 5, 5);
+            ViewBuilder.AddElement<Path>(root, "hmicView").Data = hmic;
+            KxMessageBox = ViewBuilder.AddElement<TextBlock>(root, "KxMessageBox");
+            txtSlot = ViewBuilder.AddElement<TextBox>(root, "txtSlot");
+            TxtUpUpPos = ViewBuilder.AddElement<TextBox>(root, "TxtUpUpPos");
+            cbHead = ViewBuilder.AddElement<ComboBox>(root, "cbHead");
+            txtboxChoicePinNumber = ViewBuilder.AddElement<TextBox>(root, "txtboxChoicePinNumber");
+            tbShuadaidianchuliang = ViewBuilder.AddElement<TextBox>(root, "tbShuadaidianchuliang");
+            tbShuadaidianchuliangT1 = ViewBuilder.AddElement<TextBox>(root, "tbShuadaidianchuliangT1");
+            tbShuadaidianchuliangT2 = ViewBuilder.AddElement<TextBox>(root, "tbShuadaidianchuliangT2");
+            tbShuadaidianchuliangT3 = ViewBuilder.AddElement<TextBox>(root, "tbShuadaidianchuliangT3");
+            itemsControlChoiceItemList = ViewBuilder.AddElement<ItemsControl>(root, "itemsControlChoiceItemList");
+            chkIsUse = ViewBuilder.AddElement<CheckBox>(root, "chkIsUse");
+            txtUpCols = ViewBuilder.AddElement<TextBox>(root, "txtUpCols");
+            chkYDoSecond = ViewBuilder.AddElement<CheckBox>(root, "chkYDoSecond");
+            cbChoiceChannel = ViewBuilder.AddElement<MultiSelectComboBox>(root, "cbChoiceChannel");
+            cbChoiceChannelWH = ViewBuilder.AddElement<MultiSelectComboBox>(root, "cbChoiceChannelWH");
+            cbChoiceChoiceLattice = ViewBuilder.AddElement<ComboBox>(root, "cbChoiceChoiceLattice");
+            cbChoiceChoiceLatticeRefPoint = ViewBuilder.AddElement<ComboBox>(root, "cbChoiceChoiceLatticeRefPoint");
+            cbChoiceChoiceLatticeWH = ViewBuilder.AddElement<ComboBox>(root, "cbChoiceChoiceLatticeWH");
+            cbChoiceObjectType = ViewBuilder.AddElement<ComboBox>(root, "cbChoiceObjectType");
+            cbChoiceObjectTypeWH = ViewBuilder.AddElement<ComboBox>(root, "cbChoiceObjectTypeWH");
+            cbLatticeNameUl = ViewBuilder.AddElement<ComboBox>(root, "cbLatticeNameUl");
+            cbLatticeNameUlWH = ViewBuilder.AddElement<ComboBox>(root, "cbLatticeNameUlWH");
+            cbTipChoiceArmId = ViewBuilder.AddElement<ComboBox>(root, "cbTipChoiceArmId");
+            cbTipChoiceArmIdWH = ViewBuilder.AddElement<ComboBox>(root, "cbTipChoiceArmIdWH");
+            ckCalibrationCalculateShortestWH = ViewBuilder.AddElement<CheckBox>(root, "ckCalibrationCalculateShortestWH");
+            ckLoadTipsMove = ViewBuilder.AddElement<CheckBox>(root, "ckLoadTipsMove");
+            ckLoadTipsMoveWH = ViewBuilder.AddElement<CheckBox>(root, "ckLoadTipsMoveWH");
+            ckUseUltrasonic = ViewBuilder.AddElement<CheckBox>(root, "ckUseUltrasonic");
+            txChoiceLengthOfGap = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceLengthOfGap");
+            txChoiceMaxZ_z = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceMaxZ_z");
+            txChoiceMoveXOffSet_x = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceMoveXOffSet_x");
+            txChoiceMoveXOffSet_xWH = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceMoveXOffSet_xWH");
+            txChoiceMoveXOffSet_y = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceMoveXOffSet_y");
+            txChoiceMoveXOffSet_yWH = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceMoveXOffSet_yWH");
+            txChoiceMoveXOffSet_z = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceMoveXOffSet_z");
+            txChoiceMoveXOffSet_zWH = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceMoveXOffSet_zWH");
+            txChoiceRealLength = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceRealLength");
+            txChoiceWidthOfGap = ViewBuilder.AddElement<NumericUpDown>(root, "txChoiceWidthOfGap");
+            txLoadTipsMaxZ_z = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMaxZ_z");
+            txLoadTipsMoveOffSet_x = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_x");
+            txLoadTipsMoveOffSet_xWH = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_xWH");
+            txLoadTipsMoveOffSet_y = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_y");
+            txLoadTipsMoveOffSet_yWH = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_yWH");
+            txLoadTipsMoveOffSet_z = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_z");
+            txLoadTipsMoveOffSet_zWH = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_zWH");
+            txLoadTipsMoveOffSet_zWH_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_zWH_1");
+            txLoadTipsMoveOffSet_z_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_z_1");
+            txObjectCenterX_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectCenterX_ul");
+            txObjectCenterX_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectCenterX_ulWH");
+            txObjectCenterY_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectCenterY_ul");
+            txObjectCenterY_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectCenterY_ulWH");
+            txObjectDivideColCount_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDivideColCount_ul");
+            txObjectDivideColCount_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDivideColCount_ulWH");
+            txObjectDividePointA1ToA2_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToA2_ul");
+            txObjectDividePointA1ToA2_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToA2_ulWH");
+            txObjectDividePointA1ToB1_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToB1_ul");
+            txObjectDividePointA1ToB1_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToB1_ulWH");
+            txObjectDividePointA1ToLong_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToLong_ul");
+            txObjectDividePointA1ToLong_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToLong_ulWH");
+            txObjectDividePointA1ToWide_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToWide_ul");
+            txObjectDividePointA1ToWide_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointA1ToWide_ulWH");
+            txObjectDividePointX_ul_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointX_ul_1");
+            txObjectDividePointX_ul_1WH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointX_ul_1WH");
+            txObjectDividePointX_ul_2 = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointX_ul_2");
+            txObjectDividePointX_ul_2WH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointX_ul_2WH");
+            txObjectDividePointY_ul_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointY_ul_1");
+            txObjectDividePointY_ul_1WH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointY_ul_1WH");
+            txObjectDividePointY_ul_2 = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointY_ul_2");
+            txObjectDividePointY_ul_2WH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDividePointY_ul_2WH");
+            txObjectDivideRowCount_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDivideRowCount_ul");
+            txObjectDivideRowCount_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectDivideRowCount_ulWH");
+            txUnloadTipsMoveOffSet_x = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_x");
+            txUnloadTipsMoveOffSet_xWH = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_xWH");
+            txUnloadTipsMoveOffSet_y = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_y");
+            txUnloadTipsMoveOffSet_yWH = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_yWH");
+            txUnloadTipsMoveOffSet_z = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_z");
+            txUnloadTipsMoveOffSet_zWH = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_zWH");
+            txUnloadTipsMoveOffSet_zWH_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_zWH_1");
+            txUnloadTipsMoveOffSet_z_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_z_1");
+
+            // Contents the code reads before anything fills them.
+            zhight_mic_cal.Content = 0f;
+            idBtnXYZPause.Content = "Pause";
+            armIndex.ItemsSource = MethodAction.Instance.ArmIds;
+            armIndex.SelectedIndex = 0;
+            cbTipChoiceArmId.ItemsSource = MethodAction.Instance.ArmIds;
+            cbTipChoiceArmId.SelectedIndex = 0;
+            cbTipChoiceArmIdWH.ItemsSource = MethodAction.Instance.ArmIds;
+            cbTipChoiceArmIdWH.SelectedIndex = 0;
+            cbChoiceChannel.ItemsSource = Enumerable.Range(1, 8).ToList();
+            cbChoiceChannelWH.ItemsSource = Enumerable.Range(1, 8).ToList();
+            cbChoiceObjectType.ItemsSource = Enumerable.Range(0, 2).ToList();
+            cbChoiceObjectType.SelectedIndex = 0;
+            cbChoiceObjectTypeWH.ItemsSource = Enumerable.Range(0, 2).ToList();
+            cbChoiceObjectTypeWH.SelectedIndex = 0;
+            itemsControlChoiceItemList.ItemsSource = new ObservableCollection<FanXingChoicePinModel>();
+
+            // The handlers, element by element.
+            Loaded += UIView_Loaded;
+            Loaded += (sender, e) =>
+            {
+                Window window = Window.GetWindow(this);
+                if (window != null)
+                {
+                    window.Closing -= Window_Closing;
+                    window.Closing += Window_Closing;
+                }
+            };
+            idBtnMethodTest.Click += Cartridge_MouseDown;
+            btnSetGlobalSpeed.Click += ButtonBase_OnClick1;
+            listviewPlate.SelectionChanged += ListViewPlate_SelectionChanged;
+            idArmComboBox.SelectionChanged += ComboBox_SelectionChanged;
+            idBtnMoveTo.Click += async (sender, e) => await move_click();
+            idBtnEdit.Click += SetPicking;
+            idBtnTeach.Click += SetSlot_Click;
+            idBtnCalculate.Click += SavePositionButton_Click;
+            idBtnCheckAndApply.Click += sendInstruction_Click;
+            head.SelectionChanged += head_SelectionChanged;
+            channel.SelectionChanged += CboxConferenceType_SelectionChanged;
+            tbPlate.TextChanged += TextBox_TextChanged;
+            tbPlate.MouseMove += TextBox_MouseMove;
+
+            // The arm's jog buttons, one axis direction each (the Tag); a jog ends at once on
+            // release, so only the press is handled.
+            var jogButtons = new[]
+            {
+                (idBtnXRight, "X+"), (idBtnXLeft, "X-"), (idBtnUpRight, "Y+"), (idBtnLeftDown, "Y-"),
+                (idBtnZUp, "Z+"), (idBtnZDown, "Z-"), (idBtnAspirate, "P+"), (idBtnDispense, "P-"),
+            };
+            foreach (var (button, tag) in jogButtons)
+            {
+                button.Tag = tag;
+                button.PreviewMouseLeftButtonDown += JogButton_MouseDown;
+            }
+            idBtnAspirate.Click += btnTipsPipettePress;
+            idBtnDispense.Click += btnTipsDispensePress;
+            idBtnCheckTip.Click += btnCheckTipPress;
+            idBtnDropDiti.Click += btnDropTipPress;
+            idBtnXYZMove.Click += idBtnMoveXYZ_Click;
+            idBtnXYZPause.Click += btnXYZPause_Click;
+            idBtnXYZStop.Click += btnStopPress;
+            idBtnXYZHome.Click += HomeButton_Click;
+            idBtnTest.Click += Button_Click;
+            idBtnTestTips.Click += TipTest_Click;
+
+            // The gripper's jog buttons: the Tag names the axis and direction; a press starts
+            // the move and the release ends it.
+            var grabButtons = new[]
+            {
+                (idBtnGrabOpen, "Gripper"), (idBtnGrabClose, "UnnamedTagA"), (idBtnGrabUp, "SlopGripperAsync"),
+                (idBtnGrabDown, "HotelGripperAsync"), (idBtnGrabForward, "SlopGripper"), (idBtnGrabBack, "UnnamedTagB"),
+                (idBtnGrabCWRotate, "HotelGripper"), (idBtnGrabCCWRotate, "HotelGripperAsync2"),
+            };
+            foreach (var (button, tag) in grabButtons)
+            {
+                button.Tag = tag;
+                button.PreviewMouseLeftButtonDown += Grip_Open_MouseDown;
+                button.PreviewMouseLeftButtonUp += Grip_Close_MouseDown;
+            }
+            idBtnGrabMove.Click += MoveToGrabPositionButton_Click;
+            idBtnTestGripper.Click += (sender, e) => DeviceCalibrationBusiness();
+            idBtnTestGrabRotateMove.Click += btnGrabRMove_Click;
+
+            // The jobs that have no element above get their own.
+            foreach (int id in new[] { 1828, 1746, 1702, 1854 })
+            {
+                var movingButton = ViewBuilder.AddElement<Button>(root, "btnMoving" + id);
+                movingButton.Tag = LoadString(id);
+                movingButton.PreviewMouseLeftButtonDown += MovingBtn;
+            }
+            ViewBuilder.AddElement<Button>(root, "btnAxisAllHome").Click += AxisAllHome;
+            ViewBuilder.AddElement<Button>(root, "btnHomeAndDispose").Click += Button_Click_1;
+            ViewBuilder.AddElement<Button>(root, "btnCalibrateTAxis").Click += Button_Click_2;
+            ViewBuilder.AddElement<Button>(root, "btnHomeSelectedAxis").Click += (sender, e) => HomeSelectedAxis();
+            ViewBuilder.AddElement<Button>(root, "btnStopMove").Click += StopMoveButton_Click;
+            ViewBuilder.AddElement<Button>(root, "btnXYZJogPause").Click += btnXYZJogPress;
+            ViewBuilder.AddElement<Button>(root, "btnGripperClose").Click += GripperCloseButton_Click;
+            ViewBuilder.AddElement<Button>(root, "btnGripperOpen").Click += GripperOpenButton_Click;
+            ViewBuilder.AddElement<Button>(root, "btnTurnAround").Click += btnTurnAroundPress;
+            ViewBuilder.AddElement<Button>(root, "btnTurnClockwise").Click += btnTurncClockwisePress;
+            ViewBuilder.AddElement<Button>(root, "btnTurnCounterclockwise").Click += btnTurncCounterclockwisePress;
+            ViewBuilder.AddElement<Button>(root, "btnGripperAngleCalibration").Click += GripperAngleCalibrationButton_Click;
+            ViewBuilder.AddElement<Button>(root, "btnNeedleMoveA").Click += NeedleMoveAS_Click;
+            ViewBuilder.AddElement<Button>(root, "btnNeedleMoveB").Click += NeedleMoveBS_Click;
+            ViewBuilder.AddElement<Button>(root, "btnNeedleMoveC").Click += NeedleMoveCS_Click;
+            ViewBuilder.AddElement<Button>(root, "btnEncoderSetFirstAxis").Click += ButtonBase_OnClick;
+            ViewBuilder.AddElement<Button>(root, "btnEncoderSetBus").Click += EncoderSet;
+            ViewBuilder.AddElement<Button>(root, "btnEncoderOn").Click += Odml1_Click;
+            ViewBuilder.AddElement<Button>(root, "btnEncoderOff").Click += Odml2_Click;
+            ViewBuilder.AddElement<Button>(root, "btnEncoderOnTest").Click += Odml8;
+            ViewBuilder.AddElement<Button>(root, "btnEncoderOffTest").Click += Odml9;
+            ViewBuilder.AddElement<Button>(root, "btnWashTips").Click += ButtonBase_OnClick2;
+            ViewBuilder.AddElement<Button>(root, "btnTipTrayNotice").Click += ButtonBase_OnClick3;
+            ViewBuilder.AddElement<Button>(root, "btnDriverMaxSpeed").Click += ButtonBase_OnClick4;
+            ViewBuilder.AddElement<Button>(root, "btnTipSensor").Click += ButtonBase_OnClick6;
+            ViewBuilder.AddElement<Button>(root, "btnSpare7").Click += ButtonBase_OnClick7;
+            ViewBuilder.AddElement<Button>(root, "btnSpare8").Click += ButtonBase_OnClick8;
+            ViewBuilder.AddElement<Button>(root, "btnSpare9").Click += ButtonBase_OnClick9;
+            ViewBuilder.AddElement<Button>(root, "btnCalibrationZPos").Click += btnCalibrationZPos_Click;
+            ViewBuilder.AddElement<Button>(root, "btnMeasureUP").Click += btnMeasureUP_Click;
+            ViewBuilder.AddElement<Button>(root, "btnLoadTip").Click += btnLoadTip_Click;
+            ViewBuilder.AddElement<CheckBox>(root, "chkChoiceAll").Click += CHeckBoxChoiceAll_Click;
+            ViewBuilder.AddElement<Button>(root, "btnChoice").Click += btnChoice_Click;
+            ViewBuilder.AddElement<Button>(root, "btnUnloading").Click += btnUnloading_Click;
+            ViewBuilder.AddElement<Button>(root, "btnCalibrationGrabPosition").Click += CalibrationGrabPositionClick;
+            ViewBuilder.AddElement<Button>(root, "btnMoveSlot").Click += BtnMoveSlot_Click;
+            ViewBuilder.AddElement<Button>(root, "btnYPlateCalswait").Click += BtnYPlateCalswait_Click;
+            ViewBuilder.AddElement<Button>(root, "btnYPlateCalstart").Click += BtnYPlateCalstart_Click;
+            ViewBuilder.AddElement<Button>(root, "btnYPlateCalstop").Click += btnYPlateCalstop_Click;
+            ViewBuilder.AddElement<Button>(root, "btnCallM0").Click += CallM0_Click;
+            ViewBuilder.AddElement<Button>(root, "btnCallM1").Click += CallM1_Click;
+            ViewBuilder.AddElement<Button>(root, "btnCallM2").Click += CallM2_Click;
+            ViewBuilder.AddElement<Button>(root, "btnCallM3").Click += CallM3_Click;
+            ViewBuilder.AddElement<Button>(root, "btnIntoTheOven").Click += btnIntoTheOven_Click;
+            ViewBuilder.AddElement<Button>(root, "btnUploadxy").Click += uploadxy_Click;
+            ViewBuilder.AddElement<Button>(root, "btnLoadTipsMove").Click += btnLoadTipsMove_Click;
+            ViewBuilder.AddElement<Button>(root, "btnUltrasonicCalibration").Click += btnUltrasonicCalibration_Click;
+            ViewBuilder.AddElement<Button>(root, "btnChoiceAction").Click += btnChoiceAction_Click;
+            ViewBuilder.AddElement<Button>(root, "btnUnLoadTipsMove").Click += btnUnLoadTipsMove_Click;
         }
         #endregion
     }

@@ -23,8 +23,7 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UIView_Loaded(object sender, RoutedEventArgs e)
         {
-            X5OW6G36vs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RecordsLogs\\" + MethodAction.Instance.ModelType.ToString() + "\\");
-            InitializeParameters();
+            LoadPlateConfig();
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
             // 读取可选压板，创建压板名称
@@ -215,12 +214,12 @@ namespace DriverTest.UIView
 
             // LongRunning gives the refresh loop its own thread rather than tying up a pool thread
             // for its lifetime.
-            Task.Factory.StartNew(new Action(RefreshStatusLoop), TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(new Action(MonitorAxisPos), TaskCreationOptions.LongRunning);
             /// 注册实时压板事件
-            MethodAction.Instance.SignalChanged -= OnSignalChanged;
+            MethodAction.Instance.SignalChanged -= OnDataHandleAction;
             // Removing the handler first keeps exactly one subscription when Loaded fires again
             // after the control is reattached.
-            MethodAction.Instance.SignalChanged += OnSignalChanged;
+            MethodAction.Instance.SignalChanged += OnDataHandleAction;
         }
 
 

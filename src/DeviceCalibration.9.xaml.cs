@@ -108,7 +108,7 @@ namespace DriverTest.UIView
                             // set 1, so channel.SelectedIndex must be a valid index into AxisZ and
                             // AxisZNames.
                             AxisSet axisSet = MoveControl.GetAxisSet(1);
-                            HXAxis axis = engine.GetAxis(axisSet.AxisZ[channel.SelectedIndex]);
+                            HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZ[channel.SelectedIndex]);
                             // The step is parsed from the text box on every press; text that
                             // float.Parse cannot read throws here before any move starts. Example:
                             // position 10.0, step 2.5, MaxPosition 11.0 gives 12.5, clamped to
@@ -128,7 +128,7 @@ namespace DriverTest.UIView
                             // The check runs on the UI thread before any move is queued; isSafe,
                             // canConfirm and message are filled in through the ref arguments, and
                             // checkResult is passed on when the move needs confirmation.
-                            var checkResult = engine.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
+                            var checkResult = MjVWdabiCj.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
                             // When the check reports neither safe nor confirmable, the press does
                             // nothing and no message is shown.
                             if (isSafe)
@@ -188,7 +188,7 @@ namespace DriverTest.UIView
                         else if (MethodAction.Instance.ModelType == ModelType.Gantry)
                         {
                             AxisSet axisSet = MoveControl.GetAxisSet(1);
-                            HXAxis axis = engine.GetAxis(axisSet.AxisZ[channel.SelectedIndex]);
+                            HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZ[channel.SelectedIndex]);
                             // Mirror of Z+: example position 3.0, step 5.0, MinPosition 0.0 gives
                             // -2.0, clamped to 0.0. Only the lower limit is clamped here.
                             float targetZ = axis.Position - float.Parse(JogMoveStep.Text);
@@ -202,7 +202,7 @@ namespace DriverTest.UIView
                             bool canConfirm = false;
                             string message = null;
                             // Same safety check as Z+, run with the clamped downward target.
-                            var checkResult = engine.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
+                            var checkResult = MjVWdabiCj.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
                             if (isSafe)
                             {
                                 int index = channel.SelectedIndex;

@@ -13,5 +13,11 @@ namespace DriverTest.UIView.Common
         public int PositionIndex { get; set; }
         public int PositionColumn { get; set; }
         public Dictionary<string, Point3D> Points { get; set; } = new Dictionary<string, Point3D>();
+
+        /// <summary>The plate's number on the board, its place in the plate list (from 0) and
+        /// its hole name on the board.</summary>
+        public int PlateNo { get; set; }
+        public int key { get; set; }
+        public string LPosID { get; set; }
     }
 }

@@ -14,5 +14,8 @@ namespace DriverLibrary
         {
             X = x; Y = y; Z = z; R = r;
         }
+
+        public float P { get; set; }
+        public float S { get; set; }
     }
 }
