@@ -161,7 +161,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    MjVWdabiCj.MoveTo("NeedleAxisA", 0f, 100, true);
+                    MjVWdabiCj.MoveTo("NeedleAxisA", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }
@@ -184,8 +184,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    // Only NeedleAxisB alternates between two targets, 0 and 60. The A and C loops
-                    // send 0 on every pass.
+                    // Each needle axis alternates between two targets, 0 and 60.
                     MjVWdabiCj.MoveTo("NeedleAxisB", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
@@ -209,7 +208,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    MjVWdabiCj.MoveTo("NeedleAxisC", 0f, 100, true);
+                    MjVWdabiCj.MoveTo("NeedleAxisC", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }

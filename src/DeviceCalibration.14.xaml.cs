@@ -212,16 +212,14 @@ namespace DriverTest.UIView
             int ret = 0;
             float Seted_Angle = 90F;
             var axis = enRWY263v6.AxisCollect[1];
-            // This handler calls MoveCW by 90 and the next calls MoveCounterCW by 10 at 100,
-            // opposite to what their names say.
-            ret = enRWY263v6.MoveCW(axis, Seted_Angle);
+            ret = enRWY263v6.MoveCounterCW(axis, Seted_Angle, 100);
         }
         private void btnTurncClockwisePress(object sender, RoutedEventArgs e)
         {
             int ret = 0;
             float Seted_Angle = 10F;
             var axis = enRWY263v6.AxisCollect[1];
-            ret = enRWY263v6.MoveCounterCW(axis, Seted_Angle, 100);
+            ret = enRWY263v6.MoveCW(axis, Seted_Angle);
         }
         #endregion
     }

@@ -55,12 +55,13 @@ namespace DriverTest.UIView
         private async void btnMeasureUP_Click(object sender, RoutedEventArgs e)
         {
             double width;
+            string upUpPos = TxtUpUpPos.Text;
             await Task.Factory.StartNew(() =>
             {
                 var res = (HxResult)Machine.DistanceMeasure(new UltrasonicMParam() { });
                 if (res.Result == ResultType.OK)
                 {
-                    double.TryParse(TxtUpUpPos.Text, out width);
+                    double.TryParse(upUpPos, out width);
                     Globaldata.Inst.UpGrabUpToMax = (float)width;
                     // The lower limit is always 0.3 below the entered value, e.g. 12.5 gives a max
                     // of 12.5 and a min of 12.2. If the text does not parse, width is 0, so max
@@ -86,11 +87,11 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnLoadTip_Click(object sender, RoutedEventArgs e)
         {
+            // No selection (-1) and the first entry (0) both map to head 1; any higher index
+            // is passed through unchanged as the head number.
+            int headIndex = cbHead.SelectedIndex <= 0 ? 1 : cbHead.SelectedIndex;
             await Task.Factory.StartNew(() =>
             {
-                // No selection (-1) and the first entry (0) both map to head 1; any higher index
-                // is passed through unchanged as the head number.
-                int headIndex = cbHead.SelectedIndex <= 0 ? 1 : cbHead.SelectedIndex;
                 var res = (HxResult)Machine.LoadTip(new LoadTipsMParamWH() { head = (ushort)headIndex});
 
                 if (res.Result == ResultType.OK)
@@ -134,10 +135,10 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnChoice_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 // The run only continues if the operator does not pick Cancel.
-                if (MessageBox.Show(Properties.Resources.Instance.提示, Properties.Resources.Instance.是否确认取消选料) == MessageBoxResult.Cancel)
+                if (MessageBox.Show(Properties.Resources.Instance.是否确认取消选料, Properties.Resources.Instance.提示, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 {
                     return;
                 }
@@ -202,12 +203,14 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnUnloading_Click(object sender, RoutedEventArgs e)
         {
+            string upCols = txtUpCols.Text;
+            int headIndex = cbHead.SelectedIndex <= 0 ? 1 : cbHead.SelectedIndex;
             await Task.Factory.StartNew(() =>
             {
                 int count = 0;
                 // Same silent exit as in the selection handler when the column count does not
                 // parse.
-                if (int.TryParse(txtUpCols.Text.Trim(), out count))
+                if (int.TryParse(upCols.Trim(), out count))
                 {
                 }
                 else
@@ -217,7 +220,7 @@ namespace DriverTest.UIView
 
                 var res = (HxResult)Machine.UnloadTip(new UnloadTipsMParamWH()
                 {
-                     head = (ushort)cbHead.SelectedIndex,      
+                     head = (ushort)headIndex,      
                     
                 });
                 if (res.Result == ResultType.OK)
@@ -302,6 +305,8 @@ namespace DriverTest.UIView
             // The checkbox state is read before the background task starts and passed in as a
             // local.
             bool touchPinLoosenSameTime = chkIsLoosenFirst.IsChecked == true;
+            ushort headNo = (ushort)(this.head.SelectedIndex + 1);
+            bool yDoSecond = chkYDoSecond.IsChecked == true;
             // The flag is set only after every check and the confirmation have passed, so none of
             // the early returns can leave it set.
             IsCalGrabPositionFinish = true;
@@ -310,14 +315,14 @@ namespace DriverTest.UIView
             {
                 var res = (HxResult)Machine.CalGrabPosition(new CalGrabPositionParam()
                 {
-                    head = (ushort)(this.head.SelectedIndex + 1),
+                    head = headNo,
                     destY = destY,
                     destR = destR,
                     destZ = destZ,
                     destXR1R2 = destXR1R2,
                     destXR2 = destXR2,
 
-                    yDoSecond = chkYDoSecond.IsChecked == true,
+                    yDoSecond = yDoSecond,
                     touchPinLoosenSameTime = touchPinLoosenSameTime,
                     axes = axes,
                 });
@@ -328,7 +333,7 @@ namespace DriverTest.UIView
 
             // Cleared after the await, back on the UI thread, once the machine call has returned.
             IsCalGrabPositionFinish = false;
-            MessageBox.Show(Properties.Resources.Instance.取料参数 + " : R2" + (success ? Properties.Resources.Instance.写入成功 : Properties.Resources.Instance.写入成功));
+            MessageBox.Show(Properties.Resources.Instance.取料参数 + " : R2" + (success ? Properties.Resources.Instance.写入成功 : Properties.Resources.Instance.写入失败));
         }
     }
 }

@@ -113,10 +113,10 @@ namespace DriverTest.UIView
                 bool result = false;
                 // Set only after the input checks pass. The returns above do not start any motion.
                 BtnMoveClick = true;
-                // For models other than HS, TongDao, Robot and JSU, arm values 0 and 1 take this
-                // single-axis-set path. For those four models only arm 0 does. Any higher value
+                // For models other than HS, YSU, TongDao, Robot and JSU, arm values 0 and 1 take this
+                // single-axis-set path. For those five models only arm 0 does. Any higher value
                 // goes to the combined path below, which uses axis sets 1 and 2.
-                if (idArmComboBox.Value() < (MethodAction.Instance.ModelSelect != ModelType.HS && MethodAction.Instance.ModelSelect != ModelType.HS && MethodAction.Instance.ModelSelect != ModelType.TongDao && MethodAction.Instance.ModelSelect != ModelType.Robot && MethodAction.Instance.ModelSelect != ModelType.JSU ? 2 : 1))
+                if (idArmComboBox.Value() < (MethodAction.Instance.ModelSelect != ModelType.HS && MethodAction.Instance.ModelSelect != ModelType.YSU && MethodAction.Instance.ModelSelect != ModelType.TongDao && MethodAction.Instance.ModelSelect != ModelType.Robot && MethodAction.Instance.ModelSelect != ModelType.JSU ? 2 : 1))
                 {
                     // The combo value is zero-based, but axis sets are numbered from 1.
                     AxisSet axisSet = MjVWdabiCj.GetAxisSet(idArmComboBox.Value() + 1);

@@ -31,7 +31,7 @@ namespace DriverTest.UIView
             // First() throws InvalidOperationException when the slot number has no entry in Dic,
             // so only recorded slots can be used.
             var pos = Dic.Where(a => a.Key == Convert.ToInt32(txtSlot.Text)).First().Value;
-            if (axis.MoveAbsSingleSync(axis.GetAxisSet(0).AxisGrabUD, pos.X))
+            if (!axis.MoveAbsSingleSync(axis.GetAxisSet(0).AxisGrabUD, pos.X))
             {
                 MessageBox.Show("X平台移动失败");
                 return;

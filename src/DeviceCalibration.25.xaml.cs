@@ -133,8 +133,8 @@ namespace DriverTest.UIView
         private async Task<double?> GetAbsPosition(string axisName, string pointName)
         {
             Global.DIDictionary.TryGetValue("当前轴绝对坐标", out var plcData);
-            string command = $"&GBA({pointName}";
-            Global.processManager.SendMessageAsync(Global.processImages[plcData.Camp], "BDRemoteCommon:");
+            string command = $"&GBA({axisName},{pointName}";
+            Global.processManager.SendMessageAsync(Global.processImages[plcData.Camp], "BDRemoteCommon:" + command);
 
             // Waits up to 3000 for a reply tagged BFRemoteCommon:.
             string abspos = await Global.processManager.GetResponse(Global.processImages[plcData.Camp], 150, "BFRemoteCommon:", 3000);

@@ -18,12 +18,12 @@ namespace DriverTest.UIView
     {
         /// <summary>
         /// Sends the tip-loading range for the selected arm and channels, and fine-adjusts the tips
-        /// only when the move box is checked. The work runs off the UI thread, so the handler
-        /// returns while the arm command runs.
+        /// only when the move box is checked. The work runs on the UI thread, which reads the
+        /// view's fields.
         /// </summary>
         private async void btnLoadTipsMove_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 // Hardware version 2 reads the fields ending in WH and uses the WH parameter type.
                 // Any other version value uses the plain layout.
@@ -76,7 +76,7 @@ namespace DriverTest.UIView
         /// </summary>
         private async void btnUltrasonicCalibration_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
            {
                if (Equipment.DCVersion == 2)
                {
@@ -126,7 +126,7 @@ namespace DriverTest.UIView
         /// </summary>
         private async void btnChoiceAction_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 if (Equipment.DCVersion == 2)
                 {
@@ -180,7 +180,7 @@ namespace DriverTest.UIView
         /// </summary>
         private async void btnUnLoadTipsMove_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 if (Equipment.DCVersion == 2)
                 {
