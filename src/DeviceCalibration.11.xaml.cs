@@ -83,7 +83,7 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                // Single throws if no plate entry has this style name, or if more than one does.
+                // Single throws if no plate entry, or more than one, is the chosen plate.
                 var coord = AxgWxlLniA.Single(RYKWDV9F4V);
 
                 if (rbPos1.IsChecked == true)

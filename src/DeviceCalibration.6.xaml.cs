@@ -565,7 +565,9 @@ namespace DriverTest.UIView
             cbTipChoiceArmIdWH.ItemsSource = MethodAction.Instance.ArmIds;
             cbTipChoiceArmIdWH.SelectedIndex = 0;
             cbChoiceChannel.ItemsSource = Enumerable.Range(1, 8).ToList();
+            cbChoiceChannel.SelectedIndex = 0;
             cbChoiceChannelWH.ItemsSource = Enumerable.Range(1, 8).ToList();
+            cbChoiceChannelWH.SelectedIndex = 0;
             cbChoiceObjectType.ItemsSource = Enumerable.Range(0, 2).ToList();
             cbChoiceObjectType.SelectedIndex = 0;
             cbChoiceObjectTypeWH.ItemsSource = Enumerable.Range(0, 2).ToList();
