@@ -8,7 +8,7 @@ namespace DriverManager
 {
     public class AxesComp
     {
-        private readonly Dictionary<string, float> positions = new Dictionary<string, float>();
+        private readonly System.Collections.Concurrent.ConcurrentDictionary<string, float> positions = new System.Collections.Concurrent.ConcurrentDictionary<string, float>();
 
         public float GetPosition(string axis)
         {

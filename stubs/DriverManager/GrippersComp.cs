@@ -1,4 +1,5 @@
 // Stand-in for the robot driver's gripper component (DriverManager.GrippersComp).
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using DriverLibrary;
@@ -9,8 +10,8 @@ namespace DriverManager
     {
         /// <summary>The simulated grippers' axes by name: the gantry X axis and each arm's
         /// gripper, rotation and Z axes.</summary>
-        public Dictionary<string, object> Axs { get; } = new[] { "Gripper1", "R1", "Z1", "Gripper2", "R2", "Z2" }
-            .ToDictionary(name => name, name => (object)new Axis { Name = name, Origin = name });
+        public ConcurrentDictionary<string, object> Axs { get; } = new ConcurrentDictionary<string, object>(
+            new[] { "Gripper1", "R1", "Z1", "Gripper2", "R2", "Z2" }.ToDictionary(name => name, name => (object)new Axis { Name = name, Origin = name }));
 
         public GrippersComp()
         {
@@ -33,11 +34,7 @@ namespace DriverManager
         /// <summary>The named axis, added when a move first names it.</summary>
         public HXAxis GetAxisByType(string name)
         {
-            if (!Axs.ContainsKey(name))
-            {
-                Axs[name] = new Axis { Name = name, Origin = name };
-            }
-            return (HXAxis)Axs[name];
+            return (HXAxis)Axs.GetOrAdd(name, key => new Axis { Name = key, Origin = key });
         }
 
         public HXGripper GetGripperByType(string type)
