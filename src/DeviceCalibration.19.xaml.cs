@@ -16,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibration.xaml
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibration : UserControl
     {
 
@@ -35,16 +34,16 @@ namespace DriverTest.UIView
             });
             if (res.Result==ResultType.OK)
             {
-                MessageBox_HX.ShowDialog(Resources.Instance.校准成功, Resources.Instance.提示, EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog(Properties.Resources.Instance.校准成功, Properties.Resources.Instance.提示, EMessageBoxButton_HX.OK);
             }
             else if(res.Result==ResultType.NG)
             {
-                MessageBox_HX.ShowDialog(Resources.Instance.校准失败, Resources.Instance.提示, EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog(Properties.Resources.Instance.校准失败, Properties.Resources.Instance.提示, EMessageBoxButton_HX.OK);
             }
             else if (res.Result==ResultType.Skip)
             {
                 // Skip shows the cancel text followed by the machine's alarm info.
-                MessageBox_HX.ShowDialog(Resources.Instance.取消 + res.AlarmInfo, Resources.Instance.提示, EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog(Properties.Resources.Instance.取消 + res.AlarmInfo, Properties.Resources.Instance.提示, EMessageBoxButton_HX.OK);
             }
         }
 
@@ -56,12 +55,13 @@ namespace DriverTest.UIView
         private async void btnMeasureUP_Click(object sender, RoutedEventArgs e)
         {
             double width;
+            string upUpPos = TxtUpUpPos.Text;
             await Task.Factory.StartNew(() =>
             {
                 var res = (HxResult)Machine.DistanceMeasure(new UltrasonicMParam() { });
                 if (res.Result == ResultType.OK)
                 {
-                    double.TryParse(TxtUpUpPos.Text, out width);
+                    double.TryParse(upUpPos, out width);
                     Globaldata.Inst.UpGrabUpToMax = (float)width;
                     // The lower limit is always 0.3 below the entered value, e.g. 12.5 gives a max
                     // of 12.5 and a min of 12.2. If the text does not parse, width is 0, so max
@@ -87,11 +87,11 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnLoadTip_Click(object sender, RoutedEventArgs e)
         {
+            // No selection (-1) and the first entry (0) both map to head 1; any higher index
+            // is passed through unchanged as the head number.
+            int headIndex = cbHead.SelectedIndex <= 0 ? 1 : cbHead.SelectedIndex;
             await Task.Factory.StartNew(() =>
             {
-                // No selection (-1) and the first entry (0) both map to head 1; any higher index
-                // is passed through unchanged as the head number.
-                int headIndex = cbHead.SelectedIndex <= 0 ? 1 : cbHead.SelectedIndex;
                 var res = (HxResult)Machine.LoadTip(new LoadTipsMParamWH() { head = (ushort)headIndex});
 
                 if (res.Result == ResultType.OK)
@@ -135,10 +135,10 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnChoice_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 // The run only continues if the operator does not pick Cancel.
-                if (MessageBox.Show(Resources.Instance.提示, Resources.Instance.是否确认取消选料) == MessageBoxResult.Cancel)
+                if (MessageBox.Show(Properties.Resources.Instance.是否确认取消选料, Properties.Resources.Instance.提示, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 {
                     return;
                 }
@@ -181,17 +181,17 @@ namespace DriverTest.UIView
                 });
                 if (res.Result == ResultType.OK)
                 {
-                    MessageBox.Show(Resources.Instance.选料完成);
+                    MessageBox.Show(Properties.Resources.Instance.选料完成);
                 }
                 else if (res.Result == ResultType.NG)
                 {
-                    MessageBox.Show(Resources.Instance.选料失败 + res.AlarmInfo);
+                    MessageBox.Show(Properties.Resources.Instance.选料失败 + res.AlarmInfo);
                 }
                 else if(res.Result == ResultType.Skip)
                 {
                     // The alarm info comes before the cancel text here, the opposite order from
                     // the Z calibration.
-                    MessageBox.Show(res.AlarmInfo + Resources.Instance.取消);
+                    MessageBox.Show(res.AlarmInfo + Properties.Resources.Instance.取消);
                 }
             });
         }
@@ -203,12 +203,14 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnUnloading_Click(object sender, RoutedEventArgs e)
         {
+            string upCols = txtUpCols.Text;
+            int headIndex = cbHead.SelectedIndex <= 0 ? 1 : cbHead.SelectedIndex;
             await Task.Factory.StartNew(() =>
             {
                 int count = 0;
                 // Same silent exit as in the selection handler when the column count does not
                 // parse.
-                if (int.TryParse(txtUpCols.Text.Trim(), out count))
+                if (int.TryParse(upCols.Trim(), out count))
                 {
                 }
                 else
@@ -218,7 +220,7 @@ namespace DriverTest.UIView
 
                 var res = (HxResult)Machine.UnloadTip(new UnloadTipsMParamWH()
                 {
-                     head = (ushort)cbHead.SelectedIndex,      
+                     head = (ushort)headIndex,      
                     
                 });
                 if (res.Result == ResultType.OK)
@@ -255,27 +257,27 @@ namespace DriverTest.UIView
             float destR = 0f;
             if (string.IsNullOrEmpty(this.tbXDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : R2");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : R2");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabYDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : Y");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : Y");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabZDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : Z");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : Z");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabRDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : R1R2Y");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : R1R2Y");
                 return;
             }
             if (string.IsNullOrEmpty(this.tbGrabDestPos.Text))
             {
-                MessageBox.Show(Resources.Instance.取料参数有空值 + " : R1R2Z");
+                MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : R1R2Z");
                 return;
             }
             // The empty checks above guarantee text is present, but non-numeric text still parses
@@ -286,14 +288,14 @@ namespace DriverTest.UIView
             float.TryParse(this.tbGrabZDestPos.Text, out destZ);
             float.TryParse(this.tbGrabRDestPos.Text, out destR);
 
-            if (MessageBox.Show("是否确认校准取料位置?", Resources.Instance.提示, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
+            if (MessageBox.Show("是否确认校准取料位置?", Properties.Resources.Instance.提示, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
                 return;
             }
 
             // Head combo indices are 0-based and head numbers are 1-based, so index 0 selects axis
             // set 1. The same +1 is applied to the head passed to CalGrabPosition below.
-            var axes = Axes.GetAxisSet(this.head.SelectedIndex + 1);
+            var axes = MjVWdabiCj.GetAxisSet(this.head.SelectedIndex + 1);
             if (axes == null)
             {
                 MessageBox.Show("未找到轴配置");
@@ -303,6 +305,8 @@ namespace DriverTest.UIView
             // The checkbox state is read before the background task starts and passed in as a
             // local.
             bool touchPinLoosenSameTime = chkIsLoosenFirst.IsChecked == true;
+            ushort headNo = (ushort)(this.head.SelectedIndex + 1);
+            bool yDoSecond = chkYDoSecond.IsChecked == true;
             // The flag is set only after every check and the confirmation have passed, so none of
             // the early returns can leave it set.
             IsCalGrabPositionFinish = true;
@@ -311,14 +315,14 @@ namespace DriverTest.UIView
             {
                 var res = (HxResult)Machine.CalGrabPosition(new CalGrabPositionParam()
                 {
-                    head = (ushort)(this.head.SelectedIndex + 1),
+                    head = headNo,
                     destY = destY,
                     destR = destR,
                     destZ = destZ,
                     destXR1R2 = destXR1R2,
                     destXR2 = destXR2,
 
-                    yDoSecond = chkYDoSecond.IsChecked == true,
+                    yDoSecond = yDoSecond,
                     touchPinLoosenSameTime = touchPinLoosenSameTime,
                     axes = axes,
                 });
@@ -329,7 +333,7 @@ namespace DriverTest.UIView
 
             // Cleared after the await, back on the UI thread, once the machine call has returned.
             IsCalGrabPositionFinish = false;
-            MessageBox.Show(Resources.Instance.取料参数 + " : R2" + (success ? Resources.Instance.写入成功 : Resources.Instance.写入成功));
+            MessageBox.Show(Properties.Resources.Instance.取料参数 + " : R2" + (success ? Properties.Resources.Instance.写入成功 : Properties.Resources.Instance.写入失败));
         }
     }
 }

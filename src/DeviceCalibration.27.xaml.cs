@@ -1,4 +1,3 @@
-using DriverManager_HX;
 using DriverTest.DataManager;
 using DriverLib;
 using DriverLib.Engine;
@@ -19,12 +18,12 @@ namespace DriverTest.UIView
     {
         /// <summary>
         /// Sends the tip-loading range for the selected arm and channels, and fine-adjusts the tips
-        /// only when the move box is checked. The work runs off the UI thread, so the handler
-        /// returns while the arm command runs.
+        /// only when the move box is checked. The work runs on the UI thread, which reads the
+        /// view's fields.
         /// </summary>
         private async void btnLoadTipsMove_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 // Hardware version 2 reads the fields ending in WH and uses the WH parameter type.
                 // Any other version value uses the plain layout.
@@ -47,9 +46,9 @@ namespace DriverTest.UIView
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
                     // The range parameters are sent first. LoadTipsMove is issued after them, and
                     // only when loadModel is 1.
-                    TryExecute(s=> pipettor.LoadTipsMParam(mparam), "设置枪头范围参数");
+                    TryExecute(s=> zNbWrYowfP.LoadTipsMParam(mparam), "设置枪头范围参数");
                     if (mparam.loadModel == 1)
-                        TryExecute(s => pipettor.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
+                        TryExecute(s => zNbWrYowfP.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
                 }
                 else
                 {
@@ -60,13 +59,13 @@ namespace DriverTest.UIView
                     mparam.loadModel = ckLoadTipsMove.IsChecked == true ? 1 : 0;
                     mparam.xAxisVal = (float)txLoadTipsMoveOffSet_x.Value;
                     mparam.yAxisVal = (float)txLoadTipsMoveOffSet_y.Value;
-                    mparam.zAxisVal = new float[] { (float)txLoadTipsMoveOffSet_z.Value, (float)txLoadTipsMoveOffSet_z_1.Value };
+                    mparam.zAxisVal = (float)txLoadTipsMoveOffSet_z.Value;
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
                     // Same order as the version-2 branch: the parameters are sent before the
                     // optional fine-adjust move.
-                    TryExecute(s => pipettor.LoadTipsMParam(mparam), "设置枪头范围参数");
+                    TryExecute(s => zNbWrYowfP.LoadTipsMParam(mparam), "设置枪头范围参数");
                     if (mparam.loadModel == 1)
-                        TryExecute(s => pipettor.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
+                        TryExecute(s => zNbWrYowfP.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
                 }
             });
         }
@@ -77,7 +76,7 @@ namespace DriverTest.UIView
         /// </summary>
         private async void btnUltrasonicCalibration_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
            {
                if (Equipment.DCVersion == 2)
                {
@@ -88,10 +87,8 @@ namespace DriverTest.UIView
                    mparam.objectCenterXVal = (float)txObjectCenterX_ulWH.Value;
                    mparam.objectCenterYVal = (float)txObjectCenterY_ulWH.Value;
                    mparam.ultrasonicObjectType = (int)cbChoiceObjectTypeWH.SelectedValue;
-                   // The row and column counts are sent as floats because the parameter fields are
-                   // typed that way.
-                   mparam.objectDivideRowCount = (float)txObjectDivideRowCount_ulWH.Value;
-                   mparam.objectDivideColumnCount = (float)txObjectDivideColCount_ulWH.Value;
+                   mparam.objectDivideRowCount = (int)txObjectDivideRowCount_ulWH.Value;
+                   mparam.objectDivideColumnCount = (int)txObjectDivideColCount_ulWH.Value;
                    mparam.objectDividePointA1ToA2Val = (float)txObjectDividePointA1ToA2_ulWH.Value;
                    mparam.objectDividePointA1ToB1Val = (float)txObjectDividePointA1ToB1_ulWH.Value;
                    mparam.objectDividePointA1ToLongVal = (float)txObjectDividePointA1ToLong_ulWH.Value;
@@ -100,7 +97,7 @@ namespace DriverTest.UIView
                    // order.
                    mparam.objectDividePointXVal = new float[] { (float)txObjectDividePointX_ul_1WH.Value, (float)txObjectDividePointX_ul_2WH.Value };
                    mparam.objectDividePointYVal = new float[] { (float)txObjectDividePointY_ul_1WH.Value, (float)txObjectDividePointY_ul_2WH.Value };
-                   TryExecute(s => pipettor.UltrasonicMove(mparam), "超声定位");
+                   TryExecute(s => zNbWrYowfP.UltrasonicMove(mparam), "超声定位");
                }
                else
                {            
@@ -109,15 +106,15 @@ namespace DriverTest.UIView
                    mparam.objectCenterXVal = (float)txObjectCenterX_ul.Value;
                    mparam.objectCenterYVal = (float)txObjectCenterY_ul.Value;
                    mparam.ultrasonicObjectType = (int)cbChoiceObjectType.SelectedValue;
-                   mparam.objectDivideRowCount = (float)txObjectDivideRowCount_ul.Value;
-                   mparam.objectDivideColumnCount = (float)txObjectDivideColCount_ul.Value;
+                   mparam.objectDivideRowCount = (int)txObjectDivideRowCount_ul.Value;
+                   mparam.objectDivideColumnCount = (int)txObjectDivideColCount_ul.Value;
                    mparam.objectDividePointA1ToA2Val = (float)txObjectDividePointA1ToA2_ul.Value;
                    mparam.objectDividePointA1ToB1Val = (float)txObjectDividePointA1ToB1_ul.Value;
                    mparam.objectDividePointA1ToLongVal = (float)txObjectDividePointA1ToLong_ul.Value;
                    mparam.objectDividePointA1ToWideVal = (float)txObjectDividePointA1ToWide_ul.Value;
                    mparam.objectDividePointXVal = new float[] { (float)txObjectDividePointX_ul_1.Value, (float)txObjectDividePointX_ul_2.Value };
                    mparam.objectDividePointYVal = new float[] { (float)txObjectDividePointY_ul_1.Value, (float)txObjectDividePointY_ul_2.Value };
-                   TryExecute(s => pipettor.UltrasonicMove(mparam), "超声定位");
+                   TryExecute(s => zNbWrYowfP.UltrasonicMove(mparam), "超声定位");
                }
            });
         }
@@ -127,7 +124,7 @@ namespace DriverTest.UIView
         /// </summary>
         private async void btnChoiceAction_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 if (Equipment.DCVersion == 2)
                 {
@@ -152,7 +149,7 @@ namespace DriverTest.UIView
                     // choiceAfterDelay is set only in the version-2 branch. The plain parameter
                     // type does not receive it.
                     mparam.choiceAfterDelay = ckCalibrationCalculateShortestWH.IsChecked == true ? 1 : 0;
-                    TryExecute(s => pipettor.ChoiceMParam(mparam), "设置取枪头范围参数");
+                    TryExecute(s => zNbWrYowfP.ChoiceMParam(mparam), "设置取枪头范围参数");
                 }
                 else
                 {
@@ -170,7 +167,7 @@ namespace DriverTest.UIView
                     mparam.centerPointVal = cbChoiceChoiceLatticeRefPoint.SelectedValue as string;
                     mparam.enableSupersonic = ckUseUltrasonic.IsChecked == true;
                     mparam.choiceMode = ckUseUltrasonic.IsChecked == true ? 1 : 0;
-                    TryExecute(s => pipettor.ChoiceMParam(mparam), "设置取枪头范围参数");
+                    TryExecute(s => zNbWrYowfP.ChoiceMParam(mparam), "设置取枪头范围参数");
                 }
             });
         }
@@ -181,7 +178,7 @@ namespace DriverTest.UIView
         /// </summary>
         private async void btnUnLoadTipsMove_Click(object sender, RoutedEventArgs e)
         {
-            await Task.Factory.StartNew(() =>
+            await Dispatcher.InvokeAsync(() =>
             {
                 if (Equipment.DCVersion == 2)
                 {
@@ -196,7 +193,7 @@ namespace DriverTest.UIView
                     // The base z value is read from the loading field txLoadTipsMaxZ_z, so loading
                     // and unloading share one base height.
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
-                    TryExecute(s => pipettor.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
+                    TryExecute(s => zNbWrYowfP.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
                 }
                 else
                 {
@@ -206,10 +203,10 @@ namespace DriverTest.UIView
                     mparam.channelCount = cbChoiceChannel.SelectedValues.Count;
                     mparam.xAxisVal = (float)txUnloadTipsMoveOffSet_x.Value;
                     mparam.yAxisVal = (float)txUnloadTipsMoveOffSet_y.Value;
-                    mparam.zAxisVal = new float[] { (float)txUnloadTipsMoveOffSet_z.Value, (float)txUnloadTipsMoveOffSet_z_1.Value };
+                    mparam.zAxisVal = (float)txUnloadTipsMoveOffSet_z.Value;
                     // Same shared base z field as the version-2 branch.
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
-                    TryExecute(s => pipettor.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
+                    TryExecute(s => zNbWrYowfP.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
                 }
             });
         }

@@ -226,7 +226,7 @@ namespace DriverTest.UIView
                     }
 
                     //移动固定高度
-                    tipsDal.CheckSafeMoveZ(new string[] { curAxisSet.ZAxisNames[this.channel.SelectedIndex] }, new float[] { posZ }, out bool cancel, out List<int> cancelAxes, out bool isChangeOther, out var device);
+                    tipsDal.CheckSafeMoveZ(new string[] { curAxisSet.ZAxisNames[this.channel.SelectedIndex] }, new float[] { posZ }, out bool cancel, out List<int> cancelAxes, out bool isChangeOther, out DriverManager.TipsComp device);
 
                     // When the safety checker cancels the combined move, only the Z of the
                     // selected channel is driven, at speed 50, on the device the checker returned.

@@ -21,5 +21,11 @@ namespace DriverTest.UIView.Common
         public string Remark { get; set; }
         public int Plated { get; set; }
         public int ID { get; set; }
+
+        /// <summary>The plate's number on the board, its place in the plate list (from 0) and
+        /// its hole name on the board.</summary>
+        public int PlateNo { get; set; }
+        public int key { get; set; }
+        public string LPosID { get; set; }
     }
 }

@@ -23,6 +23,7 @@ namespace DriverLib.Engine
         Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
         Progress,
         EXECUTEOVER = Pass,
+        Overtime, Conflict, HxErrorA, HxErrorE, HxErrorU,
     }
 
     public class HxResult

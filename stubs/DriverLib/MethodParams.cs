@@ -150,6 +150,10 @@ namespace DriverLib.Engine
         public float knockSpeed { get; set; }
         public int knockWallDelay { get; set; }
         public float mixvolume { get; set; }
+
+        public float mixzAxisVal;
+        public float mixSpeed;
+
     }
 
     public class ChoiceByArrayMParamSH
@@ -182,6 +186,13 @@ namespace DriverLib.Engine
         public float currentLengthOfTip { get; set; }
         public float xLengthOfGap { get; set; }
         public float yLengthOfGap { get; set; }
+
+        public int choiceAfterDelay;
+        public string latticeName;
+        public string centerPointVal;
+        public bool enableSupersonic;
+        public int choiceMode;
+
     }
 
     public class ChoiceMParamSH
@@ -228,6 +239,18 @@ namespace DriverLib.Engine
         public int ArmNo1 { get; set; }
         public int ArmNo2 { get; set; }
         public int Index { get; set; }
+
+        public ushort head;
+        public System.Collections.Generic.IEnumerable<LibDeviceUI.Models.XingLieModel.Agrs> Agrs;
+        public int Cols;
+        public bool IsUse;
+        public float XOffset;
+        public float YOffset;
+        public string LiquidClass;
+        public string MethodName;
+        public bool Enabled;
+        public int Count;
+
     }
 
     public class CoatingMParam
@@ -424,6 +447,22 @@ namespace DriverLib.Engine
         public float GripTime { get; set; }
         public float Speed { get; set; }
         public float Acc { get; set; }
+
+        public int Arm;
+        public DriverLib.TransportType tranType;
+        public int sourceId;
+        public int sourceRegion;
+        public int targetRegion;
+        public int gripState;
+        public int PosY;
+        public int PosZ;
+        public int Offset;
+        public int Times;
+        public int Duration;
+        public int Acceleration;
+        public float PosX;
+        public float PosR;
+
     }
 
     public class HomeMParam
@@ -431,6 +470,7 @@ namespace DriverLib.Engine
         public float xAxisVal { get; set; }
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
+
     }
 
     public class LoadTipsMParam
@@ -440,6 +480,11 @@ namespace DriverLib.Engine
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
         public float basezAxisVal { get; set; }
+
+        public int channelCount;
+        public int[] channelId;
+        public int loadModel;
+
     }
 
     public class LoadTipsMParamSH : LoadTipsMParamWH
@@ -471,6 +516,12 @@ namespace DriverLib.Engine
         public int ArmNo { get; set; }
         public double Readio { get; set; }
         public int TipsNo { get; set; }
+
+        public ushort head;
+        public int ChannelCount;
+        public float[] Z;
+        public float Offset;
+
     }
 
     public class MixMParam
@@ -640,6 +691,17 @@ namespace DriverLib.Engine
         public float Length { get; set; }
         public int ArmNo { get; set; }
         public int SamplingTimes { get; set; }
+
+        public string LiquidClass;
+        public int Count;
+        public float Duration;
+        public float Power;
+        public float Depth;
+        public float Speed;
+        public float Acceleration;
+        public float[] XOffsets;
+        public float[] YOffsets;
+
     }
 
     public class UnloadTipsMParam
@@ -649,6 +711,10 @@ namespace DriverLib.Engine
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
         public float basezAxisVal { get; set; }
+
+        public int channelCount;
+        public int[] channelId;
+
     }
 
     public class UnloadTipsMParamSH : UnloadTipsMParamWH
@@ -685,5 +751,11 @@ namespace DriverLib.Engine
         public int OrificeNo { get; set; }
         public int TipsNo { get; set; }
         public int StationNo { get; set; }
+
+        public ushort head;
+        public int ChannelCount;
+        public float[] Z;
+        public float Offset;
+
     }
 }

@@ -25,5 +25,7 @@ namespace DriverLibrary
         {
             return new Point3D(X, Y, Z, R);
         }
+        public float P { get; set; }
+        public float S { get; set; }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the robot driver's gripper component (DriverManager.GrippersComp): the simulated
 // gripper axes, kept like the other axes.
-// Stand-in for the robot driver's gripper component (DriverManager.GrippersComp).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,17 +10,18 @@ namespace DriverManager
 {
     public class GrippersComp : AxesComp
     {
-        private readonly List<HXAxis> axes = new List<HXAxis> { new HXAxis("Grab"), new HXAxis("GrabRotate") { Type = HXAxisType.RAxis } };
         private readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
 
-        /// <summary>The gripper axes shown so far; a copy, so pollers may walk it.</summary>
-        public List<HXAxis> Axes
+        /// <summary>The gantry X axis and each arm's gripper, rotation and Z axes.</summary>
+        public GrippersComp()
         {
-            get { lock (axes) return new List<HXAxis>(axes); }
+            AddAxis(new XYAxis { Name = "XAxis", Origin = "XAxis" });
+            foreach (string name in new[] { "Gripper1", "R1", "Z1", "Gripper2", "R2", "Z2", "Grab" })
+            {
+                AddAxis(new Axis { Name = name, Origin = name });
+            }
+            AddAxis(new Axis { Name = "GrabRotate", Origin = "GrabRotate", Type = HXAxisType.RAxis });
         }
-
-        /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
-        public HXAxis GetAxis(string name) => SimulatedAxes.FindOrAdd(axes, name);
 
         public bool AxisMoveAbs(string name, float position, int speed, float acceleration, int timeout)
         {
@@ -63,5 +63,60 @@ namespace DriverManager
             AxisMoveAbs("GrabRotate", parameter.R, (int)parameter.Speed, parameter.Acc, 0);
             done(HxResult.Passed());
         }
+
+        /// <summary>The gripper axes by name.</summary>
+        public Dictionary<string, object> Axs => Axes.ToDictionary(axis => axis.Name, axis => (object)axis);
+
+        public Dictionary<string, HXGripper> Grippers { get; } = new Dictionary<string, HXGripper>
+        {
+            ["Gripper1"] = new HXGripper { Name = "Gripper1" },
+            ["Gripper2"] = new HXGripper { Name = "Gripper2" },
+            ["LGripper011"] = new LGripper { Name = "LGripper011" },
+            ["LGripper021"] = new LGripper { Name = "LGripper021" },
+            ["双夹爪"] = new HXGripper { Name = "双夹爪" },
+        };
+
+        public List<string> keys => Grippers.Keys.ToList();
+
+        /// <summary>The named axis, added when a move first names it.</summary>
+        public HXAxis GetAxisByType(string name)
+        {
+            return AxisSafeFind(name);
+        }
+
+        public HXGripper GetGripperByType(string type)
+        {
+            return Grippers[type];
+        }
+
+        public bool TimingBeltGantryMoveTo(string axis, float target, int speed, float acceleration, int timeout)
+        {
+            GetAxisByType(axis).Position = target;
+            return true;
+        }
+
+        public bool Grip(string gripper, float target, int speed)
+        {
+            GetAxisByType(gripper).Position = target;
+            return true;
+        }
+
+        public bool Grip(string gripper, int target, int speed, float force, int timeout)
+        {
+            return Grip(gripper, target, speed);
+        }
+
+        public bool Rotate(string gripper, float angle, int speed)
+        {
+            GetAxisByType(gripper + "R").Position = angle;
+            return true;
+        }
+
+        public bool Rotate(string axis, int angle, int speed, float acceleration, int timeout)
+        {
+            GetAxisByType(axis).Position = angle;
+            return true;
+        }
+
     }
 }
