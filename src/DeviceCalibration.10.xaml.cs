@@ -137,7 +137,7 @@ namespace DriverTest.UIView
         {
             // Every click opens a separate, non-modal window, and nothing here limits how many are
             // open.
-            Window win = (Window)GetType().Assembly.CreateInstance("DriverTest.UIView.MethodWindow");
+            MethodWindow win = new MethodWindow();
             win.Show();
         }
 
