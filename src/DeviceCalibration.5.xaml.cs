@@ -1,7 +1,6 @@
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -9,7 +8,6 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT400 : UserControl
     {
         private async void findPosButton_Click(object sender, RoutedEventArgs e)

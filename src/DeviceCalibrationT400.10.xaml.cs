@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.WpfPropertyGrid;
 
 namespace DriverTest.UIView
 {
@@ -83,11 +82,6 @@ namespace DriverTest.UIView
       return MovePoint(sPointId, point,
         DriverLib.Engine.MethodAction.Instance.ArmIds[idArmComboBox.SelectedIndex], nPosIndex, 0, "NullPosPlate",
         false, false, 0f, 0f);
-    }
-
-    private void listviewPlate_SelectionChanged(object sender, SelectionChangedEventArgs e)
-    {
-
     }
 
     private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -31,15 +31,15 @@ namespace DriverTest.UIView
             AxisSet axisSet = dkurBmwqcS.GetAxisSet(head.SelectedIndex + 1);
             // The button caption is the only record of pause state, so the text compared here must
             // stay identical to the captions assigned below.
-            if (idBtnXYZPause.Content.ToString() == "Pause")
+            if (idBtnGrabPause.Content.ToString() == "Pause")
             {
-                idBtnXYZPause.Content = "Resume";
+                idBtnGrabPause.Content = "Resume";
                 s &= dkurBmwqcS.PauseMove(axisSet.X);
                 s &= dkurBmwqcS.PauseMove(axisSet.Y);
             }
-            else if (idBtnXYZPause.Content.ToString() == "Resume")
+            else if (idBtnGrabPause.Content.ToString() == "Resume")
             {
-                idBtnXYZPause.Content = "Pause";
+                idBtnGrabPause.Content = "Pause";
                 s &= dkurBmwqcS.ResumeMove(axisSet.X);
                 s &= dkurBmwqcS.ResumeMove(axisSet.Y);
             }
@@ -173,7 +173,7 @@ namespace DriverTest.UIView
         private void OnClosing(object sender, CancelEventArgs e)
         {
             // Stop everything before the closing flag is set and the engine-wide stop is issued.
-            OnStopAll(null, null);
+            OnStopMove(null, null);
             XsfrlDVOgu = true;
             DriverLib.Engine.MethodAction.Instance.StopMove();
         }

@@ -39,7 +39,7 @@ namespace DriverTest.UIView
 
             // The slot is found by the current action number, not by the list selection; Single
             // throws unless exactly one slot matches.
-            var it = mPlatePositions.Single(f => f.ActionId == MethodAction.Instance.ActionNumber);
+            var it = BGdrXPKZG2.Single(f => f.ActionId == MethodAction.Instance.ActionNumber);
 
             try
             {
@@ -125,7 +125,7 @@ namespace DriverTest.UIView
                         // same order the selection index uses; Single throws if a name is absent
                         // or duplicated.
                         var name = $"Position{row * MethodAction.Instance.PlateLayerItemsCount + column + 1}";
-                        var position = mPlatePositions.Single(f => f.Name == name);
+                        var position = BGdrXPKZG2.Single(f => f.Name == name);
 
                         Point3D target;
                         if (rbPos1.IsChecked != null & rbPos1.IsChecked == true)
@@ -163,7 +163,7 @@ namespace DriverTest.UIView
 
                 // The layer view refreshes only when every slot was written; any failed parse or
                 // lookup jumps past it.
-                UpdatePlateLayer();
+                WriteCalibrationFile();
             }
             catch (Exception)
             {
@@ -187,7 +187,7 @@ namespace DriverTest.UIView
 
             // Throws on non-numeric text; only empty input is caught above.
             float position = Convert.ToSingle(tbGrabDestPos.Text);
-            HXAxis hxAxis = (HXAxis)mGripperComp.GetAxis(AxisType.Gripper.ToString());
+            HXAxis hxAxis = (HXAxis)I21rOOogjK.GetAxis(AxisType.Gripper.ToString());
 
             float speed;
             // Closing toward a smaller width moves at 30, opening at 100, chosen against the axis
@@ -201,7 +201,7 @@ namespace DriverTest.UIView
                 speed = 100;
             }
 
-            bool result = mGripperComp.CicrulsHorizontal("Gripper", position, 100, speed, 10);
+            bool result = I21rOOogjK.CicrulsHorizontal("Gripper", position, 100, speed, 10);
 
             MessageBoxExt.Info("设置" + (result ? "成功" : "失败"));
         }

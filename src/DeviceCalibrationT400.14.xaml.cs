@@ -1,11 +1,9 @@
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using DriverManager;
-using DriverTest.ValueViewObj;
 
 
 namespace DriverTest.UIView

@@ -1,12 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using DataRWDal;
-using DataRWDrive;
-using DataModel;
-using DriverTest.Model;
 using System.Windows.Threading;
-using DriverTest.ViewConifg;
-using PropertyChanged;
 using System.IO.Ports;
 using System.Windows.Media.Animation;
 using System.ComponentModel.DataAnnotations;
@@ -14,13 +8,10 @@ using Newtonsoft.Json;
 using System.Xml.Schema;
 using static System.Net.Mime.MediaTypeNames;
 using DriverLib.Engine;
-using static mylib.JsonObject;
-using Person;
 using System.Security.Cryptography;
 using static System.Runtime.CompilerServices.RuntimeHelpers;
 using System.Transactions;
 using System.Diagnostics.Eventing.Reader;
-using DriverManager.ParameterStruct;
 
 namespace DriverTest.UIView
 {
@@ -162,125 +153,114 @@ namespace DriverTest.UIView
             // Loaded and Unloaded can each fire more than once for the same control, for example
             // when it is taken out of the visual tree and put back, so their handlers should
             // tolerate repeats.
-            Loaded += UserControl_Loaded;
-            Unloaded += UserControl_Unloaded;
+            Loaded += DeviceCalibration_Loaded;
+            Unloaded += OnAfterUnload;
 
-            btnClose.Click += btnClose_Click;
-            idBtnMethodTest.Click += idBtnMethodTest_Click;
+            btnClose.Click += BtnClose_Click;
+            idBtnMethodTest.Click += IdBtnMethodTest_Click;
             // Checked and Unchecked are separate events, so both must be wired for the debug mode
             // to follow the box in both directions.
             chkDebugMode.Checked += chkDebugMode_Checked;
             chkDebugMode.Unchecked += chkDebugMode_Unchecked;
-            btnSetGlobalSpeed.Click += btnSetGlobalSpeed_Click;
-            btnConnect.Click += btnConnect_Click;
+            btnSetGlobalSpeed.Click += OnSetGlobalSpeed;
+            btnConnect.Click += TControl_Loaded;
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
             idArmComboBox.SelectionChanged += idArmComboBox_SelectionChanged;
 
-            idBtnMoveTo.Click += idBtnMoveTo_Click;
-            idBtnEdit.Click += idBtnEdit_Click;
-            idBtnTeach.Click += idBtnTeach_Click;
-            idBtnCalculate.Click += idBtnCalculate_Click;
-            idBtnCheckAndApply.Click += idBtnCheckAndApply_Click;
-            head.SelectionChanged += head_SelectionChanged;
-            channel.SelectionChanged += channel_SelectionChanged;
+            idBtnMoveTo.Click += OnMoveClick;
+            idBtnEdit.Click += SaveCalibrationPoint_Click;
+            idBtnTeach.Click += btnSavePos_Click;
+            idBtnCalculate.Click += BtnSet_OnClick;
+            idBtnCheckAndApply.Click += CheckPitch_Click;
+            channel.SelectionChanged += OnChannelSelectionChanged;
             // As with debug mode, both events are wired so the continuous jog mode is switched on
             // and off with the box.
-            chkIsContinuouslyJog.Checked += chkIsContinuouslyJog_Checked;
-            chkIsContinuouslyJog.Unchecked += chkIsContinuouslyJog_Unchecked;
+            chkIsContinuouslyJog.Checked += ChkIsContinuouslyJog_Checked;
+            chkIsContinuouslyJog.Unchecked += ChkIsContinuouslyJog_Unchecked;
 
             // Jog buttons use the Preview mouse events because Button marks the ordinary
             // MouseLeftButtonDown as handled, so it would never reach a handler here. Press and
             // release bracket a held move, and Click still follows the release.
-            idBtnZUp.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnZUp.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnZUp.Click += JogButton_Click;
-            idBtnUpRight.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnUpRight.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnUpRight.Click += JogButton_Click;
+            idBtnZUp.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnZUp.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
+            idBtnUpRight.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnUpRight.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
             // Aspirate and Dispense share the jog handlers, so JogButton_* has to tell them apart
             // from the X and Z moves by the sender.
-            idBtnAspirate.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnAspirate.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnAspirate.Click += JogButton_Click;
-            idBtnDispense.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnDispense.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnDispense.Click += JogButton_Click;
+            idBtnAspirate.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnAspirate.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
+            idBtnDispense.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnDispense.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
             // Tip empty, check tip and drop tip run once per click and get no press or release
             // handling, unlike the jog buttons around them.
-            idBtnTipEmpty.Click += idBtnTipEmpty_Click;
-            idBtnCheckTip.Click += idBtnCheckTip_Click;
-            idBtnDropDiti.Click += idBtnDropDiti_Click;
+            idBtnTipEmpty.Click += oMdrw0WXPx;
+            idBtnCheckTip.Click += OnCheckTipMounted;
+            idBtnDropDiti.Click += BtnArmDump_Click;
             // The X jog buttons take the same three handlers as Z, so pressing, releasing and
             // clicking behave the same on both axes.
-            idBtnXLeft.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnXLeft.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnXLeft.Click += JogButton_Click;
-            idBtnXRight.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnXRight.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnXRight.Click += JogButton_Click;
+            idBtnXLeft.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnXLeft.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
+            idBtnXRight.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnXRight.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
             // The diagonal buttons (up-right and left-down) share the same jog handlers, so the
             // handlers must map each of these senders to its direction.
-            idBtnLeftDown.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnLeftDown.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnLeftDown.Click += JogButton_Click;
-            idBtnZDown.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnZDown.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnZDown.Click += JogButton_Click;
+            idBtnLeftDown.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnLeftDown.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
+            idBtnZDown.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
+            idBtnZDown.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
 
             // Move, pause, stop and home for the arm are single clicks, separate from the held jog
             // presses above.
-            idBtnXYZMove.Click += idBtnXYZMove_Click;
+            idBtnXYZMove.Click += OnBtnMove_Click;
             idBtnXYZPause.Click += idBtnXYZPause_Click;
-            idBtnXYZStop.Click += idBtnXYZStop_Click;
-            idBtnXYZHome.Click += idBtnXYZHome_Click;
-            idBtnTest.Click += idBtnTest_Click;
-            idBtnTestTips.Click += idBtnTestTips_Click;
+            idBtnXYZStop.Click += OnStopMove;
+            idBtnXYZHome.Click += OnBtnXYZHome_Click;
+            idBtnTestTips.Click += async (sender, e) => await CalibrationT400();
 
             // Gripper jog buttons go to the Grab handlers, not the arm ones, so gripper moves stay
             // on the gripper axes and step boxes.
-            idBtnGrabUp.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabUp.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
-            idBtnGrabUp.Click += GrabJogButton_Click;
-            idBtnGrabBack.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabBack.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
-            idBtnGrabBack.Click += GrabJogButton_Click;
+            idBtnGrabUp.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabUp.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
+            idBtnGrabBack.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabBack.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             // Close, open and both rotate buttons get only press and release handlers and no
             // Click, so anything they do has to happen in
             // GrabJogButton_PreviewMouseLeftButtonDown/Up.
-            idBtnGrabClose.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabClose.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
-            idBtnGrabOpen.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabOpen.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
-            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabCWRotate.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabClose.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabClose.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
+            idBtnGrabOpen.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabOpen.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
+            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabCWRotate.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
+            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabCCWRotate.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             // Forward and down get the full set of three handlers, the same as up and back.
-            idBtnGrabForward.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabForward.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
-            idBtnGrabForward.Click += GrabJogButton_Click;
-            idBtnGrabDown.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabDown.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
-            idBtnGrabDown.Click += GrabJogButton_Click;
+            idBtnGrabForward.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabForward.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
+            idBtnGrabDown.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            idBtnGrabDown.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             // Move, pause and stop for the gripper are single clicks, as on the arm side.
-            idBtnGrabMove.Click += idBtnGrabMove_Click;
-            idBtnGrabPause.Click += idBtnGrabPause_Click;
-            idBtnGrabStop.Click += idBtnGrabStop_Click;
+            idBtnGrabMove.Click += Reset_Click;
+            idBtnGrabPause.Click += OnXYZPause;
+            idBtnGrabStop.Click += OnStopMove;
 
             // The test buttons are all single clicks with one handler each. Adding a button means
             // both declaring its field above and wiring it here, or it will do nothing.
-            idBtnTest_Home.Click += idBtnTest_Home_Click;
-            idBtnTest_SetSpeed.Click += idBtnTest_SetSpeed_Click;
-            idBtnTest_Move.Click += idBtnTest_Move_Click;
-            idBtnTest_Stop.Click += idBtnTest_Stop_Click;
-            idBtnTestGripper.Click += idBtnTestGripper_Click;
-            idBtnRepeatMove.Click += idBtnRepeatMove_Click;
-            idBtnTestChoice.Click += idBtnTestChoice_Click;
-            idBtnTestLiqDet.Click += idBtnTestLiqDet_Click;
-            idBtnTestTip.Click += idBtnTestTip_Click;
-            idBtnTestGrabRotateHome.Click += idBtnTestGrabRotateHome_Click;
-            idBtnTestGrabRotateMove.Click += idBtnTestGrabRotateMove_Click;
-            idBtnTestGrabGripMove.Click += idBtnTestGrabGripMove_Click;
+            idBtnTest_Home.Click += OnControllerHome;
+            idBtnTest_SetSpeed.Click += OnSetGlobalSpeed;
+            idBtnTest_Move.Click += OnControllerMoveAbs;
+            idBtnTest_Stop.Click += OnControllerStop;
+            idBtnTestGripper.Click += async (sender, e) => await RunCalibrationAsync();
+            idBtnRepeatMove.Click += XiJiaFBTest_Click;
+            idBtnTestChoice.Click += BtnChannelCorrection_Click;
+            idBtnTestLiqDet.Click += OnPickPipette;
+            idBtnTestTip.Click += OnConfirmTipPickup;
+            idBtnTestGrabRotateHome.Click += lb8r5qqyTb;
+            idBtnTestGrabRotateMove.Click += GrabRotateTest_Click;
+            idBtnTestGrabGripMove.Click += BtnSetGrip_OnClick;
+
+            // The step jogs, the axis test and the method window are wired with their handlers.
+            InitializeStepJogEvents();
         }
     }
 }

@@ -27,7 +27,7 @@ namespace DriverTest.UIView
         #region Action
         private void OnAction(object sender, EventArgs args)
         {
-            TIcrranIy8(null, null);
+            OnClosing(null, null);
         }
         
         #endregion

@@ -3,8 +3,6 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverTest.UIView.Common;
-using DriverUIView;
-using PropertyChanged;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -15,7 +13,6 @@ using System.Runtime.CompilerServices;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT400 : UserControl
     {
    
@@ -67,16 +64,15 @@ namespace DriverTest.UIView
                     }
                     Thread.Sleep(1000);
                     // i is tested before it is incremented, so the loop ends after at most five
-                    // rereads. On a break i is 5. If the type only matches on the fourth reread, i
-                    // is 4 and the result still counts as a failure.
+                    // rereads.
                     if (i++ > 3)
                     {
                         break;
                     }
                 }
-                // Success means the type matched within the first three rereads. Worst case is
-                // about 1 s plus five passes of 1 s before the failure message.
-                if (i <= 3)
+                // Success means the type matched within the five rereads. Worst case is about 1 s
+                // plus five passes of 1 s before the failure message.
+                if (param.Axes.TipsType == Convert.ToInt32(Num_TipsType.Value))
                 {
                     this.Dispatcher.Invoke(() =>
                     {
@@ -373,7 +369,7 @@ namespace DriverTest.UIView
                 //判断头知否换成功
                 Thread.Sleep(1000);
                 // Same confirmation scheme as the head calibration: success only if the reread
-                // TipsType equals the requested type within three rereads.
+                // TipsType equals the requested type within five rereads.
                 while (param.Axes.TipsType != Convert.ToInt32(Num_TipsType.Value))
                 {
                     if (!AxisSetDownAndRead(param.Axes, DriverLib.Engine.MethodAction.Instance.ArmIds[0], ref param.Axes))
@@ -386,7 +382,7 @@ namespace DriverTest.UIView
                         break;
                     }
                 }
-                if (i <= 3)
+                if (param.Axes.TipsType == Convert.ToInt32(Num_TipsType.Value))
                 {
                     this.Dispatcher.Invoke(() =>
                     {
@@ -461,7 +457,7 @@ namespace DriverTest.UIView
                 //判断头知否换成功
                 Thread.Sleep(1000);
                 // After unloading, the head must report tip type 0. This uses the same
-                // three-reread limit as loading.
+                // five-reread limit as loading.
                 while (param.Axes.TipsType != 0)
                 {
                     if (!AxisSetDownAndRead(param.Axes, DriverLib.Engine.MethodAction.Instance.ArmIds[0], ref param.Axes))
@@ -474,7 +470,7 @@ namespace DriverTest.UIView
                         break;
                     }
                 }
-                if (i <= 3)
+                if (param.Axes.TipsType == 0)
                 {
                     this.Dispatcher.Invoke(() =>
                     {

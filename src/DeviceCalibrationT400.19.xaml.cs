@@ -1,8 +1,5 @@
 using DriverLib.Engine;
 using DriverLibrary;
-using HX.SystemDataManage;
-using MahApps.Metro.Controls.Dialogs;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -10,7 +7,6 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT400 : UserControl
     {
         private async void ExecuteAndReport()
@@ -87,7 +83,7 @@ namespace DriverTest.UIView
             }
             // The axis group index is one-based, so the first entry in head (SelectedIndex 0) maps
             // to group 1.
-            AxisSet axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = dkurBmwqcS.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("");

@@ -1,7 +1,4 @@
-using PropertyChanged;
 using DriverManager;
-using DriverLib.ViewModel;
-using DriverLib.Comm;
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -13,7 +10,6 @@ using System.Windows.Threading;
 using System.Windows.Interop;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverLib.Helpers;
 
 namespace DriverTest.UIView
 {

@@ -12,12 +12,7 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverManager.DriverLibrary;
-using DriverManager.Enums;
 using DriverManager.GVL;
-using DriverManager.SignalMapping;
-using DriverManager.XAMLS.AxisSetting;
-using DriverManager.XAMLS.TeachSetting;
-using DriverTest.UIView.UpdatePlateTeachDevice;
 
 namespace DriverTest.UIView
 {
@@ -31,9 +26,11 @@ namespace DriverTest.UIView
         /// </summary>
         public DeviceCalibrationT400()
         {
+            plateCollection = new System.Collections.ObjectModel.ObservableCollection<string>();
             InitializeComponent();
+            InitializeLayoutEvents();
             MethodAction.Instance.InitSystem();
-            this.Dispatcher.ShutdownStarted += RScr4BnM1s;
+            this.Dispatcher.ShutdownStarted += OnAction;
         }
 
         /// <summary>
@@ -44,25 +41,10 @@ namespace DriverTest.UIView
             // The teach file path depends on the model type, so each model reads its own JSON file
             // from the application folder.
             PCtrAKUJug = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Teach" + MethodAction.Instance.ModelType.ToString() + ".json");
-            sSIdvYOtt5();
+            BindingData();
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
-            for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
-            {
-                string plateName = string.Format("Plate{0}", i);
-                // The final position is always named "LastPlate", even when its index is also in
-                // HighPlates. For example, PlateCount = 5 with HighPlates {2, 5} gives Plate1,
-                // HighPlate2, Plate3, Plate4, LastPlate.
-                if (i == MethodAction.Instance.PlateCount)
-                {
-                    plateName = "LastPlate";
-                }
-                else if (MethodAction.Instance.HighPlates.Contains(i))
-                {
-                    plateName = string.Format("HighPlate{0}", i);
-                }
-                plateCollection.Add(plateName);
-            }
+            TestSequence(MethodAction.Instance);
 
             this.listviewPlate.ItemsSource = this.plateCollection;
 
@@ -113,7 +95,7 @@ namespace DriverTest.UIView
             // stays -1 and this gives 0.
             fUncw8lZxE = channel.SelectedIndex + 1;
 
-            TipTestType.ItemsSource = xU1rffbS34;
+            TipTestType.ItemsSource = TipEmptyMethodCombboxInfo;
             // Starts with no tip-test type selected, so a selection handler does not run on load.
             TipTestType.SelectedIndex = -1;
 
@@ -121,12 +103,35 @@ namespace DriverTest.UIView
 
             // LongRunning gives the monitor its own thread, so a long loop does not tie up a
             // thread-pool worker.
-            Task.Factory.StartNew(HEortca2sI, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(UpdateStatus, TaskCreationOptions.LongRunning);
 
             // Unsubscribing before subscribing keeps a single handler when Loaded fires again,
             // such as after the control is re-added to the visual tree.
-            MethodAction.Instance.SignalChanged -= P5VdyZJP6e;
-            MethodAction.Instance.SignalChanged += P5VdyZJP6e;
+            MethodAction.Instance.SignalChanged -= OnSignalChanged;
+            MethodAction.Instance.SignalChanged += OnSignalChanged;
+        }
+
+        /// <summary>
+        /// Fills the plate list with the plates of the machine.
+        /// </summary>
+        private void TestSequence(MethodAction action)
+        {
+            for (int i = 1; i <= action.PlateCount; i++)
+            {
+                string plateName = string.Format("Plate{0}", i);
+                // The final position is always named "LastPlate", even when its index is also in
+                // HighPlates. For example, PlateCount = 5 with HighPlates {2, 5} gives Plate1,
+                // HighPlate2, Plate3, Plate4, LastPlate.
+                if (i == action.PlateCount)
+                {
+                    plateName = "LastPlate";
+                }
+                else if (action.HighPlates.Contains(i))
+                {
+                    plateName = string.Format("HighPlate{0}", i);
+                }
+                plateCollection.Add(plateName);
+            }
         }
 
         public List<T> GetChildObjects<T>(DependencyObject obj, Type typename) where T : FrameworkElement

@@ -1,6 +1,5 @@
 using DriverLib.Engine;
 using DriverManager;
-using PropertyChanged;
 using System;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -15,7 +14,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationT400.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT400 : UserControl
     {
         /// <summary>

@@ -4,14 +4,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using DriverLib.Engine;
-using PropertyChanged;
 
 namespace DriverTest.UIView;
 
 /// <summary>
 /// DeviceCalibrationT400.xaml 的交互逻辑
 /// </summary>
-[AddINotifyPropertyChangedInterface]
 public partial class DeviceCalibrationT400 : UserControl
 {
     private async Task CalibrationT400()

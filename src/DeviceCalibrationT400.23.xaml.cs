@@ -1,12 +1,8 @@
-using DataRWDal;
-using DataRWDal.Models;
 using DriverLib;
 using DriverLib.Engine;
 using DriverLibrary;
-using MediaOperate;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Runtime;
 using System.Threading.Tasks;
@@ -62,7 +58,7 @@ namespace DriverTest.UIView
             if (ric)
             {
                 Random random = new Random();
-                rjz.SelectedIndex = random.Next(0,rjs.Count-1);
+                rjz.SelectedIndex = random.Next(0,rjs.Count);
                 int count = rjs[rjz.SelectedIndex];
                 // This branch always uses eight channels with a fixed Z of 61.2 and alternating
                 // channel ids, whatever count the combo gives.
@@ -145,7 +141,7 @@ namespace DriverTest.UIView
             if (ric)
             {
                 Random random = new Random();
-                rlq.SelectedIndex = random.Next(0, rjs.Count - 1);
+                rlq.SelectedIndex = random.Next(0, rjs.Count);
                 int count = rjs[rlq.SelectedIndex];
                 // This is the same fixed eight-channel setup as the load screen.
                 zAxisVal = new float[8] { 61.2f, 61.2f, 61.2f, 61.2f, 61.2f, 61.2f, 61.2f, 61.2f };

@@ -12,14 +12,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using DriverTest.UIView.Common;
-using PropertyChanged;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// Interaction logic for DeviceCalibrationT400.xaml
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT400 : UserControl
     {
         /// <summary>
@@ -70,10 +68,9 @@ namespace DriverTest.UIView
                     return WriteCalibrationFile();
                 }
 
-                // Compares the total entry count with the per-tip position count, so with more
-                // than one tip a complete list still enters this branch and is rewritten; only
-                // entries missing for a tip and position name are appended.
-                if (BGdrXPKZG2.Count() != MethodAction.Instance.TipPosCount)
+                // Compares the total entry count with the tip count times the per-tip position
+                // count; only entries missing for a tip and position name are appended.
+                if (BGdrXPKZG2.Count() != MethodAction.Instance.TipCount * MethodAction.Instance.TipPosCount)
                 {
                     for (int t = 1; t <= MethodAction.Instance.TipCount; t++)
                     {

@@ -6,8 +6,6 @@ using DriverLibrary;
 using System.Runtime.CompilerServices;
 using System.Windows.Media.Effects;
 using DriverManager;
-using PropertyChanged;
-using DriverLibrary.Util;
 using System.Windows.Threading;
 
 namespace DriverTest.UIView

@@ -39,8 +39,8 @@ namespace DriverTest.UIView
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void XiJiaFBTest_Click(object sender, RoutedEventArgs e)
         {
-            // Both branches send the axis to 0, so this loop repeats the same target 200 times
-            // with alternating pauses.
+            // The test alternates 200 times between 0 and 60, pausing 1 s after the move to 0
+            // and 3 s after the move to 60.
             bool iseven = false;
             for (int i = 0; i < 200; i++)
             {
@@ -52,7 +52,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    dkurBmwqcS.MoveTo((uint)AxisType.AXIS_XiJiaFB, 0f, 100, true);
+                    dkurBmwqcS.MoveTo((uint)AxisType.AXIS_XiJiaFB, 60f, 100, true);
                     System.Threading.Thread.Sleep(3000);
                 }
             }
@@ -107,7 +107,7 @@ namespace DriverTest.UIView
             }
 
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
-            NKfdAi8IGh();
+            GetPositionAndSetTextData();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -229,7 +229,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            xlqdedD7La();
+            WriteCalibrationFile();
         }
     }
 }

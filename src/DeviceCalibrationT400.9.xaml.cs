@@ -24,7 +24,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            var result = MessageBox.Show("未选中板子，确定程序移动最后一个板子进行标定吗？", "提醒", MessageBoxButton.YesNo);
+            var result = MessageBox.Show("确定要设置当前位置吗？", "提醒", MessageBoxButton.YesNo);
             if (result != MessageBoxResult.Yes)
             {
                 return;
@@ -91,7 +91,7 @@ namespace DriverTest.UIView
                 }
 
                 // Offsets are recomputed only after a point was written without an exception.
-                GenerateOffsetHandling();
+                WriteCalibrationFile();
             }
             catch (Exception)
             {
@@ -122,7 +122,7 @@ namespace DriverTest.UIView
                 // and 3 columns that is 1 to 6.
                 while (num < MethodAction.Instance.GetRowCount() * MethodAction.Instance.GetColumnCount())
                 {
-                    flag &= GetWaferPitchOffset(num + 1);
+                    flag &= MovePlateCoord(num + 1);
 
                     // Stops at the first failing plate, so later plates are not checked.
                     if (!flag)
@@ -141,7 +141,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                flag = GetWaferPitchOffset(listviewPlate.SelectedIndex + 1);
+                flag = MovePlateCoord(listviewPlate.SelectedIndex + 1);
             }
 
             MessageBox.Show(flag ? "完成！" : "失败！");

@@ -1,8 +1,6 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverManager;
-using MahApps.Metro.Controls.Dialogs;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Controls;
@@ -12,7 +10,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationT400.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT400 : UserControl
     {
         public async Task RunCalibrationAsync()

@@ -1,14 +1,6 @@
-using DataRWDalDrive.MethodImplement;
-using DataRWDalDrive.SerialMethod;
 
-using DriverLib.Motor.BeckhoffBus;
-using DriverLib.Motor.BeckhoffBus.Entity;
-using DriverLib.Utils;
 using DriverManager;
 using DriverManager.HXGripper_HC;
-using DriverManager.LiquidLevelComp;
-using DriverManager.TemperatureComp.TecComp;
-using DriverTest.Entitys;
 using DriverTest.LabwareManage;
 using DriverTest.UIView.Common;
 
@@ -28,7 +20,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 
-using TipInfo = DriverTest.Entitys.TipInfo;
 
 namespace DriverTest.UIView
 {
@@ -44,9 +35,9 @@ namespace DriverTest.UIView
         /// </summary>
         public ObservableCollection<string> plateCollection;
         public event EventHandler closeEvent;
-        private AxesComp axesComp;
-        private TipsComp tipsComp;
-        private GrippersComp grippersComp;
+        private AxesComp dkurBmwqcS;
+        private TipsComp eAcr8jBqpV;
+        private GrippersComp I21rOOogjK;
         private List<string> idArmComboBoxInfo = new List<string> { "Head1", "Head2", "Grab" };
         private List<string> ChannelComboBoxInfo = new List<string> { "Channel1", "Channel2", "Channel3", "Channel4", "Channel5" };
         private List<string> TipEmptyMethodCombboxInfo = new List<string> { "IntheBox", "Blow" };
@@ -55,7 +46,7 @@ namespace DriverTest.UIView
         /// These are the short axis labels for the current-position readouts.
         /// </summary>
         private List<string> xyzCurPos = new List<string> { "TX", "TY", "TZ", "TD", "GY", "GZ", "GR", "GG" };
-        private List<PositionCoord> positionCoordinates = new List<PositionCoord>();
+        private List<PositionCoord> BGdrXPKZG2 = new List<PositionCoord>();
         private string btnActionFlag = "";
         private bool isOperateConfirm = false;
         private bool TipEjectStatus = false;
@@ -111,12 +102,7 @@ namespace DriverTest.UIView
 
 
 
-        public DeviceCalibrationT400()
-        {
-            InitializeComponent();
-        }
-
-        private HCMotorDriverBus _hcMotorDriverBusCom;
+        private HCMotorDriverBus tjbcuDUCMn = new HCMotorDriverBus();
         private bool isDebugMode;
 
         /// <summary>
@@ -124,124 +110,6 @@ namespace DriverTest.UIView
         /// </summary>
         private int nNumTest = 0;
 
-        internal Button btnClose;
-        internal Button idBtnMethodTest;
-        internal CheckBox chkDebugMode;
-        internal TextBox tbGlobalSpeed;
-        internal Button btnSetGlobalSpeed;
-        internal Button btnConnect;
-        internal TextBox tbConnectStatus;
-        internal ListView listviewPlate;
-        internal ComboBox idArmComboBox;
-        internal TextBox tbPlate;
-        internal CheckBox chkIsGrabHold;
-        internal TextBox tbTeachLabwareName;
-        internal RadioButton rbPos1;
-        internal TextBox tbXMovePos1;
-        internal TextBox tbYMovePos1;
-        internal TextBox tbZMovePos1;
-        internal TextBox tbRMovePos1;
-        internal RadioButton rbPos2;
-        internal TextBox tbXMovePos2;
-        internal TextBox tbYMovePos2;
-        internal TextBox tbZMovePos2;
-        internal TextBox tbRMovePos2;
-        internal RadioButton rbPos3;
-        internal TextBox tbXMovePos3;
-        internal TextBox tbYMovePos3;
-        internal TextBox tbZMovePos3;
-        internal TextBox tbRMovePos3;
-        internal RadioButton rbPos4;
-        internal TextBox tbXMovePos4;
-        internal TextBox tbYMovePos4;
-        internal TextBox tbZMovePos4;
-        internal TextBox tbRMovePos4;
-        internal Button idBtnMoveTo;
-        internal Button idBtnEdit;
-        internal Button idBtnTeach;
-        internal Button idBtnCalculate;
-        internal CheckBox chkPitchCheckAndApply;
-        internal Button idBtnCheckAndApply;
-        internal ComboBox head;
-        internal ComboBox channel;
-        internal CheckBox chkIsContinuouslyJog;
-        internal TextBox tbXCurPos;
-        internal TextBox tbYCurPos;
-        internal TextBox tbZCurPos;
-        internal TextBox tbDCurPos;
-        internal TextBlock tbXMoveStatus;
-        internal TextBox tbXJogMoveStep;
-        internal TextBox tbXDestPos;
-        internal TextBlock tbYMoveStatus;
-        internal TextBox tbYJogMoveStep;
-        internal TextBox tbYDestPos;
-        internal TextBlock tbZMoveStatus;
-        internal TextBox tbZJogMoveStep;
-        internal TextBox tbZDestPos;
-        internal TextBlock tbDMoveStatus;
-        internal TextBox tbSJogMoveStep;
-        internal TextBox tbDDestPos;
-        internal Button idBtnZUp;
-        internal Button idBtnUpRight;
-        internal Button idBtnAspirate;
-        internal Button idBtnDispense;
-        internal Button idBtnTipEmpty;
-        internal Button idBtnCheckTip;
-        internal Button idBtnDropDiti;
-        internal Button idBtnXLeft;
-        internal Button idBtnXRight;
-        internal Button idBtnLeftDown;
-        internal Button idBtnZDown;
-        internal ComboBox TipTestType;
-        internal Button idBtnXYZMove;
-        internal Button idBtnXYZPause;
-        internal Button idBtnXYZStop;
-        internal Button idBtnXYZHome;
-        internal Button idBtnTest;
-        internal Button idBtnTestTips;
-        internal Grid gridgripperView;
-        internal TextBox tbGrabYCurPos;
-        internal TextBox tbGrabZCurPos;
-        internal TextBox tbGrabRCurPos;
-        internal TextBox tbGrabCurPos;
-        internal TextBlock tbGrabYMoveStatus;
-        internal TextBlock tbGrabZMoveStatus;
-        internal TextBlock tbGrabRMoveStatus;
-        internal TextBlock tbGrabMoveStatus;
-        internal TextBox tbGrabYJogMoveStep;
-        internal TextBox tbGrabZJogMoveStep;
-        internal TextBox tbGrabRJogMoveStep;
-        internal TextBox tbGrabJogMoveStep;
-        internal TextBox tbGrabYDestPos;
-        internal TextBox tbGrabZDestPos;
-        internal TextBox tbGrabRDestPos;
-        internal TextBox tbGrabDestPos;
-        internal CheckBox chkIsLoosenFirst;
-        internal Grid gridgripperOperate;
-        internal Button idBtnGrabUp;
-        internal Button idBtnGrabBack;
-        internal Button idBtnGrabClose;
-        internal Button idBtnGrabOpen;
-        internal Button idBtnGrabCWRotate;
-        internal Button idBtnGrabCCWRotate;
-        internal Button idBtnGrabForward;
-        internal Button idBtnGrabDown;
-        internal Button idBtnGrabMove;
-        internal Button idBtnGrabPause;
-        internal Button idBtnGrabStop;
-        internal Button idBtnTest_Home;
-        internal Button idBtnTest_SetSpeed;
-        internal Button idBtnTest_Move;
-        internal Button idBtnTest_Stop;
-        internal Button idBtnTestGripper;
-        internal Button idBtnRepeatMove;
-        internal Button idBtnTestChoice;
-        internal Button idBtnTestLiqDet;
-        internal Button idBtnTestTip;
-        internal Button idBtnTestGrabRotateHome;
-        internal Button idBtnTestGrabRotateMove;
-        internal Button idBtnTestGrabGripMove;
-        internal TextBox tbGripperCount;
 
 
         private void BtnClose_Click(object sender, RoutedEventArgs e)
@@ -266,30 +134,30 @@ namespace DriverTest.UIView
             {
                 // Each axis is connected before StartMotion and InitAxis are called on it, and the
                 // axes are handled one at a time in collection order.
-                foreach (var axis in axesComp.Ecat400.Axes)
+                foreach (var axis in dkurBmwqcS.Ecat400.Axes)
                 {
-                    Logger.Info(LogType.MainLog, $"Start Axes {axis.Name}");
-                    axesComp.Ecat400.ConnectMotor(axis.Name);
+                    Log4NetFramework.Logger.Info(LogType.MainLog, $"Start Axes {axis.Name}");
+                    dkurBmwqcS.Ecat400.ConnectMotor(axis.Name);
                     axis.StartMotion(istest: false);
                     // InitAxis writes the start position back through this ref variable, so it
                     // must start at 0 for every axis.
                     float StartPos = 0;
-                    int nAxisInitState = axis.InitAxis(axesComp.Ecat400, axesComp.Ecat400.GetAxisDefine(axis.Name), ref StartPos, false);
-                    Logger.Info(LogType.MainLog, $"Start Axes {axis.Name} Finished");
+                    int nAxisInitState = axis.InitAxis(dkurBmwqcS.Ecat400, dkurBmwqcS.Ecat400.GetAxisDefine(axis.Name), ref StartPos, false);
+                    Log4NetFramework.Logger.Info(LogType.MainLog, $"Start Axes {axis.Name} Finished");
                 }
             });
 
-            Logger.Info(LogType.MainLog, $"Start all axes completed.");
+            Log4NetFramework.Logger.Info(LogType.MainLog, $"Start all axes completed.");
 
             // These drive names must match the names the Ecat400 instance knows. All six are
             // connected one after another on the UI thread.
-            grippersComp.Ecat400.ConnectMotor("Servo_Driver_0");
-            grippersComp.Ecat400.ConnectMotor("Servo_Driver_1");
-            grippersComp.Ecat400.ConnectMotor("Servo_Driver_2");
+            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_0");
+            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_1");
+            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_2");
 
-            grippersComp.Ecat400.ConnectMotor("Tips_Eject_Driver1");
-            grippersComp.Ecat400.ConnectMotor("Tips_Eject_Driver2");
-            grippersComp.Ecat400.ConnectMotor("Servo_Driver_3");
+            I21rOOogjK.Ecat400.ConnectMotor("Tips_Eject_Driver1");
+            I21rOOogjK.Ecat400.ConnectMotor("Tips_Eject_Driver2");
+            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_3");
 
             idArmComboBox.ItemsSource = idArmInfo;
             idArmComboBox.SelectedIndex = 0;
@@ -335,7 +203,7 @@ namespace DriverTest.UIView
 
             Grid_Init();
 
-            Logger.Info(LogType.UILog, "Init Instrument Completed Successfully");
+            Log4NetFramework.Logger.Info(LogType.UILog, "Init Instrument Completed Successfully");
 
         }
 

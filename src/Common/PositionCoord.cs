@@ -13,5 +13,24 @@ namespace DriverTest.UIView.Common
         public int PositionIndex { get; set; }
         public int PositionColumn { get; set; }
         public Dictionary<string, Point3D> Points { get; set; } = new Dictionary<string, Point3D>();
+
+        public string Id { get; set; }
+        public int index { get; set; }
+        public string Describle { get; set; }
+        public int ActionId { get; set; }
+        public int TipNumber { get; set; }
+        public string Tag { get; set; }
+
+        public void SetPositionNumber(int number) => PositionIndex = number;
+
+        public void SetTipNumber(int number) => TipNumber = number;
+
+        public void SetPositionName(string name) => Name = name;
+
+        public void SetTag(string tag) => Tag = tag;
+
+        public int GetTipNumber() => TipNumber;
+
+        public string GetPositionName() => Name;
     }
 }

@@ -20,6 +20,8 @@ namespace DriverLib.Engine
         Alarm, ALARM, AlarmFFEM, ReturnAlarm, WARNING, Warning, 报警, EMERGENCY, Exception,
         Abort, Cancel, Canceled, STA_Cancel, 取消, Interrupt, Interruption, Stop, STOP, ReturnStop, StoppedByMS,
         Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
+        Abnormal, AlarmServo, EBL, eRunning,
+        eSucceed = Pass,
     }
 
     public class HxResult
@@ -33,5 +35,10 @@ namespace DriverLib.Engine
         {
             return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
         }
+
+        public string Information { get; set; }
+
+        /// <summary>Whether the command succeeded.</summary>
+        public bool result => Result == ResultType.Pass;
     }
 }

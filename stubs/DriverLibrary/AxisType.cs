@@ -23,5 +23,6 @@ namespace DriverLibrary
         XAxis_117, XAxis_120, XAxis_Linear1, X_Axis17, X_Axis18, X_Axis19, X_Axis20, Xaxis, Y, Y1, Y2, Y3, YAxis,
         YaxisLeft, YaxisRight, Z, Z1, Z2, Z3, Z4, Z5, Z6, Z7, Z8, ZAxis, ZAxis1, ZAxis2, ZChannel1, ZChannel2, ZChannel3,
         ZChannel4, ZChannel5, ZChannel6, ZChannel7, ZChannel8, ZGantry, ZTrayY, ZX, ZZ, ZaxisDown, ZaxisUp,
+        Z下_R, Z上_R,
     }
 }

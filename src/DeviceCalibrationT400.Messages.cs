@@ -1,0 +1,31 @@
+namespace DriverTest.Common
+{
+    using System.Windows;
+
+    /// <summary>
+    /// Information messages.
+    /// </summary>
+    public static class MessageBoxExt
+    {
+        public static void Info(string message)
+        {
+            MessageBox.Show(message);
+        }
+    }
+}
+
+namespace DriverTest.Utilss
+{
+    using DriverTest.UIView;
+
+    /// <summary>
+    /// Error messages, shown from any thread.
+    /// </summary>
+    public static class AlertHandy
+    {
+        public static void ShowMessageError(string message)
+        {
+            MessageBox_HX.ShowDialog(message, "错误");
+        }
+    }
+}
