@@ -180,13 +180,14 @@ namespace DriverTest.UIView
 
             // Jog buttons use the Preview mouse events because Button marks the ordinary
             // MouseLeftButtonDown as handled, so it would never reach a handler here. Press and
-            // release bracket a held move, and Click still follows the release.
+            // release bracket a held move, and the Click (wired in InitializeStepJogEvents) still
+            // follows the release.
             idBtnZUp.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
             idBtnZUp.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
             idBtnUpRight.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
             idBtnUpRight.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
-            // Aspirate and Dispense share the jog handlers, so JogButton_* has to tell them apart
-            // from the X and Z moves by the sender.
+            // Aspirate and Dispense share the jog handlers, so the handlers tell them apart from
+            // the X and Z moves by the sender's Tag.
             idBtnAspirate.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
             idBtnAspirate.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
             idBtnDispense.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
@@ -217,15 +218,15 @@ namespace DriverTest.UIView
             idBtnXYZHome.Click += OnBtnXYZHome_Click;
             idBtnTestTips.Click += async (sender, e) => await CalibrationT400();
 
-            // Gripper jog buttons go to the Grab handlers, not the arm ones, so gripper moves stay
-            // on the gripper axes and step boxes.
+            // Gripper jog buttons go to their own press and release handlers, not the arm ones;
+            // their step jog (Click, wired in InitializeStepJogEvents) uses the gripper axes and
+            // step boxes.
             idBtnGrabUp.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
             idBtnGrabUp.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             idBtnGrabBack.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
             idBtnGrabBack.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            // Close, open and both rotate buttons get only press and release handlers and no
-            // Click, so anything they do has to happen in
-            // GrabJogButton_PreviewMouseLeftButtonDown/Up.
+            // Close, open and both rotate buttons are step buttons (disabled while jogging
+            // continuously); their Click is wired in InitializeStepJogEvents.
             idBtnGrabClose.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
             idBtnGrabClose.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             idBtnGrabOpen.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
@@ -234,7 +235,7 @@ namespace DriverTest.UIView
             idBtnGrabCWRotate.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
             idBtnGrabCCWRotate.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            // Forward and down get the full set of three handlers, the same as up and back.
+            // Forward and down get the same handlers as up and back.
             idBtnGrabForward.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
             idBtnGrabForward.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             idBtnGrabDown.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;

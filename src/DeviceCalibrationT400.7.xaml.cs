@@ -33,6 +33,10 @@ namespace DriverTest.UIView
             idBtnGrabBack.Click += cmdJog_Click;
             idBtnGrabForward.Click += cmdJog_Click;
             idBtnGrabDown.Click += cmdJog_Click;
+            idBtnGrabClose.Click += cmdJog_Click;
+            idBtnGrabOpen.Click += cmdJog_Click;
+            idBtnGrabCWRotate.Click += cmdJog_Click;
+            idBtnGrabCCWRotate.Click += cmdJog_Click;
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

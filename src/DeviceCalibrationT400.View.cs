@@ -268,6 +268,113 @@ namespace DriverTest.UIView
             chkVentricalAxisTipDest = ViewBuilder.AddElement<CheckBox>(root, "chkVentricalAxisTipDest");
             rN7 = ViewBuilder.AddElement<CheckBox>(root, "rN7");
             wpg = ViewBuilder.AddElement<ContentControl>(root, "wpg");
+
+            // Captions the pause handlers toggle on, and the tags the jog handlers switch on.
+            idBtnXYZPause.Content = "暂停";
+            idBtnGrabPause.Content = "Pause";
+            idBtnXRight.Tag = "btnXadd";
+            idBtnXLeft.Tag = "btnXdown";
+            idBtnUpRight.Tag = "btnYadd";
+            idBtnLeftDown.Tag = "btnYdown";
+            idBtnZUp.Tag = "btnZadd";
+            idBtnZDown.Tag = "btnZdown";
+            idBtnAspirate.Tag = "btnZadd2";
+            idBtnDispense.Tag = "btnZdown2";
+            idBtnGrabUp.Tag = "GrabZ+";
+            idBtnGrabDown.Tag = "GrabZ-";
+            idBtnGrabForward.Tag = "GrabY+";
+            idBtnGrabBack.Tag = "GrabY-";
+            idBtnGrabOpen.Tag = "Grab+";
+            idBtnGrabClose.Tag = "Grab-";
+            idBtnGrabCWRotate.Tag = "GrabR+";
+            idBtnGrabCCWRotate.Tag = "GrabR-";
+            tbGrabJogMoveStep.Text = "1";
+            tbGrabYJogMoveStep.Text = "1";
+            tbGrabZJogMoveStep.Text = "1";
+            tbGrabRJogMoveStep.Text = "1";
+
+            // The scan panel's lists: arms and channel counts.
+            hvR.ItemsSource = rjT;
+            jS1rLo7qOq106uqD0iHz.ItemsSource = xn04Ry9Jxa1naHlYzDo1;
+            rjz.ItemsSource = rjs;
+            rlq.ItemsSource = rjs;
+            hvR.SelectedIndex = 0;
+            jS1rLo7qOq106uqD0iHz.SelectedIndex = 0;
+            rjz.SelectedIndex = 0;
+            rlq.SelectedIndex = 0;
+
+            // Elements of the handlers that the layout events above do not wire.
+            Loaded += OnLoadIn;
+            Loaded += HookWindowEvents;
+            MouseMove += DeviceCalibrationT400_OnMouseMove;
+            gridgripperView.Loaded += Grid_Loaded;
+            listviewPlate.SelectionChanged += ListviewPlate_OnSelectionChanged;
+            ViewBuilder.AddElement<TextBox>(root, "tbPlateFilter").TextChanged += listviewPlate_TextChanged;
+            var cbMoveToPos = ViewBuilder.AddElement<CheckBox>(root, "cbMoveToPos");
+            cbMoveToPos.Checked += cbMoveToPos_Checked;
+            cbMoveToPos.Unchecked += cbMoveToPos_Unchecked;
+            var btnXFinedUp = ViewBuilder.AddElement<Button>(root, "btnXFinedUp");
+            btnXFinedUp.Tag = "X_Fined_Up";
+            btnXFinedUp.PreviewMouseLeftButtonUp += Jog_MouseUp;
+            var btnXFinedDown = ViewBuilder.AddElement<Button>(root, "btnXFinedDown");
+            btnXFinedDown.Tag = "X_Fined_Down";
+            btnXFinedDown.PreviewMouseLeftButtonUp += Jog_MouseUp;
+            ViewBuilder.AddElement<Button>(root, "btnMoveToCalibrationPoint").Click += Jk9ru3IORf;
+            ViewBuilder.AddElement<Button>(root, "btnDeviceInitialPosition").Click += xElrLdwaxN;
+            ViewBuilder.AddElement<Button>(root, "btnGripperCaliming").Click += KHKrhiCuj2;
+            ViewBuilder.AddElement<Button>(root, "idBtnTest_MoveAsync").Click += OnControllerMoveAsync;
+            ViewBuilder.AddElement<Button>(root, "btnReserved").Click += btnReserved_Click;
+            ViewBuilder.AddElement<Button>(root, "OperationButton").Click += OperationButton_Click;
+            ViewBuilder.AddElement<Button>(root, "Btn_PlateNew").Click += Btn_PlateNew_OnClick;
+            ViewBuilder.AddElement<Button>(root, "CalibrationT4002").Click += CalibrationT4002_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnVisionCorrection_EmptyTipCorrection").Click += BtnVisionCorrection_EmptyTipCorrection_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnAspEmptyTipCorrection").Click += BtnAspEmptyTipCorrection_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnAspTipCorrection").Click += BtnAspTipCorrection_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnLiquidUptakeTipHead").Click += BtnLiquidUptakeTipHead_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnMachineTransferTipCompensation").Click += BtnMachineTransferTipCompensation_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnTH_Transfer_GetHead").Click += BtnTH_Transfer_GetHead_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnArmLoad").Click += BtnArmLoad_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnArmAsp").Click += BtnArmAsp_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnArmDisp").Click += BtnArmDisp_Click;
+            ViewBuilder.AddElement<Button>(root, "T400DX").Click += T400DX_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnGripOverturn").Click += BtnGripOverturn_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnGripGrab").Click += BtnGripGrab_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnGripSave").Click += BtnGripSave_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnGrip_THWZ").Click += BtnGrip_THWZ_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnGrip_THWZ_End").Click += BtnGrip_THWZ_End_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnRotate").Click += BtnRotate_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnRotateFront").Click += BtnRotateFront_Click;
+            ViewBuilder.AddElement<Button>(root, "BtnRotateEnd").Click += BtnRotateEnd_Click;
+            var loadTipsMParam = ViewBuilder.AddElement<Button>(root, "LoadTipsMParam");
+            loadTipsMParam.Loaded += LoadTipsMParam_Loaded;
+            loadTipsMParam.Click += LoadTipsMParam_Click;
+            var unloadTipsMParam = ViewBuilder.AddElement<Button>(root, "UnloadTipsMParam");
+            unloadTipsMParam.Loaded += UnloadTipsMParam_Loaded;
+            unloadTipsMParam.Click += UnloadTipsMParam_Click;
+            ViewBuilder.AddElement<Button>(root, "ChoiceMParam").Click += ChoiceMParam_Click;
+            ViewBuilder.AddElement<Button>(root, "findPosButton").Click += findPosButton_Click;
+            ViewBuilder.AddElement<Button>(root, "loadChargeButton").Click += loadChargeButton_Click;
+            ViewBuilder.AddElement<Button>(root, "unloadChargeButton").Click += unloadChargeButton_Click;
+            ViewBuilder.AddElement<Button>(root, "graspButton").Click += graspButton_Click;
+        }
+
+        /// <summary>
+        /// Follows the window that shows the screen: its activation and its closing.
+        /// </summary>
+        private void HookWindowEvents(object sender, RoutedEventArgs e)
+        {
+            Window window = Window.GetWindow(this);
+            if (window == null)
+            {
+                return;
+            }
+
+            window.Activated -= OnActivated;
+            window.Activated += OnActivated;
+            window.Deactivated -= OnDeactivated;
+            window.Deactivated += OnDeactivated;
+            window.Closing -= OnClosing;
+            window.Closing += OnClosing;
         }
 
         /// <summary>
