@@ -23,9 +23,7 @@ namespace DriverTest.UIView
       if (idArmComboBox.SelectedIndex == 0)
       {
         sPointId = $"I{nPlateNo}RecedeCalibrate";
-        // Single throws when no coordinate set, or more than one, carries this description, so
-        // exactly one "WSA1Slotary" entry must exist.
-        posPlateCoord = BGdrXPKZG2.Single(t => t.Describle == "WSA1Slotary");
+        posPlateCoord = PlateCoord(nPlateNo - 1);
         point = new DriverLibrary.Point3D
         {
           X = posPlateCoord.Points["P0TCBPush"].X,
@@ -47,7 +45,7 @@ namespace DriverTest.UIView
       {
         nPlateNo = MethodAction.Instance.ReplacePlateNo[nPlateNo];
       }
-      posPlateCoord = BGdrXPKZG2.Single(t => t.Describle == "Inplate");
+      posPlateCoord = PlateCoord(nPlateNo - 1);
 
       int nPosIndex = 1;
       if (rbPos1.IsChecked == true)
@@ -115,7 +113,7 @@ namespace DriverTest.UIView
         rbPos4.Content = "--";
       }
 
-      PositionCoord posPlateCoord = BGdrXPKZG2.Single(t => t.Describle == "Inplate");
+      PositionCoord posPlateCoord = PlateCoord(listviewPlate.SelectedIndex);
 
       //CBP
       var Point = posPlateCoord.Points["P0TCBPush"];

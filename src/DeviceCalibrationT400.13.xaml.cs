@@ -37,16 +37,15 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // The slot is found by the current action number, not by the list selection; Single
-            // throws unless exactly one slot matches.
-            var it = BGdrXPKZG2.Single(f => f.ActionId == MethodAction.Instance.ActionNumber);
+            // The slot is the selected plate's record.
+            var it = PlateCoord(listviewPlate.SelectedIndex);
 
             try
             {
                 Point3D point;
                 if (rbPos1.IsChecked != null & rbPos1.IsChecked == true)
                 {
-                    point = it.Points["TakePoint"];
+                    point = it.Points["P0TCBPush"];
 
                     // Rounded to 3 decimals before narrowing to float; Convert throws on
                     // non-numeric text, which ends the whole operation before any slot is
@@ -60,7 +59,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos2.IsChecked != null & rbPos2.IsChecked == true)
                 {
-                    point = it.Points["SwingPoint"];
+                    point = it.Points["P1TCBPull"];
 
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
@@ -69,7 +68,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos3.IsChecked != null & rbPos3.IsChecked == true)
                 {
-                    point = it.Points["GetPoint"];
+                    point = it.Points["P2SC2BpPlus"];
 
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
@@ -78,14 +77,14 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos4.IsChecked != null & rbPos4.IsChecked == true)
                 {
-                    // SpitPoint may be missing from a slot, so it is created with zeros before it
+                    // P3TIPMax may be missing from a slot, so it is created with zeros before it
                     // is edited.
-                    if (!it.Points.ContainsKey("SpitPoint"))
+                    if (!it.Points.ContainsKey("P3TIPMax"))
                     {
-                        it.Points.Add("SpitPoint", new Point3D(0f, 0f, 0f, 0f));
+                        it.Points.Add("P3TIPMax", new Point3D(0f, 0f, 0f, 0f));
                     }
 
-                    point = it.Points["SpitPoint"];
+                    point = it.Points["P3TIPMax"];
 
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
@@ -121,30 +120,28 @@ namespace DriverTest.UIView
                 {
                     for (int column = 0; column < MethodAction.Instance.PlateLayerItemsCount; column++)
                     {
-                        // Slot names are built as Position1..PositionN in row-major order, the
-                        // same order the selection index uses; Single throws if a name is absent
-                        // or duplicated.
-                        var name = $"Position{row * MethodAction.Instance.PlateLayerItemsCount + column + 1}";
-                        var position = BGdrXPKZG2.Single(f => f.Name == name);
+                        // Slots are numbered in row-major order, the same order the selection index
+                        // uses.
+                        var position = PlateCoord(row * MethodAction.Instance.PlateLayerItemsCount + column);
 
                         Point3D target;
                         if (rbPos1.IsChecked != null & rbPos1.IsChecked == true)
                         {
-                            target = position.Points["TakePoint"];
+                            target = position.Points["P0TCBPush"];
                         }
                         else if (rbPos2.IsChecked != null & rbPos2.IsChecked == true)
                         {
-                            target = position.Points["SwingPoint"];
+                            target = position.Points["P1TCBPull"];
                         }
                         else if (rbPos3.IsChecked != null & rbPos3.IsChecked == true)
                         {
-                            target = position.Points["GetPoint"];
+                            target = position.Points["P2SC2BpPlus"];
                         }
                         else if (rbPos4.IsChecked != null & rbPos4.IsChecked == true)
                         {
-                            // SpitPoint is only added to the selected slot above, so a slot
+                            // P3TIPMax is only added to the selected slot above, so a slot
                             // lacking it makes this lookup throw and ends the loop early.
-                            target = position.Points["SpitPoint"];
+                            target = position.Points["P3TIPMax"];
                         }
                         else
                         {

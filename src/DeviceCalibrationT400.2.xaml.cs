@@ -131,6 +131,7 @@ namespace DriverTest.UIView
                     plateName = string.Format("HighPlate{0}", i);
                 }
                 plateCollection.Add(plateName);
+                AddPlateCoord(i - 1);
             }
         }
 

@@ -17,8 +17,8 @@ public partial class DeviceCalibrationT400 : UserControl
         // -1 is never used: if TipTestType is not a known value, the method shows a message and
         // returns before the switch.
         var tiptype = -1;
-        if (TipTestTypeDict.Values.Contains(TipTestType))
-            tiptype = TipTestTypeDict.Single(t => t.Value == TipTestType).Key;
+        if (TipTestTypeDict.Values.Contains(TipTestType.SelectedItem))
+            tiptype = TipTestTypeDict.Single(t => Equals(t.Value, TipTestType.SelectedItem)).Key;
         else
         {
             ShowText(LanguageConverter.Convert(15064));

@@ -152,21 +152,19 @@ namespace DriverTest.UIView
             if (MessageBox.Show(string.Format("X轴偏差： {0},drift：{1} ZMove ：{2} 转轴:{3}", x, y, z, r), "坐标保存-校准", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
                 return;
 
-            // Single throws if no coordinate or more than one coordinate has the selected item's
-            // text as Id, so the list items and the coordinate Ids must match one to one.
-            PositionCoord positionCoord = BGdrXPKZG2.Single(P => P.Id == listviewPlate.SelectedItem.ToString());
+            PositionCoord positionCoord = PlateCoord(listviewPlate.SelectedIndex);
 
             if (rbPos1.IsChecked == true)
             {
                 // The point is read, changed and written back under the same key, so the new
                 // values reach the dictionary even when Point3D is a value type and the read
                 // returns a copy.
-                Point3D flatpad = positionCoord.Points["Flatpad"];
+                Point3D flatpad = positionCoord.Points["P0TCBPush"];
                 flatpad.X = x;
                 flatpad.Y = y;
                 flatpad.Z = z;
                 flatpad.R = r;
-                positionCoord.Points["Flatpad"] = flatpad;
+                positionCoord.Points["P0TCBPush"] = flatpad;
 
                 tbXMovePos1.Text = x.ToString();
                 tbYMovePos1.Text = y.ToString();
@@ -175,12 +173,12 @@ namespace DriverTest.UIView
             }
             else if (rbPos2.IsChecked == true)
             {
-                Point3D posCheckTwist = positionCoord.Points["CheckTwist"];
+                Point3D posCheckTwist = positionCoord.Points["P1TCBPull"];
                 posCheckTwist.X = x;
                 posCheckTwist.Y = y;
                 posCheckTwist.Z = z;
                 posCheckTwist.R = r;
-                positionCoord.Points["CheckTwist"] = posCheckTwist;
+                positionCoord.Points["P1TCBPull"] = posCheckTwist;
 
                 tbXMovePos2.Text = x.ToString();
                 tbYMovePos2.Text = y.ToString();
@@ -189,12 +187,12 @@ namespace DriverTest.UIView
             }
             else if (rbPos3.IsChecked == true)
             {
-                Point3D posCheckTwist = positionCoord.Points["CheckFixerAndTwist"];
+                Point3D posCheckTwist = positionCoord.Points["P2SC2BpPlus"];
                 posCheckTwist.X = x;
                 posCheckTwist.Y = y;
                 posCheckTwist.Z = z;
                 posCheckTwist.R = r;
-                positionCoord.Points["CheckFixerAndTwist"] = posCheckTwist;
+                positionCoord.Points["P2SC2BpPlus"] = posCheckTwist;
 
                 tbXMovePos3.Text = x.ToString();
                 tbYMovePos3.Text = y.ToString();
@@ -203,19 +201,19 @@ namespace DriverTest.UIView
             }
             else if (rbPos4.IsChecked == true)
             {
-                // Unlike the other three points, CheckGrabUD may be absent, so it is first added
-                // as a zero point before being filled.
-                if (!positionCoord.Points.ContainsKey("CheckGrabUD"))
+                // Unlike the other three points, P3TIPMax may be absent, so it is first added as a
+                // zero point before being filled.
+                if (!positionCoord.Points.ContainsKey("P3TIPMax"))
                 {
-                    positionCoord.Points.Add("CheckGrabUD", new Point3D(0f, 0f, 0f, 0f));
+                    positionCoord.Points.Add("P3TIPMax", new Point3D(0f, 0f, 0f, 0f));
                 }
 
-                Point3D check_ud = positionCoord.Points["CheckGrabUD"];
+                Point3D check_ud = positionCoord.Points["P3TIPMax"];
                 check_ud.X = x;
                 check_ud.Y = y;
                 check_ud.Z = z;
                 check_ud.R = r;
-                positionCoord.Points["CheckGrabUD"] = check_ud;
+                positionCoord.Points["P3TIPMax"] = check_ud;
 
                 tbXMovePos4.Text = x.ToString();
                 tbYMovePos4.Text = y.ToString();

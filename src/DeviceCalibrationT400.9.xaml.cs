@@ -30,15 +30,13 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Single throws if no plate or more than one plate has this index; that exception is
-            // outside the try below and is not caught here.
-            var plates = BGdrXPKZG2.Single(p => p.index == listviewPlate.SelectedIndex);
+            var plates = PlateCoord(listviewPlate.SelectedIndex);
 
             try
             {
                 if (Equals(rbPos1.IsChecked, true))
                 {
-                    var p = plates.Points["Corner1"];
+                    var p = plates.Points["P0TCBPush"];
 
                     // Each value is rounded to 3 decimals and parsed through the current culture's
                     // string form, so "12.34567" is stored as 12.346; non-numeric text throws and
@@ -52,7 +50,7 @@ namespace DriverTest.UIView
                 }
                 else if (Equals(rbPos2.IsChecked, true))
                 {
-                    var p = plates.Points["Corner2"];
+                    var p = plates.Points["P1TCBPull"];
 
                     p.X = float.Parse(Math.Round(double.Parse(tbXMovePos2.Text), 3).ToString());
                     p.Y = float.Parse(Math.Round(double.Parse(tbYMovePos2.Text), 3).ToString());
@@ -61,7 +59,7 @@ namespace DriverTest.UIView
                 }
                 else if (Equals(rbPos3.IsChecked, true))
                 {
-                    var p = plates.Points["SensorPos"];
+                    var p = plates.Points["P2SC2BpPlus"];
 
                     p.X = float.Parse(Math.Round(double.Parse(tbXMovePos3.Text), 3).ToString());
                     p.Y = float.Parse(Math.Round(double.Parse(tbYMovePos3.Text), 3).ToString());
@@ -70,13 +68,13 @@ namespace DriverTest.UIView
                 }
                 else if (Equals(rbPos4.IsChecked, true))
                 {
-                    // Corner3 may be absent on a plate, so it is created at the origin before its
+                    // P3TIPMax may be absent on a plate, so it is created at the origin before its
                     // fields are written.
-                    if (!plates.Points.ContainsKey("Corner3"))
+                    if (!plates.Points.ContainsKey("P3TIPMax"))
                     {
-                        plates.Points.Add("Corner3", new Point3D(0, 0, 0, 0));
+                        plates.Points.Add("P3TIPMax", new Point3D(0, 0, 0, 0));
                     }
-                    var p = plates.Points["Corner3"];
+                    var p = plates.Points["P3TIPMax"];
 
                     p.X = float.Parse(Math.Round(double.Parse(tbXMovePos4.Text), 3).ToString());
                     p.Y = float.Parse(Math.Round(double.Parse(tbYMovePos4.Text), 3).ToString());

@@ -9,6 +9,7 @@ namespace DriverTest.UIView
     using DriverLib.Engine;
     using DriverLibrary;
     using DriverManager;
+    using DriverTest.UIView.Common;
     using Log4NetFramework;
     using Newtonsoft.Json;
 
@@ -105,10 +106,36 @@ namespace DriverTest.UIView
             tbGrabRMoveStatus.Text = AxisIsMoveGrabRotate ? "正在运动" : "静止";
         }
 
+        /// <summary>
+        /// The taught points of a plate (by its place in the plate list): P0TCBPush, P1TCBPull,
+        /// P2SC2BpPlus and P3TIPMax, kept in the teach file beside the tips' positions.
+        /// </summary>
+        private PositionCoord PlateCoord(int plateIndex)
+        {
+            return BGdrXPKZG2.Single(t => t.Describle == "Inplate" && t.index == plateIndex);
+        }
+
+        /// <summary>Adds a plate's record with its points at 0 unless the teach file has it.</summary>
+        private void AddPlateCoord(int plateIndex)
+        {
+            if (BGdrXPKZG2.Any(t => t.Describle == "Inplate" && t.index == plateIndex))
+            {
+                return;
+            }
+
+            var positionCoord = new PositionCoord { Describle = "Inplate", index = plateIndex };
+            foreach (string pointName in new[] { "P0TCBPush", "P1TCBPull", "P2SC2BpPlus", "P3TIPMax" })
+            {
+                positionCoord.Points.Add(pointName, new Point3D(0, 0, 0, 0));
+            }
+
+            BGdrXPKZG2.Add(positionCoord);
+        }
+
         /// <summary>Moves one axis of the arms to a target and waits.</summary>
         private bool AxisJogMove(AxisType axis, float target)
         {
-            return dkurBmwqcS.MoveTo(axis.ToString(), target, 100, true);
+            return dkurBmwqcS.MoveAbsSingleSync(new[] { axis.ToString() }, new[] { target }, 100, true, 60);
         }
 
         /// <summary>Moves one gripper axis to a target.</summary>

@@ -62,8 +62,8 @@ namespace DriverLib.Engine
         public int SPEED_LEVEL { get; set; } = 100;
         public int ACC_SPEED_LEVEL { get; set; } = 100;
         public Dictionary<int, int> ReplacePlateNo { get; set; } = new Dictionary<int, int>();
-        public int[] ArmIds { get; set; } = { 1, 2 };
-        public float[] TipsTouchPlatePos { get; set; } = new float[2];
+        public int[] ArmIds { get; set; } = { 1, 2, 3 };
+        public float[] TipsTouchPlatePos { get; set; } = new float[3];
         public float[] PLATE_Z_INTERVAL { get; set; } = new float[64];
         public float[] Z { get; set; } = new float[64];
 
