@@ -3,8 +3,6 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverTest.UIView.Common;
-using DriverUIView;
-using PropertyChanged;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -15,7 +13,6 @@ using System.Runtime.CompilerServices;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT400 : UserControl
     {
    
@@ -26,14 +23,14 @@ namespace DriverTest.UIView
         private async void BtnChannelCorrection_Click(object sender, RoutedEventArgs e)
         {
             var axes = new AxisSet().ConvertObj<AxisSet>();
-            axes.AxisChoiceChannelB = 0; axes.AxisChoiceChannelS = 0; axes.TipsType = 1;
+            axes.AxisChoiceChannelB = 0; axes.AxisChoiceChannelS = null; axes.TipsType = 1;
             var ret = DriverLib.Engine.MethodAction.Instance.ADPCheckTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], out var ishastip, axes.TipsType);
             // Start again from a fresh AxisSet so that TipsType = 1, which was set only for the
             // tip check, is not sent with the calibration move.
             axes = new AxisSet().ConvertObj<AxisSet>();
             // The arm combo index is zero based, but arm ids start at 1. With no selection (-1)
             // the id becomes 0.
-            axes.AxisChoiceChannelB = 0; axes.AxisChoiceChannelS = 0; axes.ArmIdU = idArmComboBox.SelectedIndex + 1;
+            axes.AxisChoiceChannelB = 0; axes.AxisChoiceChannelS = null; axes.ArmIdU = idArmComboBox.SelectedIndex + 1;
             var param = new ChoiceMParamWH()
             {
                 Axes = axes,
@@ -67,16 +64,15 @@ namespace DriverTest.UIView
                     }
                     Thread.Sleep(1000);
                     // i is tested before it is incremented, so the loop ends after at most five
-                    // rereads. On a break i is 5. If the type only matches on the fourth reread, i
-                    // is 4 and the result still counts as a failure.
+                    // rereads.
                     if (i++ > 3)
                     {
                         break;
                     }
                 }
-                // Success means the type matched within the first three rereads. Worst case is
-                // about 1 s plus five passes of 1 s before the failure message.
-                if (i <= 3)
+                // Success means the type matched within the five rereads. Worst case is about 1 s
+                // plus five passes of 1 s before the failure message.
+                if (param.Axes.TipsType == Convert.ToInt32(Num_TipsType.Value))
                 {
                     this.Dispatcher.Invoke(() =>
                     {
@@ -330,7 +326,7 @@ namespace DriverTest.UIView
         private async void BtnArmLoad_Click(object sender, RoutedEventArgs e)
         {
             var na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.TipsType = 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.TipsType = 1;
             var ret = DriverLib.Engine.MethodAction.Instance.ADPCheckTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], out var ishastip, na.TipsType);
             // Loading requires an empty head. A negative return from ADPCheckTip means the check
             // itself failed, and the action is refused the same way as when a tip is present.
@@ -346,7 +342,7 @@ namespace DriverTest.UIView
             // Rebuild the axes from scratch after the tip check. TipsType is left unset here, and
             // the requested type travels in param.Type instead.
             na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
             var param = new LoadTipsMParamWH()
             {
                 Axes = na,
@@ -373,7 +369,7 @@ namespace DriverTest.UIView
                 //判断头知否换成功
                 Thread.Sleep(1000);
                 // Same confirmation scheme as the head calibration: success only if the reread
-                // TipsType equals the requested type within three rereads.
+                // TipsType equals the requested type within five rereads.
                 while (param.Axes.TipsType != Convert.ToInt32(Num_TipsType.Value))
                 {
                     if (!AxisSetDownAndRead(param.Axes, DriverLib.Engine.MethodAction.Instance.ArmIds[0], ref param.Axes))
@@ -386,7 +382,7 @@ namespace DriverTest.UIView
                         break;
                     }
                 }
-                if (i <= 3)
+                if (param.Axes.TipsType == Convert.ToInt32(Num_TipsType.Value))
                 {
                     this.Dispatcher.Invoke(() =>
                     {
@@ -417,7 +413,7 @@ namespace DriverTest.UIView
         private async void BtnArmDump_Click(object sender, RoutedEventArgs e)
         {
             var na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.TipsType = 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.TipsType = 1;
             var ret = DriverLib.Engine.MethodAction.Instance.ADPCheckTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], out var ishastip, na.TipsType);
             // Unloading needs a tip to be mounted. A failed check, where ret < 0, is treated like
             // an empty head.
@@ -431,7 +427,7 @@ namespace DriverTest.UIView
             }
 
             na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
 
             var param = new UnloadTipsMParamWH()
             {
@@ -461,7 +457,7 @@ namespace DriverTest.UIView
                 //判断头知否换成功
                 Thread.Sleep(1000);
                 // After unloading, the head must report tip type 0. This uses the same
-                // three-reread limit as loading.
+                // five-reread limit as loading.
                 while (param.Axes.TipsType != 0)
                 {
                     if (!AxisSetDownAndRead(param.Axes, DriverLib.Engine.MethodAction.Instance.ArmIds[0], ref param.Axes))
@@ -474,7 +470,7 @@ namespace DriverTest.UIView
                         break;
                     }
                 }
-                if (i <= 3)
+                if (param.Axes.TipsType == 0)
                 {
                     this.Dispatcher.Invoke(() =>
                     {
@@ -505,7 +501,7 @@ namespace DriverTest.UIView
         private async void BtnArmAsp_Click(object sender, RoutedEventArgs e)
         {
             var na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.TipsType = 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.TipsType = 1;
             var ret = DriverLib.Engine.MethodAction.Instance.ADPCheckTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], out var ishastip, na.TipsType);
             // Aspiration needs a mounted tip. The action is refused when the check fails or the
             // head is empty.
@@ -519,7 +515,7 @@ namespace DriverTest.UIView
             }
 
             na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
 
             var param = new AspirateMParamWH()
             {
@@ -567,7 +563,7 @@ namespace DriverTest.UIView
         private async void BtnArmDisp_Click(object sender, RoutedEventArgs e)
         {
             var na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.TipsType = 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.TipsType = 1;
             var ret = DriverLib.Engine.MethodAction.Instance.ADPCheckTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], out var ishastip, na.TipsType);
             // Dispensing needs a mounted tip, and the same refusal rule applies as for aspiration.
             if (ret < 0 || !ishastip)
@@ -580,7 +576,7 @@ namespace DriverTest.UIView
             }
 
             na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.ArmIdU = idArmComboBox.SelectedIndex + 1;
             var param = new DispenseMParamWH()
             {
                 Axes = na,
@@ -677,7 +673,7 @@ namespace DriverTest.UIView
         private async void BtnGripOverturn_Click(object sender, RoutedEventArgs e)
         {
             var na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.TipsType = 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.TipsType = 1;
             // Overturn is called synchronously on the UI thread, so the panel blocks until it
             // returns. The return value is not reported.
             var ret = DriverLib.Engine.MethodAction.Instance.Overturn(na);
@@ -888,7 +884,7 @@ namespace DriverTest.UIView
         private async void BtnRotate_Click(object sender, RoutedEventArgs e)
         {
             var na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.TipsType = 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.TipsType = 1;
             // The head plate is gripped before the rotation move and released afterwards, whether
             // or not the move succeeds.
             var ret = await Task.Run(()=> DriverLib.Engine.MethodAction.Instance.GrabHeadPlate(DriverLib.Engine.MethodAction.Instance.ArmIds[0],na));
@@ -935,7 +931,7 @@ namespace DriverTest.UIView
             // A fresh AxisSet is used for the release, so the release never depends on state left
             // in na by the move.
             na = new AxisSet().ConvertObj<AxisSet>();
-            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = 0; na.TipsType = 1;
+            na.AxisChoiceChannelB = 0; na.AxisChoiceChannelS = null; na.TipsType = 1;
             ret = await Task.Run(() => DriverLib.Engine.MethodAction.Instance.ReleaseHeadPlate(DriverLib.Engine.MethodAction.Instance.ArmIds[0], na));
           
         }

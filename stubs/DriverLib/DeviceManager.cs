@@ -1,6 +1,8 @@
 // Stand-in for the robot driver's device objects (DriverLib.Engine.DeviceManager): the simulated
 // machine's grip, aspirate, load, unload and gripper-rotation calibration actions, reached
-// through the static _DeviceManager.
+// through the static _DeviceManager, and its tip commands.
+using System.Threading.Tasks;
+
 namespace DriverLib.Engine
 {
     public class DeviceManager
@@ -12,6 +14,14 @@ namespace DriverLib.Engine
         public LoadObject LoadObject { get; } = new LoadObject();
         public UnloadObject UnloadObject { get; } = new UnloadObject();
         public GripRotCaliObject GripRotCaliObject { get; } = new GripRotCaliObject();
+
+        public static DeviceManager GetInstance() => _DeviceManager;
+
+        public Task<HxResult> DoLoadTips(LoadTipsMParamWH param) => Task.FromResult(HxResult.Passed());
+
+        public Task<HxResult> DoChioce(ChoiceMParamWH param) => Task.FromResult(HxResult.Passed());
+
+        public Task<HxResult> DoUnLoadTips(UnloadTipsMParamWH param) => Task.FromResult(HxResult.Passed());
     }
 
     public class GripObject

@@ -24,6 +24,8 @@ namespace DriverLib.Engine
         Progress,
         EXECUTEOVER = Pass,
         Overtime, Conflict, HxErrorA, HxErrorE, HxErrorU,
+        Abnormal, AlarmServo, EBL, eRunning,
+        eSucceed = Pass,
     }
 
     public class HxResult
@@ -41,5 +43,7 @@ namespace DriverLib.Engine
         {
             return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
         }
+        /// <summary>Whether the command succeeded.</summary>
+        public bool result => Result == ResultType.Pass;
     }
 }

@@ -299,5 +299,96 @@ namespace DriverLib.Engine
         {
             return HxResult.Passed();
         }
+
+
+        public void InitSystem()
+        {
+            Initialize();
+        }
+
+        public float RatioSpeed { get; set; } = 30f;
+        public bool IsDialogShowing { get; set; }
+
+        /// <summary>Moves end at once on the simulated machine, so nothing is left to stop.</summary>
+        public void StopMove()
+        {
+        }
+
+        /// <summary>Axis directions of the simulated machine.</summary>
+        public bool YAxisForward { get; set; } = true;
+        public bool IsReverseZ { get; set; }
+        public bool XIsPositive { get; set; } = true;
+        public bool YIsPositive { get; set; } = true;
+
+        /// <summary>Layout of the simulated deck: plates, layers, tips and their steps.</summary>
+        public int LayerCount { get; set; } = 1;
+        public int TeachLabwareIndex { get; set; } = 1;
+        public int TipCount { get; set; } = 2;
+        public int TipPosCount { get; set; } = 4;
+        public int PlateLayerCount { get; set; } = 1;
+        public int PlateLayerItemsCount { get; set; } = 6;
+        public int ActionNumber { get; set; } = 1;
+        public float StartReductions { get; set; } = 9f;
+        public float YStartReductions { get; set; } = 9f;
+        public int SPEED_LEVEL { get; set; } = 100;
+        public int ACC_SPEED_LEVEL { get; set; } = 100;
+        public float[] PLATE_Z_INTERVAL { get; set; } = new float[64];
+        public float[] Z { get; set; } = new float[64];
+
+        public int GetRowCount() => PlateLayerCount;
+
+        public int GetColumnCount() => PlateLayerItemsCount;
+
+        private readonly Dictionary<int, int> tipTypes = new Dictionary<int, int>();
+
+        /// <summary>Reads whether an arm holds a tip; 0 is success.</summary>
+        public int ADPCheckTip(int armId, out bool hasTip, int tipsType)
+        {
+            lock (tipTypes)
+            {
+                hasTip = tipTypes.TryGetValue(armId, out int type) && type != 0;
+            }
+
+            return 0;
+        }
+
+        private void SetTipType(AxisSet axes, int type)
+        {
+            lock (tipTypes)
+            {
+                tipTypes[ArmIds[0]] = type;
+            }
+
+            if (axes != null)
+            {
+                axes.TipsType = type;
+            }
+        }
+
+        public HxResult GetHead(int index, AxisSet axes) => HxResult.Passed();
+
+        public HxResult VisionFirstLoadTip(int index, AxisSet axes) => HxResult.Passed();
+
+        public HxResult LiquidGetTip(int index, AxisSet axes) => HxResult.Passed();
+
+        public HxResult MechGetHead(AxisSet axes) => HxResult.Passed();
+
+        public HxResult MechSetHead(AxisSet axes) => HxResult.Passed();
+
+        public HxResult MachineGetHead(AxisSet axes, int index) => HxResult.Passed();
+
+        public HxResult Overturn(AxisSet axes) => HxResult.Passed();
+
+        public HxResult GrabHeadPlate(int armId, AxisSet axes) => HxResult.Passed();
+
+        public HxResult ReleaseHeadPlate(int armId, AxisSet axes) => HxResult.Passed();
+
+        public HxResult LoadTips400(LoadTipsMParamWH param) => HxResult.Passed();
+
+        public HxResult Ultrasonic400(UltrasonicMParam param) => HxResult.Passed();
+
+        public HxResult Choice400(ChoiceMParamWH param) => HxResult.Passed();
+
+        public HxResult UnloadTips400(UnloadTipsMParamWH param) => HxResult.Passed();
     }
 }

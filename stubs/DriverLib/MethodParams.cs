@@ -1,6 +1,7 @@
 // Stand-in for the robot driver's motion parameter sets (DriverLib.Engine): plain settable
 // values that the simulated machine's commands take.
 using System.ComponentModel;
+using DriverLibrary;
 
 namespace DriverLib.Engine
 {
@@ -154,7 +155,29 @@ namespace DriverLib.Engine
         public float mixzAxisVal;
         public float mixSpeed;
 
-    }
+    
+
+        public AxisSet Axes;
+        public GripRegion Src;
+        public int SrcLabWare;
+        public int SrcWell;
+        public int Src_WellChannel;
+        public int Src_WellGrid;
+        public double Src_dx;
+        public double Src_dy;
+        public int Type;
+        public int AspirateType;
+        public int Volume;
+        public int Speed;
+        public int Clearance;
+        public int Space;
+        public int PreExtractionVolume;
+        public int MobileHeight;
+        public int RecycleHeight;
+        public int LiquidLevelHeight;
+        public int Mix_Second;
+    
+}
 
     public class ChoiceByArrayMParamSH
     {
@@ -251,7 +274,34 @@ namespace DriverLib.Engine
         public bool Enabled;
         public int Count;
 
-    }
+    
+
+        public int armId;
+        public float xAxisVal;
+        public float yAxisVal;
+        public float zAxisVal;
+        public float basezAxisVal;
+        public float currentLengthOfTip;
+        public float xLengthOfGap;
+        public float yLengthOfGap;
+        public AxisSet Axes;
+        public int Type;
+        public GripRegion Src;
+        public int Direction;
+        public int AspirateGrid;
+        public int ChoiceSpeed;
+        public int ChoiceVol;
+        public float PositionX;
+        public float PositionY;
+        public float PositionZ;
+        public float Offset;
+        public float StartOffset;
+        public float EndOffset;
+        public string LiquidName;
+        public string ContainerName;
+        public bool Enable;
+    
+}
 
     public class CoatingMParam
     {
@@ -423,7 +473,29 @@ namespace DriverLib.Engine
         public int knockWallDelay { get; set; }
         public float mixvolume { get; set; }
         public float dispenseDeceleration { get; set; }
-    }
+    
+
+        public AxisSet Axes;
+        public GripRegion Src;
+        public int SrcLabWare;
+        public int SrcWell;
+        public int Src_WellChannel;
+        public int Src_WellGrid;
+        public double Src_dx;
+        public double Src_dy;
+        public int Type;
+        public int DispenseType;
+        public int Volume;
+        public int Speed;
+        public int Clearance;
+        public int Space;
+        public int AfterExtractionVolume;
+        public int MobileHeight;
+        public int RecycleHeight;
+        public int LiquidLevelHeight;
+        public int Mix_Second;
+    
+}
 
     public class GripTransportMParam
     {
@@ -463,7 +535,31 @@ namespace DriverLib.Engine
         public float PosX;
         public float PosR;
 
-    }
+    
+
+        public float ValveValue;
+        public float W;
+        public float Angle;
+        public float Mode;
+        public float Acce;
+        public float Dece;
+        public AxisSet Axes;
+        public GripRegion Src;
+        public GripRegion Dest;
+        public int SrcWell;
+        public int SrcWellChannel;
+        public int SrcWellGrid;
+        public int DestWell;
+        public int DestWellChannel;
+        public int DestWellGrid;
+        public double LiquidHigh;
+        public double RecycleHigh;
+        public bool AutoTip;
+        public bool AutoRetract;
+        public bool AutoRecycle;
+        public bool AutoLids;
+    
+}
 
     public class HomeMParam
     {
@@ -522,7 +618,25 @@ namespace DriverLib.Engine
         public float[] Z;
         public float Offset;
 
-    }
+    
+
+        public AxisSet Axes;
+        public GripRegion Src;
+        public int SrcLabWare;
+        public int SrcWell;
+        public int Type;
+        public int TipChannel;
+        public int TipGrid;
+        public int Speed;
+        public int LoadHeight;
+        public int GapHeight;
+        public int Space;
+        public int zMoveMode;
+        public float PositionX;
+        public float PositionY;
+        public float[] PositionZ;
+    
+}
 
     public class MixMParam
     {
@@ -702,7 +816,16 @@ namespace DriverLib.Engine
         public float[] XOffsets;
         public float[] YOffsets;
 
-    }
+    
+
+        public string LiquidName;
+        public float PositionX;
+        public float PositionY;
+        public float Diameter;
+        public float InHeight;
+        public float OutHeight;
+    
+}
 
     public class UnloadTipsMParam
     {
@@ -757,5 +880,23 @@ namespace DriverLib.Engine
         public float[] Z;
         public float Offset;
 
-    }
+    
+
+        public AxisSet Axes;
+        public GripRegion Dest;
+        public ushort DestLabWare;
+        public int DestWell;
+        public int Type;
+        public int TipChannel;
+        public ushort TipGrid;
+        public int Speed;
+        public int UnloadHeight;
+        public int GapHeight;
+        public int Space;
+        public int zMoveMode;
+        public float PositionX;
+        public float PositionY;
+        public float[] PositionZ;
+    
+}
 }

@@ -24,7 +24,8 @@ namespace DriverLibrary
         /// <summary>The axis position; Current, CurrentPosition and Position read it too.</summary>
         public float CurPos { get; set; }
         public float Current => CurPos;
-        public float CurrentPosition => CurPos;
+        public float CurrentPosition { get => CurPos; set => CurPos = value; }
+        public float CurrentPos => CurPos;
         public float Position { get => CurPos; set => CurPos = value; }
         public float Posission => CurPos;
         public float pos => CurPos;
@@ -67,6 +68,40 @@ namespace DriverLibrary
         {
             Name = name;
             Tag = name;
+            AxisName = name;
+        }
+
+        public string AxisName { get; set; }
+        public int AxisId { get; set; }
+        public int AxisType { get; set; }
+        public float NegativeLimit { get; set; } = -1000f;
+        public float PositiveLimit { get; set; } = 1000f;
+        public float TargetPos { get; set; }
+        public float HomePos { get; set; }
+        public bool IsStarted { get; private set; }
+
+        public float GetCurrentPosition() => CurPos;
+
+        /// <summary>Moves end at once, so the axis is never busy.</summary>
+        public bool GetIsBusy() => false;
+
+        public void StartMotion(bool istest)
+        {
+            IsStarted = true;
+        }
+
+        /// <summary>Initialises the axis at its home position, which it reports; 0 is success.</summary>
+        public int InitAxis(object bus, object define, ref float startPosition, bool wait)
+        {
+            CurPos = HomePos;
+            startPosition = HomePos;
+            return 0;
+        }
+
+        internal void MoveTo(float position)
+        {
+            TargetPos = position;
+            CurPos = position;
         }
 
         public float GetBasePos() => CurPos;

@@ -41,7 +41,13 @@ namespace DriverLibrary
 
         /// <summary>Callers that take the gripper as an axis name get its name.</summary>
         public static implicit operator string(HXGripper gripper) => gripper?.Name;
-    }
+    
+
+        public float SafeX { get; set; }
+        public float Z1 { get; set; }
+        public float Cz1 { get; set; }
+    
+}
 
     public class LGripper : HXGripper
     {

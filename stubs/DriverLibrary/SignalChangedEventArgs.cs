@@ -8,5 +8,8 @@ namespace DriverLibrary
     {
         public string Name { get; set; }
         public bool Value { get; set; }
-    }
+    
+
+    
+}
 }

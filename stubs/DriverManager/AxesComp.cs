@@ -287,5 +287,69 @@ namespace DriverManager
         {
             return true;
         }
+
+        public EcatBus Ecat400 { get; } = new EcatBus();
+
+
+        public AxisSet HeadAxeses(int headId)
+        {
+            return AxisSet.ForArm(headId);
+        }
+
+        /// <summary>A jog on the simulated machine takes one step of 1 in the direction given.</summary>
+        public void JogMove(string axis, int direction = 1)
+        {
+            MoveTo(axis, AxisSafeFind(axis).CurrentPosition + direction, 100, true);
+        }
+
+        public void StopJog(string axis)
+        {
+        }
+
+        public void BackToZero(string axis)
+        {
+            MoveTo(axis, 0f, 100, true);
+        }
+
+        public bool MoveTo(uint axisType, float position, int speed, bool wait)
+        {
+            return MoveTo(((AxisType)axisType).ToString(), position, 100, true);
+        }
+
+        public bool PauseAxis(string axis) => true;
+
+        public bool ResumeAxis(string axis) => true;
+
+        public bool PauseMove(HXAxis axis) => true;
+
+        public bool ResumeMove(HXAxis axis) => true;
+
+        public bool MoveAbsSingleSync(string axis, int axisId, float position, float safePosition, int speed, bool isWait)
+        {
+            return MoveTo(axis, position, 100, true);
+        }
+
+        public bool MoveAbsSingleSync(string[] axes, float[] positions, int speed, bool wait, int timeout)
+        {
+            return MoveAbsSingleSync(axes, positions, 100, true);
+        }
+
+        /// <summary>Z moves taken as absolute targets from now on.</summary>
+        public void SetMoveAbsoluteZ()
+        {
+            IsMoveAbsoluteZ = true;
+        }
+
+        public void SetMoveRelativeZ()
+        {
+            IsMoveAbsoluteZ = false;
+        }
+
+        public bool IsMoveAbsoluteZ { get; private set; }
+
+        public bool GripperHomeAndWait(string axis, float position, int speed, bool wait, int timeout)
+        {
+            return MoveTo(axis, position, 100, true);
+        }
     }
 }

@@ -118,5 +118,64 @@ namespace DriverManager
             return true;
         }
 
+
+        public EcatBus Ecat400 { get; } = new EcatBus();
+
+
+        public HXAxis GetAxis(string axis)
+        {
+            return AxisSafeFind(axis);
+        }
+
+        /// <summary>Moves end at once on the simulated machine, so nothing is left to stop.</summary>
+        public void StopMove(string[] axes)
+        {
+        }
+
+        public bool MoveAbsSingleAsync(string[] axes, float[] positions, int speed)
+        {
+            return MoveAbsSingleSync(axes, positions, 100, true);
+        }
+
+        public bool CicrulsHorizontal(string axis, float position, int speed, float acceleration, int timeout)
+        {
+            return MoveTo(axis, position, 100, true);
+        }
+
+        public bool Axismove(string name, float position, int speed, float acceleration, int timeout)
+        {
+            return MoveTo(AxisSet.ForArm(1).VacuumAxis, position, 100, true);
+        }
+
+        public bool CrossingZoneGripperAndWait(string name, float position, int speed, float offset, int timeout)
+        {
+            return MoveTo(AxisSet.ForArm(1).CrossAxis, position + offset, 100, true);
+        }
+
+        public bool MoveTo(float x, float y, float z, float w)
+        {
+            AxisSet set = AxisSet.ForArm(1);
+            return MoveAbsSingleSync(new[] { set.XAxis, set.YAxis, set.ZAxis, set.RAxis }, new[] { x, y, z, w }, 100, true);
+        }
+
+        public bool GripperClampAndWait(string name, int speed, float force, float position, float timeout)
+        {
+            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+        }
+
+        public bool GripperFixedFindInit(string name, float position, int speed)
+        {
+            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+        }
+
+        public bool AbsoluteGripperClampAndWait(string name, float position, int speed, float force)
+        {
+            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+        }
+
+        public bool GripperAndWait(string name, int speed, float position, int timeout)
+        {
+            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+        }
     }
 }

@@ -22,4 +22,23 @@ namespace DriverManager
             }
         }
     }
+
+    /// <summary>The EtherCAT bus of a component: its drives and their connection.</summary>
+    public class EcatBus
+    {
+        private readonly HashSet<string> connected = new HashSet<string>();
+
+        public List<HXAxis> Axes => DriverLibraryStorage.axesComp.Axes;
+
+        public bool ConnectMotor(string driveName)
+        {
+            connected.Add(driveName);
+            return true;
+        }
+
+        public object GetAxisDefine(string axisName)
+        {
+            return DriverLibraryStorage.axesComp.AxisSafeFind(axisName);
+        }
+    }
 }

@@ -81,7 +81,7 @@ namespace DriverManager
         }
 
         /// <summary>Runs the given moves, then the liquid detection, which succeeds.</summary>
-        public bool SOPALiqDet(ref AlarmCodeType[] alarms, string[] names, int speed, int timeout, bool wait, List<Func<object>> moves)
+        public bool SOPALiqDet(ref AlarmCodeType[] alarms, string[] names, int speed, int timeout, bool isGoHome, List<Func<object>> moves)
         {
             alarms = names.Select(n => AlarmCodeType.None).ToArray();
             return moves.All(move => !(move() is bool done) || done);
@@ -97,7 +97,22 @@ namespace DriverManager
         }
         private readonly Dictionary<string, float> volumes = new Dictionary<string, float>();
 
-        public TipChannel this[string name] => new TipChannel(AxisSafeFind(name));
+        public TipChannel this[string name] => new TipChannel(AxisSafeFind(name), TipMounted(name.Replace("Plunger", "Tip")));
+
+        private bool TipMounted(string tip)
+        {
+            lock (tipMounted) return tipMounted.TryGetValue(tip, out bool value) && value;
+        }
+
+        /// <summary>Z moves end at once, so no Z axis is moving.</summary>
+        public bool getAxisZStates() => false;
+
+        /// <summary>Picks up a tip on the channel; it is mounted afterwards.</summary>
+        public bool GetTip(string tip)
+        {
+            lock (tipMounted) tipMounted[tip] = true;
+            return true;
+        }
 
         public bool MoveAbsZ(string axis, float target, int speed)
         {
@@ -202,17 +217,25 @@ namespace DriverManager
     /// <summary>One channel of the tips component.</summary>
     public class TipChannel
     {
-        public TipChannel(HXAxis axis)
+        private readonly bool tipMounted;
+
+        public TipChannel(HXAxis axis, bool tipMounted)
         {
             this.axis = axis;
+            this.tipMounted = tipMounted;
         }
 
         public HXAxis axis { get; }
+
+        /// <summary>The channel's sensor signal: on when a tip is mounted on it.</summary>
+        public static implicit operator bool(TipChannel channel) => channel.tipMounted;
 
         /// <summary>One wash step of the channel; the simulated channel washes at once.</summary>
         public object OctagonPurificationActionStep(int depth, (float, float, int, int) aspirate, (float, float, int, int) dispense, int times, bool wait)
         {
             return true;
         }
+
+
     }
 }

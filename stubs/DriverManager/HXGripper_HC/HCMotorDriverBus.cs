@@ -1,6 +1,7 @@
 // Stand-in for the robot driver's gripper motor bus (DriverManager.HXGripper_HC).
 using DriverLibrary;
 using System.Linq;
+using System.Collections.Generic;
 
 namespace DriverManager.HXGripper_HC
 {
@@ -65,6 +66,29 @@ namespace DriverManager.HXGripper_HC
         }
 
         public int DriverSetMaxSpeed(bool enable, HXAxis axis, int speed)
+        {
+            return 0;
+        }
+
+        public int HomeSingle(HXAxis axis, int timeout)
+        {
+            axis.CurrentPosition = axis.HomePos;
+            return 0;
+        }
+
+        public int MoveAbsSingleSync(HXAxis axis, float position)
+        {
+            axis.CurrentPosition = position;
+            return 0;
+        }
+
+        public int MoveAbsSingleAsync(HXAxis axis, float position, int speed)
+        {
+            axis.CurrentPosition = position;
+            return 0;
+        }
+
+        public int StopMove(HXAxis axis)
         {
             return 0;
         }
