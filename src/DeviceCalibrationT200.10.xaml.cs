@@ -1,8 +1,6 @@
 using DriverLib;
 using DriverLib.Engine;
 using DriverManager;
-using DriverTest.Extension;
-using MahApps.Metro.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,7 +8,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using PropertyChanged;
 using DriverLibrary;
 using Newtonsoft.Json.Linq;
 
@@ -19,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// 与设备相关的校准
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT200 : System.Windows.Controls.UserControl
     {
         /// <summary>
@@ -46,7 +42,7 @@ namespace DriverTest.UIView
         {
             // This runs before MethodAction is closed, because whatever E0jehwPIki does must
             // happen while the driver is still open.
-            E0jehwPIki(null, null);
+            AllTestStop(null, null);
             D3I4VaS7fa = true;
             MethodAction.Instance.Close();
         }
@@ -78,7 +74,7 @@ namespace DriverTest.UIView
             if (float.TryParse(tbGlobalSpeed.Text, out speed) && speed > 0f && speed <= 100f)
                 MethodAction.Instance.SetGlobalSpeed(speed);
             else
-                DriverLibrary.MessageBox_HX.ShowDialog("数据有误！", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog("数据有误！", "提示", EMessageBoxButton_HX.OK);
         }
 
         /// <summary>
@@ -172,11 +168,11 @@ namespace DriverTest.UIView
                 // Every exit path, whether a break, success or an exception, ends up here, so the
                 // operator always sees exactly one result dialog.
                 if (result.Result == ResultType.Successful)
-                    DriverLibrary.MessageBox_HX.ShowDialog("验证结束无错误。", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog("验证结束无错误。", "提示", EMessageBoxButton_HX.OK);
                 else if (result.Result == ResultType.Abort)
-                    DriverLibrary.MessageBox_HX.ShowDialog("操作已取消。", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog("操作已取消。", "提示", EMessageBoxButton_HX.OK);
                 else if (result.Result == ResultType.Fail)
-                    DriverLibrary.MessageBox_HX.ShowDialog($"验证失败。{result.AlarmInfo}", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog($"验证失败。{result.AlarmInfo}", "提示", EMessageBoxButton_HX.OK);
             }
         }
 
@@ -196,7 +192,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void TorqueTest_Click(object s, RoutedEventArgs e)
         {
-            MessageBox_HX.ShowDialog("测试完成，结果将自动保存。", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+            MessageBox_HX.ShowDialog("测试完成，结果将自动保存。", "提示", EMessageBoxButton_HX.OK);
         }
 
         /// <summary>
@@ -261,8 +257,8 @@ namespace DriverTest.UIView
                     }
 
                     // 将当前的扫描到的零点作为相对基准，计算X行距和Y行距
-                    if (!this.JQE4tDlXet.Axes.PosData.TryGetValue("refCenterXY", out var value))
-                        this.JQE4tDlXet.Axes.PosData.TryAdd("refCenterXY", value = new JObject());
+                    if (!this.JQE4tDlXet.PosData.TryGetValue("refCenterXY", out var value))
+                        this.JQE4tDlXet.PosData.TryAdd("refCenterXY", value = new JObject());
 
                     var headXY = this.JQE4tDlXet[axes.HeadPlateXY[0]];
                     var headYX = this.JQE4tDlXet["YX"];
@@ -293,11 +289,11 @@ namespace DriverTest.UIView
             finally
             {
                 if (result.Result == ResultType.Successful)
-                    DriverLibrary.MessageBox_HX.ShowDialog("操作成功完成。", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog("操作成功完成。", "提示", EMessageBoxButton_HX.OK);
                 else if (result.Result == ResultType.Abort)
-                    DriverLibrary.MessageBox_HX.ShowDialog("操作已取消。", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog("操作已取消。", "提示", EMessageBoxButton_HX.OK);
                 else if (result.Result == ResultType.Fail)
-                    DriverLibrary.MessageBox_HX.ShowDialog($"操作失败。{result.AlarmInfo}", "提示", DriverLibrary.EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog($"操作失败。{result.AlarmInfo}", "提示", EMessageBoxButton_HX.OK);
             }
         }
 

@@ -1,12 +1,7 @@
 using DriverLib.Engine;
-using DriverLib.Engine.EnumerationType;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.DataView;
 using DriverTest.UIView.Common;
-using Microsoft.Win32;
-using Newtonsoft.Json.Linq;
-using PropertyChanged;
 using System;
 using System.Linq;
 using System.Windows;
@@ -19,7 +14,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// T200设备校准
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT200 : UserControl
     {
         /// <summary>
@@ -31,13 +25,13 @@ namespace DriverTest.UIView
 
             if (idArmComboBox.SelectedIndex < 0)
             {
-                MessageHelper.Error("请选择吸头序列号");
+                MessageBox_HX.ShowDialog("请选择吸头序列号");
                 return;
             }
 
             if (listviewPlate.SelectedIndex < 0)
             {
-                MessageHelper.Error("请选择校准板位置");
+                MessageBox_HX.ShowDialog("请选择校准板位置");
                 return;
             }
 
@@ -48,7 +42,7 @@ namespace DriverTest.UIView
 
             // ftB4ePN859 picks the path of the selected plate; Single throws if none or several
             // match, and that happens before the try block.
-            PositionCoord currentPos = Qxv4MArAFt.Single(ftB4ePN859);
+            PositionCoord currentPos = Qxv4MArAFt.Single(MatchesSelectedPlate1);
 
             try
 
@@ -56,7 +50,7 @@ namespace DriverTest.UIView
                 Point3D point;
                 if (rbPos1.IsChecked == true)
                 {
-                    point = currentPos.Points["Pos1"];
+                    point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_P1];
                     // Values are rounded to three decimals and passed through a string before
                     // becoming float.
                     point.X = Math.Round((tbXMovePos1.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
@@ -67,7 +61,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos2.IsChecked == true)
                 {
-                    point = currentPos.Points["Pos2"];
+                    point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_Z1];
                     point.X = Math.Round((tbXMovePos2.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
                     point.Y = Math.Round((tbYMovePos2.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
                     point.Z = Math.Round((tbZMovePos2.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
@@ -75,7 +69,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos3.IsChecked == true)
                 {
-                    point = currentPos.Points["Pos3"];
+                    point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_P2];
                     point.X = Math.Round((tbXMovePos3.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
                     point.Y = Math.Round((tbYMovePos3.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
                     point.Z = Math.Round((tbZMovePos3.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
@@ -83,11 +77,11 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos4.IsChecked == true)
                 {
-                    if (!currentPos.Points.ContainsKey("Pos4"))
+                    if (!currentPos.Points.ContainsKey(StringManager.POINT_ON_KEY_STATE_Z2))
                     {
-                        currentPos.Points.Add("Pos4", new Point3D(0f, 0f, 0f, 0f));
+                        currentPos.Points.Add(StringManager.POINT_ON_KEY_STATE_Z2, new Point3D(0f, 0f, 0f, 0f));
                     }
-                    point = currentPos.Points["Pos4"];
+                    point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_Z2];
                     point.X = Math.Round((tbXMovePos4.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
                     point.Y = Math.Round((tbYMovePos4.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
                     point.Z = Math.Round((tbZMovePos4.Text).ConvertTo<double>(), 3).ToString().ConvertTo<float>();
@@ -123,22 +117,22 @@ namespace DriverTest.UIView
 
                         if (rbPos1.IsChecked == true)
                         {
-                            point = currentPos.Points["Pos1"];
+                            point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_P1];
                         }
                         else if (rbPos2.IsChecked == true)
                         {
-                            point = currentPos.Points["Pos2"];
+                            point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_Z1];
                         }
                         else if (rbPos3.IsChecked == true)
                         {
-                            point = currentPos.Points["Pos3"];
+                            point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_P2];
                         }
                         else if (rbPos4.IsChecked == true)
                         {
                             // Pos4 is only created on the selected plate above, so this lookup
                             // throws on any plate still lacking it and the catch stops the update
                             // partway.
-                            point = currentPos.Points["Pos4"];
+                            point = currentPos.Points[StringManager.POINT_ON_KEY_STATE_Z2];
                         }
                         else
                         {
@@ -158,7 +152,7 @@ namespace DriverTest.UIView
 
                 // Runs only after every plate has been rewritten; any exception skips it and is
                 // swallowed without a message.
-                I8ueu0yMyN();
+                SaveCoord();
             }
             catch (Exception)
             {
@@ -191,11 +185,11 @@ namespace DriverTest.UIView
                 {
                     result = xpI4xAduvj.AbsMove("GripperX", destPos, 100, 100f, 10);
                 }
-                MessageHelper.Error("移动到目标位置" + (result ? "成功" : "失败"));
+                MessageBox_HX.ShowDialog("移动到目标位置" + (result ? "成功" : "失败"));
             }
             else
             {
-                MessageHelper.Error("请输入目标位置");
+                MessageBox_HX.ShowDialog("请输入目标位置");
             }
         }
 
@@ -203,10 +197,10 @@ namespace DriverTest.UIView
         {
         }
 
-        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             // Runs before LoadParameters, so it sees the parameters from before the reload.
-            E0jehwPIki(null, null);
+            AllTestStop(null, null);
             D3I4VaS7fa = true;
             MethodAction.Instance.LoadParameters();
         }

@@ -2,9 +2,7 @@ namespace DriverTest.UIView
 {
     using System.Windows;
     using System.Windows.Controls;
-    using PropertyChanged;
-
-    [AddINotifyPropertyChangedInterface]
+    using static DriverTest.UIView.ViewBuilder;
     public partial class DeviceCalibrationT200 : UserControl
     {
         /// <summary>
@@ -123,6 +121,43 @@ namespace DriverTest.UIView
         internal Button idBtnTestGrabRotateMove;
         internal Button idBtnTestGrabGripMove;
         internal TextBox tbGripperCount;
+        internal WrapPanel MachineConstPanel;
+        internal Button btnGoS;
+        internal Button btnGoW;
+        internal TextBox tbAdspPos_X;
+        internal TextBox tbAdspPos_Y;
+        internal TextBox tbUnloadTipsPos_X;
+        internal TextBox tbUnloadTipsPos_Y;
+        internal StackPanel 子页面3;
+        internal StackPanel 子页面5;
+        internal StackPanel 子页面8;
+        internal StackPanel 子页面9;
+        internal StackPanel 加载吸头;
+        internal StackPanel 夹具架;
+        internal NumericInput 超声;
+        internal NumericInput 超声_序;
+        internal NumericInput 超声_种;
+        internal NumericInput 吸头探针推进深度;
+        internal NumericInput 吸头出现查找;
+        internal NumericInput 吸头_序;
+        internal NumericInput 吸头_序_1;
+        internal NumericInput 检查夹枪_时;
+        internal NumericInput 检查夹枪_时_1;
+        internal NumericInput 检查夹枪_时_2;
+        internal NumericInput 检查夹枪_次;
+        internal NumericInput 检查夹枪_次_1;
+        internal NumericInput 抓手晃动_次;
+        internal NumericInput 抓手晃动_次_1;
+        internal NumericInput 抓手晃动_次_2;
+        internal NumericInput 抓手晃动方向;
+        internal NumericInput 抓手晃动方向_1;
+        internal NumericInput 抓手晃动方向_2;
+        internal NumericInput 掉枪位置偏移_1;
+        internal NumericInput 夹具架_列;
+        internal NumericInput 夹具架_行;
+        internal BoxPositionInput 废枪头盒子开盖;
+        internal MaterialList 物料_列表;
+        internal ComboBox cmbTestStep;
 
         /// <summary>
         /// Builds the control tree in code instead of from markup: every field is created, named
@@ -130,39 +165,40 @@ namespace DriverTest.UIView
         /// buttons get preview mouse down and up handlers rather than Click, so motion can follow
         /// the press and the release; aspirate and dispense get both kinds.
         /// </summary>
+        partial void AddMotionTestElements(Panel root);
+
         private void InitializeComponent()
         {
             var root = new WrapPanel();
             Content = new ScrollViewer { Content = root };
 
-            Loaded += UserControl_Loaded;
             Unloaded += UserControl_Unloaded;
 
             btnClose = AddElement<Button>(root, "btnClose");
-            btnClose.Click += btnClose_Click;
+            btnClose.Click += CalibrationClose_Click;
 
             idBtnMethodTest = AddElement<Button>(root, "idBtnMethodTest");
-            idBtnMethodTest.Click += idBtnMethodTest_Click;
 
             chkDebugMode = AddElement<CheckBox>(root, "chkDebugMode");
-            chkDebugMode.Checked += chkDebugMode_Checked;
-            chkDebugMode.Unchecked += chkDebugMode_Unchecked;
+            chkDebugMode.Checked += OnDirectiveOn;
+            chkDebugMode.Unchecked += OnDirectiveOff;
 
             tbGlobalSpeed = AddElement<TextBox>(root, "tbGlobalSpeed");
 
             btnSetGlobalSpeed = AddElement<Button>(root, "btnSetGlobalSpeed");
-            btnSetGlobalSpeed.Click += btnSetGlobalSpeed_Click;
+            btnSetGlobalSpeed.Click += ApplySpeed_Click;
 
             btnConnect = AddElement<Button>(root, "btnConnect");
-            btnConnect.Click += btnConnect_Click;
+            btnConnect.Click += Enable_Click;
 
             tbConnectStatus = AddElement<TextBox>(root, "tbConnectStatus");
 
             listviewPlate = AddElement<ListView>(root, "listviewPlate");
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
+            listviewPlate.MouseMove += ListviewPlate_MouseMove;
 
             idArmComboBox = AddElement<ComboBox>(root, "idArmComboBox");
-            idArmComboBox.SelectionChanged += idArmComboBox_SelectionChanged;
+            idArmComboBox.SelectionChanged += IdArmComboBox_SelectionChanged;
 
             tbPlate = AddElement<TextBox>(root, "tbPlate");
             chkIsGrabHold = AddElement<CheckBox>(root, "chkIsGrabHold");
@@ -193,24 +229,23 @@ namespace DriverTest.UIView
             tbRMovePos4 = AddElement<TextBox>(root, "tbRMovePos4");
 
             idBtnMoveTo = AddElement<Button>(root, "idBtnMoveTo");
-            idBtnMoveTo.Click += idBtnMoveTo_Click;
+            idBtnMoveTo.Click += CalibrationMove;
 
             idBtnEdit = AddElement<Button>(root, "idBtnEdit");
-            idBtnEdit.Click += idBtnEdit_Click;
+            idBtnEdit.Click += BtnMove_Click;
 
             idBtnTeach = AddElement<Button>(root, "idBtnTeach");
-            idBtnTeach.Click += idBtnTeach_Click;
+            idBtnTeach.Click += BtnSave_Click;
 
             idBtnCalculate = AddElement<Button>(root, "idBtnCalculate");
-            idBtnCalculate.Click += idBtnCalculate_Click;
+            idBtnCalculate.Click += BtnDispenseSample_Click;
 
             chkPitchCheckAndApply = AddElement<CheckBox>(root, "chkPitchCheckAndApply");
 
             idBtnCheckAndApply = AddElement<Button>(root, "idBtnCheckAndApply");
-            idBtnCheckAndApply.Click += idBtnCheckAndApply_Click;
+            idBtnCheckAndApply.Click += CalibrateButton_Click;
 
             head = AddElement<ComboBox>(root, "head");
-            head.SelectionChanged += head_SelectionChanged;
 
             channel = AddElement<ComboBox>(root, "channel");
             channel.SelectionChanged += channel_SelectionChanged;
@@ -229,70 +264,72 @@ namespace DriverTest.UIView
             tbDDestPos = AddElement<TextBox>(root, "tbDDestPos");
 
             idBtnZUp = AddElement<Button>(root, "idBtnZUp");
+            idBtnZUp.Tag = "{PLUNGERZ-UP}{PRESS}";
             idBtnZUp.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnZUp.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
 
             idBtnUpRight = AddElement<Button>(root, "idBtnUpRight");
+            idBtnUpRight.Tag = "{ELEVATOR-UP}{PRESS}";
             idBtnUpRight.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnUpRight.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
 
             idBtnAspirate = AddElement<Button>(root, "idBtnAspirate");
+            idBtnAspirate.Tag = "{VALVE-EAST}{PRESS}";
             idBtnAspirate.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnAspirate.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnAspirate.Click += idBtnAspirate_Click;
+            idBtnAspirate.Click += OnAspirateClick;
 
             idBtnDispense = AddElement<Button>(root, "idBtnDispense");
+            idBtnDispense.Tag = "{VALVE-WEST}{PRESS}";
             idBtnDispense.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnDispense.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnDispense.Click += idBtnDispense_Click;
+            idBtnDispense.Click += OnDispenseClick;
 
             idBtnTipEmpty = AddElement<Button>(root, "idBtnTipEmpty");
-            idBtnTipEmpty.Click += idBtnTipEmpty_Click;
+            idBtnTipEmpty.Click += OnUnloadClick;
 
             idBtnCheckTip = AddElement<Button>(root, "idBtnCheckTip");
-            idBtnCheckTip.Click += idBtnCheckTip_Click;
+            idBtnCheckTip.Click += btnCheckTip_Click;
 
             idBtnDropDiti = AddElement<Button>(root, "idBtnDropDiti");
-            idBtnDropDiti.Click += idBtnDropDiti_Click;
+            idBtnDropDiti.Click += PTButton_OnClick;
 
             idBtnXLeft = AddElement<Button>(root, "idBtnXLeft");
+            idBtnXLeft.Tag = "{PUMPS-WEST}{PRESS}";
             idBtnXLeft.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnXLeft.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
 
             idBtnXRight = AddElement<Button>(root, "idBtnXRight");
+            idBtnXRight.Tag = "{PUMPS-EAST}{PRESS}";
             idBtnXRight.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnXRight.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
 
             idBtnLeftDown = AddElement<Button>(root, "idBtnLeftDown");
+            idBtnLeftDown.Tag = "{ELEVATOR-DOWN}{PRESS}";
             idBtnLeftDown.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnLeftDown.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
 
             idBtnZDown = AddElement<Button>(root, "idBtnZDown");
+            idBtnZDown.Tag = "{PLUNGERZ-DOWN}{PRESS}";
             idBtnZDown.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnZDown.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
 
             JogMoveStep = AddElement<ComboBox>(root, "JogMoveStep");
             chkLiquidVolume = AddElement<CheckBox>(root, "chkLiquidVolume");
             txtLiquidVolume = AddElement<TextBox>(root, "txtLiquidVolume");
+            txtLiquidVolume.TextChanged += TextBox_TextChanged;
             TipTestType = AddElement<ComboBox>(root, "TipTestType");
 
             idBtnXYZMove = AddElement<Button>(root, "idBtnXYZMove");
-            idBtnXYZMove.Click += idBtnXYZMove_Click;
+            idBtnXYZMove.Click += E_btnMove;
 
             idBtnXYZPause = AddElement<Button>(root, "idBtnXYZPause");
-            idBtnXYZPause.Click += idBtnXYZPause_Click;
+            idBtnXYZPause.Content = "ANGLE";
+            idBtnXYZPause.Click += OnTiltClick;
 
             idBtnXYZStop = AddElement<Button>(root, "idBtnXYZStop");
-            idBtnXYZStop.Click += idBtnXYZStop_Click;
+            idBtnXYZStop.Click += OnAbortClick;
 
             idBtnXYZHome = AddElement<Button>(root, "idBtnXYZHome");
-            idBtnXYZHome.Click += idBtnXYZHome_Click;
+            idBtnXYZHome.Click += btnReset_Click;
 
             idBtnTest = AddElement<Button>(root, "idBtnTest");
             idBtnTest.Click += idBtnTest_Click;
 
             idBtnTestTips = AddElement<Button>(root, "idBtnTestTips");
-            idBtnTestTips.Click += idBtnTestTips_Click;
+            idBtnTestTips.Click += TCT200TipCheck;
 
             gridgripperView = AddElement<Grid>(root, "gridgripperView");
             var gripperViewPanel = new WrapPanel();
@@ -317,104 +354,186 @@ namespace DriverTest.UIView
             gridgripperOperate.Children.Add(gripperOperatePanel);
 
             idBtnGrabUp = AddElement<Button>(gripperOperatePanel, "idBtnGrabUp");
-            idBtnGrabUp.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabUp.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabUp.Tag = xn871n4ee9CGiylQ8oD(2006);
+            idBtnGrabUp.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabBack = AddElement<Button>(gripperOperatePanel, "idBtnGrabBack");
-            idBtnGrabBack.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabBack.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabBack.Tag = xn871n4ee9CGiylQ8oD(2036);
+            idBtnGrabBack.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabClose = AddElement<Button>(gripperOperatePanel, "idBtnGrabClose");
-            idBtnGrabClose.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabClose.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabClose.Tag = xn871n4ee9CGiylQ8oD(2068);
+            idBtnGrabClose.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabOpen = AddElement<Button>(gripperOperatePanel, "idBtnGrabOpen");
-            idBtnGrabOpen.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabOpen.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabOpen.Tag = xn871n4ee9CGiylQ8oD(2098);
+            idBtnGrabOpen.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabCWRotate = AddElement<Button>(gripperOperatePanel, "idBtnGrabCWRotate");
-            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabCWRotate.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabCWRotate.Tag = xn871n4ee9CGiylQ8oD(1940);
+            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabCCWRotate = AddElement<Button>(gripperOperatePanel, "idBtnGrabCCWRotate");
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabCCWRotate.Tag = xn871n4ee9CGiylQ8oD(1914);
+            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabForward = AddElement<Button>(gripperOperatePanel, "idBtnGrabForward");
-            idBtnGrabForward.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabForward.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabForward.Tag = xn871n4ee9CGiylQ8oD(2136);
+            idBtnGrabForward.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabDown = AddElement<Button>(gripperOperatePanel, "idBtnGrabDown");
-            idBtnGrabDown.PreviewMouseLeftButtonDown += GrabJogButton_PreviewMouseLeftButtonDown;
-            idBtnGrabDown.PreviewMouseLeftButtonUp += GrabJogButton_PreviewMouseLeftButtonUp;
+            idBtnGrabDown.Tag = xn871n4ee9CGiylQ8oD(1970);
+            idBtnGrabDown.PreviewMouseLeftButtonDown += WjledYlDh2;
 
             idBtnGrabMove = AddElement<Button>(gripperOperatePanel, "idBtnGrabMove");
-            idBtnGrabMove.Click += idBtnGrabMove_Click;
+            idBtnGrabMove.Click += BtnGrabDestPos_Click;
 
             idBtnGrabPause = AddElement<Button>(gripperOperatePanel, "idBtnGrabPause");
-            idBtnGrabPause.Click += idBtnGrabPause_Click;
 
             idBtnGrabStop = AddElement<Button>(gripperOperatePanel, "idBtnGrabStop");
-            idBtnGrabStop.Click += idBtnGrabStop_Click;
 
             idBtnTest_Home = AddElement<Button>(root, "idBtnTest_Home");
-            idBtnTest_Home.Click += idBtnTest_Home_Click;
+            idBtnTest_Home.Click += StarT200SoriginPoint;
 
             idBtnTest_SetSpeed = AddElement<Button>(root, "idBtnTest_SetSpeed");
-            idBtnTest_SetSpeed.Click += idBtnTest_SetSpeed_Click;
 
             idBtnTest_Move = AddElement<Button>(root, "idBtnTest_Move");
-            idBtnTest_Move.Click += idBtnTest_Move_Click;
+            idBtnTest_Move.Click += btnMovePosition_Click;
 
             idBtnTest_Stop = AddElement<Button>(root, "idBtnTest_Stop");
-            idBtnTest_Stop.Click += idBtnTest_Stop_Click;
+            idBtnTest_Stop.Click += AllTestStop;
 
             idBtnTestGripper = AddElement<Button>(root, "idBtnTestGripper");
-            idBtnTestGripper.Click += idBtnTestGripper_Click;
+            idBtnTestGripper.Click += MaterialCalibration_Click;
 
             idBtnRepeatMove = AddElement<Button>(root, "idBtnRepeatMove");
-            idBtnRepeatMove.Click += idBtnRepeatMove_Click;
 
             idBtnTestChoice = AddElement<Button>(root, "idBtnTestChoice");
-            idBtnTestChoice.Click += idBtnTestChoice_Click;
+            idBtnTestChoice.Click += CHButtonGetTips_OnClick;
 
             idBtnTestLiqDet = AddElement<Button>(root, "idBtnTestLiqDet");
-            idBtnTestLiqDet.Click += idBtnTestLiqDet_Click;
+            idBtnTestLiqDet.Click += VerifyTipCompatibility_Click;
 
             idBtnTestTip = AddElement<Button>(root, "idBtnTestTip");
-            idBtnTestTip.Click += idBtnTestTip_Click;
+            idBtnTestTip.Click += PartialGripASpinTipsT200_Click;
 
             idBtnTestGrabRotateHome = AddElement<Button>(root, "idBtnTestGrabRotateHome");
-            idBtnTestGrabRotateHome.Click += idBtnTestGrabRotateHome_Click;
 
             idBtnTestGrabRotateMove = AddElement<Button>(root, "idBtnTestGrabRotateMove");
-            idBtnTestGrabRotateMove.Click += idBtnTestGrabRotateMove_Click;
 
             idBtnTestGrabGripMove = AddElement<Button>(root, "idBtnTestGrabGripMove");
-            idBtnTestGrabGripMove.Click += idBtnTestGrabGripMove_Click;
 
             tbGripperCount = AddElement<TextBox>(root, "tbGripperCount");
-        }
 
-        /// <summary>
-        /// Creates an element of type T, names it, appends it to parent and returns it. Elements
-        /// are added in call order, so the order of calls in InitializeComponent sets their order
-        /// in the wrap panels.
-        /// </summary>
-        private static T AddElement<T>(Panel parent, string name) where T : FrameworkElement, new()
-        {
-            // Name is set only as a property; the element is not registered in a name scope, so
-            // FindName will not locate it.
-            var element = new T { Name = name };
-            // Only content controls such as buttons, check boxes and radio buttons show their name
-            // as text; text boxes, text blocks, combo boxes, lists and grids stay blank.
-            if (element is ContentControl contentControl)
+            cmbTestStep = AddElement<ComboBox>(root, "cmbTestStep");
+            cmbTestStep.ItemsSource = new[] { 0, 1, 2, 3, 4 };
+            cmbTestStep.SelectedIndex = 0;
+
+            AddElement<Button>(root, "btnDisable").Click += Disable_Click;
+            AddElement<Button>(root, "btnGrab").Click += E_btnGrab;
+            AddElement<Button>(root, "btnTiltR").Click += OnTiltRClick;
+            AddElement<Button>(root, "btnClean").Click += OnCleanClick;
+            AddElement<Button>(root, "btnRecovery").Click += OnRecovery;
+            AddElement<Button>(root, "btnInit").Click += OnInitClick;
+            AddElement<Button>(root, "btnCalibration").Click += OnCalibrationClick;
+            AddElement<Button>(root, "btnOrigin").Click += OnOriginClick;
+            AddElement<Button>(root, "btnSyringeAspirat").Click += btnSyringeAspirat_Click;
+            AddElement<Button>(root, "btnSyringeEject").Click += btnSyringeEject_Click;
+            AddElement<Button>(root, "btnChongXi").Click += btnChongXi_Click;
+            AddElement<Button>(root, "btnSaveProgress").Click += SaveProgress_Click;
+            AddElement<Button>(root, "btnTorqueTest").Click += TorqueTest_Click;
+            AddElement<Button>(root, "btnGripperCalibration").Click += GripperCalibration_Click;
+            AddElement<Button>(root, "btnSaveCalibration").Click += SaveCalibration_Click;
+            AddElement<Button>(root, "btnSaveCalibrationData").Click += SaveCalibrationData_Click;
+            AddElement<Button>(root, "btnSaveCalibrationDataAgain").Click += SaveCalibrationDataAgain_Click;
+            AddElement<Button>(root, "btnVerifyTipSequence").Click += VerifyTipSequence_Click;
+            AddElement<Button>(root, "btnVerifyHeadChangeTorque").Click += VerifyHeadChangeTorque_Click;
+            AddElement<Button>(root, "btnIniTip").Click += btnIniTip_Click;
+            AddElement<Button>(root, "btnEj").Click += btnEj_Click;
+            AddElement<Button>(root, "btnCalibrateNozzle").Click += btnCalibrateNozzle_Click;
+            AddElement<Button>(root, "btnGripInit").Click += btnGripInit_Click;
+            AddElement<Button>(root, "btnGripStrenght").Click += btnGripStrenght_Click;
+            AddElement<Button>(root, "btnCali").Click += btnCali_Click;
+            AddElement<Button>(root, "ButtonGetTips").Click += ButtonGetTips_OnClick;
+            AddElement<Button>(root, "ButtonRemoveTips").Click += ButtonRemoveTips_OnClick;
+            AddElement<Button>(root, "LoadButtonGetTips").Click += LoadButtonGetTips_OnClick;
+            AddElement<Button>(root, "KQTButton").Click += KQTButton_OnClick;
+            AddElement<Button>(root, "BZTButton").Click += BZTButton_OnClick;
+            AddElement<Button>(root, "KQTButton1").Click += KQTButton_OnClick1;
+            AddElement<Button>(root, "BZTButton1").Click += BZTButton_OnClick1;
+            AddElement<Button>(root, "KQTButton2").Click += KQTButton_OnClick2;
+            AddElement<Button>(root, "BZTButton2").Click += BZTButton_OnClick2;
+            AddElement<Button>(root, "btnGoT").Click += btnGoT_Click;
+            AddElement<Button>(root, "btnUnloadCone").Click += Button_Click;
+            AddElement<Button>(root, "btnLoadChoiceMParam").Click += LoadChoiceMParamCheckT200;
+
+            // Press lifts the axis the tag names; release stops the axis the button's handler names.
+            var liftTags = new[] { 1722, 1804, 1746, 1854 };
+            var liftStops = new System.Windows.Input.MouseButtonEventHandler[] { btnNegative25_MouseLeftButtonUp, btnPositive25_MouseLeftButtonUp, btnNegative_MouseLeftButtonUp, btnPositive_MouseLeftButtonUp };
+            var liftNames = new[] { "btnNegative25", "btnPositive25", "btnNegative", "btnPositive" };
+            for (int i = 0; i < liftNames.Length; i++)
             {
-                contentControl.Content = name;
+                var liftButton = AddElement<Button>(root, liftNames[i]);
+                liftButton.Tag = xn871n4ee9CGiylQ8oD(liftTags[i]);
+                liftButton.PreviewMouseLeftButtonDown += ynueRffa39;
+                liftButton.PreviewMouseLeftButtonUp += liftStops[i];
             }
 
-            parent.Children.Add(element);
-            return element;
+            tbAdspPos_X = AddElement<TextBox>(root, "tbAdspPos_X");
+            tbAdspPos_Y = AddElement<TextBox>(root, "tbAdspPos_Y");
+            btnGoS = AddElement<Button>(root, "btnGoS");
+            btnGoS.Click += btnGoS_Click;
+            tbUnloadTipsPos_X = AddElement<TextBox>(root, "tbUnloadTipsPos_X");
+            tbUnloadTipsPos_Y = AddElement<TextBox>(root, "tbUnloadTipsPos_Y");
+            btnGoW = AddElement<Button>(root, "btnGoW");
+            btnGoW.Click += btnGoW_Click;
+
+            // The method window and the parameter grid come with the motion-test window.
+            AddMotionTestElements(root);
+            MachineConstPanel = AddElement<WrapPanel>(root, "MachineConstPanel");
+
+            // The parameter pages are shown by SamplingExpander in a dialog, so they stay out of
+            // the screen's tree.
+            子页面9 = new StackPanel { Name = "子页面9" };
+            超声 = AddElement<NumericInput>(子页面9, "超声");
+            超声_序 = AddElement<NumericInput>(子页面9, "超声_序");
+            超声_种 = AddElement<NumericInput>(子页面9, "超声_种");
+            AddElement<BoxPositionInput>(子页面9, "箱子类型");
+            物料_列表 = AddElement<MaterialList>(子页面9, "物料_列表");
+            AddElement<Button>(root, "cmd_测距").Click += cmd_测距;
+
+            子页面3 = new StackPanel { Name = "子页面3" };
+            吸头探针推进深度 = AddElement<NumericInput>(子页面3, "吸头探针推进深度");
+            吸头出现查找 = AddElement<NumericInput>(子页面3, "吸头出现查找");
+            吸头_序 = AddElement<NumericInput>(子页面3, "吸头_序");
+            加载吸头 = AddElement<StackPanel>(子页面3, "加载吸头");
+            AddElement<NumericInput>(加载吸头, "废枪头类型");
+            AddElement<BoxPositionInput>(加载吸头, "枪头盒子开盖");
+            检查夹枪_时 = AddElement<NumericInput>(子页面3, "检查夹枪_时");
+            检查夹枪_次 = AddElement<NumericInput>(子页面3, "检查夹枪_次");
+            抓手晃动_次 = AddElement<NumericInput>(子页面3, "抓手晃动_次");
+            抓手晃动方向 = AddElement<NumericInput>(子页面3, "抓手晃动方向");
+            AddElement<Button>(root, "cmd_加载吸头").Click += cmd_加载吸头;
+
+            子页面5 = new StackPanel { Name = "子页面5" };
+            吸头_序_1 = AddElement<NumericInput>(子页面5, "吸头_序_1");
+            废枪头盒子开盖 = AddElement<BoxPositionInput>(子页面5, "废枪头盒子开盖");
+            检查夹枪_时_1 = AddElement<NumericInput>(子页面5, "检查夹枪_时_1");
+            检查夹枪_次_1 = AddElement<NumericInput>(子页面5, "检查夹枪_次_1");
+            抓手晃动_次_1 = AddElement<NumericInput>(子页面5, "抓手晃动_次_1");
+            抓手晃动方向_1 = AddElement<NumericInput>(子页面5, "抓手晃动方向_1");
+            掉枪位置偏移_1 = AddElement<NumericInput>(子页面5, "掉枪位置偏移_1");
+            AddElement<Button>(root, "cmd_卸载吸头").Click += cmd_卸载吸头;
+
+            子页面8 = new StackPanel { Name = "子页面8" };
+            夹具架_列 = AddElement<NumericInput>(子页面8, "夹具架_列");
+            夹具架_行 = AddElement<NumericInput>(子页面8, "夹具架_行");
+            夹具架 = AddElement<StackPanel>(子页面8, "夹具架");
+            AddElement<BoxPositionInput>(夹具架, "架子参数");
+            检查夹枪_时_2 = AddElement<NumericInput>(子页面8, "检查夹枪_时_2");
+            抓手晃动_次_2 = AddElement<NumericInput>(子页面8, "抓手晃动_次_2");
+            抓手晃动方向_2 = AddElement<NumericInput>(子页面8, "抓手晃动方向_2");
+            AddElement<Button>(root, "cmd_夹取塔架").Click += cmd_夹取塔架;
         }
     }
 }

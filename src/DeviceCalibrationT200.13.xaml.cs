@@ -1,15 +1,9 @@
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.UIView;
 using DriverTest.UIView.Common;
-using Newtonsoft.Json.Linq;
-using PropertyChanged;
 using System;
-using System.Linq.Expressions;
 using System.Threading;
-using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace DriverTest.UIView
@@ -17,11 +11,11 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationT200 : UserControl
     {
         /// <summary>
-        /// On dispatcher shutdown, the load handler is run again with null sender and arguments.
+        /// On dispatcher shutdown, the closing code runs with null sender and arguments.
         /// </summary>
         private void onDispatcherShutdownStarted(object e, EventArgs o)
         {
-            armRightClass_Loaded(null, null);
+            window_Closing(null, null);
         }
 
         /// <summary>
@@ -69,41 +63,39 @@ namespace DriverTest.UIView
             {
                 case nameof(AxisType.ZaxisUp):
                     AxisPosZ1 = e.PosCur;
-                    AxisIsMoveZ1 = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveZ1 = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.ZaxisDown):
                     AxisPosZ2 = e.PosCur;
-                    AxisIsMoveZ2 = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveZ2 = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.Xaxis):
                     AxisPosX = e.PosCur;
-                    AxisIsMoveX = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveX = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.YaxisLeft):
                     AxisPosY1 = e.PosCur;
-                    AxisIsMoveY1 = e.MotiCard.State == AxisState.Done;
-                    AxisPosGrabFB = e.PosCur;
-                    AxisIsMoveGrabFB = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveY1 = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.YaxisRight):
                     AxisPosY2 = e.PosCur;
-                    AxisIsMoveY2 = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveY2 = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.Pmove):
                     AxisPosS1 = e.PosCur;
-                    AxisIsMoveS1 = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveS1 = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(DriverLibrary.AxisType.Smove):
                     AxisPosS2 = e.PosCur;
-                    AxisIsMoveS2 = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveS2 = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.GrabUD):
                     AxisPosGrabUD = e.PosCur;
-                    AxisIsMoveGrabUD = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveGrabUD = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.GrabFB):
                     AxisPosGrabFB = e.PosCur;
-                    AxisIsMoveGrabFB = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveGrabFB = e.MotiCard.State != AxisState.Done;
                     break;
                 default:
                     break;
@@ -120,11 +112,11 @@ namespace DriverTest.UIView
             {
                 case nameof(AxisType.Grab):
                     AxisPosGrab = e.PosCur;
-                    AxisIsMoveGrab = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveGrab = e.MotiCard.State != AxisState.Done;
                     break;
                 case nameof(AxisType.GrabRotate):
                     AxisPosGrabRotate = e.PosCur;
-                    AxisIsMoveGrabRotate = e.MotiCard.State == AxisState.Done;
+                    AxisIsMoveGrabRotate = e.MotiCard.State != AxisState.Done;
                     break;
 
                 default:
@@ -220,22 +212,7 @@ namespace DriverTest.UIView
             instructionParsing(JQE4tDlXet, coord, 20.0f, 0f, 0f);
         }
 
-        private bool MatchesSelectedPlate2(DriverTest.UIView.Common.PositionCoord posCoord)
-        {
-            return Convert.ToInt32(posCoord.ArmType) == Convert.ToInt32(idArmComboBox.SelectedIndex + 1)
-                     && posCoord.Remark == ("Plate" + ((listviewPlate.SelectedIndex + 1)));
-        }
 
-        private bool MatchesSelectedPlate3(DriverTest.UIView.Common.PositionCoord posCoord)
-        {
-            return Convert.ToInt32(posCoord.ArmType) == Convert.ToInt32(idArmComboBox.SelectedIndex + 1)
-                     && posCoord.Remark == ("Plate" + ((listviewPlate.SelectedIndex + 1)));
-        }
 
-        private bool MatchesSelectedPlate4(DriverTest.UIView.Common.PositionCoord posCoord)
-        {
-            return Convert.ToInt32(posCoord.ArmType) == Convert.ToInt32(idArmComboBox.SelectedIndex + 1)
-                     && posCoord.Remark == ("Plate" + ((listviewPlate.SelectedIndex + 1)));
-        }
     }
 }

@@ -3,9 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Input;
-using System.Threading;
 using DriverLib.Engine;
 
 namespace DriverTest.UIView
@@ -13,14 +10,8 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationT200.xaml 的交互逻辑
     /// </summary>
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT200 : UserControl
     {
-        public DeviceCalibrationT200()
-        {
-            InitializeComponent();
-        }
-
 
 
 
@@ -30,11 +21,11 @@ namespace DriverTest.UIView
         /// </summary>
         private void upDownT200()
         {
-            foreach (var axes in DriverManager.MethodAction.Instance.ArmsComp.AxesParams)
+            foreach (var axes in MethodAction.Instance.ArmsComp.AxesParams)
             {
                 if (axes.AxisGrabRotate.CurPos > (axes.AxisGrabRotate.FsLimit - 8))
                 {
-                    DriverManager.MethodAction.Instance.ArmsComp.MoveAbsSingleSync(axes.AxisGrabRotate.Name, (axes.AxisGrabRotate.FsLimit - 8), 100, true);
+                    MethodAction.Instance.ArmsComp.MoveAbsSingleSync(axes.AxisGrabRotate.Name, (axes.AxisGrabRotate.FsLimit - 8), 100, true);
                 }
             }
         }
@@ -54,7 +45,7 @@ namespace DriverTest.UIView
 
            // Gripper 0 action whose fifth argument is 0. The other handlers differ only in the
            // fifth and sixth arguments (0/95, 60/100, 60/60).
-           DriverManager.MethodAction.Instance.Grippers.GripAction(DriverManager.MethodAction.Instance.GripperIds[0],0, 900, 32, 0, 100, true);
+           MethodAction.Instance.Grippers.GripAction(MethodAction.Instance.GripperIds[0],0, 900, 32, 0, 100, true);
 
             IsMethodRun = false;
         }
@@ -64,7 +55,7 @@ namespace DriverTest.UIView
             // Unlike the other gripper buttons, this one does not check the connection first.
             IsMethodRun = true;
             //抓手退出            
-            DriverManager.MethodAction.Instance.Grippers.GripAction(DriverManager.MethodAction.Instance.GripperIds[0], 0, 900, 32, 60, 100, true);
+            MethodAction.Instance.Grippers.GripAction(MethodAction.Instance.GripperIds[0], 0, 900, 32, 60, 100, true);
             
             IsMethodRun = false;
         }
@@ -72,9 +63,9 @@ namespace DriverTest.UIView
         private void btnCalibrateNozzle_Click(object sender, RoutedEventArgs e)
         {
             HomeMParam homeMParam = new HomeMParam() {  };
-            // Any result other than NONE aborts before any motion.
-            HxResult hr = (HxResult)DriverManager.MethodAction.Instance.ArmsComp.Home(homeMParam);
-            if (hr != HxResult.NONE)
+            // Any result other than success aborts before any motion.
+            HxResult hr = (HxResult)MethodAction.Instance.ArmsComp.Home(homeMParam);
+            if (hr.Result != ResultType.Pass)
             {
                 return;
             }
@@ -82,11 +73,11 @@ namespace DriverTest.UIView
             // travel.
             upDownT200();
             //全部动到原点之上
-            DriverManager.MethodAction.Instance.ArmsComp.MoveToZ(DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisX.Name, DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.Name, 0f, DriverManager.MethodAction.Instance.determinePostSpeed, 0f);
-            DriverManager.MethodAction.Instance.ArmsComp.MoveToXY(DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisX.Name, DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisY.Name, 1320f, 370f, 0, true);
+            MethodAction.Instance.ArmsComp.MoveToZ(MethodAction.Instance.ArmsComp.AxesParams[0].AxisX.Name, MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.Name, 0f, MethodAction.Instance.determinePostSpeed, 0f);
+            MethodAction.Instance.ArmsComp.MoveToXY(MethodAction.Instance.ArmsComp.AxesParams[0].AxisX.Name, MethodAction.Instance.ArmsComp.AxesParams[0].AxisY.Name, 1320f, 370f, 0, true);
             // Lowers Z relative to its current position, offset from the reverse soft limit plus
             // 7. This depends on Z having just been set by the MoveToZ above.
-            DriverManager.MethodAction.Instance.ArmsComp.MoveToZ(DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.Name, (DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.CurPos - (DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.RsLimit + 7f)), DriverManager.MethodAction.Instance.assistMoveSpeed, 0.0f, false);
+            MethodAction.Instance.ArmsComp.MoveToZ(MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.Name, (MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.CurPos - (MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.RsLimit + 7f)), MethodAction.Instance.assistMoveSpeed, 0.0f, false);
         }
 
         private void btnGripInit_Click(object sender, RoutedEventArgs e)
@@ -99,7 +90,7 @@ namespace DriverTest.UIView
             
             IsMethodRun = true;            
 
-            DriverManager.MethodAction.Instance.Grippers.GripAction(DriverManager.MethodAction.Instance.GripperIds[0], 0, 900, 32, 0, 95, true);
+            MethodAction.Instance.Grippers.GripAction(MethodAction.Instance.GripperIds[0], 0, 900, 32, 0, 95, true);
 
             IsMethodRun = false;
         }
@@ -114,7 +105,7 @@ namespace DriverTest.UIView
             
             IsMethodRun = true;
  
-            DriverManager.MethodAction.Instance.Grippers.GripAction(DriverManager.MethodAction.Instance.GripperIds[0], 0, 900, 32, 60, 60, true); 
+            MethodAction.Instance.Grippers.GripAction(MethodAction.Instance.GripperIds[0], 0, 900, 32, 60, 60, true); 
             
             IsMethodRun = false;
         }
@@ -128,8 +119,8 @@ namespace DriverTest.UIView
         private void btnCali_Click(object sender, RoutedEventArgs e)
         {
             //耗材坐标
-            DriverManager.MethodAction.Instance.CalibPoints.Clear();
-            var t200 = DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0];
+            MethodAction.Instance.CalibPoints.Clear();
+            var t200 = MethodAction.Instance.ArmsComp.AxesParams[0];
             // Grab axis is brought back to FsLimit + 8 if it is beyond that point, before points
             // are loaded.
             if (t200.AxisGrab.CurPos > 8 + t200.AxisGrab.FsLimit)
@@ -141,31 +132,9 @@ namespace DriverTest.UIView
             {
                 if (items.ArmId == idArmComboBox.SelectedIndex + 1 && items.Region == $"8{tipCaliRackPoint}")
                 {
-                    DriverManager.MethodAction.Instance.CalibPoints.Add(items);
+                    MethodAction.Instance.CalibPoints.Add(items);
                 }
             }
-        }
-
-        /// <summary>
-        /// Same body as btnCali_Click. Both buttons fill CalibPoints from the same region filter.
-        /// </summary>
-        private void btnCaliNozzle_Click(object sender, RoutedEventArgs e)
-        {
-            //耗材坐标
-            DriverManager.MethodAction.Instance.CalibPoints.Clear();
-            var t200 = DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0];
-            if (t200.AxisGrab.CurPos > 8 + t200.AxisGrab.FsLimit)
-            {
-                t200.AxisGrab.AbsSingleAxisAction(0, 8 + t200.AxisGrab.FsLimit, t200.moveSpeed, true);
-            }
-            if (idArmComboBox?.SelectedIndex < 0) return;
-            foreach (var items in DriverManager.PositionCoordManager.m_PositionCoords)
-            {
-                if (items.ArmId == idArmComboBox.SelectedIndex + 1 && items.Region == $"8{tipCaliRackPoint}")
-                {
-                    DriverManager.MethodAction.Instance.CalibPoints.Add(items);
-                }
-            }                     
         }
 
         /// <summary>
@@ -177,18 +146,18 @@ namespace DriverTest.UIView
         {
             try
             {
-                HxResult hr = HxResult.NONE;
+                HxResult hr = new HxResult();
                 await Task.Run(() =>
                 {
                     HomeMParam homeMParam = new HomeMParam() { };
-                    hr = (HxResult)DriverLib.Engine.MethodAction.Instance.Home(homeMParam);
+                    hr = (HxResult)MethodAction.Instance.Home(homeMParam);
                 });
-                if (hr != HxResult.NONE)
+                if (hr.Result != ResultType.Pass)
                 {
                     return;
                 }
                 //全部动到原点之上
-                DriverManager.MethodAction.Instance.ArmsComp.MoveToXYZ(DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisX.Name, DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisY.Name, DriverManager.MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.Name, 900f, 500f, 0f, DriverManager.MethodAction.Instance.determinePostSpeed, true);
+                MethodAction.Instance.ArmsComp.MoveToXYZ(MethodAction.Instance.ArmsComp.AxesParams[0].AxisX.Name, MethodAction.Instance.ArmsComp.AxesParams[0].AxisY.Name, MethodAction.Instance.ArmsComp.AxesParams[0].AxisZ.Name, 900f, 500f, 0f, MethodAction.Instance.determinePostSpeed, true);
 
                 // Fixed 2 s wait on the UI thread after the synchronous move, before the tip check
                 // starts.
@@ -199,13 +168,13 @@ namespace DriverTest.UIView
                 int start = 0;
                 await Task.Run(() =>
                 {
-                    start = DriverLib.Engine.MethodAction.Instance.ADPCheckTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], ref exsitOrnot, calibType);
+                    start = MethodAction.Instance.ADPCheckTip(MethodAction.Instance.ArmIds[0], ref exsitOrnot, calibType);
                 });
                 // Tips were already detected, so they are dropped and the routine ends without the
                 // second check or any message.
                 if (exsitOrnot)
                 {
-                    DriverLib.Engine.MethodAction.Instance.ADPDropTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], calibType);
+                    MethodAction.Instance.ADPDropTip(MethodAction.Instance.ArmIds[0], calibType);
                     return;
                 }
 
@@ -220,13 +189,13 @@ namespace DriverTest.UIView
                 }
                 // The second check must find tips. If it finds none, the arm's serial key and
                 // value are shown with a failure message.
-                int end = DriverLib.Engine.MethodAction.Instance.ADPCheckTip(DriverLib.Engine.MethodAction.Instance.ArmIds[0], ref exsitOrnot, calibType);
+                int end = MethodAction.Instance.ADPCheckTip(MethodAction.Instance.ArmIds[0], ref exsitOrnot, calibType);
                 if (!exsitOrnot)
                 {
-                    MessageBox.Show($"mac : {DriverLib.Engine.MethodAction.Instance.ArmSns[0].Key} - {DriverLib.Engine.MethodAction.Instance.ArmSns[0].Value} 枪头检测异常");
+                    MessageBox.Show($"mac : {MethodAction.Instance.ArmSns[0].Key} - {MethodAction.Instance.ArmSns[0].Value} 枪头检测异常");
                     return;
                 }
-                MessageBox.Show($"mac : {DriverLib.Engine.MethodAction.Instance.ArmSns[0].Key} -  {DriverLib.Engine.MethodAction.Instance.ArmSns[0].Value}  检测枪头成功");               
+                MessageBox.Show($"mac : {MethodAction.Instance.ArmSns[0].Key} -  {MethodAction.Instance.ArmSns[0].Value}  检测枪头成功");               
 
             }
             catch (Exception ex)

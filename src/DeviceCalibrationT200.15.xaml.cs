@@ -1,7 +1,6 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary;
-using PropertyChanged;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -117,34 +116,34 @@ namespace DriverTest.UIView
                 // and 2.
                 if (idArmComboBox.SelectedIndex < 1)
                 {
-                    var axisSet = axesComp.GetAxisSet(idArmComboBox.SelectedIndex + 1);
+                    var axisSet = JQE4tDlXet.GetAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (axisSet == null)
                     {
                         MessageBox.Show("手臂未配置");
                         return;
                     }
 
-                    var currentUD = axesComp.Axes.First(p => p.AxisType == axisSet.AxisGrabUD).CurPos;
+                    var currentUD = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.AxisGrabUD).CurPos;
                     // Only a positive up/down position above the 0.01 tolerance is retracted to 0.
                     // A negative position is left as it is. This move runs on the UI thread, and
                     // its failure is reported but does not stop the sequence.
                     if (currentUD > 0 && Math.Abs(currentUD) > 0.01)
                     {
-                        ret = axesComp.MoveAbsSingleSync(axisSet.AxisGrabUD, 0f, 100, true, 60);
+                        ret = JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisGrabUD, 0f, 100, true, 60);
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");
                         }
                     }
 
-                    var currentZ = axesComp.Axes.First(p => p.AxisType == axisSet.AxisZ).CurPos;
-                    var axisZ = axesComp.GetAxisByType(axisSet.AxisZ);
+                    var currentZ = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.AxisZ).CurPos;
+                    var axisZ = JQE4tDlXet.GetAxisByType(axisSet.AxisZ);
                     // Z is lifted to its safe position only when it sits above it by more than
                     // 0.01, for example 12.5 against a safe position of 10. A Z failure aborts
                     // before the target move.
                     if (currentZ > axisZ.SafePos && Math.Abs(currentZ - axisZ.SafePos) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(axisSet.AxisZ, axisZ.SafePos, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisZ, axisZ.SafePos, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("Z轴运动失败");
@@ -153,21 +152,21 @@ namespace DriverTest.UIView
                     }
 
                     // In this path only Z moves to the target. X, Y and R are not used.
-                    ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(axisSet.AxisZ, pZ, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisZ, pZ, 100, true, 60));
                     MessageBox.Show("执行" + (ret ? "成功" : "失败"));
                 }
                 else
                 {
                     // Set 1 supplies every axis in this path. Set 2 is only checked for existence
                     // and is never used afterwards.
-                    var arm = axesComp.GetAxisSet(1);
+                    var arm = JQE4tDlXet.GetAxisSet(1);
                     if (arm == null)
                     {
                         MessageBox.Show("手臂未配置");
                         return;
                     }
 
-                    var axes = axesComp.GetAxisSet(2);
+                    var axes = JQE4tDlXet.GetAxisSet(2);
                     if (axes == null)
                     {
                         MessageBox.Show("手臂未配置");
@@ -177,10 +176,10 @@ namespace DriverTest.UIView
                     // Retract order is X to 0, then up/down to its safe position, then the gripper
                     // extension. Each step aborts on failure so no later axis moves from an unsafe
                     // pose.
-                    var curX = axesComp.Axes.First(p => p.AxisType == arm.AxisGrabX).CurPos;
+                    var curX = JQE4tDlXet.Axes.First(p => p.AxisType == arm.AxisGrabX).CurPos;
                     if (curX > 0 && Math.Abs(curX) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(arm.AxisGrabX, 0f, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabX, 0f, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("X轴退回运动失败");
@@ -188,12 +187,12 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    var axisUD = axesComp.Axes.First(p => p.AxisType == arm.AxisGrabUD);
+                    var axisUD = JQE4tDlXet.Axes.First(p => p.AxisType == arm.AxisGrabUD);
                     var curUD = axisUD.CurPos;
                     var udSafePos = axisUD.SafePos;
                     if (curUD > udSafePos && Math.Abs(curUD - udSafePos) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(arm.AxisGrabUD, udSafePos, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabUD, udSafePos, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");
@@ -205,13 +204,13 @@ namespace DriverTest.UIView
                     // position before the target moves.
                     if (!(chkIsGrabHold.IsChecked != null && chkIsGrabHold.IsChecked.Value))
                     {
-                        var axisYy = gripAxesComp.Axes.First(p => p.AxisType == arm.AxisGripMP);
+                        var axisYy = xpI4xAduvj.Axes.First(p => p.AxisType == arm.AxisGripMP);
                         var cid = axisYy.CurPos;
                         // Presets 1 and 2 use SafePos, and presets 3 and 4 use SafePos2.
                         var movYVal = moveType == 1 || moveType == 2 ? axisYy.SafePos : axisYy.SafePos2;
                         if (Math.Abs(cid - movYVal) > 0.01)
                         {
-                            ret = await Task.Factory.StartNew(() => gripAxesComp.MoveAbsSingleSync(arm.AxisGripMP, movYVal, 100, true, 60));
+                            ret = await Task.Factory.StartNew(() => xpI4xAduvj.MoveAbsSingleSync(arm.AxisGripMP, movYVal, 100, true, 60));
                             if (!ret)
                             {
                                 MessageBox.Show("夹爪伸缩运动失败");
@@ -222,21 +221,21 @@ namespace DriverTest.UIView
 
                     // The target moves run as X, then Y on the gripper extension axis, then Z.
                     // Each step aborts on failure.
-                    ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(arm.AxisGrabX, pX, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabX, pX, 100, true, 60));
                     if (!ret)
                     {
                         MessageBox.Show("X轴运动失败");
                         return;
                     }
 
-                    ret = await Task.Factory.StartNew(() => gripAxesComp.MoveAbsSingleSync(arm.AxisGripMP, pY, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => xpI4xAduvj.MoveAbsSingleSync(arm.AxisGripMP, pY, 100, true, 60));
                     if (!ret)
                     {
                         MessageBox.Show("Y轴运动失败");
                         return;
                     }
 
-                    ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(arm.AxisZ, pZ, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisZ, pZ, 100, true, 60));
                     if (!ret)
                     {
                         MessageBox.Show("升降运动失败");

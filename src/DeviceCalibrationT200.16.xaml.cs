@@ -3,7 +3,6 @@ using DriverLib;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -171,35 +170,6 @@ namespace DriverTest.UIView
                }
            });
         }
-
-        /// <summary>
-        /// The tag decides which stored motion parameter object the property grid edits. Edits made
-        /// in the grid change that object, not the fixed values the test buttons build.
-        /// </summary>
-        private void RadioButton_Checked(object sender, RoutedEventArgs e)
-        {
-            RadioButton button = sender as RadioButton;
-            // Button.Tag is an object, so only a string equal to "Tag2" or "Tag4" matches. Any
-            // other tag leaves mparm as it was, and the grid keeps showing the last selection.
-            switch (button.Tag)
-            {
-                case "Tag2":
-                    mparm = ParamManager.GetMotionParm("移液吸");
-                    break;
-                case "Tag4":
-                    mparm = ParamManager.GetMotionParm("移液排");
-                    break;
-                default:
-                    break;
-            }
-            // mparm is null only if no matching tag has been checked yet or the lookup returned
-            // null. In that case the grid selection is left unchanged.
-            if (mparm == null)
-                return;
-            PgEdit.SelectedObject = mparm;
-        }
-
-
 
         /// <summary>
         /// 空枪头移液

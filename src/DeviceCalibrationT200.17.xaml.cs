@@ -1,16 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Input;
 using System.Windows.Threading;
-using System.Threading;
 using DriverLib.Engine;
-using Newtonsoft.Json;
-using MahApps.Metro.Controls.Dialogs;
-using MahApps.Metro.Controls;
-using PropertyChanged;
-using System.Windows.Controls;
 using System.Threading.Tasks;
 
 namespace DriverTest.UIView

@@ -14,7 +14,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationT200.xaml 的交互逻辑
     /// </summary>
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT200 : UserControl
     {
         /// <summary>
@@ -83,6 +82,7 @@ namespace DriverTest.UIView
                 // sent for that cycle.
                 if(result.Result != ResultType.SUCCESS)
                     {
+                    RunTask = false;
                     return;
                     }
                 if(!RunTask)
@@ -104,6 +104,7 @@ namespace DriverTest.UIView
                 await Task.Factory.StartNew(() => { result = API.GripTransport(param); });
                 if(result.Result != ResultType.SUCCESS)
                     {
+                    RunTask = false;
                     return;
                     }
                 if(!RunTask)
@@ -125,6 +126,7 @@ namespace DriverTest.UIView
                 await Task.Factory.StartNew(() => { result = API.GripTransport(param); });
                 if(result.Result != ResultType.SUCCESS)
                     {
+                    RunTask = false;
                     return;
                     }
                 if(!RunTask)
@@ -146,6 +148,7 @@ namespace DriverTest.UIView
                 await Task.Factory.StartNew(() => { result = API.GripTransport(param); });
                 if(result.Result != ResultType.SUCCESS)
                     {
+                    RunTask = false;
                     return;
                     }
                 // The count is only updated after all four transports in a cycle succeed, so it
@@ -166,6 +169,7 @@ namespace DriverTest.UIView
            }
             // Steps 0 to 4 each start one async void test, so this switch returns before the
             // motion finishes. Any other value starts nothing.
+            RunTask = true;
             switch(Step)
             {
                 case 0:
@@ -184,11 +188,9 @@ namespace DriverTest.UIView
                     StarT200SDoorOpening();
                     break;
             }
-            // This runs right after the test is launched, not after it completes.
-            bRunTask = false;
             DriverAxlePanelControl.HideAllErrorType();
         }
-        private async void StarT200SoriginPoint()
+        private async void StarT200SoriginPoint(object sender, RoutedEventArgs e)
             {
 
             var param = new GripTransportMParam();
@@ -390,7 +392,7 @@ namespace DriverTest.UIView
             this.gripTransportMParam = null;
             gripTransportMParam = new GripTransportMParam();
             await GripBackToZeroP();
-            bRunTask = false;
+            RunTask = false;
 
         }
         /// <summary>
@@ -477,7 +479,7 @@ namespace DriverTest.UIView
             this.gripTransportMParam = null;
             gripTransportMParam = new GripTransportMParam();
             await GripBackToZeroP();
-            bRunTask = false;
+            RunTask = false;
 
         }
         /// <summary>
@@ -485,88 +487,8 @@ namespace DriverTest.UIView
         /// </summary>
         void StarT200SSupeSFingerOpening()
             {
-            T200SSupeSFingerOpening();
+            T200SWideHead();
             }
-        /// <summary>
-        /// This has the same flow as T200SWideHead, with a grip at Y 563.
-        /// </summary>
-        async void T200SSupeSFingerOpening()
-        {
-
-            var param = new GripTransportMParam();
-            await GripBackToZeroP();
-            param = null;
-            param = new GripTransportMParam(); this.gripTransportMParam = param;
-            param = new GripTransportMParam();
-            param.tbGripperCount = gripTransportMParam.tbGripperCount;
-            param.bManipulatorID = 3;
-            param.tTargetRail = 0;
-            param.bSourceRackID = 8;
-            param.bSourceWell = 1;
-            param.bSourceGripHold = 0; //大小夹爪
-            param.bTargetRackID = 3;
-            param.bTargetWell = 1;
-            param.bTargetGripHold = 0;
-            param.bGripRow = 1;
-            param.bGripColumn = 24;
-            var task = API.MoveRackTo(param);
-            int cout = 0;
-            bool ShowOpendoor = false;
-            while (cout < 100)
-            {
-                if(RunTask == false)
-                {
-                    break;
-                }
-                await Task.Delay(100);
-                if (task.IsCompleted)
-                {
-                    break;
-                }
-                cout++;
-                if (ShowOpendoor == false)
-                {
-                    if (cout == 5)
-                    {
-                        ShowOpendoor = true;
-                        HideOpenCloseDoorLss();
-                        continue;
-                    }
-                }
-            }
-            if (!RunTask)
-            {
-                return;
-            }
-            result = task.Result;
-            if (result.Result != ResultType.SUCCESS)
-            {
-                MessageBox.Show(Utils.GetResString("Strid20316"));
-                return;
-            }
-            for (int i = 0; i < 1;)
-            {
-                await GripAbsMoveX(500);
-                await GripAbsMoveY(60f);
-                await GripAbsMoveZ(44.5f);
-                await GripOpen(1);
-                await GripAbsMoveZ(178.5f);
-                await GripAbsMoveY(563f);
-                await GripClose();
-                await GripAbsMoveZ(413.5f);
-                await GripAbsMoveY(729f);
-                await GripAbsMoveZ(30f);
-                await GripAbsMoveZ(-2.2f);
-                await GripOpen(1);
-                await GripAbsMoveZ(30f);
-                i++;
-            }
-            this.gripTransportMParam = null;
-            gripTransportMParam = new GripTransportMParam();
-            await GripBackToZeroP();
-            bRunTask = false;
-
-        }
         /// <summary>
         /// T200序列开合门
         /// </summary>
@@ -579,7 +501,7 @@ namespace DriverTest.UIView
             await Task.Delay(100);
             await OptCloseDoor();
             ShowOpenCloseDoorLss();
-            bRunTask = false;
+            RunTask = false;
             }     
         public void AllTestStop(object sender, RoutedEventArgs e)
         {

@@ -1,12 +1,10 @@
 using DriverLib;
 using DriverLib.Engine;
 using DriverTest.Methods;
-using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
 
 namespace DriverTest.UIView
 {

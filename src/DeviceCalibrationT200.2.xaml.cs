@@ -3,7 +3,6 @@ using DriverLibrary;
 using DriverManager;
 using DriverManager.DriverLibrary;
 using DriverTest.UIView.Common;
-using DriverX.CommonModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -21,29 +20,6 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationT200 : UserControl
     {
-        public DeviceCalibrationT200()
-        {
-            InitializeComponent();
-
-            hiA46GckXK = new List<string>() { "0", "1" };
-
-            Vqg4I6n934 = new List<string> { "0", "1", "2" };
-
-            YxE4G3sGqB = new List<string>() { "0", "1", "2" };
-
-            rUL4mvHjqd = new List<string>() { "60", "0", "-60", "90", "180", "-90" };
-
-            FAv4TWNrna = new List<string> { "Very Low", "Low", "Medium", "High", "Very High" };
-
-            plateCollection = new ObservableCollection<string>();
-
-            Qxv4MArAFt = new List<PositionCoord>();
-
-            kcE4PVTYgm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calibration.json");
-
-            this.Loaded += DeviceCalibration_Loaded;
-        }
-
         private void DeviceCalibration_Loaded(object sender, RoutedEventArgs o)
         {
             var robotConfig = JsonHelper.JsonConvertToEntity<SoftwareInformation>();
@@ -57,13 +33,13 @@ namespace DriverTest.UIView
 
             // Runs after the path is rebuilt, so calibration data comes from the model-specific
             // file rather than the default set in the constructor.
-            LoadCalibrationData();
+            InitializationCoord();
 
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeedGet().ToString();
 
             for (int i = 1; i <= MethodAction.Instance.PlateNum; i++)
             {
-                string plateName = $"Plate  {i}";
+                string plateName = $"Plate{i}";
                 // Positions 16 and 17 are always labelled reserved, even if one of them is the
                 // last position, so that check comes before the waste check.
                 if (i == 16 || i == 17)
@@ -140,12 +116,12 @@ namespace DriverTest.UIView
             // Minus one leaves no tip test angle selected.
             TipTestType.SelectedIndex = -1;
 
-            Task.Factory.StartNew(new Action(MonitorDeviceStatus), TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(new Action(TimerSubscribe), TaskCreationOptions.LongRunning);
 
             // Removing before adding keeps one subscription when the screen is loaded more than
             // once.
-            MethodAction.Instance.SignalReceived -= Left_ActuatorT200_SignalReceived;
-            MethodAction.Instance.SignalReceived += Left_ActuatorT200_SignalReceived;
+            MethodAction.Instance.SignalReceived -= AspirationTest;
+            MethodAction.Instance.SignalReceived += AspirationTest;
         }
 
         /// <summary>

@@ -1,21 +1,15 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary.Engine;
-using Microsoft.Win32;
-using Newtonsoft.Json;
-using PropertyChanged;
-using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Media3D;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationT200.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT200 : UserControl
     {
         /// <summary>

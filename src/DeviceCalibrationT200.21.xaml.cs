@@ -1,21 +1,12 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
-using DriverLib.Engine.AlgorithmBase;
 using DriverLib.Engine.Calibration;
-using DriverLib.Engine.DataType;
-using DriverLib.Model;
 using DriverManager;
-using PropertyChanged;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using DriverLib;
-using Newtonsoft.Json;
-using DriverBoard.ModuleDevice.RobotArm;
 using System.Threading.Tasks;
-using DriverBoardIOLib.Motion;
-using DriverBoardIOLib;
-using DriverBoard.ModuleDevice.Manipulator;
 
 namespace DriverTest.UIView
 {

@@ -59,10 +59,9 @@ namespace DriverTest.UIView
                     return SaveCoord();
                 }
 
-                // This compares the count with UnitColumn alone, not with UnitRow times
-                // UnitColumn. A list whose count equals the column number skips the gap fill and
-                // is not saved.
-                var isON = Qxv4MArAFt.Count != MethodAction.Instance.UnitColumn;
+                // A list whose count equals UnitRow times UnitColumn is complete: it skips the gap
+                // fill and is not saved.
+                var isON = Qxv4MArAFt.Count != MethodAction.Instance.UnitRow * MethodAction.Instance.UnitColumn;
                 if (isON)
                 {
                     for (int row = 1; row <= MethodAction.Instance.UnitRow; row++)

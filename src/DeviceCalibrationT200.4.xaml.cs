@@ -2,9 +2,7 @@ using System.Windows.Controls;
 using System.Windows;
 using DriverManager;
 using DriverLibrary;
-using PropertyChanged;
 using System.Windows.Input;
-using System.Reflection.Emit;
 using DriverLib.Engine;
 
 namespace DriverTest.UIView
@@ -19,7 +17,7 @@ namespace DriverTest.UIView
 		/// type decides which axis moves. Each press moves one step, -1 or +1. Unknown tags do
 		/// nothing.
 		/// </summary>
-		private void MouseDown(object sender, MouseButtonEventArgs e)
+		private void JogButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			// Any head value other than this exact string falls to the second mapping. A null
 			// SelectedValue throws here.

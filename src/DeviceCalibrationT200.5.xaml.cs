@@ -76,11 +76,11 @@ namespace DriverTest.UIView
 			string a = (string)((FrameworkElement)sender).Tag;
 			if (a == xn871n4ee9CGiylQ8oD(2098))
 			{
-				Task.Factory.StartNew<bool>(JiE4DwBKPZ);
+				Task.Factory.StartNew<bool>(MoveGrabHome);
 			}
 			else if (a == xn871n4ee9CGiylQ8oD(2068))
 			{
-				Task.Factory.StartNew<bool>(dvQ49CTt4g);
+				Task.Factory.StartNew<bool>(MoveGrabToUpDown);
 			}
 			else if (a == xn871n4ee9CGiylQ8oD(2006))
 			{
@@ -100,11 +100,11 @@ namespace DriverTest.UIView
 			}
 			else if (a == xn871n4ee9CGiylQ8oD(2036))
 			{
-				Task.Factory.StartNew<bool>(pqH4LSGj66);
+				Task.Factory.StartNew<bool>(MoveGrabHomeNoOutput);
 			}
 			else if (a == xn871n4ee9CGiylQ8oD(2136))
 			{
-				Task.Factory.StartNew<bool>(RBG4R7ovjW);
+				Task.Factory.StartNew<bool>(MoveGrabToFrontBack);
 			}
 		}
 	}

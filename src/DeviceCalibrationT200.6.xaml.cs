@@ -1,17 +1,13 @@
-using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows;
-using System.Windows.Media.TextFormatting;
 using DriverLib;
 using DriverManager;
 using DriverLib.Engine;
 using DriverLibrary;
-using PropertyChanged;
 using System.Windows.Input;
-using System.Diagnostics.Tracing;
 
 namespace DriverTest.UIView
 {
@@ -82,12 +78,6 @@ namespace DriverTest.UIView
             }
         }
 
-        private void btnMethod_Click(object sender, RoutedEventArgs e)
-        {
-            MethodWindow methodWindow = new MethodWindow();
-            WindowHelper.ShowWindow(methodWindow);
-        }
-
         private void btnSyringeAspirat_Click(object sender, RoutedEventArgs e)
         {
             // 200 cycles alternate the wait: even cycles sleep 1 s and odd cycles sleep 3 s, about
@@ -150,10 +140,6 @@ namespace DriverTest.UIView
             }
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
-        {
-        }
-
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
         }
@@ -199,7 +185,7 @@ namespace DriverTest.UIView
             }
 
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
-            OHteVTxjsh();
+            UpdatePositionInputs();
         }
 
         #endregion

@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DriverAcquirer;
 using DriverLibrary;
 using DriverLib.Engine;
 using DriverTest.UIView.Common;
-using Newtonsoft.Json.Linq;
-using CalibaData;
 
 namespace DriverTest.UIView
 {
@@ -55,7 +52,7 @@ namespace DriverTest.UIView
         private bool CalibratePlate(int plateNo)
         {
             bool isSuccess = false;
-            // Arm 0 always uses "left1" and ignores the Pos radio buttons and ReplacePlateNo.
+            // Arm 0 always uses StringManager.POINT_ON_KEY_STATE_P1 and ignores the Pos radio buttons and ReplacePlateNo.
             bool armZero = idArmComboBox.SelectedIndex == 0;
             string pos = string.Format("Plate{0}", plateNo);
             if (armZero)
@@ -68,10 +65,10 @@ namespace DriverTest.UIView
                 isSuccess = WaitHandleCommand(pos,
                     new Point3D()
                     {
-                        x = (float)posCoord.Points["left1"].x,
-                        y = (float)posCoord.Points["left1"].y,
-                        z = MethodAction.Instance.TipsTouchPlatePos[idArmComboBox.SelectedIndex] - MethodAction.Instance.PlateHeights[plateNo],
-                        r = (float)posCoord.Points["left1"].r
+                        X = (float)posCoord.Points[StringManager.POINT_ON_KEY_STATE_P1].X,
+                        Y = (float)posCoord.Points[StringManager.POINT_ON_KEY_STATE_P1].Y,
+                        Z = MethodAction.Instance.TipsTouchPlatePos[idArmComboBox.SelectedIndex] - MethodAction.Instance.PlateHeights[plateNo],
+                        R = (float)posCoord.Points[StringManager.POINT_ON_KEY_STATE_P1].R
                     }
                 , null, null, MethodAction.Instance.ArmIds[idArmComboBox.SelectedIndex],
                 MethodAction.Instance.GetRValueFromJsonValue(),
@@ -94,22 +91,22 @@ namespace DriverTest.UIView
             if (rbPos1.IsChecked == true)
             {
                 posTypeIndex = 1;
-                key = "left1";
+                key = StringManager.POINT_ON_KEY_STATE_P1;
             }
             else if (rbPos2.IsChecked == true)
             {
                 posTypeIndex = 2;
-                key = "left2";
+                key = StringManager.POINT_ON_KEY_STATE_Z1;
             }
             else if (rbPos3.IsChecked == true)
             {
                 posTypeIndex = 3;
-                key = "left3";
+                key = StringManager.POINT_ON_KEY_STATE_P2;
             }
             else if (rbPos4.IsChecked == true)
             {
                 posTypeIndex = 4;
-                key = "left4";
+                key = StringManager.POINT_ON_KEY_STATE_Z2;
             }
             else
             {
@@ -119,17 +116,14 @@ namespace DriverTest.UIView
             isSuccess = WaitHandleCommand(pos,
                 new Point3D()
                 {
-                    x = (float)pc.Points[key].x,
-                    y = (float)pc.Points[key].y,
-                    z = (float)pc.Points[key].z,
-                    r = (float)pc.Points[key].r
+                    X = (float)pc.Points[key].X,
+                    Y = (float)pc.Points[key].Y,
+                    Z = (float)pc.Points[key].Z,
+                    R = (float)pc.Points[key].R
                 },
                 MethodAction.Instance.ArmIds[idArmComboBox.SelectedIndex],
                 posTypeIndex, 0, "Calibrate", false, false, 0f, 0f);
             return isSuccess;
-        }
-        private void ListviewPlate_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
         }
         private void IdArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -164,34 +158,34 @@ namespace DriverTest.UIView
                 rbPos3.Content = "--";
                 rbPos4.Content = "--";
             }
-            var pc = Qxv4MArAFt.Single(xyT4cKb3in);
-            var it = pc.Points["left1"];
-            tbXMovePos1.Text = Math.Round(it.x, 3).ToString();
-            tbYMovePos1.Text = Math.Round(it.y, 3).ToString();
-            tbZMovePos1.Text = Math.Round(it.z, 3).ToString();
-            tbRMovePos1.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.r, 3).ToString());
-            it = pc.Points["left2"];
-            tbXMovePos2.Text = Math.Round(it.x, 3).ToString();
-            tbYMovePos2.Text = Math.Round(it.y, 3).ToString();
-            tbZMovePos2.Text = Math.Round(it.z, 3).ToString();
-            tbRMovePos2.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.r, 3).ToString());
+            var pc = Qxv4MArAFt.Single(MatchesSelectedPlate1);
+            var it = pc.Points[StringManager.POINT_ON_KEY_STATE_P1];
+            tbXMovePos1.Text = Math.Round(it.X, 3).ToString();
+            tbYMovePos1.Text = Math.Round(it.Y, 3).ToString();
+            tbZMovePos1.Text = Math.Round(it.Z, 3).ToString();
+            tbRMovePos1.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.R, 3).ToString());
+            it = pc.Points[StringManager.POINT_ON_KEY_STATE_Z1];
+            tbXMovePos2.Text = Math.Round(it.X, 3).ToString();
+            tbYMovePos2.Text = Math.Round(it.Y, 3).ToString();
+            tbZMovePos2.Text = Math.Round(it.Z, 3).ToString();
+            tbRMovePos2.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.R, 3).ToString());
 
-            it = pc.Points["left3"];
-            tbXMovePos3.Text = Math.Round(it.x, 3).ToString();
-            tbYMovePos3.Text = Math.Round(it.y, 3).ToString();
-            tbZMovePos3.Text = Math.Round(it.z, 3).ToString();
-            tbRMovePos3.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.r, 3).ToString());
+            it = pc.Points[StringManager.POINT_ON_KEY_STATE_P2];
+            tbXMovePos3.Text = Math.Round(it.X, 3).ToString();
+            tbYMovePos3.Text = Math.Round(it.Y, 3).ToString();
+            tbZMovePos3.Text = Math.Round(it.Z, 3).ToString();
+            tbRMovePos3.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.R, 3).ToString());
 
             // A missing fourth point is added to the stored dictionary as all zeros, not just
             // displayed as zeros.
-            if (pc.Points.ContainsKey("left4") == false)
-                pc.Points.Add("left4",
+            if (pc.Points.ContainsKey(StringManager.POINT_ON_KEY_STATE_Z2) == false)
+                pc.Points.Add(StringManager.POINT_ON_KEY_STATE_Z2,
                     new Point3D(0, 0, 0, 0));
-            it = pc.Points["left4"];
-            tbXMovePos4.Text = Math.Round(it.x, 3).ToString();
-            tbYMovePos4.Text = Math.Round(it.y, 3).ToString();
-            tbZMovePos4.Text = Math.Round(it.z, 3).ToString();
-            tbRMovePos4.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.r, 3).ToString());
+            it = pc.Points[StringManager.POINT_ON_KEY_STATE_Z2];
+            tbXMovePos4.Text = Math.Round(it.X, 3).ToString();
+            tbYMovePos4.Text = Math.Round(it.Y, 3).ToString();
+            tbZMovePos4.Text = Math.Round(it.Z, 3).ToString();
+            tbRMovePos4.Text = (idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(it.R, 3).ToString());
         }
     }
 }

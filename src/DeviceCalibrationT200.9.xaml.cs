@@ -1,15 +1,10 @@
 using DataRWDalDrive;
 using DriverManager;
-using DriverTest.ViewModel;
-using DriverTest.WinMessage;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using DriverLib.Engine;
-using DriverTest.Utils;
 using DriverLibrary;
-using DriverLibrary.Utils;
-using PropertyChanged;
 namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationT200 : UserControl

@@ -1,27 +1,18 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverManager;
-using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationT200.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationT200 : UserControl
     {
-        public DeviceCalibrationT200()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Ultrasonic measurement runs only when the dialog returns true, because false and null
         /// both cancel. Each confirmed run appends one result panel and never replaces earlier
@@ -31,7 +22,7 @@ namespace DriverTest.UIView
         {
             var expender = await SamplingExpander.ShowDialog(子页面9,
                  "超声");
-            HxResult result = HxResult.Ok;
+            HxResult result = HxResult.Passed();
             if (expender == true)
             {
                 UltrasonicMParam param = new UltrasonicMParam();
@@ -48,7 +39,7 @@ namespace DriverTest.UIView
                 });
                 MachineConstTable machine_const = new MachineConstTable();
                 machine_const.ToolID = (int)超声.Value;
-                if (result == HxResult.Ok)
+                if (result.Result == ResultType.Pass)
                 {
                     // The entry count is taken before indexing element 0, so a non-empty 物料_列表 is
                     // a precondition of a successful measurement.
@@ -88,14 +79,13 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// This handler confirms the load-tips dialog, optionally measures the tip box, then loads
-        /// tips. It shares its logic step for step with cmd_加载吸头测距, so any change should be made to
-        /// both.
+        /// tips.
         /// </summary>
         private async void cmd_加载吸头(object sender, RoutedEventArgs e)
         {
             var expender = await SamplingExpander.ShowDialog(子页面3,
                   "加载吸头");
-            HxResult result = HxResult.Ok;
+            HxResult result = HxResult.Passed();
             if (expender == true)
             {
                 LoadTipsMParamWH param = new LoadTipsMParamWH();
@@ -135,7 +125,7 @@ namespace DriverTest.UIView
 
                     // On failure this panel keeps the default field values of MachineConstTable
                     // and no ToolID, unlike cmd_测距.
-                    if (result == HxResult.Ok)
+                    if (result.Result == ResultType.Pass)
                     {
                         machine_const.X = (int)(BitConverter.ToInt32(machine.ReadSensor.CommunicationData, 0 + 2 * 0) / 10);
                         machine_const.Y = (int)(BitConverter.ToInt32(machine.ReadSensor.CommunicationData, 4 + 2 * 0) / 10);
@@ -151,7 +141,7 @@ namespace DriverTest.UIView
                 }
                 // LoadTip is reached only if the optional measurement succeeded, so a failed
                 // distance check blocks the tip load.
-                if (result == HxResult.Ok)
+                if (result.Result == ResultType.Pass)
                 {
                     await Task.Run(() =>
                     {
@@ -169,7 +159,7 @@ namespace DriverTest.UIView
         {
             var expender = await SamplingExpander.ShowDialog(子页面5,
          "卸载吸头");
-            HxResult result = HxResult.Ok;
+            HxResult result = HxResult.Passed();
             if (expender == true)
             {
                 UnloadTipsMParamWH param = new UnloadTipsMParamWH();
@@ -199,7 +189,7 @@ namespace DriverTest.UIView
         {
             var expender = await SamplingExpander.ShowDialog(子页面8,
           "夹取塔架");
-            HxResult result = HxResult.Ok;
+            HxResult result = HxResult.Passed();
             if (expender == true)
             {
                 ChoiceMParamWH param = new ChoiceMParamWH();
@@ -218,74 +208,6 @@ namespace DriverTest.UIView
                 {
                     result = MethodAction.Instance.Choice(param);
                 });
-            }
-        }
-
-        /// <summary>
-        /// This handler uses the same page, 子页面3, and the same parameters as cmd_加载吸头, so the two
-        /// buttons behave identically.
-        /// </summary>
-        private async void cmd_加载吸头测距(object sender, RoutedEventArgs e)
-        {
-            var expender = await SamplingExpander.ShowDialog(子页面3,
-                  "加载吸头");
-            HxResult result = HxResult.Ok;
-            if (expender == true)
-            {
-                LoadTipsMParamWH param = new LoadTipsMParamWH();
-                param.TiphDepth = 吸头探针推进深度.Value;
-                param.Kosnyv = 吸头出现查找.Value;
-                param.GripperTip = 吸头_序.Value;
-
-                param.TipWasteType = 废枪头类型(加载吸头).Value;
-
-                param.FramesNum = 枪头盒子开盖(加载吸头).X;
-                param.FramesType = 枪头盒子开盖(加载吸头).Y;
-
-                param.Executedly1 = 检查夹枪_时.Value;
-                param.Executednum1 = 检查夹枪_次.Value;
-
-                param.Reversalnum = 抓手晃动_次.Value;
-                param.Rotationm = 抓手晃动方向.Value;
-                DebugLog("枪头盒子加载枪头参数", param);
-                UltrasonicMParam ultrasonic = new UltrasonicMParam()
-                {
-                    Ultrason = 0,
-                    FramesNum = param.FramesNum,
-                    FramesType = param.FramesType,
-                };
-                // When 吸头出现查找 is not 1, the measurement is skipped and LoadTip runs directly.
-                if (param.Kosnyv == 1)
-                {
-                    var panel = this.MachineConstPanel;
-                    await Task.Run(() =>
-                    {
-                        result = MethodAction.Instance.DistanceMeasure(ultrasonic);
-                    });
-                    MachineConstTable machine_const = new MachineConstTable();
-
-                    if (result == HxResult.Ok)
-                    {
-                        machine_const.X = (int)(BitConverter.ToInt32(machine.ReadSensor.CommunicationData, 0 + 2 * 0) / 10);
-                        machine_const.Y = (int)(BitConverter.ToInt32(machine.ReadSensor.CommunicationData, 4 + 2 * 0) / 10);
-                        machine_const.Z = (int)(BitConverter.ToInt32(machine.ReadSensor.CommunicationData, 8 + 2 * 0) / 10);
-
-                        machine_const.X_r = (int)(BitConverter.ToInt16(machine.ReadSensor.CommunicationData, 16 + 2 * 0) / 10);
-                        machine_const.Y_r = (int)(BitConverter.ToInt16(machine.ReadSensor.CommunicationData, 20 + 2 * 0) / 10);
-                        machine_const.Z_r = (int)(BitConverter.ToInt16(machine.ReadSensor.CommunicationData, 24 + 2 * 0) / 10);
-                    }
-                    panel.Children.Add(new UI.Views.MachineConst(machine_const));
-
-                }
-                // Load only after a successful or skipped measurement. The LoadTip result itself
-                // is not reported.
-                if (result == HxResult.Ok)
-                {
-                    await Task.Run(() =>
-                    {
-                        result = MethodAction.Instance.LoadTip(param);
-                    });
-                }
             }
         }
     }

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using DriverManager;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using DataRWDalDrive;
 using DriverLib.EventParam;
 using DriverLibrary;
-using DriverTest.UIView.ProgressManager;
 using DriverTest.UIView.Common;
 using PropertyChanged;
 
@@ -23,9 +21,9 @@ namespace DriverTest.UIView
 
         #region 连接对象 2024Y.2M.5D.
 
-        AxesComp Axes;
-        TipsComp Tips;
-        GrippersComp Grippers;
+        AxesComp JQE4tDlXet;
+        TipsComp blo4WA2jpp;
+        GrippersComp xpI4xAduvj;
 
         #endregion
 
@@ -40,7 +38,7 @@ namespace DriverTest.UIView
 
         string grabCur;
         private bool _checkstopflag = true;
-        private bool _stopFlag;
+        private bool D3I4VaS7fa;
 
         #endregion
 
@@ -81,7 +79,7 @@ namespace DriverTest.UIView
 
 
         private int _head = 1;
-        private HXGripper_HC.HCMotorDriverBus MotorObj;
+        private DriverManager.HXGripper_HC.HCMotorDriverBus dcJ4gVFHkc = new DriverManager.HXGripper_HC.HCMotorDriverBus();
         /// <summary>
         /// Read from chkDebugMode during construction; an indeterminate (null) check state leaves
         /// it false.
@@ -94,14 +92,33 @@ namespace DriverTest.UIView
             // only after the XAML is loaded.
             InitializeComponent();
 
+            hiA46GckXK = new List<string>() { "0", "1" };
+
+            Vqg4I6n934 = new List<string> { "0", "1", "2" };
+
+            YxE4G3sGqB = new List<string>() { "0", "1", "2" };
+
+            rUL4mvHjqd = new List<string>() { "60", "0", "-60", "90", "180", "-90" };
+
+            FAv4TWNrna = new List<string> { "Very Low", "Low", "Medium", "High", "Very High" };
+
+            plateCollection = new ObservableCollection<string>();
+
+            Qxv4MArAFt = new List<PositionCoord>();
+
+            kcE4PVTYgm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calibration.json");
+
+            this.Loaded += DeviceCalibration_Loaded;
+            Dispatcher.ShutdownStarted += onDispatcherShutdownStarted;
+
             // 初始化设备连接对象
             try
             {
                 // If the facade throws, the failure is only logged and construction goes on;
                 // fields not yet assigned stay null, so later device calls must cope with that.
-                Axes = DriveBaseFacade.Instance.Axes;
-                Tips = DriveBaseFacade.Instance.Tips;
-                Grippers = DriveBaseFacade.Instance.Grippers;
+                JQE4tDlXet = DriveBaseFacade.Instance.Axes;
+                blo4WA2jpp = DriveBaseFacade.Instance.Tips;
+                xpI4xAduvj = DriveBaseFacade.Instance.Grippers;
             }
             catch (Exception e)
             {

@@ -16,5 +16,14 @@ namespace DriverTest.UIView.Common
         public bool IsSelect { get; set; }
         public int HoldarmId { get; set; }
         public string PlateCode { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+        public string U { get; set; }
+        public string O { get; set; }
+        public string OidId { get; set; }
+        public int PlateNo { get; set; }
+        public string ID { get; set; }
+        public string ArmType { get; set; }
+        public string Remark { get; set; }
     }
 }

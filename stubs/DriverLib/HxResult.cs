@@ -20,6 +20,7 @@ namespace DriverLib.Engine
         Alarm, ALARM, AlarmFFEM, ReturnAlarm, WARNING, Warning, 报警, EMERGENCY, Exception,
         Abort, Cancel, Canceled, STA_Cancel, 取消, Interrupt, Interruption, Stop, STOP, ReturnStop, StoppedByMS,
         Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
+        执行中, Successful = Pass,
     }
 
     public class HxResult
@@ -32,6 +33,14 @@ namespace DriverLib.Engine
         public static HxResult Passed(params string[] details)
         {
             return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
+        }
+
+        public string Information { get; set; }
+
+        /// <summary>The result of a command that has already ended.</summary>
+        public System.Threading.Tasks.Task<HxResult> GetResultAsync()
+        {
+            return System.Threading.Tasks.Task.FromResult(this);
         }
     }
 }

@@ -14,6 +14,9 @@ namespace DriverManager.DriverLibrary
             ["IGESTips"] = new TipsComp(),
             ["IGESMan"] = new GrippersComp(),
             ["IGESPU"] = new GrippersComp(),
+            [DeviceIpComponetFactoryAssemly.DeviceIp + "AXNS"] = new AxesComp(),
+            [DeviceIpComponetFactoryAssemly.DeviceIp + "Tips"] = new TipsComp(),
+            [DeviceIpComponetFactoryAssemly.DeviceIp + "Grippers_1"] = new GrippersComp(),
         };
     }
 }

@@ -1,0 +1,16 @@
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// The hidden string table of the decompiled T200 pieces. No file holds its strings, so each
+    /// one reads as "Message " and its number.
+    /// </summary>
+    internal static class lan
+    {
+        internal static readonly HiddenStrings gY0XLtGFv0 = new HiddenStrings();
+
+        internal class HiddenStrings
+        {
+            public string this[int id] => "Message " + id;
+        }
+    }
+}

@@ -1,0 +1,102 @@
+// Stand-in for the robot driver's arm component (DriverManager.ArmsComp): the simulated arm's X,
+// Y, Z, grab and grab-rotate axes; a move puts an axis at its target at once.
+using System.Collections.Generic;
+using System.Linq;
+using DriverLib.Engine;
+
+namespace DriverManager
+{
+    public class ArmsComp
+    {
+        public List<ArmAxesParam> AxesParams { get; } = new List<ArmAxesParam> { new ArmAxesParam(1) };
+
+        public HxResult Home(HomeMParam param)
+        {
+            AxesParams.SelectMany(arm => arm.All).ToList().ForEach(axis => axis.CurPos = 0f);
+            return HxResult.Passed();
+        }
+
+        public bool MoveAbsSingleSync(string axis, float position, int speed, bool wait)
+        {
+            return Find(axis).AbsSingleAxisAction(0, position, speed, wait);
+        }
+
+        public bool MoveToZ(string xAxis, string zAxis, float z, float speed, float offset)
+        {
+            return Find(zAxis).AbsSingleAxisAction(0, z + offset, speed, true);
+        }
+
+        public bool MoveToZ(string zAxis, float z, float speed, float offset, bool wait)
+        {
+            return Find(zAxis).AbsSingleAxisAction(0, z + offset, speed, wait);
+        }
+
+        public bool MoveToXY(string xAxis, string yAxis, float x, float y, int speed, bool wait)
+        {
+            return Find(xAxis).AbsSingleAxisAction(0, x, speed, wait) && Find(yAxis).AbsSingleAxisAction(0, y, speed, wait);
+        }
+
+        public bool MoveToXYZ(string xAxis, string yAxis, string zAxis, float x, float y, float z, float speed, bool wait)
+        {
+            return MoveToXY(xAxis, yAxis, x, y, (int)speed, wait) && Find(zAxis).AbsSingleAxisAction(0, z, speed, wait);
+        }
+
+        private ArmAxis Find(string name)
+        {
+            return AxesParams.SelectMany(arm => arm.All).First(axis => axis.Name == name);
+        }
+    }
+
+    public class ArmAxesParam
+    {
+        public ArmAxesParam(int armId)
+        {
+            AxisX = new ArmAxis { Name = "X" + armId };
+            AxisY = new ArmAxis { Name = "Y" + armId };
+            AxisZ = new ArmAxis { Name = "Z" + armId };
+            AxisGrab = new ArmAxis { Name = "Grab" + armId };
+            AxisGrabRotate = new ArmAxis { Name = "GrabRotate" + armId };
+        }
+
+        public ArmAxis AxisX { get; }
+        public ArmAxis AxisY { get; }
+        public ArmAxis AxisZ { get; }
+        public ArmAxis AxisGrab { get; }
+        public ArmAxis AxisGrabRotate { get; }
+        public float moveSpeed { get; set; } = 100f;
+
+        internal IEnumerable<ArmAxis> All => new[] { AxisX, AxisY, AxisZ, AxisGrab, AxisGrabRotate };
+    }
+
+    public class ArmAxis
+    {
+        public string Name { get; set; }
+        public float CurPos { get; set; }
+        public float FsLimit { get; set; }
+        public float RsLimit { get; set; }
+
+        public bool AbsSingleAxisAction(int mode, float position, float speed, bool wait)
+        {
+            CurPos = position;
+            return true;
+        }
+    }
+
+    /// <summary>The engine's connection: the simulated machine is always connected.</summary>
+    public static class EngineIns
+    {
+        public static bool IsDeviceConnected => true;
+    }
+
+    /// <summary>The calibration points of the consumables, by arm and region; none are taught on the simulated machine.</summary>
+    public static class PositionCoordManager
+    {
+        public static List<PositionCoordInfo> m_PositionCoords { get; } = new List<PositionCoordInfo>();
+    }
+
+    public class PositionCoordInfo
+    {
+        public int ArmId { get; set; }
+        public string Region { get; set; }
+    }
+}
