@@ -122,6 +122,7 @@ namespace DriverTest.UIView
         internal Button idBtnTestGrabGripMove;
         internal TextBox tbGripperCount;
         internal WrapPanel MachineConstPanel;
+        internal HXPropertyGrid PgEdit;
         internal Button btnGoS;
         internal Button btnGoW;
         internal TextBox tbAdspPos_X;
@@ -165,8 +166,6 @@ namespace DriverTest.UIView
         /// buttons get preview mouse down and up handlers rather than Click, so motion can follow
         /// the press and the release; aspirate and dispense get both kinds.
         /// </summary>
-        partial void AddMotionTestElements(Panel root);
-
         private void InitializeComponent()
         {
             var root = new WrapPanel();
@@ -178,6 +177,7 @@ namespace DriverTest.UIView
             btnClose.Click += CalibrationClose_Click;
 
             idBtnMethodTest = AddElement<Button>(root, "idBtnMethodTest");
+            idBtnMethodTest.Click += btnMethod_Click;
 
             chkDebugMode = AddElement<CheckBox>(root, "chkDebugMode");
             chkDebugMode.Checked += OnDirectiveOn;
@@ -488,8 +488,13 @@ namespace DriverTest.UIView
             btnGoW = AddElement<Button>(root, "btnGoW");
             btnGoW.Click += btnGoW_Click;
 
-            // The method window and the parameter grid come with the motion-test window.
-            AddMotionTestElements(root);
+            var aspirateParam = AddElement<RadioButton>(root, "rbAspirateParam");
+            aspirateParam.Tag = "Tag2";
+            aspirateParam.Checked += RadioButton_Checked;
+            var dispenseParam = AddElement<RadioButton>(root, "rbDispenseParam");
+            dispenseParam.Tag = "Tag4";
+            dispenseParam.Checked += RadioButton_Checked;
+            PgEdit = AddElement<HXPropertyGrid>(root, "PgEdit");
             MachineConstPanel = AddElement<WrapPanel>(root, "MachineConstPanel");
 
             // The parameter pages are shown by SamplingExpander in a dialog, so they stay out of

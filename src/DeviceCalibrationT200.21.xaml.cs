@@ -171,8 +171,8 @@ namespace DriverTest.UIView
                 ultrasonicParam.objectCenterXVal = -62f;
                 ultrasonicParam.objectCenterYVal = 0f;
                 ultrasonicParam.ultrasonicObjectType = 0;
-                ultrasonicParam.objectDivideRowCount = 2f;
-                ultrasonicParam.objectDivideColumnCount = 12f;
+                ultrasonicParam.objectDivideRowCount = 2;
+                ultrasonicParam.objectDivideColumnCount = 12;
                 ultrasonicParam.objectDividePointA1ToA2Val = 9f;
                 ultrasonicParam.objectDividePointA1ToB1Val = 9f;
                 ultrasonicParam.objectDividePointA1ToLongVal = 24f;

@@ -43,6 +43,7 @@ namespace DriverTest.UIView
         /// <summary>The last result of a T200S test sequence.</summary>
         private HxResult result = new HxResult();
         private GripTransportMParam gripTransportMParam = new GripTransportMParam();
+        private object mparm;
 
         /// <summary>The engine whose sensor frame the distance measurement fills.</summary>
         private MethodAction machine = MethodAction.Instance;
@@ -286,6 +287,14 @@ namespace DriverTest.UIView
                 PositionFailed = !Owner.xpI4xAduvj.AbsMove("GripperX", DestPos, 100, 100f, 10);
                 return !PositionFailed;
             }
+        }
+    }
+
+    public static class WindowHelper
+    {
+        public static void ShowWindow(Window window)
+        {
+            window.Show();
         }
     }
 }

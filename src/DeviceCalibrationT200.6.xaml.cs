@@ -78,6 +78,12 @@ namespace DriverTest.UIView
             }
         }
 
+        private void btnMethod_Click(object sender, RoutedEventArgs e)
+        {
+            MethodWindow methodWindow = new MethodWindow();
+            WindowHelper.ShowWindow(methodWindow);
+        }
+
         private void btnSyringeAspirat_Click(object sender, RoutedEventArgs e)
         {
             // 200 cycles alternate the wait: even cycles sleep 1 s and odd cycles sleep 3 s, about

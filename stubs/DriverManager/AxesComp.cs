@@ -158,5 +158,7 @@ namespace DriverManager
         public void SetPosData()
         {
         }
+        /// <summary>The motion card of the simulated machine.</summary>
+        public AxisCard card { get; } = new AxisCard();
     }
 }
