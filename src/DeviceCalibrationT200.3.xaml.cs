@@ -34,6 +34,8 @@ namespace DriverTest.UIView
 
                 // An empty grid gets one entry per row and column. For example, 3 rows by 4
                 // columns gives 12 entries, each with U from "-1" to "-4" and four zeroed points.
+                // A row is an arm and a column a plate: each entry names its plate as the plate
+                // list, the teach and the calibration lookups find it.
                 if (Qxv4MArAFt.Count == 0)
                 {
                     for (int row = 1; row <= MethodAction.Instance.UnitRow; row++)
@@ -47,6 +49,11 @@ namespace DriverTest.UIView
                                 Y = row,
                                 U = Uindex,
                                 O = "0",
+                                PlateNo = column,
+                                OidId = "Plate" + column,
+                                Remark = "Plate" + column,
+                                ID = "PathGripper" + column,
+                                ArmType = row.ToString(),
                             };
                             position.Points.Add(StringManager.POINT_ON_KEY_STATE_P1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
                             position.Points.Add(StringManager.POINT_ON_KEY_STATE_Z1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
@@ -81,6 +88,11 @@ namespace DriverTest.UIView
                                     Y = row,
                                     U = Uindex,
                                     O = "0",
+                                    PlateNo = column,
+                                    OidId = "Plate" + column,
+                                    Remark = "Plate" + column,
+                                    ID = "PathGripper" + column,
+                                    ArmType = row.ToString(),
                                 };
                                 coord.Points.Add(StringManager.POINT_ON_KEY_STATE_P1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
                                 coord.Points.Add(StringManager.POINT_ON_KEY_STATE_Z1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
