@@ -25,10 +25,10 @@ namespace DriverTest.UIView
             i.PositionFailed = false;
             i.DestPos = float.Parse(tbGrabRDestPos.Text);
 
-            // The job runs on a worker thread, so the UI stays responsive while Execute runs.
-            await Task.Factory.StartNew<bool>(i.Execute);
-
-            MessageBox.Show("驱动异常退出" + (i.PositionFailed ? "无法实现精确定位，请检查原始单元格的行数与列数是否和表格相符合" : "不能正确初始化DD"));
+            // The job runs on a worker thread, so the UI stays responsive while Execute runs. Only
+            // a failed job reports the driver error.
+            if (!await Task.Factory.StartNew<bool>(i.Execute))
+                MessageBox.Show("驱动异常退出" + (i.PositionFailed ? "无法实现精确定位，请检查原始单元格的行数与列数是否和表格相符合" : "不能正确初始化DD"));
         }
 
         private async void btnGoS_Click(object sender, RoutedEventArgs e)
