@@ -113,7 +113,7 @@ namespace DriverTest.UIView
                         // Gripper paths are numbered from 1 in slot order, group by group,
                         // matching the listview order.
                         string pathId = string.Format("PathGripper{0}", groupIndex * MethodAction.Instance.GroupPlate + plateNumorIndex + 1);
-                        currentPos = Qxv4MArAFt.Single(g => g.ID.Equals(pathId));
+                        currentPos = Qxv4MArAFt.Single(g => ("PathGripper" + g.ID).Equals(pathId));
 
                         if (rbPos1.IsChecked == true)
                         {
@@ -179,11 +179,11 @@ namespace DriverTest.UIView
                 // comparison taken against the pump axis position.
                 if (destPos < axis.CurrentPos)
                 {
-                    result = xpI4xAduvj.AbsMove("GripperX", destPos, 100, 30f, 10);
+                    result = xpI4xAduvj.AxisMoveAbs("GripperX", destPos, 100, 30f, 10);
                 }
                 else
                 {
-                    result = xpI4xAduvj.AbsMove("GripperX", destPos, 100, 100f, 10);
+                    result = xpI4xAduvj.AxisMoveAbs("GripperX", destPos, 100, 100f, 10);
                 }
                 MessageBox_HX.ShowDialog("移动到目标位置" + (result ? "成功" : "失败"));
             }

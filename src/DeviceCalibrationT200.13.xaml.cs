@@ -59,7 +59,7 @@ namespace DriverTest.UIView
         private void UpdateAxisState(HXAxis e)
         {
             // Matching is done on the enum member's name, and axis types not listed are ignored.
-            switch (e.Type.ToString())
+            switch (e.Name)
             {
                 case nameof(AxisType.ZaxisUp):
                     AxisPosZ1 = e.PosCur;
@@ -108,7 +108,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void UpdateGripperState(HXAxis e)
         {
-            switch (e.Type.ToString())
+            switch (e.Name)
             {
                 case nameof(AxisType.Grab):
                     AxisPosGrab = e.PosCur;

@@ -123,13 +123,13 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    var currentUD = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.AxisGrabUD).CurPos;
+                    var currentUD = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.AxisGrabUD.Name).CurPos;
                     // Only a positive up/down position above the 0.01 tolerance is retracted to 0.
                     // A negative position is left as it is. This move runs on the UI thread, and
                     // its failure is reported but does not stop the sequence.
                     if (currentUD > 0 && Math.Abs(currentUD) > 0.01)
                     {
-                        ret = JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisGrabUD, 0f, 100, true, 60);
+                        ret = JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisGrabUD.Name, 0f, 100, true, 60);
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");
@@ -187,12 +187,12 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    var axisUD = JQE4tDlXet.Axes.First(p => p.AxisType == arm.AxisGrabUD);
+                    var axisUD = JQE4tDlXet.Axes.First(p => p.AxisType == arm.AxisGrabUD.Name);
                     var curUD = axisUD.CurPos;
                     var udSafePos = axisUD.SafePos;
                     if (curUD > udSafePos && Math.Abs(curUD - udSafePos) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabUD, udSafePos, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabUD.Name, udSafePos, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");

@@ -176,12 +176,12 @@ namespace DriverTest.UIView
 
         private bool MoveAxisWithOutput(GrippersComp comp, string axis, float PosEN, int Vel, int delayTimeOut, float PosOut)
         {
-            return comp.AbsMove(axis, PosEN, Vel, PosOut, delayTimeOut);
+            return comp.AxisMoveAbs(axis, PosEN, Vel, PosOut, delayTimeOut);
         }
 
         private bool MoveAxis(GrippersComp comp, string axis, float pos, int Vel, float PosOut, int delayTimeOut)
         {
-            return comp.AbsMove(axis, pos, Vel, PosOut, delayTimeOut);
+            return comp.AxisMoveAbs(axis, pos, Vel, PosOut, delayTimeOut);
         }
 
         private float GetAxisPosition(GrippersComp comp, string axis)
@@ -200,27 +200,27 @@ namespace DriverTest.UIView
 
         private Task GripAbsMoveX(float pos)
         {
-            return Task.Run(() => xpI4xAduvj.AbsMove("GripperX", pos, 100, 100f, 10));
+            return Task.Run(() => xpI4xAduvj.AxisMoveAbs("GripperX", pos, 100, 100f, 10));
         }
 
         private Task GripAbsMoveY(float pos)
         {
-            return Task.Run(() => xpI4xAduvj.AbsMove("GripperY", pos, 100, 100f, 10));
+            return Task.Run(() => xpI4xAduvj.AxisMoveAbs("GripperY", pos, 100, 100f, 10));
         }
 
         private Task GripAbsMoveZ(float pos)
         {
-            return Task.Run(() => xpI4xAduvj.AbsMove("GripperZ", pos, 100, 100f, 10));
+            return Task.Run(() => xpI4xAduvj.AxisMoveAbs("GripperZ", pos, 100, 100f, 10));
         }
 
         private Task GripOpen(int openMode)
         {
-            return Task.Run(() => xpI4xAduvj.AbsMove(AxisType.Gripper.ToString(), 0f, 100, 100f, 10));
+            return Task.Run(() => xpI4xAduvj.AxisMoveAbs(AxisType.Gripper.ToString(), 0f, 100, 100f, 10));
         }
 
         private Task GripClose()
         {
-            return Task.Run(() => xpI4xAduvj.AbsMove(AxisType.Gripper.ToString(), 5f, 100, 100f, 10));
+            return Task.Run(() => xpI4xAduvj.AxisMoveAbs(AxisType.Gripper.ToString(), 5f, 100, 100f, 10));
         }
 
         private Task GripBackToZeroP()
@@ -284,7 +284,7 @@ namespace DriverTest.UIView
 
             public bool Execute()
             {
-                PositionFailed = !Owner.xpI4xAduvj.AbsMove("GripperX", DestPos, 100, 100f, 10);
+                PositionFailed = !Owner.xpI4xAduvj.AxisMoveAbs("GripperX", DestPos, 100, 100f, 10);
                 return !PositionFailed;
             }
         }

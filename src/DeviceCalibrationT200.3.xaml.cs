@@ -52,7 +52,7 @@ namespace DriverTest.UIView
                                 PlateNo = column,
                                 OidId = "Plate" + column,
                                 Remark = "Plate" + column,
-                                ID = "PathGripper" + column,
+                                ID = column,
                                 ArmType = row.ToString(),
                             };
                             position.Points.Add(StringManager.POINT_ON_KEY_STATE_P1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
@@ -91,7 +91,7 @@ namespace DriverTest.UIView
                                     PlateNo = column,
                                     OidId = "Plate" + column,
                                     Remark = "Plate" + column,
-                                    ID = "PathGripper" + column,
+                                    ID = column,
                                     ArmType = row.ToString(),
                                 };
                                 coord.Points.Add(StringManager.POINT_ON_KEY_STATE_P1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));

@@ -97,7 +97,7 @@ namespace DriverTest.UIView
             AlarmCodeType code = default(AlarmCodeType);
             // The pipette channel is always Ax4Type of the selected head; any alarm code is
             // written into code and not shown.
-            isMove = blo4WA2jpp.Aspirate(ref code, axis.Ax4Type, value, false, true);
+            isMove = blo4WA2jpp.Aspirate(out code, axis.Ax4Type, value, false, true);
             if (isMove)
             {
                 MessageBox.Show("吸液成功");
@@ -131,7 +131,7 @@ namespace DriverTest.UIView
             AlarmCodeType code = default(AlarmCodeType);
             // The dispense runs with a 0 argument and false for its last flag, unlike the aspirate
             // call's false, true.
-            isMove = blo4WA2jpp.Dispense(ref code, axis.Ax4Type, value, 0f, false);
+            isMove = blo4WA2jpp.Dispense(out code, axis.Ax4Type, value, 0f, false);
             if (isMove)
             {
                 MessageBox.Show("排液成功");
@@ -150,7 +150,7 @@ namespace DriverTest.UIView
             isCleaning = blo4WA2jpp.UnloadTip(axis.Ax4Type);
             // Success needs the unload, the tip check and a mounted reading all true; a mounted
             // tip after unloading gives the first message.
-            isCleaning &= blo4WA2jpp.CheckTipMound(axis.Ax4Type, false, ref isTipMount);
+            isCleaning &= blo4WA2jpp.CheckTipMound(axis.Ax4Type, false, out isTipMount);
             isCleaning &= isTipMount;
             if (isCleaning)
             {
@@ -169,7 +169,7 @@ namespace DriverTest.UIView
         {
             AxisSet axis = JQE4tDlXet.GetAxis(head.SelectedIndex + 1);
             bool isTipMount = false;
-            bool isCleaning = blo4WA2jpp.CheckTipMound(axis.Ax4Type, ref isTipMount);
+            bool isCleaning = blo4WA2jpp.CheckTipMound(axis.Ax4Type, out isTipMount);
             // A false check result counts as no tip, so cleaning asks for removal whenever the
             // check fails too.
             bool isCheck = isCleaning & isTipMount;

@@ -22,8 +22,11 @@ namespace DriverTest.UIView.Common
         public string O { get; set; }
         public string OidId { get; set; }
         public int PlateNo { get; set; }
-        public string ID { get; set; }
         public string ArmType { get; set; }
+        public int Index { get; set; }
+        public int Axis { get; set; }
         public string Remark { get; set; }
+        public int Plated { get; set; }
+        public int ID { get; set; }
     }
 }

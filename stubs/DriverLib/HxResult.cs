@@ -1,6 +1,7 @@
 // Stand-in for the robot driver's command result (DriverLib.Engine): what every command of the
 // simulated machine returns.
 using System.Collections.Generic;
+using DriverLibrary;
 
 namespace DriverLib.Engine
 {
@@ -21,6 +22,8 @@ namespace DriverLib.Engine
         Abort, Cancel, Canceled, STA_Cancel, 取消, Interrupt, Interruption, Stop, STOP, ReturnStop, StoppedByMS,
         Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
         执行中, Successful = Pass,
+        Progress,
+        EXECUTEOVER = Pass,
     }
 
     public class HxResult
@@ -28,14 +31,16 @@ namespace DriverLib.Engine
         public ResultType Result { get; set; }
         public string AlarmInfo { get; set; }
         public List<string> Details { get; set; } = new List<string>();
+        public string Information { get; set; }
+
+        /// <summary>The point a measuring command hands back.</summary>
+        public Point3D ParamOut { get; set; } = new Point3D();
 
         /// <summary>A command that the simulated machine carried out.</summary>
         public static HxResult Passed(params string[] details)
         {
             return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
         }
-
-        public string Information { get; set; }
 
         /// <summary>The result of a command that has already ended.</summary>
         public System.Threading.Tasks.Task<HxResult> GetResultAsync()

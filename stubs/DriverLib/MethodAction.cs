@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using DriverManager;
 using DriverManager.DriverLibrary;
+using DriverLibrary;
 
 namespace DriverLib.Engine
 {
@@ -138,13 +139,93 @@ namespace DriverLib.Engine
         public HxResult GripperZAlarmReset(int armId) => HxResult.Passed();
         public HxResult GripperRotateAlarmReset(int armId) => HxResult.Passed();
         public HxResult GripperGrabAlarmReset(int armId) => HxResult.Passed();
+        /// <summary>The layout of the simulated machine's deck and arms.</summary>
+        public int AxisCount { get; set; } = 2;
+        public int PointCount { get; set; } = 6;
+        public int RowCount { get; set; } = 2;
+        public int ColumnCount { get; set; } = 3;
+        public int PlateRowCount { get; set; } = 2;
+        public int PlateColCount { get; set; } = 3;
+        public int SimplifiedMode { get; set; } = 1;
+        public int ForMovePoints { get; set; } = 6;
+        public List<int> HighPlates { get; set; } = new List<int>();
+        public bool IsSimulate { get; set; }
+        public bool XAxisReverse { get; set; }
+        public bool ReverseX { get; set; }
+        public float PitchX { get; set; } = 9f;
+        public float PitchY { get; set; } = 9f;
+        public float[] StackHeightOfEveryLayer { get; set; } = new float[64];
+        public float[] TipsTouchPlatePos { get; set; } = new float[3];
+        public float[] ZoffsetPosz { get; set; } = new float[64];
+        public Dictionary<int, int> ReplacePlateNo { get; set; } = new Dictionary<int, int>();
+
+        public float GlobalSpeed { get; private set; } = 100f;
+        public bool IsRunning { get; private set; }
+        public bool ChannelTriggered { get; private set; }
+
+        /// <summary>Plate and pitch positions the screens set, by plate name.</summary>
+        public Dictionary<string, Point3D> PlatePositions { get; } = new Dictionary<string, Point3D>();
+
+        public SignalObject SignalObj { get; } = new SignalObject();
+
+        public event EventHandler<SignalChangedEventArgs> SignalChanged;
+
+        /// <summary>Loads the instrument configuration; the simulated one is already loaded.</summary>
+        public HxResult OfflineLoad() => HxResult.Passed();
+
+        /// <summary>The kind of controller board; the simulated machine has board 1.</summary>
+        public int JudgeCPU() => 1;
+
+        public bool Home()
+        {
+            Initialize();
+            return true;
+        }
+
+        public void Start() => IsRunning = true;
+
+        public void Stop() => IsRunning = false;
+
+        public void GrippersInit()
+        {
+        }
+
+        public void GlobalSpeedSize(float speed) => GlobalSpeed = speed;
+
+        public void TriggerChanel(bool on)
+        {
+            ChannelTriggered = on;
+            SignalChanged?.Invoke(this, new SignalChangedEventArgs());
+        }
+
+        public bool PlatePos(string plateNo, Point3D point, object rows, object columns, int armId, int rowCount, int columnCount, float pitchX, float pitchY)
+        {
+            PlatePositions[plateNo] = point;
+            return true;
+        }
+
+        public bool OrderItemPitch(string plateNo, Point3D point, int armId, int posIndex, int pitch, string cell, bool checkPitch, bool apply, float pitchX, float pitchY)
+        {
+            PlatePositions[plateNo + "/" + posIndex] = point;
+            return true;
+        }
+
+        /// <summary>Runs one station step (load tips, choice, unload tips, ultrasonic); it succeeds.</summary>
+        public void Run(object parameters, HxResult result)
+        {
+            result.Result = ResultType.Pass;
+        }
+
+        /// <summary>Runs the loaded method; it succeeds.</summary>
+        public void Run(HxResult result)
+        {
+            result.Result = ResultType.Pass;
+        }
 
         /// <summary>The simulated machine's layout: plate slots, racks, columns and groups.</summary>
         public int PlateNum { get; set; } = 6;
         public int RackCount { get; set; } = 1;
         public int ColCount { get; set; } = 6;
-        public int RowCount { get; set; } = 1;
-        public int ColumnCount { get; set; } = 6;
         public int UnitRow { get; set; } = 1;
         public int UnitColumn { get; set; } = 6;
         public int GroupCount { get; set; } = 1;
@@ -153,10 +234,8 @@ namespace DriverLib.Engine
         public float ZTravelTipSpacing { get; set; }
         public bool ZDownDirection { get; set; }
         public bool IsInverted { get; set; }
-        public float[] TipsTouchPlatePos { get; set; } = new float[2];
         public float[] PlateHeights { get; set; } = new float[7];
         public object ZLocationDeviationList { get; set; } = new float[7];
-        public Dictionary<int, int> ReplacePlateNo { get; set; } = new Dictionary<int, int>();
         public List<KeyValuePair<int, string>> ArmSns { get; } = new List<KeyValuePair<int, string>> { new KeyValuePair<int, string>(1, "SIM-1"), new KeyValuePair<int, string>(2, "SIM-2") };
         public int[] GripperIds { get; set; } = { 1 };
         public float determinePostSpeed { get; set; } = 100f;
@@ -170,9 +249,8 @@ namespace DriverLib.Engine
 
         public bool Enabled { get; private set; }
         public bool DirectiveOn { get; private set; }
-        public float GlobalSpeed { get; private set; } = 100f;
 
-        public event EventHandler<DriverLibrary.SignalChangedEventArgs> SignalReceived;
+        public event EventHandler<SignalChangedEventArgs> SignalReceived;
 
         /// <summary>The simulated arms carry no tips, so a tip check finds none and a drop has nothing to drop.</summary>
         public int ADPCheckTip(int armId, ref bool exists, int[] calibType)

@@ -206,6 +206,29 @@ namespace DriverLib.Engine
     {
         public string latticeName { get; set; }
         public string centerPointVal { get; set; }
+
+        public bool enableSupersonic { get; set; }
+        public int choiceAfterDelay { get; set; }
+        public int choiceMode { get; set; }
+        public float maxDetectSpacingValue { get; set; }
+        public float minDetectSpacingValue { get; set; }
+        public int ArmId { get => armId; set => armId = value; }
+        public float Channel { get => channelId; set => channelId = value; }
+        public float X { get => xAxisVal; set => xAxisVal = value; }
+        public float Y { get => yAxisVal; set => yAxisVal = value; }
+        public float Z { get => zAxisVal; set => zAxisVal = value; }
+        public float ZOffset { get => basezAxisVal; set => basezAxisVal = value; }
+        public int Mode { get => choiceMode; set => choiceMode = value; }
+        public int Timeout { get => choiceAfterDelay; set => choiceAfterDelay = value; }
+        public string Name { get => latticeName; set => latticeName = value; }
+        public float Volume { get; set; }
+        public float AirGap { get; set; }
+        public float Delay { get; set; }
+        public string Message { get; set; }
+        public bool Confirm { get; set; }
+        public int ArmNo1 { get; set; }
+        public int ArmNo2 { get; set; }
+        public int Index { get; set; }
         public int FramesNum { get; set; }
         public int Framesname { get; set; }
         public int FramesType { get; set; }
@@ -213,9 +236,6 @@ namespace DriverLib.Engine
         public int Executednum1 { get; set; }
         public int Reversalnum { get; set; }
         public int Rotationm { get; set; }
-        public int choiceAfterDelay { get; set; }
-        public bool enableSupersonic { get; set; }
-        public int choiceMode { get; set; }
     }
 
     public class CoatingMParam
@@ -401,6 +421,17 @@ namespace DriverLib.Engine
         public float spreadVal { get; set; }
         public float gripSpeed { get; set; }
         public float gripperpowerVal { get; set; }
+
+        public float GripMode { get; set; }
+        public float X { get; set; }
+        public float Y { get; set; }
+        public float Z { get; set; }
+        public float U { get; set; }
+        public float R { get; set; }
+        public float GripForce { get; set; }
+        public float GripTime { get; set; }
+        public float Speed { get; set; }
+        public float Acc { get; set; }
         public int gripState { get; set; }
         public float GripperNo { get; set; }
         public float TargetY { get; set; }
@@ -409,8 +440,6 @@ namespace DriverLib.Engine
         public float OffsetX { get; set; }
         public float TargetZ { get; set; }
         public float OpenMode { get; set; }
-        public float GripForce { get; set; }
-        public float Speed { get; set; }
         public float SafeZ { get; set; }
         public int bGripRow { get; set; }
         public int bGripColumn { get; set; }
@@ -458,6 +487,18 @@ namespace DriverLib.Engine
         public int[] channelId { get; set; } = new int[0];
         public float basezAxisVal { get; set; }
         public int loadModel { get; set; }
+
+        public int ArmId { get => armId; set => armId = value; }
+        public int Count { get => channelCount; set => channelCount = value; }
+        public int[] Channels { get => channelId; set => channelId = value; }
+        public float X { get => xAxisVal; set => xAxisVal = value; }
+        public float Y { get => yAxisVal; set => yAxisVal = value; }
+        public float[] Heights { get => zAxisVal; set => zAxisVal = value; }
+        public float ZOffset { get => basezAxisVal; set => basezAxisVal = value; }
+        public int Mode { get => loadModel; set => loadModel = value; }
+        public int ArmNo { get; set; }
+        public double Readio { get; set; }
+        public int TipsNo { get; set; }
         public int TiphDepth { get; set; }
         public int Kosnyv { get; set; }
         public int TipWasteType { get; set; }
@@ -622,6 +663,21 @@ namespace DriverLib.Engine
         public float objectDividePointA1ToWideVal { get; set; }
         public float[] objectDividePointXVal { get; set; } = new float[0];
         public float[] objectDividePointYVal { get; set; } = new float[0];
+
+        public string Name { get => latticeName; set => latticeName = value; }
+        public float X { get => objectCenterXVal; set => objectCenterXVal = value; }
+        public float Y { get => objectCenterYVal; set => objectCenterYVal = value; }
+        public float[] OffsetsX { get; set; }
+        public float[] OffsetsY { get; set; }
+        public int Channel { get; set; }
+        public float Step { get; set; }
+        public float Times { get; set; }
+        public float Z { get; set; }
+        public float SafeZ { get; set; }
+        public float Width { get; set; }
+        public float Length { get; set; }
+        public int ArmNo { get; set; }
+        public int SamplingTimes { get; set; }
         public int Ultrason { get; set; }
         public int FramesNum { get; set; }
         public int FramesType { get; set; }
@@ -652,6 +708,24 @@ namespace DriverLib.Engine
         public float[] zAxisVal { get; set; } = new float[0];
         public int[] channelId { get; set; } = new int[0];
         public float basezAxisVal { get; set; }
+
+        public string vTestTipsRecordX { get; set; }
+        public string vTestTipsRecordY { get; set; }
+        public string vTestTipsRecordZ { get; set; }
+        public string vTestTipsRecordBase { get; set; }
+        public string vTestTipsRecordBaseZ { get; set; }
+        public int ArmId { get => armId; set => armId = value; }
+        public int Count { get => channelCount; set => channelCount = value; }
+        public int[] Channels { get => channelId; set => channelId = value; }
+        public float X { get => xAxisVal; set => xAxisVal = value; }
+        public float Y { get => yAxisVal; set => yAxisVal = value; }
+        public float[] Heights { get => zAxisVal; set => zAxisVal = value; }
+        public float ZOffset { get => basezAxisVal; set => basezAxisVal = value; }
+        public int ArmNo { get; set; }
+        public bool HasResult { get; set; }
+        public int OrificeNo { get; set; }
+        public int TipsNo { get; set; }
+        public int StationNo { get; set; }
         public int GripperTip { get; set; }
         public int FramesNum { get; set; }
         public int FramesType { get; set; }

@@ -1,4 +1,6 @@
 // Stand-in for the robot driver's pipetting channel (DriverLibrary.HXTip) and its pump.
+using System.Collections.Generic;
+
 namespace DriverLibrary
 {
     public class HXTip
@@ -11,5 +13,17 @@ namespace DriverLibrary
     {
         public float Position { get; set; }
         public bool IsMoving { get; set; }
+    }
+
+    /// <summary>
+    /// A component's channels. Callers that take it as a number get the channel count.
+    /// </summary>
+    public class TipCollection : List<HXTip>
+    {
+        public TipCollection(IEnumerable<HXTip> tips) : base(tips)
+        {
+        }
+
+        public static implicit operator int(TipCollection tips) => tips.Count;
     }
 }

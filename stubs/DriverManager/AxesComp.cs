@@ -1,7 +1,8 @@
 // Stand-in for the robot driver's axis component (DriverManager.AxesComp): the simulated
-// machine's motion axes. A move reaches its target at once; positions are kept by axis name.
+// machine's motion axes. A move reaches its target at once; each axis keeps its position.
 using System.Collections.Generic;
 using System.Linq;
+using DriverLib.Engine;
 using DriverLibrary;
 using Newtonsoft.Json.Linq;
 
@@ -9,11 +10,9 @@ namespace DriverManager
 {
     public class AxesComp
     {
-        private readonly Dictionary<string, float> positions = new Dictionary<string, float>();
-
         public float GetPosition(string axis)
         {
-            return positions.TryGetValue(axis, out float pos) ? pos : 0f;
+            return AxisSafeFind(axis).CurPos;
         }
 
         public object GetMechanicalSet(int armId)
@@ -28,15 +27,15 @@ namespace DriverManager
 
         public bool MoveTo(string axis, float position, int speed, bool wait)
         {
-            positions[axis] = position;
+            AxisSafeFind(axis).CurPos = position;
             return true;
         }
 
         public void GoHome()
         {
-            foreach (string axis in new List<string>(positions.Keys))
+            foreach (HXAxis axis in Axes)
             {
-                positions[axis] = 0f;
+                axis.CurPos = 0f;
             }
         }
 
@@ -45,24 +44,158 @@ namespace DriverManager
         {
         }
 
-        /// <summary>Every axis that has moved, with its position.</summary>
-        public IEnumerable<HXAxis> Axes => positions.Select(p => new HXAxis { Name = p.Key, Posission = p.Value }).ToList();
+        /// <summary>The motion card of the simulated machine.</summary>
+        public AxisCard card { get; } = new AxisCard();
+        private readonly List<HXAxis> axes = new List<HXAxis>();
+        private readonly Dictionary<int, AxisSet> axisSets = new Dictionary<int, AxisSet>();
+        private readonly Dictionary<ulong, object[]> axesCodes = new Dictionary<ulong, object[]>();
+
+        /// <summary>The axes the machine has shown so far; a copy, so pollers may walk it.</summary>
+        public List<HXAxis> Axes
+        {
+            get { lock (axes) return new List<HXAxis>(axes); }
+        }
+
+        /// <summary>The axis codes of each arm's axis set, by the set's code.</summary>
+        public Dictionary<ulong, object[]> AxesCodes => axesCodes;
+
+        /// <summary>The arms' axis sets by arm number (1-based).</summary>
+        public AxisSetTable DeviceEnable => new AxisSetTable(this);
+
+        public class AxisSetTable
+        {
+            private readonly AxesComp owner;
+
+            public AxisSetTable(AxesComp owner)
+            {
+                this.owner = owner;
+            }
+
+            public AxisSet this[int armNo] => owner.GetAxisSet(armNo);
+        }
+
+        /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
+        public HXAxis AxisSafeFind(string name) => SimulatedAxes.FindOrAdd(axes, name);
+
+        /// <summary>
+        /// The axis set of arm armNo: X, Y{n}, Z{n}, R{n} and the gripper axes, with one Z axis per
+        /// tip channel (Z1 to Z8).
+        /// </summary>
+        public AxisSet GetAxisSet(int armNo)
+        {
+            lock (axisSets)
+            {
+                if (!axisSets.TryGetValue(armNo, out AxisSet set))
+                {
+                    string[] channels = Enumerable.Range(1, 8).Select(c => "Z" + c).ToArray();
+                    set = new AxisSet
+                    {
+                        ArmId = armNo,
+                        Code = (ulong)armNo,
+                        X = "X",
+                        Y = "Y" + armNo,
+                        Z = "Z" + armNo,
+                        R = "R" + armNo,
+                        AxisOf5 = "GrabUD",
+                        AxisOf6 = "GrabFB",
+                        CommonZAxisName = "GrabUD",
+                        EffectorName = "Grab",
+                        RZAxisName = "GrabRotate",
+                        AxisIds = channels,
+                        AxisNames = channels,
+                        AxesPoints = channels,
+                        ZAxisNames = channels,
+                        PAxisNames = new[] { "PAxisP" + armNo },
+                        AxisGrabUD = AxisSafeFind("GrabUD"),
+                        AxisGrabFB = AxisSafeFind("GrabFB"),
+                        AxisChoiceChannelZ = AxisSafeFind("ChoiceChannelZ" + armNo),
+                        AxisChoiceChannelS = AxisSafeFind("ChoiceChannelS" + armNo),
+                        Gripper = new HXGripper(),
+                    };
+                    foreach (string name in set.ToAxisNameList().Concat(new[] { set.CommonZAxisName, set.RZAxisName }))
+                    {
+                        AxisSafeFind(name);
+                    }
+                    AxisSafeFind(set.R).Type = HXAxisType.RAxis;
+                    AxisSafeFind(set.RZAxisName).Type = HXAxisType.RAxis;
+                    axesCodes[set.Code] = channels.Cast<object>().ToArray();
+                    axisSets[armNo] = set;
+                }
+                return set;
+            }
+        }
+
+        public AxisSet GetNowAxesPosition(int armNo) => GetAxisSet(armNo);
+
+        /// <summary>The ports of the set's X and Y axes.</summary>
+        public string[] GetPortNamesByAxisSet(AxisSet set) => new[] { set.X, set.Y };
+
+        /// <summary>The ports of the set's channel axes.</summary>
+        public string[] GetPortNamesByAxesSet(AxisSet set) => set.AxisNames;
+
+        private void Place(string name, float position)
+        {
+            MoveTo(name, position, 100, true);
+        }
+
+        /// <summary>A jog moves the axis one unit in the given direction.</summary>
+        public void AxisMove(string name, int direction)
+        {
+            Place(name, AxisSafeFind(name).CurPos + direction);
+        }
+
+        public void AxisStop(string name)
+        {
+        }
+
+        public void JogMove(string name, float value, int speed, bool wait)
+        {
+            Place(name, value);
+        }
+
+        public bool MoveAbsSingleSync(string[] names, float[] positions, int speed, bool wait, int timeout = 0)
+        {
+            for (int i = 0; i < names.Length; i++)
+            {
+                Place(names[i], positions[i]);
+            }
+            return true;
+        }
+
+        public bool MoveAbsSingleAsync(string[] names, float[] positions, int speed)
+        {
+            return MoveAbsSingleSync(names, positions, speed, false);
+        }
+
+        /// <summary>Moves the named axis to its named (home) position.</summary>
+        public void MoveByName(string name, int timeout)
+        {
+            Place(name, AxisSafeFind(name).ResetPos);
+        }
+
+        public void StopAxesMove()
+        {
+        }
+
+        public bool Pause(string name) => true;
+
+        public bool Resume(string name) => true;
 
         /// <summary>One jog step of an axis in the given direction; the step is the jog setting.</summary>
         public void Core(string axis, int direction)
         {
-            MoveTo(axis, GetPosition(axis) + direction * float.Parse(MotorJogMoveStep.jogMove[0]), 100, true);
+            Place(axis, AxisSafeFind(axis).CurPos + direction * float.Parse(MotorJogMoveStep.jogMove[0]));
         }
 
         /// <summary>Lifts an axis to its top, position 0.</summary>
         public void StartLift(string axis)
         {
-            MoveTo(axis, 0f, 100, true);
+            Place(axis, 0f);
         }
 
         public void MoveAxisRelative(string axis, int distance)
         {
-            MoveTo(axis, GetPosition(axis) + distance, 100, true);
+            Place(axis, AxisSafeFind(axis).CurPos + distance);
         }
 
         public bool SingleAxMoveAbs(string axis, float position, int speed, bool wait)
@@ -71,9 +204,9 @@ namespace DriverManager
         }
 
         /// <summary>Moves the axes together to where they are; the simulated machine has no other target for them.</summary>
-        public bool MoveMultAxis(params string[] axes)
+        public bool MoveMultAxis(params string[] names)
         {
-            return axes.All(axis => MoveTo(axis, GetPosition(axis), 100, true));
+            return MoveAbsSingleSync(names, names.Select(GetPosition).ToArray(), 100, true);
         }
 
         public void AxesSoftRest()
@@ -81,50 +214,18 @@ namespace DriverManager
             GoHome();
         }
 
-        /// <summary>The axes of an arm of the simulated machine: arm 1 on the left, arm 2 on the right.</summary>
-        public AxisSet GetAxisSet(int armId)
-        {
-            bool left = armId != 2;
-            var set = new AxisSet
-            {
-                ArmId = armId,
-                Ax1Type = left ? AxisType.TiltL.ToString() : AxisType.TiltR.ToString(),
-                Ax2Type = left ? AxisType.Height_L.ToString() : AxisType.Height_R.ToString(),
-                Ax3Type = AxisType.Distributor.ToString(),
-                Ax4Type = left ? AxisType.Pmove.ToString() : AxisType.Smove.ToString(),
-                Ax5Type = AxisType.TiltL.ToString(),
-                Ax6Type = AxisType.TiltR.ToString(),
-                HeadZAxis = left ? AxisType.ZaxisUp.ToString() : AxisType.ZaxisDown.ToString(),
-                HeadPlateXY = new[] { AxisType.Xaxis.ToString(), left ? AxisType.YaxisLeft.ToString() : AxisType.YaxisRight.ToString() },
-                FrontPlateXY = new[] { AxisType.Xaxis.ToString(), left ? AxisType.YaxisLeft.ToString() : AxisType.YaxisRight.ToString() },
-                AxisGrabUD = AxisType.GrabUD.ToString(),
-                AxisZ = left ? AxisType.ZaxisUp.ToString() : AxisType.ZaxisDown.ToString(),
-                AxisGrabX = AxisType.Xaxis.ToString(),
-                AxisGripMP = AxisType.GrabFB.ToString(),
-            };
-            foreach (string axis in new[] { set.AxisGrabX, set.HeadPlateXY[1], set.AxisZ, set.AxisGrabUD, set.Ax4Type })
-            {
-                if (!positions.ContainsKey(axis))
-                {
-                    positions[axis] = 0f;
-                }
-            }
-            return set;
-        }
+        public AxisSet GetAxis(int armNo) => GetAxisSet(armNo);
 
-        public AxisSet GetAxis(int armId) => GetAxisSet(armId);
+        public object this[int armNo] => GetAxisSet(armNo);
 
-        public object this[int armId] => GetAxisSet(armId);
+        public HXAxis this[string name] => AxisSafeFind(name);
 
-        public HXAxis this[string axis] => new HXAxis { Name = axis, Posission = GetPosition(axis) };
+        public HXAxis GetAxisByType(string name) => AxisSafeFind(name);
 
-        public HXAxis GetAxisByType(string axis) => this[axis];
+        /// <summary>Tilting turns the axis to its tilted stop, 1; a reset turns it back to 0.</summary>
+        public bool TiltMove(string axis) => MoveTo(axis, 1f, 100, true);
 
-        private readonly HashSet<string> tilted = new HashSet<string>();
-
-        public bool TiltMove(string axis) => tilted.Add(axis) || true;
-
-        public bool TiltReset(string axis) => tilted.Remove(axis) || true;
+        public bool TiltReset(string axis) => MoveTo(axis, 0f, 100, true);
 
         /// <summary>Scans an axis up to a stop; the simulated sensor sees the stop at the target.</summary>
         public bool ScanSingleAbsCheck(string axis, float homePosition, float from, float to, int speed, bool wait)
@@ -142,23 +243,11 @@ namespace DriverManager
             return MoveTo(axis, position, speed, wait);
         }
 
-        public bool MoveAbsSingleSync(string[] axes, float[] positions, int speed, bool wait, int timeout)
-        {
-            return axes.Select((axis, i) => MoveTo(axis, positions[i], speed, wait)).ToList().All(done => done);
-        }
-
-        public bool MoveAbsSingleAsync(string[] axes, float[] positions, int speed)
-        {
-            return MoveAbsSingleSync(axes, positions, speed, false, 0);
-        }
-
         /// <summary>Named reference positions of the axes; the simulated machine keeps them in memory.</summary>
         public Dictionary<string, JObject> PosData { get; } = new Dictionary<string, JObject>();
 
         public void SetPosData()
         {
         }
-        /// <summary>The motion card of the simulated machine.</summary>
-        public AxisCard card { get; } = new AxisCard();
     }
 }

@@ -33,6 +33,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "AXNS"] = axes;
             ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "Tips"] = ComponentDic["TipsComp"];
             ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "Grippers_1"] = new GrippersComp();
+            ComponentDic["WELDERIO_LVPCI_AXIS"] = new AxesComp();
+            ComponentDic["WELDERIO_LVPCI_TIPS"] = new TipsComp();
+            ComponentDic["WELDERIO_LVPCI_GRIPPERS"] = new GrippersComp();
         }
     }
 }

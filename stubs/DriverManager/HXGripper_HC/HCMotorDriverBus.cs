@@ -6,31 +6,56 @@ namespace DriverManager.HXGripper_HC
 {
     public class HCMotorDriverBus
     {
-        /// <summary>The bus's axes: 0 the system axis, 1 the grasper.</summary>
-        public List<HXAxis> AxisCollect { get; } = new List<HXAxis> { new HXAxis { Name = "System" }, new HXAxis { Name = "Grasper" } };
+        /// <summary>The bus's two axes: 0 the pump's Z, 1 the plunger.</summary>
+        public List<HXAxis> AxisCollect { get; } = new List<HXAxis> { new HXAxis("PumpZ"), new HXAxis("Plunger") { MaxLimit = 1000f } };
 
-        /// <summary>Drives return 0, the bus's code for done.</summary>
+        /// <summary>Brings the axis back to its start; 0 means done.</summary>
+        public int Z_Restore(HXAxis axis, int speed)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
+
+        /// <summary>Drives the plunger to its full stroke.</summary>
+        public int R_Full(HXAxis axis, float maxSpeed)
+        {
+            axis.CurPos = axis.MaxLimit;
+            return 0;
+        }
+
+        public int R_To(HXAxis axis, float maxSpeed, int position)
+        {
+            axis.CurPos = position;
+            return 0;
+        }
+
+        public int Pump_Z_ReturnZero(HXAxis axis)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
+
         public int HorizontalAxisDrive(HXAxis axis, int position)
         {
-            axis.Posission = position;
+            axis.CurPos = position;
             return 0;
         }
 
         public int CalibrationFunction(HXAxis axis, float position)
         {
-            axis.Posission = position;
+            axis.CurPos = position;
             return 0;
         }
 
         public int GrasperHorizontalDrive(HXAxis axis, float position, int speed)
         {
-            axis.Posission = position;
+            axis.CurPos = position;
             return 0;
         }
 
         public int SystemReset(HXAxis axis)
         {
-            axis.Posission = 0f;
+            axis.CurPos = 0f;
             return 0;
         }
     }
