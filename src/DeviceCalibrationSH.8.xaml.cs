@@ -130,9 +130,9 @@ public partial class DeviceCalibrationSH : UserControl
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
             return;
         }
-        AlarmCodeType alarmCodeType;
+        AlarmCodeType alarmCodeType = default;
         // The alarm code is discarded. Only the boolean result picks which message is shown.
-        bool flag = this.tipsDal.Aspirate(out alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, false, true);
+        bool flag = this.tipsDal.Aspirate(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, false, true);
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2578));
         else
@@ -161,9 +161,9 @@ public partial class DeviceCalibrationSH : UserControl
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
             return;
         }
-        AlarmCodeType alarmCodeType;
+        AlarmCodeType alarmCodeType = default;
         // The fourth argument is passed as zero.
-        bool flag = this.tipsDal.Dispense(out alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, 0.0f, false);
+        bool flag = this.tipsDal.Dispense(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, 0.0f, false);
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2606));
         else
@@ -189,7 +189,7 @@ public partial class DeviceCalibrationSH : UserControl
         // This overload takes an extra false argument, unlike the one in the Pickup_CK handler.
         // Success needs three things: the first call succeeds, the check call succeeds, and a tip
         // is actually reported mounted.
-        flag &= this.tipsDal.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], false, out flag1);
+        flag &= this.tipsDal.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], false, ref flag1);
         flag &= flag1;
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2634));
@@ -212,7 +212,7 @@ public partial class DeviceCalibrationSH : UserControl
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
             return;
         }
-        bool flag = this.tipsDal.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], out flag1);
+        bool flag = this.tipsDal.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], ref flag1);
         // The non-short-circuit & means both values are always evaluated. A successful query that
         // finds no tip still counts as failure.
         if (flag & flag1)

@@ -123,27 +123,27 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    var currentUD = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.AxisGrabUD.Name).CurPos;
+                    var currentUD = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.AxisGrabUD).CurPos;
                     // Only a positive up/down position above the 0.01 tolerance is retracted to 0.
                     // A negative position is left as it is. This move runs on the UI thread, and
                     // its failure is reported but does not stop the sequence.
                     if (currentUD > 0 && Math.Abs(currentUD) > 0.01)
                     {
-                        ret = JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisGrabUD.Name, 0f, 100, true, 60);
+                        ret = JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisGrabUD, 0f, 100, true, 60);
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");
                         }
                     }
 
-                    var currentZ = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.AxisZ).CurPos;
-                    var axisZ = JQE4tDlXet.GetAxisByType(axisSet.AxisZ);
+                    var currentZ = JQE4tDlXet.Axes.First(p => p.AxisType == axisSet.Z).CurPos;
+                    var axisZ = JQE4tDlXet.GetAxis(axisSet.Z);
                     // Z is lifted to its safe position only when it sits above it by more than
                     // 0.01, for example 12.5 against a safe position of 10. A Z failure aborts
                     // before the target move.
                     if (currentZ > axisZ.SafePos && Math.Abs(currentZ - axisZ.SafePos) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisZ, axisZ.SafePos, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(axisSet.Z, axisZ.SafePos, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("Z轴运动失败");
@@ -152,7 +152,7 @@ namespace DriverTest.UIView
                     }
 
                     // In this path only Z moves to the target. X, Y and R are not used.
-                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisZ, pZ, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(axisSet.Z, pZ, 100, true, 60));
                     MessageBox.Show("执行" + (ret ? "成功" : "失败"));
                 }
                 else
@@ -187,12 +187,12 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    var axisUD = JQE4tDlXet.Axes.First(p => p.AxisType == arm.AxisGrabUD.Name);
+                    var axisUD = JQE4tDlXet.Axes.First(p => p.AxisType == arm.AxisGrabUD);
                     var curUD = axisUD.CurPos;
                     var udSafePos = axisUD.SafePos;
                     if (curUD > udSafePos && Math.Abs(curUD - udSafePos) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabUD.Name, udSafePos, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabUD, udSafePos, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");
@@ -235,7 +235,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisZ, pZ, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.Z, pZ, 100, true, 60));
                     if (!ret)
                     {
                         MessageBox.Show("升降运动失败");

@@ -265,7 +265,7 @@ namespace DriverTest.UIView
             result = task.Result;
             if(result.Result != ResultType.SUCCESS)
                 {
-                MessageBox.Show(Utils.GetResString("Strid20316"));
+                MessageBox.Show(DriverTest.Common.Utils.GetResString("Strid20316"));
                 return;
                 }            
             // Any exception from the moves is only logged. The method still returns normally, and
@@ -368,7 +368,7 @@ namespace DriverTest.UIView
             result = task.Result;
             if (result.Result != ResultType.SUCCESS)
             {
-                MessageBox.Show(Utils.GetResString("Strid20316"));
+                MessageBox.Show(DriverTest.Common.Utils.GetResString("Strid20316"));
                 return;
             }
             // The increment is in the body, so this loop runs exactly once.
@@ -456,7 +456,7 @@ namespace DriverTest.UIView
             result = task.Result;
             if (result.Result != ResultType.SUCCESS)
             {
-                MessageBox.Show(Utils.GetResString("Strid20316"));
+                MessageBox.Show(DriverTest.Common.Utils.GetResString("Strid20316"));
                 return;
             }
             for (int i = 0; i < 1;)

@@ -171,7 +171,7 @@ namespace DriverTest.UIView
             AxisSet axes = JQE4tDlXet.GetAxisSet(armId);
             return JQE4tDlXet.MoveAbsSingleSync(axes.AxisGrabX, point.X + offsetX, 100, true, 60)
                 && xpI4xAduvj.MoveAbsSingleSync(axes.AxisGripMP, point.Y + offsetY, 100, true, 60)
-                && JQE4tDlXet.MoveAbsSingleSync(axes.AxisZ, point.Z, 100, true, 60);
+                && JQE4tDlXet.MoveAbsSingleSync(axes.Z, point.Z, 100, true, 60);
         }
 
         private bool MoveAxisWithOutput(GrippersComp comp, string axis, float PosEN, int Vel, int delayTimeOut, float PosOut)

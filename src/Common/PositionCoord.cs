@@ -16,17 +16,22 @@ namespace DriverTest.UIView.Common
         public bool IsSelect { get; set; }
         public int HoldarmId { get; set; }
         public string PlateCode { get; set; }
-        public int X { get; set; }
-        public int Y { get; set; }
-        public string U { get; set; }
-        public string O { get; set; }
-        public string OidId { get; set; }
-        public int PlateNo { get; set; }
-        public string ArmType { get; set; }
         public int Index { get; set; }
         public int Axis { get; set; }
         public string Remark { get; set; }
         public int Plated { get; set; }
         public int ID { get; set; }
+
+        /// <summary>The plate's number on the board, its place in the plate list (from 0) and
+        /// its hole name on the board.</summary>
+        public int PlateNo { get; set; }
+        public int key { get; set; }
+        public string LPosID { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+        public string U { get; set; }
+        public string O { get; set; }
+        public string OidId { get; set; }
+        public string ArmType { get; set; }
     }
 }

@@ -24,6 +24,7 @@ namespace DriverLib.Engine
         执行中, Successful = Pass,
         Progress,
         EXECUTEOVER = Pass,
+        Overtime, Conflict, HxErrorA, HxErrorE, HxErrorU,
     }
 
     public class HxResult
@@ -41,7 +42,6 @@ namespace DriverLib.Engine
         {
             return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
         }
-
         /// <summary>The result of a command that has already ended.</summary>
         public System.Threading.Tasks.Task<HxResult> GetResultAsync()
         {

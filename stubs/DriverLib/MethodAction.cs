@@ -155,11 +155,11 @@ namespace DriverLib.Engine
         public float PitchX { get; set; } = 9f;
         public float PitchY { get; set; } = 9f;
         public float[] StackHeightOfEveryLayer { get; set; } = new float[64];
-        public float[] TipsTouchPlatePos { get; set; } = new float[3];
+        public float[] TipsTouchPlatePos { get; set; } = new float[64];
         public float[] ZoffsetPosz { get; set; } = new float[64];
         public Dictionary<int, int> ReplacePlateNo { get; set; } = new Dictionary<int, int>();
 
-        public float GlobalSpeed { get; private set; } = 100f;
+        public float GlobalSpeed { get; set; } = 100f;
         public bool IsRunning { get; private set; }
         public bool ChannelTriggered { get; private set; }
 
@@ -222,8 +222,84 @@ namespace DriverLib.Engine
             result.Result = ResultType.Pass;
         }
 
-        /// <summary>The simulated machine's layout: plate slots, racks, columns and groups.</summary>
+        /// <summary>The model as the engine names it when selecting or inserting equipment.</summary>
+        public ModelType Model => ModelType;
+        public ModelType ModelSelect => ModelType;
+
+        public ModelType InsertEquipmentType()
+        {
+            return ModelType;
+        }
+
+        /// <summary>The simulated machine's two arms and its board of plates.</summary>
         public int PlateNum { get; set; } = 6;
+        public int Qty { get; set; } = 1;
+        public int PipeBarPerNum { get; set; } = 6;
+        public int PCRPlateMax { get; set; } = 6;
+        public int PCRPlateNumber { get; set; } = 1;
+        public int BoardRowCount { get; set; } = 2;
+        public int BoardColumnCount { get; set; } = 3;
+
+        /// <summary>Offsets by arm or plate number; the simulated board has none.</summary>
+        public float[] PipeTouchPos { get; set; } = new float[64];
+        public float[] LPosOffsetZ { get; set; } = new float[64];
+        public int PipeTouchSpeed { get; set; } = 100;
+        public int PipeTouchAcc { get; set; } = 100;
+        public float YPosCompensate { get; set; } = 9f;
+        public float HoleColumnOffset { get; set; } = 9f;
+        public bool YPosCompensateEnable { get; set; }
+
+        /// <summary>The engine's device handle for bus calls; the simulated machine is device 0.</summary>
+        public static explicit operator int(MethodAction action)
+        {
+            return 0;
+        }
+
+        public HxResult Reset()
+        {
+            return Home(new HomeMParam());
+        }
+
+        public HxResult Transfer(GripTransportMParam param)
+        {
+            return HxResult.Passed();
+        }
+
+        /// <summary>Switches an ADP amplifier; value gets its reading.</summary>
+        public HxResult ADPAmp(int amplifier, bool on, ref uint value)
+        {
+            value = 0;
+            return HxResult.Passed();
+        }
+
+        /// <summary>Checks the arm's channels for tips; 0 is the engine's success code.</summary>
+        public int ADPCheckTip(int armId, ref bool hasTips, int[] channels)
+        {
+            hasTips = false;
+            return 0;
+        }
+
+        public HxResult LoadTips(LoadTipsMParamWH param)
+        {
+            DriverManager.DriverLibraryStorage.tipsComp.LoadTipsMove(param.ArmId != 0 ? param.ArmId : param.armId, param.Channels ?? param.channelId ?? new int[0]);
+            return HxResult.Passed();
+        }
+
+        public HxResult UnloadTips(UnloadTipsMParamWH param)
+        {
+            return HxResult.Passed();
+        }
+
+        public HxResult ChoiceTIps(ChoiceMParamWH param)
+        {
+            return HxResult.Passed();
+        }
+
+        public HxResult Ultrasonic(UltrasonicMParam param)
+        {
+            return HxResult.Passed();
+        }
+        /// <summary>The T200 screen's layout of the simulated machine: racks, columns, groups and offsets.</summary>
         public int RackCount { get; set; } = 1;
         public int ColCount { get; set; } = 6;
         public int UnitRow { get; set; } = 1;
@@ -243,22 +319,13 @@ namespace DriverLib.Engine
         public ArmsComp ArmsComp { get; } = new ArmsComp();
         public GrippersComp Grippers { get; } = new GrippersComp();
         public List<PositionCoordInfo> CalibPoints { get; } = new List<PositionCoordInfo>();
-
-        /// <summary>The frame the distance sensor sent last; the simulated sensor sends zeros.</summary>
         public SensorReading ReadSensor { get; } = new SensorReading();
-
         public bool Enabled { get; private set; }
         public bool DirectiveOn { get; private set; }
 
         public event EventHandler<SignalChangedEventArgs> SignalReceived;
 
-        /// <summary>The simulated arms carry no tips, so a tip check finds none and a drop has nothing to drop.</summary>
-        public int ADPCheckTip(int armId, ref bool exists, int[] calibType)
-        {
-            exists = false;
-            return 0;
-        }
-
+        /// <summary>The simulated arms carry no tips, so a drop has nothing to drop.</summary>
         public void ADPDropTip(int armId, int[] calibType)
         {
         }

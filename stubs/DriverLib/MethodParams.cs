@@ -150,7 +150,10 @@ namespace DriverLib.Engine
         public float knockSpeed { get; set; }
         public int knockWallDelay { get; set; }
         public float mixvolume { get; set; }
-        public float mixzAxisVal { get; set; }
+
+        public float mixzAxisVal;
+        public float mixSpeed;
+
     }
 
     public class ChoiceByArrayMParamSH
@@ -183,6 +186,13 @@ namespace DriverLib.Engine
         public float currentLengthOfTip { get; set; }
         public float xLengthOfGap { get; set; }
         public float yLengthOfGap { get; set; }
+
+        public int choiceAfterDelay;
+        public string latticeName;
+        public string centerPointVal;
+        public bool enableSupersonic;
+        public int choiceMode;
+
     }
 
     public class ChoiceMParamSH
@@ -229,6 +239,18 @@ namespace DriverLib.Engine
         public int ArmNo1 { get; set; }
         public int ArmNo2 { get; set; }
         public int Index { get; set; }
+
+        public ushort head;
+        public System.Collections.Generic.IEnumerable<LibDeviceUI.Models.XingLieModel.Agrs> Agrs;
+        public int Cols;
+        public bool IsUse;
+        public float XOffset;
+        public float YOffset;
+        public string LiquidClass;
+        public string MethodName;
+        public bool Enabled;
+        public int Count;
+
         public int FramesNum { get; set; }
         public int Framesname { get; set; }
         public int FramesType { get; set; }
@@ -432,7 +454,22 @@ namespace DriverLib.Engine
         public float GripTime { get; set; }
         public float Speed { get; set; }
         public float Acc { get; set; }
-        public int gripState { get; set; }
+
+        public int Arm;
+        public DriverLib.TransportType tranType;
+        public int sourceId;
+        public int sourceRegion;
+        public int targetRegion;
+        public int gripState;
+        public int PosY;
+        public int PosZ;
+        public int Offset;
+        public int Times;
+        public int Duration;
+        public int Acceleration;
+        public float PosX;
+        public float PosR;
+
         public float GripperNo { get; set; }
         public float TargetY { get; set; }
         public float SourceZ { get; set; }
@@ -459,6 +496,7 @@ namespace DriverLib.Engine
         public float xAxisVal { get; set; }
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
+
     }
 
     public class LoadTipsMParam
@@ -468,6 +506,11 @@ namespace DriverLib.Engine
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
         public float basezAxisVal { get; set; }
+
+        public int channelCount;
+        public int[] channelId;
+        public int loadModel;
+
     }
 
     public class LoadTipsMParamSH : LoadTipsMParamWH
@@ -499,6 +542,12 @@ namespace DriverLib.Engine
         public int ArmNo { get; set; }
         public double Readio { get; set; }
         public int TipsNo { get; set; }
+
+        public ushort head;
+        public int ChannelCount;
+        public float[] Z;
+        public float Offset;
+
         public int TiphDepth { get; set; }
         public int Kosnyv { get; set; }
         public int TipWasteType { get; set; }
@@ -678,6 +727,17 @@ namespace DriverLib.Engine
         public float Length { get; set; }
         public int ArmNo { get; set; }
         public int SamplingTimes { get; set; }
+
+        public string LiquidClass;
+        public int Count;
+        public float Duration;
+        public float Power;
+        public float Depth;
+        public float Speed;
+        public float Acceleration;
+        public float[] XOffsets;
+        public float[] YOffsets;
+
         public int Ultrason { get; set; }
         public int FramesNum { get; set; }
         public int FramesType { get; set; }
@@ -690,6 +750,10 @@ namespace DriverLib.Engine
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
         public float basezAxisVal { get; set; }
+
+        public int channelCount;
+        public int[] channelId;
+
     }
 
     public class UnloadTipsMParamSH : UnloadTipsMParamWH
@@ -726,6 +790,12 @@ namespace DriverLib.Engine
         public int OrificeNo { get; set; }
         public int TipsNo { get; set; }
         public int StationNo { get; set; }
+
+        public ushort head;
+        public int ChannelCount;
+        public float[] Z;
+        public float Offset;
+
         public int GripperTip { get; set; }
         public int FramesNum { get; set; }
         public int FramesType { get; set; }

@@ -44,7 +44,31 @@ namespace DriverLibrary
         {
             return ToAxisNameList().ToArray();
         }
+        public int AxCoordinateNum { get; set; }
+        public int ChannelNum { get; set; }
+        public string XAxis { get; set; }
+        public string YAxis { get; set; }
+        public string ZAxis { get; set; }
+        public string AxisX { get; set; }
+        public string Rotate { get; set; }
+        public string AxisGrabRotate { get; set; }
+        public string UX { get; set; }
+        public string UW { get; set; }
+        public string UY { get; set; }
+        public string UU { get; set; }
+        public string[] Axes { get; set; } = new string[0];
+        public string[] AxisZ { get; set; } = new string[0];
+        public string[] AxisZNames { get; set; } = new string[0];
+        public string[] ZAxes { get; set; } = new string[0];
+        public string[] Tips { get; set; } = new string[0];
+        public string[] Tanks { get; set; } = new string[0];
 
+        public object GetAxisXName() => XAxis;
+        public object GetAxisYName() => YAxis;
+        public object GetAxisZName() => ZAxis;
+
+        /// <summary>The channel axes of the arm, one a channel.</summary>
+        public object GetAxisX2Name() => AxisZNames;
         /// <summary>The arm's axes 1 to 6, and the head's axes, by the names other callers use.</summary>
         public string Ax1Type => X;
         public string Ax2Type => Y;
@@ -53,9 +77,8 @@ namespace DriverLibrary
         public string Ax5Type => AxisOf5;
         public string Ax6Type => AxisOf6;
         public string HeadZAxis => Z;
-        public string AxisZ => Z;
         public string AxisGrabX => X;
-        public string AxisGripMP => AxisOf6;
+        public string AxisGripMP => EffectorName;
         public string[] HeadPlateXY => new[] { X, Y };
         public string[] FrontPlateXY => new[] { X, Y };
         public float HeadZToMaxHomePos { get; set; }

@@ -6,15 +6,6 @@ using DriverLib.Engine;
 
 namespace DriverLibrary
 {
-    public enum AlarmCodeType
-    {
-        None,
-    }
-
-    public class SignalChangedEventArgs : EventArgs
-    {
-    }
-
     /// <summary>The axis-set codes of the tip board and of the control board.</summary>
     public class HXSet
     {

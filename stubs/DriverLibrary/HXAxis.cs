@@ -1,5 +1,7 @@
 // Stand-in for the robot driver's single axis (DriverLibrary.HXAxis): one simulated axis whose
 // moves reach their target at once, so every position name reads the same stored position.
+using System.Collections.Generic;
+
 namespace DriverLibrary
 {
     public enum HXAxisType
@@ -23,8 +25,9 @@ namespace DriverLibrary
         public float CurPos { get; set; }
         public float Current => CurPos;
         public float CurrentPosition => CurPos;
-        public float Position => CurPos;
+        public float Position { get => CurPos; set => CurPos = value; }
         public float Posission => CurPos;
+        public float pos => CurPos;
 
         /// <summary>Moves end at once, so the axis is never seen moving.</summary>
         public bool IsMove { get; set; }
@@ -35,6 +38,30 @@ namespace DriverLibrary
         public float MaxLimit { get; set; } = 1000f;
         public float ResetPos { get; set; }
         public float UnitLength { get; set; }
+
+        /// <summary>The axis's name in its component; the simulated machine names it as Name.</summary>
+        public string Origin { get; set; }
+
+        /// <summary>0 while the axis stands; the simulated axes never stay in motion.</summary>
+        public int status { get; set; }
+
+        public float MaxPosition { get; set; } = 1000f;
+        public float MinPosition { get; set; }
+        public float PosMax { get; set; } = 1000f;
+        public float HomeToLimitDistance { get; set; }
+        public float UpperStroke { get; set; }
+        public float FsLimit { get; set; }
+
+        public AxCoordinateInfo AxCoordinateInfo { get; set; } = new AxCoordinateInfo();
+        public DriverInfo DriverInfo { get; set; } = new DriverInfo();
+        public List<AlarmCodeType> AlarmCodeList { get; } = new List<AlarmCodeType>();
+
+        public HXAxis()
+        {
+        }
+
+        /// <summary>Callers that take the axis as an axis name get its name.</summary>
+        public static implicit operator string(HXAxis axis) => axis?.Name;
 
         public HXAxis(string name)
         {
@@ -53,16 +80,51 @@ namespace DriverLibrary
             CurPos = position;
             return true;
         }
-
         /// <summary>The axis's name and position as other callers spell them.</summary>
         public string AxisType => Name;
         public float PosCur => CurPos;
         public float CurrentPos => CurPos;
-
         public float GetCommandPosition() => CurPos;
 
         /// <summary>The motion card's state of the axis: Done unless the axis is moving.</summary>
         public HXMotiCard MotiCard => new HXMotiCard { State = IsMove ? AxisState.Moving : AxisState.Done };
+    }
+
+    public class AxCoordinateInfo
+    {
+        public int AxCoordinateNum { get; set; }
+    }
+
+    public class DriverInfo
+    {
+        public int DriverNum { get; set; }
+    }
+
+    /// <summary>A driver axis that can be initialised, enabled and shifted.</summary>
+    public class Axis : HXAxis
+    {
+        public bool Enabled { get; private set; }
+
+        public void AxisInit()
+        {
+            Position = 0f;
+        }
+
+        public void SetEnable(bool enable)
+        {
+            Enabled = enable;
+        }
+
+        public void Mod_Delta(float delta)
+        {
+            Position += delta;
+        }
+    }
+
+    /// <summary>A gantry axis with its start-up speed.</summary>
+    public class XYAxis : Axis
+    {
+        public int InitSpeed { get; set; } = 100;
     }
 
     public class HXMotiCard

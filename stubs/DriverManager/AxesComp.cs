@@ -77,6 +77,12 @@ namespace DriverManager
         /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
         public HXAxis AxisSafeFind(string name) => SimulatedAxes.FindOrAdd(axes, name);
 
+        /// <summary>Adds an axis of a particular kind to the component.</summary>
+        protected void AddAxis(HXAxis axis)
+        {
+            lock (axes) axes.Add(axis);
+        }
+
         /// <summary>
         /// The axis set of arm armNo: X, Y{n}, Z{n}, R{n} and the gripper axes, with one Z axis per
         /// tip channel (Z1 to Z8).
@@ -106,6 +112,24 @@ namespace DriverManager
                         AxesPoints = channels,
                         ZAxisNames = channels,
                         PAxisNames = new[] { "PAxisP" + armNo },
+                        AxCoordinateNum = armNo,
+                        ChannelNum = armNo,
+                        XAxis = "X",
+                        AxisX = "X",
+                        YAxis = "Y" + armNo,
+                        ZAxis = "Z" + armNo,
+                        Rotate = "R" + armNo,
+                        AxisGrabRotate = "GrabRotate",
+                        UX = "X",
+                        UW = "Y" + armNo,
+                        UY = "Z" + armNo,
+                        UU = "R" + armNo,
+                        Axes = new[] { "X", "Y" + armNo, "Z" + armNo, "R" + armNo },
+                        AxisZ = channels,
+                        AxisZNames = channels,
+                        ZAxes = channels,
+                        Tips = Enumerable.Range(1, 8).Select(c => "Tip" + c).ToArray(),
+                        Tanks = Enumerable.Range(1, 8).Select(c => "Tank" + c).ToArray(),
                         AxisGrabUD = AxisSafeFind("GrabUD"),
                         AxisGrabFB = AxisSafeFind("GrabFB"),
                         AxisChoiceChannelZ = AxisSafeFind("ChoiceChannelZ" + armNo),
@@ -153,15 +177,6 @@ namespace DriverManager
             Place(name, value);
         }
 
-        public bool MoveAbsSingleSync(string[] names, float[] positions, int speed, bool wait, int timeout = 0)
-        {
-            for (int i = 0; i < names.Length; i++)
-            {
-                Place(names[i], positions[i]);
-            }
-            return true;
-        }
-
         public bool MoveAbsSingleAsync(string[] names, float[] positions, int speed)
         {
             return MoveAbsSingleSync(names, positions, speed, false);
@@ -181,21 +196,113 @@ namespace DriverManager
 
         public bool Resume(string name) => true;
 
+        /// <summary>How far one press of a jog button moves an axis on the simulated machine.</summary>
+        public const float JogStep = 1f;
+
+
+        public AxisSet this[int armId] => GetAxisSet(armId);
+
+        public HXAxis GetAxis(string axis)
+        {
+            return AxisSafeFind(axis);
+        }
+
+        /// <summary>The simulated machine keeps all axis types in this one component.</summary>
+        public AxesComp GetAxisByType(string type)
+        {
+            return this;
+        }
+
+        public void MoveStartByAxis(string axis)
+        {
+            MoveTo(axis, GetPosition(axis) + JogStep, 100, true);
+        }
+
+        public void StartMoving(string axis, int direction)
+        {
+            MoveTo(axis, GetPosition(axis) + direction * JogStep, 100, true);
+        }
+
+        /// <summary>Moves end at once on the simulated machine, so nothing is left to stop,
+        /// pause or resume.</summary>
+        public void StopMoving(string axis)
+        {
+        }
+
+        public bool PauseMove(object axis)
+        {
+            return true;
+        }
+
+        public bool ResumeMove(object axis)
+        {
+            return true;
+        }
+
+        /// <summary>Puts the channel's arm at the given X and Y.</summary>
+        public bool MoveToLimit(int channel, int coordinate, float x, float y, int speed, bool wait)
+        {
+            MoveTo("X", x, speed, wait);
+            return MoveTo("Y" + coordinate, y, speed, wait);
+        }
+
+        public bool MoveAbsSingleSync(IEnumerable<string> axes, float[] targets, int speed, bool wait, int timeout = 0)
+        {
+            int i = 0;
+            foreach (string axis in axes)
+            {
+                MoveTo(axis, targets[i++], speed, wait);
+            }
+            return true;
+        }
+
+        public bool MoveAbsSingleSync(string axis, float target)
+        {
+            return MoveTo(axis, target, 100, true);
+        }
+
+        public bool MoveAbsSingleSync(string axis, float target, int speed, bool wait, int timeout)
+        {
+            return MoveTo(axis, target, speed, wait);
+        }
+
+        public bool MoveToXY(string gripper, string xAxis, double x, double y, double speed, int acceleration, bool wait)
+        {
+            MoveTo(xAxis, (float)x, acceleration, wait);
+            return MoveTo(gripper, (float)y, acceleration, wait);
+        }
+
+        /// <summary>A Z move is safe on the simulated machine: nothing stands in the way.</summary>
+        public bool CheckSafeMoveZ(string[] axes, float[] targets, ref bool isSafe, ref List<int> conflictChannels, ref bool canConfirm, ref string message)
+        {
+            isSafe = true;
+            conflictChannels = new List<int>();
+            canConfirm = false;
+            message = string.Empty;
+            return true;
+        }
+
+        /// <summary>Whether the axis's vacuum has closed on an empty nozzle; the simulated nozzle
+        /// carries no tip, so it has.</summary>
+        public bool isClamped(HXAxis axis)
+        {
+            return true;
+        }
         /// <summary>One jog step of an axis in the given direction; the step is the jog setting.</summary>
         public void Core(string axis, int direction)
         {
-            Place(axis, AxisSafeFind(axis).CurPos + direction * float.Parse(MotorJogMoveStep.jogMove[0]));
+            MoveTo(axis, GetPosition(axis) + direction * float.Parse(MotorJogMoveStep.jogMove[0]), 100, true);
         }
 
         /// <summary>Lifts an axis to its top, position 0.</summary>
         public void StartLift(string axis)
         {
-            Place(axis, 0f);
+            MoveTo(axis, 0f, 100, true);
         }
 
         public void MoveAxisRelative(string axis, int distance)
         {
-            Place(axis, AxisSafeFind(axis).CurPos + distance);
+            MoveTo(axis, GetPosition(axis) + distance, 100, true);
         }
 
         public bool SingleAxMoveAbs(string axis, float position, int speed, bool wait)
@@ -206,7 +313,7 @@ namespace DriverManager
         /// <summary>Moves the axes together to where they are; the simulated machine has no other target for them.</summary>
         public bool MoveMultAxis(params string[] names)
         {
-            return MoveAbsSingleSync(names, names.Select(GetPosition).ToArray(), 100, true);
+            return names.All(name => MoveTo(name, GetPosition(name), 100, true));
         }
 
         public void AxesSoftRest()
@@ -216,11 +323,7 @@ namespace DriverManager
 
         public AxisSet GetAxis(int armNo) => GetAxisSet(armNo);
 
-        public object this[int armNo] => GetAxisSet(armNo);
-
         public HXAxis this[string name] => AxisSafeFind(name);
-
-        public HXAxis GetAxisByType(string name) => AxisSafeFind(name);
 
         /// <summary>Tilting turns the axis to its tilted stop, 1; a reset turns it back to 0.</summary>
         public bool TiltMove(string axis) => MoveTo(axis, 1f, 100, true);
@@ -234,11 +337,6 @@ namespace DriverManager
         }
 
         public bool ScanSingleBlock(string axis, int speed, bool wait, int timeout, float position, float zeroSpeed = 0f)
-        {
-            return MoveTo(axis, position, speed, wait);
-        }
-
-        public bool MoveAbsSingleSync(string axis, float position, int speed, bool wait, int timeout)
         {
             return MoveTo(axis, position, speed, wait);
         }

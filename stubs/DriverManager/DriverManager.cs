@@ -1,5 +1,6 @@
-// Stand-in for the robot driver's axis manager (DriverManager.DriverManager): hands out the
-// simulated axis behind a command name.
+// Stand-in for the robot driver's manager (DriverManager.DriverManager): hands out the simulated
+// axis behind a command name, and the simulated machine's axes and grippers through the static
+// _DriverManager.
 using DriverLib;
 using DriverLib.Engine;
 using DriverManager.DriverLibrary;
@@ -12,6 +13,11 @@ namespace DriverManager
         public static DriverManager Instance { get; } = new DriverManager();
 
         public SimulatedAxis GetAxis(ESys2DCmd command) => new SimulatedAxis(command.ToString());
+
+        public static DriverManager _DriverManager { get; } = new DriverManager();
+
+        public AxesComp AxesCompHandle { get; } = DriverLibraryStorage.axesComp;
+        public GrippersComp GrippersCompHandle { get; } = DriverLibraryStorage.gripperComp;
     }
 
     /// <summary>One axis of the simulated machine: homing puts it at 0, a move at its target.</summary>

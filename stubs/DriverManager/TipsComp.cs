@@ -62,18 +62,6 @@ namespace DriverManager
             return HxResult.Passed();
         }
 
-        public bool Aspirate(out AlarmCodeType alarm, string tip, float volume, bool liquidDetect, bool wait)
-        {
-            alarm = AlarmCodeType.None;
-            return true;
-        }
-
-        public bool Dispense(out AlarmCodeType alarm, string tip, float volume, float airGap, bool wait)
-        {
-            alarm = AlarmCodeType.None;
-            return true;
-        }
-
         /// <summary>Picks a tip on the channel: from then on the channel reports a tip mounted.</summary>
         public bool PickTip(string tip)
         {
@@ -81,22 +69,15 @@ namespace DriverManager
             return true;
         }
 
-        public bool CheckTipMound(string tip, out bool mounted)
+        public bool CheckTipMound(string tip, ref bool mounted)
         {
             lock (tipMounted) mounted = tipMounted.TryGetValue(tip, out bool value) && value;
             return true;
         }
 
-        public bool CheckTipMound(string tip, bool wait, out bool mounted)
+        public bool CheckTipMound(string tip, bool wait, ref bool mounted)
         {
-            return CheckTipMound(tip, out mounted);
-        }
-
-        /// <summary>Drops the channel's tip: from then on the channel reports no tip.</summary>
-        public bool UnloadTip(string tip)
-        {
-            lock (tipMounted) tipMounted[tip] = false;
-            return true;
+            return CheckTipMound(tip, ref mounted);
         }
 
         /// <summary>Runs the given moves, then the liquid detection, which succeeds.</summary>
@@ -112,6 +93,131 @@ namespace DriverManager
             {
                 AxisSafeFind(name).CurPos = 0f;
             }
+            return true;
+        }
+        private readonly Dictionary<string, float> volumes = new Dictionary<string, float>();
+
+        public TipChannel this[string name] => new TipChannel(AxisSafeFind(name));
+
+        public bool MoveAbsZ(string axis, float target, int speed)
+        {
+            AxisSafeFind(axis).CurPos = target;
+            return true;
+        }
+
+        public bool Aspirate(ref AlarmCodeType alarm, string channel, float volume, bool detectLiquid, bool wait)
+        {
+            volumes[channel] = Volume(channel) + volume;
+            return true;
+        }
+
+        public bool Dispense(ref AlarmCodeType alarm, string channel, float volume, float blowOut, bool wait)
+        {
+            volumes[channel] = Math.Max(0f, Volume(channel) - volume);
+            return true;
+        }
+
+        public float Volume(string channel)
+        {
+            return volumes.TryGetValue(channel, out float volume) ? volume : 0f;
+        }
+
+        public bool DropTip(object channel)
+        {
+            lock (tipMounted) tipMounted[(string)channel] = false;
+            return true;
+        }
+
+        /// <summary>Runs each channel's wash step over the tanks.</summary>
+        public bool DwXPurificationStep(ref AlarmCodeType[] alarmCodes, string[] tanks, int speed, int times, bool wait, List<Func<object>> steps)
+        {
+            alarmCodes = new AlarmCodeType[0];
+            steps.ForEach(step => step());
+            return true;
+        }
+
+        /// <summary>A Z move is safe on the simulated machine: nothing stands in the way.</summary>
+        public bool CheckSafeMoveZ(string[] axes, float[] targets, out bool moveZ, out List<int> moveAxes, out bool liftZ, out float safeZ)
+        {
+            moveZ = true;
+            moveAxes = new List<int>();
+            liftZ = false;
+            safeZ = 0f;
+            return true;
+        }
+
+        /// <summary>The tip-pickup, tip-drop, choice and ultrasonic settings last given.</summary>
+        public object LoadTipsSettings { get; private set; }
+        public object UnloadTipsSettings { get; private set; }
+        public ChoiceMParam ChoiceSettings { get; private set; }
+        public UltrasonicMParam UltrasonicSettings { get; private set; }
+
+        public bool LoadTipsMParam(LoadTipsMParamWH mparam)
+        {
+            LoadTipsSettings = mparam;
+            return true;
+        }
+
+        public bool UnloadTipsMParam(UnloadTipsMParamWH mparam)
+        {
+            UnloadTipsSettings = mparam;
+            return true;
+        }
+
+        public bool LoadTipsMParam(LoadTipsMParam mparam)
+        {
+            LoadTipsSettings = mparam;
+            return true;
+        }
+
+        public bool UnloadTipsMParam(UnloadTipsMParam mparam)
+        {
+            UnloadTipsSettings = mparam;
+            return true;
+        }
+
+        public bool ChoiceMParam(ChoiceMParam mparam)
+        {
+            ChoiceSettings = mparam;
+            return true;
+        }
+
+        public bool UltrasonicMove(UltrasonicMParam mparam)
+        {
+            UltrasonicSettings = mparam;
+            return true;
+        }
+
+        /// <summary>Picks up tips on the arm's given channels.</summary>
+        public bool LoadTipsMove(int armId, int[] channelIds)
+        {
+            foreach (int channelId in channelIds)
+            {
+                lock (tipMounted) tipMounted[armId + "_" + channelId] = true;
+            }
+            return true;
+        }
+        /// <summary>Drops the channel's tip: from then on the channel reports no tip.</summary>
+        public bool UnloadTip(string tip)
+        {
+            lock (tipMounted) tipMounted[tip] = false;
+            return true;
+        }
+    }
+
+    /// <summary>One channel of the tips component.</summary>
+    public class TipChannel
+    {
+        public TipChannel(HXAxis axis)
+        {
+            this.axis = axis;
+        }
+
+        public HXAxis axis { get; }
+
+        /// <summary>One wash step of the channel; the simulated channel washes at once.</summary>
+        public object OctagonPurificationActionStep(int depth, (float, float, int, int) aspirate, (float, float, int, int) dispense, int times, bool wait)
+        {
             return true;
         }
     }

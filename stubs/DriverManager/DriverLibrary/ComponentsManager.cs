@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using DataRWDalDrive;
 using DriverLib;
 using DriverLibrary;
+// Stand-in for the robot driver's component registry (DriverManager.DriverLibrary): the simulated
+// machine's components under every key the program asks for.
+using System.Collections.Generic;
 
 namespace DriverManager.DriverLibrary
 {
@@ -30,12 +33,15 @@ namespace DriverManager.DriverLibrary
             ComponentDic["IGESTips"] = new TipsComp();
             ComponentDic["IGESMan"] = new GrippersComp();
             ComponentDic["IGESPU"] = new GrippersComp();
-            ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "AXNS"] = axes;
-            ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "Tips"] = ComponentDic["TipsComp"];
-            ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "Grippers_1"] = new GrippersComp();
             ComponentDic["WELDERIO_LVPCI_AXIS"] = new AxesComp();
             ComponentDic["WELDERIO_LVPCI_TIPS"] = new TipsComp();
             ComponentDic["WELDERIO_LVPCI_GRIPPERS"] = new GrippersComp();
+            ComponentDic["AxesPositions"] = DriverManager._DriverManager.AxesCompHandle;
+            ComponentDic["Tips"] = DriverLibraryStorage.tipsComp;
+            ComponentDic["Gripper"] = DriverManager._DriverManager.GrippersCompHandle;
+            ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "AXNS"] = axes;
+            ComponentDic.TryAdd(DeviceIpComponetFactoryAssemly.DeviceIp + "Tips", DriverLibraryStorage.tipsComp);
+            ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "Grippers_1"] = DriverManager._DriverManager.GrippersCompHandle;
         }
     }
 }

@@ -1,13 +1,11 @@
 // Stand-in for the robot driver's gripper motor bus (DriverManager.HXGripper_HC).
-using System.Collections.Generic;
 using DriverLibrary;
+using System.Linq;
 
 namespace DriverManager.HXGripper_HC
 {
     public class HCMotorDriverBus
     {
-        /// <summary>The bus's two axes: 0 the pump's Z, 1 the plunger.</summary>
-        public List<HXAxis> AxisCollect { get; } = new List<HXAxis> { new HXAxis("PumpZ"), new HXAxis("Plunger") { MaxLimit = 1000f } };
 
         /// <summary>Brings the axis back to its start; 0 means done.</summary>
         public int Z_Restore(HXAxis axis, int speed)
@@ -35,6 +33,41 @@ namespace DriverManager.HXGripper_HC
             return 0;
         }
 
+        /// <summary>The bus's axes and channels by number: axis 0 is the pump's Z, axis 1 the plunger.</summary>
+        public HXAxis[] AxisCollect { get; } = new[] { new HXAxis("PumpZ"), new HXAxis("Plunger") { MaxLimit = 1000f } }
+            .Concat(Enumerable.Range(2, 6).Select(i => new HXAxis("Axis" + i))).ToArray();
+        public HXAxis[] ChannelCollect { get; } = Enumerable.Range(0, 64).Select(i => new HXAxis { Name = "Channel" + i, Origin = "Channel" + i }).ToArray();
+
+        /// <summary>Moves to the position given in microsteps; 0 is the bus's success code.</summary>
+        public int MoveToPosToMicrostep(HXAxis axis, int microsteps)
+        {
+            axis.Position = microsteps;
+            return 0;
+        }
+
+        public int MoveCW(HXAxis axis, float angle)
+        {
+            axis.Position += angle;
+            return 0;
+        }
+
+        public int MoveCounterCW(HXAxis axis, float angle, int speed)
+        {
+            axis.Position -= angle;
+            return 0;
+        }
+
+        /// <summary>Takes the axis's present position as its encoder zero.</summary>
+        public int EncoderSet(HXAxis axis)
+        {
+            axis.Position = 0f;
+            return 0;
+        }
+
+        public int DriverSetMaxSpeed(bool enable, HXAxis axis, int speed)
+        {
+            return 0;
+        }
         public int HorizontalAxisDrive(HXAxis axis, int position)
         {
             axis.CurPos = position;
