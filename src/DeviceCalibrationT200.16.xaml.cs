@@ -3,7 +3,6 @@ using DriverLib;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using System.Linq;

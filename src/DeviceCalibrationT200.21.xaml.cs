@@ -1,21 +1,12 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
-using DriverLib.Engine.AlgorithmBase;
 using DriverLib.Engine.Calibration;
-using DriverLib.Engine.DataType;
-using DriverLib.Model;
 using DriverManager;
-using PropertyChanged;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using DriverLib;
-using Newtonsoft.Json;
-using DriverBoard.ModuleDevice.RobotArm;
 using System.Threading.Tasks;
-using DriverBoardIOLib.Motion;
-using DriverBoardIOLib;
-using DriverBoard.ModuleDevice.Manipulator;
 
 namespace DriverTest.UIView
 {
@@ -180,8 +171,8 @@ namespace DriverTest.UIView
                 ultrasonicParam.objectCenterXVal = -62f;
                 ultrasonicParam.objectCenterYVal = 0f;
                 ultrasonicParam.ultrasonicObjectType = 0;
-                ultrasonicParam.objectDivideRowCount = 2f;
-                ultrasonicParam.objectDivideColumnCount = 12f;
+                ultrasonicParam.objectDivideRowCount = 2;
+                ultrasonicParam.objectDivideColumnCount = 12;
                 ultrasonicParam.objectDividePointA1ToA2Val = 9f;
                 ultrasonicParam.objectDividePointA1ToB1Val = 9f;
                 ultrasonicParam.objectDividePointA1ToLongVal = 24f;

@@ -1,17 +1,13 @@
-using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows;
-using System.Windows.Media.TextFormatting;
 using DriverLib;
 using DriverManager;
 using DriverLib.Engine;
 using DriverLibrary;
-using PropertyChanged;
 using System.Windows.Input;
-using System.Diagnostics.Tracing;
 
 namespace DriverTest.UIView
 {
@@ -150,10 +146,6 @@ namespace DriverTest.UIView
             }
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
-        {
-        }
-
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
         }
@@ -199,7 +191,7 @@ namespace DriverTest.UIView
             }
 
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
-            OHteVTxjsh();
+            UpdatePositionInputs();
         }
 
         #endregion

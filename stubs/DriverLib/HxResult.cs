@@ -26,6 +26,7 @@ namespace DriverLib.Engine
         Overtime, Conflict, HxErrorA, HxErrorE, HxErrorU,
         Abnormal, AlarmServo, EBL, eRunning,
         eSucceed = Pass,
+        执行中, Successful = Pass,
     }
 
     public class HxResult
@@ -45,5 +46,10 @@ namespace DriverLib.Engine
         }
         /// <summary>Whether the command succeeded.</summary>
         public bool result => Result == ResultType.Pass;
+        /// <summary>The result of a command that has already ended.</summary>
+        public System.Threading.Tasks.Task<HxResult> GetResultAsync()
+        {
+            return System.Threading.Tasks.Task.FromResult(this);
+        }
     }
 }

@@ -390,5 +390,63 @@ namespace DriverLib.Engine
         public HxResult Choice400(ChoiceMParamWH param) => HxResult.Passed();
 
         public HxResult UnloadTips400(UnloadTipsMParamWH param) => HxResult.Passed();
+        /// <summary>The T200 screen's layout of the simulated machine: racks, columns, groups and offsets.</summary>
+        public int RackCount { get; set; } = 1;
+        public int ColCount { get; set; } = 6;
+        public int UnitRow { get; set; } = 1;
+        public int UnitColumn { get; set; } = 6;
+        public int GroupCount { get; set; } = 1;
+        public int GroupPlate { get; set; } = 6;
+        public float CoordinateOffsetNum { get; set; }
+        public float ZTravelTipSpacing { get; set; }
+        public bool ZDownDirection { get; set; }
+        public bool IsInverted { get; set; }
+        public float[] PlateHeights { get; set; } = new float[7];
+        public object ZLocationDeviationList { get; set; } = new float[7];
+        public List<KeyValuePair<int, string>> ArmSns { get; } = new List<KeyValuePair<int, string>> { new KeyValuePair<int, string>(1, "SIM-1"), new KeyValuePair<int, string>(2, "SIM-2") };
+        public int[] GripperIds { get; set; } = { 1 };
+        public float determinePostSpeed { get; set; } = 100f;
+        public float assistMoveSpeed { get; set; } = 100f;
+        public ArmsComp ArmsComp { get; } = new ArmsComp();
+        public GrippersComp Grippers { get; } = new GrippersComp();
+        public List<PositionCoordInfo> CalibPoints { get; } = new List<PositionCoordInfo>();
+        public SensorReading ReadSensor { get; } = new SensorReading();
+        public bool Enabled { get; private set; }
+        public bool DirectiveOn { get; private set; }
+
+        public event EventHandler<SignalChangedEventArgs> SignalReceived;
+
+        /// <summary>The simulated arms carry no tips, so a drop has nothing to drop.</summary>
+        public void ADPDropTip(int armId, int[] calibType)
+        {
+        }
+
+        public void Close()
+        {
+            IsInitialized = false;
+        }
+
+        /// <summary>The simulated machine keeps its parameters in memory, so there is nothing to reload.</summary>
+        public void LoadParameters()
+        {
+        }
+
+        public void SetEnable(bool enable) => Enabled = enable;
+        public void SetGlobalSpeed(float speed) => GlobalSpeed = speed;
+        public float GlobalSpeedGet() => GlobalSpeed;
+        public void Directive(bool on) => DirectiveOn = on;
+        public float GetRValueFromJsonValue() => 0f;
+        public float GetPlateWidthFromJsonValue() => 0f;
+
+        /// <summary>Runs a module command of the engine; the simulated machine carries it out at once.</summary>
+        public void CallFunction(ref int lastError, int arm, int slave, int command, object param)
+        {
+            lastError = 0;
+        }
+    }
+
+    public class SensorReading
+    {
+        public byte[] CommunicationData { get; } = new byte[64];
     }
 }

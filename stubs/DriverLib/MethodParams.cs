@@ -301,6 +301,13 @@ namespace DriverLib.Engine
         public string ContainerName;
         public bool Enable;
     
+        public int FramesNum { get; set; }
+        public int Framesname { get; set; }
+        public int FramesType { get; set; }
+        public int Executedly1 { get; set; }
+        public int Executednum1 { get; set; }
+        public int Reversalnum { get; set; }
+        public int Rotationm { get; set; }
 }
 
     public class CoatingMParam
@@ -559,6 +566,25 @@ namespace DriverLib.Engine
         public bool AutoRecycle;
         public bool AutoLids;
     
+        public float GripperNo { get; set; }
+        public float TargetY { get; set; }
+        public float SourceZ { get; set; }
+        public float SourceY { get; set; }
+        public float OffsetX { get; set; }
+        public float TargetZ { get; set; }
+        public float OpenMode { get; set; }
+        public float SafeZ { get; set; }
+        public int bGripRow { get; set; }
+        public int bGripColumn { get; set; }
+        public int tbGripperCount { get; set; }
+        public int bManipulatorID { get; set; }
+        public int tTargetRail { get; set; }
+        public int bSourceRackID { get; set; }
+        public int bSourceWell { get; set; }
+        public int bSourceGripHold { get; set; }
+        public int bTargetRackID { get; set; }
+        public int bTargetWell { get; set; }
+        public int bTargetGripHold { get; set; }
 }
 
     public class HomeMParam
@@ -636,6 +662,16 @@ namespace DriverLib.Engine
         public float PositionY;
         public float[] PositionZ;
     
+        public int TiphDepth { get; set; }
+        public int Kosnyv { get; set; }
+        public int TipWasteType { get; set; }
+        public int GripperTip { get; set; }
+        public int FramesNum { get; set; }
+        public int FramesType { get; set; }
+        public int Executedly1 { get; set; }
+        public int Executednum1 { get; set; }
+        public int Reversalnum { get; set; }
+        public int Rotationm { get; set; }
 }
 
     public class MixMParam
@@ -825,6 +861,9 @@ namespace DriverLib.Engine
         public float InHeight;
         public float OutHeight;
     
+        public int Ultrason { get; set; }
+        public int FramesNum { get; set; }
+        public int FramesType { get; set; }
 }
 
     public class UnloadTipsMParam
@@ -898,5 +937,13 @@ namespace DriverLib.Engine
         public float PositionY;
         public float[] PositionZ;
     
+        public int GripperTip { get; set; }
+        public int FramesNum { get; set; }
+        public int FramesType { get; set; }
+        public int Executedly1 { get; set; }
+        public int Executednum1 { get; set; }
+        public int Reversalnum { get; set; }
+        public int Rotationm { get; set; }
+        public int Lossoffset { get; set; }
 }
 }

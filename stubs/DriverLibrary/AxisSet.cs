@@ -126,5 +126,19 @@ namespace DriverLibrary
             set.Axes = new[] { set.XAxis, set.YAxis, set.ZAxis, set.RAxis };
             return set;
         }
+        /// <summary>The arm's axes 1 to 6, and the head's axes, by the names other callers use.</summary>
+        public string Ax1Type => X;
+        public string Ax2Type => Y;
+        public string Ax3Type => Z;
+        public string Ax4Type => R;
+        public string Ax5Type => AxisOf5;
+        public string Ax6Type => AxisOf6;
+        public string HeadZAxis => Z;
+        public string AxisGrabX => X;
+        public string AxisGripMP => EffectorName;
+        public string[] HeadPlateXY => new[] { X, Y };
+        public string[] FrontPlateXY => new[] { X, Y };
+        public float HeadZToMaxHomePos { get; set; }
+        public float HeadZMinToMaxHomePos { get; set; }
     }
 }

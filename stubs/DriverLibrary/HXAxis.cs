@@ -115,6 +115,11 @@ namespace DriverLibrary
             CurPos = position;
             return true;
         }
+        public float PosCur => CurPos;
+        public float GetCommandPosition() => CurPos;
+
+        /// <summary>The motion card's state of the axis: Done unless the axis is moving.</summary>
+        public HXMotiCard MotiCard => new HXMotiCard { State = IsMove ? AxisState.Moving : AxisState.Done };
     }
 
     public class AxCoordinateInfo
@@ -152,5 +157,16 @@ namespace DriverLibrary
     public class XYAxis : Axis
     {
         public int InitSpeed { get; set; } = 100;
+    }
+
+    public class HXMotiCard
+    {
+        public AxisState State { get; set; }
+    }
+
+    public enum AxisState
+    {
+        Done,
+        Moving,
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DriverLib.Engine;
 using DriverLibrary;
+using Newtonsoft.Json.Linq;
 
 namespace DriverManager
 {
@@ -350,6 +351,65 @@ namespace DriverManager
         public bool GripperHomeAndWait(string axis, float position, int speed, bool wait, int timeout)
         {
             return MoveTo(axis, position, 100, true);
+        }
+        /// <summary>One jog step of an axis in the given direction; the step is the jog setting.</summary>
+        public void Core(string axis, int direction)
+        {
+            MoveTo(axis, GetPosition(axis) + direction * float.Parse(MotorJogMoveStep.jogMove[0]), 100, true);
+        }
+
+        /// <summary>Lifts an axis to its top, position 0.</summary>
+        public void StartLift(string axis)
+        {
+            MoveTo(axis, 0f, 100, true);
+        }
+
+        public void MoveAxisRelative(string axis, int distance)
+        {
+            MoveTo(axis, GetPosition(axis) + distance, 100, true);
+        }
+
+        public bool SingleAxMoveAbs(string axis, float position, int speed, bool wait)
+        {
+            return MoveTo(axis, position, speed, wait);
+        }
+
+        /// <summary>Moves the axes together to where they are; the simulated machine has no other target for them.</summary>
+        public bool MoveMultAxis(params string[] names)
+        {
+            return names.All(name => MoveTo(name, GetPosition(name), 100, true));
+        }
+
+        public void AxesSoftRest()
+        {
+            GoHome();
+        }
+
+        public AxisSet GetAxis(int armNo) => GetAxisSet(armNo);
+
+        public HXAxis this[string name] => AxisSafeFind(name);
+
+        /// <summary>Tilting turns the axis to its tilted stop, 1; a reset turns it back to 0.</summary>
+        public bool TiltMove(string axis) => MoveTo(axis, 1f, 100, true);
+
+        public bool TiltReset(string axis) => MoveTo(axis, 0f, 100, true);
+
+        /// <summary>Scans an axis up to a stop; the simulated sensor sees the stop at the target.</summary>
+        public bool ScanSingleAbsCheck(string axis, float homePosition, float from, float to, int speed, bool wait)
+        {
+            return MoveTo(axis, to, speed, wait);
+        }
+
+        public bool ScanSingleBlock(string axis, int speed, bool wait, int timeout, float position, float zeroSpeed = 0f)
+        {
+            return MoveTo(axis, position, speed, wait);
+        }
+
+        /// <summary>Named reference positions of the axes; the simulated machine keeps them in memory.</summary>
+        public Dictionary<string, JObject> PosData { get; } = new Dictionary<string, JObject>();
+
+        public void SetPosData()
+        {
         }
     }
 }

@@ -177,5 +177,20 @@ namespace DriverManager
         {
             return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
         }
+        public void Homing(params AxisType[] names)
+        {
+            foreach (AxisType name in names)
+            {
+                GetAxis(name.ToString()).CurPos = 0f;
+            }
+        }
+
+        public bool Calibrate(string gripKey, int timeout) => true;
+
+        /// <summary>Opens or closes a gripper to the given position.</summary>
+        public bool GripAction(int gripperId, int mode, int speed, int acceleration, int position, int force, bool wait)
+        {
+            return AxisMoveAbs(AxisType.Gripper.ToString() + gripperId, position, speed, acceleration, 0);
+        }
     }
 }

@@ -212,6 +212,12 @@ namespace DriverManager
             }
             return true;
         }
+        /// <summary>Drops the channel's tip: from then on the channel reports no tip.</summary>
+        public bool UnloadTip(string tip)
+        {
+            lock (tipMounted) tipMounted[tip] = false;
+            return true;
+        }
     }
 
     /// <summary>One channel of the tips component.</summary>

@@ -39,6 +39,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["AxesPositions"] = DriverManager._DriverManager.AxesCompHandle;
             ComponentDic["Tips"] = DriverLibraryStorage.tipsComp;
             ComponentDic["Gripper"] = DriverManager._DriverManager.GrippersCompHandle;
+            ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "AXNS"] = axes;
+            ComponentDic.TryAdd(DeviceIpComponetFactoryAssemly.DeviceIp + "Tips", DriverLibraryStorage.tipsComp);
+            ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "Grippers_1"] = DriverManager._DriverManager.GrippersCompHandle;
         }
     }
 }

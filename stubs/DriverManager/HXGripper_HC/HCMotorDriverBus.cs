@@ -92,5 +92,28 @@ namespace DriverManager.HXGripper_HC
         {
             return 0;
         }
+        public int HorizontalAxisDrive(HXAxis axis, int position)
+        {
+            axis.CurPos = position;
+            return 0;
+        }
+
+        public int CalibrationFunction(HXAxis axis, float position)
+        {
+            axis.CurPos = position;
+            return 0;
+        }
+
+        public int GrasperHorizontalDrive(HXAxis axis, float position, int speed)
+        {
+            axis.CurPos = position;
+            return 0;
+        }
+
+        public int SystemReset(HXAxis axis)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
     }
 }
