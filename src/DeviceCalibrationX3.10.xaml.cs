@@ -1,9 +1,5 @@
-using DriverLib.Engine;
-using DriverManager;
-using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Runtime.CompilerServices;
 using CommonHelper_HX;
 
 

@@ -1,28 +1,8 @@
-using DriverLib.Engine;
-using Newtonsoft.Json;
 using System;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Controls;
-using DataControlSystem;
 using DataRWDalDrive;
-using DriverManager;
-using DriverTest.Model.Option;
-using DriverTest.UIView;
-using MahApps.Metro.Controls;
-using Microsoft.Win32;
-using PropertyChanged;
-using System.Windows.Threading;
-using static System.TimeZoneInfo;
-using DriverLibrary;
-using ControlTemplate = System.Windows.Controls.ControlTemplate;
-using static System.Net.Mime.MediaTypeNames;
-using Application = System.Windows.Application;
-using HorizontalAlignment = System.Windows.HorizontalAlignment;
-using MessageBox = System.Windows.MessageBox;
-using Orientation = System.Windows.Controls.Orientation;
 
 namespace DriverTest.UIView
 {

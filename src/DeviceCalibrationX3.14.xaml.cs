@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
 using DriverTest.UIView.Common;
 
 namespace DriverTest.UIView

@@ -1,16 +1,7 @@
 namespace DriverTest.UIView
 {
-    using DriverLib.Engine;
-    using DriverManager;
-    using MahApps.Metro.Controls.Dialogs;
-    using Newtonsoft.Json;
-    using Newtonsoft.Json.Linq;
-    using PropertyChanged;
-    using System;
-    using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Threading;
     /// <summary>
     /// 自动校准界面1
     /// </summary>

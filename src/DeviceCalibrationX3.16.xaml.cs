@@ -1,5 +1,4 @@
 using DriverLibrary;
-using PropertyChanged;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -9,7 +8,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationX3.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3 : UserControl
     {
 
@@ -76,7 +74,7 @@ namespace DriverTest.UIView
                 return;
 
             // The axis set number is one above the selection index, so index 0 requests set 1.
-            config.Axes = (AxisSet)axesComp.GetAxisSet(head.SelectedIndex + 1);
+            config.Axes = (AxisSet)e7ZRJCK0qg.GetAxisSet(head.SelectedIndex + 1);
             if (config.Axes == null)
             {
                 MessageBox.Show("轴组获取失败");

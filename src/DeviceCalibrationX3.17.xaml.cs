@@ -1,14 +1,11 @@
 using DriverLibrary;
-using PropertyChanged;
+using DriverTest.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Threading;
 namespace DriverTest.UIView
 {
     /// <summary>
@@ -205,7 +202,7 @@ namespace DriverTest.UIView
                         // CheckSafeMoveZ checks only the axis of the selected channel against the
                         // target z. overR takes priority over overZ. When neither is set, ret
                         // keeps the workspace move's result.
-                        motionManager.CheckSafeMoveZ(new string[] { BaseGripper.ChannelAxisIDs[channel.SelectedIndex] }, new float[] { z }, out bool overR, out var breakorginname, out bool overZ, out var errlistaxis);
+                        jfpRfmfIu0.CheckSafeMoveZ(new string[] { BaseGripper.ChannelAxisIDs[channel.SelectedIndex] }, new float[] { z }, out bool overR, out var breakorginname, out bool overZ, out var errlistaxis);
                         if (overR)
                         {
                             // The channel index is read here on the UI thread. The lambda runs on
@@ -246,7 +243,7 @@ namespace DriverTest.UIView
                             return;
                         }
 
-                        List<HXAxis> lsH = As.AxisIDs.Select(FindAxisByID).ToList();
+                        List<HXAxis> lsH = As.AxisIDs.Select(GetAxisByID).ToList();
                         List<HXAxis> lsR = lsH.FindAll(c => c.iskHaveSensor);
                         if (lsR.Count > 0)
                         {

@@ -4,7 +4,6 @@ using System.Threading;
 using DriverLib;
 using DriverManager;
 using DriverLibrary;
-using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using DriverLib.Engine;
@@ -14,7 +13,6 @@ using System.Threading.Tasks;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3
  : UserControl
     {

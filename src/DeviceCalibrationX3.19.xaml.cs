@@ -1,17 +1,6 @@
-using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
-using DriverLibrary;
-using DriverManager;
-using PropertyChanged;
-using System.Windows.Interop;
-using DriverLib.Engine;
-using DriverTest.ChildView.Calibration;
-using DataRWDalDrive;
-using MahApps.Metro.Controls.Dialogs;
-using DriverLibrary.Extensions;
 
 
 namespace DriverTest.UIView

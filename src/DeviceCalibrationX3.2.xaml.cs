@@ -2,7 +2,6 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverManager.DriverLibrary;
-using DriverTest.UIView.Common;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -12,7 +11,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using static DriverLibrary.MessageBoxManager;
 
 namespace DriverTest.UIView
 {
@@ -138,11 +136,10 @@ namespace DriverTest.UIView
 
             // LongRunning asks the scheduler for a dedicated thread so this loop does not hold a
             // pool thread.
-            Task.Factory.StartNew(new Action(idwRTqByOu), TaskCreationOptions.LongRunning);
-            // The same handler is attached to two signal events. Each Btn_Load call attaches it
-            // again.
-            mdnUBly6l952juVfJZW(MethodAction.Instance, new SignalChangedEventHandler(AyeRiiMoQ5));
-            g50Oqvy2ZWT9foDWCNh(MethodAction.Instance, new SignalChangedEventHandler(AyeRiiMoQ5));
+            Task.Factory.StartNew(new Action(UpdateAxisPos), TaskCreationOptions.LongRunning);
+            // The handler is detached before it is attached, so loading again attaches it once.
+            mdnUBly6l952juVfJZW(MethodAction.Instance, new SignalChangedEventHandler(Instance_Error));
+            g50Oqvy2ZWT9foDWCNh(MethodAction.Instance, new SignalChangedEventHandler(Instance_Error));
         }
 
         #endregion
@@ -208,6 +205,8 @@ namespace DriverTest.UIView
                             original.Points.Add("B3", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                             original.Points.Add((string)pmSvdsyeDyUkSQdIoyP(1690), new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                             original.Points.Add((string)pmSvdsyeDyUkSQdIoyP(1696), new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
+                            // The four teach points that the save buttons write and the screen shows.
+                            foreach (PosEnum key in Enum.GetValues(typeof(PosEnum))) original.Points.Add(key.ToString(), new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                             FXrRo5NhQH.Add(original);
                             arm++;
                         }
@@ -216,10 +215,10 @@ namespace DriverTest.UIView
                     return TgsDIu1cP3();
                 }
 
-                // A stored list whose size differs from the arm count is topped up rather than
+                // A stored list whose size differs from the full grid is topped up rather than
                 // rebuilt. Existing entries and their points are kept, and only missing plate/name
                 // pairs are created.
-                if (FXrRo5NhQH.Count != EHBcFPyxIqqodWxB6NP(MethodAction.Instance))
+                if (FXrRo5NhQH.Count != QF6t9WyZr0m8NWwfLhX(MethodAction.Instance) * EHBcFPyxIqqodWxB6NP(MethodAction.Instance))
                 {
                     for (int plate = 1; plate <= QF6t9WyZr0m8NWwfLhX(MethodAction.Instance); plate++)
                     {
@@ -229,7 +228,7 @@ namespace DriverTest.UIView
                             string name = "Pos" + arm.ToString();
                             // Entries are matched by plate number and the "Pos" + arm name, so
                             // renaming that pattern would leave every stored entry unmatched.
-                            DriverTest.UIView.Common.PositionCoord original = FXrRo5NhQH.FirstOrDefault(p => p.bB1Z1wL5jk3 == plate && p.JnwZ1PMmAKo == name);
+                            DriverTest.UIView.Common.PositionCoord original = FXrRo5NhQH.FirstOrDefault(p => p.PositionColumn == plate && p.Name == name);
                             if (original == null)
                             {
                                 original = new DriverTest.UIView.Common.PositionCoord();
@@ -241,6 +240,8 @@ namespace DriverTest.UIView
                                 original.Points.Add("B3", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                                 original.Points.Add((string)pmSvdsyeDyUkSQdIoyP(1690), new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                                 original.Points.Add((string)pmSvdsyeDyUkSQdIoyP(1696), new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
+                                // The four teach points that the save buttons write and the screen shows.
+                                foreach (PosEnum key in Enum.GetValues(typeof(PosEnum))) original.Points.Add(key.ToString(), new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                                 FXrRo5NhQH.Add(original);
                             }
                             arm++;

@@ -1,23 +1,13 @@
 #pragma warning disable CS8305 // 类型仅用于评估，在将来的更新中可能更改或移除。
 using DriverLib.Engine;
-using MahApps.Metro.Controls;
-using PropertyChanged;
-using System;
-using System.IO.Ports;
-using System.Runtime.CompilerServices;
-using System.Runtime.Remoting.Contexts;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using System.Windows.Threading;
-using static DriverManager.DataModel.info.SECSData;
-using MessageBox = System.Windows.MessageBox;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// 设备标定X3.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3 : UserControl
     {
 

@@ -1,6 +1,4 @@
 using DriverLib.Engine;
-using PropertyChanged;
-using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
@@ -11,7 +9,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationX3.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3 : UserControl
     {
         private async void btnPlateLoadTest_Click(object sender, RoutedEventArgs e)

@@ -1,12 +1,6 @@
-using DeviceCommon.ParamUtils;
-using DriverLib;
 using DriverLib.Engine;
-using DriverLibrary.realize;
-using PropertyChanged;
-using System;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace DriverTest.UIView
@@ -14,7 +8,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationX3.xaml 的交互逻辑
     /// </summary> 
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3 : UserControl
     {
         /// <summary>

@@ -1,27 +1,15 @@
-using System;
-using System.Text;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Shapes;
-using System.IO;
 using DriverTest.Lib;
 using DriverLib.Engine;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using MahApps.Metro.Controls;
-using PropertyChanged;
-using ComboBoxItem = System.Windows.Controls.ComboBoxItem;
-using MessageBoxButton = System.Windows.MessageBoxButton;
 using UserControl = System.Windows.Controls.UserControl;
-using IOPath = System.IO.Path;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// Interaction logic for DeviceCalibrationX3.xaml
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3 : UserControl
     {
         /// <summary>
@@ -45,7 +33,7 @@ namespace DriverTest.UIView
             // there and read only after the await.
             await Task.Factory.StartNew(() =>
             {
-                item = DriverManager.GetDevice_HX().armPart.XYZHome(headNo);
+                item = DriverManager.DriverManager.GetDevice_HX().armPart.XYZHome(headNo);
                 if (item.Result != ResultType.OK) return;
             });
 

@@ -1,22 +1,13 @@
 using DriverLibrary;
-using DriverLibrary.Util;
-using DriverManager;
 using DriverLib.Engine;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using PropertyChanged;
-using RTSPlayer = DriverLibrary.Camera.RTSPlayer;
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
-using DriverTest.UIView.Common;
 using DriverLibrary.Model;
 using DriverLibrary.Common;
-using System.Windows.Controls.WpfPropertyGrid;
 
 namespace DriverTest.UIView
 {
@@ -55,7 +46,7 @@ namespace DriverTest.UIView
         {
             try
             {
-                _axesComp?.MoveXYZ();
+                e7ZRJCK0qg?.MoveXYZ();
             }
             catch (System.Exception)
             {
@@ -69,9 +60,10 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void BtnToCamera_Click(object sender, RoutedEventArgs e)
         {
-            // The move runs off the UI thread. A failed result is shown to the operator; success
-            // shows nothing.
-            if (await Task.Run(() => sender.BtnMoveToCamera(channel.SelectedIndex)) is OperationResult result && !result.Result)
+            // The move runs off the UI thread, with the channel read here on the UI thread. A failed
+            // result is shown to the operator; success shows nothing.
+            int channelIndex = channel.SelectedIndex;
+            if (await Task.Run(() => e7ZRJCK0qg.BtnMoveToCamera(channelIndex)) is OperationResult result && !result.Result)
                 MessageBox.Show(result.Message);
         }
 
@@ -84,9 +76,9 @@ namespace DriverTest.UIView
             if (head.SelectedItem.ToString() == CommonConst.XY)
             {
                 // Axis set 1 is the XY group; its Z axis names are stopped together with X and Y.
-                AxisSet validAxisSet = _axesComp.SetId(1); //获取XY轴轴组
-                _axesComp.StopMove(new string[] { AxisType.X.ToString(), AxisType.Y.ToString() });
-                _dispenseComp.StopMoveZ(validAxisSet.ZAxisNames);
+                AxisSet validAxisSet = e7ZRJCK0qg.SetId(1); //获取XY轴轴组
+                e7ZRJCK0qg.StopMove(new string[] { AxisType.X.ToString(), AxisType.Y.ToString() });
+                jfpRfmfIu0.StopMoveZ(validAxisSet.ZAxisNames);
             }
         }
 
@@ -110,8 +102,8 @@ namespace DriverTest.UIView
             {
                 case "ZMinus":
                     {
-                        AxisSet axisSet = _axesComp.SetId(1);
-                        HXAxis zAxis = _dispenseComp.GetZAxis(axisSet.ZAxisIds[channel.SelectedIndex]);
+                        AxisSet axisSet = e7ZRJCK0qg.SetId(1);
+                        HXAxis zAxis = jfpRfmfIu0.GetZAxis(axisSet.ZAxisIds[channel.SelectedIndex]);
                         // Jog target is the current position minus the step; with a position of 10
                         // and a step of 2.5 it is 7.5. It is clamped to SoftLimitNegative so one
                         // press never asks for a move past the negative soft limit. float.Parse
@@ -127,7 +119,7 @@ namespace DriverTest.UIView
                         // The clamped target still passes through the Z safety check. A move
                         // starts only when it is safe, or after confirmation when canConfirm is
                         // set. Otherwise nothing moves.
-                        var checkResult = _dispenseComp.CheckSafeMoveZ(new string[] { axisSet.ZAxisNames[channel.SelectedIndex] }, new float[] { target }, ref isSafe, ref riskIndexes, ref canConfirm, ref riskLevel);
+                        var checkResult = jfpRfmfIu0.CheckSafeMoveZ(new string[] { axisSet.ZAxisNames[channel.SelectedIndex] }, new float[] { target }, ref isSafe, ref riskIndexes, ref canConfirm, ref riskLevel);
                         if (isSafe)
                         {
                             // The channel index is copied on the UI thread so the background task
@@ -144,8 +136,8 @@ namespace DriverTest.UIView
                     }
                 case "ZPlus":
                     {
-                        AxisSet axisSet = _axesComp.SetId(1);
-                        HXAxis zAxis = _dispenseComp.GetZAxis(axisSet.ZAxisIds[channel.SelectedIndex]);
+                        AxisSet axisSet = e7ZRJCK0qg.SetId(1);
+                        HXAxis zAxis = jfpRfmfIu0.GetZAxis(axisSet.ZAxisIds[channel.SelectedIndex]);
                         // Mirror of ZMinus: the step is added and clamped to SoftLimitPositive.
                         float target = zAxis.CurrentPosition + float.Parse(tbZJogMoveStep.Text);
                         if (target > zAxis.SoftLimitPositive)
@@ -155,7 +147,7 @@ namespace DriverTest.UIView
                         List<int> riskIndexes = null;
                         bool canConfirm = false;
                         CheckMoveRiskLevel riskLevel = default;
-                        var checkResult = _dispenseComp.CheckSafeMoveZ(new string[] { axisSet.ZAxisNames[channel.SelectedIndex] }, new float[] { target }, ref isSafe, ref riskIndexes, ref canConfirm, ref riskLevel);
+                        var checkResult = jfpRfmfIu0.CheckSafeMoveZ(new string[] { axisSet.ZAxisNames[channel.SelectedIndex] }, new float[] { target }, ref isSafe, ref riskIndexes, ref canConfirm, ref riskLevel);
                         if (isSafe)
                         {
                             int index = channel.SelectedIndex;
@@ -171,17 +163,17 @@ namespace DriverTest.UIView
                     // The sign passed for each direction depends on the IsXReverse flag, so the
                     // Plus and Minus buttons match the machine's axis direction. Keep the Plus and
                     // Minus cases swapped against each other when changing either one.
-                    _axesComp.JogMove(AxisType.X.ToString(), MethodAction.Instance.IsXReverse ? 1 : -1);
+                    e7ZRJCK0qg.JogMove(AxisType.X.ToString(), MethodAction.Instance.IsXReverse ? 1 : -1);
                     break;
                 case "XMinus":
-                    _axesComp.JogMove(AxisType.X.ToString(), MethodAction.Instance.IsXReverse ? -1 : 1);
+                    e7ZRJCK0qg.JogMove(AxisType.X.ToString(), MethodAction.Instance.IsXReverse ? -1 : 1);
                     break;
                 case "YPlus":
                     // Same direction mapping for Y through the IsYReverse flag.
-                    _axesComp.JogMove(AxisType.Y.ToString(), MethodAction.Instance.IsYReverse ? 1 : -1);
+                    e7ZRJCK0qg.JogMove(AxisType.Y.ToString(), MethodAction.Instance.IsYReverse ? 1 : -1);
                     break;
                 case "YMinus":
-                    _axesComp.JogMove(AxisType.Y.ToString(), MethodAction.Instance.IsYReverse ? -1 : 1);
+                    e7ZRJCK0qg.JogMove(AxisType.Y.ToString(), MethodAction.Instance.IsYReverse ? -1 : 1);
                     break;
             }
         }
@@ -205,18 +197,18 @@ namespace DriverTest.UIView
             {
                 case "ZMinus":
                 case "ZPlus":
-                    AxisSet axisSet = _axesComp.SetId(1);
+                    AxisSet axisSet = e7ZRJCK0qg.SetId(1);
                     // Every Z axis of the set is stopped, not just the selected channel. This
                     // covers a change of channel between press and release.
-                    _dispenseComp.StopMoveZ(axisSet.ZAxisNames);
+                    jfpRfmfIu0.StopMoveZ(axisSet.ZAxisNames);
                     break;
                 case "XPlus":
                 case "XMinus":
-                    _axesComp.StopJog(AxisType.X.ToString());
+                    e7ZRJCK0qg.StopJog(AxisType.X.ToString());
                     break;
                 case "YPlus":
                 case "YMinus":
-                    _axesComp.StopJog(AxisType.Y.ToString());
+                    e7ZRJCK0qg.StopJog(AxisType.Y.ToString());
                     break;
             }
         }

@@ -1,21 +1,7 @@
-using DriverLib;
 using DriverLibrary;
-using DriverManager;
-using MahApps.Metro.Controls;
-using MotionFramework.Configure;
-using MotionFramework.Event;
 using System.Windows.Controls;
-using PropertyChanged;
 using System.Windows;
-using System.Windows.Threading;
-using log4net;
-using MotionFramework.Common;
-using ConfigFileHelper;
-using Config;
 using System.Windows.Input;
-using ControlLib;
-using Newtonsoft.Json;
-using Microsoft.Win32;
 
 namespace DriverTest.UIView
 {
@@ -48,62 +34,62 @@ namespace DriverTest.UIView
                     {
                         // The second argument is 1 for every case in this handler, which sets the
                         // positive jog direction.
-                        selectAxesComp.FreerunAxes(AxisType.X.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.X.ToString(), 1);
                     }
                     break;
                 case "Y":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Y.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Y.ToString(), 1);
                     }
                     break;
                 case "Z":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Z.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Z.ToString(), 1);
                     }
                     break;
                             case "X1":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.X1.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.X1.ToString(), 1);
                     }
                     break;
                 case "Y1":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Y1.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Y1.ToString(), 1);
                     }
                     break;
                 case "Z1":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Z1.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Z1.ToString(), 1);
                     }
                     break;
                 case "X2":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.X2.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.X2.ToString(), 1);
                     }
                     break;
                 case "Y2":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Y2.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Y2.ToString(), 1);
                     }
                     break;
                 case "Z2":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Z2.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Z2.ToString(), 1);
                     }
                     break;
                 case "X3":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.X3.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.X3.ToString(), 1);
                     }
                     break;
                 case "Y3":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Y3.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Y3.ToString(), 1);
                     }
                     break;
                 case "Z3":
                     {
-                        selectAxesComp.FreerunAxes(AxisType.Z3.ToString(), 1);
+                        e7ZRJCK0qg.FreerunAxes(AxisType.Z3.ToString(), 1);
                     }
                     break;
                 // A Tag that matches no case starts no motion. The release handler ignores the
@@ -134,62 +120,62 @@ namespace DriverTest.UIView
             {
                 case "X":
                     {
-                        selectAxesComp.StopAxes(AxisType.X.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.X.ToString());
                     }
                     break;
                 case "Y":
                     {
-                        selectAxesComp.StopAxes(AxisType.Y.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Y.ToString());
                     }
                     break;
                 case "Z":
                     {
-                        selectAxesComp.StopAxes(AxisType.Z.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Z.ToString());
                     }
                     break;
                 case "X1":
                     {
-                        selectAxesComp.StopAxes(AxisType.X1.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.X1.ToString());
                     }
                     break;
                 case "Y1":
                     {
-                        selectAxesComp.StopAxes(AxisType.Y1.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Y1.ToString());
                     }
                     break;
                 case "Z1":
                     {
-                        selectAxesComp.StopAxes(AxisType.Z1.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Z1.ToString());
                     }
                     break;
                 case "X2":
                     {
-                        selectAxesComp.StopAxes(AxisType.X2.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.X2.ToString());
                     }
                     break;
                 case "Y2":
                     {
-                        selectAxesComp.StopAxes(AxisType.Y2.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Y2.ToString());
                     }
                     break;
                 case "Z2":
                     {
-                        selectAxesComp.StopAxes(AxisType.Z2.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Z2.ToString());
                     }
                     break;
                 case "X3":
                     {
-                        selectAxesComp.StopAxes(AxisType.X3.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.X3.ToString());
                     }
                     break;
                 case "Y3":
                     {
-                        selectAxesComp.StopAxes(AxisType.Y3.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Y3.ToString());
                     }
                     break;
                 case "Z3":
                     {
-                        selectAxesComp.StopAxes(AxisType.Z3.ToString());
+                        e7ZRJCK0qg.StopAxes(AxisType.Z3.ToString());
                     }
                     break;
                 default:

@@ -1,9 +1,5 @@
 using DriverLib.Engine;
-using DriverManager;
 using DriverLibrary;
-using DriverTest.UIComm;
-using DriverTest.UIView.Common;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
 using System.Threading;
@@ -59,9 +55,9 @@ namespace DriverTest.UIView
 
             if (listviewPlate.SelectedIndex >= 0)
             {
-                // The "1,1" entry is the first grid position. Moving to it and calculating from it
+                // The first entry is the first grid position. Moving to it and calculating from it
                 // are disabled, but apply stays enabled.
-                var pos1Name = listviewPlate.SelectedValue.ToString().StartsWith("1,1");
+                var pos1Name = listviewPlate.SelectedIndex == 0;
 
                 if (pos1Name)
                 {
@@ -92,7 +88,7 @@ namespace DriverTest.UIView
                 }
 
                 tbPlate.Text = listviewPlate.SelectedValue.ToString();
-                RefreshPlatePositions();
+                TRbDY7mUvV();
             }
         }
 
@@ -214,7 +210,7 @@ namespace DriverTest.UIView
 
             // Saving happens only after exactly one reference point and its text boxes have been
             // updated.
-            SavePositionCoords();
+            TgsDIu1cP3();
         }
     }
 }

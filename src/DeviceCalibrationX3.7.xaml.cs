@@ -1,32 +1,22 @@
-using Data;
-using DriverLib.Vision;
-using DriverManager;
-using DriverTest.UIView.Common;
-using Misc.Extension;
-using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Windows;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using DriverLib.Engine;
-using System.Reflection.Emit;
 using DriverTest.UIView.MessageView;
 using DriverLibrary;
-using static DriverLib.Engine.Methods;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationX3.xaml에 대한 상호 작용 논리
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3 : UserControl
     {
         /// <summary>
-        /// Saves the edited X/Y/Z/R values into the checked teach slot of the selected plate. Slots
-        /// "0" to "2" are read directly and must already exist on the plate, while slot "3" is
+        /// Saves the edited X/Y/Z/R values into the checked teach point of the selected plate. Points
+        /// Pos1 to Pos3 are read directly and must already exist on the plate, while Pos4 is
         /// created on first save.
         /// </summary>
         private void btnSetData_Click(object e, RoutedEventArgs o)
@@ -48,9 +38,9 @@ namespace DriverTest.UIView
             if (!isOverWrite)
                 return;
 
-            // Single matches the plate Id against the list index, so it throws unless exactly one
-            // plate has that Id. That exception is raised outside the try below.
-            var plate = FXrRo5NhQH.Single(x => x.Id == listviewPlate.SelectedIndex);
+            // Single throws unless exactly one entry matches the selected plate. That exception is
+            // raised outside the try below.
+            var plate = FXrRo5NhQH.Single(MatchesSelectedPlate);
 
             try
             {
@@ -60,47 +50,47 @@ namespace DriverTest.UIView
 
                 if (rbPos1.IsChecked != null && (bool)rbPos1.IsChecked)
                 {
-                    pos = plate.Points["0"];
+                    pos = plate.Points[PosEnum.Pos1.ToString()];
                     // Values are rounded to 3 decimals, then go through a string back to float.
                     // For example, "12.34567" is stored as 12.346.
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
-                    // R is kept only for the arm named "R". Every other arm stores 0 regardless of
-                    // the text box.
-                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
+                    // R is kept only for the rotating arm. The other arm stores 0 regardless of the
+                    // text box.
+                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
                                 ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos2.IsChecked != null && (bool)rbPos2.IsChecked)
                 {
-                    pos = plate.Points["1"];
+                    pos = plate.Points[PosEnum.Pos2.ToString()];
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
-                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
+                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
                                 ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos3.IsChecked != null && (bool)rbPos3.IsChecked)
                 {
-                    pos = plate.Points["2"];
+                    pos = plate.Points[PosEnum.Pos3.ToString()];
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
-                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
+                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
                                 ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos4.IsChecked != null && (bool)rbPos4.IsChecked)
                 {
-                    // Older plates may hold only three points, so slot "3" is added with zeros
+                    // Older plates may hold only three points, so Pos4 is added with zeros
                     // before being overwritten.
-                    if (!plate.Points.ContainsKey("3"))
-                        plate.Points.Add("3", new Point3D(0f, 0f, 0f, 0f));
+                    if (!plate.Points.ContainsKey(PosEnum.Pos4.ToString()))
+                        plate.Points.Add(PosEnum.Pos4.ToString(), new Point3D(0f, 0f, 0f, 0f));
 
-                    pos = plate.Points["3"];
+                    pos = plate.Points[PosEnum.Pos4.ToString()];
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
-                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
+                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
                                 ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
                 }
                 else

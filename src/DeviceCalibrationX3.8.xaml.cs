@@ -3,7 +3,6 @@ namespace DriverTest.UIView
 
     using DriverLib.Engine;
     using DriverLibrary;
-    using DriverTest.UIView.Common;
     using System;
     using System.Linq;
     using System.Windows;
@@ -25,17 +24,17 @@ namespace DriverTest.UIView
             if (this.idArmComboBox.SelectedIndex == 0)
             {
                 var err = "吸头:" + plateNo;
-                // Single throws unless exactly one entry has this name.
-                var pos = this.FXrRo5NhQH.Single(_ => _.Name == "ArmCenterPos");
-                // X, Y and R come from the arm's "Arm2CenterPos" point; Z is the tip-touch height
+                // Single throws unless exactly one entry has this plate number.
+                var pos = this.FXrRo5NhQH.Single(_ => _.PositionIndex == plateNo);
+                // X, Y and R come from the plate's Pos1 point; Z is the tip-touch height
                 // for the selected arm minus the plate's system parameter, so a touch height of
                 // 100 with a parameter of 20 gives Z = 80.
                 var pos2 = new Point3D
                 {
-                    X = pos.Points["Arm2CenterPos"].X,
-                    Y = pos.Points["Arm2CenterPos"].Y,
+                    X = pos.Points[PosEnum.Pos1.ToString()].X,
+                    Y = pos.Points[PosEnum.Pos1.ToString()].Y,
                     Z = MethodAction.Instance.TipsTouchPlatePos[this.idArmComboBox.SelectedIndex] - MethodAction.Instance.SytemPara[plateNo],
-                    R = pos.Points["Arm2CenterPos"].R
+                    R = pos.Points[PosEnum.Pos1.ToString()].R
                 };
                 // Plates 9 and 21 get a further 35.5 added to the computed touch height; no other
                 // plate number is raised.
@@ -55,7 +54,7 @@ namespace DriverTest.UIView
                 {
                     plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
                 }
-                var pos = this.FXrRo5NhQH.Single(_ => _.Name == "Arm2Port");
+                var pos = this.FXrRo5NhQH.Single(_ => _.PositionIndex == plateNo);
                 var posIndex = 1;
                 Point3D source;
                 // A radio button counts only when IsChecked is true; null or false falls through
@@ -64,22 +63,22 @@ namespace DriverTest.UIView
                 if (rbPos1.IsChecked != null && rbPos1.IsChecked.Value)
                 {
                     posIndex = 1;
-                    source = pos.Points["Arm2CenterPos"];
+                    source = pos.Points[PosEnum.Pos1.ToString()];
                 }
                 else if (rbPos2.IsChecked != null && rbPos2.IsChecked.Value)
                 {
                     posIndex = 2;
-                    source = pos.Points["Arm2BarcodingPos"];
+                    source = pos.Points[PosEnum.Pos2.ToString()];
                 }
                 else if (rbPos3.IsChecked != null && rbPos3.IsChecked.Value)
                 {
                     posIndex = 3;
-                    source = pos.Points["Arm3BarcodingPos"];
+                    source = pos.Points[PosEnum.Pos3.ToString()];
                 }
                 else if (rbPos4.IsChecked != null && rbPos4.IsChecked.Value)
                 {
                     posIndex = 4;
-                    source = pos.Points["Pos4Pos"];
+                    source = pos.Points[PosEnum.Pos4.ToString()];
                 }
                 else
                 {
@@ -134,7 +133,7 @@ namespace DriverTest.UIView
             {
                 this.rbPos1.Content = "Arm1CenterPos";
                 this.rbPos2.Content = "ArmCenterPos";
-                this.rbPos3.Content = "ArmCenterPos";
+                this.rbPos3.Content = "Arm3CenterPos";
                 this.rbPos4.Content = "Arm4Port";
             }
             else
@@ -142,38 +141,38 @@ namespace DriverTest.UIView
                 this.rbPos1.Content = "Arm2CenterPos";
                 this.rbPos2.Content = "Arm2BarcodingPos";
                 this.rbPos3.Content = "Arm3BarcodingPos";
-                this.rbPos4.Content = "Arm3BarcodingPos";
+                this.rbPos4.Content = "Pos4Pos";
             }
 
             // Single throws unless exactly one entry matches the predicate.
-            var point = this.FXrRo5NhQH.Single(nH3RO2o8lP);
+            var point = this.FXrRo5NhQH.Single(MatchesSelectedPlate);
 
-            var p = point.Points["Arm2CenterPos"];
+            var p = point.Points[PosEnum.Pos1.ToString()];
             tbXMovePos1.Text = Math.Round(p.X, 3).ToString();
             tbYMovePos1.Text = Math.Round(p.Y, 3).ToString();
             tbZMovePos1.Text = Math.Round(p.Z, 3).ToString();
             // Arm index 0 has no R value shown, so its R boxes are left empty.
             tbRMovePos1.Text = this.idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(p.R, 3).ToString();
 
-            p = point.Points["Arm2BarcodingPos"];
+            p = point.Points[PosEnum.Pos2.ToString()];
             tbXMovePos2.Text = Math.Round(p.X, 3).ToString();
             tbYMovePos2.Text = Math.Round(p.Y, 3).ToString();
             tbZMovePos2.Text = Math.Round(p.Z, 3).ToString();
             tbRMovePos2.Text = this.idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(p.R, 3).ToString();
 
-            p = point.Points["Arm3BarcodingPos"];
+            p = point.Points[PosEnum.Pos3.ToString()];
             tbXMovePos3.Text = Math.Round(p.X, 3).ToString();
             tbYMovePos3.Text = Math.Round(p.Y, 3).ToString();
             tbZMovePos3.Text = Math.Round(p.Z, 3).ToString();
             tbRMovePos3.Text = this.idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(p.R, 3).ToString();
 
-            // A point set without "Pos4Pos" gains a zero entry here, which changes the stored data
+            // A point set without Pos4 gains a zero entry here, which changes the stored data
             // just by being displayed.
-            if (!point.Points.ContainsKey("Pos4Pos"))
+            if (!point.Points.ContainsKey(PosEnum.Pos4.ToString()))
             {
-                point.Points.Add("Pos4Pos", new Point3D(0f, 0f, 0f, 0f));
+                point.Points.Add(PosEnum.Pos4.ToString(), new Point3D(0f, 0f, 0f, 0f));
             }
-            p = point.Points["Pos4Pos"];
+            p = point.Points[PosEnum.Pos4.ToString()];
             tbXMovePos4.Text = Math.Round(p.X, 3).ToString();
             tbYMovePos4.Text = Math.Round(p.Y, 3).ToString();
             tbZMovePos4.Text = Math.Round(p.Z, 3).ToString();
@@ -183,6 +182,8 @@ namespace DriverTest.UIView
         private void EXPDKKX05X(object sender, RoutedEventArgs e)
         {
             var res = true;
+            // The pause caption is on the clicked button, so the motor on/off button keeps its own.
+            var idBtnXYZPause = (Button)sender;
             // Head indices are zero-based in the list, but the lookup takes them one-based.
             var xset = (AxisSet)oM3CKxybNnkv3AKUMdh(this.e7ZRJCK0qg, this.head.SelectedIndex + 1);
             // The button caption holds the current state. Each branch flips the caption first and

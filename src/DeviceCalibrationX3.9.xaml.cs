@@ -162,7 +162,7 @@ namespace DriverTest.UIView
         {
             // Stops all motion first, then sets the flag and issues the emergency stop, so closing
             // the view never leaves the axes moving.
-            BtnStop_Click(null, null);
+            StopMove_Click(null, null);
             cYTRKpw4MW = true;
             MethodAction.Instance.EmergencyStop();
         }

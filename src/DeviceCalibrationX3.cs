@@ -6,7 +6,6 @@ using System.Windows.Input;
 using DriverLibrary;
 
 using DriverLib.Engine;
-using DriverManager;
 using DriverTest.UIView.Common;
 
 namespace DriverTest.UIView
@@ -33,9 +32,8 @@ namespace DriverTest.UIView
             }
             bool flag = MessageBox.Show("您确定保存当前坐标?", "保存坐标", MessageBoxButton.YesNo) == MessageBoxResult.Yes;
             if (!flag) return;
-            // Matches CalibrationNum against the zero-based list index, while the grid loop looks
-            // cells up from 1.
-            PositionCoord plateSelected = FXrRo5NhQH.Single(x => x.CalibrationNum == listviewPlate.SelectedIndex);
+            // The entry of the selected cell, numbered from 1 like the grid loop below.
+            PositionCoord plateSelected = FXrRo5NhQH.Single(MatchesSelectedPlate);
             try
             {
                 Point3D ptpos;
@@ -50,8 +48,8 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY1}");
                     double doubleZ1 = Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ1}");
-                    // Only the left arm uses the R axis. Every other arm stores R as 0.
-                    double doubleR1 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0;
+                    // Only the rotating arm uses the R axis. The other arm stores R as 0.
+                    double doubleR1 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR1}");
                 }
                 else if (rbPos2.IsChecked == true)
@@ -63,7 +61,7 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY2}");
                     double doubleZ2 = Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ2}");
-                    double doubleR2 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0;
+                    double doubleR2 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR2}");
                 }
                 else if (rbPos3.IsChecked == true)
@@ -75,7 +73,7 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY3}");
                     double doubleZ3 = Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ3}");
-                    double doubleR3 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0;
+                    double doubleR3 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR3}");
                 }
                 else if (rbPos4.IsChecked == true)
@@ -93,7 +91,7 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY4}");
                     double doubleZ4 = Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ4}");
-                    double doubleR4 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0;
+                    double doubleR4 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR4}");
                 }
                 else
@@ -130,7 +128,7 @@ namespace DriverTest.UIView
                         // Single throws if a cell number is missing or duplicated, and the empty
                         // catch below swallows it. Cells already written in this loop then stay
                         // changed and the save step is skipped.
-                        PositionCoord plateNext = FXrRo5NhQH.Single(x => x.CalibrationNum.ToString() == calibrationNum);
+                        PositionCoord plateNext = FXrRo5NhQH.Single(x => x.PositionIndex.ToString() == calibrationNum);
 
                         Point3D ptNext;
                         if (rbPos1.IsChecked == true)
@@ -161,7 +159,7 @@ namespace DriverTest.UIView
                         ptNext.X = xPos + (MethodAction.Instance.XIncrease ? -1 : 1) * i * MethodAction.Instance.XJZ;
                         ptNext.Y = yPos + (MethodAction.Instance.YIncrease ? -1 : 1) * j * MethodAction.Instance.YJZ;
                         ptNext.Z = zPos - MethodAction.Instance.YPositions[i * MethodAction.Instance.XKWZCount + j + 1];
-                        // R is the same in every cell. It is zero unless the left arm is selected.
+                        // R is the same in every cell. It is zero unless the rotating arm is selected.
                         ptNext.R = rPos;
                     }
                 }
@@ -219,7 +217,7 @@ namespace DriverTest.UIView
         {
             // Runs the other handler with null arguments before the flag is set and the method run
             // starts.
-            pUuDGOGNcZ(null, null);
+            StopMove_Click(null, null);
             cYTRKpw4MW = true;
             MethodAction.Instance.StartMethodAction();
         }

@@ -1,20 +1,10 @@
-using DataRWDalDrive;
-using DriverLib;
-using DriverLib.Engine;
-using DriverLib.TBox;
 using DriverManager;
 using DriverManager.HXGripper_HC;
-using DriverManager.Pipettes;
-using DriverManager.TBox;
 using DriverTest.UIView.Common;
-using MahApps.Metro.Controls;
-using Newtonsoft.Json;
 using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Windows;
-using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
@@ -140,9 +130,9 @@ namespace DriverTest.UIView
             set;
         } = false;
         public ObservableCollection<string> plateCollection;
-        private AxesComp ax;
-        private TipsComp tips;
-        private GrippersComp grippers;
+        private AxesComp e7ZRJCK0qg;
+        private TipsComp jfpRfmfIu0;
+        private GrippersComp e12RXTCCE3;
         /// <summary>
         /// These choice lists start empty rather than null, so they can be filled or enumerated
         /// before any items are loaded.
@@ -156,12 +146,12 @@ namespace DriverTest.UIView
         /// Taught coordinates start as an empty list, so nothing is taught until an entry is added,
         /// and reads never meet null.
         /// </summary>
-        private List<PositionCoord> positionCoords = new List<PositionCoord>();
+        private List<PositionCoord> FXrRo5NhQH = new List<PositionCoord>();
         private string newLabwareName = "NewLabware";
         private bool _isTest = false;
         private bool _isFormSwitch = false;
         private int _driverVersion = 1;
-        private HCMotorDriverBus _driverBus;
+        private HCMotorDriverBus KcndR89Ww2 = new HCMotorDriverBus();
         private bool enableAdministrator = false;
         public event EventHandler closeEvent;
     }

@@ -1,7 +1,3 @@
-using DriverLibrary;
-using DriverManager;
-using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -11,7 +7,6 @@ namespace DriverTest.UIView
 {
     /// <summary>    /// DeviceCalibrationX3.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX3 : UserControl
     {
         private async void butMOPBarCalc_Click(object sender, RoutedEventArgs e)

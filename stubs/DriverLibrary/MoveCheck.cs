@@ -1,0 +1,14 @@
+// Stand-in for the robot driver's move-check values (DriverLibrary): alarm codes and the risk of
+// a Z move.
+namespace DriverLibrary
+{
+    public enum AlarmCodeType
+    {
+        None,
+    }
+
+    public enum CheckMoveRiskLevel
+    {
+        None,
+    }
+}
