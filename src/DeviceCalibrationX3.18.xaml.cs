@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using DriverLib.Engine;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -241,15 +242,17 @@ namespace DriverTest.UIView
                 // Blocks the calling thread for 300 ms before the position is written.
                 Thread.Sleep(300);
             }
+            // The nozzle's position is where the gripper axes now stand: X, A (as Y) and Z.
+            var axisSet = DriverComponents.AxesComp.GetAxisSet(0);
+            nozzlePositionDict[nozzleId] = new Point3D(axisSet.AxisGrabUD.CurPos, axisSet.AxisGrabFB.CurPos, axisSet.AxisGripZ.CurPos, 0f);
             Dictionary<int, string> codeidDict = new Dictionary<int, string>();
 
-            // Key 1 is the only key that SavePositionHlp's QCode loop reads here. Its value equals
-            // txtQCode.Text, so that loop takes the continue branch for this entry.
-            codeidDict.Add(1, txtQCode.Text);
+            // The code is filed under this nozzle, and only this nozzle's record is written.
+            codeidDict.Add(nozzleId, txtQCode.Text);
 
 
             // The returned task is not awaited. Any exception it ends with is not observed here.
-            var ifcon = SavePositionHlp(codeidDict, nozzlePositionDict);
+            var ifcon = SavePositionHlp(codeidDict, new Dictionary<int, Point3D> { [nozzleId] = nozzlePositionDict[nozzleId] });
 
         }
         /// <summary>
@@ -760,7 +763,8 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Looks the key up in the file named configremark, resolved against the current directory.
+        /// Looks the key up in config\configremark under the current directory, the file that
+        /// SavePositionHlp writes.
         /// Lines are split on "&lt;==&gt;", the same separator that SavePositionHlp writes. If the
         /// file is missing or the key is absent, this returns false with an empty value.
         /// </summary>
@@ -771,7 +775,7 @@ namespace DriverTest.UIView
             var fremark = "";
             if (string.IsNullOrEmpty(fremark))
             {
-                fremark = "configremark";
+                fremark = ConfigRemarkPath;
             }
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
             bool flag = File.Exists(fremark);
@@ -797,7 +801,7 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// Builds one record of "key&lt;==&gt;value" lines and overwrites config\configremark under
-        /// the current directory. Any earlier content is lost. It returns true unless writing
+        /// the current directory (ConfigRemarkPath). Any earlier content is lost. It returns true unless writing
         /// throws. The method contains no await, so it runs synchronously.
         /// </summary>
         private async Task<Tuple<bool, string>> SavePositionHlp(Dictionary<int, String> qcodeDict, Dictionary<int, Point3D> PositionDict)
@@ -808,7 +812,8 @@ namespace DriverTest.UIView
             // new list.
             GetConfigParameter("QCode", out nozzlestr);
             foreach(var itemv in qcodeDict) {
-                if(itemv.Value==txtQCode.Text)
+                // A code already in the list is not added again.
+                if(nozzlestr.Replace("\r", "").Split('\n').Contains(itemv.Value))
                 {
                     continue;
                 }else
@@ -969,14 +974,15 @@ namespace DriverTest.UIView
 
             StringBuilder sb = new StringBuilder();
 
-            foreach (var data in nozzleDict)
+            // The record is written with the settings kept in config_dict, the QCode list among them.
+            foreach (var data in nozzleDict.Concat(config_dict))
             {
                 sb.Append(data.Key + "<==>" + data.Value + "\r\n");
             }
 
-            // Writes the whole text at once, replacing the file. The config folder must already
-            // exist.
-            File.WriteAllText(Directory.GetCurrentDirectory() + @"\config\configremark", sb.ToString());
+            // Writes the whole text at once, replacing the file, in a config folder made if missing.
+            Directory.CreateDirectory(Path.GetDirectoryName(ConfigRemarkPath));
+            File.WriteAllText(ConfigRemarkPath, sb.ToString());
             return Tuple.Create(true, string.Empty);
         }
 

@@ -60,6 +60,9 @@ namespace DriverTest.UIView
         /// <summary>Settings of the nozzle transfer that are written to its config file.</summary>
         private Dictionary<string, string> config_dict = new Dictionary<string, string>();
 
+        /// <summary>The nozzle transfer's config file: config\configremark under the current directory.</summary>
+        private static string ConfigRemarkPath => Path.Combine(Directory.GetCurrentDirectory(), "config", "configremark");
+
         /// <summary>Task file of the camera calibration points.</summary>
         private string _taskPath = "CalibrateTask.json";
         private List<Point3D> _calibratePoints = new List<Point3D>();

@@ -10,18 +10,25 @@ namespace DriverTest.UIView
     public static class WebRequestHelper_lh
     {
         /// <summary>
-        /// The keys and values of the file's lines; lines without the separator are skipped, and
-        /// a key met again keeps its last value.
+        /// The keys and values of the file's lines. A line without the separator goes on the value
+        /// of the line before it, after a line feed, so a value may hold a list of lines. A key met
+        /// again keeps its last value.
         /// </summary>
         public static Dictionary<string, string> GetDict(string path, string separator)
         {
             var dict = new Dictionary<string, string>();
+            string key = null;
             foreach (string line in File.ReadAllLines(path))
             {
                 int index = line.IndexOf(separator, StringComparison.Ordinal);
                 if (index >= 0)
                 {
-                    dict[line.Substring(0, index)] = line.Substring(index + separator.Length);
+                    key = line.Substring(0, index);
+                    dict[key] = line.Substring(index + separator.Length);
+                }
+                else if (key != null)
+                {
+                    dict[key] += "\n" + line;
                 }
             }
             return dict;
