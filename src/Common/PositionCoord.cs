@@ -13,5 +13,6 @@ namespace DriverTest.UIView.Common
         public int PositionIndex { get; set; }
         public int PositionColumn { get; set; }
         public Dictionary<string, Point3D> Points { get; set; } = new Dictionary<string, Point3D>();
+        public string Region { get; set; }
     }
 }

@@ -51,14 +51,27 @@ namespace DriverManager
         /// <summary>An axis of the simulated machine; its position is the one kept here by name.</summary>
         private HXAxis AxisOf(string axis)
         {
-            if (!names.Contains(axis))
+            lock (names)
             {
-                names.Add(axis);
+                if (!names.Contains(axis))
+                {
+                    names.Add(axis);
+                }
+                return new HXAxis(() => GetPosition(axis), value => positions[axis] = value) { Name = axis, ID = names.IndexOf(axis) + 1 };
             }
-            return new HXAxis(() => GetPosition(axis), value => positions[axis] = value) { Name = axis, ID = names.IndexOf(axis) + 1 };
         }
 
-        public IEnumerable<HXAxis> Axes => names.ConvertAll(AxisOf);
+        /// <summary>The axes asked for so far; a screen may read them while another thread asks for more.</summary>
+        public IEnumerable<HXAxis> Axes
+        {
+            get
+            {
+                lock (names)
+                {
+                    return names.ConvertAll(AxisOf);
+                }
+            }
+        }
 
         public object GetAxis(string axis) => AxisOf(axis);
 
@@ -83,11 +96,7 @@ namespace DriverManager
 
         public AxisSet SetId(int id) => GetAxisSet(id);
 
-        public int IndexOf(string axis)
-        {
-            AxisOf(axis);
-            return names.IndexOf(axis);
-        }
+        public int IndexOf(string axis) => AxisOf(axis).ID - 1;
 
         public void SetEnableState(int index, bool enable) => enabled[names[index]] = enable;
 
@@ -167,5 +176,7 @@ namespace DriverManager
             CameraChannel = channel;
             return new OperationResult { Result = true, Message = string.Empty };
         }
+
+        public bool MoveAbsMultiSync(string xAxis, string yAxis, float x, float y, int speed, bool wait) => MoveToXY(xAxis, yAxis, x, y, speed, wait);
     }
 }

@@ -37,5 +37,13 @@ namespace DriverManager
             }
             return grippers[code];
         }
+
+        public object GetAxisByType(string axis) => axes.GetAxis(axis);
+
+        /// <summary>Closes or opens the gripper to the position.</summary>
+        public bool Grip(string axis, float position, int speed, float force, int timeout) => axes.MoveTo(axis, position, speed, true);
+
+        /// <summary>Turns the gripper to the angle; its rotation axis is the gripper's name with "R".</summary>
+        public bool Rotate(string axis, float angle, int speed, float acceleration, int timeout) => axes.MoveTo(axis + "R", angle, speed, true);
     }
 }
