@@ -199,7 +199,7 @@ namespace DriverTest.UIView
                             jAdRFmypNPoEKg9Swm7(original, plate);
                             s8bruoyU4si1mrkkm1g(original, name);
                             Eg3qZrykuEmJIDb5Enc(original, pmSvdsyeDyUkSQdIoyP(1668));
-                            // Every new entry starts with the same four point keys, all at zero
+                            // Every new entry starts with the same point keys, all at zero
                             // coordinates.
                             original.Points.Add("B11", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                             original.Points.Add("B3", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
