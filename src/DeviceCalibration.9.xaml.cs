@@ -108,7 +108,7 @@ namespace DriverTest.UIView
                             // set 1, so channel.SelectedIndex must be a valid index into AxisZ and
                             // AxisZNames.
                             AxisSet axisSet = MoveControl.GetAxisSet(1);
-                            HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZ[channel.SelectedIndex]);
+                            HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZNames[channel.SelectedIndex]);
                             // The step is parsed from the text box on every press; text that
                             // float.Parse cannot read throws here before any move starts. Example:
                             // position 10.0, step 2.5, MaxPosition 11.0 gives 12.5, clamped to
@@ -188,7 +188,7 @@ namespace DriverTest.UIView
                         else if (MethodAction.Instance.ModelType == ModelType.Gantry)
                         {
                             AxisSet axisSet = MoveControl.GetAxisSet(1);
-                            HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZ[channel.SelectedIndex]);
+                            HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZNames[channel.SelectedIndex]);
                             // Mirror of Z+: example position 3.0, step 5.0, MinPosition 0.0 gives
                             // -2.0, clamped to 0.0. Only the lower limit is clamped here.
                             float targetZ = axis.Position - float.Parse(JogMoveStep.Text);

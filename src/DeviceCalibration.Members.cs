@@ -136,7 +136,7 @@ namespace DriverTest.UIView
         /// <summary>Jogs one channel's Z axis of the Gantry to its target.</summary>
         bool JogAxisZ(AxisSet axisSet, int index, float targetZ)
         {
-            return MjVWdabiCj.MoveTo(axisSet.AxisZ[index], targetZ, 100, true);
+            return MjVWdabiCj.MoveTo(axisSet.AxisZNames[index], targetZ, 100, true);
         }
 
         /// <summary>Moves the Z axes to the target once the user accepts the warning.</summary>

@@ -185,7 +185,7 @@ namespace DriverTest.UIView
 
                                                 axesDal.GetAxisSet(channelId).Gripper.Rotate("GripperRotaryAxis", axesDal.GetAxisSet(channelId).Gripper.YieldAxisGrabRotatetoPos, 500, false);
                                                 axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.MoveAbsSingleSync("choiceChannelZAxis", axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.SafePos, 500, false);
-                                                axesDal.GetAxisSet(channelId).AxisChoiceChannelS.MoveAbsSingleSync("choiceChannelSAxis", axesDal.GetAxisSet(channelId).AxisChoiceChannelS.SafePos, 500, false);
+                                                axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).MoveAbsSingleSync("choiceChannelSAxis", axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).SafePos, 500, false);
                                                 break;
                                             }
                                         }
@@ -355,7 +355,7 @@ namespace DriverTest.UIView
 
                             axesDal.GetAxisSet(channelId).Gripper.Rotate("GripperRotaryAxis", axesDal.GetAxisSet(channelId).Gripper.YieldAxisGrabRotatetoPos, 500, false);
                             axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.MoveAbsSingleSync("choiceChannelZAxis", axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.SafePos, 500, false);
-                            axesDal.GetAxisSet(channelId).AxisChoiceChannelS.MoveAbsSingleSync("choiceChannelSAxis", axesDal.GetAxisSet(channelId).AxisChoiceChannelS.SafePos, 500, false);
+                            axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).MoveAbsSingleSync("choiceChannelSAxis", axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).SafePos, 500, false);
                             Point3D Xy2 = nineRuner[i];
                             // Channels 1 to 6 take their stored offset from channel 4, and
                             // channels 7 and up take it from channel 9.

@@ -1,19 +1,3 @@
-namespace DriverTest.Common
-{
-    using System.Windows;
-
-    /// <summary>
-    /// Information messages.
-    /// </summary>
-    public static class MessageBoxExt
-    {
-        public static void Info(string message)
-        {
-            MessageBox.Show(message);
-        }
-    }
-}
-
 namespace DriverTest.Utilss
 {
     using DriverTest.UIView;

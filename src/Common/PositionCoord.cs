@@ -52,5 +52,6 @@ namespace DriverTest.UIView.Common
         public string O { get; set; }
         public string OidId { get; set; }
         public string ArmType { get; set; }
+        public string Region { get; set; }
     }
 }

@@ -27,6 +27,7 @@ namespace DriverLib.Engine
         Abnormal, AlarmServo, EBL, eRunning,
         eSucceed = Pass,
         执行中, Successful = Pass,
+        PARAMERROR,
     }
 
     public class HxResult

@@ -168,7 +168,7 @@ namespace DriverLib.Engine
 
         public SignalObject SignalObj { get; } = new SignalObject();
 
-        public event EventHandler<SignalChangedEventArgs> SignalChanged;
+        public event SignalChangedEventHandler SignalChanged;
 
         /// <summary>Loads the instrument configuration; the simulated one is already loaded.</summary>
         public HxResult OfflineLoad() => HxResult.Passed();
@@ -443,6 +443,60 @@ namespace DriverLib.Engine
         {
             lastError = 0;
         }
+
+        /// <summary>The model whose coordinates the screens load.</summary>
+        public ModelType SelectedModel { get; set; } = ModelType.Simulate;
+        public string LabwareName { get; set; } = string.Empty;
+
+        public float Global_JogSpeed { get; private set; } = 50f;
+        public void SetSpeedGlobal(float speed) => Global_JogSpeed = speed;
+
+        public float Axis_Z1_Speed { get; set; } = 100f;
+        public float Axis_Z1_Acc { get; set; } = 100f;
+        public bool IsReverse { get; set; }
+        public bool IsXReverse { get; set; }
+        public bool IsYReverse { get; set; }
+
+        /// <summary>The plate grid: cells per row and rows, their pitches and directions, each cell's height by its 1-based number.</summary>
+        public int XKWZCount { get; set; } = 3;
+        public int YKWZCount { get; set; } = 2;
+        public float XJZ { get; set; } = 9f;
+        public float YJZ { get; set; } = 9f;
+        public bool XIncrease { get; set; }
+        public bool YIncrease { get; set; }
+        public float[] YPositions { get; set; } = new float[100];
+        public int GetLengthX() => XKWZCount;
+        public int GetLengthY() => YKWZCount;
+        public int GetMaxCol() => XKWZCount;
+        public int GetMaxRow() => YKWZCount;
+
+        public float[] SytemPara { get; set; } = new float[100];
+
+        public bool IsStopped { get; private set; }
+        public bool CoordinatesIncrease { get; private set; }
+
+        public void StartMethodAction()
+        {
+            IsStopped = false;
+            IsRunning = true;
+            SignalChanged?.Invoke(this, new SignalChangedEventArgs { Name = nameof(IsRunning), Value = true });
+        }
+
+        public void EmergencyStop()
+        {
+            IsRunning = false;
+            IsStopped = true;
+        }
+
+        public void UpdateModelCoordinates(bool increase) => CoordinatesIncrease = increase;
+
+        public HxResult Move(ChoiceMParamWH param) => HxResult.Passed();
+        public HxResult UnLoadTips(UnloadTipsMParamWH param) => HxResult.Passed();
+        public HxResult GripTransport(GripTransportMParam param) => HxResult.Passed();
+        public HxResult DistanceMeasure(object param) => HxResult.Passed();
+
+        /// <summary>Checks a move of the axis before it starts; the simulated machine has no obstacles.</summary>
+        public bool MovePreCheck(string axis, string component, float[] range, int mode, float step, bool checkZ, bool checkR) => true;
     }
 
     public class SensorReading

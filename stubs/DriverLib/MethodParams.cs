@@ -308,6 +308,15 @@ namespace DriverLib.Engine
         public int Executednum1 { get; set; }
         public int Reversalnum { get; set; }
         public int Rotationm { get; set; }
+
+        public float offsetT;
+        public float speed;
+        public float offsetH;
+        public string name;
+        public string description;
+        public bool doNextHead;
+        public int mode;
+    
 }
 
     public class CoatingMParam
@@ -585,6 +594,17 @@ namespace DriverLib.Engine
         public int bTargetRackID { get; set; }
         public int bTargetWell { get; set; }
         public int bTargetGripHold { get; set; }
+
+        public float AxisSpeed { get; set; }
+        public float FlashDelay { get; set; }
+        public float CenterDistance { get; set; }
+        public float StepRate { get; set; }
+        public float EmptyFlashCount { get; set; }
+        public float Length { get; set; }
+        public float TriggerDelay { get; set; }
+        public float AccelerationRatio { get; set; }
+        public float SpeedTotalTime { get; set; }
+    
 }
 
     public class HomeMParam
@@ -593,7 +613,10 @@ namespace DriverLib.Engine
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
 
-    }
+    
+
+    
+}
 
     public class LoadTipsMParam
     {
@@ -864,6 +887,20 @@ namespace DriverLib.Engine
         public int Ultrason { get; set; }
         public int FramesNum { get; set; }
         public int FramesType { get; set; }
+
+        public string name;
+        public float zStart;
+        public float zEnd;
+        public int channel;
+        public float step;
+        public float speed;
+        public float threshold;
+        public float maxDepth;
+        public float xSpeed;
+        public float ySpeed;
+        public float[] xOffsets;
+        public float[] yOffsets;
+    
 }
 
     public class UnloadTipsMParam

@@ -66,6 +66,9 @@ namespace DriverLib.Engine
     {
         public const string G200_GripKey = "G200_Grip";
         public const float Screws_Zero_Speed = 10f;
+
+        /// <summary>The head that moves in X and Y: on the simulated machine, the one head the screens list.</summary>
+        public const string XY = "全部";
     }
 
     public static class EngineInterfaceDefine

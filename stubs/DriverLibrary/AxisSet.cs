@@ -32,7 +32,7 @@ namespace DriverLibrary
         public HXAxis AxisGrabUD { get; set; }
         public HXAxis AxisGrabFB { get; set; }
         public HXAxis AxisChoiceChannelZ { get; set; }
-        public HXAxis AxisChoiceChannelS { get; set; }
+        public string[] AxisChoiceChannelS { get; set; } = new string[0];
         public HXGripper Gripper { get; set; }
 
         public List<string> ToAxisNameList()
@@ -57,7 +57,7 @@ namespace DriverLibrary
         public string UY { get; set; }
         public string UU { get; set; }
         public string[] Axes { get; set; } = new string[0];
-        public string[] AxisZ { get; set; } = new string[0];
+        public string AxisZ { get; set; }
         public string[] AxisZNames { get; set; } = new string[0];
         public string[] ZAxes { get; set; } = new string[0];
         public string[] Tips { get; set; } = new string[0];
@@ -140,5 +140,36 @@ namespace DriverLibrary
         public string[] FrontPlateXY => new[] { X, Y };
         public float HeadZToMaxHomePos { get; set; }
         public float HeadZMinToMaxHomePos { get; set; }
+    
+        public string FirstAxis { get; set; } = "X";
+        public string SecondAxis { get; set; } = "Y";
+        public string AxisY { get; set; } = "Y";
+        public string AxisGrab { get; set; } = "GA";
+        public string UploadStab { get; set; } = "X3_GrabZ";
+        public string ClampPitch { get; set; } = "X3_GrabY";
+        public string[] StabHeader { get; set; } = { "Z1", "Z2" };
+        public string[] CameraHeader { get; set; } = { "Z1", "Z2" };
+        public int[] ZAxisIds { get; set; } = { 1, 2 };
+
+        public HXAxis AxisGripZ { get; set; } = new HXAxis { Name = "Z" };
+
+        /// <summary>Pairs each axis of the arm's gripper with its target, in the order given.</summary>
+        public AxisSequence Sequencing(float[] current, float[] targets)
+        {
+            return new AxisSequence { Axes = new[] { AxisGrabFB, AxisGrabUD }, Targets = targets };
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        /// <summary>Ids of the arm's axes on its robot: base Z and R, hand and hand R, and the channel axes.</summary>
+        public int ZAxisID { get; set; }
+        public int RAxisID { get; set; }
+        public int HandAxisID { get; set; }
+        public int HandRAxisID { get; set; }
+        public int[] AxisIDs { get; set; } = new int[0];
+        public string[] ChannelAxisIDs { get; set; } = { "Z1", "Z2" };
     }
 }

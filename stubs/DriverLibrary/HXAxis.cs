@@ -120,7 +120,23 @@ namespace DriverLibrary
 
         /// <summary>The motion card's state of the axis: Done unless the axis is moving.</summary>
         public HXMotiCard MotiCard => new HXMotiCard { State = IsMove ? AxisState.Moving : AxisState.Done };
-    }
+    
+
+        public int ID { get; set; }
+
+        public float CurrnetPositon => CurPos;
+        public double CurActPos => CurPos;
+
+        public float SoftLimitNegative { get; set; } = -1000f;
+        public float SoftLimitPositive { get; set; } = 1000f;
+        public float MaxPos { get; set; } = 1000f;
+        public double MinSafetyValue { get; set; }
+        public double MaxSafetyValue { get; set; } = 1000d;
+        public float Speed { get; set; } = 100f;
+        public float Seq { get; set; }
+        public bool iskHaveSensor { get; set; }
+    
+}
 
     public class AxCoordinateInfo
     {

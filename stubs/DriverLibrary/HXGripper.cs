@@ -47,6 +47,28 @@ namespace DriverLibrary
         public float Z1 { get; set; }
         public float Cz1 { get; set; }
     
+
+        public double BasePosition { get; set; }
+        public double HandPosition { get; set; }
+        public float YieldAxisxPos { get; set; }
+        public float YieldAxisinitPos { get; set; }
+
+        /// <summary>The last grip and rotate modes set, by gripper index.</summary>
+        public System.Collections.Generic.Dictionary<int, float> GripModes { get; } = new System.Collections.Generic.Dictionary<int, float>();
+        public System.Collections.Generic.Dictionary<int, float> RotateModes { get; } = new System.Collections.Generic.Dictionary<int, float>();
+
+        public bool Grip(string code, float mode, int index, float speed, int timeout)
+        {
+            GripModes[index] = mode;
+            return true;
+        }
+
+        public bool Rotate(string code, float mode, int index, float speed, int timeout)
+        {
+            RotateModes[index] = mode;
+            return true;
+        }
+    
 }
 
     public class LGripper : HXGripper

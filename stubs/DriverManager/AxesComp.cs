@@ -5,6 +5,7 @@ using System.Linq;
 using DriverLib.Engine;
 using DriverLibrary;
 using Newtonsoft.Json.Linq;
+using DriverLibrary.Model;
 
 namespace DriverManager
 {
@@ -87,7 +88,7 @@ namespace DriverManager
         /// The axis set of arm armNo: X, Y{n}, Z{n}, R{n} and the gripper axes, with one Z axis per
         /// tip channel (Z1 to Z8).
         /// </summary>
-        public AxisSet GetAxisSet(int armNo)
+        public AxisSet GetAxisSet(int armNo = 0)
         {
             lock (axisSets)
             {
@@ -125,7 +126,7 @@ namespace DriverManager
                         UY = "Z" + armNo,
                         UU = "R" + armNo,
                         Axes = new[] { "X", "Y" + armNo, "Z" + armNo, "R" + armNo },
-                        AxisZ = channels,
+                        AxisZ = "Z" + armNo,
                         AxisZNames = channels,
                         ZAxes = channels,
                         Tips = Enumerable.Range(1, 8).Select(c => "Tip" + c).ToArray(),
@@ -133,7 +134,9 @@ namespace DriverManager
                         AxisGrabUD = AxisSafeFind("GrabUD"),
                         AxisGrabFB = AxisSafeFind("GrabFB"),
                         AxisChoiceChannelZ = AxisSafeFind("ChoiceChannelZ" + armNo),
-                        AxisChoiceChannelS = AxisSafeFind("ChoiceChannelS" + armNo),
+                        AxisChoiceChannelS = channels,
+                        AxisGripZ = AxisSafeFind("Z"),
+                        Name = "Head" + armNo,
                         Gripper = new HXGripper(),
                     };
                     foreach (string name in set.ToAxisNameList().Concat(new[] { set.CommonZAxisName, set.RZAxisName }))
@@ -411,5 +414,89 @@ namespace DriverManager
         public void SetPosData()
         {
         }
+
+        private readonly Dictionary<string, bool> enabled = new Dictionary<string, bool>();
+        private readonly Dictionary<string, int> jogging = new Dictionary<string, int>();
+        /// <summary>An axis of the simulated machine, by name.</summary>
+        private HXAxis AxisOf(string axis) => AxisSafeFind(axis);
+
+        public object GetComp(int id) => GetAxisSet(id);
+
+        /// <summary>The axis group that holds the axis.</summary>
+        public object GetComp(string axis) => GetAxisSet(1);
+
+        public AxisSet SetId(int id) => GetAxisSet(id);
+
+        public int IndexOf(string axis)
+        {
+            AxisOf(axis);
+            return Axes.FindIndex(a => a.Name == axis);
+        }
+
+        public void SetEnableState(int index, bool enable) => enabled[Axes[index].Name] = enable;
+
+        public bool EnableAxis(string axis)
+        {
+            enabled[axis] = true;
+            return true;
+        }
+
+        public bool DisableAxis(string axis)
+        {
+            enabled[axis] = false;
+            return true;
+        }
+
+        /// <summary>Pause and resume of a move; simulated moves have already ended.</summary>
+        public bool PauseMove(string axis) => true;
+        public bool ResumeMove(string axis) => true;
+
+        public bool MoveAbs(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
+        public bool MoveAxis(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
+        public bool MoveAbsSingleWait(string axis, float position, float speed, bool wait, int timeout) => MoveTo(axis, position, (int)speed, wait);
+        public bool MoveAbsSingleWait(string axis, float position, float speed, bool wait, bool check, int timeout) => MoveTo(axis, position, (int)speed, wait);
+
+        public bool MoveToXY(string xAxis, string yAxis, float x, float y, int speed, bool wait)
+        {
+            return MoveTo(xAxis, x, speed, wait) && MoveTo(yAxis, y, speed, wait);
+        }
+
+        public bool MoveAbsBySync(AxisSequence sequence, bool wait, int timeout)
+        {
+            for (int i = 0; i < sequence.Axes.Length && i < sequence.Targets.Length; i++)
+            {
+                sequence.Axes[i].CurPos = sequence.Targets[i];
+            }
+            return true;
+        }
+
+        /// <summary>Loads the gripper parameters of two axes: their positions become the values given.</summary>
+        public bool PickupTipParam(string stab, string pitch, float stabPosition, float pitchPosition, int speed, bool wait)
+        {
+            return MoveTo(stab, stabPosition, speed, wait) && MoveTo(pitch, pitchPosition, speed, wait);
+        }
+
+        /// <summary>Moves X, Y and Z to the positions they were last set to.</summary>
+        public void MoveXYZ()
+        {
+            foreach (string axis in new[] { "X", "Y", "Z" })
+            {
+                MoveTo(axis, GetPosition(axis), 100, true);
+            }
+        }
+
+        public void FreerunAxes(string axis, int direction) => JogMove(axis, direction);
+        public void StopAxes(string axis) => StopJog(axis);
+
+        /// <summary>The channel that was last moved under the camera.</summary>
+        public int CameraChannel { get; private set; } = -1;
+
+        public OperationResult BtnMoveToCamera(int channel)
+        {
+            CameraChannel = channel;
+            return new OperationResult { Result = true, Message = string.Empty };
+        }
+
+        public bool MoveAbsMultiSync(string xAxis, string yAxis, float x, float y, int speed, bool wait) => MoveToXY(xAxis, yAxis, x, y, speed, wait);
     }
 }

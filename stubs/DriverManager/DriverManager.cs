@@ -18,7 +18,15 @@ namespace DriverManager
 
         public AxesComp AxesCompHandle { get; } = DriverLibraryStorage.axesComp;
         public GrippersComp GrippersCompHandle { get; } = DriverLibraryStorage.gripperComp;
-    }
+    
+
+        private static readonly DriverManager device = new DriverManager();
+
+        public static DriverManager GetDevice_HX() => device;
+
+        public ArmPart armPart { get; } = new ArmPart();
+    
+}
 
     /// <summary>One axis of the simulated machine: homing puts it at 0, a move at its target.</summary>
     public class SimulatedAxis

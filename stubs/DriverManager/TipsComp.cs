@@ -218,6 +218,57 @@ namespace DriverManager
             lock (tipMounted) tipMounted[tip] = false;
             return true;
         }
+
+
+        private HXAxis ZAxisOf(string axis) => AxisSafeFind(axis);
+
+        /// <summary>The Z axis of a channel by its 1-based id.</summary>
+        public HXAxis GetZAxis(int id) => ZAxisOf("Z" + id);
+
+        public bool MoveAbsZ(string[] axes, float[] heights, int speed)
+        {
+            for (int i = 0; i < axes.Length; i++)
+            {
+                ZAxisOf(axes[i]).CurPos = heights[i];
+            }
+            return true;
+        }
+
+        /// <summary>Any Z target inside the axis travel is safe to move to directly.</summary>
+        public object CheckSafeMoveZ(string[] axes, float[] targets, ref bool isSafe, ref List<int> riskIndexes, ref bool canConfirm, ref CheckMoveRiskLevel riskLevel)
+        {
+            riskIndexes = new List<int>();
+            for (int i = 0; i < axes.Length; i++)
+            {
+                HXAxis axis = ZAxisOf(axes[i]);
+                if (targets[i] < axis.SoftLimitNegative || targets[i] > axis.SoftLimitPositive)
+                {
+                    riskIndexes.Add(i);
+                }
+            }
+            isSafe = riskIndexes.Count == 0;
+            canConfirm = false;
+            riskLevel = CheckMoveRiskLevel.None;
+            return isSafe;
+        }
+
+        /// <summary>Checks Z targets of channels: a target past the soft limits is over Z; nothing is over R.</summary>
+        public bool CheckSafeMoveZ(string[] axes, float[] targets, out bool overR, out string breakOriginName, out bool overZ, out List<string> errorAxes)
+        {
+            errorAxes = new List<string>();
+            for (int i = 0; i < axes.Length; i++)
+            {
+                HXAxis axis = ZAxisOf(axes[i]);
+                if (targets[i] < axis.SoftLimitNegative || targets[i] > axis.SoftLimitPositive)
+                {
+                    errorAxes.Add(axes[i]);
+                }
+            }
+            overR = false;
+            overZ = errorAxes.Count > 0;
+            breakOriginName = overZ ? errorAxes[0] : string.Empty;
+            return !overZ;
+        }
     }
 
     /// <summary>One channel of the tips component.</summary>

@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using DataRWDalDrive;
 using DriverLib;
 using DriverLibrary;
-// Stand-in for the robot driver's component registry (DriverManager.DriverLibrary): the simulated
-// machine's components under every key the program asks for.
-using System.Collections.Generic;
+using DriverManager.GVL;
 
 namespace DriverManager.DriverLibrary
 {
@@ -42,6 +40,12 @@ namespace DriverManager.DriverLibrary
             ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "AXNS"] = axes;
             ComponentDic.TryAdd(DeviceIpComponetFactoryAssemly.DeviceIp + "Tips", DriverLibraryStorage.tipsComp);
             ComponentDic[DeviceIpComponetFactoryAssemly.DeviceIp + "Grippers_1"] = DriverManager._DriverManager.GrippersCompHandle;
+            ComponentDic[FlowConst.AXES_COMP] = new AxesComp();
+            ComponentDic[FlowConst.TIPS_COMP] = new TipsComp();
+            ComponentDic[FlowConst.GRIPPERS_COMP] = new GrippersComp();
+            ComponentDic["Message 1566"] = new AxesComp();
+            ComponentDic["Message 1580"] = new TipsComp();
+            ComponentDic["Message 1596"] = new GrippersComp();
         }
     }
 }

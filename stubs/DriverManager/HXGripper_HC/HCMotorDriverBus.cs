@@ -2,6 +2,7 @@
 using DriverLibrary;
 using System.Linq;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace DriverManager.HXGripper_HC
 {
@@ -115,5 +116,35 @@ namespace DriverManager.HXGripper_HC
             axis.CurPos = 0f;
             return 0;
         }
+
+        public int MotorParam { get; private set; }
+        public Dictionary<HXAxis, float> Speeds { get; } = new Dictionary<HXAxis, float>();
+
+        public Task SetMotorParamAsync(int param)
+        {
+            MotorParam = param;
+            return Task.CompletedTask;
+        }
+
+        public object GetMotorParam() => MotorParam;
+
+        /// <summary>Clears a motor fault; the simulated motors have none. 0 is success.</summary>
+        public int CleanMotorFaultRestAsync(HXAxis axis, int timeout) => 0;
+
+        /// <summary>Reverses the motor to its reset position.</summary>
+        public int MotorReverseRstAsync(HXAxis axis, float position)
+        {
+            axis.CurPos = position;
+            return 0;
+        }
+
+        public int ModifyMotorSpeed(HXAxis axis, float speed, int acceleration)
+        {
+            Speeds[axis] = speed;
+            return 0;
+        }
+
+        /// <summary>The motor's positive limit.</summary>
+        public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
     }
 }
