@@ -4,5 +4,10 @@ namespace DriverTest.UIView
 {
     public partial class App : Application
     {
+        /// <summary>The main window, which holds the device's software information.</summary>
+        public static MainWindow GetMainView()
+        {
+            return (MainWindow)Current.MainWindow;
+        }
     }
 }

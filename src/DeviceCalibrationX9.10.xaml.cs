@@ -5,12 +5,6 @@ using DriverManager;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using static DriverTest.UIView.DCal;
-using static DriverTest.UIView.Flow.CompensationForcedexchange;
-using static DriverTest.UIView.Flow.CompensationPressureEntry;
-using static DriverTest.UIView.Flow.MomentCompensatio;
-using static DriverTest.UIView.Flow.PassDetectTest;
-using static DriverTest.UIView.Flow.VoltChecking;
 
 namespace DriverTest.UIView
 {
@@ -35,7 +29,7 @@ namespace DriverTest.UIView
             }
             // The channel index is used directly as the index into Tips, so the channel list order
             // must match the tip order.
-            result = mpwGdTa32Q.CheckTip(axisSet.Tips[channel.SelectedIndex]);
+            result = tipsComp.CheckTip(axisSet.Tips[channel.SelectedIndex]);
             if (result)
             {
                 MessageBox.Show("");

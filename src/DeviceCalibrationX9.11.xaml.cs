@@ -5,11 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.DalDevice;
-using DriverTest.DataConfig;
 using DriverTest.UIView.Common;
 using System.IO.Ports;
-using Config.Config;
 using DataRWDalDrive;
 using Newtonsoft.Json;
 using DriverLib.Engine;
@@ -35,10 +32,9 @@ namespace DriverTest.UIView
             }
             if (MessageBox.Show("是否确定移动?", "确认", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
             {
-                // Single throws if no entry or more than one entry has this name, and the catch
-                // below then swallows the error. The name is the 1-based list index as text, while
-                // the loop below looks slots up as "pickN".
-                var selectPoi = v8aGWtmx0N.Single(PositionCoord => PositionCoord.Name == (listviewPlate.SelectedIndex + 1).ToString());
+                // Single throws if no entry or more than one entry has this name. The name is
+                // "pickN" with N the 1-based list index, as the loop below looks slots up.
+                var selectPoi = v8aGWtmx0N.Single(PositionCoord => PositionCoord.Name == $"pick{listviewPlate.SelectedIndex + 1}");
                 try
                 {
                     // The values are written into the point object taken from the dictionary, not
@@ -148,7 +144,7 @@ namespace DriverTest.UIView
                     // Saving happens only after every slot has been updated. If an exception
                     // occurs partway, the slots already changed stay changed in memory but are not
                     // saved.
-                    SavePlateData();
+                    SaveContactSettings();
                 }
                 catch (Exception err)
                 {
@@ -196,13 +192,9 @@ namespace DriverTest.UIView
         {
             // Homes the arm before the master flag is set and SetMaster is called. Passing null
             // for sender and args relies on that handler ignoring them.
-            btnHomeArm_Click(null, null);
+            btnCalibHome_Click(null, null);
             nN2G6jpDkX = true;
             MethodAction.Instance.SetMaster();
-        }
-
-        private void IdArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
         }
         #endregion
     }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -132,6 +133,18 @@ namespace DriverTest.UIView
         internal Button idBtnTestGrabRotateMove;
         internal Button idBtnTestGrabGripMove;
         internal TextBox tbGripperCount;
+        internal StackPanel XPointValue;
+        internal StackPanel YPointValue;
+        internal DeviceList DeviceList;
+        internal TextBox CalibrationStartWellTB;
+        internal XYZDevicePosition XYZ_X9device;
+        internal GripperAxisValues ATMve_axis;
+        internal Slider idSelect;
+        internal CheckBox AutoCalibration_R;
+        internal ComboBox TxtChoiceCombBox1;
+        internal TextBox TxtYhPosition;
+        internal RadioButton[] idCalibRadios1;
+        internal ComboBox ipCalibTransIn_Arm_Box;
 
         /// <summary>
         /// Builds the screen in code rather than from markup: each control is created with its
@@ -142,19 +155,22 @@ namespace DriverTest.UIView
         public void InitializeComponent()
         {
             Loaded += UserControl_Loaded;
-            Unloaded += UserControl_Unloaded;
+            // Leaving the screen stops it as closing a window would.
+            Unloaded += (sender, e) => DeviceCalibrationX9_Closing(sender, new CancelEventArgs());
 
             var root = new WrapPanel();
 
-            btnClose = AddButton(root, "btnClose", btnClose_Click);
-            idBtnMethodTest = AddButton(root, "idBtnMethodTest", idBtnMethodTest_Click);
-            chkDebugMode = AddCheckBox(root, "chkDebugMode", chkDebugMode_Checked, chkDebugMode_Unchecked);
+            btnClose = AddButton(root, "btnClose", null);
+            // OpenMethodWindow_Click and StepTest_Click (DeviceCalibrationX9.5.xaml.cs) join these
+            // two buttons when that piece compiles, with MethodWindow.
+            idBtnMethodTest = AddButton(root, "idBtnMethodTest", null);
+            chkDebugMode = AddCheckBox(root, "chkDebugMode", null, null);
             tbGlobalSpeed = AddElement<TextBox>(root, "tbGlobalSpeed");
-            btnSetGlobalSpeed = AddButton(root, "btnSetGlobalSpeed", btnSetGlobalSpeed_Click);
-            btnConnect = AddButton(root, "btnConnect", btnConnect_Click);
+            btnSetGlobalSpeed = AddButton(root, "btnSetGlobalSpeed", Button_Click_14);
+            btnConnect = AddButton(root, "btnConnect", null);
             tbConnectStatus = AddElement<TextBox>(root, "tbConnectStatus");
-            listviewPlate = AddSelector<ListView>(root, "listviewPlate", listviewPlate_SelectionChanged);
-            idArmComboBox = AddSelector<ComboBox>(root, "idArmComboBox", idArmComboBox_SelectionChanged);
+            listviewPlate = AddSelector<ListView>(root, "listviewPlate", idArmComboBox_SelectionChanged);
+            idArmComboBox = AddSelector<ComboBox>(root, "idArmComboBox", IdArmComboBox_SelectionChanged);
             tbPlate = AddElement<TextBox>(root, "tbPlate");
             chkIsGrabHold = AddCheckBox(root, "chkIsGrabHold", null, null);
             tbTeachLabwareName = AddElement<TextBox>(root, "tbTeachLabwareName");
@@ -180,15 +196,15 @@ namespace DriverTest.UIView
             tbZMovePos4 = AddElement<TextBox>(root, "tbZMovePos4");
             tbRMovePos4 = AddElement<TextBox>(root, "tbRMovePos4");
 
-            idBtnMoveTo = AddButton(root, "idBtnMoveTo", idBtnMoveTo_Click);
-            idBtnEdit = AddButton(root, "idBtnEdit", idBtnEdit_Click);
-            idBtnTeach = AddButton(root, "idBtnTeach", idBtnTeach_Click);
-            idBtnCalculate = AddButton(root, "idBtnCalculate", idBtnCalculate_Click);
+            idBtnMoveTo = AddButton(root, "idBtnMoveTo", BtnTeachStart_Click);
+            idBtnEdit = AddButton(root, "idBtnEdit", GotoLowestLight);
+            idBtnTeach = AddButton(root, "idBtnTeach", BtnMove_Click);
+            idBtnCalculate = AddButton(root, "idBtnCalculate", btnCalculateAndApply_Click);
             chkPitchCheckAndApply = AddCheckBox(root, "chkPitchCheckAndApply", null, null);
-            idBtnCheckAndApply = AddButton(root, "idBtnCheckAndApply", idBtnCheckAndApply_Click);
-            head = AddSelector<ComboBox>(root, "head", head_SelectionChanged);
+            idBtnCheckAndApply = AddButton(root, "idBtnCheckAndApply", GotoLight);
+            head = AddSelector<ComboBox>(root, "head", null);
             channel = AddSelector<ComboBox>(root, "channel", channel_SelectionChanged);
-            chkIsContinuouslyJog = AddCheckBox(root, "chkIsContinuouslyJog", chkIsContinuouslyJog_Checked, chkIsContinuouslyJog_Unchecked);
+            chkIsContinuouslyJog = AddCheckBox(root, "chkIsContinuouslyJog", onEvtChkContinuouslyJogChecked, onEvtChkContinuouslyJogUnchecked);
 
             tbXCurPos = AddElement<TextBox>(root, "tbXCurPos");
             tbYCurPos = AddElement<TextBox>(root, "tbYCurPos");
@@ -207,25 +223,25 @@ namespace DriverTest.UIView
             tbSJogMoveStep = AddElement<TextBox>(root, "tbSJogMoveStep");
             tbDDestPos = AddElement<TextBox>(root, "tbDDestPos");
 
-            idBtnZUp = AddHoldButton(root, "idBtnZUp", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
-            idBtnUpRight = AddHoldButton(root, "idBtnUpRight", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
-            idBtnAspirate = AddHoldButton(root, "idBtnAspirate", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
-            idBtnDispense = AddHoldButton(root, "idBtnDispense", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
-            idBtnTipEmpty = AddButton(root, "idBtnTipEmpty", idBtnTipEmpty_Click);
-            idBtnCheckTip = AddButton(root, "idBtnCheckTip", idBtnCheckTip_Click);
-            idBtnDropDiti = AddButton(root, "idBtnDropDiti", idBtnDropDiti_Click);
-            idBtnXLeft = AddHoldButton(root, "idBtnXLeft", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
-            idBtnXRight = AddHoldButton(root, "idBtnXRight", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
-            idBtnLeftDown = AddHoldButton(root, "idBtnLeftDown", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
-            idBtnZDown = AddHoldButton(root, "idBtnZDown", JogButton_PreviewMouseLeftButtonDown, JogButton_PreviewMouseLeftButtonUp, JogButton_Click);
+            idBtnZUp = AddHoldButton(root, "idBtnZUp", null, null, JogButton_Click);
+            idBtnUpRight = AddHoldButton(root, "idBtnUpRight", null, null, JogButton_Click);
+            idBtnAspirate = AddHoldButton(root, "idBtnAspirate", null, null, JogButton_Click);
+            idBtnDispense = AddHoldButton(root, "idBtnDispense", null, null, JogButton_Click);
+            idBtnTipEmpty = AddButton(root, "idBtnTipEmpty", Button_Click_6);
+            idBtnCheckTip = AddButton(root, "idBtnCheckTip", TipCheck_Click);
+            idBtnDropDiti = AddButton(root, "idBtnDropDiti", null);
+            idBtnXLeft = AddHoldButton(root, "idBtnXLeft", null, null, JogButton_Click);
+            idBtnXRight = AddHoldButton(root, "idBtnXRight", null, null, JogButton_Click);
+            idBtnLeftDown = AddHoldButton(root, "idBtnLeftDown", null, null, JogButton_Click);
+            idBtnZDown = AddHoldButton(root, "idBtnZDown", null, null, JogButton_Click);
             TipTestType = AddSelector<ComboBox>(root, "TipTestType", null);
 
-            idBtnXYZMove = AddButton(root, "idBtnXYZMove", idBtnXYZMove_Click);
+            idBtnXYZMove = AddButton(root, "idBtnXYZMove", btnMoveToX9_Click);
             idBtnXYZPause = AddButton(root, "idBtnXYZPause", idBtnXYZPause_Click);
-            idBtnXYZStop = AddButton(root, "idBtnXYZStop", idBtnXYZStop_Click);
-            idBtnXYZHome = AddButton(root, "idBtnXYZHome", idBtnXYZHome_Click);
-            idBtnTest = AddButton(root, "idBtnTest", idBtnTest_Click);
-            idBtnTestTips = AddButton(root, "idBtnTestTips", idBtnTestTips_Click);
+            idBtnXYZStop = AddButton(root, "idBtnXYZStop", btn_StopJogMove_Click);
+            idBtnXYZHome = AddButton(root, "idBtnXYZHome", (sender, e) => XYZAxisHome());
+            idBtnTest = AddButton(root, "idBtnTest", Button_Click_4);
+            idBtnTestTips = AddButton(root, "idBtnTestTips", Button_Click_5);
             chkPitchCheckAndApply_Waste = AddCheckBox(root, "chkPitchCheckAndApply_Waste", null, null);
 
             gridgripperView = AddElement<Grid>(root, "gridgripperView");
@@ -248,49 +264,135 @@ namespace DriverTest.UIView
             chkIsLoosenFirst = AddCheckBox(root, "chkIsLoosenFirst", null, null);
             gridgripperOperate = AddElement<Grid>(root, "gridgripperOperate");
 
-            idBtnGrabUp = AddHoldButton(root, "idBtnGrabUp", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, GrabButton_Click);
-            idBtnGrabBack = AddHoldButton(root, "idBtnGrabBack", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, GrabButton_Click);
-            idBtnGrabClose = AddHoldButton(root, "idBtnGrabClose", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, null);
-            idBtnGrabOpen = AddHoldButton(root, "idBtnGrabOpen", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, null);
-            idBtnGrabCWRotate = AddHoldButton(root, "idBtnGrabCWRotate", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, null);
-            idBtnGrabCCWRotate = AddHoldButton(root, "idBtnGrabCCWRotate", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, idBtnGrabCCWRotate_Click);
-            idBtnGrabForward = AddHoldButton(root, "idBtnGrabForward", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, GrabButton_Click);
-            idBtnGrabDown = AddHoldButton(root, "idBtnGrabDown", GrabButton_PreviewMouseLeftButtonDown, GrabButton_PreviewMouseLeftButtonUp, GrabButton_Click);
-            idBtnGrabMove = AddButton(root, "idBtnGrabMove", idBtnGrabMove_Click);
-            idBtnGrabPause = AddButton(root, "idBtnGrabPause", idBtnGrabPause_Click);
-            idBtnGrabStop = AddButton(root, "idBtnGrabStop", idBtnGrabStop_Click);
+            idBtnGrabUp = AddHoldButton(root, "idBtnGrabUp", null, null, null);
+            idBtnGrabBack = AddHoldButton(root, "idBtnGrabBack", null, null, null);
+            idBtnGrabClose = AddHoldButton(root, "idBtnGrabClose", null, null, null);
+            idBtnGrabOpen = AddHoldButton(root, "idBtnGrabOpen", null, null, null);
+            idBtnGrabCWRotate = AddHoldButton(root, "idBtnGrabCWRotate", null, null, null);
+            idBtnGrabCCWRotate = AddHoldButton(root, "idBtnGrabCCWRotate", null, null, null);
+            idBtnGrabForward = AddHoldButton(root, "idBtnGrabForward", null, null, null);
+            idBtnGrabDown = AddHoldButton(root, "idBtnGrabDown", null, null, null);
+            idBtnGrabMove = AddButton(root, "idBtnGrabMove", Btn_NestPosPointToGripper_Click);
+            idBtnGrabPause = AddButton(root, "idBtnGrabPause", Button_Click_2);
+            idBtnGrabStop = AddButton(root, "idBtnGrabStop", Button_Click_1);
 
-            idBtnTest_Home = AddButton(root, "idBtnTest_Home", idBtnTest_Home_Click);
-            idBtnTest_SetSpeed = AddButton(root, "idBtnTest_SetSpeed", idBtnTest_SetSpeed_Click);
-            idBtnTest_Move = AddButton(root, "idBtnTest_Move", idBtnTest_Move_Click);
-            idBtnTest_Stop = AddButton(root, "idBtnTest_Stop", idBtnTest_Stop_Click);
-            idBtnTestGripper = AddButton(root, "idBtnTestGripper", idBtnTestGripper_Click);
-            idBtnRepeatMove = AddButton(root, "idBtnRepeatMove", idBtnRepeatMove_Click);
-            idBtnTestChoice = AddButton(root, "idBtnTestChoice", idBtnTestChoice_Click);
-            idBtnTestLiqDet = AddButton(root, "idBtnTestLiqDet", idBtnTestLiqDet_Click);
-            idBtnTestTip = AddButton(root, "idBtnTestTip", idBtnTestTip_Click);
-            idBtnTestGrabRotateHome = AddButton(root, "idBtnTestGrabRotateHome", idBtnTestGrabRotateHome_Click);
-            idBtnTestGrabRotateMove = AddButton(root, "idBtnTestGrabRotateMove", idBtnTestGrabRotateMove_Click);
-            idBtnTestGrabGripMove = AddButton(root, "idBtnTestGrabGripMove", idBtnTestGrabGripMove_Click);
+            idBtnTest_Home = AddButton(root, "idBtnTest_Home", btnCalibHome_Click);
+            idBtnTest_SetSpeed = AddButton(root, "idBtnTest_SetSpeed", null);
+            idBtnTest_Move = AddButton(root, "idBtnTest_Move", BtnGrabDevMoveTo_Click);
+            idBtnTest_Stop = AddButton(root, "idBtnTest_Stop", null);
+            idBtnTestGripper = AddButton(root, "idBtnTestGripper", GripperTest_Click);
+            idBtnRepeatMove = AddButton(root, "idBtnRepeatMove", null); // StepTest_Click, as above
+            idBtnTestChoice = AddButton(root, "idBtnTestChoice", ChoicePoutTipCentorheadMarkTip_Click);
+            idBtnTestLiqDet = AddButton(root, "idBtnTestLiqDet", Button_Click_11);
+            idBtnTestTip = AddButton(root, "idBtnTestTip", null);
+            idBtnTestGrabRotateHome = AddButton(root, "idBtnTestGrabRotateHome", Button_Click_7);
+            idBtnTestGrabRotateMove = AddButton(root, "idBtnTestGrabRotateMove", Button_Click_9);
+            idBtnTestGrabGripMove = AddButton(root, "idBtnTestGrabGripMove", Button_Click_10);
             tbGripperCount = AddElement<TextBox>(root, "tbGripperCount");
+
+            // The step jog buttons are told apart by their Tags, the pause button by its caption and
+            // its Tag.
+            idBtnZUp.Tag = DecodeString(1702);
+            idBtnZDown.Tag = DecodeString(1722);
+            idBtnLeftDown.Tag = DecodeString(1746);
+            idBtnUpRight.Tag = DecodeString(1774);
+            idBtnXLeft.Tag = DecodeString(1804);
+            idBtnXRight.Tag = DecodeString(1828);
+            idBtnAspirate.Tag = DecodeString(1854);
+            idBtnDispense.Tag = DecodeString(1884);
+            idBtnXYZPause.Content = "正向点动";
+            idBtnXYZPause.Tag = "Pause";
+
+            // Continuous moves: the buttons are told apart by their Names, the X jog by its Tags.
+            AddHoldButton(root, "btnCalibrationContinuousMoveZIncrease", BtnTestContinuousMove_MouseLeftButtonDown, BtnTestContinuousMove_MouseLeftButtonUp, null);
+            AddHoldButton(root, "btnCalibrationContinuousMoveZDecrease", BtnTestContinuousMove_MouseLeftButtonDown, BtnTestContinuousMove_MouseLeftButtonUp, null);
+            AddHoldButton(root, "btnCalibrationContinousMoveAxisZ2X", BtnTestContinuousMove_MouseLeftButtonDown, BtnTestContinuousMove_MouseLeftButtonUp, null);
+            AddHoldButton(root, "btnCalibrationContinousMoveAxisZ2Y", BtnTestContinuousMove_MouseLeftButtonDown, BtnTestContinuousMove_MouseLeftButtonUp, null);
+            AddHoldButton(root, "btnJogXMinus", opMove_MouseDown, opMove_MouseUp, null).Tag = "Z=-";
+            AddHoldButton(root, "btnJogXPlus", opMove_MouseDown, opMove_MouseUp, null).Tag = "Z=+";
+            AddButton(root, "btnUpHead", btn_UpHeh_Click);
+            AddButton(root, "btnFrontMoveStep1", btnFrontMoveStep1_Click);
+            AddButton(root, "btnBackMoveStep1", btnBackMoveStep1_Click);
+            AddButton(root, "btnReset", btnReset_Click);
+            AddButton(root, "btnReadNetIP", btn_readNetIP_Click);
+            AddButton(root, "btnSetDaqSettings", btn_SetDaqSettings_Click);
+            AddButton(root, "btnGetLocPulesY", onEvtGetLocPulesY);
+            AddElement<TextBox>(root, "tbRFIDIDArreyToItemEditor").TextChanged += tbRFIDIDArreyToItemEditor_TextChanged;
+            AddElement<Slider>(root, "GrValueUpDown").PreviewMouseMove += GrValueUpDown_PreviewMouseMove;
+            AddCheckBox(root, "chkSetMaster", CmdSetMaster_Checked, null);
+
+            // Channel trigger, liquid detection of the whole head, and the pump's Z home.
+            var SegmentDisplayContol1 = AddSelector<ComboBox>(root, "SegmentDisplayContol1", SegmentDisplayContol1_SelectionChangedEvent);
+            SegmentDisplayContol1.Loaded += SegmentDisplayContol1_Loaded;
+            AddButton(root, "btnTriggerChannelOn", Button_Click_12);
+            AddButton(root, "btnTriggerChannelOff", Button_Click_13);
+            AddButton(root, "btnHeadLiquidDetection", Button_Click_15);
+            AddButton(root, "btnPumpZReturnZero", Button_Click_8);
+            AddButton(root, "btnEmptyTest", Button_Click_16);
+            AddButton(root, "btnGripperTransportTest", async (sender, e) => await TestStart());
+            AddButton(root, "btnLeakCmdX", BtnLeakCmdX_OnClick);
+            AddButton(root, "btnUltrasonic18V", Button18V_Click);
+
+            // Auto calibration: the X and Y grids, the device, and what the devices read.
+            XPointValue = AddElement<StackPanel>(root, "XPointValue");
+            AddElement<TextBox>(XPointValue, "XMin");
+            AddElement<TextBox>(XPointValue, "XMax");
+            AddElement<TextBox>(XPointValue, "XCount");
+            YPointValue = AddElement<StackPanel>(root, "YPointValue");
+            AddElement<TextBox>(YPointValue, "YMin");
+            AddElement<TextBox>(YPointValue, "YMax");
+            AddElement<TextBox>(YPointValue, "YCount");
+            DeviceList = AddElement<DeviceList>(root, "DeviceList");
+            CalibrationStartWellTB = AddElement<TextBox>(root, "CalibrationStartWellTB");
+            XYZ_X9device = AddElement<XYZDevicePosition>(root, "XYZ_X9device");
+            ATMve_axis = AddElement<GripperAxisValues>(root, "ATMve_axis");
+            idSelect = AddElement<Slider>(root, "idSelect");
+            idSelect.Minimum = 1;
+            idSelect.Maximum = 8;
+            idSelect.IsSnapToTickEnabled = true;
+            AutoCalibration_R = AddCheckBox(root, "AutoCalibration_R", null, null);
+            AddButton(root, "CalibrationStartBtn", CalibrationStartBtn_Click);
+
+            // Handler-add calibration.
+            TxtChoiceCombBox1 = AddSelector<ComboBox>(root, "TxtChoiceCombBox1", null);
+            TxtChoiceCombBox1.IsEditable = true;
+            TxtYhPosition = AddElement<TextBox>(root, "TxtYhPosition");
+            idCalibRadios1 = new[] { AddElement<RadioButton>(root, "idCalibRadios1PickUp"), AddElement<RadioButton>(root, "idCalibRadios1PutDown") };
+            idCalibRadios1[0].IsChecked = true;
+            AddButton(root, "btnAxisCalibLeft", btnAxisCalibLeft_Click);
+            AddButton(root, "btnAxisCalibGet", btnAxisCalibGet_Click);
+            AddButton(root, "btnAxisCalibSetUp", btnAxisCalibSetUp_Click);
+            AddButton(root, "btnAxisCalibSetDown", btnAxisCalibSetDown_Click);
+            AddButton(root, "btnAxisCalibretreat", btnAxisCalibretreat_Click);
+            AddButton(root, "btnTipCalibSetUp", btnTipCalibSetUp_Click);
+            AddButton(root, "btnTipCalibTip", btnTipCalibTip_Click);
+            AddButton(root, "btnGrabCalib1a", btnGrabCalib1a_Click);
+            AddButton(root, "btnGrabCalib1b", btnGrabCalib1b_Click);
+            AddButton(root, "btnGrabCalib1c", btnGrabCalib1c_Click);
+
+            // Handler-transfer calibration: the arm position a transfer starts from.
+            ipCalibTransIn_Arm_Box = AddSelector<ComboBox>(root, "ipCalibTransIn_Arm_Box", null);
+            ipCalibTransIn_Arm_Box.ItemsSource = new[] { 1, 2, 3, 4 };
+            AddButton(root, "ipCalibTransIn_Btn", ipCalibTransIn_Btn_Click);
+            AddButton(root, "TcsMouseOut_Btn", TcsMouseOut_Btn_Click);
+            AddButton(root, "TcsMouseIn_Btn", TcsMouseIn_Btn_Click);
 
             Content = new ScrollViewer { Content = root };
         }
 
         /// <summary>
-        /// The element gets its Name before it joins the panel, and panels keep children in
-        /// insertion order, so the layout order matches the order of calls.
+        /// The element gets its Name (and a content control its name as caption) before it joins
+        /// the panel, and panels keep children in insertion order, so the layout order matches the
+        /// order of calls.
         /// </summary>
         private static T AddElement<T>(Panel panel, string name) where T : FrameworkElement, new()
         {
-            var element = new T { Name = name };
-            panel.Children.Add(element);
-            return element;
+            return ViewBuilder.AddElement<T>(panel, name);
         }
 
         /// <summary>
         /// Unlike the hold and check box helpers, this attaches the click handler without a null
-        /// check, so callers always pass a handler.
+        /// check; attaching null adds nothing, so a button passed null does nothing when clicked.
         /// </summary>
         private static Button AddButton(Panel panel, string name, RoutedEventHandler click)
         {

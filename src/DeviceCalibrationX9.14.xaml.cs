@@ -16,9 +16,9 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UserControl_Loaded(object sender, System.EventArgs e)
         {
-            // Runs u9cIgnixda with null sender and arguments, so that method must not rely on
-            // either.
-            u9cIgnixda(null, null);
+            // Runs DeviceCalibrationX9_Loaded with null sender and arguments, so that method must
+            // not rely on either.
+            DeviceCalibrationX9_Loaded(null, null);
         }
 
         // 持续读取
@@ -122,8 +122,8 @@ namespace DriverTest.UIView
                     );
                     // The tip group is read after the first group, which fixes which value Y1 ends
                     // up holding in each pass.
-                    if (mpwGdTa32Q != null && mpwGdTa32Q.Axes != null)
-                        Parallel.ForEach(mpwGdTa32Q.Axes, (e) =>
+                    if (tipsComp != null && tipsComp.Axes != null)
+                        Parallel.ForEach(tipsComp.Axes, (e) =>
                      {
                          switch (e.Name)
                          {

@@ -1,7 +1,4 @@
-using DataRWDalDrive.ORM;
-using DriverLib.Callback;
 using DriverLib.DriverConfig.Model;
-using DriverLib.DriverConfig.ViewModel;
 using DriverLib.Engine;
 using DriverLibrary;
 using Newtonsoft.Json;
@@ -11,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using DriverManager;
-using DriverTest.Widgets;
 using Color = System.Windows.Media.Color;
 using ComboBox = System.Windows.Controls.ComboBox;
 using DataGrid = System.Windows.Controls.DataGrid;
@@ -33,7 +29,7 @@ namespace DriverTest.UIView
             // after the await, back on the UI thread.
             await Task.Factory.StartNew(() =>
             {
-                ret = BoardCardX.Engine.GetVision_CaliFrontJsonCmd(1, IntPtr.Zero, 2, this.GetAxisSet(EAxisSet.ZeroAxis), this.Axes.GetAxisSet((int)EAxisSet.FirstOrCatCAxis), this.Axes.GetAxisSet((int)EAxisSet.SecondOrFrameAxis), EFrontPositionEnum.ICS_NOZZLE, ECameraTypeEnum.General);
+                ret = BoardCardX.Engine.GetVision_CaliFrontJsonCmd(1, IntPtr.Zero, 2, this.GetAxisSet(EAxisSet.ZeroAxis), this.wkfGRk1wBP.GetAxisSet((int)EAxisSet.FirstOrCatCAxis), this.wkfGRk1wBP.GetAxisSet((int)EAxisSet.SecondOrFrameAxis), EFrontPositionEnum.ICS_NOZZLE, ECameraTypeEnum.General);
             });
             // Any other result value shows no message at all.
             if (ret.Result == ResultType.Succeed)
@@ -106,7 +102,7 @@ namespace DriverTest.UIView
             }
             // The head combo index is zero-based while axis-set ids start at 1, so index 0 maps to
             // set 1.
-            AxisSet axisSet = Axes.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = wkfGRk1wBP.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("未找到机头轴组！");

@@ -11,7 +11,6 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX9 : UserControl
     {
         /// <summary>

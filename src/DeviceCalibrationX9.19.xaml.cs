@@ -1,16 +1,13 @@
-using DataRWDal.Drive;
 using DriverLib.Engine;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
-using static DriverManager.SiteStep;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationX9.xaml 的交互逻辑
     /// </summary>
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX9 
     {
         public async Task TestStart()
@@ -40,8 +37,8 @@ namespace DriverTest.UIView
                     driver = new GripTransportMParam();
                     driver.Mode = 1;
                     driver.PositionX = 563;
-                    driver.PositionZ = 413.5f;
-                    driver.PositionY = 147;
+                    driver.PositionY = 413.5f;
+                    driver.PositionZ = 147;
                     driver.Offset = 0;
                     driver.Angle = -2.2f;
                     driver.GripMode = 1;
@@ -66,8 +63,8 @@ namespace DriverTest.UIView
                     driver = new GripTransportMParam();
                     driver.Mode = 2;
                     driver.PositionX = 31;
-                    driver.PositionZ = 413.5f;
-                    driver.PositionY = 147;
+                    driver.PositionY = 413.5f;
+                    driver.PositionZ = 147;
                     driver.Offset = 0;
                     driver.Angle = 178.5f;
                     driver.GripMode = 1;
@@ -89,8 +86,8 @@ namespace DriverTest.UIView
                     driver = new GripTransportMParam();
                     driver.Mode = 1;
                     driver.PositionX = 31;
-                    driver.PositionZ = 413.5f;
-                    driver.PositionY = 147;
+                    driver.PositionY = 413.5f;
+                    driver.PositionZ = 147;
                     driver.Offset = 0;
                     driver.Angle = 178.5f;
                     driver.GripMode = 1;
@@ -114,8 +111,8 @@ namespace DriverTest.UIView
                     driver = new GripTransportMParam();
                     driver.Mode = 2;
                     driver.PositionX = 563;
-                    driver.PositionZ = 413.5f;
-                    driver.PositionY = 147;
+                    driver.PositionY = 413.5f;
+                    driver.PositionZ = 147;
                     driver.Offset = 0;
                     driver.Angle = -2.2f;
                     driver.GripMode = 1;

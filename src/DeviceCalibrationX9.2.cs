@@ -3,13 +3,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using DriverLib.Entity;
 using DriverManager;
-using HX.WPF.Utils;
 using DriverLibrary;
 using PropertyChanged;
 using System.Windows.Media.Animation;
-using System.Windows.Controls.WpfPropertyGrid;
 using DataRWDalDrive;
 
 
@@ -121,15 +118,15 @@ namespace DriverTest.UIView
                 // which uses arm sets 1 and 2.
                 if (idArmComboBox.SelectedIndex < 1)
                 {
-                    AxisSet ArmAxisSet = engine.GetArmAxisSet(idArmComboBox.SelectedIndex + 1);
+                    AxisSet ArmAxisSet = wkfGRk1wBP.GetArmAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (ArmAxisSet == null)
                     {
                         DriverLogTool.Log(AlarmMsg.Alarm_MotionSetError);
                         return;
                     }
 
-                    var gripperTheta = DriverLibraryFunction.GetAxisPosition(driver.Axes.First(a => a.Name == $"{ArmAxisSet.OperationItem}_Theta"));
-                    var ArmAxis = engine.Axes.First(a => a.Name == ArmAxisSet.TAxisName);
+                    var gripperTheta = DriverLibraryFunction.GetAxisPosition(qncGrQKhHi.Axes.First(a => a.Name == $"{ArmAxisSet.OperationItem}_Theta"));
+                    var ArmAxis = wkfGRk1wBP.Axes.First(a => a.Name == ArmAxisSet.TAxisName);
                     var t = DriverLibraryFunction.GetAxisPosition(ArmAxis);
                     // The T axis is homed to 0 before anything else moves, but only when it sits
                     // above 0 by more than 0.01. Negative positions are left as they are.
@@ -137,7 +134,7 @@ namespace DriverTest.UIView
                     {
                         // This call runs synchronously on the UI thread, unlike the later steps,
                         // so the screen does not respond until it returns.
-                        result = engine.MoveMotorToPosSync(ArmAxisSet.TAxisName, 0f, 100, true, 60);
+                        result = wkfGRk1wBP.MoveMotorToPosSync(ArmAxisSet.TAxisName, 0f, 100, true, 60);
 
                         if (!result)
                         {
@@ -146,8 +143,8 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    var dobotAngle = DriverLibraryFunction.GetAxisPosition(engine.Axes.First(a => a.Name == ArmAxisSet.ThetaAxisName));
-                    var gripper = (HXGripper)driver.GetDevice(ArmAxisSet.OperationItem);
+                    var dobotAngle = DriverLibraryFunction.GetAxisPosition(wkfGRk1wBP.Axes.First(a => a.Name == ArmAxisSet.ThetaAxisName));
+                    var gripper = (HXGripper)qncGrQKhHi.GetDevice(ArmAxisSet.OperationItem);
                     var gripperHeight = DriverLibraryFunction.GetGripperHeight(gripper);
                     // The gripper preparation runs only when the X target is above the gripper
                     // height.
@@ -155,16 +152,16 @@ namespace DriverTest.UIView
                     {
                         // The transfer axis is retracted only when the hand check succeeds and
                         // reports an object in hand.
-                        result = driver.CheckObjectInHand(ArmAxisSet.OperationItem, false, out var checkResult, reset: true);
+                        result = qncGrQKhHi.CheckObjectInHand(ArmAxisSet.OperationItem, false, out var checkResult, reset: true);
                         if (result && checkResult)
                         {
-                            var transferAxis = driver.Axes.First(a => a.Name == $"{ArmAxisSet.OperationItem}_T");
+                            var transferAxis = qncGrQKhHi.Axes.First(a => a.Name == $"{ArmAxisSet.OperationItem}_T");
                             var transferPos = DriverLibraryFunction.GetAxisPosition(transferAxis);
                             // A tolerance of 0.1 avoids re-driving an axis that is already at 0
                             // within noise.
                             if (Math.Abs(transferPos) > 0.1)
                             {
-                                result = driver.MoveMotorToPosWithResetParam(ArmAxisSet.OperationItem, 0f, 100, 30f, 10);
+                                result = qncGrQKhHi.MoveMotorToPosWithResetParam(ArmAxisSet.OperationItem, 0f, 100, 30f, 10);
                                 if (!result)
                                 {
                                     DriverLogTool.Log(AlarmMsg.Alarm_GripperExtend);
@@ -176,7 +173,7 @@ namespace DriverTest.UIView
                         // The order is kept so the gripper turns with the arm already aligned.
                         if (Math.Abs(dobotAngle - DriverLibraryFunction.GetGripperTheta(gripper)) > 0.01)
                         {
-                            result = engine.MoveMotorToPosSync(ArmAxisSet.ThetaAxisName, DriverLibraryFunction.GetGripperTheta(gripper), 100, true, 60);
+                            result = wkfGRk1wBP.MoveMotorToPosSync(ArmAxisSet.ThetaAxisName, DriverLibraryFunction.GetGripperTheta(gripper), 100, true, 60);
 
                             if (!result)
                             {
@@ -186,7 +183,7 @@ namespace DriverTest.UIView
                         }
                         if (Math.Abs(gripperTheta - DriverLibraryFunction.GetTransferTheta(gripper)) > 0.1)
                         {
-                            result = driver.MoveMotorToPosWithResetParam(ArmAxisSet.OperationItem, DriverLibraryFunction.GetTransferTheta(gripper), 100,
+                            result = qncGrQKhHi.MoveMotorToPosWithResetParam(ArmAxisSet.OperationItem, DriverLibraryFunction.GetTransferTheta(gripper), 100,
                            0f, 60);
 
                             if (!result)
@@ -200,7 +197,7 @@ namespace DriverTest.UIView
                     }
                     // First() throws if an operation item has no matching driver axis. The catch
                     // below swallows that and no message is logged.
-                    var axesList = ArmAxisSet.OperationItems.Select(a => driver.Axes.First(d => d.Name == a)).ToList();
+                    var axesList = ArmAxisSet.OperationItems.Select(a => qncGrQKhHi.Axes.First(d => d.Name == a)).ToList();
 
                     var axes = axesList.FindAll(d => (d.AxisCategory == AxisCategory.Move) || (d.AxisCategory == AxisCategory.Init));
                     // The IK/FK height check runs only when at least one operation axis is of
@@ -209,7 +206,7 @@ namespace DriverTest.UIView
                     {
                         // The blocking driver calls run on a pool thread through Task.Factory so
                         // the UI stays responsive while awaiting.
-                        var verifyTask = Task<bool>.Factory.StartNew(() => { return driver.VerifyArmIkFk(ArmAxisSet.OperationItem, out var heightIk, out var heightFk, 100f, tolerance: 0.1f); });
+                        var verifyTask = Task<bool>.Factory.StartNew(() => { return qncGrQKhHi.VerifyArmIkFk(ArmAxisSet.OperationItem, out var heightIk, out var heightFk, 100f, tolerance: 0.1f); });
                         result = await verifyTask;
 
                         if (!result)
@@ -220,7 +217,7 @@ namespace DriverTest.UIView
                         }
 
                     }
-                    var NaniotrComputeTask = Task<bool>.Factory.StartNew(() => { return driver.NaniotrCompute(ArmAxisSet.OperationItem); });
+                    var NaniotrComputeTask = Task<bool>.Factory.StartNew(() => { return qncGrQKhHi.NaniotrCompute(ArmAxisSet.OperationItem); });
                     result = await NaniotrComputeTask;
                     if (!result)
                     {
@@ -229,7 +226,7 @@ namespace DriverTest.UIView
                         DriverLogTool.Log(AlarmMsg.Error + (result ? Application.Current.FindResource("Success_Hint") : Application.Current.FindResource("Error_Hint")));
                         return;
                     }
-                    var movePosTask = Task<bool>.Factory.StartNew(() => { return engine.MoveToTeachPos(x, y, z, r); });
+                    var movePosTask = Task<bool>.Factory.StartNew(() => { return wkfGRk1wBP.MoveToTeachPos(x, y, z, r); });
                     result = await movePosTask;
                     if (!result)
                     {
@@ -241,7 +238,7 @@ namespace DriverTest.UIView
                     // gives Channels.Length, which is out of range.
                     var moveIndex = ArmAxisSet.Channels.Length - channel.SelectedIndex - 1;
                     var moveChannel = (string)ArmAxisSet.Channels[moveIndex];
-                    var alignPosVarTask = Task<bool>.Factory.StartNew(() => { return driver.MoveArmSpecialAxisToTeachPos(moveChannel); });
+                    var alignPosVarTask = Task<bool>.Factory.StartNew(() => { return qncGrQKhHi.MoveArmSpecialAxisToTeachPos(moveChannel); });
                     result = await alignPosVarTask;
                     if (!result)
                     {
@@ -252,25 +249,25 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    AxisSet firstArmAxisSet = engine.GetArmAxisSet(1);
+                    AxisSet firstArmAxisSet = wkfGRk1wBP.GetArmAxisSet(1);
                     if (firstArmAxisSet == null)
                     {
                         DriverLogTool.Log(AlarmMsg.Alarm_MotionSetError);
                         return;
                     }
 
-                    AxisSet secondArmAxisSet = engine.GetArmAxisSet(2);
+                    AxisSet secondArmAxisSet = wkfGRk1wBP.GetArmAxisSet(2);
                     if (secondArmAxisSet == null)
                     {
                         DriverLogTool.Log(AlarmMsg.Alarm_MotionSetError);
                         return;
                     }
 
-                    var axesList = firstArmAxisSet.OperationItems.Select(a => driver.Axes.First(d => d.Name == a)).ToList();
+                    var axesList = firstArmAxisSet.OperationItems.Select(a => qncGrQKhHi.Axes.First(d => d.Name == a)).ToList();
                     var axes = axesList.FindAll(d => (d.AxisCategory == AxisCategory.Move) || (d.AxisCategory == AxisCategory.Init));
                     if (axes.Count() > 0)
                     {
-                        var verifyTask = Task<bool>.Factory.StartNew(() => { return driver.VerifyArmIkFk(firstArmAxisSet.OperationItem, out var heightIk, out var heightFk, 100f, tolerance: 0.1f); });
+                        var verifyTask = Task<bool>.Factory.StartNew(() => { return qncGrQKhHi.VerifyArmIkFk(firstArmAxisSet.OperationItem, out var heightIk, out var heightFk, 100f, tolerance: 0.1f); });
                         result = await verifyTask;
 
                         if (!result)
@@ -282,12 +279,12 @@ namespace DriverTest.UIView
 
                     // Before any XY move, the first arm's T axis is lowered to its safe position
                     // if it sits above it by more than 0.01.
-                    var armAxis = engine.Axes.First(a => a.Name == firstArmAxisSet.TAxisName);
+                    var armAxis = wkfGRk1wBP.Axes.First(a => a.Name == firstArmAxisSet.TAxisName);
                     var armPos = DriverLibraryFunction.GetAxisPosition(armAxis);
                     var safePos = DriverLibraryFunction.GetSafePosition(armAxis);
                     if ((armPos > safePos) && (Math.Abs(armPos - safePos) > 0.01))
                     {
-                        var safePosTask = Task<bool>.Factory.StartNew(() => { return engine.MoveMotorToPosSync(firstArmAxisSet.TAxisName, safePos, 100, true, 60); });
+                        var safePosTask = Task<bool>.Factory.StartNew(() => { return wkfGRk1wBP.MoveMotorToPosSync(firstArmAxisSet.TAxisName, safePos, 100, true, 60); });
                         result = await safePosTask;
 
                         if (!result)
@@ -301,7 +298,7 @@ namespace DriverTest.UIView
                     // moving the transfer axis.
                     if (!(chkIsGrabHold.IsChecked.HasValue && chkIsGrabHold.IsChecked.Value))
                     {
-                        var transferAxis = driver.Axes.First(a => a.Name == $"{firstArmAxisSet.OperationItem}_T");
+                        var transferAxis = qncGrQKhHi.Axes.First(a => a.Name == $"{firstArmAxisSet.OperationItem}_T");
                         var transferPos = DriverLibraryFunction.GetAxisPosition(transferAxis);
                         // Positions 1 and 2 send the transfer axis to its safe position. Positions
                         // 3 and 4, and posIndex 0, send it to its work position.
@@ -309,7 +306,7 @@ namespace DriverTest.UIView
 
                         if (Math.Abs(transferPos - transferTarget) > 0.01)
                         {
-                            var transferTask = Task<bool>.Factory.StartNew(() => { return driver.MoveMotorToPosWithResetParam(firstArmAxisSet.OperationItem, transferTarget, 100, 0f, 60); });
+                            var transferTask = Task<bool>.Factory.StartNew(() => { return qncGrQKhHi.MoveMotorToPosWithResetParam(firstArmAxisSet.OperationItem, transferTarget, 100, 0f, 60); });
                             result = await transferTask;
 
                             if (!result)
@@ -324,7 +321,7 @@ namespace DriverTest.UIView
                     // Z. Swapping the order changes the path the arm travels near the plate.
                     if (listviewPlate.SelectedIndex == 36)
                     {
-                        var moveZTask = Task<bool>.Factory.StartNew(() => { return engine.MoveArmZ(firstArmAxisSet.Name, z); });
+                        var moveZTask = Task<bool>.Factory.StartNew(() => { return wkfGRk1wBP.MoveArmZ(firstArmAxisSet.Name, z); });
                         result = await moveZTask;
                         if (!result)
                         {
@@ -332,7 +329,7 @@ namespace DriverTest.UIView
                             return;
                         }
 
-                        var moveXYTask = Task<bool>.Factory.StartNew(() => { return engine.MoveArmXY(firstArmAxisSet.Name, x, y); });
+                        var moveXYTask = Task<bool>.Factory.StartNew(() => { return wkfGRk1wBP.MoveArmXY(firstArmAxisSet.Name, x, y); });
                         result = await moveXYTask;
                         if (!result)
                         {
@@ -342,7 +339,7 @@ namespace DriverTest.UIView
                     }
                     else
                     {
-                        var moveXYTask = Task<bool>.Factory.StartNew(() => { return engine.MoveArmXY(firstArmAxisSet.Name, x, y); });
+                        var moveXYTask = Task<bool>.Factory.StartNew(() => { return wkfGRk1wBP.MoveArmXY(firstArmAxisSet.Name, x, y); });
                         result = await moveXYTask;
                         if (!result)
                         {
@@ -350,7 +347,7 @@ namespace DriverTest.UIView
                             return;
                         }
 
-                        var moveZTask = Task<bool>.Factory.StartNew(() => { return engine.MoveArmZ(firstArmAxisSet.Name, z); });
+                        var moveZTask = Task<bool>.Factory.StartNew(() => { return wkfGRk1wBP.MoveArmZ(firstArmAxisSet.Name, z); });
                         result = await moveZTask;
                         if (!result)
                         {
@@ -361,7 +358,7 @@ namespace DriverTest.UIView
 
                     // R is always applied last, after X, Y and Z are in place. An empty R text
                     // gives 0 here.
-                    var moveRTask = Task<bool>.Factory.StartNew(() => { return engine.MoveArmR(firstArmAxisSet.Name, r); });
+                    var moveRTask = Task<bool>.Factory.StartNew(() => { return wkfGRk1wBP.MoveArmR(firstArmAxisSet.Name, r); });
                     result = await moveRTask;
                     if (!result)
                     {

@@ -1,6 +1,4 @@
 using DataRWDalDrive;
-using DriverLib.Config;
-using DriverLib.Controls;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
@@ -10,8 +8,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using static DriverLib.Controls.BackgroundLoadWait;
-using static DriverLib.Controls.EquipmentComp;
 
 namespace DriverTest.UIView
 {
@@ -29,7 +25,7 @@ namespace DriverTest.UIView
             float detectHeight = 100f;
             int detectSpeed = 50;
             bool liquidDetected = false;
-            AxisSet axisSet = (AxisSet)this.axesComp.GetAxisSet(1);
+            AxisSet axisSet = (AxisSet)this.wkfGRk1wBP.GetAxisSet(1);
             // The instrument call runs on a worker thread so the UI thread stays free to repaint
             // while the window is locked.
             Task t1 = Task.Factory.StartNew(() =>
@@ -40,7 +36,7 @@ namespace DriverTest.UIView
                 {
                     Application.Current.MainWindow.IsEnabled = false;
                 });
-                Ultrasonic2V();
+                liquidDetected = Ultrasonic2V();
                 this.Dispatcher.Invoke(() =>
                 {
                     Application.Current.MainWindow.IsEnabled = true;
@@ -69,7 +65,7 @@ namespace DriverTest.UIView
                 {
                     Application.Current.MainWindow.IsEnabled = false;
                 });
-                SweepXY(2);
+                errorCode = SweepXY(2, out passed);
                 this.Dispatcher.Invoke(() =>
                 {
                     Application.Current.MainWindow.IsEnabled = true;

@@ -2,8 +2,6 @@ using DriverLib.Engine;
 using DriverLib.Engine.Machine.X9.CombinedFunction;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.UIView.DeviceUserControl;
-using DriverTest.UIView.X9Usercontrol;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -111,7 +109,7 @@ namespace DriverTest.UIView
             float.TryParse(tbDDestPos.Text, out dPos);
 
             //move point
-            var axisSet = (AxisSet)axesComp.GetAxisSet(head.SelectedIndex + 1);
+            var axisSet = (AxisSet)wkfGRk1wBP.GetAxisSet(head.SelectedIndex + 1);
 
             if (axisSet == null)
             {

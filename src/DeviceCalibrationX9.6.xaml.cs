@@ -2,7 +2,6 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
@@ -11,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using DriverTest.UIView.Common;
 using PropertyChanged;
-using System.Windows.Controls.WpfPropertyGrid;
 
 namespace DriverTest.UIView
 {
@@ -30,12 +28,12 @@ namespace DriverTest.UIView
             {
                 if (numStep % 2 == 0)
                 {
-                    m_Axes.SingleMove((int)AxisEnum.Hand_Rotate, 0, 100, true);
+                    wkfGRk1wBP.SingleMove((int)AxisEnum.Hand_Rotate, 0, 100, true);
                     DelayHelper.Delay(1000);
                 }
                 else
                 {
-                    m_Axes.SingleMove((int)AxisEnum.Hand_Rotate, 60, 100, true);
+                    wkfGRk1wBP.SingleMove((int)AxisEnum.Hand_Rotate, 60, 100, true);
                     DelayHelper.Delay(3000);
                 }
             }
@@ -48,12 +46,12 @@ namespace DriverTest.UIView
             {
                 if (numStep % 2 == 0)
                 {
-                    m_Axes.SingleMove((int)AxisEnum.Hand_Rotate, 0, 100, true);
+                    wkfGRk1wBP.SingleMove((int)AxisEnum.Hand_Rotate, 0, 100, true);
                     DelayHelper.Delay(1000);
                 }
                 else
                 {
-                    m_Axes.SingleMove((int)AxisEnum.Hand_Rotate, 0, 100, true);
+                    wkfGRk1wBP.SingleMove((int)AxisEnum.Hand_Rotate, 0, 100, true);
                     DelayHelper.Delay(3000);
                 }
             }
@@ -106,8 +104,7 @@ namespace DriverTest.UIView
                 }
             }
 
-            // The plate text is set before OnPlateChanged, and the calculation later parses this
-            // text to find the plate's coordinates.
+            // The plate text is set before OnPlateChanged, which shows the plate's taught points.
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
             OnPlateChanged();
         }
@@ -154,9 +151,9 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Exactly one coordinate entry must match the plate number, and the plate text must
-            // parse as an integer. Otherwise this throws before anything is written.
-            PositionCoord positionCoord = listPositionCoord.Single(a => a.Plate == int.Parse(tbPlate.Text));
+            // Exactly one coordinate entry must match the plate number (the plate's place in the
+            // list, from 1). Otherwise this throws before anything is written.
+            PositionCoord positionCoord = v8aGWtmx0N.Single(a => a.Plate == listviewPlate.SelectedIndex + 1);
             Point3D point3D1;
             if (rbPos1.IsChecked == true)
             {
@@ -229,7 +226,7 @@ namespace DriverTest.UIView
 
             // This is reached only after one of the four points has been stored and its text boxes
             // refreshed.
-            OnPositionCalculated();
+            SaveContactSettings();
         }
     }
 }

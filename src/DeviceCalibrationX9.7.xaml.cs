@@ -5,11 +5,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using DriverTest.UIView.Common;
-using DriverTest.UIView.CommonData;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using PropertyChanged;
-using System.Windows.Controls.WpfPropertyGrid;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
@@ -96,7 +94,7 @@ namespace DriverTest.UIView
                 }
 
                 // Runs only after one of the four points was filled in.
-                ATr60EcbBe();
+                SaveContactSettings();
             }
             catch (Exception)
             {
@@ -125,7 +123,7 @@ namespace DriverTest.UIView
                 // stops at the first position that fails.
                 for (int index = 0; index < SourceUtil.EngineManager.GetArmCount(MethodAction.Instance) * SourceUtil.EngineManager.GetPalletsPerCock(MethodAction.Instance); index++)
                 {
-                    allPassed &= JcGIesaccB(index + 1);
+                    allPassed &= v_WriteOnce(index + 1);
                     if (!allPassed)
                     {
                         break;
@@ -134,7 +132,7 @@ namespace DriverTest.UIView
 
                 if (allPassed)
                 {
-                    MessageBox.Show("没有勾选 不允许操作！有放针且没有勾选的则会提示");
+                    MessageBox.Show((string)Application.Current.FindResource("Success_Hint"));
                 }
                 else
                 {
@@ -151,9 +149,9 @@ namespace DriverTest.UIView
 
             // The list index is 0-based while check positions start at 1, so the first plate is
             // position 1.
-            if (JcGIesaccB(this.listviewPlate.SelectedIndex + 1))
+            if (v_WriteOnce(this.listviewPlate.SelectedIndex + 1))
             {
-                MessageBox.Show("没有勾选 不允许操作！有放针且没有勾选的则会提示");
+                MessageBox.Show((string)Application.Current.FindResource("Success_Hint"));
             }
             else
             {

@@ -1,4 +1,3 @@
-using DriverLib.BLL;
 using DriverManager;
 using DriverLib.Engine;
 using DriverLibrary;
@@ -11,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using PropertyChanged;
 using DriverManager.HXGripper_HC;
-using DriverLibrary.HxLiquidSystem;
 
 namespace DriverTest.UIView
 {
@@ -93,8 +91,8 @@ namespace DriverTest.UIView
             // Channels are numbered in the opposite order to the NameOf5 array. With 8 names,
             // channel 0 maps to index 7 and channel 7 maps to index 0.
             int index = axisSet.NameOf5.Length - channel.SelectedIndex - 1;
-            flag5 = cUEMGnpLcijuD7abQXY(mpwGdTa32Q, axisSet.NameOf5[index]);
-            flag5 &= mpwGdTa32Q.CheckTipMound(axisSet.NameOf5[index], false, ref result);
+            flag5 = cUEMGnpLcijuD7abQXY(tipsComp, axisSet.NameOf5[index]);
+            flag5 &= tipsComp.CheckTipMound(axisSet.NameOf5[index], false, ref result);
             // The check passes only if the preparatory call succeeds, the driver call succeeds,
             // and the driver reports a mounted tip through result.
             flag5 &= result;
@@ -120,7 +118,7 @@ namespace DriverTest.UIView
             }
             // Uses the same reversed channel-to-axis mapping as the mount check above.
             int index = axisSet2.NameOf5.Length - channel.SelectedIndex - 1;
-            result4 = mpwGdTa32Q.CheckTipMound(axisSet2.NameOf5[index], ref result3);
+            result4 = tipsComp.CheckTipMound(axisSet2.NameOf5[index], ref result3);
             // Both the call status and the reported tip state must be true for the check to count
             // as passed.
             bool flag8 = result4 & result3;
@@ -134,7 +132,7 @@ namespace DriverTest.UIView
         private async void Button_Click_4(object sender, RoutedEventArgs e)
         {
             AxisSet axisSet = (AxisSet)wkfGRk1wBP.GetAxisSetByName((head.SelectedIndex + 1).ToString());
-            bool flag = false;
+            bool flag = true;
             flag &= wkfGRk1wBP.SyncAxisSetMoveAbsSingle(axisSet.AxisOf1, 393.2f, 6000);
             flag &= wkfGRk1wBP.SyncAxisSetZero_AbsSingle(axisSet.AxisOf2);
             flag &= wkfGRk1wBP.SyncAxisSetMoveAbsSingle(axisSet.AxisOf3, 450f, 5000);
@@ -254,7 +252,7 @@ namespace DriverTest.UIView
                                 // Detection runs on the first two NameOf5 axes at speed 100 with
                                 // parameter 10, and the alarms it finds are returned in
                                 // messageList.
-                                flag &= mpwGdTa32Q.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, listFuncHandle);
+                                flag &= tipsComp.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, listFuncHandle);
                                 result.Result = (flag ? ResultType.Succ : ResultType.Fail);
                             }
                         }
@@ -389,7 +387,7 @@ namespace DriverTest.UIView
                             {
                                 string[] axis = new string[2];
                                 Array.Copy(ax.NameOf3, 0, axis, 0, 2);
-                                String_2DGroup_String_Driver axesComp = wkfGRk1wBP;
+                                AxesComp axesComp = wkfGRk1wBP;
                                 // This is the only awaited step. The UI thread stays responsive
                                 // while NameOf3 moves to 10.
                                 result3 = await eH5Zruhnjg9yKbtJSSa(axesComp, axis, Enumerable.Repeat(10f, axis.Length).ToArray());
@@ -429,7 +427,7 @@ namespace DriverTest.UIView
                                     }
                                 };
                                         AlarmCodeType[] messageList = null;
-                                        result3 = mpwGdTa32Q.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, new List<Func<object>>(listFuncHandle));
+                                        result3 = tipsComp.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, new List<Func<object>>(listFuncHandle));
                                         result.Result = (result3 ? ResultType.Succ : ResultType.Fail);
                                     }
                                 }

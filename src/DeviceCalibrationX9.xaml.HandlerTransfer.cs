@@ -1,4 +1,3 @@
-using DriverLib.CommInterface;
 using DriverLib.Engine;
 using DriverLibrary;
 using System.Windows;

@@ -13,6 +13,7 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverManager.DriverLibrary;
+using DriverManager.HXGripper_HC;
 using DriverTest.UIView.Common;
 
 namespace DriverTest.UIView
@@ -23,7 +24,7 @@ namespace DriverTest.UIView
         {
             plateCollection = new ObservableCollection<string>();
             wkfGRk1wBP = null;
-            mpwGdTa32Q = null;
+            tipsComp = null;
             qncGrQKhHi = null;
             aYyGcROQmu = new List<string>() { "IDA", "IDD" };
             jSOGvtdANq = new List<string>() { "LEFT", "RIGHT", "BOTH" };
@@ -34,28 +35,28 @@ namespace DriverTest.UIView
             a0WGxHBoaB = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TeachConfig.json");
             nN2G6jpDkX = false;
             NqaGIUYMEV = false;
-            BJtGGvu1hw = 0f;
-            YsMGTrbDFW = 0f;
-            UcmGmQQLF9 = 0f;
-            JnaGM1T9hG = 0f;
-            FLPGPyMEMT = 0f;
-            HLiGVj7anV = 0f;
-            C1aGE5yfiw = 0f;
-            pUNGCqq9Nr = 0f;
-            LQBGbOoVSc = 0f;
-            n4SGBx10gs = 0f;
-            E5ZG8NbYCq = 0f;
-            TPtGOk0C5H = false;
-            nHhGkrFHxt = false;
-            YIiGFpaTeH = false;
-            ylhGSHhBju = false;
-            Xs4GJWNb3n = false;
-            QbOGfbDqSF = false;
-            v2FGXqVKKp = false;
-            WBHGARkQkG = false;
-            A0BGl13724 = false;
-            jjKGQBZWWZ = false;
-            wldGsXMljl = false;
+            AxisPosX = 0f;
+            AxisPosY1 = 0f;
+            AxisPosZ1 = 0f;
+            AxisPosS1 = 0f;
+            AxisPosY2 = 0f;
+            AxisPosZ2 = 0f;
+            AxisPosS2 = 0f;
+            AxisPosGrab = 0f;
+            AxisPosGrabUD = 0f;
+            AxisPosGrabFB = 0f;
+            AxisPosGrabRotate = 0f;
+            AxisIsMoveX = false;
+            AxisIsMoveY1 = false;
+            AxisIsMoveZ1 = false;
+            AxisIsMoveS1 = false;
+            AxisIsMoveY2 = false;
+            AxisIsMoveZ2 = false;
+            AxisIsMoveS2 = false;
+            AxisIsMoveGrab = false;
+            AxisIsMoveGrabUD = false;
+            AxisIsMoveGrabFB = false;
+            AxisIsMoveGrabRotate = false;
             q8yGH1UTIG = 1;
             LNuGYRqUgh = false;
 
@@ -89,9 +90,11 @@ namespace DriverTest.UIView
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Axes"))
                 wkfGRk1wBP = Singleton<ComponentsManager>.Instance.ComponentDic["Axes"] as AxesComp;
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Tips"))
-                mpwGdTa32Q = Singleton<ComponentsManager>.Instance.ComponentDic["Tips"] as TipsComp;
+                tipsComp = Singleton<ComponentsManager>.Instance.ComponentDic["Tips"] as TipsComp;
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Grippers"))
                 qncGrQKhHi = Singleton<ComponentsManager>.Instance.ComponentDic["Grippers"] as GrippersComp;
+            if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Gripper_HC"))
+                DD1GoFJRRV = Singleton<ComponentsManager>.Instance.ComponentDic["Gripper_HC"] as HCMotorDriverBus;
 
             this.tbTeachLabwareName.Text = string.Concat("LabwareBlock-", MethodAction.Instance.LabwareName);
 
@@ -100,11 +103,11 @@ namespace DriverTest.UIView
             var x = GetChildObjects<ListViewItem>(this.listviewPlate, typeof(ListViewItem));
             // These lists replace the ones set in the constructor before any combo box is bound to
             // them.
-            aYyGcROQmu = new List<string>() { "IDA" };
+            aYyGcROQmu = new List<string>() { "IDA", DecodeString(792) };
             jSOGvtdANq = new List<string>() { "PLATE1", "PLATE2" };
-            // This needs the Tips component; if no "Tips" entry was registered, mpwGdTa32Q is
+            // This needs the Tips component; if no "Tips" entry was registered, tipsComp is
             // still null here. With TipsAll of 8 the channel list is "1" to "8".
-            lavGek5Tcj = Enumerable.Range(1, Convert.ToInt32(mpwGdTa32Q.TipsAll)).Select(item => item.ToString()).ToList();
+            lavGek5Tcj = Enumerable.Range(1, tipsComp.TipsAll.Count).Select(item => item.ToString()).ToList();
             x.ForEach(item =>
             {
                 var border = Common.UIHelper.GetChild<Border>(item);
@@ -131,12 +134,12 @@ namespace DriverTest.UIView
 
             // The status loop runs on its own long-running thread, so it does not take up a
             // thread-pool worker.
-            Task.Factory.StartNew(new Action(RefreshStatusLoop), TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(new Action(ContinuousRead), TaskCreationOptions.LongRunning);
 
             // Unsubscribing first keeps the handler attached once, because Loaded can fire again
             // when the control is shown again.
-            MethodAction.Instance.SignalChanged -= new SignalChangedEventHandler(MethodAction_SignalChanged);
-            MethodAction.Instance.SignalChanged += new SignalChangedEventHandler(MethodAction_SignalChanged);
+            MethodAction.Instance.SignalChanged -= new SignalChangedEventHandler(Imbus_SignalChangedEvent);
+            MethodAction.Instance.SignalChanged += new SignalChangedEventHandler(Imbus_SignalChangedEvent);
         }
 
         /// <summary>

@@ -27,6 +27,7 @@ namespace DriverTest.UIView
             // Device numbers that share the common calibration view.
             List<string> sns = new List<string>() { "DC", "RL", "SC", "PCR", "EN" };
             SoftwareInformation info = (SoftwareInformation)DBAccessor.GetAvailableSoftwareInformation();
+            informationInstance = info;
             bool res = sns.Contains(info.software_device_number);
             if (res)
             {
@@ -47,5 +48,8 @@ namespace DriverTest.UIView
             // Detaches the device view so it is dropped along with the window.
             MainContent.Content = null;
         }
+
+        /// <summary>The device's software information, as read when the window loaded.</summary>
+        public SoftwareInformation informationInstance { get; private set; }
     }
 }

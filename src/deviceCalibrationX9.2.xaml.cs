@@ -61,9 +61,9 @@ namespace DriverTest.UIView
           return SaveContactSettings();
         }
 
-        // The count is compared with ColumnCount, not RowCount times ColumnCount, so with several
-        // rows this branch runs and saves on every load even when nothing is missing.
-        if (v8aGWtmx0N.Count != MethodAction.Instance.ColumnCount)
+        // Entries are added and saved only when the list holds fewer or more than one entry per
+        // row and column.
+        if (v8aGWtmx0N.Count != MethodAction.Instance.RowCount * MethodAction.Instance.ColumnCount)
         {
           for (int row = 1; row <= MethodAction.Instance.RowCount; row++)
           {
@@ -153,7 +153,7 @@ namespace DriverTest.UIView
 
       AxisSet axes = wkfGRk1wBP.GetAxisSet(1);
       wkfGRk1wBP.StopMove(new string[] { AxisType.X.ToString(), AxisType.Y.ToString() });
-      mpwGdTa32Q.StopMoveZ(axes.AxisNames);
+      tipsComp.StopMoveZ(axes.AxisNames);
     }
     
 

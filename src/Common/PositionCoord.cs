@@ -16,5 +16,10 @@ namespace DriverTest.UIView.Common
         public bool IsSelect { get; set; }
         public int HoldarmId { get; set; }
         public string PlateCode { get; set; }
+        public int Row { get; set; }
+        public int Column { get; set; }
+        public int Plate { get; set; }
+        public int PlateNo { get; set; }
+        public string PlateType { get; set; }
     }
 }

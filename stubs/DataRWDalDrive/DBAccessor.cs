@@ -10,6 +10,9 @@ namespace DataRWDalDrive.Model
     public class SoftwareInformation
     {
         public string software_device_number { get; set; }
+
+        /// <summary>The tray size that names the device's teach file; none by default.</summary>
+        public string TraySize { get; set; }
     }
 
     public static class DBAccessor

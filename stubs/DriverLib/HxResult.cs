@@ -20,6 +20,7 @@ namespace DriverLib.Engine
         Alarm, ALARM, AlarmFFEM, ReturnAlarm, WARNING, Warning, 报警, EMERGENCY, Exception,
         Abort, Cancel, Canceled, STA_Cancel, 取消, Interrupt, Interruption, Stop, STOP, ReturnStop, StoppedByMS,
         Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
+        BUSY, Succ = Pass, Succeed = Pass,
     }
 
     public class HxResult
@@ -33,5 +34,8 @@ namespace DriverLib.Engine
         {
             return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
         }
+
+        /// <summary>What the command reports besides its outcome.</summary>
+        public string Information { get; set; }
     }
 }

@@ -14,6 +14,16 @@ namespace DriverManager.DriverLibrary
             ["IGESTips"] = new TipsComp(),
             ["IGESMan"] = new GrippersComp(),
             ["IGESPU"] = new GrippersComp(),
+            ["Axes"] = X9Machine,
+            ["Grippers"] = X9Machine,
+            ["Tips"] = new TipsComp(),
+            ["Channels"] = new ChannelsComp(),
+            ["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus(),
         };
+
+        /// <summary>The X9's axes and grippers are one simulated machine.</summary>
+        private static GrippersComp X9Machine => x9Machine ??= new GrippersComp();
+
+        private static GrippersComp x9Machine;
     }
 }
