@@ -303,6 +303,12 @@ namespace DriverTest.UIView
             idBtnXYZPause.Content = "正向点动";
             idBtnXYZPause.Tag = "Pause";
 
+            // Steps and targets start at values a click can use.
+            tbXJogMoveStep.Text = tbYJogMoveStep.Text = tbZJogMoveStep.Text = "1";
+            tbSJogMoveStep.Text = "10";
+            tbXDestPos.Text = tbYDestPos.Text = tbZDestPos.Text = tbDDestPos.Text = "0";
+            tbGrabYDestPos.Text = tbGrabZDestPos.Text = tbGrabRDestPos.Text = tbGrabDestPos.Text = "0";
+
             // Continuous moves: the buttons are told apart by their Names, the X jog by its Tags.
             AddHoldButton(root, "btnCalibrationContinuousMoveZIncrease", BtnTestContinuousMove_MouseLeftButtonDown, BtnTestContinuousMove_MouseLeftButtonUp, null);
             AddHoldButton(root, "btnCalibrationContinuousMoveZDecrease", BtnTestContinuousMove_MouseLeftButtonDown, BtnTestContinuousMove_MouseLeftButtonUp, null);

@@ -44,7 +44,7 @@ namespace DriverLib.Engine
 
         /// <summary>The plate grid of the simulated machine.</summary>
         public int RowCount { get; set; } = 1;
-        public int ColumnCount { get; set; } = 4;
+        public int ColumnCount { get; set; } = 6;
         public int Lattices { get; set; } = 1;
         public int PlateNum { get; set; } = 5;
         public int PlateLayer { get; set; } = 1;
