@@ -38,8 +38,8 @@ namespace DriverTest.UIView
                 try
                 {
                     // The values are written into the point object taken from the dictionary, not
-                    // into a copy, so the later SavePlateData sees them. Text that does not parse
-                    // as a number throws here and nothing is saved.
+                    // into a copy, so the later SaveContactSettings sees them. Text that does not
+                    // parse as a number throws here and nothing is saved.
                     Point3D pos;
                     if (rbPos1.IsChecked == true)
                     {

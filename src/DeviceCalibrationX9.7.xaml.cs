@@ -21,7 +21,7 @@ namespace DriverTest.UIView
     {
         /// <summary>
         /// Needs an arm, a plate and a Yes answer. It then writes the typed values into one
-        /// reference point of the "Plate51" entry and starts the move.
+        /// reference point of the "Plate51" entry and saves the teach file.
         /// </summary>
         private void GotoLowestLight(object sender, RoutedEventArgs e)
         {

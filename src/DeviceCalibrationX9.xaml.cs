@@ -102,8 +102,8 @@ namespace DriverTest.UIView
             // already generated when the page loads.
             var x = GetChildObjects<ListViewItem>(this.listviewPlate, typeof(ListViewItem));
             // These lists replace the ones set in the constructor before any combo box is bound to
-            // them.
-            aYyGcROQmu = new List<string>() { "IDA", DecodeString(792) };
+            // them. The step jogs act on the head DecodeString(792), the X jog and the stop on "X".
+            aYyGcROQmu = new List<string>() { "IDA", DecodeString(792), "X" };
             jSOGvtdANq = new List<string>() { "PLATE1", "PLATE2" };
             // This needs the Tips component; if no "Tips" entry was registered, tipsComp is
             // still null here. With TipsAll of 8 the channel list is "1" to "8".
