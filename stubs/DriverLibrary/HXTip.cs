@@ -12,7 +12,7 @@ namespace DriverLibrary
         public float Position { get; set; }
         public bool IsMoving { get; set; }
 
-        /// <summary>The most liquid the tip holds, in the pump's units.</summary>
+        /// <summary>The most liquid the pump's tip holds, in the pump's units.</summary>
         public float MaxVolume { get; set; } = 1000f;
     }
 }
