@@ -20,5 +20,10 @@ namespace DriverTest.UIView
         {
             Mouse.OverrideCursor = null;
         }
+        /// <summary>The main window, which holds the device's software information.</summary>
+        public static MainWindow GetMainView()
+        {
+            return (MainWindow)Current.MainWindow;
+        }
     }
 }

@@ -16,9 +16,9 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UserControl_Loaded(object sender, System.EventArgs e)
         {
-            // Runs u9cIgnixda with null sender and arguments, so that method must not rely on
-            // either.
-            u9cIgnixda(null, null);
+            // Runs DeviceCalibrationX9_Loaded with null sender and arguments, so that method must
+            // not rely on either.
+            DeviceCalibrationX9_Loaded(null, null);
         }
 
         // 持续读取
@@ -44,7 +44,7 @@ namespace DriverTest.UIView
                              case string n when n == ConfigurationName.AxisX:
                                  AxisPosX = e.Position;
                                  // Any nonzero IsMove counts as moving; only 0x00 means stopped.
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveX = false;
                                  else
                                      AxisIsMoveX = true;
@@ -57,7 +57,7 @@ namespace DriverTest.UIView
                              // Y1
                              case string n when n == ConfigurationName.AxisY1_2:
                                  AxisPosY1 = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveY1 = false;
                                  else
                                      AxisIsMoveY1 = true;
@@ -65,7 +65,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisY2_2:
                                  AxisPosY2 = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveY2 = false;
                                  else
                                      AxisIsMoveY2 = true;
@@ -73,7 +73,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisZ2_2:
                                  AxisPosZ2 = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveZ2 = false;
                                  else
                                      AxisIsMoveZ2 = true;
@@ -81,7 +81,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisS1_2:
                                  AxisPosS1 = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveS1 = false;
                                  else
                                      AxisIsMoveS1 = true;
@@ -89,7 +89,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisS2_2:
                                  AxisPosS2 = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveS2 = false;
                                  else
                                      AxisIsMoveS2 = true;
@@ -99,7 +99,7 @@ namespace DriverTest.UIView
                              #region 抓料伸头伸缩
                              case string n when n == ConfigurationName.AxisGrabUD_2:
                                  AxisPosGrabUD = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveGrabUD = false;
                                  else
                                      AxisIsMoveGrabUD = true;
@@ -107,7 +107,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisGrabFB_2:
                                  AxisPosGrabFB = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveGrabFB = false;
                                  else
                                      AxisIsMoveGrabFB = true;
@@ -122,8 +122,8 @@ namespace DriverTest.UIView
                     );
                     // The tip group is read after the first group, which fixes which value Y1 ends
                     // up holding in each pass.
-                    if (mpwGdTa32Q != null && mpwGdTa32Q.Axes != null)
-                        Parallel.ForEach(mpwGdTa32Q.Axes, (e) =>
+                    if (tipsComp != null && tipsComp.Axes != null)
+                        Parallel.ForEach(tipsComp.Axes, (e) =>
                      {
                          switch (e.Name)
                          {
@@ -145,7 +145,7 @@ namespace DriverTest.UIView
                                      // allows channels 0 to 9, and Convert.ToInt32 throws if that
                                      // character is not a digit.
                                      AxisPosZ1 = e.Position;
-                                     if (e.IsMove == 0x00) 
+                                     if (!e.IsMove) 
                                          AxisIsMoveZ1 = false;
                                      else
                                          AxisIsMoveZ1 = true;
@@ -168,7 +168,7 @@ namespace DriverTest.UIView
                                      // report, the tip value is what the panel shows for this
                                      // pass.
                                      AxisPosY1 = e.Position;
-                                     if (e.IsMove == 0x00) 
+                                     if (!e.IsMove) 
                                          AxisIsMoveY1 = false;
                                      else 
                                          AxisIsMoveY1 = true;
@@ -192,7 +192,7 @@ namespace DriverTest.UIView
                              #region 抓料伸头伸缩
                              case string n when n == ConfigurationName.AxisGrab_2:
                                  AxisPosGrab = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveGrab = false;
                                  else 
                                      AxisIsMoveGrab = true;
@@ -200,7 +200,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisGrabRotate_2:
                                  AxisPosGrabRotate = e.Position;
-                                 if (e.IsMove == 0x00) 
+                                 if (!e.IsMove) 
                                      AxisIsMoveGrabRotate = false;
                                  else
                                     AxisIsMoveGrabRotate = true;

@@ -53,5 +53,9 @@ namespace DriverTest.UIView.Common
         public string OidId { get; set; }
         public string ArmType { get; set; }
         public string Region { get; set; }
+        public int Row { get; set; }
+        public int Column { get; set; }
+        public int Plate { get; set; }
+        public string PlateType { get; set; }
     }
 }

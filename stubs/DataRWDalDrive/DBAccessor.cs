@@ -12,6 +12,9 @@ namespace DataRWDalDrive.Model
         public string software_device_number { get; set; }
         public string DeviceModel { get; set; }
         public string Version { get; set; }
+
+        /// <summary>The tray size that names the device's teach file; none by default.</summary>
+        public string TraySize { get; set; }
     }
 
     public static class DBAccessor

@@ -28,6 +28,7 @@ namespace DriverLib.Engine
         eSucceed = Pass,
         执行中, Successful = Pass,
         PARAMERROR,
+        BUSY, Succ = Pass, Succeed = Pass,
     }
 
     public class HxResult
@@ -52,5 +53,6 @@ namespace DriverLib.Engine
         {
             return System.Threading.Tasks.Task.FromResult(this);
         }
+
     }
 }

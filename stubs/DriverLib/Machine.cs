@@ -2,7 +2,7 @@
 // simulated machine carries each out at once.
 namespace DriverLib.Engine
 {
-    public static class Machine
+    public static partial class Machine
     {
         public static HxResult Calibration(MethodAction action)
         {

@@ -273,7 +273,7 @@ namespace DriverLib.Engine
         }
 
         /// <summary>Checks the arm's channels for tips; 0 is the engine's success code.</summary>
-        public int ADPCheckTip(int armId, ref bool hasTips, int[] channels)
+        public int ADPCheckTip(int armId, ref bool hasTips, int[] channels = null)
         {
             hasTips = false;
             return 0;
@@ -497,6 +497,50 @@ namespace DriverLib.Engine
 
         /// <summary>Checks a move of the axis before it starts; the simulated machine has no obstacles.</summary>
         public bool MovePreCheck(string axis, string component, float[] range, int mode, float step, bool checkZ, bool checkR) => true;
+
+        /// <summary>The simulated machine's number, speed and labware as the X9 screen reads them.</summary>
+        public int MachineIDNum { get; set; } = 1;
+
+        public int Lattices { get; set; } = 1;
+        public int PlateLayer { get; set; } = 1;
+        public int PlateRow { get; set; } = 4;
+        public bool PlateIsLeftTopFirstPlace { get; set; }
+        public float PlateColSpace { get; set; } = 9f;
+        public float PlateRowSpace { get; set; } = 9f;
+        public float XUnitPlateSpaceMM { get; set; } = 9f;
+        public float YUnitPlateSpaceMM { get; set; } = 9f;
+        public float[] PlateHeightOffset { get; set; } = new float[64];
+        public float[] ArmOffsetValue { get; set; } = new float[64];
+
+        public bool[] hasTips { get; set; } = new bool[4];
+        public bool undoIsChecked { get; set; }
+        public TipManagerX9 mccTipManagerX9 { get; set; } = new TipManagerX9();
+
+        public bool IsMaster { get; private set; }
+
+        public void SetMaster()
+        {
+            IsMaster = true;
+        }
+
+        /// <summary>The last point each move key was sent to.</summary>
+        public static Dictionary<string, DriverLibrary.Point3D> TaughtPoints { get; } = new Dictionary<string, DriverLibrary.Point3D>();
+
+        public static bool PitchCheckAndApply(string moveKey, DriverLibrary.Point3D point, object checkParam, object applyParam, int armId, float xSpace, float ySpace, float xPitch, float yPitch)
+        {
+            TaughtPoints[moveKey] = point;
+            return true;
+        }
+
+        public static bool GuideMove(string moveKey, DriverLibrary.Point3D point, int armId, int nozzle, int mode, string labware, bool withTips, bool isWaste, float xOffset, float yOffset)
+        {
+            TaughtPoints[moveKey] = point;
+            return true;
+        }
+
+        /// <summary>Channel trigger, global speed and stop of the simulated machine.</summary>
+        public bool TriggerChannel { get; private set; }
+
     }
 
     public class SensorReading

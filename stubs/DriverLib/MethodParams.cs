@@ -317,6 +317,8 @@ namespace DriverLib.Engine
         public bool doNextHead;
         public int mode;
     
+
+    
 }
 
     public class CoatingMParam
@@ -605,6 +607,18 @@ namespace DriverLib.Engine
         public float AccelerationRatio { get; set; }
         public float SpeedTotalTime { get; set; }
     
+
+        public float PositionX { get; set; }
+        public float PositionY { get; set; }
+        public float PositionZ { get; set; }
+        public int Timeout { get; set; }
+
+        public int[] Arms { get; set; }
+        public int FromArmPos { get; set; }
+        public int ToArmPos { get; set; }
+        public int FromPos { get; set; }
+        public int ToPos { get; set; }
+    
 }
 
     public class HomeMParam
@@ -612,6 +626,8 @@ namespace DriverLib.Engine
         public float xAxisVal { get; set; }
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
+
+    
 
     
 

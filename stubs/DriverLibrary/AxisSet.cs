@@ -171,5 +171,33 @@ namespace DriverLibrary
         public int HandRAxisID { get; set; }
         public int[] AxisIDs { get; set; } = new int[0];
         public string[] ChannelAxisIDs { get; set; } = { "Z1", "Z2" };
+
+
+
+        /// <summary>The set's axes in groups of two, as the screens address them.</summary>
+        public string[] NameOf1 { get; set; } = new string[0];
+        public string[] NameOf2 { get; set; } = new string[0];
+        public string[] NameOf3 { get; set; } = new string[0];
+        public string[] NameOf5 { get; set; } = new string[0];
+        public string[] NameOf6 { get; set; } = new string[0];
+        public string AxisOf1 { get; set; }
+        public string AxisOf2 { get; set; }
+        public string AxisOf3 { get; set; }
+        public string AxisOf4 { get; set; }
+
+        /// <summary>The arm's gripper, its axes, and its lift and turn axes.</summary>
+        public string OperationItem { get; set; }
+        public List<string> OperationItems { get; set; } = new List<string>();
+        public string TAxisName { get; set; }
+        public string ThetaAxisName { get; set; }
+
+        /// <summary>Target values of the set's axes, X, Y, Z and D first.</summary>
+        public float[] Value { get; set; } = new float[4];
+
+        /// <summary>One channel axis: its region, stored value, position and forward limit.</summary>
+        public string Region { get; set; }
+        public float Data { get; set; }
+        public float CurPos { get; set; }
+        public float FsLimit { get; set; } = 200f;
     }
 }

@@ -136,6 +136,10 @@ namespace DriverLibrary
         public float Seq { get; set; }
         public bool iskHaveSensor { get; set; }
     
+
+        public float RsLimit { get; set; }
+        public float MaxAxisLengthmm { get; set; } = 100f;
+        public AxisCategory AxisCategory { get; set; }
 }
 
     public class AxCoordinateInfo

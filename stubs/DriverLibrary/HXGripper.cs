@@ -69,6 +69,11 @@ namespace DriverLibrary
             return true;
         }
     
+
+        public float Height { get; set; } = 100f;
+        public float Theta { get; set; }
+        public float TransferTheta { get; set; }
+    
 }
 
     public class LGripper : HXGripper

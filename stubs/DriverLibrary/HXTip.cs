@@ -13,6 +13,9 @@ namespace DriverLibrary
     {
         public float Position { get; set; }
         public bool IsMoving { get; set; }
+
+        /// <summary>The most liquid the pump's tip holds, in the pump's units.</summary>
+        public float MaxVolume { get; set; } = 1000f;
     }
 
     /// <summary>

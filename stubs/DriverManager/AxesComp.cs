@@ -498,5 +498,72 @@ namespace DriverManager
         }
 
         public bool MoveAbsMultiSync(string xAxis, string yAxis, float x, float y, int speed, bool wait) => MoveToXY(xAxis, yAxis, x, y, speed, wait);
+
+        public AxisSet GetArmAxisSet(int armId) => GetAxisSet(armId);
+
+        /// <summary>The axis set named by its number.</summary>
+        public object GetAxisSetByName(string name) => GetAxisSet(int.Parse(name));
+
+        /// <summary>The simulated axes raise no alarm.</summary>
+        public object HasAlarm(string axis) => false;
+
+        public bool AsyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, false, 0);
+
+        public bool SyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, true, 60);
+
+        public bool SyncAxisSetMoveAbsSingle(string axis, float target, int speed) => MoveTo(axis, target, speed, true);
+
+        public bool SyncAxisSetZero_AbsSingle(string axis) => MoveTo(axis, 0f, 100, true);
+
+        /// <summary>Makes the axis's present place its zero.</summary>
+        public void SyncAxisZero(string axis)
+        {
+            AxisOf(axis).CurPos = 0f;
+        }
+
+        /// <summary>A continuous move or jog goes one step of 1 in its direction; the stop has nothing left to stop.</summary>
+        public void ContinuousMove(string axis, int direction)
+        {
+            AxisOf(axis).CurPos += direction;
+        }
+
+        public void ContinuousStop(string axis)
+        {
+        }
+
+        public void Step(string axis, float distance, int speed, bool wait)
+        {
+            AxisOf(axis).CurPos += distance;
+        }
+
+        /// <summary>Lifts every Z axis of the simulated head to 0.</summary>
+        public void UpHead()
+        {
+            foreach (HXAxis axis in Axes.Where(a => a.Name.StartsWith("Z") || a.Name.StartsWith("TipUD")))
+            {
+                axis.CurPos = 0f;
+            }
+        }
+
+        public bool SingleMove(int axis, float target, int speed, bool wait) => MoveTo(((AxisEnum)axis).ToString(), target, speed, wait);
+
+        public bool MoveMotorToPosSync(string axis, float target, int speed, bool wait, int timeoutSeconds) => MoveTo(axis, target, speed, wait);
+
+        /// <summary>Moves arm 1 to a taught X, Y, Z and R.</summary>
+        public bool MoveToTeachPos(float x, float y, float z, float r)
+        {
+            AxisSet axisSet = GetAxisSet(1);
+            return MoveAbsSingleSync(new[] { axisSet.X, axisSet.Y, axisSet.Z, axisSet.R }, new[] { x, y, z, r }, 100, true, 60);
+        }
+
+        public bool MoveArmXY(string armName, float x, float y)
+        {
+            AxisSet axisSet = GetAxisSet(int.Parse(armName));
+            return MoveAbsSingleSync(new[] { axisSet.X, axisSet.Y }, new[] { x, y }, 100, true, 60);
+        }
+
+        public bool MoveArmZ(string armName, float z) => MoveTo(GetAxisSet(int.Parse(armName)).Z, z, 100, true);
+
+        public bool MoveArmR(string armName, float r) => MoveTo(GetAxisSet(int.Parse(armName)).R, r, 100, true);
     }
 }

@@ -48,7 +48,7 @@ namespace DriverManager
         }
 
         /// <summary>The simulated gripper holds nothing unless a transport left it closed.</summary>
-        public bool CheckObjectInHand(string name, bool wait, out bool hasObject, bool check)
+        public bool CheckObjectInHand(string name, bool wait, out bool hasObject, bool reset)
         {
             hasObject = false;
             return true;
@@ -213,5 +213,28 @@ namespace DriverManager
 
         /// <summary>Turns the gripper to the angle; its rotation axis is the gripper's name with "R".</summary>
         public bool Rotate(string axis, float angle, int speed, float acceleration, int timeout) => axes.MoveTo(axis + "R", angle, speed, true);
+        /// <summary>The gripper axes by name.</summary>
+        public AxisByName Axis => new AxisByName(this);
+
+        /// <summary>Runs a gripper test; the simulated gripper passes.</summary>
+        public bool Execute(string test, int timeoutSeconds) => true;
+
+        public bool HX_Gr_Move(string axis, float target, int speed, float force, int timeoutSeconds) => MoveTo(axis, target, speed, true);
+
+        public object GetDevice(string name) => new HXGripper { Name = name };
+
+        public bool MoveMotorToPosWithResetParam(string gripper, float target, int speed, float force, int timeoutSeconds) => MoveTo(gripper + "_T", target, speed, true);
+
+        /// <summary>The simulated arm's inverse and forward kinematics agree.</summary>
+        public bool VerifyArmIkFk(string gripper, out float heightIk, out float heightFk, float height, float tolerance)
+        {
+            heightIk = height;
+            heightFk = height;
+            return true;
+        }
+
+        public bool NaniotrCompute(string gripper) => true;
+
+        public bool MoveArmSpecialAxisToTeachPos(string channel) => true;
     }
 }

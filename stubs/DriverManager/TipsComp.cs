@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DriverLib.Engine;
 using DriverLibrary;
+using DriverManager.DriverLibrary;
 
 namespace DriverManager
 {
@@ -269,6 +270,40 @@ namespace DriverManager
             breakOriginName = overZ ? errorAxes[0] : string.Empty;
             return !overZ;
         }
+
+        /// <summary>The simulated machine's axes, which the channels share with the axis component.</summary>
+        private static AxesComp Machine => (AxesComp)Singleton<ComponentsManager>.Instance.ComponentDic["Axes"];
+
+        /// <summary>The choice (Z) and grab axes of the channels, with their stored values.</summary>
+        public List<AxisSet> AxisChoiceChannelS { get; } = Enumerable.Range(1, 12).Select(i => new AxisSet { Name = "Choice" + i, ArmId = 1 + (i - 1) / 6, Region = string.Empty }).ToList();
+        public List<AxisSet> AxisGrabChannelS { get; } = Enumerable.Range(1, 6).Select(i => new AxisSet { Name = "Grab" + i, ArmId = 1 }).ToList();
+
+        private bool MoveChannel(string axis, float target)
+        {
+            Machine.MoveTo(axis, target, 100, true);
+            foreach (AxisSet axisSet in AxisChoiceChannelS.Concat(AxisGrabChannelS).Where(a => a.Name == axis))
+            {
+                axisSet.CurPos = target;
+            }
+            return true;
+        }
+
+        public bool MoveAbsZ(string axis, float target, float speed = 100f, int timeoutSeconds = 60) => MoveChannel(axis, target);
+
+        public bool MoveAbsSingleSync(string axis, float target, float speed, bool wait = true, int timeoutSeconds = 60) => MoveChannel(axis, target);
+
+        public bool MoveToXY(string xAxis, string yAxis, float x, float y, int speed, bool wait) => MoveChannel(xAxis, x) && MoveChannel(yAxis, y);
+
+        public bool Grip(string axis, float target, int speed, int force, int timeoutSeconds = 60) => MoveChannel(axis, target);
+
+        public bool Rotate(string axis, float target, int speed, int acceleration, int timeoutSeconds = 60) => MoveChannel(axis, target);
+
+        private HXTip Tip(string name) => TipsAll.First(t => t.HoldCode == name);
+
+        /// <summary>The simulated channels hold their tips.</summary>
+        public bool CheckTip(string tip) => true;
+
+        public int ADPCheckTip(int armId, ref bool hasTip, int[] results) => DriverLib.Engine.MethodAction.Instance.ADPCheckTip(armId, ref hasTip, results);
     }
 
     /// <summary>One channel of the tips component.</summary>

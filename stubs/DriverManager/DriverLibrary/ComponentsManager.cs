@@ -17,7 +17,7 @@ namespace DriverManager.DriverLibrary
 
         public ComponentsManager()
         {
-            AxesComp axes = new AxesComp();
+            AxesComp axes = X9Machine;
             foreach (string key in new[]
             {
                 HXConstant.Component_Axes, "AxesComp", DriverType.AxesCard.ToString(), CNCLabel.Axis1.ToString(),
@@ -46,6 +46,14 @@ namespace DriverManager.DriverLibrary
             ComponentDic["Message 1566"] = new AxesComp();
             ComponentDic["Message 1580"] = new TipsComp();
             ComponentDic["Message 1596"] = new GrippersComp();
+            ComponentDic["Grippers"] = X9Machine;
+            ComponentDic["Channels"] = new ChannelsComp();
+            ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
         }
+
+        /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>
+        private static GrippersComp X9Machine => x9Machine ??= new GrippersComp();
+
+        private static GrippersComp x9Machine;
     }
 }

@@ -146,5 +146,6 @@ namespace DriverManager.HXGripper_HC
 
         /// <summary>The motor's positive limit.</summary>
         public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
+
     }
 }
