@@ -38,16 +38,16 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Single throws if no coordinate, or more than one, matches the arm-slot id; this
-            // lookup is outside the try block.
-            PositionCoord posCoord = Kr96TBdqwL.Single((i) => { return i.Id.Equals((idArmComboBox.SelectedIndex + 1) + "-" + (listviewPlate.SelectedIndex + 1), StringComparison.CurrentCultureIgnoreCase); });
+            // Single throws if no coordinate, or more than one, is stored for the selected slot;
+            // this lookup is outside the try block.
+            PositionCoord posCoord = Kr96TBdqwL.Single(IsSelectedPlate);
 
             try
             {
                 Point3D point;
                 if (rbPos1.IsChecked == true)
                 {
-                    point = posCoord.Points["Target 1"];
+                    point = posCoord.Points["1号孔"];
                     // Entered values are rounded to three decimals before conversion to float; a
                     // non-numeric entry throws and the catch below drops the whole update
                     // silently.
@@ -60,7 +60,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos2.IsChecked == true)
                 {
-                    point = posCoord.Points["Target 2"];
+                    point = posCoord.Points["2号孔"];
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos2.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos2.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos2.Text), 3).ToString());
@@ -68,7 +68,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos3.IsChecked == true)
                 {
-                    point = posCoord.Points["Target 3"];
+                    point = posCoord.Points["3号孔"];
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos3.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos3.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos3.Text), 3).ToString());
@@ -76,14 +76,14 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos4.IsChecked == true)
                 {
-                    // Target 4 may be absent on a slot, so it is created at zero for the selected
+                    // Hole 4 may be absent on a slot, so it is created at zero for the selected
                     // slot only; the loop below looks it up on every slot and throws if another
                     // slot lacks it.
-                    if (!posCoord.Points.ContainsKey("Target 4"))
+                    if (!posCoord.Points.ContainsKey("4号孔"))
                     {
-                        posCoord.Points.Add("Target 4", new Point3D(0f, 0f, 0f, 0f));
+                        posCoord.Points.Add("4号孔", new Point3D(0f, 0f, 0f, 0f));
                     }
-                    point = posCoord.Points["Target 4"];
+                    point = posCoord.Points["4号孔"];
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos4.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos4.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos4.Text), 3).ToString());
@@ -113,26 +113,26 @@ namespace DriverTest.UIView
                 {
                     for (int j = 0; j < MethodAction.Instance.getStationRow(); j++)
                     {
-                        // Slot ids run 1-based in row-major order, matching the "arm-slot" id used
-                        // to pick the entered slot, so the slot entered maps back to itself.
+                        // Slot numbers run 1-based in row-major order, matching the plate picked in
+                        // the list, so the slot entered maps back to itself.
                         string id = string.Format("{0}", i * MethodAction.Instance.getStationRow() + j + 1);
-                        posCoord = Kr96TBdqwL.Single((p) => { return p.Id.Equals((idArmComboBox.SelectedIndex + 1) + "-" + id, StringComparison.CurrentCultureIgnoreCase); });
+                        posCoord = Kr96TBdqwL.Single((p) => p.Name == string.Concat("Plate", id));
 
                         if (rbPos1.IsChecked == true)
                         {
-                            point = posCoord.Points["Target 1"];
+                            point = posCoord.Points["1号孔"];
                         }
                         else if (rbPos2.IsChecked == true)
                         {
-                            point = posCoord.Points["Target 2"];
+                            point = posCoord.Points["2号孔"];
                         }
                         else if (rbPos3.IsChecked == true)
                         {
-                            point = posCoord.Points["Target 3"];
+                            point = posCoord.Points["3号孔"];
                         }
                         else if (rbPos4.IsChecked == true)
                         {
-                            point = posCoord.Points["Target 4"];
+                            point = posCoord.Points["4号孔"];
                         }
                         else
                         {
@@ -150,7 +150,7 @@ namespace DriverTest.UIView
 
                 // Called only after all slots are recalculated; any exception earlier skips it, so
                 // nothing is saved.
-                f3gxidM3fM();
+                SavePositionCoords();
             }
             catch (Exception ex)
             { }
@@ -197,13 +197,9 @@ namespace DriverTest.UIView
         {
             // Releasing the button runs this handler with null arguments, sets the flag and stops
             // motion.
-            AJaxUsdWKX(null, null);
+            UserControl_Unloaded(null, null);
             k7H6MPrHhD = true;
             MethodAction.Instance.Stop();
-        }
-
-        private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
         }
     }
 }

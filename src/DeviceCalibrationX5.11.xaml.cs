@@ -78,23 +78,5 @@ namespace DriverTest.UIView
         private void OnIgnoredEvent(object e, System.Windows.RoutedEventArgs o)
         {
         }
-
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (F7Q6g6UuWy)
-            {
-                return;
-            }
-            F7Q6g6UuWy = true;
-            global::System.Uri resourceLocater = new System.Uri("/神码BD;V1.0;component/function/devicecalibrationx5.xaml", System.UriKind.Relative);
-
-#line 1 "..\..\Function\DeviceCalibrationX5.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-
-#line default
-#line hidden
-        }
     }
 }

@@ -1,13 +1,7 @@
 using System;
-using System.Runtime.InteropServices.Expando;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Threading;
-using DriverLibrary;
-using DriverManager;
-using DriverTest.Common;
-using DriverTest.Models;
+using DriverLib.Common;
 
 namespace DriverTest.UIView
 {
@@ -16,19 +10,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationX5 : UserControl
     {
-        public DeviceCalibrationX5()
-        {
-            InitializeComponent();
-            // The handler is called with null sender and args, so it must not depend on either of
-            // them.
-            Loaded += (s, o) =>
-            {
-                LinksBtn_OnClick(null, null);
-            };
-            // 启动后台任务
-            Task.Run(BackgroundUpdatesPosition);
-        }
-        private void BackgroundUpdatesPosition()
+        private void StatusMonitorLoop()
         {
             // Any exception that reaches this handler is logged and ends the loop for good. The
             // display then stops updating until the control is created again.

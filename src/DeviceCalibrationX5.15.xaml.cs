@@ -152,7 +152,7 @@ namespace DriverTest.UIView
             // Reached only after the await, back on the UI thread, so the button accepts a new
             // run.
             IsBusy = false;
-            MessageBox.Show("Calibartion type: " + (isSuccess ? "Loosen First" : "Clamp First"));
+            MessageBox.Show("Calibartion type: " + (isLoosenFirst ? "Loosen First" : "Clamp First"));
         }
     }
 }

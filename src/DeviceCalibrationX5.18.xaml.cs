@@ -15,7 +15,7 @@ namespace DriverTest.UIView
         /// Each press toggles the run. A second press only clears the flag, and the running loop
         /// sees it at its next check, so the move in progress finishes first.
         /// </summary>
-        private async void btnCalibration_Click(object sender, RoutedEventArgs e)
+        private async void BtnTestGripper(object sender, RoutedEventArgs e)
         {
             if (isRunning)
             {

@@ -1,33 +1,20 @@
-using DataRWDalDrive;
 using DriverLib.Engine;
-using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Linq;
-using System.Runtime;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using static DriverLib.Engine.ZParamWH;
-using static MagneticModelDataWH;
-using static MagneticModelDataWH.lab_coordinateCalibrationData;
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationX5.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX5 : UserControl
     {
         /// <summary>
         /// 是否正在检测，再次点击时置为false以停止
         /// </summary>
         bool IsSuspendDetection = false;
-        public DeviceCalibrationX5()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Each click toggles this panel. A first click runs pick-up, move to the selection
         /// position and set-down, in that order. A click during a run clears the flag, and the run

@@ -27,7 +27,7 @@ namespace DriverTest.UIView
             // Init runs once for each control that is created, before any values from MethodAction
             // are read in Loaded.
             DriverLib.Engine.MethodAction.Instance.Init();
-            this.Dispatcher.ShutdownStarted += Dispatcher_ShutdownStarted;
+            this.Dispatcher.ShutdownStarted += UserControl_Unloaded;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
@@ -112,8 +112,15 @@ namespace DriverTest.UIView
             Task.Factory.StartNew(StatusMonitorLoop, TaskCreationOptions.LongRunning);
             // Removing the handler before adding it keeps repeated loads from subscribing it
             // twice.
-            DriverLib.Engine.MethodAction.Instance.SignalChanged -= MethodAction_SignalChanged;
-            DriverLib.Engine.MethodAction.Instance.SignalChanged += MethodAction_SignalChanged;
+            DriverLib.Engine.MethodAction.Instance.SignalChanged -= AlarmSignalTr;
+            DriverLib.Engine.MethodAction.Instance.SignalChanged += AlarmSignalTr;
+            // The device is closed with the window that shows this screen.
+            Window window = Window.GetWindow(this);
+            if (window != null)
+            {
+                window.Closing -= DeviceCalibrationView_Closing;
+                window.Closing += DeviceCalibrationView_Closing;
+            }
         }
 
         public List<T> GetChildObjects<T>(DependencyObject obj, Type typename) where T : FrameworkElement
@@ -166,10 +173,10 @@ namespace DriverTest.UIView
                                 Name = plateName,
                                 Remark = "Default"
                             };
-                            coord.Points.Add("P1", new Point3D(0f, 0f, 0f, 0f));
-                            coord.Points.Add("P2", new Point3D(0f, 0f, 0f, 0f));
-                            coord.Points.Add("P3", new Point3D(0f, 0f, 0f, 0f));
-                            coord.Points.Add("P4", new Point3D(0f, 0f, 0f, 0f));
+                            coord.Points.Add("1号孔", new Point3D(0f, 0f, 0f, 0f));
+                            coord.Points.Add("2号孔", new Point3D(0f, 0f, 0f, 0f));
+                            coord.Points.Add("3号孔", new Point3D(0f, 0f, 0f, 0f));
+                            coord.Points.Add("4号孔", new Point3D(0f, 0f, 0f, 0f));
                             positionCoords.Add(coord);
                         }
                     }
@@ -200,10 +207,10 @@ namespace DriverTest.UIView
                                     Name = plateName,
                                     Remark = "Default"
                                 };
-                                coord.Points.Add("P1", new Point3D(0f, 0f, 0f, 0f));
-                                coord.Points.Add("P2", new Point3D(0f, 0f, 0f, 0f));
-                                coord.Points.Add("P3", new Point3D(0f, 0f, 0f, 0f));
-                                coord.Points.Add("P4", new Point3D(0f, 0f, 0f, 0f));
+                                coord.Points.Add("1号孔", new Point3D(0f, 0f, 0f, 0f));
+                                coord.Points.Add("2号孔", new Point3D(0f, 0f, 0f, 0f));
+                                coord.Points.Add("3号孔", new Point3D(0f, 0f, 0f, 0f));
+                                coord.Points.Add("4号孔", new Point3D(0f, 0f, 0f, 0f));
                                 positionCoords.Add(coord);
                             }
                         }

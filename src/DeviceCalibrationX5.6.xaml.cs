@@ -45,7 +45,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    Kir6exkpOl.AxisMove("X", 0f, 100, true);
+                    Kir6exkpOl.AxisMove("X", 60f, 100, true);
                     System.Threading.Thread.Sleep(3000);
                 }
             }
@@ -107,7 +107,7 @@ namespace DriverTest.UIView
                 }
             }
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
-            pV0xTSmyiO();
+            RefreshInfo();
         }
 
         /// <summary>
@@ -118,16 +118,16 @@ namespace DriverTest.UIView
         private void Button_Click_Apply(object e, RoutedEventArgs o)
         {
             // Both selections are checked first, because the arm picks which axes are read and the
-            // plate is parsed into the record Id below.
+            // plate picks the record below.
             if (idArmComboBox.SelectedIndex < 0)
             {
-                XtraMessageBo.xShowMsgError("Please choose an arm!");
+                MessageBox_HX.ShowDialog("Please choose an arm!");
 
                 return;
             }
             if (listviewPlate.SelectedIndex < 0)
             {
-                XtraMessageBo.xShowMsgError("Please select a plate！");
+                MessageBox_HX.ShowDialog("Please select a plate！");
 
                 return;
             }
@@ -154,26 +154,24 @@ namespace DriverTest.UIView
             }
 
             // Nothing is changed unless the user answers Yes.
-            if (MessageBoxResult.Yes != MessageBox.Show(string.Format("Read Finsh，Are you sure？ key pos：", x, y, z, r), "Trajectory Calibration", MessageBoxButton.YesNo))
+            if (MessageBoxResult.Yes != MessageBox.Show(string.Format("Read Finsh，Are you sure？ key pos：{0}, {1}, {2}, {3}", x, y, z, r), "Trajectory Calibration", MessageBoxButton.YesNo))
             {
                 return;
             }
 
-            // The record Id is (arm index + 1) * 110 + plate number, so arm index 1 with plate "3"
-            // gives 2 * 110 + 3 = 223. Single throws if no record or more than one has that Id,
-            // and int.Parse throws if the plate text is not numeric.
-            PositionCoord mPos = Kr96TBdqwL.Single(i => i.Id == (idArmComboBox.SelectedIndex + 1) * 110 + int.Parse(listviewPlate.SelectedItem.ToString()));
+            // Single throws if no record, or more than one, is stored for the selected plate.
+            PositionCoord mPos = Kr96TBdqwL.Single(IsSelectedPlate);
 
             if (rbPos1.IsChecked == true)
             {
                 // The point is stored back under the same key, so the change reaches the
                 // dictionary whether Point3D is a value type or a reference type.
-                DriverLibrary.Point3D mPoint = mPos.Points["RGrab"];
+                DriverLibrary.Point3D mPoint = mPos.Points["1号孔"];
                 mPoint.X = x;
                 mPoint.Y = y;
                 mPoint.Z = z;
                 mPoint.W = r;
-                mPos.Points["RGrab"] = mPoint;
+                mPos.Points["1号孔"] = mPoint;
                 tbXMovePos1.Text = x.ToString();
                 tbYMovePos1.Text = y.ToString();
                 tbZMovePos1.Text = z.ToString();
@@ -181,12 +179,12 @@ namespace DriverTest.UIView
             }
             else if (rbPos2.IsChecked == true)
             {
-                DriverLibrary.Point3D mPoint = mPos.Points["BGrab"];
+                DriverLibrary.Point3D mPoint = mPos.Points["2号孔"];
                 mPoint.X = x;
                 mPoint.Y = y;
                 mPoint.Z = z;
                 mPoint.W = r;
-                mPos.Points["BGrab"] = mPoint;
+                mPos.Points["2号孔"] = mPoint;
                 tbXMovePos2.Text = x.ToString();
                 tbYMovePos2.Text = y.ToString();
                 tbZMovePos2.Text = z.ToString();
@@ -194,12 +192,12 @@ namespace DriverTest.UIView
             }
             else if (rbPos3.IsChecked == true)
             {
-                DriverLibrary.Point3D mPoint = mPos.Points["OPrel"];
+                DriverLibrary.Point3D mPoint = mPos.Points["3号孔"];
                 mPoint.X = x;
                 mPoint.Y = y;
                 mPoint.Z = z;
                 mPoint.W = r;
-                mPos.Points["OPrel"] = mPoint;
+                mPos.Points["3号孔"] = mPoint;
                 tbXMovePos3.Text = x.ToString();
                 tbYMovePos3.Text = y.ToString();
                 tbZMovePos3.Text = z.ToString();
@@ -209,16 +207,16 @@ namespace DriverTest.UIView
             {
                 // Unlike the other three keys, Move is added here when missing, because reading an
                 // absent key through the indexer throws KeyNotFoundException.
-                if (mPos.Points.ContainsKey("Move") == false)
+                if (mPos.Points.ContainsKey("4号孔") == false)
                 {
-                    mPos.Points.Add("Move", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
+                    mPos.Points.Add("4号孔", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                 }
-                DriverLibrary.Point3D mPointMove = mPos.Points["Move"];
+                DriverLibrary.Point3D mPointMove = mPos.Points["4号孔"];
                 mPointMove.X = x;
                 mPointMove.Y = y;
                 mPointMove.Z = z;
                 mPointMove.W = r;
-                mPos.Points["Move"] = mPointMove;
+                mPos.Points["4号孔"] = mPointMove;
                 tbXMovePos4.Text = x.ToString();
                 tbYMovePos4.Text = y.ToString();
                 tbZMovePos4.Text = z.ToString();
@@ -231,7 +229,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            f3gxidM3fM();
+            SavePositionCoords();
         }
     }
 }

@@ -42,13 +42,13 @@ namespace DriverTest.UIView
             try
             {
                 // The posRecord fields are changed in place and the record is never written back
-                // to Points. So SavePlatePoints only sees the new values if Point3D is a reference
+                // to Points. So SavePositionCoords only sees the new values if Point3D is a reference
                 // type.
                 Point3D posRecord;
 
                 if (rbPos1.IsChecked == true)
                 {
-                    posRecord = PositionCoord.Points["Position1"];
+                    posRecord = PositionCoord.Points["1号孔"];
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
@@ -57,7 +57,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos2.IsChecked == true)
                 {
-                    posRecord = PositionCoord.Points["Position2"];
+                    posRecord = PositionCoord.Points["2号孔"];
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
@@ -65,7 +65,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos3.IsChecked == true)
                 {
-                    posRecord = PositionCoord.Points["Position3"];
+                    posRecord = PositionCoord.Points["3号孔"];
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
@@ -76,13 +76,13 @@ namespace DriverTest.UIView
                     // Position4 may be absent from a plate's points, so it is added as (0,0,0,0)
                     // before it is looked up. Positions 1 to 3 are read directly and throw if
                     // missing.
-                    bool add = PositionCoord.Points.ContainsKey("Position4") == false;
+                    bool add = PositionCoord.Points.ContainsKey("4号孔") == false;
                     if (add)
                     {
-                        PositionCoord.Points.Add("Position4", new Point3D(0, 0, 0, 0));
+                        PositionCoord.Points.Add("4号孔", new Point3D(0, 0, 0, 0));
                     }
 
-                    posRecord = PositionCoord.Points["Position4"];
+                    posRecord = PositionCoord.Points["4号孔"];
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
@@ -93,7 +93,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                SavePlatePoints();
+                SavePositionCoords();
             }
             catch (Exception)
             {

@@ -2,15 +2,9 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DriverLib;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverTest.UIView.Common;
-using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using Newtonsoft.Json;
-using PropertyChanged;
-using Line = System.Windows.Shapes.Line;
 
 namespace DriverTest.UIView
 {
@@ -26,7 +20,7 @@ namespace DriverTest.UIView
         /// index 0 always goes to hole 1 with a Z computed from the touch tables; any other arm
         /// goes to the hole picked by the position radio buttons.
         /// </summary>
-        private bool MoveToPlate(int plateNo)
+        private bool CheckPlatePosition(int plateNo)
         {
             bool bSync = false;
 

@@ -154,20 +154,11 @@ namespace DriverTest.UIView
         private void DeviceCalibrationView_Closing(object sender, CancelEventArgs e)
         {
             // Releasing through the unload handler comes before the device is closed.
-            DeviceCalibrationView_Unloaded(null, null);
+            UserControl_Unloaded(null, null);
             _bLoaded = true;
             MethodAction.Instance.CloseDevice();
         }
 
-        private void MagnetDown_Clock(object sender, RoutedEventArgs e)
-        {
-            MethodAction.Instance.MagentMove(false);
-        }
-
-        private void MagnetUp_Clock(object sender, RoutedEventArgs e) 
-        {
-            MethodAction.Instance.MagentMove(true);
-        }
         private void GlobalSpeedBtn_Click(object sender, RoutedEventArgs e) 
         {
             float temp;

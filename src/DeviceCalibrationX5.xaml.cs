@@ -1,17 +1,12 @@
-using DriverLib.Engine;
 using DriverManager;
 using DriverManager.HXGripper_HC;
 using DriverTest.UIView.Common;
-using MahApps.Metro.Controls.Dialogs;
-using Microsoft.Win32;
-using Newtonsoft.Json;
 using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using static DriverLibrary.DriverGripper;
 
 namespace DriverTest.UIView
 {
@@ -127,131 +122,6 @@ namespace DriverTest.UIView
         bool mStateFlag = false;
         #endregion
 
-        #region 界面控件
-        /// <summary>
-        /// Handles to the named controls of the screen. They stay null until the XAML is loaded and
-        /// connected, so do not touch them in field initializers.
-        /// </summary>
-        internal Button btnClose;
-        internal Button idBtnMethodTest;
-        internal CheckBox chkDebugMode;
-        internal TextBox tbGlobalSpeed;
-        internal Button btnSetGlobalSpeed;
-        internal Button btnConnect;
-        internal TextBox tbConnectStatus;
-        internal ListView listviewPlate;
-        internal ComboBox idArmComboBox;
-        internal TextBox tbPlate;
-        internal CheckBox chkIsGrabHold;
-        internal TextBox tbTeachLabwareName;
-        internal RadioButton rbPos1;
-        internal TextBox tbXMovePos1;
-        internal TextBox tbYMovePos1;
-        internal TextBox tbZMovePos1;
-        internal TextBox tbRMovePos1;
-        internal RadioButton rbPos2;
-        internal TextBox tbXMovePos2;
-        internal TextBox tbYMovePos2;
-        internal TextBox tbZMovePos2;
-        internal TextBox tbRMovePos2;
-        internal RadioButton rbPos3;
-        internal TextBox tbXMovePos3;
-        internal TextBox tbYMovePos3;
-        internal TextBox tbZMovePos3;
-        internal TextBox tbRMovePos3;
-        internal RadioButton rbPos4;
-        internal TextBox tbXMovePos4;
-        internal TextBox tbYMovePos4;
-        internal TextBox tbZMovePos4;
-        internal TextBox tbRMovePos4;
-        internal Button idBtnMoveTo;
-        internal Button idBtnEdit;
-        internal Button idBtnTeach;
-        internal Button idBtnCalculate;
-        internal CheckBox chkPitchCheckAndApply;
-        internal Button idBtnCheckAndApply;
-        internal ComboBox head;
-        internal ComboBox channel;
-        internal CheckBox chkIsContinuouslyJog;
-        internal TextBox tbXCurPos;
-        internal TextBox tbYCurPos;
-        internal TextBox tbZCurPos;
-        internal TextBox tbDCurPos;
-        internal TextBlock tbXMoveStatus;
-        internal TextBox tbXJogMoveStep;
-        internal TextBox tbXDestPos;
-        internal TextBlock tbYMoveStatus;
-        internal TextBox tbYJogMoveStep;
-        internal TextBox tbYDestPos;
-        internal TextBlock tbZMoveStatus;
-        internal TextBox tbZJogMoveStep;
-        internal TextBox tbZDestPos;
-        internal TextBlock tbDMoveStatus;
-        internal TextBox tbSJogMoveStep;
-        internal TextBox tbDDestPos;
-        internal Button idBtnZUp;
-        internal Button idBtnUpRight;
-        internal Button idBtnAspirate;
-        internal Button idBtnDispense;
-        internal Button idBtnTipEmpty;
-        internal Button idBtnCheckTip;
-        internal Button idBtnDropDiti;
-        internal Button idBtnXLeft;
-        internal Button idBtnXRight;
-        internal Button idBtnLeftDown;
-        internal Button idBtnZDown;
-        internal ComboBox TipTestType;
-        internal Button idBtnXYZMove;
-        internal Button idBtnXYZPause;
-        internal Button idBtnXYZStop;
-        internal Button idBtnXYZHome;
-        internal Button idBtnTest;
-        internal Button idBtnTestTips;
-        internal CheckBox chkPitchCheckAndApply_Waste;
-        internal Grid gridgripperView;
-        internal TextBox tbGrabYCurPos;
-        internal TextBox tbGrabZCurPos;
-        internal TextBox tbGrabRCurPos;
-        internal TextBox tbGrabCurPos;
-        internal TextBlock tbGrabYMoveStatus;
-        internal TextBlock tbGrabZMoveStatus;
-        internal TextBlock tbGrabRMoveStatus;
-        internal TextBlock tbGrabMoveStatus;
-        internal TextBox tbGrabYJogMoveStep;
-        internal TextBox tbGrabZJogMoveStep;
-        internal TextBox tbGrabRJogMoveStep;
-        internal TextBox tbGrabJogMoveStep;
-        internal TextBox tbGrabYDestPos;
-        internal TextBox tbGrabZDestPos;
-        internal TextBox tbGrabRDestPos;
-        internal TextBox tbGrabDestPos;
-        internal CheckBox chkIsLoosenFirst;
-        internal Grid gridgripperOperate;
-        internal Button idBtnGrabUp;
-        internal Button idBtnGrabBack;
-        internal Button idBtnGrabClose;
-        internal Button idBtnGrabOpen;
-        internal Button idBtnGrabCWRotate;
-        internal Button idBtnGrabCCWRotate;
-        internal Button idBtnGrabForward;
-        internal Button idBtnGrabDown;
-        internal Button idBtnGrabMove;
-        internal Button idBtnGrabPause;
-        internal Button idBtnGrabStop;
-        internal Button idBtnTest_Home;
-        internal Button idBtnTest_SetSpeed;
-        internal Button idBtnTest_Move;
-        internal Button idBtnTest_Stop;
-        internal Button idBtnTestGripper;
-        internal Button idBtnRepeatMove;
-        internal Button idBtnTestChoice;
-        internal Button idBtnTestLiqDet;
-        internal Button idBtnTestTip;
-        internal Button idBtnTestGrabRotateHome;
-        internal Button idBtnTestGrabRotateMove;
-        internal Button idBtnTestGrabGripMove;
-        internal TextBox tbGripperCount;
-        #endregion
 
     }
 }

@@ -47,5 +47,10 @@ namespace DriverTest.UIView
             // Detaches the device view so it is dropped along with the window.
             MainContent.Content = null;
         }
+
+        /// <summary>
+        /// The engine that moves the transport gripper, called by the device screens.
+        /// </summary>
+        public static DriverLib.Engine.MethodAction motion_transport = DriverLib.Engine.MethodAction.Instance;
     }
 }

@@ -13,5 +13,10 @@ namespace DriverTest.UIView.Common
         public int PositionIndex { get; set; }
         public int PositionColumn { get; set; }
         public Dictionary<string, Point3D> Points { get; set; } = new Dictionary<string, Point3D>();
+
+        // Members the X5 screen reads and writes.
+        public string Remark { get; set; }
+        public int PlateIndex { get; set; }
+        public string Region { get; set; }
     }
 }

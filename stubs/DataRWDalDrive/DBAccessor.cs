@@ -10,6 +10,7 @@ namespace DataRWDalDrive.Model
     public class SoftwareInformation
     {
         public string software_device_number { get; set; }
+        public string DeviceModel { get; set; }
     }
 
     public static class DBAccessor

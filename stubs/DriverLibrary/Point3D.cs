@@ -14,5 +14,11 @@ namespace DriverLibrary
         {
             X = x; Y = y; Z = z; R = r;
         }
+
+        /// <summary>Other spellings of the fourth coordinate.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public float W { get => R; set => R = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public float Rh { get => R; set => R = value; }
     }
 }

@@ -42,5 +42,68 @@ namespace DriverManager
         public void StopMove(params string[] axes)
         {
         }
+
+        // Members that the X5 screen calls: the simulated motors by name, and the axis group of
+        // each arm.
+        private readonly SimulatedAxes motors = new SimulatedAxes();
+
+        public List<HXAxis> Axes => motors.All;
+
+        public HXAxis GetAxis(string name) => motors.Get(name);
+
+        public AxisSet GetAxisSet(int armId)
+        {
+            return new AxisSet
+            {
+                ArmId = armId,
+                PAxisNames = new[] { "PAxisP" + armId },
+                ZAxisNames = new[] { "ZAxis" + armId },
+                Axes = new[] { "X", "Y" + armId, "Z" + armId, "Grab" },
+                XAxis = "X",
+                YAxis = "Y" + armId,
+                ZAxis = "Z" + armId,
+                RAxis = "R" + armId,
+                ZAxes = new[] { "Z" + armId + "1", "Z" + armId + "2", "Z" + armId + "3", "Z" + armId + "4" },
+                Tips = new[] { "Tip1", "Tip2", "Tip3", "Tip4" },
+            };
+        }
+
+        public AxisSet this[int armId] => GetAxisSet(armId);
+
+        public Dictionary<int, AxisSet> AxisCollect => new Dictionary<int, AxisSet> { { 1, GetAxisSet(1) }, { 2, GetAxisSet(2) } };
+
+        public bool AxisMove(string axis, float position, int speed, bool wait)
+        {
+            positions[axis] = position;
+            return motors.Move(axis, position);
+        }
+
+        public bool SetAxisMoveAbsolute(string axis, float position, int speed, bool wait) => AxisMove(axis, position, speed, wait);
+
+        /// <summary>Inching moves a simulated motor by one step in the direction given.</summary>
+        public bool PointInchingControlCW(string axis, int direction) => AxisMove(axis, GetAxis(axis).CurrentPosition + direction, 100, false);
+
+        public bool StopInching(string axis) => true;
+
+        public bool PauseMove(string[] axes) => true;
+
+        public bool ContinueMove(string[] axes) => true;
+
+        public bool MoveXYAbsSync(string xAxis, string yAxis, float x, float y, int speed, bool wait)
+        {
+            return AxisMove(xAxis, x, speed, wait) & AxisMove(yAxis, y, speed, wait);
+        }
+
+        public bool MoveAbsSingleSync(string[] axes, float[] targets, int speed, bool wait, int timeout)
+        {
+            bool ok = true;
+            for (int i = 0; i < axes.Length; i++)
+            {
+                ok &= AxisMove(axes[i], targets[i], speed, wait);
+            }
+            return ok;
+        }
+
+        public bool MoveAbsSingleAsync(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, false, 0);
     }
 }

@@ -1,0 +1,115 @@
+using DataRWDalDrive.Model;
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverManager;
+using DriverTest.UIView.Common;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// The fields and helpers that the pieces of the X5 screen call and that no piece declares,
+    /// and the other names the pieces give the same components.
+    /// </summary>
+    public partial class DeviceCalibrationX5
+    {
+        private string positionFilePath;
+        private List<PositionCoord> positionCoords = new List<PositionCoord>();
+        private List<string> headItems;
+        private List<string> armItems;
+        private List<string> channelItems;
+        /// <summary>The tip tests of the anode calibration, chosen by their number.</summary>
+        private List<string> tipTestTypes = Enumerable.Range(0, 11).Select(i => i.ToString()).ToList();
+        private int currentChannel;
+        private int ChannelCount;
+        /// <summary>The 0-based channel whose tip axes the status loop shows.</summary>
+        private int IX46n5sOeO;
+        /// <summary>Set when the screen unloads; ends the status loop.</summary>
+        private bool k7H6MPrHhD;
+        private bool _bLoaded;
+        private bool isRunning;
+        private bool isMoving;
+        private bool isCalibrating;
+        private bool IsBusy;
+
+        // The pieces name the same components in several ways.
+        private AxesComp Kir6exkpOl => axesComp;
+        private AxesComp axisDriver => axesComp;
+        private AxesComp deviceDriver => axesComp;
+        private AxesComp _CRDequipment { get => axesComp; set => axesComp = value; }
+        private TipsComp HZJ64JE60C => tipsComp;
+        private TipsComp _EThidProbes { get => tipsComp; set => tipsComp = value; }
+        private GrippersComp o136tpaI7f => grippersComp;
+        private GrippersComp _GXIgrippers { get => grippersComp; set => grippersComp = value; }
+        private GripperMotorComp _CalibrationMotors;
+        private List<PositionCoord> Kr96TBdqwL => positionCoords;
+
+        /// <summary>The stored entry of the plate selected in the list.</summary>
+        private Func<PositionCoord, bool> IsSelectedPlate => p => p.Name == string.Concat("Plate", (listviewPlate.SelectedIndex + 1).ToString());
+        private Func<PositionCoord, bool> znO6dv47bE => IsSelectedPlate;
+
+        private SoftwareInformation GetSoftwareInformation()
+        {
+            return (SoftwareInformation)DBAccessor.GetAvailableSoftwareInformation();
+        }
+
+        /// <summary>Writes every taught position to the position file.</summary>
+        private bool SavePositionCoords()
+        {
+            try
+            {
+                File.WriteAllText(positionFilePath, JsonConvert.SerializeObject(positionCoords, Formatting.Indented));
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        private void UserControl_Unloaded(object sender, EventArgs e)
+        {
+            k7H6MPrHhD = true;
+            MethodAction.Instance.SignalChanged -= AlarmSignalTr;
+        }
+
+        private void BtnClose_Click(object sender, RoutedEventArgs e)
+        {
+            closeEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void ShowMsgBox(string message)
+        {
+            Dispatcher.Invoke(() => MessageBox.Show(message));
+        }
+
+        /// <summary>Moves the arm's X, Y and Z axes to the point.</summary>
+        private bool SendAxesPtpCommand(string name, Point3D point, object xOffsets, object yOffsets, int armId, int speed, int rAxisIndex, float positiveLimitGap, float negativeLimitGap)
+        {
+            AxisSet set = axesComp.GetAxisSet(armId);
+            return axesComp.MoveXYAbsSync(set.XAxis, set.YAxis, point.X, point.Y, speed, true)
+                && axesComp.AxisMove(set.ZAxis, point.Z, speed, true);
+        }
+
+        /// <summary>Moves the arm's pipetting axes to the hole's point.</summary>
+        private bool SendPipAxesCommand(string name, Point3D point, int armId, int hole, int channel, string implName, bool aspirate, bool dispense, float volume, float offset)
+        {
+            return SendAxesPtpCommand(name, point, null, null, armId, 100, 0, 0f, 0f);
+        }
+
+        private void PrepareZAxis(string zAxis)
+        {
+            axesComp.GetAxis(zAxis).Enable = true;
+        }
+
+        private object ReadZAxisPosition(string zAxis)
+        {
+            return axesComp.GetAxis(zAxis).CurrentPosition;
+        }
+    }
+}

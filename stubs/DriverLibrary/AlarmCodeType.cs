@@ -1,0 +1,8 @@
+// Stand-in for the robot driver's alarm codes (DriverLibrary).
+namespace DriverLibrary
+{
+    public enum AlarmCodeType
+    {
+        None,
+    }
+}
