@@ -1,5 +1,4 @@
 using DriverLibrary;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;

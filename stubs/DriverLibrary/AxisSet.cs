@@ -25,5 +25,6 @@ namespace DriverLibrary
         {
             return true;
         }
+        public CoordType AxisCoord { get; set; } = CoordType.COORD_CHANGE;
     }
 }
