@@ -150,7 +150,7 @@ namespace DriverTest.UIView
 
                 // Called only after all slots are recalculated; any exception earlier skips it, so
                 // nothing is saved.
-                SavePositionCoords();
+                SaveData();
             }
             catch (Exception ex)
             { }

@@ -180,7 +180,7 @@ namespace DriverTest.UIView
                             positionCoords.Add(coord);
                         }
                     }
-                    return SavePositionCoords();
+                    return SaveData();
                 }
 
                 // Reached when the list is non-empty but its count differs from PlateCount. The
@@ -215,7 +215,7 @@ namespace DriverTest.UIView
                             }
                         }
                     }
-                    return SavePositionCoords();
+                    return SaveData();
                 }
 
                 return true;

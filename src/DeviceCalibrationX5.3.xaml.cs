@@ -2,33 +2,11 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
-using MahApps.Metro.Controls;
-using DataRW;
-using System.Windows.Media.Animation;
-using Microsoft.Win32;
-using ColorAnimation = System.Windows.Media.Animation.ColorAnimation;
 using DTO.ModuleConfigDTO;
-using DriverManager;
-using DriverLib;
-using Driver.DB;
 using DriverTest.Common;
 using DriverLibrary;
-using DriverRW;
-using DriverTest.UIView.Common;
 using DriverLib.Engine;
-using DriverTest.Logic.XTGantryPickTestLogic;
-using DriverTest.Logic.DristProtocolManageLogic;
-using DriverTest.Logic.CasInProtocolManageLogic;
-using DriverTest.ViewModels.CardGantryAutoCollectVM;
-using DriverTest.UIView.UnitControl;
-using DriverTest.Logic;
-using System.Windows.Controls.WpfPropertyGrid;
-using System.Windows.Controls.WpfPropertyGrid.Controls;
-using System.Windows.Controls.WpfPropertyGrid.Documents;
-using PropertyChanged;
-using DriverTest.Logic.NormalProtocolManageLogic;
 
 namespace DriverTest.UIView
 {
@@ -45,15 +23,15 @@ namespace DriverTest.UIView
         {
             try
             {
-                string json = Newtonsoft.Json.JsonConvert.SerializeObject(points, Newtonsoft.Json.Formatting.Indented);
-                if (FileHelper.Instance.Exists(path))
+                string json = Newtonsoft.Json.JsonConvert.SerializeObject(positionCoords, Newtonsoft.Json.Formatting.Indented);
+                if (FileHelper.Instance.Exists(positionFilePath))
                 {
                     // AppendAllText adds to an existing file, so the old copy is deleted first;
                     // otherwise the new JSON would follow the old one and the file would no longer
                     // parse.
-                    FileHelper.Instance.Delete(path);
+                    FileHelper.Instance.Delete(positionFilePath);
                 }
-                FileHelper.Instance.AppendAllText(path, json);
+                FileHelper.Instance.AppendAllText(positionFilePath, json);
                 return true;
             }
             catch (Exception)

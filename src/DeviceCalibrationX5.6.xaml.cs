@@ -229,7 +229,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            SavePositionCoords();
+            SaveData();
         }
     }
 }

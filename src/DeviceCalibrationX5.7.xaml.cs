@@ -42,7 +42,7 @@ namespace DriverTest.UIView
             try
             {
                 // The posRecord fields are changed in place and the record is never written back
-                // to Points. So SavePositionCoords only sees the new values if Point3D is a reference
+                // to Points. So SaveData only sees the new values if Point3D is a reference
                 // type.
                 Point3D posRecord;
 
@@ -93,7 +93,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                SavePositionCoords();
+                SaveData();
             }
             catch (Exception)
             {

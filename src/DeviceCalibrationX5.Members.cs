@@ -3,10 +3,8 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverTest.UIView.Common;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows;
 
@@ -36,6 +34,7 @@ namespace DriverTest.UIView
         private bool isMoving;
         private bool isCalibrating;
         private bool IsBusy;
+        private bool isSynchronous;
 
         // The pieces name the same components in several ways.
         private AxesComp Kir6exkpOl => axesComp;
@@ -48,6 +47,8 @@ namespace DriverTest.UIView
         private GrippersComp _GXIgrippers { get => grippersComp; set => grippersComp = value; }
         private GripperMotorComp _CalibrationMotors;
         private List<PositionCoord> Kr96TBdqwL => positionCoords;
+        private AxesComp Axes => axesComp;
+        private TipsComp Tops => tipsComp;
 
         /// <summary>The stored entry of the plate selected in the list.</summary>
         private Func<PositionCoord, bool> IsSelectedPlate => p => p.Name == string.Concat("Plate", (listviewPlate.SelectedIndex + 1).ToString());
@@ -56,20 +57,6 @@ namespace DriverTest.UIView
         private SoftwareInformation GetSoftwareInformation()
         {
             return (SoftwareInformation)DBAccessor.GetAvailableSoftwareInformation();
-        }
-
-        /// <summary>Writes every taught position to the position file.</summary>
-        private bool SavePositionCoords()
-        {
-            try
-            {
-                File.WriteAllText(positionFilePath, JsonConvert.SerializeObject(positionCoords, Formatting.Indented));
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
         }
 
         private void UserControl_Unloaded(object sender, EventArgs e)
@@ -81,6 +68,12 @@ namespace DriverTest.UIView
         private void BtnClose_Click(object sender, RoutedEventArgs e)
         {
             closeEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>The name of the head selected.</summary>
+        private string headn()
+        {
+            return head.SelectedValue?.ToString();
         }
 
         private void ShowMsgBox(string message)

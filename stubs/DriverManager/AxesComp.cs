@@ -105,5 +105,16 @@ namespace DriverManager
         }
 
         public bool MoveAbsSingleAsync(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, false, 0);
+
+        /// <summary>A jog moves the simulated motor by one step in the direction given.</summary>
+        public bool JogMove(string axis, int direction) => PointInchingControlCW(axis, direction);
+
+        /// <summary>The simulated motors have no fixed range to lift.</summary>
+        public void DisableFixedRange()
+        {
+        }
+
+        /// <summary>Seeks the DM piston: the simulated piston reaches its seat at zero.</summary>
+        public bool AutoSeekDM(double speed, double torque) => AxisMove("DM", 0f, (int)speed, true);
     }
 }
