@@ -2,25 +2,9 @@
 
 namespace DriverTest.UIView
 {
-    using DriveTest.Engine;
-    using DriveTest.Status;
-    using DriverAccess_test;
-    using DriverLib.Common;
     using DriverLib.Engine;
-    using DriverManager;
-    using DriverManager.ControllerControl;
-    using DriverManager.CytonControl;
-    using HID.Common;
-    using HID.Engine;
-    using MahApps.Metro.Controls.Dialogs;
-    using Microsoft.Win32;
-    using Newtonsoft.Json;
-    using Newtonsoft.Json.Linq;
-    using PropertyChanged;
     using System;
-    using System.Data;
     using System.Linq;
-    using System.Threading;
     using System.Threading.Tasks;
     using System.Windows;
     using System.Windows.Controls;
@@ -38,16 +22,16 @@ namespace DriverTest.UIView
         {
             // A TipTestType of -1 means nothing has been selected yet. Returning here before the
             // running flag is touched means this click neither starts nor cancels anything.
-            if (this.TipTestType == -1)
+            if (this.TipTestType.SelectedIndex == -1)
             {
-                User_defined_Windows.CustomWindow.ShowDialog(CultureResources.GetValue("Please_select_tip_for_calibration"));
+                MessageBox_HX.ShowDialog(CultureResources.GetValue("Please_select_tip_for_calibration"));
                 return;
             }
 
             // The type is copied once, so changing the selection mid-run does not switch programs.
             // A value with no matching case falls through to default, runs no step and only clears
             // the flag.
-            int tipIndex = this.TipTestType;
+            int tipIndex = this.TipTestType.SelectedIndex;
             HxResult result = new HxResult();
 
             // The same button both starts and cancels. A click while a program is running only

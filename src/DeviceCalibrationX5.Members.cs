@@ -35,6 +35,7 @@ namespace DriverTest.UIView
         private bool isCalibrating;
         private bool IsBusy;
         private bool isSynchronous;
+        private bool isTipTestRunning;
 
         // The pieces name the same components in several ways.
         private AxesComp Kir6exkpOl => axesComp;

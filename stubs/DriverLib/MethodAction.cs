@@ -121,5 +121,12 @@ namespace DriverLib.Engine
         {
             return HxResult.Passed();
         }
+
+        // Tip commands of the simulated machine: each is carried out at once.
+        public HxResult LoadTips(LoadTipsMParamWH param) => HxResult.Passed();
+        public HxResult UnloadTips(UnloadTipsMParamWH param) => HxResult.Passed();
+        public HxResult Choice(ChoiceMParamWH param) => HxResult.Passed();
+        public HxResult Ultrasonic(UltrasonicMParam param) => HxResult.Passed();
+        public HxResult Reset() => HxResult.Passed();
     }
 }

@@ -13,6 +13,14 @@ namespace DriverLib.Engine
         public float[] zAxisVal;
         public float basezAxisVal;
         public int loadModel;
+        public int ArmId;
+        public int TipCount;
+        public int[] TipIds;
+        public float PosX;
+        public float PosY;
+        public float[] PosZ;
+        public float Speed;
+        public int Mode;
     }
 
     public class UnloadTipsMParamWH
@@ -24,6 +32,13 @@ namespace DriverLib.Engine
         public float yAxisVal;
         public float[] zAxisVal;
         public float basezAxisVal;
+        public int ArmId;
+        public int TipCount;
+        public int[] TipIds;
+        public float PosX;
+        public float PosY;
+        public float[] PosZ;
+        public float Speed;
     }
 
     public class ChoiceMParamWH
@@ -35,6 +50,20 @@ namespace DriverLib.Engine
         public float zAxisVal;
         public float basezAxisVal;
         public int choiceAfterDelay;
+        public int ArmId;
+        public int TipId;
+        public float PosX;
+        public float PosY;
+        public float PosZ;
+        public float Speed;
+        public float Depth;
+        public float OffsetX;
+        public float OffsetY;
+        public string LiquidName;
+        public string ContainerName;
+        public bool IsPierce;
+        public int Times;
+        public int Timeout;
     }
 
     public class UpSensorMParamWH
@@ -71,5 +100,21 @@ namespace DriverLib.Engine
         public float Delay { get; set; }
         public float Speed { get; set; }
         public float Acc { get; set; }
+    }
+
+    public class UltrasonicMParam
+    {
+        public string LiquidName;
+        public float PosX;
+        public float PosY;
+        public int Channel;
+        public float Duration;
+        public float Power;
+        public float Frequency;
+        public float Depth;
+        public float Amplitude;
+        public float Temperature;
+        public float[] OffsetsX;
+        public float[] OffsetsY;
     }
 }
