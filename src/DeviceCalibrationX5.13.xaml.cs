@@ -1,8 +1,5 @@
-using AutoInteract.Tools;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.Services;
-using PropertyChanged;
 using System;
 using System.Data;
 using System.IO;
@@ -16,14 +13,8 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationX5.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX5 : UserControl
     {
-        public DeviceCalibrationX5()
-        {
-            InitializeComponent();
-
-        }
 
         /// <summary>
         /// Bound to a UI control but does nothing.

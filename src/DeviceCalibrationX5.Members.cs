@@ -36,6 +36,8 @@ namespace DriverTest.UIView
         private bool IsBusy;
         private bool isSynchronous;
         private bool isTipTestRunning;
+        /// <summary>The axes the hardware page sends to the origin together.</summary>
+        private string[] strahxAxisPosit = { HXAxis.EM01, HXAxis.EM02, HXAxis.EM03, HXAxis.EM04, HXAxis.EM05, HXAxis.EM06 };
 
         // The pieces name the same components in several ways.
         private AxesComp Kir6exkpOl => axesComp;
@@ -75,6 +77,11 @@ namespace DriverTest.UIView
         private string headn()
         {
             return head.SelectedValue?.ToString();
+        }
+
+        private void ReadConfig_Click(object sender, RoutedEventArgs e)
+        {
+            ReadConfig();
         }
 
         private void ShowMsgBox(string message)

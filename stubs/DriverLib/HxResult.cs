@@ -29,6 +29,8 @@ namespace DriverLib.Engine
         public string AlarmInfo { get; set; }
         public List<string> Details { get; set; } = new List<string>();
         public string Information { get; set; }
+        public bool Rt => Result == ResultType.Pass;
+        public string Message => AlarmInfo;
 
         /// <summary>A command that the simulated machine carried out.</summary>
         public static HxResult Passed(params string[] details)

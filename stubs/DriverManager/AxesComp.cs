@@ -116,5 +116,22 @@ namespace DriverManager
 
         /// <summary>Seeks the DM piston: the simulated piston reaches its seat at zero.</summary>
         public bool AutoSeekDM(double speed, double torque) => AxisMove("DM", 0f, (int)speed, true);
+
+        /// <summary>The axes of the choice channels.</summary>
+        public string[] AxisChoiceChannelS { get; set; } = { "EM01", "EM02", "EM03", "EM04", "EM05", "EM06" };
+
+        public bool MoveAbs(string axis, float position, int speed, bool wait, int timeout) => AxisMove(axis, position, speed, wait);
+
+        public bool MoveAbs(string axis, float position, int speed, bool wait, int timeout, ref string message) => AxisMove(axis, position, speed, wait);
+
+        public bool MoveAbs(string[] axes, float position, int speed, bool wait, int timeout, ref string message)
+        {
+            bool ok = true;
+            foreach (string axis in axes)
+            {
+                ok &= AxisMove(axis, position, speed, wait);
+            }
+            return ok;
+        }
     }
 }

@@ -1,0 +1,40 @@
+// Stand-in for the robot driver's device access of the X5 hardware page (DriverManager.HXDevice):
+// the simulated axes of the registry, the pipetting channels of the page, and the device's
+// hardware settings.
+using DriverLib.Engine;
+
+namespace DriverManager
+{
+    public static class HXDevice
+    {
+        private static readonly HXTips tips = new HXTips();
+
+        public static DeviceParam EmDevice { get; } = new DeviceParam();
+
+        public static HXTips AxisChoiceChannelS => tips;
+
+        public static AxesComp GetAxesAll()
+        {
+            return global::DriverLibrary.Singleton<DriverLibrary.ComponentsManager>.Instance.ComponentDic["Axes"] as AxesComp;
+        }
+
+        public static HXTips GetTipsAll() => tips;
+    }
+
+    /// <summary>The page's pipetting channels: their Z axes and the spacing between them.</summary>
+    public class HXTips
+    {
+        private readonly SimulatedAxes channels = new SimulatedAxes();
+
+        public string[] TipsAll { get; } = { "Tip1", "Tip2", "Tip3", "Tip4" };
+        public float[] Separations { get; private set; } = new float[0];
+
+        public bool MoveSeparationDistance(int count, float[] distances, int speed)
+        {
+            Separations = distances;
+            return true;
+        }
+
+        public bool MoveAbsZ(string tip, float position, int speed) => channels.Move(tip, position);
+    }
+}
