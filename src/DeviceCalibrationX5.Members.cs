@@ -84,6 +84,12 @@ namespace DriverTest.UIView
             ReadConfig();
         }
 
+        /// <summary>Adds a line to the screen's log.</summary>
+        private void Log(string message)
+        {
+            Dispatcher.Invoke(() => tbLog.AppendText(message + Environment.NewLine));
+        }
+
         private void ShowMsgBox(string message)
         {
             Dispatcher.Invoke(() => MessageBox.Show(message));

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DriverLibrary;
-using PropertyChanged;
 using DriverManager;
 
 namespace DriverTest.UIView
@@ -10,7 +8,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX5 : UserControl
     {
         /// <summary>

@@ -37,5 +37,8 @@ namespace DriverManager
             positionReaders.ForEach(read => read());
             return true;
         }
+
+        /// <summary>Calibrates a channel's axis; the simulated axis is calibrated at once.</summary>
+        public bool Calibrate(string axis) => channels.Move(axis, 0f);
     }
 }
