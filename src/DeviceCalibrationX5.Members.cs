@@ -7,6 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using System.Windows.Media;
+using System.Windows.Shapes;
 
 namespace DriverTest.UIView
 {
@@ -82,6 +84,15 @@ namespace DriverTest.UIView
         private void ReadConfig_Click(object sender, RoutedEventArgs e)
         {
             ReadConfig();
+        }
+
+        /// <summary>Draws the outline of the plate, the given size, in the plate view.</summary>
+        private void DrawPlateImage(int width, int height)
+        {
+            plateCanvas.Children.Clear();
+            plateCanvas.Width = width;
+            plateCanvas.Height = height;
+            plateCanvas.Children.Add(new Rectangle { Width = width, Height = height, Stroke = Brushes.Black });
         }
 
         /// <summary>Adds a line to the screen's log.</summary>

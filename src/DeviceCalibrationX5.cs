@@ -1,29 +1,20 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Windows;
 using System.Windows.Controls;
-using System.IO.Ports;
-using DriverLibrary;
-using System.Windows.Controls.Primitives;
-using System.Windows.Threading;
-using DriverManager;
-using System.Windows.Input;
-using PropertyChanged;
 using System.Windows.Markup;
 using DriverTest.UIView.Common;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX5 : UserControl,IComponentConnector
     {
         /// <summary>
-        /// Tags the newly selected position with the key of the selected region entry. This throws
-        /// if AddedItems is empty, such as when the selection is cleared.
+        /// Tags the position selected in the position list with the key of the selected region
+        /// entry. This throws if no position is selected.
         /// </summary>
         public void RegionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ((PositionCoord)e.AddedItems[0]).Region = ((KeyValuePair<string, ObservableCollection<PositionCoord>>)((ComboBox)sender).SelectedItem).Key;
+            ((PositionCoord)positionComboBox.SelectedItem).Region = ((KeyValuePair<string, ObservableCollection<PositionCoord>>)((ComboBox)sender).SelectedItem).Key;
         }
 
         public void PositionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
