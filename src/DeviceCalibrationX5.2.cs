@@ -96,6 +96,7 @@ namespace DriverTest.UIView
                 float.TryParse(yStr, out y);
                 float.TryParse(zStr, out z);
                 float.TryParse(rStr, out r);
+                calibrationTarget = new Point3D(x, y, z, r);
 
                 bool ret = false;
 
@@ -200,7 +201,7 @@ namespace DriverTest.UIView
                     ret = await Task.Factory.StartNew(() => Calibration_ZMove(set));
                     if (!ret)
                     {
-                        ShowMsgBox("1,标定系统：X轴设置" + (ret ? "成功" : "失败"));
+                        ShowMsgBox("1,标定系统：Z轴设置" + (ret ? "成功" : "失败"));
                         return;
                     }
 

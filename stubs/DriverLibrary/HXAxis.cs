@@ -34,5 +34,8 @@ namespace DriverLibrary
         /// <summary>The names of the X5 hardware page's motors.</summary>
         public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
             EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
+
+        /// <summary>The position the axis waits at clear of the work area.</summary>
+        public float SafePos { get; set; }
     }
 }

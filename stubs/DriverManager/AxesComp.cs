@@ -53,7 +53,7 @@ namespace DriverManager
 
         public AxisSet GetAxisSet(int armId)
         {
-            return new AxisSet
+            var set = new AxisSet
             {
                 ArmId = armId,
                 PAxisNames = new[] { "PAxisP" + armId },
@@ -66,6 +66,11 @@ namespace DriverManager
                 ZAxes = new[] { "Z" + armId + "1", "Z" + armId + "2", "Z" + armId + "3", "Z" + armId + "4" },
                 Tips = new[] { "Tip1", "Tip2", "Tip3", "Tip4" },
             };
+            foreach (string axis in set.Axes)
+            {
+                motors.Get(axis);
+            }
+            return set;
         }
 
         public AxisSet this[int armId] => GetAxisSet(armId);
@@ -133,5 +138,26 @@ namespace DriverManager
             }
             return ok;
         }
+
+        private readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
+
+        public HXGripper GetGripper(string name)
+        {
+            if (!grippers.TryGetValue(name, out HXGripper gripper))
+            {
+                gripper = new HXGripper();
+                grippers[name] = gripper;
+            }
+            return gripper;
+        }
+
+        /// <summary>Whether the gripper holds an object; the simulated gripper holds nothing.</summary>
+        public bool CheckObjectInHand(string gripper, bool moveFirst, ref bool holding, bool wait)
+        {
+            holding = false;
+            return true;
+        }
+
+        public bool UR_MoveUntilAxisIsReady(string axis, float position, int speed, float acc, int timeout) => AxisMove(axis, position, speed, true);
     }
 }
