@@ -2,15 +2,8 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using DRLib.PG2UI;
-using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
-using DriverTest.UIBusiness.DrivePlatform;
 using DriverTest.UIBusiness.ViewUseCmd;
-using DriverTest.UIBusiness.ViewUtil;
-using PropertyChanged;
-using UControlBoard;
 
 namespace DriverTest.UIView
 {
