@@ -183,11 +183,10 @@ namespace DriverTest.UIView
                     return SaveData();
                 }
 
-                // Reached when the list is non-empty but its count differs from PlateCount. The
-                // expected total is PositionCount × PlateCount, so with more than one position a
-                // complete file still fails this test and is re-saved on every load. Entries
-                // already present are kept; only missing Plate/position pairs are added.
-                if (positionCoords.Count != DriverLib.Engine.MethodAction.Instance.PlateCount)
+                // Reached when the list is non-empty but its count differs from the expected
+                // total, PositionCount × PlateCount. Entries already present are kept; only
+                // missing Plate/position pairs are added.
+                if (positionCoords.Count != DriverLib.Engine.MethodAction.Instance.PositionCount * DriverLib.Engine.MethodAction.Instance.PlateCount)
                 {
                     for (int position = 1; position <= DriverLib.Engine.MethodAction.Instance.PositionCount; position++)
                     {
