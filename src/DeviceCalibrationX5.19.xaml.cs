@@ -123,8 +123,8 @@ namespace DriverTest.UIView
             var paramWH = new ChoiceMParamWH()
             {
                 armId = MethodAction.Instance.ArmIds[0],
-                xAxisVal = 420.3f,
-                yAxisVal = 451.8f,
+                xAxisVal = 451.8f,
+                yAxisVal = 420.3f,
                 zAxisVal = 52.2f,
                 basezAxisVal = 0f,
                 choiceAfterDelay = 5000

@@ -1,7 +1,5 @@
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
-using PropertyChanged;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -13,7 +11,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationX5.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX5 : UserControl
     {
         /// <summary>
@@ -65,7 +62,7 @@ namespace DriverTest.UIView
                     }
                 case "btnXRightPlus":
                     {
-                        var axisObj = (HXAxis)o136tpaI7f.GetAxis(DriverLibrary.AxisType.X.ToString());
+                        var axisObj = (HXAxis)Kir6exkpOl.GetAxis(DriverLibrary.AxisType.X.ToString());
                         float targetXPos = axisObj.AbsolutionPosition + Convert.ToSingle(tbGrabJogMoveStep.Text);
                         if (targetXPos > axisObj.PositiveLimit)
                         {
@@ -167,7 +164,7 @@ namespace DriverTest.UIView
                     }
                 case "btnRSub":
                     {
-                        var gripperObj = (HXAxis)Kir6exkpOl.GetAxis(DriverLibrary.AxisType.R.ToString());
+                        var gripperObj = (HXAxis)o136tpaI7f.GetAxis(DriverLibrary.AxisType.R.ToString());
                         float targetRPos = gripperObj.AbsolutionPosition - Convert.ToSingle(tbGrabRJogMoveStep.Text);
                         if (targetRPos < gripperObj.NegativeLimit)
                         {
