@@ -205,7 +205,7 @@ namespace DriverTest.UIView
             }
             else if (rbPos4.IsChecked == true)
             {
-                // Unlike the other three keys, Move is added here when missing, because reading an
+                // Unlike the other three keys, hole 4 is added here when missing, because reading an
                 // absent key through the indexer throws KeyNotFoundException.
                 if (mPos.Points.ContainsKey("4号孔") == false)
                 {
@@ -224,7 +224,7 @@ namespace DriverTest.UIView
             }
             else
             {
-                // With no position radio button checked, nothing is written and f3gxidM3fM is not
+                // With no position radio button checked, nothing is written and SaveData is not
                 // called.
                 return;
             }

@@ -73,7 +73,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos4.IsChecked == true)
                 {
-                    // Position4 may be absent from a plate's points, so it is added as (0,0,0,0)
+                    // Hole 4 may be absent from a plate's points, so it is added as (0,0,0,0)
                     // before it is looked up. Positions 1 to 3 are read directly and throw if
                     // missing.
                     bool add = PositionCoord.Points.ContainsKey("4号孔") == false;
