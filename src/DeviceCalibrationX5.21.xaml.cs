@@ -1,11 +1,10 @@
 using DriverLibrary;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using DriverLib.Engine;
-using DriverLib.Engine.Machine.X5.CombinedFunction;
+using static DriverLib.Engine.Machine.X5.CombinedFunction;
 
 namespace DriverTest.UIView
 {
@@ -148,7 +147,7 @@ namespace DriverTest.UIView
                 if (Dispatcher.Invoke(() => isCalibratePos.IsChecked == true))
                 {
                     // 需要转Z轴坐标，因为Z轴坐标实际打饲料不一样
-                    destPoint.Z = Machine.Single.Params.ZHeightParams.GetIndexPosZ(channelNum);
+                    destPoint.Z = DriverLib.Engine.Machine.X5.CombinedFunction.Machine.Single.Params.ZHeightParams.GetIndexPosZ(channelNum);
                 }
 
                 var ret = new HxResult();

@@ -51,5 +51,10 @@ namespace DriverTest.UIView
 
         /// <summary>The device's software information, as read when the window loaded.</summary>
         public SoftwareInformation informationInstance { get; private set; }
+
+        /// <summary>
+        /// The engine that moves the transport gripper, called by the device screens.
+        /// </summary>
+        public static DriverLib.Engine.MethodAction motion_transport = DriverLib.Engine.MethodAction.Instance;
     }
 }

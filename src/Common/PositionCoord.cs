@@ -57,5 +57,8 @@ namespace DriverTest.UIView.Common
         public int Column { get; set; }
         public int Plate { get; set; }
         public string PlateType { get; set; }
+
+        // Members the X5 screen reads and writes.
+        public int PlateIndex { get; set; }
     }
 }

@@ -31,5 +31,12 @@ namespace DriverLib.Common
         {
             Trace.WriteLine("Error: " + message);
         }
-    }
+    
+
+        public static void WriteError(string message)
+        {
+            Trace.TraceError(message);
+        }
+    
+}
 }

@@ -29,6 +29,7 @@ namespace DriverLib.Engine
         执行中, Successful = Pass,
         PARAMERROR,
         BUSY, Succ = Pass, Succeed = Pass,
+        Stopped, Yes = Pass,
     }
 
     public class HxResult
@@ -54,5 +55,7 @@ namespace DriverLib.Engine
             return System.Threading.Tasks.Task.FromResult(this);
         }
 
+        public bool Rt => Result == ResultType.Pass;
+        public string Message => AlarmInfo;
     }
 }

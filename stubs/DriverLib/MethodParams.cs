@@ -319,6 +319,18 @@ namespace DriverLib.Engine
     
 
     
+
+        public int TipId;
+        public float PosX;
+        public float PosY;
+        public float PosZ;
+        public float Speed;
+        public float Depth;
+        public float OffsetX;
+        public float OffsetY;
+        public bool IsPierce;
+        public int Times;
+    
 }
 
     public class CoatingMParam
@@ -619,6 +631,12 @@ namespace DriverLib.Engine
         public int FromPos { get; set; }
         public int ToPos { get; set; }
     
+
+        public int PortNo { get; set; }
+        public float PositionR { get; set; }
+        public float PositionT { get; set; }
+        public float Delay { get; set; }
+    
 }
 
     public class HomeMParam
@@ -626,6 +644,8 @@ namespace DriverLib.Engine
         public float xAxisVal { get; set; }
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
+
+    
 
     
 
@@ -692,7 +712,7 @@ namespace DriverLib.Engine
         public int Type;
         public int TipChannel;
         public int TipGrid;
-        public int Speed;
+        public float Speed;
         public int LoadHeight;
         public int GapHeight;
         public int Space;
@@ -711,6 +731,13 @@ namespace DriverLib.Engine
         public int Executednum1 { get; set; }
         public int Reversalnum { get; set; }
         public int Rotationm { get; set; }
+
+        public int TipCount;
+        public int[] TipIds;
+        public float PosX;
+        public float PosY;
+        public float[] PosZ;
+    
 }
 
     public class MixMParam
@@ -917,6 +944,13 @@ namespace DriverLib.Engine
         public float[] xOffsets;
         public float[] yOffsets;
     
+
+        public float PosX;
+        public float PosY;
+        public float Frequency;
+        public float Amplitude;
+        public float Temperature;
+    
 }
 
     public class UnloadTipsMParam
@@ -981,7 +1015,7 @@ namespace DriverLib.Engine
         public int Type;
         public int TipChannel;
         public ushort TipGrid;
-        public int Speed;
+        public float Speed;
         public int UnloadHeight;
         public int GapHeight;
         public int Space;
@@ -998,5 +1032,12 @@ namespace DriverLib.Engine
         public int Reversalnum { get; set; }
         public int Rotationm { get; set; }
         public int Lossoffset { get; set; }
+
+        public int TipCount;
+        public int[] TipIds;
+        public float PosX;
+        public float PosY;
+        public float[] PosZ;
+    
 }
 }

@@ -199,5 +199,15 @@ namespace DriverLibrary
         public float Data { get; set; }
         public float CurPos { get; set; }
         public float FsLimit { get; set; } = 200f;
+
+        // The axes of the arm by role, as the X5 screen asks for them.
+        public string[] XYAxes => new[] { XAxis, YAxis };
+
+        /// <summary>Calibrates the gripper by hand; the simulated gripper takes the positions given.</summary>
+        public bool GripperCalByHand(float grab, float grabR, float grabZ, float x, float grabY, bool isLoosenFirst)
+        {
+            return true;
+        }
+        public CoordType AxisCoord { get; set; } = CoordType.COORD_CHANGE;
     }
 }

@@ -140,6 +140,33 @@ namespace DriverLibrary
         public float RsLimit { get; set; }
         public float MaxAxisLengthmm { get; set; } = 100f;
         public AxisCategory AxisCategory { get; set; }
+
+        public HXAxis(string name, string tag)
+        {
+            Name = name;
+            AxisTag = tag;
+        }
+
+        public string AxisTag { get; }
+        public float AbsolutionPosition => CurrentPosition;
+        public float AxisPos => CurrentPosition;
+        public bool AxisIsMove => false;
+        public bool Enable { get; set; } = true;
+
+        public string GetAxisName() => Name;
+
+        /// <summary>The channel number that the last character of a tip axis name gives.</summary>
+        public int TipChangeDIndex(string index) => int.TryParse(index, out int channel) ? channel : 0;
+
+        public bool DoJogSafeMove(float target, int speed)
+        {
+            CurrentPosition = target;
+            return true;
+        }
+
+        /// <summary>The names of the X5 hardware page's motors.</summary>
+        public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
+            EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
 }
 
     public class AxCoordinateInfo

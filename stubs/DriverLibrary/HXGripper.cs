@@ -74,6 +74,15 @@ namespace DriverLibrary
         public float Theta { get; set; }
         public float TransferTheta { get; set; }
     
+
+        public float SafeXPos { get; set; }
+        public float HomeXPos { get; set; }
+        public float WorkXPos { get; set; }
+
+        public float GetSafeXPos() => SafeXPos;
+        public float GetHomeXPos() => HomeXPos;
+        public float GetWorkXPos() => WorkXPos;
+    
 }
 
     public class LGripper : HXGripper

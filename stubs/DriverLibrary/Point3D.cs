@@ -27,5 +27,11 @@ namespace DriverLibrary
         }
         public float P { get; set; }
         public float S { get; set; }
+
+        /// <summary>Other spellings of the fourth coordinate.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public float W { get => R; set => R = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public float Rh { get => R; set => R = value; }
     }
 }

@@ -8,8 +8,5 @@ namespace DriverLibrary
     {
         public string Name { get; set; }
         public bool Value { get; set; }
-    
-
-    
-}
+    }
 }

@@ -565,5 +565,76 @@ namespace DriverManager
         public bool MoveArmZ(string armName, float z) => MoveTo(GetAxisSet(int.Parse(armName)).Z, z, 100, true);
 
         public bool MoveArmR(string armName, float r) => MoveTo(GetAxisSet(int.Parse(armName)).R, r, 100, true);
+
+        // Members that the X5 screen calls: the simulated motors by name, and the axis group of
+        // each arm.
+        public Dictionary<int, AxisSet> AxisCollect => new Dictionary<int, AxisSet> { { 1, GetAxisSet(1) }, { 2, GetAxisSet(2) } };
+
+        public bool AxisMove(string axis, float position, int speed, bool wait)
+        {
+            return MoveTo(axis, position, speed, wait);
+        }
+
+        public bool SetAxisMoveAbsolute(string axis, float position, int speed, bool wait) => AxisMove(axis, position, speed, wait);
+
+        /// <summary>Inching moves a simulated motor by one step in the direction given.</summary>
+        public bool PointInchingControlCW(string axis, int direction) => AxisMove(axis, GetAxis(axis).CurrentPosition + direction, 100, false);
+
+        public bool StopInching(string axis) => true;
+
+        public bool PauseMove(string[] axes) => true;
+
+        public bool ContinueMove(string[] axes) => true;
+
+        public bool MoveXYAbsSync(string xAxis, string yAxis, float x, float y, int speed, bool wait)
+        {
+            return AxisMove(xAxis, x, speed, wait) & AxisMove(yAxis, y, speed, wait);
+        }
+
+        /// <summary>The simulated motors have no fixed range to lift.</summary>
+        public void DisableFixedRange()
+        {
+        }
+
+        /// <summary>Seeks the DM piston: the simulated piston reaches its seat at zero.</summary>
+        public bool AutoSeekDM(double speed, double torque) => AxisMove("DM", 0f, (int)speed, true);
+
+        /// <summary>The axes of the choice channels.</summary>
+        public string[] AxisChoiceChannelS { get; set; } = { "EM01", "EM02", "EM03", "EM04", "EM05", "EM06" };
+
+        public bool MoveAbs(string axis, float position, int speed, bool wait, int timeout) => AxisMove(axis, position, speed, wait);
+
+        public bool MoveAbs(string axis, float position, int speed, bool wait, int timeout, ref string message) => AxisMove(axis, position, speed, wait);
+
+        public bool MoveAbs(string[] axes, float position, int speed, bool wait, int timeout, ref string message)
+        {
+            bool ok = true;
+            foreach (string axis in axes)
+            {
+                ok &= AxisMove(axis, position, speed, wait);
+            }
+            return ok;
+        }
+
+        private readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
+
+        public HXGripper GetGripper(string name)
+        {
+            if (!grippers.TryGetValue(name, out HXGripper gripper))
+            {
+                gripper = new HXGripper();
+                grippers[name] = gripper;
+            }
+            return gripper;
+        }
+
+        /// <summary>Whether the gripper holds an object; the simulated gripper holds nothing.</summary>
+        public bool CheckObjectInHand(string gripper, bool moveFirst, ref bool holding, bool wait)
+        {
+            holding = false;
+            return true;
+        }
+
+        public bool UR_MoveUntilAxisIsReady(string axis, float position, int speed, float acc, int timeout) => AxisMove(axis, position, speed, true);
     }
 }

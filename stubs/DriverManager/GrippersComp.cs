@@ -193,26 +193,22 @@ namespace DriverManager
             return AxisMoveAbs(AxisType.Gripper.ToString() + gripperId, position, speed, acceleration, 0);
         }
 
-        private readonly AxesComp axes = new AxesComp();
-
-        public IEnumerable<HXAxis> Axes => axes.Axes;
-
         /// <summary>Simulated moves end at once, so the grippers are never busy.</summary>
         public bool IsBusy => false;
 
-        public bool MoveAbs(string axis, float position, int speed, bool wait) => axes.MoveTo(axis, position, speed, wait);
+        public bool MoveAbs(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
 
         /// <summary>Sends the gripper head to its home: the head axis reaches the position given.</summary>
         public bool BackToHOME(string mode, float position, int speed, int homeSpeed, int timeout)
         {
-            return axes.MoveTo("Head", position, speed, true);
+            return MoveTo("Head", position, speed, true);
         }
 
         /// <summary>Closes or opens the gripper to the position.</summary>
-        public bool Grip(string axis, float position, int speed, float force, int timeout) => axes.MoveTo(axis, position, speed, true);
+        public bool Grip(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
 
         /// <summary>Turns the gripper to the angle; its rotation axis is the gripper's name with "R".</summary>
-        public bool Rotate(string axis, float angle, int speed, float acceleration, int timeout) => axes.MoveTo(axis + "R", angle, speed, true);
+        public bool Rotate(string axis, float angle, int speed, float acceleration, int timeout) => MoveTo(axis + "R", angle, speed, true);
         /// <summary>The gripper axes by name.</summary>
         public AxisByName Axis => new AxisByName(this);
 
@@ -236,5 +232,9 @@ namespace DriverManager
         public bool NaniotrCompute(string gripper) => true;
 
         public bool MoveArmSpecialAxisToTeachPos(string channel) => true;
+
+        // Members that the X5 screen calls: the simulated gripper motors by name.
+        public bool MoveAbs(string axis, float position, int speed, float acc, int timeout) => MoveTo(axis, position, speed, true);
+
     }
 }

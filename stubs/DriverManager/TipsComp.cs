@@ -304,6 +304,21 @@ namespace DriverManager
         public bool CheckTip(string tip) => true;
 
         public int ADPCheckTip(int armId, ref bool hasTip, int[] results) => DriverLib.Engine.MethodAction.Instance.ADPCheckTip(armId, ref hasTip, results);
+
+        // Members that the X5 screen calls: the simulated pipetting channels and their tips.
+        public bool PickUpTip(string tip)
+        {
+            lock (tipMounted) tipMounted[tip] = true;
+            return true;
+        }
+
+
+        /// <summary>Calibrates a channel's axis; the simulated axis is calibrated at once.</summary>
+        public bool Calibrate(string axis)
+        {
+            AxisSafeFind(axis).CurPos = 0f;
+            return true;
+        }
     }
 
     /// <summary>One channel of the tips component.</summary>

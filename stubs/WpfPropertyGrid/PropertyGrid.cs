@@ -205,7 +205,10 @@ namespace System.Windows.Controls.WpfPropertyGrid
             }
             return TypeDescriptor.GetConverter(type).ConvertFromString(null, CultureInfo.InvariantCulture, text);
         }
-    }
+    
+
+    
+}
 }
 
 namespace System.Windows.Controls.WpfPropertyGrid.Design
