@@ -7,12 +7,10 @@ using MahApps.Metro.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
-using WpfPropertyGrid;
 using Microsoft.Win32;
 using System.Diagnostics.Eventing.Reader;
 using DriverLib.Engine;
 using DataRWDalDrive;
-using DriverManager.AppStatusManager;
 using PropertyChanged;
 using System.Threading.Tasks;
 using DriverTest.UIView;
@@ -37,9 +35,9 @@ namespace DriverTest.UIView
                 // The mapping runs on a pool thread to keep the UI responsive; await resumes on
                 // the UI thread, so MessageBox is shown from it.
                 var ret = await Task.Factory.StartNew<bool>(new Func<bool>(() => {
-                    return hand.MapPosChannelAndBedColumn(pos, 5, visibleCh) == 0;
+                    return hand.MapPosChannelAndBedColumn(pos, 5, ref visibleCh) == 0;
                 }));
-                MessageBox.Show("清洗完成：" + (visibleCh ? "可视通道" : "非可视通道"));
+                MessageBox.Show((ret ? "清洗完成：" : "清洗失败：") + (visibleCh ? "可视通道" : "非可视通道"));
             }
             else
                 MessageBox.Show("未收到清洗位置参数");

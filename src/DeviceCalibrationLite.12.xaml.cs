@@ -20,7 +20,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void DeviceCalibration_Unloaded(object sender, EventArgs e)
         {
-            Window_Closing(null, null);
+            wnd_Closing(null, null);
         }
 
         /// <summary>
@@ -73,39 +73,39 @@ namespace DriverTest.UIView
                 switch (_coord.AxisType)
                 {
                     case AxisType.AxisX:
-                        AxisPosX = (float)_coord.AxisPos;
+                        AxisPosX = _coord.Posission;
                         AxisIsMoveX = _coord.IsMove;
                         break;
                     case AxisType.AxisY1:
-                        AxisPosY1 = (float)_coord.AxisPos;
+                        AxisPosY1 = _coord.Posission;
                         AxisIsMoveY1 = _coord.IsMove;
                         break;
                     case AxisType.AxisZ1:
-                        AxisPosZ1 = (float)_coord.AxisPos;
+                        AxisPosZ1 = _coord.Posission;
                         AxisIsMoveZ1 = _coord.IsMove;
                         break;
                     case AxisType.AxisS1:
-                        AxisPosS1 = (float)_coord.AxisPos;
+                        AxisPosS1 = _coord.Posission;
                         AxisIsMoveS1 = _coord.IsMove;
                         break;
                     case AxisType.AxisY2:
-                        AxisPosY2 = (float)_coord.AxisPos;
+                        AxisPosY2 = _coord.Posission;
                         AxisIsMoveY2 = _coord.IsMove;
                         break;
                     case AxisType.AxisZ2:
-                        AxisPosZ2 = (float)_coord.AxisPos;
+                        AxisPosZ2 = _coord.Posission;
                         AxisIsMoveZ2 = _coord.IsMove;
                         break;
                     case AxisType.AxisS2:
-                        AxisPosS2 = (float)_coord.AxisPos;
+                        AxisPosS2 = _coord.Posission;
                         AxisIsMoveS2 = _coord.IsMove;
                         break;
                     case AxisType.AxisGrabUD:
-                        AxisPosGrabUD = (float)_coord.AxisPos;
+                        AxisPosGrabUD = _coord.Posission;
                         AxisIsMoveGrabUD = _coord.IsMove;
                         break;
                     case AxisType.AxisGrabFB:
-                        AxisPosGrabFB = (float)_coord.AxisPos;
+                        AxisPosGrabFB = _coord.Posission;
                         AxisIsMoveGrabFB = _coord.IsMove;
                         break;
                 }            
@@ -120,11 +120,11 @@ namespace DriverTest.UIView
             switch (_coord.AxisType)
             {
                 case AxisType.AxisGrab:
-                    AxisPosGrab = (float)_coord.AxisPos;
+                    AxisPosGrab = _coord.Posission;
                     AxisIsMoveGrab = _coord.IsMove;
                     break;
                 case AxisType.AxisGrabRotate:
-                    AxisPosGrabRotate = (float)_coord.AxisPos;
+                    AxisPosGrabRotate = _coord.Posission;
                     AxisIsMoveGrabRotate = _coord.IsMove;
                     break;
             }

@@ -7,8 +7,6 @@ using System.Runtime.CompilerServices;
 using PropertyChanged;
 using System.Threading.Tasks;
 using DriverManager;
-using DriverTest.Class;
-using DriverTest.UIControl;
 using Newtonsoft.Json.Linq;
 using MahApps.Metro.Controls;
 using DriverLib.Engine;
@@ -21,7 +19,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationLite : UserControl
     {
-        private async void goto_0Click()
+        private async void goto_0Click(object sender, RoutedEventArgs e)
         {
             // The head index feeds the device call, so the routine must not start with nothing
             // selected.
@@ -111,7 +109,7 @@ namespace DriverTest.UIView
             float.TryParse(tbDDestPos.Text, out dPos);
 
             // Board numbering starts at 1, so combo index 0 maps to axis set 1.
-            AxisSet axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = rBY2Jbotao.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("Axis set not found!");

@@ -81,13 +81,13 @@ namespace DriverTest.UIView
                         {
                             // The inversion setting flips X only for the dual head. The
                             // single-head branch below always uses a fixed direction.
-                            bool isfun = MethodAction.Instance;
+                            bool isfun = MethodAction.Instance.GetXReverse();
                             rBY2Jbotao.SimpleMove(AxisType.X.ToString(), isfun ? 1 : -1);
                         }
                         break;
                     case "Button_Press_LRIn_p":
                         {
-                            bool isfun = MethodAction.Instance;
+                            bool isfun = MethodAction.Instance.GetXReverse();
                             rBY2Jbotao.SimpleMove(AxisType.X.ToString(), isfun ? -1 : 1);
                         }
                         break;

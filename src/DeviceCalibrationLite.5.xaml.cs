@@ -1,7 +1,6 @@
 using DriverLib.Engine;
 using DriverManager;
 using DriverLibrary;
-using DriverTest.UICompont;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -187,7 +186,7 @@ namespace DriverTest.UIView
             // For every non-negative selection, the plate box is filled after the button states
             // are set.
             MmJVejKbgrZDvCGAGDd(tbPlate, WJ55sTwmCId5etDNLEl(listviewPlate).ToString());
-            icyqKuJRqP();
+            TheEditPlate();
         }
     }
 }

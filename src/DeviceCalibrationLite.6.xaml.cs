@@ -147,7 +147,7 @@ namespace DriverTest.UIView
             }
 
             // This runs only after one of the four positions has been updated.
-            XvwqmDClWD();
+            SaveCalibrationData();
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                XvwqmDClWD();
+                SaveCalibrationData();
             }
             catch (Exception ex)
             {

@@ -17,7 +17,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Controls.Primitives;
 using MessageBox = System.Windows.MessageBox;
 using DataRWDalDrive;
-using Log;
 
     public partial class DeviceCalibrationLite : UserControl
     {
@@ -182,9 +181,9 @@ using Log;
         private async void Btn_CheckTipClick1(object sender, RoutedEventArgs e)
         {
             var axisSet = (AxisSet)rBY2Jbotao[this.head.SelectedIndex + 1];
-            var opened = ODG2fXrhhl.OpenZSensor(axisSet.ToString());
+            var opened = ODG2fXrhhl.OpenZSensor(axisSet.P);
             // The last out value is the change amount that is written to the log in both outcomes.
-            var found = await ODG2fXrhhl.CheckTipOffSearch(axisSet.ToString(), false, out _, out var flag);
+            var found = await ODG2fXrhhl.CheckTipOffSearch(axisSet.P, false, out _, out var flag);
             if (opened & found)
             {
                 Log.Info($"点{axisSet}体积检查变化量:{flag},结果符合预期.");

@@ -35,7 +35,7 @@ namespace DriverTest.UIView
 			}
 			// Single throws if no position or more than one position matches the selected arm
 			// name, and that happens before the try block.
-			PositionCoord positionCoord1 = nAM2oamfLn.Single<PositionCoord>(position => (position.selectName == ((System.Windows.Controls.ComboBoxItem)idArmComboBox.SelectedItem).Content.ToString()));
+			PositionCoord positionCoord1 = nAM2oamfLn.Single<PositionCoord>(position => (position.selectName == idArmComboBox.SelectedItem.ToString()));
 			try
 			{
 				Point3D posClass;
@@ -149,7 +149,7 @@ namespace DriverTest.UIView
 					}
 				}
 				// Runs only after every plate has been written.
-				XvwqmDClWD();
+				SaveCalibrationData();
 			}
 			catch (Exception)
 			{

@@ -1,11 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
-using static DriverLibrary.DriverStruct;
-using static DriverLibrary.Enumeration;
 using Point = System.Windows.Point;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using DriverManager.System;
 using DriverManager;
 using DriverLib;
 using DriverTest.UIView.Common;
@@ -25,22 +22,12 @@ namespace DriverTest.UIView
     {
         #region 成员变量
         public event EventHandler closeEvent;
-        /// <summary>
-        /// Fody weaves only properties, so changing this field itself raises no change
-        /// notification; additions and removals on the collection still notify through
-        /// ObservableCollection.
-        /// </summary>
-        public ObservableCollection<string> plateCollection;
-        AxesComp axisControlDevice;
-        TipsComp tipscontrolDevice;
-        GrippersComp grabControlDevice;
 
         List<string> LoadPipPointAUName;
         List<string> ArePointBPName;
         List<string> MovingPlatePointBPName;
         List<string> MovingMagnetPointAName;
         List<string> containerTypeCollection;
-        List<PositionCoord> PositionCoordCollection;
         string teachPointNodeSelect;
         bool isRepeatMove;
         bool debugMode;
@@ -90,7 +77,7 @@ namespace DriverTest.UIView
         // for gripper test
         int gripperTestCount;
         DriverManager.HXGripper_HC.HCMotorDriverBus gripperDriverBus;
-        bool isGripperTestRunning;
+        bool isGripperLoopRunning;
         #endregion
     }
 }

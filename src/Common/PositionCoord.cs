@@ -16,5 +16,12 @@ namespace DriverTest.UIView.Common
         public bool IsSelect { get; set; }
         public int HoldarmId { get; set; }
         public string PlateCode { get; set; }
+        public int ChannelNum { get; set; }
+        public int Item { get; set; }
+        public string DisplayName { get; set; }
+        public string Comment { get; set; }
+        public string PosName { get; set; }
+        public string selectName { get; set; }
+        public int PlateNo { get; set; }
     }
 }

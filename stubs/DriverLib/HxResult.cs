@@ -20,6 +20,7 @@ namespace DriverLib.Engine
         Alarm, ALARM, AlarmFFEM, ReturnAlarm, WARNING, Warning, 报警, EMERGENCY, Exception,
         Abort, Cancel, Canceled, STA_Cancel, 取消, Interrupt, Interruption, Stop, STOP, ReturnStop, StoppedByMS,
         Busy, Running, Empty, Skip, Timeout, TIMEOUT, 超时,
+        SystemError,
     }
 
     public class HxResult
@@ -27,6 +28,7 @@ namespace DriverLib.Engine
         public ResultType Result { get; set; }
         public string AlarmInfo { get; set; }
         public List<string> Details { get; set; } = new List<string>();
+        public string Information { get; set; }
 
         /// <summary>A command that the simulated machine carried out.</summary>
         public static HxResult Passed(params string[] details)

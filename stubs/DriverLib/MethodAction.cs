@@ -138,5 +138,47 @@ namespace DriverLib.Engine
         public HxResult GripperZAlarmReset(int armId) => HxResult.Passed();
         public HxResult GripperRotateAlarmReset(int armId) => HxResult.Passed();
         public HxResult GripperGrabAlarmReset(int armId) => HxResult.Passed();
+
+        /// <summary>The system settings of the simulated machine are its defaults.</summary>
+        public HxResult GetSystemINI() => HxResult.Passed();
+        public string GetSystemType() => ModelType.ToString();
+        public int GlobalSpeed { get; set; } = 100;
+        /// <summary>One pipetting head of eight channels.</summary>
+        public int GlobalHead { get; set; } = 1;
+        public int GetSystemHead() => 8;
+        public event SignalChangedEventHandler SignalChanged;
+        public bool QuitSignal { get; set; }
+        public bool IsRecording { get; private set; }
+        public void StopAllThread_LSRMI() => QuitSignal = true;
+        public void RecordScript(bool start) => IsRecording = start;
+        public void DoSaveExcel() { }
+        public HxResult FitPlane_Point2P435(float speed) => HxResult.Passed();
+        public System.Threading.Tasks.Task<HxResult> CAL_Trace_V12() => System.Threading.Tasks.Task.FromResult(HxResult.Passed());
+        public System.Threading.Tasks.Task<HxResult> F_Wipe_Multi_L() => System.Threading.Tasks.Task.FromResult(HxResult.Passed());
+        /// <summary>The loaded method runs to its end at once.</summary>
+        public HxResult Run() => Completed();
+
+        /// <summary>The plate deck of the simulated machine: 3 x 2 plates, 127.76 x 85.48 mm apart, all at one height.</summary>
+        public int XPlateNum { get; set; } = 3;
+        public int YPlateNum { get; set; } = 2;
+        public float PlateXSpace { get; set; } = 127.76f;
+        public float PlateYSpace { get; set; } = 85.48f;
+        public float[] PlateZOffset { get; set; } = new float[7];
+        public bool GetXReverse() => false;
+        public bool GetYReverse() => false;
+        public int PCRPlateMax { get; set; } = 1;
+        public int PCRPlateNumber { get; set; } = 1;
+        /// <summary>One row of 8 tips, 9 mm apart; every tip is of one length.</summary>
+        public int TipCountPerRow { get; set; } = 8;
+        public int TipCountPerCol { get; set; } = 1;
+        public float TipPitchX { get; set; } = 9f;
+        public float TipPitchY { get; set; } = 9f;
+        public float[] TipsTouchPlatePos { get; set; } = new float[3];
+        public float[] TipLength { get; set; } = new float[97];
+        public Dictionary<int, int> ReplacePlateNo { get; set; } = new Dictionary<int, int>();
+        /// <summary>The simulated device's axes are all in place.</summary>
+        public bool CheckAxis(DeviceType device, bool home) => true;
+        /// <summary>The simulated machine has no extra stage.</summary>
+        public bool ExistStage(string name) => false;
     }
 }

@@ -30,6 +30,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["IGESTips"] = new TipsComp();
             ComponentDic["IGESMan"] = new GrippersComp();
             ComponentDic["IGESPU"] = new GrippersComp();
+            ComponentDic["AxesPositions"] = axes;
+            ComponentDic["Tips"] = ComponentDic["TipsComp"];
+            ComponentDic["grippers"] = new GrippersComp();
         }
     }
 }

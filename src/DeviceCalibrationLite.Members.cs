@@ -1,0 +1,206 @@
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverManager;
+using Pipeline;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// Members the pieces of DeviceCalibrationLite call and no piece declares.
+    /// </summary>
+    public partial class DeviceCalibrationLite : UserControl
+    {
+        #region 成员变量
+        /// <summary>Set to end the status poll loop.</summary>
+        bool R702Knqbln;
+        bool _isCalibrating;
+        bool isMoving;
+        bool isBusy;
+        string defaultFormat = "0.000";
+        readonly Log log = new Log();
+        /// <summary>The pipette driver of the selected head.</summary>
+        readonly PipetteDriver kDPwRnDB4n = new PipetteDriver();
+        #endregion
+
+        #region 调用代理
+        static int VXUBAaKIyCZnOpM8Av3(Selector selector) => selector.SelectedIndex;
+        static object WJ55sTwmCId5etDNLEl(Selector selector) => selector.SelectedItem;
+        static bool SiTVhKwvVJad447Ftrj(string a, object b) => a == (string)b;
+        static void mFQ98hKTXBn1ZFSdgAF(UIElement element, bool isEnabled) => element.IsEnabled = isEnabled;
+        static void MmJVejKbgrZDvCGAGDd(TextBox textBox, string text) => textBox.Text = text;
+        static int p9wUl3wPloagk4QRn0e(MethodAction machine) => machine.PCRPlateMax;
+        static int EEkGJSwi6ZV9QjK5hTZ(MethodAction machine) => machine.PCRPlateNumber;
+        static bool vuUSNRwyNBOAYsM8a0J(AxesComp axes, string axis, float position, int speed, bool wait) => axes.MoveTo(axis, position, speed, wait);
+        static void DJ7c1qwhN0x9gJKncPA(int milliseconds) => Thread.Sleep(milliseconds);
+        static MessageBoxResult ww1HkiwoeiF6RtYMLT9(object text) => MessageBox.Show((string)text);
+        /// <summary>A hidden text of the string table.</summary>
+        static object bd6yp5K5g6nyqXBMMjS(int id) => "Message " + id;
+        #endregion
+
+        #region 方法
+        /// <summary>
+        /// Finds the first element of type T below obj in the visual tree, or null.
+        /// </summary>
+        public T GetVisualChild<T>(DependencyObject obj) where T : Visual
+        {
+            if (obj == null)
+            {
+                return null;
+            }
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(obj); i++)
+            {
+                DependencyObject child = VisualTreeHelper.GetChild(obj, i);
+                T found = child as T ?? GetVisualChild<T>(child);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The application shuts down: the screen closes as when it is unloaded.
+        /// </summary>
+        private void k4o2GuYjZM(object sender, EventArgs e)
+        {
+            wnd_Closing(null, null);
+        }
+
+        /// <summary>
+        /// The screen closes: it stops listening to the machine's signals.
+        /// </summary>
+        private void l9UqMf5gJ1(object sender, EventArgs e)
+        {
+            MethodAction.Instance.SignalChanged -= new SignalChangedEventHandler(OnSignalChanged);
+        }
+
+        /// <summary>
+        /// Jogs one axis a step in the given direction.
+        /// </summary>
+        private Task Mn3nM20UZF(int axis, int direction)
+        {
+            return Task.Run(() => rBY2Jbotao.SimpleMove(((AxisType)axis).ToString(), direction));
+        }
+
+        // Pipetting jobs of the selected head, run by the tips component.
+        private bool tIJ2V8bJFe() => ODG2fXrhhl.RunPipettingJob("一次吸");
+        private bool mvm2ET2PBq() => ODG2fXrhhl.RunPipettingJob("一次吸清洗泵");
+        private bool Egl2CbsHrT() => ODG2fXrhhl.RunPipettingJob("二次吸零点");
+        private bool esQ2bx2tBZ() => ODG2fXrhhl.RunPipettingJob("二次吸光电");
+
+        /// <summary>
+        /// Prepares an axis for liquid detection: opens its Z sensor.
+        /// </summary>
+        private void sKR2k2Kben(string axisName)
+        {
+            ODG2fXrhhl.OpenZSensor(axisName);
+        }
+
+        /// <summary>
+        /// What liquid detection reads on an axis: its position.
+        /// </summary>
+        private object WD6laM7HY2(string axisName)
+        {
+            return rBY2Jbotao.GetPosition(axisName);
+        }
+
+        /// <summary>
+        /// Writes a run message to the log.
+        /// </summary>
+        private void RtInfo(string message)
+        {
+            Log.Info(message);
+        }
+
+        /// <summary>Moves the arm's axes to the taught point.</summary>
+        private bool AxXMoveCalibrationPositionExec(AxisSet axisSet, float x, float y, float z, float r)
+        {
+            return rBY2Jbotao.MoveAbsSingleSync(new[] { axisSet.AxisX, axisSet.AxisY, axisSet.AxisZ, axisSet.AxisR }, new[] { x, y, z, r }, 100);
+        }
+
+        /// <summary>Moves the arm's X axis to its safe position.</summary>
+        private bool PXMoveCalibrationPositionExec(AxisSet axisSet, float x, float y, float z, float r)
+        {
+            return rBY2Jbotao.MoveAbsSingleSync(axisSet.AxisX, rBY2Jbotao.GetAxisByType(axisSet.AxisX).SafePos, 100, true, 60);
+        }
+
+        private bool YAxMoveCalibrationPositionExec(AxisSet axisSet, float y)
+        {
+            return rBY2Jbotao.MoveAbsSingleSync(axisSet.AxisY, y, 100, true, 60);
+        }
+
+        private bool ZaxMoveCalibrationPositionExec(AxisSet axisSet, float z)
+        {
+            return rBY2Jbotao.MoveAbsSingleSync(axisSet.AxisZ, z, 100, true, 60);
+        }
+
+        private bool RbXMoveExec(AxisSet axisSet, float x, float y, float z, float r)
+        {
+            return rBY2Jbotao.MoveAbsSingleSync(new[] { axisSet.AxisX, axisSet.AxisR }, new[] { x, r }, 100);
+        }
+
+        private bool RbYMoveExec(AxisSet axisSet, float x, float y, float z, float r)
+        {
+            return rBY2Jbotao.MoveAbsSingleSync(axisSet.AxisY, y, 100, true, 60);
+        }
+
+        private bool RbZMoveExec(AxisSet axisSet, float x, float y, float z, float r)
+        {
+            return rBY2Jbotao.MoveAbsSingleSync(axisSet.AxisZ, z, 100, true, 60);
+        }
+        #endregion
+
+        /// <summary>
+        /// The run of the loaded method, on a worker thread.
+        /// </summary>
+        private sealed class RunContext
+        {
+            public HxResult hxResult;
+
+            public void Run()
+            {
+                hxResult = MethodAction.Instance.Run();
+            }
+        }
+
+        /// <summary>
+        /// A gripper move to the typed positions, on a worker thread.
+        /// </summary>
+        private sealed class MoveContext
+        {
+            public DeviceCalibrationLite owner;
+            public bool isSuccess;
+            public float xPos;
+            public float grabPos;
+            public float grabYPos;
+            public float grabZPos;
+            public float grabRPos;
+            public AxisSet axisSet;
+            public bool isLoosenFirst;
+
+            public void Move()
+            {
+                AxesComp axes = owner.rBY2Jbotao;
+                GrippersComp grippers = owner.fOa2XGCMOl;
+                isSuccess = true;
+                if (isLoosenFirst)
+                {
+                    isSuccess &= grippers.OpenAndClose(new[] { AxisType.AxisGrab.ToString() });
+                }
+                isSuccess &= axes.MoveAbsSingleSync(axisSet.AxisX, xPos, 100, true, 60);
+                isSuccess &= axes.MoveAbsSingleSync(AxisType.AxisGrabFB.ToString(), grabYPos, 100, true, 60);
+                isSuccess &= axes.MoveAbsSingleSync(AxisType.AxisGrabUD.ToString(), grabZPos, 100, true, 60);
+                isSuccess &= grippers.MoveAbsSingleSync(AxisType.AxisGrabRotate.ToString(), grabRPos, 100, true, 60);
+                isSuccess &= grippers.MoveAbsSingleSync(AxisType.AxisGrab.ToString(), grabPos, 100, true, 60);
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the robot driver's device names (DriverLib.Engine.DeviceType).
+namespace DriverLib.Engine
+{
+    public enum DeviceType
+    {
+        PASRET, PASROT,
+    }
+}
