@@ -10,14 +10,8 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationLite : UserControl
     {
-        public DeviceCalibrationLite()
-        {
-            InitializeComponent();
-        }
-
         private async void Button_Click(object sender, RoutedEventArgs e)
         {
             // StartNew with an async lambda yields a nested task, so Unwrap is needed; without it

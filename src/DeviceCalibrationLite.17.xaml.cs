@@ -2,10 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using DriverLib;
-using DriverTest.Business;
 using DriverLib.Engine;
-using DriverTest.Common;
-using DriverTest.ViewModel.Control;
 using PropertyChanged;
 using System.Threading.Tasks;
 

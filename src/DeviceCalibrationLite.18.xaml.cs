@@ -1,5 +1,4 @@
 using DriverLib.Engine;
-using DriverTest.Main;
 using HPMiniTest.Driver;
 using PropertyChanged;
 using System;
@@ -57,9 +56,9 @@ namespace DriverTest.UIView
                 result = new HxResult();
                 await Task.Factory.StartNew(() => ForkliftControl.loadTips(loadTipsParam, result));
 
-                // Any result other than 2 ends the run without ejecting the tip, and isCalStop
-                // stays true, so the next press only resets it.
-                if (result.Result != (ResultType)2)
+                // Any result other than success ends the run without ejecting the tip, and
+                // isCalStop stays true, so the next press only resets it.
+                if (result.Result != ResultType.Pass)
                 {
                     return;
                 }
@@ -84,7 +83,7 @@ namespace DriverTest.UIView
                 result = new HxResult();
                 await Task.Factory.StartNew(() => ForkliftControl.choiceProbe(choiceParam, result));
 
-                if (result.Result != (ResultType)2)
+                if (result.Result != ResultType.Pass)
                 {
                     return;
                 }

@@ -1,10 +1,8 @@
-using ControlLibrary;
 using DriverLib.Engine;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using 飞针运动控制;
 
 namespace DriverTest.UIView
 {

@@ -3,6 +3,8 @@ using DriverLibrary;
 using DriverManager;
 using Pipeline;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -27,6 +29,11 @@ namespace DriverTest.UIView
         readonly Log log = new Log();
         /// <summary>The pipette driver of the selected head.</summary>
         readonly PipetteDriver kDPwRnDB4n = new PipetteDriver();
+        bool isCalStop;
+        /// <summary>The tip load of the high-speed load job; its first Z is the first channel's.</summary>
+        LoadTipsMParamWH loadTipsMParamWH = new LoadTipsMParamWH { zAxisVal = new float[] { 72.6f } };
+        /// <summary>The wells of the 96-tube rack, 12 columns 9 mm apart, numbered from 1.</summary>
+        Dictionary<int, Point3D> tube96pipetepointdic = Enumerable.Range(1, 96).ToDictionary(i => i, i => new Point3D((i - 1) % 12 * 9f, (i - 1) / 12 * 9f, 0f, 0f));
         #endregion
 
         #region 调用代理
@@ -110,6 +117,24 @@ namespace DriverTest.UIView
         private object WD6laM7HY2(string axisName)
         {
             return rBY2Jbotao.GetPosition(axisName);
+        }
+
+        /// <summary>
+        /// Checks the tip of each channel: counts the channels without one; the state is whether
+        /// every check ran.
+        /// </summary>
+        private void RunCheck(int[] channelIds, ref int failedCount, ref bool state)
+        {
+            state = true;
+            foreach (int id in channelIds)
+            {
+                bool mounted = false;
+                state &= ODG2fXrhhl.CheckTipMound("P" + id, ref mounted);
+                if (!mounted)
+                {
+                    failedCount++;
+                }
+            }
         }
 
         /// <summary>

@@ -150,6 +150,7 @@ namespace DriverLib.Engine
         public float knockSpeed { get; set; }
         public int knockWallDelay { get; set; }
         public float mixvolume { get; set; }
+        public float mixzAxisVal { get; set; }
     }
 
     public class ChoiceByArrayMParamSH
@@ -205,6 +206,7 @@ namespace DriverLib.Engine
     {
         public string latticeName { get; set; }
         public string centerPointVal { get; set; }
+        public int choiceAfterDelay { get; set; }
     }
 
     public class CoatingMParam
@@ -390,6 +392,17 @@ namespace DriverLib.Engine
         public float spreadVal { get; set; }
         public float gripSpeed { get; set; }
         public float gripperpowerVal { get; set; }
+        public float MoveType { get; set; }
+        public float XPosition { get; set; }
+        public float YPosition { get; set; }
+        public float ZPosition { get; set; }
+        public float ZOffset { get; set; }
+        public float RPosition { get; set; }
+        public float GripMode { get; set; }
+        public float SafeHeight { get; set; }
+        public float Speed { get; set; }
+        public float GripForce { get; set; }
+        public float gripState { get; set; }
     }
 
     public class HomeMParam
