@@ -13,14 +13,12 @@ using Newtonsoft.Json;
 using DriverLibrary;
 using static DriverLib.Engine.DebugManager;
 using static DriverLib.Engine.AllAbout;
-using static DriverLib.Engine.JSONOperaSetting;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationLite.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationLite : UserControl
     {
 
@@ -69,11 +67,10 @@ namespace DriverTest.UIView
 
 
 
-                // The cap is tested against the requested volnum, not the PrcVol already clamped
-                // above. If it fires, the aliquot becomes ToMaxVol minus WashingVol, so that
-                // liquid plus wash fits the syringe. Example: ToMaxVol 500 and WashingVol 250 turn
-                // the 300 request into 250.
-                if (volnum + WashingVol > mispump.ToMaxVol)
+                // If it fires, the aliquot becomes ToMaxVol minus WashingVol, so that liquid plus
+                // wash fits the syringe. Example: ToMaxVol 500 and WashingVol 250 turn the 300
+                // request into 250.
+                if (PrcVol + WashingVol > mispump.ToMaxVol)
                 {
                     HxLogService.Warn($"目标反应杯加样量{PrcVol},加上清洗液体积大于注射器容积{mispump.ToMaxVol}，将移液量改为{mispump.ToMaxVol}");
                     // This runs after the minimum-volume check, so a large WashingVol can push
@@ -786,7 +783,7 @@ namespace DriverTest.UIView
 
             var a = await Task<HxResult>.Run(() =>
                {
-                   return ((MachineBase)GetMachine()).DistanceMeasure(new UltrasonicMParam
+                   return ((MethodAction)GetMachine()).DistanceMeasure(new UltrasonicMParam
                    {
                        NeedleName = bndNeedle.Target_Name,
                        Method = new Method(MethodAction.Instance),
@@ -896,7 +893,7 @@ namespace DriverTest.UIView
 
             var a = await Task<HxResult>.Run(() =>
               {
-                  return ((MachineBase)GetMachine()).DistanceMeasure(new UltrasonicMParam
+                  return ((MethodAction)GetMachine()).DistanceMeasure(new UltrasonicMParam
                   {
                       NeedleName = bndNeedle.Target_Name,
                       Method = new Method(MethodAction.Instance),

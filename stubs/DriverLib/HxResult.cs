@@ -29,6 +29,17 @@ namespace DriverLib.Engine
         public string AlarmInfo { get; set; }
         public List<string> Details { get; set; } = new List<string>();
         public string Information { get; set; }
+        public HxErrorEnum HxError { get; set; }
+        public string HxMessage { get; set; }
+        public object Tag { get; set; }
+
+        public HxResult() { }
+
+        public HxResult(HxErrorEnum error, string message)
+        {
+            HxError = error;
+            HxMessage = message;
+        }
 
         /// <summary>A command that the simulated machine carried out.</summary>
         public static HxResult Passed(params string[] details)

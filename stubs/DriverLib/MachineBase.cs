@@ -24,5 +24,8 @@ namespace DriverLib.Engine
             Thread.Sleep(10);
             return HxResult.Passed(details);
         }
+
+        /// <summary>The start parameters of the machine's run.</summary>
+        public System.Collections.Generic.List<string> InitParm { get; } = new System.Collections.Generic.List<string>();
     }
 }

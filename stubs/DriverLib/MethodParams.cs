@@ -207,6 +207,8 @@ namespace DriverLib.Engine
         public string latticeName { get; set; }
         public string centerPointVal { get; set; }
         public int choiceAfterDelay { get; set; }
+        public string ChoiceInfo { get; set; }
+        public Method Method { get; set; }
     }
 
     public class CoatingMParam
@@ -438,6 +440,8 @@ namespace DriverLib.Engine
         public int[] channelId { get; set; } = new int[0];
         public float basezAxisVal { get; set; }
         public int loadModel { get; set; }
+        public Method Method { get; set; }
+        public bool IsCalibrat { get; set; }
     }
 
     public class MixMParam
@@ -592,6 +596,11 @@ namespace DriverLib.Engine
         public float objectDividePointA1ToWideVal { get; set; }
         public float[] objectDividePointXVal { get; set; } = new float[0];
         public float[] objectDividePointYVal { get; set; } = new float[0];
+        public string NeedleName { get; set; }
+        public Method Method { get; set; }
+        public string Modname { get; set; }
+        public float Targetsub { get; set; }
+        public float TargetAdd { get; set; }
     }
 
     public class UnloadTipsMParam
@@ -619,5 +628,6 @@ namespace DriverLib.Engine
         public float[] zAxisVal { get; set; } = new float[0];
         public int[] channelId { get; set; } = new int[0];
         public float basezAxisVal { get; set; }
+        public Method Method { get; set; }
     }
 }
