@@ -10,7 +10,6 @@ using PropertyChanged;
 
 namespace DriverTest.UIView;
 
-[AddINotifyPropertyChangedInterface]
 public partial class DeviceCalibrationLite : UserControl
 {
     private async void doBeginUploadCalib(object sender, RoutedEventArgs e)

@@ -30,6 +30,8 @@ namespace DriverTest.UIView
         /// <summary>The pipette driver of the selected head.</summary>
         readonly PipetteDriver kDPwRnDB4n = new PipetteDriver();
         bool isCalStop;
+        /// <summary>The line type of the device calibration; 2 after a run at the Z of 0.1.</summary>
+        int lineType;
         /// <summary>The tip load of the high-speed load job; its first Z is the first channel's.</summary>
         LoadTipsMParamWH loadTipsMParamWH = new LoadTipsMParamWH { zAxisVal = new float[] { 72.6f } };
         /// <summary>The wells of the 96-tube rack, 12 columns 9 mm apart, numbered from 1.</summary>
