@@ -1,6 +1,8 @@
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
+using DriverTest.UIView.Common;
+using Series3DataRWController.Model;
 using Pipeline;
 using System;
 using System.Collections.Generic;
@@ -30,6 +32,8 @@ namespace DriverTest.UIView
         /// <summary>The pipette driver of the selected head.</summary>
         readonly PipetteDriver kDPwRnDB4n = new PipetteDriver();
         bool isCalStop;
+        /// <summary>The working range of the arms: X, Y and Z maxima, in mm.</summary>
+        float[] fsLimit = new float[] { 1000f, 600f, 300f };
         /// <summary>The line type of the device calibration; 2 after a run at the Z of 0.1.</summary>
         int lineType;
         /// <summary>The tip load of the high-speed load job; its first Z is the first channel's.</summary>
@@ -137,6 +141,45 @@ namespace DriverTest.UIView
                     failedCount++;
                 }
             }
+        }
+
+        /// <summary>
+        /// The taught position of a station for the arm, and whether it lies inside the machine:
+        /// a point of the arm's entry of that name within the limits (X, Y, Z maxima).
+        /// </summary>
+        private StationPosition GetPositionCoord(int armId, string name, int stationId, float[] limit)
+        {
+            PositionCoord coord = nAM2oamfLn.FirstOrDefault(p => p.PosName == name && p.HoldarmId == armId);
+            Point3D point = coord?.Points.Values.FirstOrDefault();
+            bool inside = point != null && point.X >= 0 && point.X <= limit[0] && point.Y >= 0 && point.Y <= limit[1] && point.Z >= 0 && point.Z <= limit[2];
+            return new StationPosition { Point = point, Region = inside ? RegionTag.MACHINE : RegionTag.NONE };
+        }
+
+        /// <summary>Releases the end effector the gripper still holds.</summary>
+        private void handleEndEffector()
+        {
+            fOa2XGCMOl.OpenAndClose(new[] { AxisType.AxisGrab.ToString() });
+        }
+
+        private bool rotateTips(float angle)
+        {
+            return fOa2XGCMOl.MoveAbsSingleSync(AxisType.AxisGrabRotate.ToString(), angle, 100, true, 60);
+        }
+
+        private bool GrippersReady(float width)
+        {
+            return fOa2XGCMOl.MoveAbsSingleSync(AxisType.AxisGrab.ToString(), width, 100, true, 60);
+        }
+
+        /// <summary>Home: every axis to 0; inside: X to its safe position.</summary>
+        private bool initPos(bool home)
+        {
+            if (home)
+            {
+                rBY2Jbotao.GoHome();
+                return true;
+            }
+            return rBY2Jbotao.MoveAbsSingleSync(AxisType.AxisX.ToString(), rBY2Jbotao.GetAxisByType(AxisType.AxisX.ToString()).SafePos, 100, true, 60);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverTest.UIView.Common;
 using PropertyChanged;
-using Series3DataRWController.Dal;
 using Series3DataRWController.Model;
 using System;
 using System.Windows;
@@ -16,7 +15,7 @@ namespace DriverTest.UIView
         // Core actions
         private void Home()
         {
-            MachineBase machine = MethodAction.Instance;
+            MethodAction machine = MethodAction.Instance;
             HomeMParam param = new HomeMParam(machine, "Home");
 
             try
@@ -34,7 +33,7 @@ namespace DriverTest.UIView
 
         private void DetectLiquid()
         {
-            MachineBase machine = MethodAction.Instance;
+            MethodAction machine = MethodAction.Instance;
 
             try
             {
@@ -44,10 +43,9 @@ namespace DriverTest.UIView
                 // The check writes its outcome into triggered through the ref argument. The
                 // starting value of true is read only if the call leaves it unchanged.
                 int res = machine.ADPCheckTip(idArms[0], ref triggered, null);
-                res = machine.ADPReset(idArms[0]);
+                machine.ADPReset(idArms[0]);
 
-                // The code shown reads the reset result here, and only a zero result reaches the
-                // triggered branches.
+                // Only a zero check result reaches the triggered branches.
                 if (res == 0)
                 {
                     if (triggered)
@@ -89,7 +87,7 @@ namespace DriverTest.UIView
             stationIds[0] = 1524;
             stationIds[1] = 1474;
             param.StationIds = stationIds;
-            param.ArmIds = stationIds;
+            param.ArmIds = new long[] { selIdArm };
             param.SelectedIdType = "GrippersComp";
             param.SelectedId = "hotelGripper";
             long[] manualTeachingIds = new long[2];
@@ -99,12 +97,12 @@ namespace DriverTest.UIView
             manualTeachingIds[1] = (long)StationType.MANUAL_TEACHING;
             param.ManualTeachingIds = manualTeachingIds;
 
-            // The transfer result replaces this default, so the false value only matters if
+            // The transfer result replaces this default, so the default only matters if
             // Transfer is changed not to return one.
-            HxResult result = new HxResult(false);
+            HxResult result = new HxResult();
             result = MethodAction.Instance.Transfer(param);
 
-            if (result.Result)
+            if (result.Result == ResultType.Pass)
             {
                 MessageBox.Show("Gripper Initialized!");
             }
@@ -136,7 +134,7 @@ namespace DriverTest.UIView
             stationIds[0] = 1524;
             stationIds[1] = 1474;
             param.StationIds = stationIds;
-            param.ArmIds = stationIds;
+            param.ArmIds = new long[] { selIdArm };
             param.SelectedIdType = "GrippersComp";
             param.SelectedId = "hotelGripper";
             long[] manualTeachingIds = new long[2];
@@ -144,10 +142,10 @@ namespace DriverTest.UIView
             manualTeachingIds[1] = (long)StationType.MANUAL_TEACHING;
             param.ManualTeachingIds = manualTeachingIds;
 
-            HxResult result = new HxResult(false);
+            HxResult result = new HxResult();
             result = MethodAction.Instance.Transfer(param);
 
-            if (result.Result)
+            if (result.Result == ResultType.Pass)
             {
                 MessageBox.Show("Gripper Initialized!");
                 return true;
@@ -160,7 +158,7 @@ namespace DriverTest.UIView
         }
         public void LoadTips()
         {
-            MachineBase machine = MethodAction.Instance;
+            MethodAction machine = MethodAction.Instance;
 
             LoadTipsMParamWH LTTransInParam = new LoadTipsMParamWH(machine, "LoadTips");
             long[] idArms = new long[1];
@@ -176,7 +174,7 @@ namespace DriverTest.UIView
         }
         public void UnloadTips()
         {
-            MachineBase machine = MethodAction.Instance;
+            MethodAction machine = MethodAction.Instance;
             UnloadTipsMParamWH UTTransInParam = new UnloadTipsMParamWH(machine, "UnloadTips");
             long[] idArms = new long[1];
             // Only the first configured arm is used. An empty ArmIds throws here, and no catch
@@ -222,7 +220,7 @@ namespace DriverTest.UIView
             stationIds[0] = 1524;
             stationIds[1] = 1474;
             param.StationIds = stationIds;
-            param.ArmIds = stationIds;
+            param.ArmIds = new long[] { selIdArm };
             param.SelectedIdType = "GrippersComp";
             param.SelectedId = "hotelGripper";
             long[] manualTeachingIds = new long[2];
@@ -230,10 +228,10 @@ namespace DriverTest.UIView
             manualTeachingIds[1] = (long)StationType.MANUAL_TEACHING;
             param.ManualTeachingIds = manualTeachingIds;
 
-            HxResult result = new HxResult(false);
+            HxResult result = new HxResult();
             result = MethodAction.Instance.Transfer(param);
 
-            if (result.Result)
+            if (result.Result == ResultType.Pass)
             {
                 MessageBox.Show("TransferPlate succeed!");
                 return true;

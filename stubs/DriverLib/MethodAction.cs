@@ -180,5 +180,15 @@ namespace DriverLib.Engine
         public bool CheckAxis(DeviceType device, bool home) => true;
         /// <summary>The simulated machine has no extra stage.</summary>
         public bool ExistStage(string name) => false;
+        /// <summary>Checks the tip's liquid sensor of the arm: it senses liquid. 0 is success.</summary>
+        public int ADPCheckTip(long armId, ref bool triggered, int[] channels)
+        {
+            triggered = true;
+            return 0;
+        }
+
+        public int ADPReset(long armId) => 0;
+        /// <summary>The gripper carries the plate between the stations at once.</summary>
+        public HxResult Transfer(GripTransportMParam param) => Completed();
     }
 }

@@ -405,6 +405,23 @@ namespace DriverLib.Engine
         public float Speed { get; set; }
         public float GripForce { get; set; }
         public float gripState { get; set; }
+
+        public GripTransportMParam() { }
+
+        /// <summary>A transport of the method's machine: pick and place, which arm and what grips.</summary>
+        public GripTransportMParam(MachineBase machine, string name, bool pickAndPlace, int mode, bool isVirtual, bool check)
+        {
+            Machine = machine;
+            Name = name;
+        }
+
+        public MachineBase Machine { get; set; }
+        public string Name { get; set; }
+        public long[] StationIds { get; set; } = new long[0];
+        public long[] ArmIds { get; set; } = new long[0];
+        public string SelectedIdType { get; set; }
+        public string SelectedId { get; set; }
+        public long[] ManualTeachingIds { get; set; } = new long[0];
     }
 
     public class HomeMParam
@@ -412,6 +429,10 @@ namespace DriverLib.Engine
         public float xAxisVal { get; set; }
         public float yAxisVal { get; set; }
         public float zAxisVal { get; set; }
+
+        public HomeMParam() { }
+
+        public HomeMParam(MachineBase machine, string name) { }
     }
 
     public class LoadTipsMParam
@@ -442,6 +463,13 @@ namespace DriverLib.Engine
         public int loadModel { get; set; }
         public Method Method { get; set; }
         public bool IsCalibrat { get; set; }
+
+        public LoadTipsMParamWH() { }
+
+        public LoadTipsMParamWH(MachineBase machine, string name) { }
+
+        public long[] IdArms { get; set; } = new long[0];
+        public string[] TipMountModes { get; set; } = new string[0];
     }
 
     public class MixMParam
@@ -629,5 +657,12 @@ namespace DriverLib.Engine
         public int[] channelId { get; set; } = new int[0];
         public float basezAxisVal { get; set; }
         public Method Method { get; set; }
+
+        public UnloadTipsMParamWH() { }
+
+        public UnloadTipsMParamWH(MachineBase machine, string name) { }
+
+        public long[] IdArms { get; set; } = new long[0];
+        public Series3DataRWController.Model.ManageStateType TransportType { get; set; }
     }
 }
