@@ -1,6 +1,4 @@
-using Engine.Ex;
 using DriverLib.Engine;
-using DriverManager.Engine;
 
 using System;
 using System.Collections.Generic;
@@ -10,13 +8,9 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using DriverLibrary;
-using DriverLib.Engine.ModuleAction;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using static DriverLibrary.HardwareControl;
-using DriverLib.Engine.Support.DataAcess;
 using System.Collections.ObjectModel;
-using MahApps.Metro.IconPacks;
 using PropertyChanged;
 using System.Windows.Media.TextFormatting;
 
@@ -27,7 +21,6 @@ namespace DriverTest.UIView
     /// </summary>
     /// <remarks>单通道快速校准</remarks>
     /// //绘制界面上横坐标 [ 加样针第一、二个吸头（不校准）、并排10个孔、倒挂10个吸头、吸头加载器第1个吸头（不校准）、1孔板]
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationLite : UserControl
     {
         ObservableCollection<MethodServiceBase.CalibrationResultItem> CalibrationResults = new ObservableCollection<MethodServiceBase.CalibrationResultItem>();
@@ -37,11 +30,6 @@ namespace DriverTest.UIView
         /// <summary>
         /// 初始化
         /// </summary>
-        public DeviceCalibrationLite()
-        {
-            InitializeComponent();
-        }
-
         async void OnLoad(object sender, RoutedEventArgs args)
         {
             //加载寻吸头类型
@@ -56,7 +44,7 @@ namespace DriverTest.UIView
             //加载耗材
             InitCbxTipsAndPlateName();
             //加载通道
-            IEnumerable<App.CommChannelInfo> channels = from pump in Common.App.Instance.m_CommInfoList
+            IEnumerable<App.CommChannelInfo> channels = from pump in App.Instance.m_CommInfoList
                                                         select pump;
             foreach (App.CommChannelInfo item in channels)
             {
@@ -76,6 +64,7 @@ namespace DriverTest.UIView
                 // reset in OnStart keeps these names.
                 CalibrationResults.Add(new MethodServiceBase.CalibrationResultItem { Name = value.ToString() });
             }
+            dataGrid.ItemsSource = CalibrationResults;
 
             cbxOffsetX.SelectedIndex = 0;
             // hitTipsIndex is 0 when rboHit is checked and 1 otherwise, including when it is
@@ -135,7 +124,7 @@ namespace DriverTest.UIView
 
             if (cbxChannelNo.SelectedValue == null)
             {
-                MessageBox.Show(R._PlaseSelectSourceEquipmentDeviceTray);
+                MessageBox.Show(R._PlaseSelectLoadTipsChannel);
                 return;
             }
 
@@ -145,6 +134,61 @@ namespace DriverTest.UIView
             {
                 MethodAction.Instance.HitTipsCalibrate = new HitTipsCalibrateStrategy();
             }
+
+            // 寻吸头
+            TipsAndPlateConfig source = cbxSourceEquipmentplateName.SelectedItem as DriverLib.Engine.TipsAndPlateConfig;
+            DeckLayoutConfig HitTipsLocate = null;
+
+            HitTipsAlg hitType;
+
+            switch (cbxHitTipsType.SelectedIndex)
+            {
+                case 0: //hh
+                    HitTipsLocate = this.cbxHitTipsplateName_hh.SelectedItem as DriverLib.Engine.DeckLayoutConfig;
+                    hitType = hitTypeSelect.hh;
+                    break;
+                case 1: //hz
+                    HitTipsLocate = this.cbxHitTipsplateName_hz.SelectedItem as DriverLib.Engine.DeckLayoutConfig;
+                    hitType = hitTypeSelect.hz;
+                    break;
+                case 2: //hm
+                    HitTipsLocate = new DeckLayoutConfig();
+                    //第一位
+                    HitTipsLocate.StartHoleRow = Convert.ToInt32(txtRowSelect_hm.Text);
+                    HitTipsLocate.StartHoleCol = Convert.ToInt32(txtColSelect_hm.Text);
+
+                    //0代表 横向 1代表竖向
+                    HitTipsLocate.SamplingOrder = (ORDERTYPE)rbo.SelectedIndex - 1;
+                    //设定区域
+                    //start x0 y0 横向 y 0-7 x 0-12   竖向 y 0-11 x 0-8
+                    //end(x+y)
+                    HitTipsLocate.NumColumns = rbo.SelectedIndex == 0 ? 8 : 12;
+                    HitTipsLocate.NumRows = rbo.SelectedIndex == 0 ? 12 : 8;
+                    hitType = hitTypeSelect.hm;
+
+                    break;
+                default:
+                    // Any other search type leaves without calibrating.
+                    return;
+            }
+            txtLocation4x96_lh.ClearValue(ContentControl.ContentProperty);
+            txtLocation4x96_ly.ClearValue(ContentControl.ContentProperty);
+
+            MethodAction.Instance.HitTipsCalibrate.IsDebug = cbxIsDebug.IsChecked.Value;
+
+            int hitConfigOffset = 0;
+            int hitLocationOffset_X = 0;
+            // The vertical value from the 4x96 field is raised by 9 * 4 = 36 before it is
+            // passed on; an entry of 10 reaches FastCalibrate as 46.
+            int hitLocationOffset_Y = 9 * 4;
+            // The controls are read here on the UI thread; the calibration below runs on a worker.
+            int calibrateType = ckbHitTipsType.SelectedIndex + hitConfigOffset;
+            int tipChannel = Convert.ToInt32(cbx96TipChannelNo.SelectedItem) - 1;
+            float location2X = Convert.ToSingle(txtLocation2c96_lh_x.Text), location4X = Convert.ToSingle(txtLocation4x96_lh_x.Text) + hitLocationOffset_X, location5X = Convert.ToSingle(txtLocation5x96_lh_x.Text);
+            float location2Y = Convert.ToSingle(txtLocation2c96_ly_x.Text), location4Y = Convert.ToSingle(txtLocation4x96_ly_x.Text) + hitLocationOffset_Y, location5Y = Convert.ToSingle(txtLocation5x96_ly_x.Text);
+            float dented = Convert.ToSingle(txtDented.Text), xoffset = Convert.ToSingle(txtXOffset.Text);
+            int channelNo = Convert.ToInt32(cbxChannelNo.SelectedItem);
+            int hitTipsTypeIndex = cbxHitTipsType.SelectedIndex, calibrateTypeIndex = ckbHitTipsType.SelectedIndex, orderIndex = rbo.SelectedIndex;
 
             await Task.Run(() =>
             {
@@ -163,58 +207,12 @@ namespace DriverTest.UIView
                     }
                 });
 
-                // 寻吸头
-                TipsAndPlateConfig source = cbxSourceEquipmentplateName.SelectedItem as DriverLib.Engine.TipsAndPlateConfig;
-                DeckLayoutConfig HitTipsLocate = null;
-
-                HitTipsAlg hitType;
-
-                switch (cbxHitTipsType.SelectedIndex)
-                {
-                    case 0: //hh
-                        HitTipsLocate = this.cbxHitTipsplateName_hh.SelectedItem as DriverLib.Engine.DeckLayoutConfig;
-                        hitType = hitTypeSelect.hh;
-                        break;
-                    case 1: //hz
-                        HitTipsLocate = this.cbxHitTipsplateName_hz.SelectedItem as DriverLib.Engine.DeckLayoutConfig;
-                        hitType = hitTypeSelect.hz;
-                        break;
-                    case 2: //hm
-                        HitTipsLocate = new DeckLayoutConfig();
-                        //第一位
-                        HitTipsLocate.StartHoleRow = Convert.ToInt32(txtRowSelect_hm.Text);
-                        HitTipsLocate.StartHoleCol = Convert.ToInt32(txtColSelect_hm.Text);
-
-                        //0代表 横向 1代表竖向
-                        HitTipsLocate.SamplingOrder = (ORDERTYPE)rbo.SelectedIndex - 1;
-                        //设定区域
-                        //start x0 y0 横向 y 0-7 x 0-12   竖向 y 0-11 x 0-8
-                        //end(x+y)
-                        HitTipsLocate.NumColumns = rbo.SelectedIndex == 0 ? 8 : 12;
-                        HitTipsLocate.NumRows = rbo.SelectedIndex == 0 ? 12 : 8;
-                        hitType = hitTypeSelect.hm;
-
-                        break;
-                    default:
-                        // Any other search type leaves without calibrating.
-                        return;
-                }
-                txtLocation4x96_lh.ClearValue(ContentControl.ContentProperty);
-                txtLocation4x96_ly.ClearValue(ContentControl.ContentProperty);
-
-                MethodAction.Instance.HitTipsCalibrate.IsDebug = cbxIsDebug.IsChecked.Value;
-
-                int hitConfigOffset = 0;
-                int hitLocationOffset_X = 0;
-                // The vertical value from the 4x96 field is raised by 9 * 4 = 36 before it is
-                // passed on; an entry of 10 reaches FastCalibrate as 46.
-                int hitLocationOffset_Y = 9 * 4;
 
                 if (stopWatch.Elapsed.TotalSeconds < 60)
                 {
-                    var result = MethodAction.Instance.HitTipsCalibrate.FastCalibrate(source, HitTipsLocate, nIndex + MethodAction.Instance.ArmIds[0], out var TipA262, out var Rack262, Convert.ToInt32(ckbHitTipsType.SelectedValue) + hitConfigOffset, Convert.ToInt32(cbx96TipChannelNo.SelectedItem) - 1,
-                        Convert.ToSingle(txtLocation2c96_lh_x.Text), Convert.ToSingle(txtLocation4x96_lh_x.Text) + hitLocationOffset_X, Convert.ToSingle(txtLocation5x96_lh_x.Text),
-                        Convert.ToSingle(txtLocation2c96_ly_x.Text), Convert.ToSingle(txtLocation4x96_ly_x.Text) + hitLocationOffset_Y, Convert.ToSingle(txtLocation5x96_ly_x.Text), dented: Convert.ToSingle(txtDented.Text), xoffset: Convert.ToSingle(txtXOffset.Text), false, Convert.ToInt32(cbxChannelNo.SelectedItem), hitType);
+                    var result = MethodAction.Instance.HitTipsCalibrate.FastCalibrate(source, HitTipsLocate, nIndex + MethodAction.Instance.ArmIds[0], out var TipA262, out var Rack262, calibrateType, tipChannel,
+                        location2X, location4X, location5X,
+                        location2Y, location4Y, location5Y, dented: dented, xoffset: xoffset, false, channelNo, hitType);
 
                     // If either the tip result or the hole result is missing, the run stops before
                     // any offsets or rows are shown.
@@ -247,16 +245,16 @@ namespace DriverTest.UIView
                     if (trayStartRawA != null) this.Dispatcher.Invoke(trayStartRawA);
 
                     int rowcount;
-                    if (cbxHitTipsType.SelectedIndex != 2)
+                    if (hitTipsTypeIndex != 2)
                     {
                         // This row count must match the layout FastCalibrate filled in. Search
                         // types 2 and 3 give 8 rows and the others give 12. In hm mode the
                         // orientation picks the count instead.
-                        rowcount = (ckbHitTipsType.SelectedIndex == 2 || ckbHitTipsType.SelectedIndex == 3) ? 8 : 12;
+                        rowcount = (calibrateTypeIndex == 2 || calibrateTypeIndex == 3) ? 8 : 12;
                     }
                     else
                     {
-                        rowcount = rbo.SelectedIndex == 0 ? 8 : 12;
+                        rowcount = orderIndex == 0 ? 8 : 12;
                     }
                     int count = 0;
                     for (int row_i = 0; row_i < rowcount; row_i++)

@@ -6,7 +6,10 @@ using Series3DataRWController.Model;
 using Pipeline;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -36,6 +39,10 @@ namespace DriverTest.UIView
         float[] fsLimit = new float[] { 1000f, 600f, 300f };
         /// <summary>The line type of the device calibration; 2 after a run at the Z of 0.1.</summary>
         int lineType;
+        /// <summary>Times a tip-hit calibration run.</summary>
+        readonly Stopwatch stopWatch = new Stopwatch();
+        /// <summary>The arm of the tip-hit calibration, counted from the first arm.</summary>
+        int nIndex;
         /// <summary>The tip load of the high-speed load job; its first Z is the first channel's.</summary>
         LoadTipsMParamWH loadTipsMParamWH = new LoadTipsMParamWH { zAxisVal = new float[] { 72.6f } };
         /// <summary>The wells of the 96-tube rack, 12 columns 9 mm apart, numbered from 1.</summary>
@@ -180,6 +187,58 @@ namespace DriverTest.UIView
                 return true;
             }
             return rBY2Jbotao.MoveAbsSingleSync(AxisType.AxisX.ToString(), rBY2Jbotao.GetAxisByType(AxisType.AxisX.ToString()).SafePos, 100, true, 60);
+        }
+
+        /// <summary>
+        /// Writes the settings of a tip-hit calibration run to the log.
+        /// </summary>
+        private Task DebugMsg()
+        {
+            Log.Info($"HitTips: type {cbxHitTipsType.SelectedItem}, source {cbxSourceEquipmentplateName.SelectedItem}, channel {cbxChannelNo.SelectedItem}, debug {cbxIsDebug.IsChecked}");
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Fills the tip-hit calibration's lists: racks, layouts, algorithms, tip channels and
+        /// sampling orders.
+        /// </summary>
+        private void InitCbxTipsAndPlateName()
+        {
+            MethodAction.Instance.TipsAndPlateConfigs.ForEach(c => cbxSourceEquipmentplateName.Items.Add(c));
+            MethodAction.Instance.DeckLayoutConfigs.ForEach(c => cbxHitTipsplateName_hh.Items.Add(c));
+            MethodAction.Instance.DeckLayoutConfigs.ForEach(c => cbxHitTipsplateName_hz.Items.Add(c));
+            foreach (HitTipsAlg alg in Enum.GetValues(typeof(HitTipsAlg)))
+            {
+                cbxHitTipsType.Items.Add(alg);
+            }
+            for (int i = 1; i <= MethodAction.Instance.GetSystemHead(); i++)
+            {
+                cbx96TipChannelNo.Items.Add(i);
+            }
+            foreach (ORDERTYPE order in Enum.GetValues(typeof(ORDERTYPE)))
+            {
+                rbo.Items.Add(order);
+            }
+        }
+
+        /// <summary>
+        /// The description of an enum value, or its name when it has none.
+        /// </summary>
+        private string GetDescription(object value)
+        {
+            FieldInfo field = value.GetType().GetField(value.ToString());
+            DescriptionAttribute attribute = field?.GetCustomAttribute<DescriptionAttribute>();
+            return attribute != null ? attribute.Description : value.ToString();
+        }
+
+        /// <summary>
+        /// The offsets of the holes from the tips, shown in the result rows.
+        /// </summary>
+        private void CalculationRawResult(Point3D tipA, Point3D holesB, List<float> results, out R0RawResult rawResult)
+        {
+            rawResult = new R0RawResult { OffsetX = holesB.X - tipA.X, OffsetY = holesB.Y - tipA.Y };
+            results.Add(rawResult.OffsetX);
+            results.Add(rawResult.OffsetY);
         }
 
         /// <summary>

@@ -190,5 +190,11 @@ namespace DriverLib.Engine
         public int ADPReset(long armId) => 0;
         /// <summary>The gripper carries the plate between the stations at once.</summary>
         public HxResult Transfer(GripTransportMParam param) => Completed();
+        /// <summary>The tip-hit calibration in use; none until the screen sets one.</summary>
+        public HitTipsCalibrateStrategy HitTipsCalibrate { get; set; }
+        public DeviceControl m_deviceControl { get; } = new DeviceControl();
+        /// <summary>The racks and layouts of the simulated deck.</summary>
+        public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
+        public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
     }
 }
