@@ -111,12 +111,19 @@ namespace DriverLib.Engine
         /// <summary>
         /// Hits the tips of the source and the holes of the layout: the simulated channel finds
         /// them where they are set up, the first tip at the source's first well and the holes
-        /// from the layout's start well, 9 mm apart.
+        /// from the layout's start well, 9 mm apart. Without a source or a layout nothing is
+        /// found.
         /// </summary>
         public HitTipsResult FastCalibrate(TipsAndPlateConfig source, DeckLayoutConfig locate, int armId, out HitTipsRaw tipA, out HitTipsRaw rack,
             int calibrateType, int tipChannel, float location2X, float location4X, float location5X, float location2Y, float location4Y, float location5Y,
             float dented, float xoffset, bool check, int channel, HitTipsAlg alg)
         {
+            if (source == null || locate == null)
+            {
+                tipA = null;
+                rack = null;
+                return new HitTipsResult();
+            }
             var first = new Point3D(source.FirstWell.X, source.FirstWell.Y, source.FirstWell.Z, 0f);
             var holes = new Point3D(first.X + locate.StartHoleCol * 9f, first.Y + locate.StartHoleRow * 9f, first.Z, 0f);
             tipA = new HitTipsRaw { Point = first };

@@ -158,12 +158,12 @@ namespace DriverLib.Engine
         /// <summary>The loaded method runs to its end at once.</summary>
         public HxResult Run() => Completed();
 
-        /// <summary>The plate deck of the simulated machine: 3 x 2 plates, 127.76 x 85.48 mm apart, all at one height.</summary>
+        /// <summary>The plate deck of the simulated machine: 3 x 2 plates, 127.76 x 85.48 mm apart, all at one height (offsets by plate number, up to the eight channels' plates).</summary>
         public int XPlateNum { get; set; } = 3;
         public int YPlateNum { get; set; } = 2;
         public float PlateXSpace { get; set; } = 127.76f;
         public float PlateYSpace { get; set; } = 85.48f;
-        public float[] PlateZOffset { get; set; } = new float[7];
+        public float[] PlateZOffset { get; set; } = new float[9];
         public bool GetXReverse() => false;
         public bool GetYReverse() => false;
         public int PCRPlateMax { get; set; } = 1;
