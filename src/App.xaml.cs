@@ -1,5 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace DriverTest.UIView
 {
@@ -25,5 +27,22 @@ namespace DriverTest.UIView
         {
             return (MainWindow)Current.MainWindow;
         }
+        /// <summary>
+        /// The running application.
+        /// </summary>
+        public static App Instance => (App)Current;
+
+        /// <summary>
+        /// A communication channel of the device's pumps.
+        /// </summary>
+        public class CommChannelInfo
+        {
+            public int Channel { get; set; }
+        }
+
+        /// <summary>
+        /// The device's communication channels: one for each channel of its head.
+        /// </summary>
+        public List<CommChannelInfo> m_CommInfoList { get; } = Enumerable.Range(1, DriverLib.Engine.MethodAction.Instance.GetSystemHead()).Select(i => new CommChannelInfo { Channel = i }).ToList();
     }
 }

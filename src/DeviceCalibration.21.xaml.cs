@@ -26,7 +26,7 @@ namespace DriverTest.UIView
                 MessageBox.Show("请输入库位");
                 return;
             }
-            var axis = _DriverManager.AxesCompHandle.GetAxisByType("X轴");
+            var axis = _DriverManager.AxesCompHandle;
 
             // First() throws InvalidOperationException when the slot number has no entry in Dic,
             // so only recorded slots can be used.

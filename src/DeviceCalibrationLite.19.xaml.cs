@@ -4,13 +4,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using DriverLib.Common;
 using DriverLib.Engine;
 using Newtonsoft.Json;
 using PropertyChanged;
 
 namespace DriverTest.UIView;
 
-[AddINotifyPropertyChangedInterface]
 public partial class DeviceCalibrationLite : UserControl
 {
     private async void doBeginUploadCalib(object sender, RoutedEventArgs e)

@@ -60,5 +60,11 @@ namespace DriverTest.UIView.Common
 
         // Members the X5 screen reads and writes.
         public int PlateIndex { get; set; }
+        public int ChannelNum { get; set; }
+        public int Item { get; set; }
+        public string DisplayName { get; set; }
+        public string Comment { get; set; }
+        public string PosName { get; set; }
+        public string selectName { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the robot driver's static API (DriverLib.DriverAPI) and its log helper
 // (DriverLib.Common.LogHelper).
+using System;
 using System.Diagnostics;
 using DriverManager;
 
@@ -37,6 +38,10 @@ namespace DriverLib.Common
         {
             Trace.TraceError(message);
         }
+    
+
+        public static void logInfo(string message) => Trace.TraceInformation(message);
+        public static void logError(Exception exception, string memberName = "") => Trace.TraceError(memberName + ": " + exception);
     
 }
 }

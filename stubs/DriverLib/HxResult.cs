@@ -30,6 +30,7 @@ namespace DriverLib.Engine
         PARAMERROR,
         BUSY, Succ = Pass, Succeed = Pass,
         Stopped, Yes = Pass,
+        SystemError,
     }
 
     public class HxResult
@@ -57,5 +58,16 @@ namespace DriverLib.Engine
 
         public bool Rt => Result == ResultType.Pass;
         public string Message => AlarmInfo;
+        public HxErrorEnum HxError { get; set; }
+        public string HxMessage { get; set; }
+        public object Tag { get; set; }
+
+        public HxResult() { }
+
+        public HxResult(HxErrorEnum error, string message)
+        {
+            HxError = error;
+            HxMessage = message;
+        }
     }
 }

@@ -629,6 +629,56 @@ namespace DriverLib.Engine
         }
 
         // Tip commands of the simulated machine: each is carried out at once.
+
+        /// <summary>The system settings of the simulated machine are its defaults.</summary>
+        public HxResult GetSystemINI() => HxResult.Passed();
+        public string GetSystemType() => ModelType.ToString();
+        /// <summary>One pipetting head of eight channels.</summary>
+        public int GlobalHead { get; set; } = 1;
+        public int GetSystemHead() => 8;
+        public bool QuitSignal { get; set; }
+        public bool IsRecording { get; private set; }
+        public void StopAllThread_LSRMI() => QuitSignal = true;
+        public void RecordScript(bool start) => IsRecording = start;
+        public void DoSaveExcel() { }
+        public HxResult FitPlane_Point2P435(float speed) => HxResult.Passed();
+        public System.Threading.Tasks.Task<HxResult> CAL_Trace_V12() => System.Threading.Tasks.Task.FromResult(HxResult.Passed());
+        public System.Threading.Tasks.Task<HxResult> F_Wipe_Multi_L() => System.Threading.Tasks.Task.FromResult(HxResult.Passed());
+        /// <summary>The loaded method runs to its end at once.</summary>
+        public HxResult Run() => Completed();
+
+        /// <summary>The plate deck of the simulated machine: 3 x 2 plates, 127.76 x 85.48 mm apart, all at one height (offsets by plate number, up to the eight channels' plates).</summary>
+        public int XPlateNum { get; set; } = 3;
+        public int YPlateNum { get; set; } = 2;
+        public float PlateXSpace { get; set; } = 127.76f;
+        public float PlateYSpace { get; set; } = 85.48f;
+        public float[] PlateZOffset { get; set; } = new float[9];
+        public bool GetXReverse() => false;
+        public bool GetYReverse() => false;
+        /// <summary>One row of 8 tips, 9 mm apart; every tip is of one length.</summary>
+        public int TipCountPerRow { get; set; } = 8;
+        public int TipCountPerCol { get; set; } = 1;
+        public float TipPitchX { get; set; } = 9f;
+        public float TipPitchY { get; set; } = 9f;
+        public float[] TipLength { get; set; } = new float[97];
+        /// <summary>The simulated device's axes are all in place.</summary>
+        public bool CheckAxis(DeviceType device, bool home) => true;
+        /// <summary>The simulated machine has no extra stage.</summary>
+        public bool ExistStage(string name) => false;
+        /// <summary>Checks the tip's liquid sensor of the arm: it senses liquid. 0 is success.</summary>
+        public int ADPCheckTip(long armId, ref bool triggered, int[] channels)
+        {
+            triggered = true;
+            return 0;
+        }
+
+        public int ADPReset(long armId) => 0;
+        /// <summary>The tip-hit calibration in use; none until the screen sets one.</summary>
+        public HitTipsCalibrateStrategy HitTipsCalibrate { get; set; }
+        public DeviceControl m_deviceControl { get; } = new DeviceControl();
+        /// <summary>The racks and layouts of the simulated deck.</summary>
+        public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
+        public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
     }
 
     public class SensorReading

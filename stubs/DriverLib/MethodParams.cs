@@ -331,6 +331,8 @@ namespace DriverLib.Engine
         public bool IsPierce;
         public int Times;
     
+        public string ChoiceInfo { get; set; }
+        public Method Method { get; set; }
 }
 
     public class CoatingMParam
@@ -555,7 +557,7 @@ namespace DriverLib.Engine
         public int sourceId;
         public int sourceRegion;
         public int targetRegion;
-        public int gripState;
+        public float gripState;
         public int PosY;
         public int PosZ;
         public int Offset;
@@ -637,6 +639,30 @@ namespace DriverLib.Engine
         public float PositionT { get; set; }
         public float Delay { get; set; }
     
+        public float MoveType { get; set; }
+        public float XPosition { get; set; }
+        public float YPosition { get; set; }
+        public float ZPosition { get; set; }
+        public float ZOffset { get; set; }
+        public float RPosition { get; set; }
+        public float SafeHeight { get; set; }
+
+        public GripTransportMParam() { }
+
+        /// <summary>A transport of the method's machine: pick and place, which arm and what grips.</summary>
+        public GripTransportMParam(MachineBase machine, string name, bool pickAndPlace, int mode, bool isVirtual, bool check)
+        {
+            Machine = machine;
+            Name = name;
+        }
+
+        public MachineBase Machine { get; set; }
+        public string Name { get; set; }
+        public long[] StationIds { get; set; } = new long[0];
+        public long[] ArmIds { get; set; } = new long[0];
+        public string SelectedIdType { get; set; }
+        public string SelectedId { get; set; }
+        public long[] ManualTeachingIds { get; set; } = new long[0];
 }
 
     public class HomeMParam
@@ -652,6 +678,10 @@ namespace DriverLib.Engine
     
 
     
+
+        public HomeMParam() { }
+
+        public HomeMParam(MachineBase machine, string name) { }
 }
 
     public class LoadTipsMParam
@@ -738,6 +768,15 @@ namespace DriverLib.Engine
         public float PosY;
         public float[] PosZ;
     
+        public Method Method { get; set; }
+        public bool IsCalibrat { get; set; }
+
+        public LoadTipsMParamWH() { }
+
+        public LoadTipsMParamWH(MachineBase machine, string name) { }
+
+        public long[] IdArms { get; set; } = new long[0];
+        public string[] TipMountModes { get; set; } = new string[0];
 }
 
     public class MixMParam
@@ -951,6 +990,11 @@ namespace DriverLib.Engine
         public float Amplitude;
         public float Temperature;
     
+        public string NeedleName { get; set; }
+        public Method Method { get; set; }
+        public string Modname { get; set; }
+        public float Targetsub { get; set; }
+        public float TargetAdd { get; set; }
 }
 
     public class UnloadTipsMParam
@@ -1039,5 +1083,13 @@ namespace DriverLib.Engine
         public float PosY;
         public float[] PosZ;
     
+        public Method Method { get; set; }
+
+        public UnloadTipsMParamWH() { }
+
+        public UnloadTipsMParamWH(MachineBase machine, string name) { }
+
+        public long[] IdArms { get; set; } = new long[0];
+        public Series3DataRWController.Model.ManageStateType TransportType { get; set; }
 }
 }

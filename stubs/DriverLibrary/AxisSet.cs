@@ -209,5 +209,14 @@ namespace DriverLibrary
             return true;
         }
         public CoordType AxisCoord { get; set; } = CoordType.COORD_CHANGE;
+        public int ChId { get; set; }
+        public string P { get; set; }
+        public string P2 { get; set; }
+        public string Z2 { get; set; }
+        public string AxisR { get; set; }
+        /// <summary>Offset from the spare laser to the inner-disc laser, in pulses.</summary>
+        public float ReadySpot2InnerSpotOffset { get; set; }
+        /// <summary>Turn of the spare laser, a JSON number in [-180, 180] degrees.</summary>
+        public string RStep1rFormulaPara { get; set; } = "0";
     }
 }

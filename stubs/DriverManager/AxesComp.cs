@@ -210,10 +210,10 @@ namespace DriverManager
             return AxisSafeFind(axis);
         }
 
-        /// <summary>The simulated machine keeps all axis types in this one component.</summary>
-        public AxesComp GetAxisByType(string type)
+        /// <summary>The axis of that type; the simulated machine names its axes by type.</summary>
+        public HXAxis GetAxisByType(string type)
         {
-            return this;
+            return AxisSafeFind(type);
         }
 
         public void MoveStartByAxis(string axis)
@@ -636,5 +636,45 @@ namespace DriverManager
         }
 
         public bool UR_MoveUntilAxisIsReady(string axis, float position, int speed, float acc, int timeout) => AxisMove(axis, position, speed, true);
+
+        /// <summary>A jog moves the axis one step in the direction given.</summary>
+        public bool SimpleMove(string axis, int direction) => MoveTo(axis, GetPosition(axis) + direction, 0, true);
+        public bool Motion(string axis, int direction) => SimpleMove(axis, direction);
+        public bool Stop(string axis) => true;
+        /// <summary>The simulated axes keep their settings in memory.</summary>
+        public bool LoadConfig(string axis) => true;
+        public bool SaveConfig(string axis) => true;
+        public bool AxisBackToOrigin(string axis) => MoveTo(axis, 0f, 0, true);
+        public System.Threading.Tasks.Task InitAxisAsync()
+        {
+            GoHome();
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        /// <summary>Moves the Y axis of a channel; the second target is the other channel's.</summary>
+        public bool MoveY(int channelId, string axisY, float position, float otherPosition, int speed, bool wait) => MoveTo(axisY, position, speed, wait);
+
+        public bool MoveAbsSingleSync(string[] axes, float[] positions, int speed)
+        {
+            bool success = true;
+            for (int i = 0; i < axes.Length; i++)
+            {
+                success &= MoveTo(axes[i], positions[i], speed, true);
+            }
+            return success;
+        }
+
+
+        public bool MoveIncSingleSync(string[] axes, float distance, int speed)
+        {
+            bool success = true;
+            foreach (string axis in axes)
+            {
+                success &= MoveTo(axis, GetPosition(axis) + distance, speed, true);
+            }
+            return success;
+        }
+
+        public bool MoveIncSingleAsync(string[] axes, float distance, int speed) => MoveIncSingleSync(axes, distance, speed);
     }
 }

@@ -18,9 +18,9 @@ namespace DriverManager
             AddAxis(new XYAxis { Name = "XAxis", Origin = "XAxis" });
             foreach (string name in new[] { "Gripper1", "R1", "Z1", "Gripper2", "R2", "Z2", "Grab" })
             {
-                AddAxis(new Axis { Name = name, Origin = name });
+                AddAxis(new global::DriverLibrary.Axis { Name = name, Origin = name });
             }
-            AddAxis(new Axis { Name = "GrabRotate", Origin = "GrabRotate", Type = HXAxisType.RAxis });
+            AddAxis(new global::DriverLibrary.Axis { Name = "GrabRotate", Origin = "GrabRotate", Type = HXAxisType.RAxis });
         }
 
         public bool AxisMoveAbs(string name, float position, int speed, float acceleration, int timeout)
@@ -236,5 +236,21 @@ namespace DriverManager
         // Members that the X5 screen calls: the simulated gripper motors by name.
         public bool MoveAbs(string axis, float position, int speed, float acc, int timeout) => MoveTo(axis, position, speed, true);
 
+        /// <summary>The jaws of the simulated gripper: 0 closed, 1 open.</summary>
+        public bool OpenAndClose(string[] axes, bool open = true)
+        {
+            foreach (string axis in axes)
+            {
+                MoveTo(axis, open ? 1f : 0f, 0, true);
+            }
+            return true;
+        }
+
+        /// <summary>Grips twice: the jaws end closed.</summary>
+        public bool TwiceGrip(string side, int force) => OpenAndClose(new[] { side }, false);
+
+        public T GetClass<T>(string axis) where T : global::DriverLibrary.HXAxis => GetAxisByType(axis) as T;
+
+        public bool HMoveTo(string axis, float position, int speed, float acceleration, int timeoutSeconds) => MoveTo(axis, position, speed, true);
     }
 }

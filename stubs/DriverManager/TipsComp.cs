@@ -319,6 +319,22 @@ namespace DriverManager
             AxisSafeFind(axis).CurPos = 0f;
             return true;
         }
+
+        // The simulated channels aspirate and dispense at once, find a tip mounted and liquid
+        // where they look for it.
+        public bool OpenZSensor(string axis) => true;
+
+        /// <summary>Searches where the tip came off; on the simulated machine it changed nothing.</summary>
+        public System.Threading.Tasks.Task<bool> CheckTipOffSearch(string axis, bool deep, out float position, out float change)
+        {
+            position = 0f;
+            change = 0f;
+            return System.Threading.Tasks.Task.FromResult(true);
+        }
+
+        public System.Threading.Tasks.Task<bool> F_BeamNoCovered() => System.Threading.Tasks.Task.FromResult(true);
+        /// <summary>A pipetting job of the head, named as the screen names it, ends at once.</summary>
+        public bool RunPipettingJob(string job) => true;
     }
 
     /// <summary>One channel of the tips component.</summary>

@@ -49,6 +49,7 @@ namespace DriverManager.DriverLibrary
             ComponentDic["Grippers"] = X9Machine;
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
+            ComponentDic["grippers"] = new GrippersComp();
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>
