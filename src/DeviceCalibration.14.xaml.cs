@@ -25,17 +25,17 @@ namespace DriverTest.UIView
             AxisSet axis = (AxisSet)MjVWdabiCj.GetAxisSet(this.head.SelectedIndex + 1);
             // The button caption doubles as the pause state: "XYZ运动正常" means moving, so this click
             // pauses; any other caption does nothing.
-            if (idBtnXYZPause.Content.ToString() == "XYZ运动正常")
+            if (btnXYZJogPause.Content.ToString() == "XYZ运动正常")
             {
-                idBtnXYZPause.Content = "XYZ运动异常";
+                btnXYZJogPause.Content = "XYZ运动异常";
                 // Only the X and Z axes of the selected set are paused and resumed here; Y is left
                 // running.
                 isBusy &= this.MjVWdabiCj.PauseMove(axis.GetAxisXName());
                 isBusy &= this.MjVWdabiCj.PauseMove(axis.GetAxisZName());
             }
-            else if (idBtnXYZPause.Content.ToString() == "XYZ运动异常")
+            else if (btnXYZJogPause.Content.ToString() == "XYZ运动异常")
             {
-                idBtnXYZPause.Content = "XYZ运动正常";
+                btnXYZJogPause.Content = "XYZ运动正常";
                 isBusy &= this.MjVWdabiCj.ResumeMove(axis.GetAxisXName());
                 isBusy &= this.MjVWdabiCj.ResumeMove(axis.GetAxisZName());
             }

@@ -259,6 +259,8 @@ namespace DriverTest.UIView
         internal NumericUpDown tb_jspeed;
         internal Label zhight_mic_cal;
         internal EllipseGeometry hmic;
+        // DC.14
+        internal Button btnXYZJogPause;
         // DC.15, DC.21
         internal TextBlock KxMessageBox;
         internal TextBox txtSlot;
@@ -652,7 +654,10 @@ namespace DriverTest.UIView
             ViewBuilder.AddElement<Button>(root, "btnCalibrateTAxis").Click += Button_Click_2;
             ViewBuilder.AddElement<Button>(root, "btnHomeSelectedAxis").Click += (sender, e) => HomeSelectedAxis();
             ViewBuilder.AddElement<Button>(root, "btnStopMove").Click += StopMoveButton_Click;
-            ViewBuilder.AddElement<Button>(root, "btnXYZJogPause").Click += btnXYZJogPress;
+            // The second pause button keeps its own state in its caption, moving at first.
+            btnXYZJogPause = ViewBuilder.AddElement<Button>(root, "btnXYZJogPause");
+            btnXYZJogPause.Content = "XYZ运动正常";
+            btnXYZJogPause.Click += btnXYZJogPress;
             ViewBuilder.AddElement<Button>(root, "btnGripperClose").Click += GripperCloseButton_Click;
             ViewBuilder.AddElement<Button>(root, "btnGripperOpen").Click += GripperOpenButton_Click;
             ViewBuilder.AddElement<Button>(root, "btnTurnAround").Click += btnTurnAroundPress;
