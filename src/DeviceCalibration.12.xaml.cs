@@ -82,7 +82,7 @@ namespace DriverTest.UIView
                     plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
                 }
                 // Single throws if no PositionCoord, or more than one, has this plate number.
-                PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+                PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
                 Point3D posA = CreateTouchPoint(coord, plateNo);
                 result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
                 return result;
@@ -91,11 +91,11 @@ namespace DriverTest.UIView
             if (model == ModelType.WorkStationType)
             {
                 // On a workstation the first two arms do a pipette touch on the unsubstituted
-                // plate, and any other arm moves to the substituted plate's VacateStartingPoint.
+                // plate, and any other arm moves to the substituted plate's first point (Pos1).
                 if (this.idArmComboBox.SelectedIndex < 2)
                 {
                     string moveA = string.Format("Plate{0}", plateNo);
-                    PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+                    PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
                     Point3D posA = CreateTouchPoint(coord, plateNo);
                     result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
                 }
@@ -106,8 +106,8 @@ namespace DriverTest.UIView
                     {
                         plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
                     }
-                    PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
-                    Point3D posA = CreatePoint(coord, @"VacateStartingPoint");
+                    PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
+                    Point3D posA = CreatePoint(coord, @"Pos1");
                     result = TeachingMove(moveA, posA, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], 1);
                 }
                 return result;
@@ -118,7 +118,7 @@ namespace DriverTest.UIView
             if (this.idArmComboBox.SelectedIndex == 0)
             {
                 string moveA = string.Format("Plate{0}", plateNo);
-                PositionCoord coord = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+                PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
                 Point3D posA = CreateTouchPoint(coord, plateNo);
                 result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
                 return result;
@@ -129,7 +129,7 @@ namespace DriverTest.UIView
             {
                 plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
             }
-            PositionCoord position = AxgWxlLniA.Single(C => C.PlateNo == plateNo);
+            PositionCoord position = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
 
             // num passes the selected point's index, 1 to 4, to TeachingMove.
             int num = 1;
@@ -137,22 +137,22 @@ namespace DriverTest.UIView
             if (this.rbPos1.IsChecked == true)
             {
                 num = 1;
-                pos = CreatePoint(position, @"VacateStartingPoint");
+                pos = CreatePoint(position, @"Pos1");
             }
             else if (this.rbPos2.IsChecked == true)
             {
                 num = 2;
-                pos = CreatePoint(position, @"Point2");
+                pos = CreatePoint(position, @"Pos2");
             }
             else if (this.rbPos3.IsChecked == true)
             {
                 num = 3;
-                pos = CreatePoint(position, @"Point3");
+                pos = CreatePoint(position, @"Pos3");
             }
             else if (this.rbPos4.IsChecked == true)
             {
                 num = 4;
-                pos = CreatePoint(position, @"Point4");
+                pos = CreatePoint(position, @"Zero");
             }
             else
             {
@@ -177,18 +177,18 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// X, Y and S come from the plate's VacateStartingPoint, but P is worked out from the arm's
+        /// X, Y and S come from the plate's first point (Pos1), but P is worked out from the arm's
         /// touch position minus the plate's touch offset.
         /// </summary>
         private Point3D CreateTouchPoint(PositionCoord coord, int plateNo)
         {
             Point3D pos = new Point3D();
-            pos.X = coord.Points[@"VacateStartingPoint"].X;
-            pos.Y = coord.Points[@"VacateStartingPoint"].Y;
+            pos.X = coord.Points[@"Pos1"].X;
+            pos.Y = coord.Points[@"Pos1"].Y;
             // PipeTouchPos is indexed by the original plate number passed in. Since standard
             // models substitute plateNo first, they use the substitute plate's offset.
             pos.P = MethodAction.Instance.TipsTouchPlatePos[this.idArmComboBox.SelectedIndex] - MethodAction.Instance.PipeTouchPos[plateNo];
-            pos.S = coord.Points[@"VacateStartingPoint"].R;
+            pos.S = coord.Points[@"Pos1"].R;
             return pos;
         }
 

@@ -88,9 +88,8 @@ namespace DriverTest.UIView
                 }
             }
 
-            // Single throws unless exactly one entry has a key equal to the plate's list index, so
-            // list order and keys must stay aligned.
-            var dev = AxgWxlLniA.Single(x => x.key == listviewPlate.SelectedIndex);
+            // Single throws unless exactly one entry is the chosen plate.
+            var dev = AxgWxlLniA.Single(RYKWDV9F4V);
             bool singleArmModel = model == ModelType.CP240 || model == ModelType.CP340
                 || model == ModelType.CP246 || model == ModelType.CP346;
             // Must match the label thresholds above. An arm whose positions carry the Left/Right,
@@ -99,33 +98,33 @@ namespace DriverTest.UIView
             int rotationLimit = singleArmModel ? 1 : 2;
             DriverLibrary.Point3D current;
 
-            // The point keys "UX", "UW", "UY" and "UU" fill positions 1 to 4 in that order. The
-            // first three must already exist or the indexer throws.
-            current = dev.Points["UX"];
+            // The point keys "Pos1", "Pos2", "Pos3" and "Zero" fill positions 1 to 4 in that
+            // order. The first three must already exist or the indexer throws.
+            current = dev.Points["Pos1"];
             tbXMovePos1.Text = Math.Round(current.X, 3).ToString();
             tbYMovePos1.Text = Math.Round(current.Y, 3).ToString();
             tbZMovePos1.Text = Math.Round(current.Z, 3).ToString();
             tbRMovePos1.Text = idArmComboBox.SelectedIndex < rotationLimit ? "" : Math.Round(current.R, 3).ToString();
 
-            current = dev.Points["UW"];
+            current = dev.Points["Pos2"];
             tbXMovePos2.Text = Math.Round(current.X, 3).ToString();
             tbYMovePos2.Text = Math.Round(current.Y, 3).ToString();
             tbZMovePos2.Text = Math.Round(current.Z, 3).ToString();
             tbRMovePos2.Text = idArmComboBox.SelectedIndex < rotationLimit ? "" : Math.Round(current.R, 3).ToString();
 
-            current = dev.Points["UY"];
+            current = dev.Points["Pos3"];
             tbXMovePos3.Text = Math.Round(current.X, 3).ToString();
             tbYMovePos3.Text = Math.Round(current.Y, 3).ToString();
             tbZMovePos3.Text = Math.Round(current.Z, 3).ToString();
             tbRMovePos3.Text = idArmComboBox.SelectedIndex < rotationLimit ? "" : Math.Round(current.R, 3).ToString();
 
-            // A missing "UU" entry is created at all zeros and stays in the plate's dictionary, so
+            // A missing "Zero" entry is created at all zeros and stays in the plate's dictionary, so
             // the fourth position always shows zeros rather than failing.
-            if (!dev.Points.ContainsKey("UU"))
+            if (!dev.Points.ContainsKey("Zero"))
             {
-                dev.Points.Add("UU", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
+                dev.Points.Add("Zero", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
             }
-            current = dev.Points["UU"];
+            current = dev.Points["Zero"];
             tbXMovePos4.Text = Math.Round(current.X, 3).ToString();
             tbYMovePos4.Text = Math.Round(current.Y, 3).ToString();
             tbZMovePos4.Text = Math.Round(current.Z, 3).ToString();

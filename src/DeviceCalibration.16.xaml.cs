@@ -44,7 +44,7 @@ namespace DriverTest.UIView
                 Point3D plate1Pos;
                 if (rbPos1.IsChecked == true)
                 {
-                    plate1Pos = posCoord.Points["孔位1"];
+                    plate1Pos = posCoord.Points["Pos1"];
                     // Input is rounded to three decimals before storage; a non-numeric field
                     // throws and the catch ends the save silently.
                     plate1Pos.X = float.Parse(Math.Round(double.Parse(tbXMovePos1.Text), 3).ToString());
@@ -55,7 +55,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos2.IsChecked == true)
                 {
-                    plate1Pos = posCoord.Points["孔位2"];
+                    plate1Pos = posCoord.Points["Pos2"];
                     plate1Pos.X = float.Parse(Math.Round(double.Parse(tbXMovePos2.Text), 3).ToString());
                     plate1Pos.Y = float.Parse(Math.Round(double.Parse(tbYMovePos2.Text), 3).ToString());
                     plate1Pos.Z = float.Parse(Math.Round(double.Parse(tbZMovePos2.Text), 3).ToString());
@@ -63,7 +63,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos3.IsChecked == true)
                 {
-                    plate1Pos = posCoord.Points["孔位3"];
+                    plate1Pos = posCoord.Points["Pos3"];
                     plate1Pos.X = float.Parse(Math.Round(double.Parse(tbXMovePos3.Text), 3).ToString());
                     plate1Pos.Y = float.Parse(Math.Round(double.Parse(tbYMovePos3.Text), 3).ToString());
                     plate1Pos.Z = float.Parse(Math.Round(double.Parse(tbZMovePos3.Text), 3).ToString());
@@ -73,9 +73,9 @@ namespace DriverTest.UIView
                 {
                     // Grip position 4 may be missing on older data, so it is created at the origin
                     // before being written.
-                    if (!posCoord.Points.ContainsKey("孔位4"))
-                        posCoord.Points.Add("孔位4", new Point3D(0f, 0f, 0f, 0f));
-                    plate1Pos = posCoord.Points["孔位4"];
+                    if (!posCoord.Points.ContainsKey("Zero"))
+                        posCoord.Points.Add("Zero", new Point3D(0f, 0f, 0f, 0f));
+                    plate1Pos = posCoord.Points["Zero"];
                     plate1Pos.X = float.Parse(Math.Round(double.Parse(tbXMovePos4.Text), 3).ToString());
                     plate1Pos.Y = float.Parse(Math.Round(double.Parse(tbYMovePos4.Text), 3).ToString());
                     plate1Pos.Z = float.Parse(Math.Round(double.Parse(tbZMovePos4.Text), 3).ToString());
@@ -109,23 +109,23 @@ namespace DriverTest.UIView
                 {
                     for (int j = 0; j < MethodAction.Instance.BoardColumnCount; ++j)
                     {
-                        // Plate names are numbered from 1 in row-major order, matching the
+                        // Plates are numbered from 1 in row-major order, matching the
                         // LPosOffsetZ index used below.
-                        string posName = string.Format("孔位I{0}", i * MethodAction.Instance.BoardColumnCount + j + 1);
-                        // Single throws if any plate name is absent or duplicated; the catch below
+                        int plateNo = i * MethodAction.Instance.BoardColumnCount + j + 1;
+                        // Single throws if any plate is absent or duplicated; the catch below
                         // then drops the whole save, so nothing is persisted.
-                        var platePosCoord = AxgWxlLniA.Single(_posCoord => _posCoord.LPosID == posName);
+                        var platePosCoord = AxgWxlLniA.Single(_posCoord => _posCoord.PositionIndex == plateNo);
                         Point3D holePosCoord;
                         // Only the grip position chosen by the radio buttons is rewritten; the
                         // other grip positions of each plate stay as they were.
                         if (rbPos1.IsChecked == true)
-                            holePosCoord = platePosCoord.Points["孔位1"];
+                            holePosCoord = platePosCoord.Points["Pos1"];
                         else if (rbPos2.IsChecked == true)
-                            holePosCoord = platePosCoord.Points["孔位2"];
+                            holePosCoord = platePosCoord.Points["Pos2"];
                         else if (rbPos3.IsChecked == true)
-                            holePosCoord = platePosCoord.Points["孔位3"];
+                            holePosCoord = platePosCoord.Points["Pos3"];
                         else if (rbPos4.IsChecked == true)
-                            holePosCoord = platePosCoord.Points["孔位4"];
+                            holePosCoord = platePosCoord.Points["Zero"];
                         else
                             continue;
                         holePosCoord.X = xZero + (MethodAction.Instance.YPosCompensateEnable ? -1f : 1f) * i * MethodAction.Instance.YPosCompensate;

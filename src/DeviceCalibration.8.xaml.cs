@@ -108,10 +108,10 @@ namespace DriverTest.UIView
 
                             // Every new slot gets the same four named points at zero; the keys
                             // must match the ones read elsewhere when moving to a slot.
-                            posCoor.Points.Add("PlateP", new DriverLibrary.Point3D(0, 0, 0, 0));
-                            posCoor.Points.Add("PlateZ", new DriverLibrary.Point3D(0, 0, 0, 0));
-                            posCoor.Points.Add("P1Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
-                            posCoor.Points.Add("P2Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
+                            posCoor.Points.Add("Pos1", new DriverLibrary.Point3D(0, 0, 0, 0));
+                            posCoor.Points.Add("Pos2", new DriverLibrary.Point3D(0, 0, 0, 0));
+                            posCoor.Points.Add("Pos3", new DriverLibrary.Point3D(0, 0, 0, 0));
+                            posCoor.Points.Add("Zero", new DriverLibrary.Point3D(0, 0, 0, 0));
 
                             AxgWxlLniA.Add(posCoor);
                         }
@@ -121,7 +121,7 @@ namespace DriverTest.UIView
                     // still reports false.
                     success = SavePlateConfig();
                 }
-                else if (AxgWxlLniA.Count != MethodAction.Instance.PlateCount)
+                else if (AxgWxlLniA.Count(a => a.Type == "MagazineConfig") != MethodAction.Instance.DeviceCount * MethodAction.Instance.PlateCount)
                 {
                     for (int i = 1; i <= MethodAction.Instance.DeviceCount; i++)
                     {
@@ -140,10 +140,10 @@ namespace DriverTest.UIView
                                 posCoor.Name = posName;
                                 posCoor.Type = "MagazineConfig";
 
-                                posCoor.Points.Add("PlateP", new DriverLibrary.Point3D(0, 0, 0, 0));
-                                posCoor.Points.Add("PlateZ", new DriverLibrary.Point3D(0, 0, 0, 0));
-                                posCoor.Points.Add("P1Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
-                                posCoor.Points.Add("P2Probe", new DriverLibrary.Point3D(0, 0, 0, 0));
+                                posCoor.Points.Add("Pos1", new DriverLibrary.Point3D(0, 0, 0, 0));
+                                posCoor.Points.Add("Pos2", new DriverLibrary.Point3D(0, 0, 0, 0));
+                                posCoor.Points.Add("Pos3", new DriverLibrary.Point3D(0, 0, 0, 0));
+                                posCoor.Points.Add("Zero", new DriverLibrary.Point3D(0, 0, 0, 0));
 
                                 AxgWxlLniA.Add(posCoor);
                             }
@@ -156,6 +156,17 @@ namespace DriverTest.UIView
                 {
                     // Counts match, so the loaded table is used as it is and nothing is written.
                     success = true;
+                }
+
+                // The gripper angle calibration reads its swing angles from the entry "夹手角度";
+                // a table without it gets one at zero.
+                if (!AxgWxlLniA.Any(a => a.LPosID == "夹手角度"))
+                {
+                    var angleCoor = new DriverTest.UIView.Common.PositionCoord();
+                    angleCoor.LPosID = "夹手角度";
+                    angleCoor.Points.Add("摆动角", new DriverLibrary.Point3D(0, 0, 0, 0));
+                    AxgWxlLniA.Add(angleCoor);
+                    success &= SavePlateConfig();
                 }
             }
             catch (Exception)

@@ -31,16 +31,18 @@ namespace DriverTest.UIView
         bool BtnMoveClick;
         bool IsCalGrabPositionFinish;
 
-        /// <summary>The storage slots by number, the bed they are on (0 upper) and the record
-        /// the last slot move names.</summary>
-        Dictionary<int, Point3D> Dic = new Dictionary<int, Point3D>();
+        /// <summary>The storage slots by number, each at the first position taught for it (Pos1 of
+        /// its plate entry on the first device), the bed they are on (0 upper) and the record the
+        /// last slot move names.</summary>
+        Dictionary<int, Point3D> Dic => AxgWxlLniA.Where(coord => coord.PositionColumn == 1).ToDictionary(coord => coord.PositionIndex, coord => coord.Points["Pos1"]);
         int WarehousePos;
         string recordFileName;
 
         UiLogger logger = new UiLogger();
 
-        /// <summary>The plate chosen in the plate list.</summary>
-        Func<PositionCoord, bool> RYKWDV9F4V => coord => coord.key == listviewPlate.SelectedIndex;
+        /// <summary>The plate chosen in the plate list: its slot number is its place in the
+        /// list, from 1.</summary>
+        Func<PositionCoord, bool> RYKWDV9F4V => coord => coord.PositionIndex == listviewPlate.SelectedIndex + 1;
 
         #endregion
 
