@@ -589,6 +589,7 @@ namespace DriverTest.UIView
             };
             idBtnMethodTest.Click += Cartridge_MouseDown;
             btnSetGlobalSpeed.Click += ButtonBase_OnClick1;
+            btnConnect.Click += btnConnect_Click;
             listviewPlate.SelectionChanged += ListViewPlate_SelectionChanged;
             idArmComboBox.SelectionChanged += ComboBox_SelectionChanged;
             idBtnMoveTo.Click += async (sender, e) => await move_click();

@@ -71,6 +71,16 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
+        /// Connects and initialises the engine again and shows its status, as the constructor
+        /// does.
+        /// </summary>
+        private void btnConnect_Click(object sender, RoutedEventArgs e)
+        {
+            MethodAction.Instance.Initialize();
+            tbConnectStatus.Text = ConnectedInterfaces.GetInstance.SerializeObjectToJson(DriverLib.EngineStatus.GetInstance());
+        }
+
+        /// <summary>
         /// 读取，配置板材信息
         /// </summary>
         /// <returns></returns>

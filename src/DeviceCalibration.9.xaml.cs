@@ -21,9 +21,10 @@ namespace DriverTest.UIView
         /// </summary>
         private void JogButton_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // Only the literal "Head1" takes this branch; any other selected head jogs the second
-            // set of axes (Y2, Z2, P2) in the else branch, while X is shared by both heads.
-            if (head.SelectedItem.ToString() == "Head1")
+            // Only the first head, "Plate" (as the stop button names it), takes this branch; any
+            // other selected head jogs the second set of axes (Y2, Z2, P2) in the else branch,
+            // while X is shared by both heads.
+            if (head.SelectedItem.ToString() == "Plate")
             {
                 string tag = (string)((FrameworkElement)sender).Tag;//获取按钮的Tag
                 switch (tag)
@@ -35,7 +36,7 @@ namespace DriverTest.UIView
                         {
                             // On Single, Dual and Compact the X+ button sends a negative step and
                             // X- a positive one, so button direction and axis sign are opposite on
-                            // these models; every other model, and every head but "Head1", uses
+                            // these models; every other model, and every head but "Plate", uses
                             // the matching sign.
                             MoveControl.SingleActionAsync($"{AxisType.X}", -1);
                         }

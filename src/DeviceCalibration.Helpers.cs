@@ -162,10 +162,10 @@ namespace DriverTest.DataManager
 {
     /// <summary>
     /// The equipment's settings: the version of its calibration screen (2 uses the WH
-    /// parameter sets).
+    /// parameter sets, the ones this screen's tip jobs send).
     /// </summary>
     public static class Equipment
     {
-        public static int DCVersion { get; set; }
+        public static int DCVersion { get; set; } = 2;
     }
 }
