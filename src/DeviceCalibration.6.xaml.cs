@@ -259,6 +259,8 @@ namespace DriverTest.UIView
         internal NumericUpDown tb_jspeed;
         internal Label zhight_mic_cal;
         internal EllipseGeometry hmic;
+        // DC.14
+        internal Button btnXYZJogPause;
         // DC.15, DC.21
         internal TextBlock KxMessageBox;
         internal TextBox txtSlot;
@@ -587,6 +589,7 @@ namespace DriverTest.UIView
             };
             idBtnMethodTest.Click += Cartridge_MouseDown;
             btnSetGlobalSpeed.Click += ButtonBase_OnClick1;
+            btnConnect.Click += btnConnect_Click;
             listviewPlate.SelectionChanged += ListViewPlate_SelectionChanged;
             idArmComboBox.SelectionChanged += ComboBox_SelectionChanged;
             idBtnMoveTo.Click += async (sender, e) => await move_click();
@@ -652,7 +655,10 @@ namespace DriverTest.UIView
             ViewBuilder.AddElement<Button>(root, "btnCalibrateTAxis").Click += Button_Click_2;
             ViewBuilder.AddElement<Button>(root, "btnHomeSelectedAxis").Click += (sender, e) => HomeSelectedAxis();
             ViewBuilder.AddElement<Button>(root, "btnStopMove").Click += StopMoveButton_Click;
-            ViewBuilder.AddElement<Button>(root, "btnXYZJogPause").Click += btnXYZJogPress;
+            // The second pause button keeps its own state in its caption, moving at first.
+            btnXYZJogPause = ViewBuilder.AddElement<Button>(root, "btnXYZJogPause");
+            btnXYZJogPause.Content = "XYZ运动正常";
+            btnXYZJogPause.Click += btnXYZJogPress;
             ViewBuilder.AddElement<Button>(root, "btnGripperClose").Click += GripperCloseButton_Click;
             ViewBuilder.AddElement<Button>(root, "btnGripperOpen").Click += GripperOpenButton_Click;
             ViewBuilder.AddElement<Button>(root, "btnTurnAround").Click += btnTurnAroundPress;
