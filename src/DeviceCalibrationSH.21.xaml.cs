@@ -33,6 +33,8 @@ namespace DriverTest.UIView
             HxResult result = new HxResult();
             await Task.Factory.StartNew(() =>
             {
+                // The screen's own homing, as the "initialise?" prompt on loading runs it.
+                result.Result = MethodAction.Instance.Home() ? ResultType.Pass : ResultType.Failed;
             });
             // Only Failed, Timeout and Error show a dialog; any other result finishes silently.
             if (result.Result == ResultType.Failed)
@@ -101,6 +103,11 @@ namespace DriverTest.UIView
             isMoving = true;
             await Task.Factory.StartNew(() =>
             {
+                // The same moves as the move to a taught position: the set's rotary axes to D,
+                // then X and Y, then the selected channel's Z.
+                success = TaskRunByDirForAng(axisSet.ToAxisNameArray(), d)
+                    && TaskRunNotSafeArea(axisSet.ToAxisNameArray(), x, y)
+                    && MoveChannelZ(axisSet, channelIndex, z, true, null);
             });
             isMoving = false;
             MessageBox.Show("运动结果：" + (success ? "成功" : "失败"));

@@ -70,6 +70,30 @@ namespace DriverTest.UIView
         #region 加载默认数据
 
         /// <summary>
+        /// The point keys the teach routines read: Pos1 to Pos4 (plate selection and set pitch),
+        /// 上抓/上放/下抓/下放 (teach and edit), and MaterialPosition, GrabSourcePos, GrabDestPos and
+        /// Position4 (calculate, which fills them on every plate).
+        /// </summary>
+        private static readonly string[] PlatePointKeys = { "Pos1", "Pos2", "Pos3", "Pos4", "上抓", "上放", "下抓", "下放", "MaterialPosition", "GrabSourcePos", "GrabDestPos", "Position4" };
+
+        /// <summary>
+        /// A new entry for plate plateNo (from 1): Plated and ID are its list row, which the teach
+        /// routines look up, and it holds zeroed points under every key they read.
+        /// </summary>
+        private static PositionCoord NewPlateCoord(int plateNo)
+        {
+            PositionCoord coord = new PositionCoord();
+            coord.Index = plateNo;
+            coord.Plated = plateNo - 1;
+            coord.ID = plateNo - 1;
+            coord.Name = "点位" + plateNo;
+            coord.Remark = string.Empty;
+            foreach (string key in PlatePointKeys)
+                coord.Points.Add(key, new Point3D(0, 0, 0, 0));
+            return coord;
+        }
+
+        /// <summary>
         /// 加载默认数据
         /// </summary>
         private bool LoadDefaultData()
@@ -90,59 +114,32 @@ namespace DriverTest.UIView
                 bool tpty = coordList.Count == 0;
                 if (tpty)
                 {
-                    // Each new point gets zeroed X, Y, Z and R entries, one per axis and index, so
-                    // an empty list grows to AxisCount × PointCount entries.
-                    for (int x = 1; x <= MethodAction.Instance.AxisCount; x++)
+                    // One entry per plate of the list, so an empty list grows to PlateCount
+                    // entries.
+                    for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
                     {
-                        for (int i = 1; i <= MethodAction.Instance.PointCount; i++)
-                        {
-                            string name = "点位" + i;
-                            PositionCoord lpkj = new PositionCoord();
-                            lpkj.Index = i;
-                            lpkj.Axis = x;
-                            lpkj.Name = name;
-                            lpkj.Remark = string.Empty;
-                            lpkj.Points.Add(AxisType.AXIS_X.ToString(), new Point3D(0, 0, 0, 0));
-                            lpkj.Points.Add(AxisType.AXIS_Y.ToString(), new Point3D(0, 0, 0, 0));
-                            lpkj.Points.Add(AxisType.AXIS_Z.ToString(), new Point3D(0, 0, 0, 0));
-                            lpkj.Points.Add(AxisType.AXIS_R.ToString(), new Point3D(0, 0, 0, 0));
-                            coordList.Add(lpkj);
-                        }
+                        coordList.Add(NewPlateCoord(i));
                     }
 
                     return SaveData();
                 }
 
-                // With 2 axes and 10 points a full list holds 20 entries; a full list is kept as
-                // loaded.
-                bool wmst = coordList.Count == MethodAction.Instance.AxisCount * MethodAction.Instance.PointCount;
+                // With 6 plates a full list holds 6 entries; a full list is kept as loaded.
+                bool wmst = coordList.Count == MethodAction.Instance.PlateCount;
                 if (wmst)
                 {
                     return true;
                 }
 
-                for (int x = 1; x <= MethodAction.Instance.AxisCount; x++)
+                for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
                 {
-                    for (int i = 1; i <= MethodAction.Instance.PointCount; i++)
-                    {
-                        string name = "点位" + i;
-                        // Entries are matched by Axis and Name, not Index. Existing ones are kept
-                        // as loaded, and missing ones are appended at the end, so the list is not
-                        // sorted by axis or index.
-                        var lpca = coordList.FirstOrDefault(p => p.Axis == x && p.Name == name);
-                        if (lpca != null) continue;
+                    // Entries are matched by their plate row (Plated), not Index. Existing ones
+                    // are kept as loaded, and missing ones are appended at the end, so the list
+                    // is not sorted by plate.
+                    var lpca = coordList.FirstOrDefault(p => p.Plated == i - 1);
+                    if (lpca != null) continue;
 
-                        PositionCoord etgp = new PositionCoord();
-                        etgp.Index = i;
-                        etgp.Axis = x;
-                        etgp.Name = name;
-                        etgp.Remark = string.Empty;
-                        etgp.Points.Add(AxisType.AXIS_X.ToString(), new Point3D(0, 0, 0, 0));
-                        etgp.Points.Add(AxisType.AXIS_Y.ToString(), new Point3D(0, 0, 0, 0));
-                        etgp.Points.Add(AxisType.AXIS_Z.ToString(), new Point3D(0, 0, 0, 0));
-                        etgp.Points.Add(AxisType.AXIS_R.ToString(), new Point3D(0, 0, 0, 0));
-                        coordList.Add(etgp);
-                    }
+                    coordList.Add(NewPlateCoord(i));
                 }
 
                 return SaveData();

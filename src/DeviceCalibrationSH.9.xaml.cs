@@ -33,9 +33,9 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Matches the selected plate's ID (list row 0 is plate 1); Single throws unless
-            // exactly one coordinate matches.
-            coord = coordList.Single(c => c.ID == listviewPlate.SelectedIndex + 1);
+            // Matches the selected plate's ID, its list row, as Teach and Edit do; Single throws
+            // unless exactly one coordinate matches.
+            coord = coordList.Single(c => c.ID == listviewPlate.SelectedIndex);
 
             try
             {
@@ -90,12 +90,13 @@ namespace DriverTest.UIView
                 {
                     for (int j = 0; j < MethodAction.Instance.ColumnCount; j++)
                     {
-                        // Plate IDs count from 1 in the same row-major order as the list
+                        // Plate IDs are the list rows, in the same row-major order as the list
                         // view; Single throws if an ID is absent or duplicated.
-                        int plateId = i * MethodAction.Instance.ColumnCount + j + 1;
+                        int plateId = i * MethodAction.Instance.ColumnCount + j;
                         PositionCoord plate = coordList.Single(c => c.ID == plateId);
-                        // The indexer throws when a plate lacks this key; only Position4 is added
-                        // on demand, and only on the arm's coordinate.
+                        // The indexer throws when a plate lacks this key; the seeded plates hold
+                        // every key, and only Position4 is also added on demand, on the selected
+                        // plate.
                         Point3D cell = plate.Points[key];
 
                         cell.X = x + (MethodAction.Instance.ReverseX ? -1f : 1f) * i * MethodAction.Instance.PitchX;
