@@ -171,6 +171,7 @@ namespace DriverTest.UIView
 
             AddButton(root, "btnLoadDefaultData", ynlUBEc1Jg);
             AddButton(root, "btnStopCameraAxes", wq2UO4ee9f);
+            btnSetGlobalSpeed.Click += BtnSetGlobalSpeed_Click;
             AddButton(root, "btnReadSpeed", BtnReadSpeed_Click);
             AddButton(root, "btnShowTips", BtnShowTips_Click);
             AddButton(root, "btnEnableGrabAxes", CnFUzbcc2O);

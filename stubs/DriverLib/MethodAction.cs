@@ -173,8 +173,9 @@ namespace DriverLib.Engine
         /// <summary>Loads the instrument configuration; the simulated one is already loaded.</summary>
         public HxResult OfflineLoad() => HxResult.Passed();
 
-        /// <summary>The kind of controller board; the simulated machine has board 1.</summary>
-        public int JudgeCPU() => 1;
+        /// <summary>The kind of controller board; the simulated machine has board 2, whose two
+        /// arms are the two ArmIds.</summary>
+        public int JudgeCPU() => 2;
 
         public bool Home()
         {
