@@ -18,9 +18,9 @@ namespace DriverManager
             AddAxis(new XYAxis { Name = "XAxis", Origin = "XAxis" });
             foreach (string name in new[] { "Gripper1", "R1", "Z1", "Gripper2", "R2", "Z2", "Grab" })
             {
-                AddAxis(new global::DriverLibrary.Axis { Name = name, Origin = name });
+                AddAxis(new global::DriverLibrary.Axis { Name = name, Origin = name, Tag = name });
             }
-            AddAxis(new global::DriverLibrary.Axis { Name = "GrabRotate", Origin = "GrabRotate", Type = HXAxisType.RAxis });
+            AddAxis(new global::DriverLibrary.Axis { Name = "GrabRotate", Origin = "GrabRotate", Tag = "GrabRotate", Type = HXAxisType.RAxis });
         }
 
         public bool AxisMoveAbs(string name, float position, int speed, float acceleration, int timeout)
