@@ -70,11 +70,10 @@ namespace DriverTest.UIView
         #region 加载默认数据
 
         /// <summary>
-        /// The point keys the teach routines read: Pos1 to Pos4 (plate selection and set pitch),
-        /// 上抓/上放/下抓/下放 (teach and edit), and MaterialPosition, GrabSourcePos, GrabDestPos and
-        /// Position4 (calculate, which fills them on every plate).
+        /// The point keys the teach routines write and read: Pos1 to Pos4 (teach, edit, calculate,
+        /// which fills them on every plate, the display and set pitch).
         /// </summary>
-        private static readonly string[] PlatePointKeys = { "Pos1", "Pos2", "Pos3", "Pos4", "上抓", "上放", "下抓", "下放", "MaterialPosition", "GrabSourcePos", "GrabDestPos", "Position4" };
+        private static readonly string[] PlatePointKeys = { "Pos1", "Pos2", "Pos3", "Pos4" };
 
         /// <summary>
         /// A new entry for plate plateNo (from 1): Plated and ID are its list row, which the teach

@@ -10,8 +10,9 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationSH : UserControl
     {
         /// <summary>
-        /// Copies the live axis readings into the taught position chosen by the radio buttons. The
-        /// copy happens only after the operator confirms the values shown in the dialog.
+        /// Copies the live axis readings into the taught position chosen by the radio buttons and
+        /// saves them to the .cfg. The copy happens only after the operator confirms the values
+        /// shown in the dialog.
         /// </summary>
         private void FeedPos_Click1(object e, RoutedEventArgs o)
         {
@@ -52,16 +53,16 @@ namespace DriverTest.UIView
             if (rbPos1.IsChecked == true)
             {
                 Point3D p3d;
-                // The indexer throws if the plate lacks this key. Only the "下放" position is
+                // The indexer throws if the plate lacks this key. Only the "Pos4" position is
                 // created on demand.
-                p3d = selPos.Points["上抓"];
+                p3d = selPos.Points["Pos1"];
                 p3d.X = posX;
                 p3d.Y = posY;
                 p3d.Z = posZ;
                 p3d.Rotate = posR;
                 // The edited point is written back under the same key, so the dictionary holds the
                 // new coordinates.
-                selPos.Points["上抓"] = p3d;
+                selPos.Points["Pos1"] = p3d;
                 // The text boxes are refreshed so that a later save from the edit fields does not
                 // overwrite the taught values with old ones.
                 tbXMovePos1.Text = posX.ToString();
@@ -72,12 +73,12 @@ namespace DriverTest.UIView
             else if (rbPos2.IsChecked == true)
             {
                 Point3D p3d;
-                p3d = selPos.Points["上放"];
+                p3d = selPos.Points["Pos2"];
                 p3d.X = posX;
                 p3d.Y = posY;
                 p3d.Z = posZ;
                 p3d.Rotate = posR;
-                selPos.Points["上放"] = p3d;
+                selPos.Points["Pos2"] = p3d;
                 tbXMovePos2.Text = posX.ToString();
                 tbYMovePos2.Text = posY.ToString();
                 tbZMovePos2.Text = posZ.ToString();
@@ -86,12 +87,12 @@ namespace DriverTest.UIView
             else if (rbPos3.IsChecked == true)
             {
                 Point3D p3d;
-                p3d = selPos.Points["下抓"];
+                p3d = selPos.Points["Pos3"];
                 p3d.X = posX;
                 p3d.Y = posY;
                 p3d.Z = posZ;
                 p3d.Rotate = posR;
-                selPos.Points["下抓"] = p3d;
+                selPos.Points["Pos3"] = p3d;
                 tbXMovePos3.Text = posX.ToString();
                 tbYMovePos3.Text = posY.ToString();
                 tbZMovePos3.Text = posZ.ToString();
@@ -102,16 +103,16 @@ namespace DriverTest.UIView
                 Point3D p3d;
                 // Plates without this position get a zeroed entry first, so the indexer below
                 // cannot throw.
-                if (!selPos.Points.ContainsKey("下放"))
+                if (!selPos.Points.ContainsKey("Pos4"))
                 {
-                    selPos.Points.Add("下放", new Point3D(0, 0, 0, 0));
+                    selPos.Points.Add("Pos4", new Point3D(0, 0, 0, 0));
                 }
-                p3d = selPos.Points["下放"];
+                p3d = selPos.Points["Pos4"];
                 p3d.X = posX;
                 p3d.Y = posY;
                 p3d.Z = posZ;
                 p3d.Rotate = posR;
-                selPos.Points["下放"] = p3d;
+                selPos.Points["Pos4"] = p3d;
                 tbXMovePos4.Text = posX.ToString();
                 tbYMovePos4.Text = posY.ToString();
                 tbZMovePos4.Text = posZ.ToString();
@@ -123,12 +124,13 @@ namespace DriverTest.UIView
                 // not refreshed.
                 return;
             }
+            SaveData();
             ShowPlatePositions();
         }
 
         /// <summary>
-        /// Saves hand-edited coordinates for the selected position. Each value is parsed with the
-        /// current culture and rounded to three decimals, so "12.34567" becomes 12.346.
+        /// Saves hand-edited coordinates for the selected position to the .cfg. Each value is parsed
+        /// with the current culture and rounded to three decimals, so "12.34567" becomes 12.346.
         /// </summary>
         private void SavePos_Click(object e, RoutedEventArgs o)
         {
@@ -154,7 +156,7 @@ namespace DriverTest.UIView
                 Point3D p3d;
                 if (rbPos1.IsChecked == true)
                 {
-                    p3d = selPos.Points["上抓"];
+                    p3d = selPos.Points["Pos1"];
                     p3d.X = float.Parse(Math.Round(double.Parse(tbXMovePos1.Text), 3).ToString());
                     p3d.Y = float.Parse(Math.Round(double.Parse(tbYMovePos1.Text), 3).ToString());
                     p3d.Z = float.Parse(Math.Round(double.Parse(tbZMovePos1.Text), 3).ToString());
@@ -164,7 +166,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos2.IsChecked == true)
                 {
-                    p3d = selPos.Points["上放"];
+                    p3d = selPos.Points["Pos2"];
                     p3d.X = float.Parse(Math.Round(double.Parse(tbXMovePos2.Text), 3).ToString());
                     p3d.Y = float.Parse(Math.Round(double.Parse(tbYMovePos2.Text), 3).ToString());
                     p3d.Z = float.Parse(Math.Round(double.Parse(tbZMovePos2.Text), 3).ToString());
@@ -172,7 +174,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos3.IsChecked == true)
                 {
-                    p3d = selPos.Points["下抓"];
+                    p3d = selPos.Points["Pos3"];
                     p3d.X = float.Parse(Math.Round(double.Parse(tbXMovePos3.Text), 3).ToString());
                     p3d.Y = float.Parse(Math.Round(double.Parse(tbYMovePos3.Text), 3).ToString());
                     p3d.Z = float.Parse(Math.Round(double.Parse(tbZMovePos3.Text), 3).ToString());
@@ -180,12 +182,12 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos4.IsChecked == true)
                 {
-                    // A missing "下放" entry is created as zeros before its fields are set.
-                    if (!selPos.Points.ContainsKey("下放"))
+                    // A missing "Pos4" entry is created as zeros before its fields are set.
+                    if (!selPos.Points.ContainsKey("Pos4"))
                     {
-                        selPos.Points.Add("下放", new Point3D(0, 0, 0, 0));
+                        selPos.Points.Add("Pos4", new Point3D(0, 0, 0, 0));
                     }
-                    p3d = selPos.Points["下放"];
+                    p3d = selPos.Points["Pos4"];
                     p3d.X = float.Parse(Math.Round(double.Parse(tbXMovePos4.Text), 3).ToString());
                     p3d.Y = float.Parse(Math.Round(double.Parse(tbYMovePos4.Text), 3).ToString());
                     p3d.Z = float.Parse(Math.Round(double.Parse(tbZMovePos4.Text), 3).ToString());
@@ -195,8 +197,10 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                // The list is refreshed only when every field parsed. A bad number or a missing
-                // key is swallowed by the empty catch below, with no message to the operator.
+                // The points are saved to the .cfg and the list refreshed only when every field
+                // parsed. A bad number or a missing key is swallowed by the empty catch below,
+                // with no message to the operator.
+                SaveData();
                 ShowPlatePositions();
             }
             catch (Exception)

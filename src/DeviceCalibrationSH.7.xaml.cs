@@ -147,13 +147,13 @@ namespace DriverTest.UIView
         {
             bool bv = false;
 
-            // For arm index 0 the radio buttons are ignored. X, Y and R come from the selected
-            // plate's Pos1, and Z is the arm's touch height minus the offset for plate a. For
-            // example, a touch height of 50 and an offset of 2 give Z = 48.
+            // For arm index 0 the radio buttons are ignored. X, Y and R come from plate a's Pos1,
+            // and Z is the arm's touch height minus the offset for plate a. For example, a touch
+            // height of 50 and an offset of 2 give Z = 48.
             if (this.idArmComboBox.SelectedIndex == 0)
             {
                 string plateNo = string.Format("P{0}", a);
-                PositionCoord coord = this.coordList.Single(p => p.Plated == this.listviewPlate.SelectedIndex);
+                PositionCoord coord = this.coordList.Single(p => p.Plated == a - 1);
 
                 Point3D touchPoint = new Point3D
                 {

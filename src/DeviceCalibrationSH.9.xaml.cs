@@ -41,22 +41,22 @@ namespace DriverTest.UIView
             {
                 if (rbPos1.IsChecked ?? false)
                 {
-                    key = "MaterialPosition";
+                    key = "Pos1";
                     tbX = tbXMovePos1; tbY = tbYMovePos1; tbZ = tbZMovePos1; tbR = tbRMovePos1;
                 }
                 else if (rbPos2.IsChecked ?? false)
                 {
-                    key = "GrabSourcePos";
+                    key = "Pos2";
                     tbX = tbXMovePos2; tbY = tbYMovePos2; tbZ = tbZMovePos2; tbR = tbRMovePos2;
                 }
                 else if (rbPos3.IsChecked ?? false)
                 {
-                    key = "GrabDestPos";
+                    key = "Pos3";
                     tbX = tbXMovePos3; tbY = tbYMovePos3; tbZ = tbZMovePos3; tbR = tbRMovePos3;
                 }
                 else if (rbPos4.IsChecked ?? false)
                 {
-                    key = "Position4";
+                    key = "Pos4";
                     if (!coord.Points.ContainsKey(key))
                         coord.Points.Add(key, new Point3D(0f, 0f, 0f, 0f));
                     tbX = tbXMovePos4; tbY = tbYMovePos4; tbZ = tbZMovePos4; tbR = tbRMovePos4;
@@ -95,7 +95,7 @@ namespace DriverTest.UIView
                         int plateId = i * MethodAction.Instance.ColumnCount + j;
                         PositionCoord plate = coordList.Single(c => c.ID == plateId);
                         // The indexer throws when a plate lacks this key; the seeded plates hold
-                        // every key, and only Position4 is also added on demand, on the selected
+                        // every key, and only Pos4 is also added on demand, on the selected
                         // plate.
                         Point3D cell = plate.Points[key];
 
