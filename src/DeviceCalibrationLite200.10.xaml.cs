@@ -1,17 +1,7 @@
-using DataRWDalDrive.XML;
-using Dispenser;
 using DriverLib.Engine;
 using DriverManager;
-using DriverManager.Dispenser;
-using DriverManager.Heating;
-using DriverManager.Host;
-using DriverManager.Lite200.CleaningPort;
-using DriverManager.Lite200.DispenserArm;
-using DriverManager.MCp;
-using DriverManager.Moter;
 using HxMessageBox;
 using Microsoft.Win32;
-using MotorControlCard;
 using Newtonsoft.Json;
 using PropertyChanged;
 using System;
@@ -27,7 +17,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationLite200.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationLite200 : UserControl
     {
         /// <summary>
@@ -73,7 +62,7 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                MessageBox_HX.ShowDialog("吸头位置调整失败  停止反馈：" + param.AlarmInfo, ResText.Warning, EMessageBoxButton_HX.OK);
+                MessageBox_HX.ShowDialog("吸头位置调整失败  停止反馈：" + result.AlarmInfo, ResText.Warning, EMessageBoxButton_HX.OK);
                 return;
             }
            

@@ -18,7 +18,7 @@ namespace DriverTest.UIView
             // first one finishes.
             if (grINDXsJlX)
             {
-                MessageBox.Show("当前未开启自动标定");
+                MessageBox.Show("当前已开启自动标定");
                 return;
             }
 

@@ -58,10 +58,10 @@ namespace DriverTest.UIView
                     return SaveCoords();
                 }
 
-                // A count different from YCount triggers completion: every expected (x, y) slot is
+                // A count different from XCount x YCount triggers completion: every expected (x, y) slot is
                 // checked and only the missing ones are added, so existing entries and their
                 // points are kept. The result is saved even when nothing was added.
-                if (tO3N5eoUiD.Count != MethodAction.Instance.YCount)
+                if (tO3N5eoUiD.Count != MethodAction.Instance.XCount * MethodAction.Instance.YCount)
                 {
                     for (int x = 1; x <= MethodAction.Instance.XCount; x++)
                     {

@@ -30,7 +30,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    BRvNiLc1aE.MoveTo("AXIS_1_X", 0f, 100, true);
+                    BRvNiLc1aE.MoveTo("AXIS_1_X", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }
@@ -70,7 +70,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    BRvNiLc1aE.MoveTo("AXIS_2_Z", 0f, 100, true);
+                    BRvNiLc1aE.MoveTo("AXIS_2_Z", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }
@@ -134,7 +134,7 @@ namespace DriverTest.UIView
             {
                 cmbArea.SelectedIndex = 0;
             }
-            LoadTable();
+            lvDataBinding();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -198,9 +198,8 @@ namespace DriverTest.UIView
                 point = item.Points["Center"];
                 point.X = x;
                 point.Y = y;
-                // Z is stored in J1 and R in J2, not in separate Z/R fields.
-                point.J1 = z;
-                point.J2 = r;
+                point.Z = z;
+                point.R = r;
                 item.Points["Center"] = point;
                 tbXMovePos1.Text = x.ToString();
                 tbYMovePos1.Text = y.ToString();
@@ -212,8 +211,8 @@ namespace DriverTest.UIView
                 point = item.Points["Left"];
                 point.X = x;
                 point.Y = y;
-                point.J1 = z;
-                point.J2 = r;
+                point.Z = z;
+                point.R = r;
                 item.Points["Left"] = point;
                 tbXMovePos2.Text = x.ToString();
                 tbYMovePos2.Text = y.ToString();
@@ -225,8 +224,8 @@ namespace DriverTest.UIView
                 point = item.Points["Up"];
                 point.X = x;
                 point.Y = y;
-                point.J1 = z;
-                point.J2 = r;
+                point.Z = z;
+                point.R = r;
                 item.Points["Up"] = point;
                 tbXMovePos3.Text = x.ToString();
                 tbYMovePos3.Text = y.ToString();
@@ -244,8 +243,8 @@ namespace DriverTest.UIView
                 point = item.Points["Down"];
                 point.X = x;
                 point.Y = y;
-                point.J1 = z;
-                point.J2 = r;
+                point.Z = z;
+                point.R = r;
                 item.Points["Down"] = point;
                 tbXMovePos4.Text = x.ToString();
                 tbYMovePos4.Text = y.ToString();
@@ -259,7 +258,7 @@ namespace DriverTest.UIView
             }
 
             // Persists the list only after one point and its text boxes have been updated.
-            SavePositionCoordList();
+            SaveCoords();
         }
     }
 }

@@ -4,13 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.Extension;
-using DriverTest.Helper;
-using DriverTest.Win;
-using DriverTest.Models;
 using Newtonsoft.Json.Linq;
 using PropertyChanged;
-using DataRWDalDrive.Op;
 using System.Windows.Media.Animation;
 
 namespace DriverTest.UIView

@@ -1,4 +1,3 @@
-using DataRWDalDrive.ToolDrive;
 using DriverManager;
 using DriverTest.UIView.Common;
 using DriverTest.Utils;
@@ -6,7 +5,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DriverLib.Engine.Groups;
 using DriverLibrary;
 
 

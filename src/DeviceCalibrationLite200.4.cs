@@ -30,13 +30,13 @@ namespace DriverTest.UIView
             }
             // Only entries whose Points has a key for this arm's id are listed, so the area list
             // shows only positions calibrated for the chosen arm.
-            this.cmbArea.ItemsSource = this.tO3N5eoUiD.FindAll(t => t.Points != null && t.Points.ContainsKey(DriverLib.Engine.MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex])).Select(t => t.TipsParams);
+            this.cmbArea.ItemsSource = this.tO3N5eoUiD.FindAll(t => t.Points != null && t.Points.ContainsKey(DriverLib.Engine.MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex].ToString())).Select(t => t.TipsParams);
             if (this.cmbArea.Items != null && this.cmbArea.Items.Count > 0)
             {
                 // An empty list leaves nothing selected.
                 this.cmbArea.SelectedIndex = 0;
             }
-            this.T3RZLQAawE();
+            this.lvDataBinding();
         }
 
         private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)

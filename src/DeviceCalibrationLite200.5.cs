@@ -1,5 +1,4 @@
 using DataRWDalDrive;
-using DriverLib.Db;
 using DriverLib.Engine;
 using DriverLibrary;
 using Microsoft.Win32;

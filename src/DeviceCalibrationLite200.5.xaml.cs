@@ -14,7 +14,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationLite200.xaml 的交互逻辑
     /// </summary>
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationLite200 : UserControl
     {
         private async void Init(object sender, RoutedEventArgs e)
@@ -92,11 +91,11 @@ namespace DriverTest.UIView
                 }
 
                 // 移动到公差液面
-                AlarmCodeType[] errorcodes;
+                AlarmCodeType[] errorcodes = null;
                 // Each probe action resets the axis taken from the same index of DynamicDeepAxids,
                 // so DynamicDeepAxids must hold at least as many entries as Peek, or this loop
                 // throws IndexOutOfRangeException.
-                ret = DKrNUjYUDO.SOPALiqDet(out errorcodes, peekaxids, 100, 10, false, methodactions);
+                ret = DKrNUjYUDO.SOPALiqDet(ref errorcodes, peekaxids, 100, 10, false, methodactions);
                 res.Result = ret ? DriverLib.Engine.ResultType.OK : DriverLib.Engine.ResultType.NG;
             }
             catch (Exception)
@@ -169,7 +168,7 @@ namespace DriverTest.UIView
             // The pickup uses tip index 1 with the two heights 365.5 and 380, and the result is
             // only written to the log.
             var aa = m_Tips.Pickup(1, 365.5f, 380f);
-            Logger.LogInfo($"aasr:{aa}");
+            Log4NetFramework.Logger.Info(Log4NetFramework.LogType.MainLog, $"aasr:{aa}");
         }
 
         /// <summary>
@@ -229,7 +228,7 @@ namespace DriverTest.UIView
                 bool ret;
 
                 //呼出轨道夹子张开
-                ret = eMwNpgoZe0.GClose();
+                ret = eMwNpgoZe0.GOpen();
                 if (ret == false)
                 {
                     res.AlarmInfo = "轨道夹子张开失败!";
@@ -304,7 +303,7 @@ namespace DriverTest.UIView
 
         private void GoOpenGrab(object sender, RoutedEventArgs o)
         {
-            InitializeGui(null, null);
+            MZTHq5JlR(null, null);
 
             // The ready flag is set again after the GUI is re-initialised, in the same way as at
             // the end of Init.
@@ -315,7 +314,7 @@ namespace DriverTest.UIView
         }
         private void m_BuDie_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ResetInit();
+            GoOpenGrab(null, null);
         }
     }
 }

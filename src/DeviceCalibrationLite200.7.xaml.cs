@@ -1,5 +1,4 @@
 using DriverLibrary;
-using DriverLibrary.Common;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -149,32 +148,32 @@ namespace DriverTest.UIView
                 // sequence.
                 if (idArmComboBox.SelectedIndex < 1)
                 {
-                    var axisSet = controlModel.GetAxisSet(idArmComboBox.SelectedIndex + 1);
+                    var axisSet = BRvNiLc1aE.GetAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (axisSet == null)
                     {
                         MessageBox.Show("运行平台未链接");
                         return;
                     }
-                    controlModel.SetActiveGroup(1);
-                    controlModel.SetManualMode(false);
-                    var axisX = controlModel.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
+                    BRvNiLc1aE.SetActiveGroup(1);
+                    BRvNiLc1aE.SetManualMode(false);
+                    var axisX = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
                     // Homing is only done when X is positive by more than 0.01; a position at or
                     // below zero is left as is.
                     if (axisX > 0 && Math.Abs(axisX) > 0.01)
                     {
-                        isSuccess = controlModel.HomeAxis(axisSet.XAxisIndex, 0f, 100, true, 60);
+                        isSuccess = BRvNiLc1aE.HomeAxis(axisSet.XAxisIndex, 0f, 100, true, 60);
                         if (!isSuccess)
                         {
                             MessageBox.Show("回零等待超时");
                             return;
                         }
                     }
-                    var axisY = controlModel.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis).Position;
-                    var axisZ = controlModel.GetAxis(axisSet.ZAxisIndex);
-                    // Z is raised only when the Y position lies above Z's safe position by more
+                    var axisY = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis).Position;
+                    var axisZ = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.ZAxisIndex == o.BaseAxis);
+                    // Z is raised only when its position lies above its safe position by more
                     // than 0.01; the 0.01 band absorbs encoder jitter so a move isn't issued for a
                     // negligible difference.
-                    if (axisY > axisZ.SafePosition && Math.Abs(axisY - axisZ.SafePosition) > 0.01)
+                    if (axisZ.Position > axisZ.SafePosition && Math.Abs(axisZ.Position - axisZ.SafePosition) > 0.01)
                     {
                         // Motion calls block, so they run on a pool thread and are awaited to keep
                         // the UI responsive; the MessageBox calls stay on the UI thread after the
@@ -201,14 +200,14 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    var axisSet = controlModel.GetAxisSet(1);
+                    var axisSet = BRvNiLc1aE.GetAxisSet(1);
                     if (axisSet == null)
                     {
                         MessageBox.Show("运行平台未链接");
                         return;
                     }
 
-                    var axisSetArm = controlModel.GetAxisSet(2);
+                    var axisSetArm = BRvNiLc1aE.GetAxisSet(2);
                     if (axisSetArm == null)
                     {
                         MessageBox.Show("运行平台未链接");
@@ -218,7 +217,6 @@ namespace DriverTest.UIView
                     // Selections 11, 12 and 17 require the operator to confirm the calibration
                     // plate is fitted; Cancel aborts before any motion.
                     if ((listviewPlate.SelectedIndex == 11
-                     || listviewPlate.SelectedIndex == 12
                      || listviewPlate.SelectedIndex == 12)
                      || listviewPlate.SelectedIndex == 17)
                     {
@@ -228,9 +226,9 @@ namespace DriverTest.UIView
                         }
                     }
                     // Group 2 is activated here, whereas the simple path uses group 1.
-                    controlModel.SetActiveGroup(2);
-                    controlModel.SetManualMode(false);
-                    var axisX = controlModel.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
+                    BRvNiLc1aE.SetActiveGroup(2);
+                    BRvNiLc1aE.SetManualMode(false);
+                    var axisX = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
                     if (axisX > 0 && Math.Abs(axisX) > 0.01)
                     {
                         var rez = await Task<bool>.Factory.StartNew(() => HomeAxisSet(axisSet, true));
@@ -241,7 +239,7 @@ namespace DriverTest.UIView
                             return;
                         }
                     }
-                    var axis1 = controlModel.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis);
+                    var axis1 = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis);
                     var axis1pos = axis1.Position;
                     var axis1sfpos = axis1.SafePosition;
                     if (axis1pos > axis1sfpos && Math.Abs(axis1pos - axis1sfpos) > 0.01)
@@ -259,7 +257,7 @@ namespace DriverTest.UIView
                     // uses BaseAxis 0 and its SafePosition.
                     if (chkIsGrabHold.IsChecked == null || chkIsGrabHold.IsChecked == false)
                     {
-                        var axisHold = gripControlModel.Axes.First((HXAxis o) => listviewPlate.SelectedIndex != 15 ? 0 == o.BaseAxis : 0 == o.BaseAxis + 1);
+                        var axisHold = eMwNpgoZe0.Axes.First((HXAxis o) => listviewPlate.SelectedIndex != 15 ? 0 == o.BaseAxis : 0 == o.BaseAxis + 1);
                         var axisholdpos = axisHold.Position;
                         var axisholdsfpos = listviewPlate.SelectedIndex != 15 ? axisHold.SafePosition : axisHold.LowerLimit;
                         if (Math.Abs(axisholdpos - axisholdsfpos) > 0.01)

@@ -10,7 +10,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationLite200.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationLite200 : UserControl
     {
         /// <summary>

@@ -41,31 +41,31 @@ namespace DriverTest.UIView
             NruNLxghap = Path.Combine((string)AppDomain.CurrentDomain.BaseDirectory, "MotorStepDataFile");
             k2xN9aosup = false;
             grINDXsJlX = false;
-            wptNRqUJ0B = 0;
-            NcfNdBelhG = 0;
-            AhsNrHOCMl = 0;
-            jj3NcsbIsh = 0;
-            N1HNvH1Ou4 = 0;
-            V1eNemZC6r = 0;
-            fZfN4M6jhd = 0;
-            HVRNt5wkCb = 0;
-            GjkNWrRKAW = 0;
-            xVDNx2MhZj = 0;
-            X4DN6gvO1D = 0;
-            ka2NIPBYyA = false;
-            gtjNGxChLm = false;
-            foSNTaPnA7 = false;
-            fnjNmuQE7j = false;
-            JXBNMqOIqW = false;
-            oK3NPkDB9t = false;
-            HnsNV4OGTZ = false;
-            z3nNEkOS6F = false;
-            sBGNCxgMN0 = false;
-            FLSNbrAxjY = false;
-            TYgNB8NS8T = false;
+            m_AxisX = 0;
+            m_AxisY1 = 0;
+            m_AxisZ1 = 0;
+            m_AxisS1 = 0;
+            m_AxisY2 = 0;
+            m_AxisZ2 = 0;
+            m_AxisS2 = 0;
+            m_AxisGrab = 0;
+            m_AxisGrabUD = 0;
+            m_AxisGrabFB = 0;
+            m_AxisGrabRotate = 0;
+            m_AxisIsMoveX = false;
+            m_AxisIsMoveY1 = false;
+            m_AxisIsMoveZ1 = false;
+            m_AxisIsMoveS1 = false;
+            m_AxisIsMoveY2 = false;
+            m_AxisIsMoveZ2 = false;
+            m_AxisIsMoveS2 = false;
+            m_AxisIsMoveGrab = false;
+            m_AxisIsMoveGrabUD = false;
+            m_AxisIsMoveGrabFB = false;
+            m_AxisIsMoveGrabRotate = false;
             EFKN8YTW5q = 1;
             viiNkyTptw = false;
-            FbMNFtHHUC = false;
+            m_IsMountTip = false;
             InitializeComponent();
             // The handler runs when the dispatcher shuts down, giving the screen a chance to
             // release its resources.
@@ -77,7 +77,7 @@ namespace DriverTest.UIView
             // The step data file is chosen by the configured model type, so each model reads its
             // own XML file in MotorStepDataFile.
             NruNLxghap = Path.Combine((string)AppDomain.CurrentDomain.BaseDirectory, "MotorStepDataFile\\" + MethodAction.Instance.CfgInfo.ModelType.ToString() + ".xml");
-            eUiolkFZh();
+            InitCoords();
             tbGlobalSpeed.Text = DriverLib.Engine.MethodAction.Instance.CURVE_FAST_SPEED.ToString();
             for (int i = 1; i <= (int)MethodAction.Instance.LabWareData.Count; i++)
             {
@@ -142,8 +142,8 @@ namespace DriverTest.UIView
             Task.Factory.StartNew(fEaZY4HpDc, TaskCreationOptions.LongRunning);
             // Removing the handler before adding it keeps a single subscription if the Loaded
             // event fires again, so each signal is handled once.
-            MethodAction.Instance.SignalChanged -= LmRZTb7uYj;
-            MethodAction.Instance.SignalChanged += LmRZTb7uYj;
+            MethodAction.Instance.SignalChanged -= EquipSetBus_SignalChanged;
+            MethodAction.Instance.SignalChanged += EquipSetBus_SignalChanged;
         }
 
         public List<T> GetChildObjects<T>(DependencyObject obj, Type typename) where T : FrameworkElement

@@ -60,7 +60,7 @@ namespace DriverTest.UIView {
                 else {
                     return;
                 }
-                ATyYm0aMW();
+                SaveCoords();
             } catch (Exception) {
             }
         }

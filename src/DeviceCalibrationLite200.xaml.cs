@@ -22,25 +22,25 @@ namespace DriverTest.UIView
         /// <summary>
         /// The units stay null until assigned, so code using them must check for null first.
         /// </summary>
-        private AxesComp m_GantryRobot = null;
-        private TipsComp m_DitiComponent = null;
-        private GrippersComp m_GripperComponent = null;
+        private AxesComp BRvNiLc1aE = null;
+        private TipsComp DKrNUjYUDO = null;
+        private GrippersComp eMwNpgoZe0 = null;
 
         /// <summary>
-        /// These coordinate lists are separate from m_PositionCoordArray, so changing one does not
+        /// These coordinate lists are separate from tO3N5eoUiD, so changing one does not
         /// update the other.
         /// </summary>
-        List<String> PosZCoord = new List<string>();
-        List<String> PosYCoord = new List<string>();
-        List<String> PosXCoord = new List<string>();
-        List<String> PosRACoord = new List<string>();
-        List<string> PosOrder = new List<string>();
-        List<PositionCoord> m_PositionCoordArray = new List<PositionCoord>();
+        List<String> XeSNqBtBaJ = new List<string>();
+        List<String> YUVN2Qs4S2 = new List<string>();
+        List<String> w0NNwLWN0N = new List<string>();
+        List<String> VgyNuwPiR8 = new List<string>();
+        List<string> LgbNhH0t95 = new List<string>();
+        List<PositionCoord> tO3N5eoUiD = new List<PositionCoord>();
 
 
-        string m_SimulationSaveDir = null;
-        bool m_IsSimulationSeletcted = false;
-        bool m_ArmComboBox_SelectionChanged = false;
+        string NruNLxghap = null;
+        bool k2xN9aosup = false;
+        bool grINDXsJlX = false;
 
         /// <summary>
         /// The 1 and 2 suffixes split the Y, Z and S axes into two independent sets, and the Grab
@@ -72,11 +72,11 @@ namespace DriverTest.UIView
         bool m_AxisIsMoveGrabUD = false;
         bool m_AxisIsMoveGrabFB = false;
         bool m_AxisIsMoveGrabRotate = false;
-        int m_TipMountPosition = 0;
+        int EFKN8YTW5q = 0;
 
-        HCMotorDriverBus board = null;
+        HCMotorDriverBus tJHNObbZgx = new HCMotorDriverBus();
 
-        bool m_Loaded = false;
+        bool viiNkyTptw = false;
         bool m_IsMountTip = false;
 
         /// <summary>

@@ -66,5 +66,14 @@ namespace DriverTest.UIView.Common
         public string Comment { get; set; }
         public string PosName { get; set; }
         public string selectName { get; set; }
+
+        // Members the Lite200 screen reads and writes: the slot on the deck grid, the arm and
+        // area the point belongs to, and the deck area's id.
+        public int PositX { get; set; }
+        public int PositionY { get; set; }
+        public string Arm { get; set; }
+        public string Area { get; set; }
+        public string TipsParams { get; set; }
+        public string IdSite { get; set; }
     }
 }

@@ -679,6 +679,29 @@ namespace DriverLib.Engine
         /// <summary>The racks and layouts of the simulated deck.</summary>
         public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
         public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
+
+        // Members that the Lite200 screen calls: its configuration, deck grid, simulation switch,
+        // language lookups and the WH tip load, choice and unload.
+        public EngineCfgInfo CfgInfo { get; } = new EngineCfgInfo();
+        public float CURVE_FAST_SPEED { get; set; } = 100f;
+        public int HandCount { get; set; } = 2;
+        public int SensorCount { get; set; } = 3;
+        /// <summary>The labware on the simulated deck: six plates.</summary>
+        public List<string> LabWareData { get; } = Enumerable.Range(1, 6).Select(i => "Plate" + i).ToList();
+        public int XCount { get; set; } = 3;
+        public int YCount { get; set; } = 2;
+
+        /// <summary>Switches the simulation off (true) or on (false).</summary>
+        public void CloseSimulate(bool close) => IsSimulate = !close;
+
+        /// <summary>A text of the language files, which no file here holds.</summary>
+        public string SearchLanguageResource(string key) => "Message " + key;
+
+        public HxResult LoadTipsMWH(LoadTipsMParamWH param) => LoadTip(param);
+
+        public HxResult ChoiceMWH(ChoiceMParamWH param) => Choice(param);
+
+        public HxResult UnloadTipsMWH(UnloadTipsMParamWH param) => UnloadTip(param);
     }
 
     public class SensorReading

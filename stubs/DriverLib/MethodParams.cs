@@ -663,6 +663,11 @@ namespace DriverLib.Engine
         public string SelectedIdType { get; set; }
         public string SelectedId { get; set; }
         public long[] ManualTeachingIds { get; set; } = new long[0];
+        // The Lite200 screen's names: the grip action, hand, force and acceleration.
+        public float GripAction { get => GripMode; set => GripMode = value; }
+        public float Hand { get; set; }
+        public float Force { get => GripForce; set => GripForce = value; }
+        public float Accel { get => Acc; set => Acc = value; }
 }
 
     public class HomeMParam
@@ -995,6 +1000,11 @@ namespace DriverLib.Engine
         public string Modname { get; set; }
         public float Targetsub { get; set; }
         public float TargetAdd { get; set; }
+        // The Lite200 screen's fields: arm, channels, centre height and whether the ultrasound runs.
+        public int armId { get => ArmNo; set => ArmNo = value; }
+        public int[] channelId { get; set; } = new int[0];
+        public float centerPointZVal { get => Z; set => Z = value; }
+        public bool enterSupersonic { get; set; }
 }
 
     public class UnloadTipsMParam
@@ -1092,4 +1102,12 @@ namespace DriverLib.Engine
         public long[] IdArms { get; set; } = new long[0];
         public Series3DataRWController.Model.ManageStateType TransportType { get; set; }
 }
+
+    /// <summary>The liquid-level measure of the Lite200: the calibration value given, which the
+    /// simulated machine takes as it is.</summary>
+    public class MeasureLiquidLevelMParamLite200
+    {
+        public float calibrationValue { get; set; }
+        public bool IsEffective => true;
+    }
 }

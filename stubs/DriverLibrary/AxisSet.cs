@@ -218,5 +218,15 @@ namespace DriverLibrary
         public float ReadySpot2InnerSpotOffset { get; set; }
         /// <summary>Turn of the spare laser, a JSON number in [-180, 180] degrees.</summary>
         public string RStep1rFormulaPara { get; set; } = "0";
+
+        // The Lite200 screen's names: the controller numbers of the X, Y and Z axes, the Z axis,
+        // the pipette's pick-up point, and the axes of the liquid-depth probe.
+        public int XAxisIndex => AxisNumbers.Of(XAxis);
+        public int YAxisIndex => AxisNumbers.Of(YAxis);
+        public int ZAxisIndex => AxisNumbers.Of(ZAxis);
+        public string ZAxid => ZAxis;
+        public Point3D PipetGetPos { get; set; } = new Point3D();
+        public IEnumerable<string> DynamicDeepAxids => new[] { XAxis, YAxis };
+        public IEnumerable<string> Peek => new[] { ZAxis };
     }
 }

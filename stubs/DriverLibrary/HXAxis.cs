@@ -168,6 +168,12 @@ namespace DriverLibrary
         public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
             EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
         public float FWLimit { get; set; }
+        /// <summary>The Lite200 screen's names: the zero position, the limits, the axis number and the safe position.</summary>
+        public float Zero { get; set; }
+        public float LimitMax => MaxLimit;
+        public int BaseAxis => AxisNumbers.Of(Name);
+        public float SafePosition { get => SafePos; set => SafePos = value; }
+        public float LowerLimit => MinLimit;
 }
 
     public class AxCoordinateInfo

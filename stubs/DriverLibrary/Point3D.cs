@@ -33,5 +33,19 @@ namespace DriverLibrary
         public float W { get => R; set => R = value; }
         [Newtonsoft.Json.JsonIgnore]
         public float Rh { get => R; set => R = value; }
+
+        /// <summary>The offsets taught with the point, and the shorter names some callers use for them.</summary>
+        public float OffsetX { get; set; }
+        public float OffsetY { get; set; }
+        public float OffsetZ { get; set; }
+        public float OffsetR { get; set; }
+        [JsonIgnore]
+        public float offX { get => OffsetX; set => OffsetX = value; }
+        [JsonIgnore]
+        public float offY { get => OffsetY; set => OffsetY = value; }
+        [JsonIgnore]
+        public float offZ { get => OffsetZ; set => OffsetZ = value; }
+        [JsonIgnore]
+        public float offR { get => OffsetR; set => OffsetR = value; }
     }
 }

@@ -676,5 +676,70 @@ namespace DriverManager
         }
 
         public bool MoveIncSingleAsync(string[] axes, float distance, int speed) => MoveIncSingleSync(axes, distance, speed);
-    }
+    
+        // Members that the Lite200 screen calls.
+        public void Stop() => StopAxesMove();
+
+        public void HomeAxes(params string[] axes)
+        {
+            foreach (var axis in axes) MoveTo(axis, 0f, 100, true);
+        }
+
+        public void MoveContinuous(string axis, int direction) => JogMove(axis, direction);
+
+        public void JogMove(string axis, MotorDirection direction) => JogMove(axis, direction == MotorDirection.Positive ? 1 : -1);
+
+        public bool ContinueAxis(string axis) => true;
+
+        /// <summary>The axis groups by arm number.</summary>
+        public AxisSetTable Items => new AxisSetTable(this);
+        public AxisSetTable idArmMotionDict => new AxisSetTable(this);
+
+        /// <summary>The areas of the deck the arms work in; the simulated deck has one per plate.</summary>
+        public List<SiteArea> seleAreaHost { get; } = Enumerable.Range(1, 6).Select(i => new SiteArea { eID = i.ToString() }).ToList();
+
+        public AxisSet GetAxisSetByHeadIndex(int headIndex) => GetAxisSet(headIndex);
+
+        public bool MoveAbsSingleSync(string axis, float pos, bool isAddStats) => MoveTo(axis, pos, 100, true);
+
+        public bool MoveAbsSingleSync(string axis, float target, int speed, bool wait) => MoveTo(axis, target, speed, wait);
+
+        public bool MoveAbsSingleSync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100, true);
+
+        public bool MoveAbsSingleAsync(string axis, float position) => MoveTo(axis, position, 100, false);
+
+        public bool MoveAbsSingleAsync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100, false);
+
+        public System.Threading.Tasks.Task<bool> MoveAbsSingleAsyncNoWait(string axis, float position, int speed) => System.Threading.Tasks.Task.FromResult(MoveTo(axis, position, speed, false));
+
+        /// <summary>Clears the liquid-level probe state of an axis; the simulated probe keeps none.</summary>
+        public void ResetPeek(string axis, bool wait) { }
+
+        public void ResetSanFeng(string axis) { }
+
+        public int CurrentMoveArmID { get; set; }
+        public int CurrentActionType { get; set; }
+
+        /// <summary>The motion mode and state of the simulated controller, and its active axis group.</summary>
+        public int Mode { get; private set; }
+        public int State { get; private set; }
+        public int ActiveGroup { get; private set; }
+        public bool ManualMode { get; private set; }
+
+        public void SetMode(int mode) => Mode = mode;
+
+        public void SetState(int state) => State = state;
+
+        public void SetActiveGroup(int group) => ActiveGroup = group;
+
+        public void SetManualMode(bool manual) => ManualMode = manual;
+
+        /// <summary>Homes the axis with that number: it goes to the position given.</summary>
+        public bool HomeAxis(int axisIndex, float position, int speed, bool wait, int timeoutSeconds)
+        {
+            var axis = Axes.FirstOrDefault(o => o.BaseAxis == axisIndex);
+            if (axis != null) axis.CurPos = position;
+            return true;
+        }
+}
 }

@@ -252,5 +252,24 @@ namespace DriverManager
         public T GetClass<T>(string axis) where T : global::DriverLibrary.HXAxis => GetAxisByType(axis) as T;
 
         public bool HMoveTo(string axis, float position, int speed, float acceleration, int timeoutSeconds) => MoveTo(axis, position, speed, true);
-    }
+    
+        // Members that the Lite200 screen calls: the track clamp and the USB gripper.
+        public bool IsClampOpen { get; private set; }
+
+        public bool GClose()
+        {
+            IsClampOpen = false;
+            return true;
+        }
+
+        public bool GOpen()
+        {
+            IsClampOpen = true;
+            return true;
+        }
+
+        public bool GrabStripTips(string axis, int position) => MoveTo(axis, position, 100, true);
+
+        public bool MoveAbsSingleSync(string axis, float position, int speed, float force, int timeoutSeconds) => MoveTo(axis, position, speed, true);
+}
 }

@@ -50,6 +50,11 @@ namespace DriverManager.DriverLibrary
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
             ComponentDic["grippers"] = new GrippersComp();
+            // The Lite200 screen's machine: its axes and grippers are one component.
+            GrippersComp lite200 = new GrippersComp();
+            ComponentDic["AXES"] = lite200;
+            ComponentDic["GRIPPERS"] = lite200;
+            ComponentDic["TIPS"] = new TipsComp();
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>

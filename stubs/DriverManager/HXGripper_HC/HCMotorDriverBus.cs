@@ -147,5 +147,19 @@ namespace DriverManager.HXGripper_HC
         /// <summary>The motor's positive limit.</summary>
         public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
 
+
+        /// <summary>Sends the axis to its calibration point, the zero; 0 is success.</summary>
+        public int MoveAxisGoCaliPoint(HXAxis axis, int speed = 100)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
+
+        /// <summary>Moves the axis by the distance given; 0 is success.</summary>
+        public int AxisRelationMoveEx(HXAxis axis, float distance, int speed = 100)
+        {
+            axis.CurPos += distance;
+            return 0;
+        }
     }
 }

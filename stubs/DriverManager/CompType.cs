@@ -1,0 +1,10 @@
+// Stand-in for the robot driver's component kinds (DriverManager.CompType).
+namespace DriverManager
+{
+    public enum CompType
+    {
+        Axes,
+        Tips,
+        Grippers,
+    }
+}
