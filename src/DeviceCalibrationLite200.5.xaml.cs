@@ -303,7 +303,7 @@ namespace DriverTest.UIView
 
         private void GoOpenGrab(object sender, RoutedEventArgs o)
         {
-            MZTHq5JlR(null, null);
+            Init(null, null);
 
             // The ready flag is set again after the GUI is re-initialised, in the same way as at
             // the end of Init.
