@@ -71,16 +71,13 @@ namespace DriverTest.UIView
             switch (Name)
             {
                 case "C1":
-                case "Y2":
-                case "Z2":
-                case "Z1":
                 case "C2":
                 case "CP0X":
                 case "CR1H":
                 case "WH1":
                     {
                         // On the 一代多台 model these axes share the Z1 slot. Only the axis whose last
-                        // name character matches htPWoaew5I is shown. For example, "Z2" gives 2
+                        // name character matches htPWoaew5I is shown. For example, "C2" gives 2
                         // and shows only when htPWoaew5I is 2.
                         if (MethodAction.Instance.ModelType == ModelType.一代多台)
                         {
@@ -93,7 +90,7 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "X1F":
+                case "Y2":
                     {
                         AxisPosY2 = e.pos;
                         AxisIsMoveY2 = getstatus(e.status);
@@ -103,7 +100,7 @@ namespace DriverTest.UIView
                     {
                         AxisPosY1 = e.pos;
                         AxisIsMoveY1 = getstatus(e.status);
-                        // On 一代 and 二代, Y1 also drives the front/back grab slot. XG1 writes that
+                        // On 一代 and 二代, Y1 also drives the front/back grab slot. GrabFB writes that
                         // same slot, so both may update it.
                         if (MethodAction.Instance.ModelType == ModelType.一代 || MethodAction.Instance.ModelType == ModelType.二代)
                         {
@@ -112,27 +109,27 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "CUD":
+                case "GrabUD":
                     {
                         AxisPosGrabUD = e.pos;
                         AxisIsMoveGrabUD = getstatus(e.status);
                     }
                     break;
-                case "XG1":
+                case "GrabFB":
                     {
                         AxisPosGrabFB = e.pos;
                         AxisIsMoveGrabFB = getstatus(e.status);
                     }
                     break;
-                case "S1":
+                case "X":
                     {
                         AxisPosX = e.pos;
                         AxisIsMoveX = getstatus(e.status);
                     }
                     break;
-                case "XR1":
+                case "R1":
                     {
-                        // On 一代多台, XR1, SER1 and CRZ leave their slots untouched. Z1 is then fed
+                        // On 一代多台, R1, R2 and Z1 leave their slots untouched. Z1 is then fed
                         // only by the name-suffix rule above.
                         if (MethodAction.Instance.ModelType != ModelType.一代多台)
                         {
@@ -141,7 +138,7 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "SER1":
+                case "R2":
                     {
                         if (MethodAction.Instance.ModelType != ModelType.一代多台)
                         {
@@ -150,13 +147,13 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "XPR":
+                case "Z2":
                     {
                         AxisPosZ2 = e.pos;
                         AxisIsMoveZ2 = getstatus(e.status);
                     }
                     break;
-                case "CRZ":
+                case "Z1":
                     {
                         if (MethodAction.Instance.ModelType != ModelType.一代多台)
                         {
@@ -204,12 +201,12 @@ namespace DriverTest.UIView
         {
             string Name = e.Name;
             // Names must match exactly. Any other gripper axis is not shown.
-            if (Name == "WH")
+            if (Name == "Grab")
             {
                 AxisPosGrab = e.pos;
                 AxisIsMoveGrab = getstatus(e.status);
             }
-            else if (Name == "WS")
+            else if (Name == "GrabRotate")
             {
                 AxisPosGrabRotate = e.pos;
                 AxisIsMoveGrabRotate = getstatus(e.status);

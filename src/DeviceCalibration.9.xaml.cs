@@ -60,11 +60,11 @@ namespace DriverTest.UIView
                         break;
 
                     case "Y+":
-                        MoveControl.SingleActionAsync($"{AxisType.Y}", 1);
+                        MoveControl.SingleActionAsync($"{AxisType.Y1}", 1);
                         break;
 
                     case "Y-":
-                        MoveControl.SingleActionAsync($"{AxisType.Y}", -1);
+                        MoveControl.SingleActionAsync($"{AxisType.Y1}", -1);
                         break;
 
                     #region Z轴
@@ -150,7 +150,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            MoveControl.SingleActionAsync($"{AxisType.Z}", 1);
+                            MoveControl.SingleActionAsync($"{AxisType.Z1}", 1);
                         }
                         break;
 
@@ -216,7 +216,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            MoveControl.SingleActionAsync($"{AxisType.Z}", -1);
+                            MoveControl.SingleActionAsync($"{AxisType.Z1}", -1);
                         }
                         break;
 

@@ -172,9 +172,10 @@ namespace DriverTest.UIView
             MjVWdabiCj.MoveAbsSingleSync(axisSet.Axes, new[] { pos.X, pos.Y, pos.Z, pos.R }, 100, true);
         }
 
+        /// <summary>Turns the gripper's rotation axis, as the arm's axis set names it.</summary>
         bool GrabRMoveTo(float destPos)
         {
-            return kvCWc13kJU.TimingBeltGantryMoveTo(AxisType.AxisGrabRotate.ToString(), destPos, 100, 30f, 10);
+            return kvCWc13kJU.TimingBeltGantryMoveTo(MjVWdabiCj.GetAxisSet(1).AxisGrabRotate, destPos, 100, 30f, 10);
         }
 
         /// <summary>The gripper's forward and backward (X3) and second (X4) axes, one jog step
