@@ -84,7 +84,7 @@ namespace DriverTest.UIView
                 // Single throws if no PositionCoord, or more than one, has this plate number.
                 PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
                 Point3D posA = CreateTouchPoint(coord, plateNo);
-                result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
+                result = PipeTouchMove(moveA, posA, null, null, this.idArmComboBox.SelectedIndex + 1, MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
                 return result;
             }
 
@@ -108,7 +108,7 @@ namespace DriverTest.UIView
                     }
                     PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
                     Point3D posA = CreatePoint(coord, @"Pos1");
-                    result = TeachingMove(moveA, posA, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], 1);
+                    result = TeachingMove(moveA, posA, this.idArmComboBox.SelectedIndex + 1, 1);
                 }
                 return result;
             }
@@ -162,7 +162,8 @@ namespace DriverTest.UIView
                 return false;
             }
 
-            result = TeachingMove(move, pos, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], num);
+            // The arm list numbers its arms from 1, the grab arm after the ArmIds of the two heads.
+            result = TeachingMove(move, pos, this.idArmComboBox.SelectedIndex + 1, num);
             return result;
         }
 

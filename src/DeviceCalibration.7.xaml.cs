@@ -154,11 +154,18 @@ namespace DriverTest.UIView
             }
 
             head.ItemsSource = F6qWvCibdm;
+            cbHead.ItemsSource = F6qWvCibdm;
             // Selecting index 0 only when the list has items avoids an out-of-range selection on
             // an empty source.
             if (F6qWvCibdm.Count > 0)
             {
                 head.SelectedIndex = 0;
+                cbHead.SelectedIndex = 0;
+            }
+            foreach (ComboBox lattice in new[] { cbLatticeNameUl, cbLatticeNameUlWH, cbChoiceChoiceLattice, cbChoiceChoiceLatticeWH })
+            {
+                lattice.ItemsSource = latticeNames;
+                lattice.SelectedIndex = 0;
             }
             idArmComboBox.ItemsSource = UsCWeIhwTk;
             if (UsCWeIhwTk.Count > 0)

@@ -151,10 +151,16 @@ namespace DriverTest.UIView
             return MjVWdabiCj.MoveAbsSingleSync(axisSet.AxisZNames, Enumerable.Repeat(targetZ, axisSet.AxisZNames.Length).ToArray(), 100, true);
         }
 
-        /// <summary>Moves the arm to a taught point: X, Y, the height in P and the rotation in S.</summary>
+        /// <summary>Moves the arm to a taught point: X, Y, the height in P and the rotation in S.
+        /// The grab arm, numbered after the ArmIds, has the gripper's axes, as set slot reads them.</summary>
         bool TeachingMove(string name, Point3D pos, int armId, int pointNo)
         {
             var axisSet = MjVWdabiCj.GetAxisSet(armId);
+            if (armId > MethodAction.Instance.ArmIds.Count)
+            {
+                return MjVWdabiCj.MoveAbsSingleSync(new[] { axisSet.XAxis, axisSet.AxisGrabFB.Name, axisSet.AxisGrabUD.Name }, new[] { pos.X, pos.Y, pos.P }, 100, true)
+                    && kvCWc13kJU.TimingBeltGantryMoveTo(axisSet.AxisGrabRotate, pos.S, 100, 30f, 10);
+            }
             return MjVWdabiCj.MoveAbsSingleSync(axisSet.Axes, new[] { pos.X, pos.Y, pos.P, pos.S }, 100, true);
         }
 
