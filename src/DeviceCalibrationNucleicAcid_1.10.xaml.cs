@@ -18,7 +18,7 @@ namespace DriverTest.UIView
     {
         void HxUserControl_Unloaded(object sender, RoutedEventArgs e)
         {
-            btStop_Click(null, null);
+            btnStop_Click(null, null);
             E2Z5zSA1fY = true;
             MethodAction.Instance.Stop();
         }
@@ -158,7 +158,7 @@ namespace DriverTest.UIView
 
         private void head_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            UpdateHeadSelection();
+            RefreshPositions();
         }
     }
 

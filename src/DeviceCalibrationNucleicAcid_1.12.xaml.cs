@@ -17,11 +17,6 @@ namespace DriverTest.UIView
     {
         #region 硬件事件实时监听
         /// <summary>
-        /// 硬件信息实时监听
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UserControl_Loaded(object sender, EventArgs e) => UserControl_Loaded_measure(null, null);
-        /// <summary>
         /// 设备实时监控信息
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -18,7 +18,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationNucleicAcid_1.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
         /// <summary>

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_1 : System.Windows.Controls.UserControl
     {
         /// <summary>

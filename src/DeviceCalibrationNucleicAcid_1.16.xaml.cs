@@ -8,9 +8,6 @@ using DriverLibrary;
 using System.Xml.Serialization;
 using PropertyChanged;
 using DriverManager;
-using DriverTest.UIDialog;
-using DriverTest.UIView.control;
-using DriverTest.control;
 using static DriverTest.Resource.DriverOperate;
 
 namespace DriverTest.UIView

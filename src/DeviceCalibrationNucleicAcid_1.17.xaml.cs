@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using DriverLibrary;
-using DriverLib.push;
 using DriverManager;
 using DriverLib;
 using DriverManager.pipette;
@@ -19,7 +18,6 @@ using System.Windows.Controls.WpfPropertyGrid.Design;
 
 namespace DriverTest.UIView
 {//自动产生锡泉属性监控整个过程包过set()和get
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
         private async void BtnGoToDropTip(object sender, RoutedEventArgs e)

@@ -13,7 +13,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationNucleicAcid.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
         /// <summary>
@@ -51,7 +50,7 @@ namespace DriverTest.UIView
                 {
                     result = Instance.AiDevice.SendCommand(lp1);
                 });
-                if (result.Result != ResultType.SUCCESS) return;
+                if (result.Result != ResultType.Success) return;
                 // The check comes after the await because a stop request can only arrive while a
                 // command is running.
                 if (!isRunning) return;
@@ -69,7 +68,7 @@ namespace DriverTest.UIView
                 {
                     result = Instance.AiDevice.SendCommand(choiceMParamWH);
                 });
-                if (result.Result != ResultType.SUCCESS) return;
+                if (result.Result != ResultType.Success) return;
                 if (!isRunning) return;
 
                 UnloadTipsMParamWH unloadTipsMParamWH = new UnloadTipsMParamWH();

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using HelperLib;
 using DriverTest.DataUI;
 using DriverLib.Engine;
-using DriverLib.UIElementsHelper;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -216,7 +215,7 @@ namespace DriverTest.UIView
             // Refuses to unload while temporaryStorageTips is set, and asks the operator to clear
             // that choice first. The check reads the unloadTipsParamsWH_Go instance, but the call
             // below takes its parameters from the static UnloadTipsParamsWH_Go.unloadTipsParamsWH.
-            if (unloadTipsParamsWH_Go.temporaryStorageTips)
+            if (UnloadTipsParamsWH_Go.unloadTipsParamsWH.temporaryStorageTips)
             {
                 MessageBox.Show(languageDict["plz_cancel_tip_choice"]);
                 return;

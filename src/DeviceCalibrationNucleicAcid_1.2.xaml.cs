@@ -15,7 +15,6 @@ using PropertyChanged;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
         public DeviceCalibrationNucleicAcid_1()
@@ -45,7 +44,7 @@ namespace DriverTest.UIView
             // The resource key is built from the model type. If no resource matches, the cast of
             // null gives a null title.
             titleText = (string)Application.Current.Resources["KeyPrefix" + MethodAction.Instance.ModelType.ToString() + "KeySuffix"];
-            RefreshData();
+            LoadPositionCoords();
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
             // Positions run from 1 to PositionCount, and a count of 0 or less leaves the list
@@ -185,11 +184,11 @@ namespace DriverTest.UIView
 
             // LongRunning asks for a dedicated thread, so a loop that keeps running does not hold
             // a thread-pool worker.
-            Task.Factory.StartNew(new Action(UpdateStatusLoop), TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(new Action(HardEventInfoWatch), TaskCreationOptions.LongRunning);
             // Removing the handler before adding it keeps a repeated Loaded event from attaching
             // it twice, which would run MethodAction_SignalChanged twice per signal.
-            MethodAction.Instance.SignalChanged -= MethodAction_SignalChanged;
-            MethodAction.Instance.SignalChanged += MethodAction_SignalChanged;
+            MethodAction.Instance.SignalChanged -= sR4597MTtM;
+            MethodAction.Instance.SignalChanged += sR4597MTtM;
         }
 
         private void eRE57spVm8Replacement()

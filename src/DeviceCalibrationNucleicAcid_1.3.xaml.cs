@@ -52,7 +52,7 @@ namespace DriverTest.UIView
                             AddPositionCoords(y, x, CoordNamePrefix + y.ToString());
                         }
                     }
-                    col = SavePositionCoords();
+                    col = CheckJsonIsRight();
                 }
                 else if (PositionCoords.Count != MethodAction.Instance.RowCount)
                 {
@@ -71,7 +71,7 @@ namespace DriverTest.UIView
                             }
                         }
                     }
-                    col = SavePositionCoords();
+                    col = CheckJsonIsRight();
                 }
                 else
                 {

@@ -126,12 +126,12 @@ namespace DriverTest.UIView
 
             // The area list is rebuilt on every plate change, and the first area is preselected so
             // the position boxes always show something.
-            cmbArea.ItemsSource = Enumerable.Select(DyG5yHhBmX.FindAll(ItemIsAreaWork), coord => coord.PointName);
+            cmbArea.ItemsSource = Enumerable.Select(DyG5yHhBmX.FindAll(StepRunning), coord => coord.PointName);
 
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)
                 cmbArea.SelectedIndex = 0;
 
-            ShowAreaPositions();
+            RefreshPositions();
         }
 
         private void BtnApplyCorrectionDate_OnClick(object sender, RoutedEventArgs e)
@@ -185,7 +185,7 @@ namespace DriverTest.UIView
                 return;
 
             // Single throws unless exactly one area matches the selection.
-            PositionCoord point = DyG5yHhBmX.Single(IsSelectedArea);
+            PositionCoord point = DyG5yHhBmX.Single(StepRunningGriped);
             Point3D pos;
 
             if (rbPos1.IsChecked == true)
@@ -258,7 +258,7 @@ namespace DriverTest.UIView
             }
 
             // Saving happens only after exactly one of the four points has been updated.
-            SavePositions();
+            CheckJsonIsRight();
         }
     }
 }

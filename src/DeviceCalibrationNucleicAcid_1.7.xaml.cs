@@ -41,7 +41,7 @@ namespace DriverTest.UIView
             // Single throws if no entry or more than one entry has this area, and it runs outside
             // the try block, so that exception is not swallowed below. The cast assumes the combo
             // box items are listed in the same order as the Areas values.
-            var checkPointInfo = DyG5yHhBmX.Single(p => p.Area == (Areas)cmbArea.SelectedIndex);
+            var checkPointInfo = DyG5yHhBmX.Single(p => p.Area == cmbArea.SelectedIndex);
 
             // Any parse failure (empty or non-numeric text) lands in the empty catch and returns
             // without a message. Fields assigned before the failing line keep their new values in
@@ -115,7 +115,7 @@ namespace DriverTest.UIView
 
                 // Only reached when every field of the chosen point parsed; persisting is left to
                 // SavePointDatas.
-                SavePointDatas();
+                CheckJsonIsRight();
             }
             catch (Exception)
             {

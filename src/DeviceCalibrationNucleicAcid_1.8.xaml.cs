@@ -12,10 +12,6 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
-        private void Head_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-        }
-
         private void Head_SelectionChanged_1(object sender, SelectionChangedEventArgs e)
         {
             // Only arm indices 0 and 1 have a matching head; other arms leave the head unchanged.
@@ -25,7 +21,7 @@ namespace DriverTest.UIView
                 head.SelectedIndex = idArmComboBox.SelectedIndex;
             }
 
-            cmbArea.ItemsSource = DyG5yHhBmX.FindAll(IsAreaPosition).Select(p => p.Name);
+            cmbArea.ItemsSource = DyG5yHhBmX.FindAll(IsRunStepRegisterPos).Select(p => p.Name);
 
             // An empty area list leaves the selection as it is.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)
@@ -34,7 +30,7 @@ namespace DriverTest.UIView
             }
 
             // Runs after the first area is selected, so it sees the refreshed area.
-            Hole_Changed();
+            RefreshPositions();
         }
     }
 }

@@ -132,7 +132,7 @@ namespace DriverTest.UIView
             // The closing handler runs the other stop handler with null arguments first, then
             // raises the flag, then disposes the shared MethodAction instance; that handler must
             // therefore not use its sender or event arguments.
-            Qt2h88Tw5R(null, null);
+            btnStop_Click(null, null);
             E2Z5zSA1fY = true;
             MethodAction.Instance.Dispose();
         }

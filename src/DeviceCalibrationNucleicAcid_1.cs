@@ -118,7 +118,7 @@ namespace DriverTest.UIView
                 // Exactly one entry must match the selected plate, arm, arm type, area and item
                 // key, or Single throws. An empty search box selects the "Normal" entry. For the
                 // first arm type, area stays 0.
-                var obj = positionCoords.Single(x => x.Bin == listviewPlate.SelectedIndex && x.ArmIdx == cmbArm.SelectedIndex
+                var obj = positionCoords.Single(x => x.Bin == listviewPlate.SelectedIndex && x.ArmIdx == head.SelectedIndex
                 && x.ArmCombox == idArmComboBox.SelectedIndex && x.Area == area
                 && x.ItemGuid == (textBoxSearch.Text != "" ? textBoxSearch.Text : "Normal"));
 

@@ -66,5 +66,18 @@ namespace DriverTest.UIView.Common
         public string Comment { get; set; }
         public string PosName { get; set; }
         public string selectName { get; set; }
+
+        // Members the NucleicAcid_1 screen reads and writes: the plate, head, arm, area and search
+        // key of a point, its step, and the description of a point in a group.
+        public int Bin { get; set; }
+        public int ArmIdx { get; set; }
+        public int ArmCombox { get; set; }
+        public int Area { get; set; }
+        public string ItemGuid { get; set; }
+        public int NumberCH { get; set; }
+        public string stepId { get; set; }
+        public int ArearVortex { get; set; }
+        public string Description { get; set; }
+        public string PointName { get; set; }
     }
 }

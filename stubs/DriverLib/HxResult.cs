@@ -31,6 +31,8 @@ namespace DriverLib.Engine
         BUSY, Succ = Pass, Succeed = Pass,
         Stopped, Yes = Pass,
         SystemError,
+        RealRobotNull, HandInAutoModel, TipLoaded, NextTask, YZPipetteOffOriginal, XZPipetteOffOriginal,
+        ReadElcAreaForDiTi, HandNoTips, CheckTipLeakined, MotionControlFailed, MachineLocked, ArrivingLowerTipHome,
     }
 
     public class HxResult
@@ -69,5 +71,7 @@ namespace DriverLib.Engine
             HxError = error;
             HxMessage = message;
         }
+        /// <summary>A result reads as true when the command succeeded.</summary>
+        public static implicit operator bool(HxResult hxResult) => hxResult != null && hxResult.Result == ResultType.Pass;
     }
 }

@@ -27,5 +27,8 @@ namespace DriverLib.Engine
 
         /// <summary>The start parameters of the machine's run.</summary>
         public System.Collections.Generic.List<string> InitParm { get; } = new System.Collections.Generic.List<string>();
+        /// <summary>The machine's shared data and its deck layout.</summary>
+        public static ShareWareHouse ShareWareHouse { get; } = new ShareWareHouse();
+        public static MachineLayout Layout { get; } = new MachineLayout();
     }
 }

@@ -679,6 +679,17 @@ namespace DriverLib.Engine
         /// <summary>The racks and layouts of the simulated deck.</summary>
         public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
         public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
+        /// <summary>Whether the X axis of the DNA head runs reversed; the simulated one does not.</summary>
+        public bool QnLR4KJ33c { get; set; }
+        /// <summary>The wash trough's pump, on or off.</summary>
+        public bool IsWashing { get; private set; }
+        public void Wash(bool isOn) => IsWashing = isOn;
+        /// <summary>The plate deck: rows and columns of plates.</summary>
+        public int PlateRows { get; set; } = 2;
+        public int PlateColumns { get; set; } = 3;
+        public int PlateColumnCount { get; set; } = 3;
+        /// <summary>Releases the machine: it stops.</summary>
+        public void Dispose() => Stop();
     }
 
     public class SensorReading

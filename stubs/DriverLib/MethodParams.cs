@@ -177,6 +177,14 @@ namespace DriverLib.Engine
         public int LiquidLevelHeight;
         public int Mix_Second;
     
+        /// <summary>The point of the run aspirated from, the volume and the air restored after it.</summary>
+        public int Area_Id { get; set; }
+        public ShareWareHouse.Region Region { get; set; }
+        public int Row { get; set; }
+        public float Vol { get; set; }
+        public ShareWareHouse.Offset SourceAOffset { get; set; }
+        public float RestoreAir_Vol { get; set; }
+        public float BusLiquidHeight { get; set; }
 }
 
     public class ChoiceByArrayMParamSH
@@ -333,6 +341,16 @@ namespace DriverLib.Engine
     
         public string ChoiceInfo { get; set; }
         public Method Method { get; set; }
+        /// <summary>The hand-over point of the choice: region, point, open height and the module.</summary>
+        public ShareWareHouse.Region Region { get; set; }
+        public float Ph_X { get; set; }
+        public float Ph_Y { get; set; }
+        public float Ph_Z { get; set; }
+        public float Ph_ZOpenGirp { get; set; }
+        public bool IsPush { get; set; }
+        public LayoutModule module { get; set; }
+        public string MachineCode { get; set; }
+        public int ColumnIndex { get; set; }
 }
 
     public class CoatingMParam
@@ -663,6 +681,39 @@ namespace DriverLib.Engine
         public string SelectedIdType { get; set; }
         public string SelectedId { get; set; }
         public long[] ManualTeachingIds { get; set; } = new long[0];
+        /// <summary>A transfer by the gripper: action, position, speed and force of the move.</summary>
+        public float ActionType { get; set; }
+        public float PosW { get; set; }
+        public float SpeedLevel { get; set; }
+        public float Force { get; set; }
+        /// <summary>A transfer from a source to a target point: region, open and close heights, rotation and kind.</summary>
+        public ShareWareHouse.Region Region { get; set; }
+        public float ZOpen { get; set; }
+        public float ZCloseCorrection { get; set; }
+        public float Source_X { get; set; }
+        public float Source_Y { get; set; }
+        public float Source_Z { get; set; }
+        public float Traget_X { get; set; }
+        public float Traget_Y { get; set; }
+        public float Traget_Z { get; set; }
+        public bool ZRaw { get; set; }
+        public bool Rotate { get; set; }
+        public TransportMethod Method { get; set; }
+        public bool SpPos { get; set; }
+        public bool Block { get; set; }
+        public int RotateArm { get; set; }
+        public object Pass { get; set; }
+        public TransType Type { get; set; }
+
+        public enum TransportMethod
+        {
+            Move,
+        }
+
+        public enum TransType
+        {
+            Grip,
+        }
 }
 
     public class HomeMParam
@@ -777,6 +828,15 @@ namespace DriverLib.Engine
 
         public long[] IdArms { get; set; } = new long[0];
         public string[] TipMountModes { get; set; } = new string[0];
+        /// <summary>The point of the run the tips are loaded from.</summary>
+        public int Area_Id { get; set; }
+        public ShareWareHouse.Region Region { get; set; }
+        public int Row { get; set; }
+        public TipTypes Tip_Types { get; set; }
+        public TipPipetorCount pipettor { get; set; }
+        public string MachineCode { get; set; }
+        public string ModuleCode { get; set; }
+        public int ColumnIndex { get; set; }
 }
 
     public class MixMParam
@@ -995,6 +1055,8 @@ namespace DriverLib.Engine
         public string Modname { get; set; }
         public float Targetsub { get; set; }
         public float TargetAdd { get; set; }
+        public string MachineCode { get; set; }
+        public string ModuleCode { get; set; }
 }
 
     public class UnloadTipsMParam
@@ -1016,7 +1078,7 @@ namespace DriverLib.Engine
         public float[] yChannelUnequalGapVal { get; set; } = new float[0];
     }
 
-    public class UnloadTipsMParamWH
+    public class UnloadTipsMParamWH : MParam
     {
         public int armId { get; set; }
         public float xAxisVal { get; set; }
@@ -1091,5 +1153,10 @@ namespace DriverLib.Engine
 
         public long[] IdArms { get; set; } = new long[0];
         public Series3DataRWController.Model.ManageStateType TransportType { get; set; }
+        public bool Pull_Ok_Home { get; set; }
+        public TipPipetorCount pipettor { get; set; }
+        public string MachineCode { get; set; }
+        public string ModuleCode { get; set; }
+        public int ColumnIndex { get; set; }
 }
 }

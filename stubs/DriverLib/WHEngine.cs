@@ -69,6 +69,7 @@ namespace DriverLib.Engine
             Trace.WriteLine(text);
             return new Message { Text = text };
         }
+        public static void Set(string text) => Trace.WriteLine(text);
     }
 
     public class WHScan

@@ -218,5 +218,20 @@ namespace DriverLibrary
         public float ReadySpot2InnerSpotOffset { get; set; }
         /// <summary>Turn of the spare laser, a JSON number in [-180, 180] degrees.</summary>
         public string RStep1rFormulaPara { get; set; } = "0";
+        /// <summary>The tip, Z and plunger axes by the names the NucleicAcid screens use.</summary>
+        public string M1 { get; set; } = "M1";
+        public string M3 { get; set; } = "M3";
+        public string M6 { get; set; } = "M6";
+        public string[] ZAxisIDs => ZAxisNames;
+        public string[] PAxisIDs { get; set; } = Enumerable.Range(1, 8).Select(c => "P" + c).ToArray();
+        public string XAxisName => XAxis;
+        public string YAxisName => YAxis;
+
+        /// <summary>Moves the arm to X, Y, Z and D; the simulated move ends at once there.</summary>
+        public bool MoveToPos(float x, float y, float z, float d)
+        {
+            Value = new[] { x, y, z, d };
+            return true;
+        }
     }
 }

@@ -168,6 +168,12 @@ namespace DriverLibrary
         public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
             EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
         public float FWLimit { get; set; }
+        /// <summary>Reading and moving flag by the names the NucleicAcid screens use, and the soft limits.</summary>
+        public float Mpos => CurPos;
+        public bool IsMoving => IsMove;
+        public float SoftwarePositiveLimit => SoftLimitPositive;
+        public float GetHomeOffset() => HomePos;
+        public float GetLowerLimit() => SoftLimitNegative;
 }
 
     public class AxCoordinateInfo

@@ -33,5 +33,15 @@ namespace DriverLibrary
         public float W { get => R; set => R = value; }
         [Newtonsoft.Json.JsonIgnore]
         public float Rh { get => R; set => R = value; }
+
+        /// <summary>The point's taught offsets; OffsetX to OffsetR name the same values.</summary>
+        public float XOffset { get; set; }
+        public float YOffset { get; set; }
+        public float ZOffset { get; set; }
+        public float ROffset { get; set; }
+        public float OffsetX { get => XOffset; set => XOffset = value; }
+        public float OffsetY { get => YOffset; set => YOffset = value; }
+        public float OffsetZ { get => ZOffset; set => ZOffset = value; }
+        public float OffsetR { get => ROffset; set => ROffset = value; }
     }
 }

@@ -676,5 +676,53 @@ namespace DriverManager
         }
 
         public bool MoveIncSingleAsync(string[] axes, float distance, int speed) => MoveIncSingleSync(axes, distance, speed);
+        /// <summary>The arm moving and what it does, as the NucleicAcid screens set them.</summary>
+        public int CurrentMoveArmID { get; set; }
+        public int CurrentActionType { get; set; }
+
+        public static AxisSet AxesSet(AxesComp comp, int armNo) => comp.GetAxisSet(armNo);
+
+        /// <summary>Jogs, homes X, Y and Z, or stops every axis (the NucleicAcid screen's names).</summary>
+        public void AS1L2FJ00O(string axis, int direction) => JogMove(axis, direction);
+
+        public void QX5oQWJAsO(string xAxis, string yAxis, string zAxis)
+        {
+            MoveTo(zAxis, 0f, 100, true);
+            MoveTo(xAxis, 0f, 100, true);
+            MoveTo(yAxis, 0f, 100, true);
+        }
+
+        public void U39SpNJanq() => StopAxesMove();
+
+        /// <summary>Clears an emergency stop of the axis.</summary>
+        public bool Reset(string axis) => true;
+
+        /// <summary>The arm status and work distance the next moves run with.</summary>
+        public int Status { get; private set; }
+        public int WorkDistance { get; private set; }
+        public void SetStatus(int status) => Status = status;
+        public void SetWorkDistance(int distance) => WorkDistance = distance;
+
+        public bool MoveAbsoluteWait(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
+        public bool MoveAbsoluteWait(AxisSet set, string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
+        public bool MoveAbsoluteWait(string axis, float position, int speed, bool wait, bool check, int timeout) => MoveTo(axis, position, speed, wait);
+        public bool MoveRelativeWait(AxisSet set, string axis, float distance, int speed, bool wait, int timeout) => MoveTo(axis, GetPosition(axis) + distance, speed, wait);
+
+        public bool AxisMoveAbs(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
+
+        /// <summary>Homes two axes to their home positions.</summary>
+        public bool HomeSingleSync(string firstAxis, string secondAxis, float firstHome, float secondHome, int speed, bool wait)
+        {
+            return MoveTo(firstAxis, firstHome, speed, wait) && MoveTo(secondAxis, secondHome, speed, wait);
+        }
+
+        public bool MoveAbs(string axis, int position, int speed, int timeout) => MoveTo(axis, position, speed, true);
+
+        /// <summary>The arm's tip, grip and pipetting commands: the arm moves to the command's point.</summary>
+        public bool GripTransport(GripTransportMParam param) => param.xAxisVal < 0 || MoveTo("X", param.xAxisVal, (int)param.gripSpeed, true);
+        public bool LoadTips(LoadTipsMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
+        public bool DropTipsComplete(ChoiceMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
+        public bool AspirateMParamWH(AspirateMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
+        public bool UnloadTips(UnloadTipsMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
     }
 }

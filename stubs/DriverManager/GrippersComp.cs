@@ -252,5 +252,10 @@ namespace DriverManager
         public T GetClass<T>(string axis) where T : global::DriverLibrary.HXAxis => GetAxisByType(axis) as T;
 
         public bool HMoveTo(string axis, float position, int speed, float acceleration, int timeoutSeconds) => MoveTo(axis, position, speed, true);
+        /// <summary>Homes a gripper, or homes or moves a gripper axis with its force (the NucleicAcid screen's names).</summary>
+        public bool GrippersHome(string gripper, int timeout) => MoveTo(gripper, 0f, 100, true);
+        public bool HomeParam(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
+        public bool MoveAbsAutoHm(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
+        public bool MoveAbsSingleSync(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
     }
 }

@@ -335,6 +335,9 @@ namespace DriverManager
         public System.Threading.Tasks.Task<bool> F_BeamNoCovered() => System.Threading.Tasks.Task.FromResult(true);
         /// <summary>A pipetting job of the head, named as the screen names it, ends at once.</summary>
         public bool RunPipettingJob(string job) => true;
+        /// <summary>Loads or drops the tip of a channel (the NucleicAcid screen's names).</summary>
+        public bool LoadTip(string channel) => LoadTipsMove(1, new[] { 1 });
+        public bool DropTips(string channel) => DropTip(channel);
     }
 
     /// <summary>One channel of the tips component.</summary>

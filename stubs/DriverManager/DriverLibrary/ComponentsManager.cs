@@ -50,6 +50,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
             ComponentDic["grippers"] = new GrippersComp();
+            ComponentDic["axesGantryComp"] = axes;
+            ComponentDic["diTipsComp"] = new TipsComp();
+            ComponentDic["grippers1"] = new GrippersComp();
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>

@@ -147,5 +147,30 @@ namespace DriverManager.HXGripper_HC
         /// <summary>The motor's positive limit.</summary>
         public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
 
+
+        /// <summary>The tower axis: to a position, by a distance, and home; 0 means done.</summary>
+        public int R1MoveToAbsoluteCursor(HXAxis axis, float position, int speed)
+        {
+            axis.CurPos = position;
+            return 0;
+        }
+
+        public int R1MoveSpecificDis(HXAxis axis, float distance)
+        {
+            axis.CurPos += distance;
+            return 0;
+        }
+
+        public int R1GoHomeOld(HXAxis axis, int timeout)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
+
+        public int R1GoHome(HXAxis axis)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
     }
 }

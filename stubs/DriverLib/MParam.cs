@@ -1,0 +1,8 @@
+// Stand-in for the robot driver's command parameter base (DriverLib.Engine.MParam).
+namespace DriverLib.Engine
+{
+    /// <summary>The parameters of a machine command.</summary>
+    public class MParam
+    {
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in for the robot driver's helper library entry (HelperLib.DriverHXLib): the simulated
+// machine's device manager, whose tip and reset commands succeed.
+using System;
+using DriverLib.Engine;
+
+namespace HelperLib
+{
+    public class DriverHXLib
+    {
+        private static readonly DriverHXLib driverLib = new DriverHXLib();
+
+        /// <summary>The driver library; the simulated one is always there.</summary>
+        public static DriverHXLib GetDriverLib(bool create) => driverLib;
+
+        public DevDriverManager devDriverManager { get; } = new DevDriverManager();
+    }
+
+    /// <summary>The device manager's arm commands on the simulated machine.</summary>
+    public class DevDriverManager
+    {
+        public HxResult RobotReset(int armId) => HxResult.Passed();
+
+        /// <summary>Loads tips; the tip state is reported with the loaded column.</summary>
+        public HxResult LoadTip(LoadTipsMParamWH param, int armId, bool laserHome, Action<int[]> refreshTipState)
+        {
+            refreshTipState?.Invoke(new[] { param.ColumnIndex });
+            return HxResult.Passed();
+        }
+
+        public HxResult UnloadTip(UnloadTipsMParamWH param, int armId) => HxResult.Passed();
+
+        public HxResult ChoiceTip(ChoiceMParamWH param, int armId) => HxResult.Passed();
+
+        public HxResult UltrasonicDivide(UltrasonicMParam param) => HxResult.Passed();
+    }
+}
