@@ -160,10 +160,9 @@ namespace DriverTest.UIView
             // from the polling thread.
             tbConnectStatus.Text = MethodAction.Instance.ToString();
 
-            // The string compare makes only index 1 show the Y1/Z1/S1 set; every other index,
-            // including -1 when nothing is selected, shows the Y2/Z2/S2 set. X is shared by both
-            // heads.
-            if (head.SelectedIndex.ToString() == "1")
+            // The first head (index 0) shows the Y1/Z1/S1 set; every other index, including -1
+            // when nothing is selected, shows the Y2/Z2/S2 set. X is shared by both heads.
+            if (head.SelectedIndex.ToString() == "0")
             {
                 tbXCurPos.Text = this.AxisPosX.ToString("N2");
                 tbYCurPos.Text = AxisPosY1.ToString("N2");

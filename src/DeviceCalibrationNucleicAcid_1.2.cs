@@ -213,8 +213,7 @@ namespace DriverTest.UIView
             }
 
             // Refuses to unload while temporaryStorageTips is set, and asks the operator to clear
-            // that choice first. The check reads the unloadTipsParamsWH_Go instance, but the call
-            // below takes its parameters from the static UnloadTipsParamsWH_Go.unloadTipsParamsWH.
+            // that choice first. The check reads the same settings the call below unloads with.
             if (UnloadTipsParamsWH_Go.unloadTipsParamsWH.temporaryStorageTips)
             {
                 MessageBox.Show(languageDict["plz_cancel_tip_choice"]);

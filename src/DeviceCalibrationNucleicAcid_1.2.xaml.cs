@@ -186,7 +186,7 @@ namespace DriverTest.UIView
             // a thread-pool worker.
             Task.Factory.StartNew(new Action(HardEventInfoWatch), TaskCreationOptions.LongRunning);
             // Removing the handler before adding it keeps a repeated Loaded event from attaching
-            // it twice, which would run MethodAction_SignalChanged twice per signal.
+            // it twice, which would run sR4597MTtM twice per signal.
             MethodAction.Instance.SignalChanged -= sR4597MTtM;
             MethodAction.Instance.SignalChanged += sR4597MTtM;
         }

@@ -22,7 +22,7 @@ namespace DriverTest.UIView
     {
         private const string CoordNamePrefix = "Name";
         private const string CoordType = "Type";
-        private static readonly string[] PointKeys = { "Point1", "Point2", "Point3", "Point4" };
+        private static readonly string[] PointKeys = { PointName.Normal_Aspirate, PointName.Dispensing_Reagent, PointName.Tip_Discard, PointName.Pressure_Point };
         private static readonly string[] FirstGroupDescriptions = { "Position1", "Position2", "Position3" };
         private static readonly string[] SecondGroupDescriptions = { "Position4", "Position5", "Position6", "Position7" };
 
@@ -54,7 +54,7 @@ namespace DriverTest.UIView
                     }
                     col = CheckJsonIsRight();
                 }
-                else if (PositionCoords.Count != MethodAction.Instance.RowCount)
+                else if (PositionCoords.Count != ExpectedPositionCount())
                 {
                     for (int column = 1; column <= MethodAction.Instance.ColumnCount; column++)
                     {
@@ -75,8 +75,8 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    // A count equal to RowCount is taken as complete, so nothing is added or
-                    // saved.
+                    // A count equal to the expected one is taken as complete, so nothing is added
+                    // or saved.
                     col = true;
                 }
             }
@@ -130,6 +130,7 @@ namespace DriverTest.UIView
 
         private void AddPositionCoord(PositionCoord coord)
         {
+            SetCoordKeys(coord);
             foreach (string key in PointKeys)
             {
                 // Each entry starts with four points at zero.

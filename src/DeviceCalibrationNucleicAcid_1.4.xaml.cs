@@ -50,8 +50,8 @@ namespace DriverTest.UIView
 
         private void btnHome_Click(object sender, RoutedEventArgs e)
         {
-            // Only an exact "DNA" selection counts. Any other head value takes the other branch.
-            Boolean IsZtype = head.SelectedValue.ToString() == "DNA";
+            // The first head is the DNA head. Any other head value takes the other branch.
+            Boolean IsZtype = head.SelectedIndex == 0;
             // DNA homes X, Y and Z1, and every other head homes X, Y and Z3.
             if (IsZtype)
             {
@@ -66,7 +66,7 @@ namespace DriverTest.UIView
         private void list10_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Boolean IsZtype;
-            if (head.SelectedValue.ToString() == "DNA")
+            if (head.SelectedIndex == 0)
             {
                 IsZtype = true;
             }

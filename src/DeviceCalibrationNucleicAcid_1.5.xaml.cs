@@ -17,10 +17,8 @@ namespace DriverTest.UIView
     {
         private void Head_Mouse_Up(object sender, MouseButtonEventArgs e)
         {
-            // Any selection other than "Head_1" falls to the Head_2 axes below, so a new head
-            // entry in the selector would silently stop Head_2's axes. A null SelectedItem throws
-            // here before any stop is sent.
-            if (head.SelectedItem.ToString() == "Head_1")
+            // The first head is Head_1; any other selection falls to the Head_2 axes below.
+            if (head.SelectedIndex == 0)
             {
                 // Each button's Tag names its action; a button without a string Tag gives null and
                 // hits default, so nothing is stopped for it.

@@ -193,12 +193,12 @@ namespace DriverTest.UIView
                 // The point is read, changed and stored back under the same key, so the dictionary
                 // holds the new values even if Point3D is a value type. Points 1–3 must already
                 // exist, because the indexer throws for a missing key.
-                pos = point.Points["TiffTS_收枪"];
+                pos = point.Points[PointName.Normal_Aspirate];
                 pos.X = x;
                 pos.Y = y1;
                 pos.Z = z1;
                 pos.R = w3;
-                point.Points["TiffTS_收枪"] = pos;
+                point.Points[PointName.Normal_Aspirate] = pos;
 
                 tbXMovePos1.Text = x.ToString();
                 tbYMovePos1.Text = y1.ToString();
@@ -207,12 +207,12 @@ namespace DriverTest.UIView
             }
             else if (rbPos2.IsChecked == true)
             {
-                pos = point.Points["TiffTS_up"];
+                pos = point.Points[PointName.Dispensing_Reagent];
                 pos.X = x;
                 pos.Y = y1;
                 pos.Z = z1;
                 pos.R = w3;
-                point.Points["TiffTS_up"] = pos;
+                point.Points[PointName.Dispensing_Reagent] = pos;
 
                 tbXMovePos2.Text = x.ToString();
                 tbYMovePos2.Text = y1.ToString();
@@ -221,12 +221,12 @@ namespace DriverTest.UIView
             }
             else if (rbPos3.IsChecked == true)
             {
-                pos = point.Points["TiffTS_洗针"];
+                pos = point.Points[PointName.Tip_Discard];
                 pos.X = x;
                 pos.Y = y1;
                 pos.Z = z1;
                 pos.R = w3;
-                point.Points["TiffTS_洗针"] = pos;
+                point.Points[PointName.Tip_Discard] = pos;
 
                 tbXMovePos3.Text = x.ToString();
                 tbYMovePos3.Text = y1.ToString();
@@ -236,15 +236,15 @@ namespace DriverTest.UIView
             else if (rbPos4.IsChecked == true)
             {
                 // Only point 4 is created on demand, starting from all zeros.
-                if (!point.Points.ContainsKey("Tiff_Slot_0"))
-                    point.Points.Add("Tiff_Slot_0", new Point3D(0f, 0f, 0f, 0f));
+                if (!point.Points.ContainsKey(PointName.Pressure_Point))
+                    point.Points.Add(PointName.Pressure_Point, new Point3D(0f, 0f, 0f, 0f));
 
-                pos = point.Points["Tiff_Slot_0"];
+                pos = point.Points[PointName.Pressure_Point];
                 pos.X = x;
                 pos.Y = y1;
                 pos.Z = z1;
                 pos.R = w3;
-                point.Points["Tiff_Slot_0"] = pos;
+                point.Points[PointName.Pressure_Point] = pos;
 
                 tbXMovePos4.Text = x.ToString();
                 tbYMovePos4.Text = y1.ToString();

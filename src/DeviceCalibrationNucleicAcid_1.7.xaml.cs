@@ -38,10 +38,9 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Single throws if no entry or more than one entry has this area, and it runs outside
-            // the try block, so that exception is not swallowed below. The cast assumes the combo
-            // box items are listed in the same order as the Areas values.
-            var checkPointInfo = DyG5yHhBmX.Single(p => p.Area == cmbArea.SelectedIndex);
+            // The entry of the selected arm, plate and area, as the teach button takes it. Single
+            // runs outside the try block, so its exception is not swallowed below.
+            var checkPointInfo = DyG5yHhBmX.Single(StepRunningGriped);
 
             // Any parse failure (empty or non-numeric text) lands in the empty catch and returns
             // without a message. Fields assigned before the failing line keep their new values in
@@ -57,10 +56,9 @@ namespace DriverTest.UIView
                     checkPointInfo.Points[PointName.Normal_Aspirate].X = Convert.ToSingle(Math.Round(Convert.ToDouble((tbXMovePos1.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Normal_Aspirate].Y = Convert.ToSingle(Math.Round(Convert.ToDouble((tbYMovePos1.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Normal_Aspirate].Z = Convert.ToSingle(Math.Round(Convert.ToDouble((tbZMovePos1.Text)), 3).ToString());
-                    // R is only kept for the right arm; for any other arm selection it is stored
-                    // as 0 regardless of the R text box. The comparison is against the item's
-                    // ToString text, so renaming the combo box entry changes which arm keeps R.
-                    checkPointInfo.Points[PointName.Normal_Aspirate].R = Convert.ToSingle(((idArmComboBox.SelectedItem.ToString()) == "Right Manipulator Arm" ? Math.Round(Convert.ToDouble((tbRMovePos1.Text)), 3) : 0).ToString());
+                    // R is only kept for the arms after the first, which have a rotation; for the
+                    // first arm it is stored as 0 regardless of the R text box.
+                    checkPointInfo.Points[PointName.Normal_Aspirate].R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble((tbRMovePos1.Text)), 3) : 0).ToString());
                     checkPointInfo.Points[PointName.Normal_Aspirate].OffsetX = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetXMovePos1.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Normal_Aspirate].OffsetY = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetYMovePos1.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Normal_Aspirate].OffsetZ = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetZMovePos1.Text)), 3).ToString());
@@ -71,7 +69,7 @@ namespace DriverTest.UIView
                     checkPointInfo.Points[PointName.Dispensing_Reagent].X = Convert.ToSingle(Math.Round(Convert.ToDouble((tbXMovePos2.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Dispensing_Reagent].Y = Convert.ToSingle(Math.Round(Convert.ToDouble((tbYMovePos2.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Dispensing_Reagent].Z = Convert.ToSingle(Math.Round(Convert.ToDouble((tbZMovePos2.Text)), 3).ToString());
-                    checkPointInfo.Points[PointName.Dispensing_Reagent].R = Convert.ToSingle(((idArmComboBox.SelectedItem.ToString()) == "Right Manipulator Arm" ? Math.Round(Convert.ToDouble((tbRMovePos2.Text)), 3) : 0).ToString());
+                    checkPointInfo.Points[PointName.Dispensing_Reagent].R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble((tbRMovePos2.Text)), 3) : 0).ToString());
                     checkPointInfo.Points[PointName.Dispensing_Reagent].OffsetX = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetXMovePos2.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Dispensing_Reagent].OffsetY = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetYMovePos2.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Dispensing_Reagent].OffsetZ = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetZMovePos2.Text)), 3).ToString());
@@ -82,7 +80,7 @@ namespace DriverTest.UIView
                     checkPointInfo.Points[PointName.Tip_Discard].X = Convert.ToSingle(Math.Round(Convert.ToDouble((tbXMovePos3.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Tip_Discard].Y = Convert.ToSingle(Math.Round(Convert.ToDouble((tbYMovePos3.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Tip_Discard].Z = Convert.ToSingle(Math.Round(Convert.ToDouble((tbZMovePos3.Text)), 3).ToString());
-                    checkPointInfo.Points[PointName.Tip_Discard].R = Convert.ToSingle(((idArmComboBox.SelectedItem.ToString()) == "Right Manipulator Arm" ? Math.Round(Convert.ToDouble((tbRMovePos3.Text)), 3) : 0).ToString());
+                    checkPointInfo.Points[PointName.Tip_Discard].R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble((tbRMovePos3.Text)), 3) : 0).ToString());
                     checkPointInfo.Points[PointName.Tip_Discard].OffsetX = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetXMovePos3.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Tip_Discard].OffsetY = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetYMovePos3.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Tip_Discard].OffsetZ = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetZMovePos3.Text)), 3).ToString());
@@ -100,7 +98,7 @@ namespace DriverTest.UIView
                     checkPointInfo.Points[PointName.Pressure_Point].X = Convert.ToSingle(Math.Round(Convert.ToDouble((tbXMovePos4.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Pressure_Point].Y = Convert.ToSingle(Math.Round(Convert.ToDouble((tbYMovePos4.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Pressure_Point].Z = Convert.ToSingle(Math.Round(Convert.ToDouble((tbZMovePos4.Text)), 3).ToString());
-                    checkPointInfo.Points[PointName.Pressure_Point].R = Convert.ToSingle(((idArmComboBox.SelectedItem.ToString()) == "Right Manipulator Arm" ? Math.Round(Convert.ToDouble((tbRMovePos4.Text)), 3) : 0).ToString());
+                    checkPointInfo.Points[PointName.Pressure_Point].R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble((tbRMovePos4.Text)), 3) : 0).ToString());
                     checkPointInfo.Points[PointName.Pressure_Point].OffsetX = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetXMovePos4.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Pressure_Point].OffsetY = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetYMovePos4.Text)), 3).ToString());
                     checkPointInfo.Points[PointName.Pressure_Point].OffsetZ = Convert.ToSingle(Math.Round(Convert.ToDouble((tbOffsetZMovePos4.Text)), 3).ToString());

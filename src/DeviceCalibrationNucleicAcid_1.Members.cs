@@ -194,6 +194,51 @@ namespace DriverTest.UIView
 
         #region 板位与坐标
 
+        /// <summary>
+        /// The entries the coordinate file holds: one for each row and column, and one for each
+        /// area of the two groups (as AddPositionCoords makes them).
+        /// </summary>
+        private int ExpectedPositionCount()
+        {
+            int count = 0;
+            for (int column = 1; column <= MethodAction.Instance.ColumnCount; column++)
+            {
+                for (int row = 1; row <= MethodAction.Instance.RowCount; row++)
+                {
+                    if (column == 2 && row == 1)
+                    {
+                        count += FirstGroupDescriptions.Length;
+                    }
+                    else if (column == 2 && row == 6)
+                    {
+                        count += SecondGroupDescriptions.Length;
+                    }
+                    else
+                    {
+                        count++;
+                    }
+                }
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// The keys the screen finds an entry by: its row is the plate (step), its column the arm,
+        /// its place in a group the area; one head, and "Normal" when no search key is typed.
+        /// </summary>
+        private static void SetCoordKeys(PositionCoord coord)
+        {
+            coord.Bin = coord.Row - 1;
+            coord.stepId = "Step" + coord.Row;
+            coord.ArmCombox = coord.Column - 1;
+            coord.NumberCH = coord.Column;
+            coord.ArmIdx = 0;
+            coord.Area = coord.Index;
+            coord.ArearVortex = coord.Index;
+            coord.ItemGuid = "Normal";
+            coord.PointName = coord.Description ?? coord.Name;
+        }
+
         private void InitPlateItem(ListViewItem item)
         {
             item.ToolTip = item.Content;
