@@ -91,12 +91,12 @@ namespace DriverTest.UIView
             // If a step fails, the returned HxResult is that step's own result.
             HxResult hr = default(HxResult);
             await Task.Run(() => hr = MethodAction.Instance.LoadTip(mPa));
-            if (!hr) return hr;
+            if (!hr.result) return hr.result;
             await Task.Run(() => hr = MethodAction.Instance.Aspirate(aspirateMParamWH));
-            if (!hr) return hr;
+            if (!hr.result) return hr.result;
             await Task.Run(() => hr = MethodAction.Instance.UnloadTip(unloadTipsMParamWH));
-            if (!hr) return hr;
-            return hr;
+            if (!hr.result) return hr.result;
+            return hr.result;
         }
         public async Task<bool> MoveToHandHold()
         {
@@ -120,7 +120,7 @@ namespace DriverTest.UIView
             };
             // The first handover must succeed before the second one is attempted.
             await Task.Run(() => hr = MethodAction.Instance.Choice(Mb));
-            if (!hr) return hr;
+            if (!hr.result) return hr.result;
             ChoiceMParamWH Ma = new ChoiceMParamWH
             {
                 Region = ShareWareHouse.Region.HandAndHand_GrabDisT_621,
@@ -132,8 +132,8 @@ namespace DriverTest.UIView
                 module = DispensingStation1,
             };
             await Task.Run(() => hr = MethodAction.Instance.Choice(Ma));
-            if (!hr) return hr;
-            return hr;
+            if (!hr.result) return hr.result;
+            return hr.result;
         }
         public async Task<bool> MoveJZOffset()
         {
@@ -167,7 +167,7 @@ namespace DriverTest.UIView
 
             };
             await Task.Run(() => hr = MethodAction.Instance.Transfer(mP));
-            return hr;
+            return hr.result;
         }
         public async Task<bool> MoveToTH()
         {
@@ -195,8 +195,8 @@ namespace DriverTest.UIView
 
             };
             await Task.Run(() => hr = MethodAction.Instance.Transfer(mP));
-            if (!hr) return hr;
-            return hr;
+            if (!hr.result) return hr.result;
+            return hr.result;
         }
     }
 }

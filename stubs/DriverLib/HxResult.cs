@@ -71,7 +71,5 @@ namespace DriverLib.Engine
             HxError = error;
             HxMessage = message;
         }
-        /// <summary>A result reads as true when the command succeeded.</summary>
-        public static implicit operator bool(HxResult hxResult) => hxResult != null && hxResult.Result == ResultType.Pass;
     }
 }
