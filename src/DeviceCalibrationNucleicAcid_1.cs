@@ -118,8 +118,8 @@ namespace DriverTest.UIView
                 // Exactly one entry must match the selected plate, arm, arm type, area and item
                 // key, or Single throws. An empty search box selects the "Normal" entry. For the
                 // first arm type, area stays 0.
-                var obj = positionCoords.Single(x => x.Bin == listviewPlate.SelectedIndex && x.ArmIdx == cmbArm.SelectedIndex
-                && x.ArmCombox == idArmComboBox.SelectedIndex && x.Area == area
+                var obj = positionCoords.Single(x => x.Bin == listviewPlate.SelectedIndex && x.ArmIdx == head.SelectedIndex
+                && x.ArmCombox == idArmComboBox.SelectedIndex && x.Area == area.ToString()
                 && x.ItemGuid == (textBoxSearch.Text != "" ? textBoxSearch.Text : "Normal"));
 
                 var s = obj.Points["P1"];

@@ -32,6 +32,8 @@ namespace DriverLib.Engine
         Stopped, Yes = Pass,
         SystemError,
         Terminated,
+        RealRobotNull, HandInAutoModel, TipLoaded, NextTask, YZPipetteOffOriginal, XZPipetteOffOriginal,
+        ReadElcAreaForDiTi, HandNoTips, CheckTipLeakined, MotionControlFailed, MachineLocked, ArrivingLowerTipHome,
     }
 
     public class HxResult

@@ -703,6 +703,17 @@ namespace DriverLib.Engine
         public HxResult ChoiceMWH(ChoiceMParamWH param) => Choice(param);
 
         public HxResult UnloadTipsMWH(UnloadTipsMParamWH param) => UnloadTip(param);
+        /// <summary>Whether the X axis of the DNA head runs reversed; the simulated one does not.</summary>
+        public bool QnLR4KJ33c { get; set; }
+        /// <summary>The wash trough's pump, on or off.</summary>
+        public bool IsWashing { get; private set; }
+        public void Wash(bool isOn) => IsWashing = isOn;
+        /// <summary>The plate deck: rows and columns of plates.</summary>
+        public int PlateRows { get; set; } = 2;
+        public int PlateColumns { get; set; } = 3;
+        public int PlateColumnCount { get; set; } = 3;
+        /// <summary>Releases the machine: it stops.</summary>
+        public void Dispose() => Stop();
     }
 
     public class SensorReading

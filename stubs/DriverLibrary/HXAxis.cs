@@ -174,6 +174,12 @@ namespace DriverLibrary
         public int BaseAxis => AxisNumbers.Of(Name);
         public float SafePosition { get => SafePos; set => SafePos = value; }
         public float LowerLimit => MinLimit;
+        /// <summary>Reading and moving flag by the names the NucleicAcid screens use, and the soft limits.</summary>
+        public float Mpos => CurPos;
+        public bool IsMoving => IsMove;
+        public float SoftwarePositiveLimit => SoftLimitPositive;
+        public float GetHomeOffset() => HomePos;
+        public float GetLowerLimit() => SoftLimitNegative;
 }
 
     public class AxCoordinateInfo

@@ -47,5 +47,14 @@ namespace DriverLibrary
         public float offZ { get => OffsetZ; set => OffsetZ = value; }
         [JsonIgnore]
         public float offR { get => OffsetR; set => OffsetR = value; }
+
+        [JsonIgnore]
+        public float XOffset { get => OffsetX; set => OffsetX = value; }
+        [JsonIgnore]
+        public float YOffset { get => OffsetY; set => OffsetY = value; }
+        [JsonIgnore]
+        public float ZOffset { get => OffsetZ; set => OffsetZ = value; }
+        [JsonIgnore]
+        public float ROffset { get => OffsetR; set => OffsetR = value; }
     }
 }

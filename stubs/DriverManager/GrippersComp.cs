@@ -271,5 +271,9 @@ namespace DriverManager
         public bool GrabStripTips(string axis, int position) => MoveTo(axis, position, 100, true);
 
         public bool MoveAbsSingleSync(string axis, float position, int speed, float force, int timeoutSeconds) => MoveTo(axis, position, speed, true);
+        /// <summary>Homes a gripper, or homes or moves a gripper axis with its force (the NucleicAcid screen's names).</summary>
+        public bool GrippersHome(string gripper, int timeout) => MoveTo(gripper, 0f, 100, true);
+        public bool HomeParam(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
+        public bool MoveAbsAutoHm(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
     }
 }

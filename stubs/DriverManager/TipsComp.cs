@@ -341,6 +341,9 @@ namespace DriverManager
         public int GetTipTypeByIndex(int index) => index;
 
         public bool Pickup(int tipIndex, float startHeight, float endHeight) => true;
+        /// <summary>Loads or drops the tip of a channel (the NucleicAcid screen's names).</summary>
+        public bool LoadTip(string channel) => LoadTipsMove(1, new[] { 1 });
+        public bool DropTips(string channel) => DropTip(channel);
     }
 
     /// <summary>One channel of the tips component.</summary>

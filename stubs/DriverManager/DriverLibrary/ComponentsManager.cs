@@ -55,6 +55,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["AXES"] = lite200;
             ComponentDic["GRIPPERS"] = lite200;
             ComponentDic["TIPS"] = new TipsComp();
+            ComponentDic["axesGantryComp"] = axes;
+            ComponentDic["diTipsComp"] = new TipsComp();
+            ComponentDic["grippers1"] = new GrippersComp();
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>
