@@ -32,7 +32,7 @@ namespace DriverTest.UIView
             {
                 case "btnVfPickZAxisMinusJog":
                     float zMinusTarget = 0f;
-                    var zMinusAxis = (HXAxis)aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickZAxis.ToString()];
+                    var zMinusAxis = (HXAxis)aYti701ZTf[DriverLibrary.AxisType.VfPickZAxis.ToString()];
                     // Convert.ToSingle parses with the current culture and throws on empty or
                     // non-numeric text, before any move starts. Example: position 10, step 2.5
                     // gives 7.5. If SoftwareNegLimit is 8, the target becomes 8.
@@ -48,7 +48,7 @@ namespace DriverTest.UIView
                     break;
                 case "btnVfPickZAxisPositiveJog":
                     float zPlusTarget = 0f;
-                    var zPlusAxis = (HXAxis)aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickZAxis.ToString()];
+                    var zPlusAxis = (HXAxis)aYti701ZTf[DriverLibrary.AxisType.VfPickZAxis.ToString()];
                     // Example: position 10, step 2.5 gives 12.5. If SoftwarePosLimit is 12, the
                     // target becomes 12.
                     zPlusTarget = zPlusAxis.Postion + Convert.ToSingle(tbGrabZJogMoveStep.Text);
@@ -61,7 +61,7 @@ namespace DriverTest.UIView
                     break;
                 case "btnVfPickYAxisMinusJog":
                     float yMinusTarget = 0f;
-                    var yMinusAxis = (HXAxis)aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickYAxis.ToString()];
+                    var yMinusAxis = (HXAxis)aYti701ZTf[DriverLibrary.AxisType.VfPickYAxis.ToString()];
                     // The axis sense is flipped when IsYDirectionPositive is false. The minus
                     // button then raises the position, so it is clamped against the positive limit
                     // instead.
@@ -86,7 +86,7 @@ namespace DriverTest.UIView
                     break;
                 case "btnVfPickYAxisPositiveJog":
                     float yPlusTarget = 0f;
-                    var yPlusAxis = (HXAxis)aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickYAxis.ToString()];
+                    var yPlusAxis = (HXAxis)aYti701ZTf[DriverLibrary.AxisType.VfPickYAxis.ToString()];
                     // The mirror of the minus case. When the direction flag is false, the plus
                     // button lowers the position and is clamped against the negative limit.
                     if (MethodAction.Instance.IsYDirectionPositive)
@@ -110,7 +110,7 @@ namespace DriverTest.UIView
                     break;
                 case "btGripperNegativeJog":
                     float gripperMinusTarget = 0f;
-                    var gripperNegative = (HXAxis)aYti701ZTf.Axes[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
+                    var gripperNegative = (HXAxis)aYti701ZTf[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
                     // The gripper step comes from its own text box, separate from the Z, Y and R
                     // steps.
                     gripperMinusTarget = gripperNegative.Postion - Convert.ToSingle(tbGrabJogMoveStep.Text);
@@ -123,7 +123,7 @@ namespace DriverTest.UIView
                     break;
                 case "btnGripperPositiveJog":
                     float gripperPlusTarget = 0f;
-                    var gripperPositve = (HXAxis)vumigx4lkE.Axes[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
+                    var gripperPositve = (HXAxis)vumigx4lkE[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
                     gripperPlusTarget = gripperPositve.Postion + Convert.ToSingle(tbGrabJogMoveStep.Text);
                     if (gripperPlusTarget > gripperPositve.SoftwarePosLimit)
                     {
@@ -134,7 +134,7 @@ namespace DriverTest.UIView
                     break;
                 case "btnVfPickRAxisMinusJog":
                     float rMinusTarget = 0f;
-                    var rAxisVfPickRAxisNegative = (HXAxis)aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickRAxis.ToString()];
+                    var rAxisVfPickRAxisNegative = (HXAxis)aYti701ZTf[DriverLibrary.AxisType.VfPickRAxis.ToString()];
                     rMinusTarget = rAxisVfPickRAxisNegative.Postion - Convert.ToSingle(tbGrabRJogMoveStep.Text);
                     if (rMinusTarget < rAxisVfPickRAxisNegative.SoftwareNegLimit)
                     {
@@ -145,7 +145,7 @@ namespace DriverTest.UIView
                     break;
                 case "btnVfPickRAxisPositiveJog":
                     float rPlusTarget = 0f;
-                    var rAxisVfPickRAxis = (HXAxis)vumigx4lkE.Axes[DriverLibrary.AxisType.VfPickRAxis.ToString()];
+                    var rAxisVfPickRAxis = (HXAxis)vumigx4lkE[DriverLibrary.AxisType.VfPickRAxis.ToString()];
                     rPlusTarget = rAxisVfPickRAxis.Postion + Convert.ToSingle(tbGrabRJogMoveStep.Text);
                     if (rPlusTarget > rAxisVfPickRAxis.SoftwarePosLimit)
                     {
@@ -167,34 +167,34 @@ namespace DriverTest.UIView
             switch (sender)
             {
                 case "btnVfPickZAxisHome":
-                    var zAxis = aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickZAxis.ToString()];
+                    var zAxis = aYti701ZTf[DriverLibrary.AxisType.VfPickZAxis.ToString()];
                     // Homing runs off the UI thread. The await resumes on the UI thread once
                     // homing returns.
                     await Task.Factory.StartNew(zAxis.HomeAxis);
                     break;
                 case "btnVfPickYAxisHome":
-                    var yAxis = aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickYAxis.ToString()];
+                    var yAxis = aYti701ZTf[DriverLibrary.AxisType.VfPickYAxis.ToString()];
                     await Task.Factory.StartNew(yAxis.HomeAxis);
                     break;
                 case "btnVfPickRAxisHome":
-                    var rAxis = aYti701ZTf.Axes[DriverLibrary.AxisType.VfPickRAxis.ToString()];
+                    var rAxis = aYti701ZTf[DriverLibrary.AxisType.VfPickRAxis.ToString()];
                     await Task.Factory.StartNew(rAxis.HomeAxis);
                     break;
                 case "btnVfPickGripperHome":
-                    var gripper = vumigx4lkE.Axes[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
+                    var gripper = vumigx4lkE[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
                     await Task.Factory.StartNew(gripper.HomeAxis);
                     break;
                 case "btnVfAppLiftZAxisHome":
-                    var vAppLiftZAxis = aYti701ZTf.Axes[DriverLibrary.AxisType.VfAppLiftZAxis.ToString()];
+                    var vAppLiftZAxis = aYti701ZTf[DriverLibrary.AxisType.VfAppLiftZAxis.ToString()];
                     await Task.Factory.StartNew(vAppLiftZAxis.HomeAxis);
                     break;
 
                 case "btnVfAppLiftYAxisHome":
-                    var vfAppLiftYAxis = aYti701ZTf.Axes[DriverLibrary.AxisType.VfLidLiftYAxis.ToString()];
+                    var vfAppLiftYAxis = aYti701ZTf[DriverLibrary.AxisType.VfLidLiftYAxis.ToString()];
                     await Task.Factory.StartNew(vfAppLiftYAxis.HomeAxis);
                     break;
                 case "btnVfLidLiftRAxisHome":
-                    var vfLidAppLiftRAxis = aYti701ZTf.Axes[DriverLibrary.AxisType.VfLidLiftRAxis.ToString()];
+                    var vfLidAppLiftRAxis = aYti701ZTf[DriverLibrary.AxisType.VfLidLiftRAxis.ToString()];
                     await Task.Factory.StartNew(vfLidAppLiftRAxis.HomeAxis);
                     break;
             }

@@ -24,17 +24,6 @@ namespace DriverTest.UIView
         }
         #endregion
 
-        #region private void UserControl_Loaded(object sender, RoutedEventArgs e)
-        private void UserControl_Loaded(object sender, RoutedEventArgs e)
-        {
-            // Called directly with null sender and arguments, before the flag is set and before
-            // the instance is passed on.
-            tfENAaMjI3(null, null);
-            VfRUi5VT7H = true;
-            RrKvnBbuYR(MethodAction.Instance);
-        }
-        #endregion
-
         #region private void Selector_SelectionChanged(object sender, SelectionChangedEventArgs e)
         private void Selector_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {

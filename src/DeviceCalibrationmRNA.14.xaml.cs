@@ -9,7 +9,6 @@ using PropertyChanged;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// DeviceCalibrationmRNA.xaml 的交互逻辑
     /// </summary>

@@ -1,7 +1,6 @@
 using DataRWDalDrive;
 using DriverLibrary;
 using DriverTest.UIView.Common;
-using DriverTest.UIView.ConfigPara;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
 using PropertyChanged;
@@ -17,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationmRNA.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface] //所有 public, get+set 的屬性都會自動幫你實作
     public partial class DeviceCalibrationmRNA : UserControl
     {
 

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.WpfPropertyGrid.Attributes;
 
 namespace DriverTest.UIView
 {
@@ -72,7 +71,7 @@ namespace DriverTest.UIView
             if(MessageBox.Show("是否进行在取料位置取料操作！", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 return;
             // The group's child index is one past head, so head 0 selects child 1.
-            AxisSet x2 = (AxisSet)axisGroup.Child(Convert.ToInt32(head) + 1);
+            AxisSet x2 = (AxisSet)axisGroup.Child(head.SelectedIndex + 1);
             if (x2 == null)
             {
                 MessageBox.Show("未找到取料轴组！");
@@ -98,7 +97,7 @@ namespace DriverTest.UIView
                     PosY = posY,
                     PosRx = posR,
                     PosRy = 0,
-                    PosZ = posZ,
+                    PosZ = new[] { posZ },
 
                     SafeUpX = 0f,
                     SafeUpY = 0f,

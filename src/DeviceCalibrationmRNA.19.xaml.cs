@@ -12,7 +12,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationmRNA.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
         /// <summary>

@@ -20,7 +20,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationmRNA.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
         List<string> channelItems;
@@ -28,7 +27,6 @@ namespace DriverTest.UIView
         List<string> armItems;
         List<string> headItems;
         List<string> tipSizeItems;
-        System.Collections.ObjectModel.ObservableCollection<string> plateCollection;
         TipsComp tipsComp;
         AxesComp axesComp;
         GrippersComp grippersComp;
@@ -52,16 +50,18 @@ namespace DriverTest.UIView
             // Hooked to the dispatcher rather than Unloaded, so cleanup runs when the application
             // shuts down.
             Dispatcher.ShutdownStarted += new EventHandler(Dispatcher_ShutdownStarted);
+            this.Loaded += new RoutedEventHandler(UserControl_Loaded);
+            this.Loaded += new RoutedEventHandler(MCTests_Loaded);
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             SoftwareInformation softwareInformation = SoftwareInformationApi.GetSoftwareInformation();
             // The path is rebuilt here, once the device type and version are known, and must be
-            // set before LoadCalibrationData reads it. The version part is left out when the
+            // set before LoadPositionCoords reads it. The version part is left out when the
             // version is null or empty.
             dataFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat("text_1464", MethodAction.Instance.DeviceType.ToString(), string.IsNullOrEmpty(softwareInformation.Version) ? string.Empty : string.Concat("text_3268", softwareInformation.Version), "text_1482"));
-            LoadCalibrationData();
+            LoadPositionCoords();
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
             // Positions run from 1 to PlateCount inclusive, and each label is a prefix chosen by

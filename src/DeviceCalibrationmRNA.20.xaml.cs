@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using DriverTest.Common;
-using DriverManager.Machine;
-using DriverManager.DeviceManager;
 using System.Windows.Threading;
 using System.Timers;
 using static DriverLib.Engine.Machine;
@@ -16,13 +14,8 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationmRNA.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
-        public DeviceCalibrationmRNA()
-        {
-        }
-
         private async void Button_Click(object sender, RoutedEventArgs e)
         {
             Button btn = (Button)sender;

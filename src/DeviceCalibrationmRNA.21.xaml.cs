@@ -16,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibrationmRNA.xaml
     /// </summary>
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
         /// <summary>

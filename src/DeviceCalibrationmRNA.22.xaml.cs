@@ -10,7 +10,6 @@ using MahApps.Metro;
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
 using PropertyChanged;
-using DriverLib.Magneto;
 using Newtonsoft.Json.Linq;
 using System.Linq;
 
@@ -20,7 +19,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibrationmRNA.xaml
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
         /// <summary>

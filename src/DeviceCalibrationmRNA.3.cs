@@ -1,9 +1,6 @@
 #pragma warning disable CS0414
-using DTraction.CSW;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManger;
-using DriverTest.Base;
 using MahApps.Metro.Controls.Dialogs;
 using Microsoft.Win32;
 using Newtonsoft.Json;
@@ -16,19 +13,11 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using VGui;
-using Traction.Core.ImcUtils;
-using HXDriverLib;
-using DriverTest.Base.APISys;
-using Traction.Core.IO;
-using Traction.Core.ACU;
 using System.ComponentModel.Design;
-using Traction.Core.Types;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
-    public partial class DeviceCalibrationmRNA : System.Windows.Controls.UserControl, IComponentConnector
+    public partial class DeviceCalibrationmRNA : System.Windows.Controls.UserControl
     {
         #region
         /// <summary>

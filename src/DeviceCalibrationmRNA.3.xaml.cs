@@ -57,7 +57,7 @@ namespace DriverTest.UIView
                             PositionCoord positionCoord = new PositionCoord()
                             {
 
-                                Id = index,
+                                Id = index.ToString(),
 
                                 AxisNumber = axisNumber,
 
@@ -102,7 +102,7 @@ namespace DriverTest.UIView
 
                                 {
 
-                                    Id = index,
+                                    Id = index.ToString(),
 
                                     AxisNumber = axisNumber,
 

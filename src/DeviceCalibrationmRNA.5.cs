@@ -4,24 +4,17 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using HG_RGBA64_4444;
 
-using HR;
 using System.Threading.Tasks;
 
-using JsonFamily;
-using UltrasonicCleaningMachine.GUIDrivcs;
 
-using DriverLibrary.CSharpHelper;
 using static System.Runtime.CompilerServices.RuntimeHelpers;
 using static System.Net.WebRequestMethods;
-using CPF2AutomaticAdjustmentProcess;
 using System.Windows.Controls.WpfPropertyGrid;
 using System.Linq.Expressions;
 
 namespace DriverTest.UIView
 {
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
 

@@ -3,10 +3,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using DataRWDal.MachineIO;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverLibrary.Define;
 using PropertyChanged;
 
 namespace DriverTest.UIView

@@ -45,7 +45,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    aYti701ZTf.MoveAbs("AxisB", 0f, 100, true);
+                    aYti701ZTf.MoveAbs("AxisB", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }
@@ -61,7 +61,7 @@ namespace DriverTest.UIView
         }
 
         #region 选择标定物
-        private void listviewPlate_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void LoadPlateAreas()
         {
             // Clearing the selection leaves the buttons and area list as they were.
             if (listviewPlate.SelectedIndex < 0)

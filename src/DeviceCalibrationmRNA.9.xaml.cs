@@ -1,4 +1,3 @@
-using DataRWDal_HX;
 using DriverLib;
 using DriverLib.Engine;
 using DriverLibrary;
@@ -9,7 +8,6 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using DriverTest.UIView.DockPanes;
 
 namespace DriverTest.UIView
 {

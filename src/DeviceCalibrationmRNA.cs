@@ -9,7 +9,6 @@ using PropertyChanged;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// DeviceCalibrationmRNA.xaml 的交互逻辑
     /// </summary>
@@ -122,7 +121,7 @@ namespace DriverTest.UIView
 
                 // Reached only after every field of the chosen position parsed successfully. A
                 // single bad field skips the save for the whole position.
-                SaveJsonListFile();
+                SavePositionCoords();
             }
             catch (Exception)
             {

@@ -11,13 +11,9 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Controls.WpfPropertyGrid;
 using System.Windows.Documents;
 using System.Windows.Media;
-using Common;
 using DriverLib;
-using DriverLib.Method;
 using DriverManager;
-using DriverTest.Device;
 using DriverTest.OPSIM;
-using DriverTest.OPSIM.MainCs;
 using DriverTest.UIView.Common;
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
@@ -90,12 +86,6 @@ namespace DriverTest.UIView
 
         private int GrippersCount = 0;
         private DriverManager.HXGripper_HC.HCMotorDriverBus _hc;
-
-        public DeviceCalibrationmRNA()
-        {
-            InitializeComponent();
-            this.Loaded += new RoutedEventHandler(MCTests_Loaded);
-        }
 
         /// <summary>
         /// These values are cached. isConnect is refreshed by UpdateConnectStatus; isSetSpeed is
@@ -236,8 +226,8 @@ namespace DriverTest.UIView
                             tbZCurPos.Text = AxisPosZ1.ToString();
                             tbDCurPos.Text = AxisPosS1.ToString();
                             tbGrabCurPos.Text = AxisPosGrab.ToString();
-                            tbGrabYCurPos.Text = AxisPosGrabUD.ToString();
-                            tbGrabZCurPos.Text = AxisPosGrabFB.ToString();
+                            tbGrabYCurPos.Text = AxisPosGrabFB.ToString();
+                            tbGrabZCurPos.Text = AxisPosGrabUD.ToString();
                             tbGrabRCurPos.Text = AxisPosGrabRotate.ToString();
                         });
                     }
@@ -618,6 +608,7 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private void listviewPlate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            LoadPlateAreas();
             SetPlateType(listviewPlate.SelectedIndex);
 
         }

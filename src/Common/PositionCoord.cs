@@ -66,5 +66,15 @@ namespace DriverTest.UIView.Common
         public string Comment { get; set; }
         public string PosName { get; set; }
         public string selectName { get; set; }
+
+        public int AxisNumber { get; set; }
+        public string Code { get; set; }
+        public string Coords { get; set; }
+        public string AreaName { get; set; }
+        public int WellNo { get; set; }
+        public int Rows { get; set; }
+        public int Cols { get; set; }
+        public int 行 { get; set; }
+        public int 列 { get; set; }
     }
 }

@@ -31,6 +31,8 @@ namespace DriverLib.Engine
         BUSY, Succ = Pass, Succeed = Pass,
         Stopped, Yes = Pass,
         SystemError,
+        Passed = Pass,
+        CancelUnknown,
     }
 
     public class HxResult

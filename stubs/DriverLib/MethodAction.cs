@@ -679,10 +679,69 @@ namespace DriverLib.Engine
         /// <summary>The racks and layouts of the simulated deck.</summary>
         public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
         public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
+
+        /// <summary>The mRNA screen's device settings: axes, taught positions and directions.</summary>
+        public int CheckDeviceAxesCount() => ArmIds.Count;
+        public int CheckDevicePositionCount() => PlateCount;
+        public bool CheckDeviceXDirection() => IsXAxisForward;
+        public DeviceType DeviceType { get; set; }
+        public string TeachLabwareName { get; set; } = string.Empty;
+        public int GridAmountTipsPerRow { get; set; } = 12;
+        public int GridAmountTipsPerColumn { get; set; } = 8;
+        public bool IsEnableAgainstCollision { get; set; }
+        public bool IsEnableReSet { get; set; }
+        public bool IsXAxisForward { get; set; } = true;
+        public bool IsYAxisForward { get; set; } = true;
+        public bool IsYDirectionPositive { get; set; } = true;
+        public bool TipsRowReversed { get; set; }
+        public bool TipsColumnReversed { get; set; }
+        public float TipsNumRowSpacing { get; set; } = 9f;
+        public float TipsNumColumnSpacing { get; set; } = 9f;
+        public float[] TipsZOffsets { get; set; } = new float[97];
+        public Dictionary<int, PlateCalibration> PlateCalibrationInfo { get; } = new Dictionary<int, PlateCalibration>();
+        public int getHangChannelNum() => GridAmountTipsPerRow;
+        public int getHangChannelRow() => GridAmountTipsPerColumn;
+
+        /// <summary>The link to the device, as the status line shows it: the simulated machine is always linked.</summary>
+        public string GetConnectInfo() => "Connected";
+
+        /// <summary>Whether the running commands are paused.</summary>
+        public bool IsPaused { get; private set; }
+
+        public void SetPause(bool pause) => IsPaused = pause;
+
+        public void SetSpeed(float speed) => GlobalSpeed = speed;
+
+        /// <summary>Drives the arm to a plate's origin: its axes at the point.</summary>
+        public bool RunTheOrigin(string plateName, Point3D origin, object first, object second, int armId, bool againstCollision, bool reset, float verticalOffset, float defaultVerticalOffset)
+        {
+            return MoveArm(armId, origin.X, origin.Y, origin.Z).Result == ResultType.Pass;
+        }
+
+        /// <summary>Drives the arm to a well of a plate: its axes at the point.</summary>
+        public bool RunTheWell(string plateName, Point3D position, int armId, int column, int rows, int cols, bool againstCollision, bool reset, float xOffset, float yOffset)
+        {
+            return MoveArm(armId, position.X, position.Y, position.Z).Result == ResultType.Pass;
+        }
     }
 
     public class SensorReading
     {
         public byte[] CommunicationData { get; } = new byte[64];
+    }
+}
+
+namespace DriverLib.Engine
+{
+    /// <summary>The calibration of a plate: its measured offsets.</summary>
+    public class PlateCalibration
+    {
+        public List<PlateOffsets> Data2 { get; } = new List<PlateOffsets> { new PlateOffsets() };
+    }
+
+    public class PlateOffsets
+    {
+        public float VerticalOffset { get; set; }
+        public float DefaultVerticalOffset { get; set; }
     }
 }

@@ -777,6 +777,19 @@ namespace DriverLib.Engine
 
         public long[] IdArms { get; set; } = new long[0];
         public string[] TipMountModes { get; set; } = new string[0];
+        /// <summary>The grab-tips settings: the head's axis set, the tip, the grab position and the safe lift.</summary>
+        public AxisSet AxisSet;
+        public bool IsNeedLink;
+        public Tip Tip;
+        public float PosRx;
+        public float PosRy;
+        public float SafeUpX;
+        public float SafeUpY;
+        public float SafeUpRx;
+        public float SafeUpRy;
+        public float SafeUpZ;
+        public bool IsNeedSafeTipsSensor;
+        public bool IsNeedSafeGrab;
 }
 
     public class MixMParam

@@ -218,5 +218,12 @@ namespace DriverLibrary
         public float ReadySpot2InnerSpotOffset { get; set; }
         /// <summary>Turn of the spare laser, a JSON number in [-180, 180] degrees.</summary>
         public string RStep1rFormulaPara { get; set; } = "0";
+
+        /// <summary>The channels' tip names; the tips of the set.</summary>
+        public string[] TipNames { get => Tips; set => Tips = value; }
+        /// <summary>The set's X, Y and Z axes.</summary>
+        public string[] XYZAxes => new[] { X, Y, Z };
+        /// <summary>The set's tip holders, one a channel.</summary>
+        public string[] HolderAxes => Tips;
     }
 }

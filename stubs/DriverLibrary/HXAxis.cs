@@ -168,6 +168,27 @@ namespace DriverLibrary
         public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
             EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
         public float FWLimit { get; set; }
+
+        /// <summary>Other spellings of the position, and of the soft limits, the mRNA screen uses.</summary>
+        public float Postion { get => CurPos; set => CurPos = value; }
+        public float PublicPos => CurPos;
+        public float FPosition => CurPos;
+        public float SoftwareNegLimit { get => SoftLimitNegative; set => SoftLimitNegative = value; }
+        public float SoftwarePosLimit { get => SoftLimitPositive; set => SoftLimitPositive = value; }
+        public float MinPublicPos => SoftLimitNegative;
+        public float MaxPublicPos => SoftLimitPositive;
+        public int HXAxisId => AxisId;
+        public int HXDeviceId { get; set; }
+        /// <summary>The moving signal as a number: 1 while the axis moves.</summary>
+        public int NValue => IsMove ? 1 : 0;
+        public GoFa_COMMUNICATION_TYPE CommunicationType { get; set; } = GoFa_COMMUNICATION_TYPE.COMM_ETHERCAT;
+
+        /// <summary>Homes the axis: the simulated axis stands at 0 at once.</summary>
+        public void HomeAxis()
+        {
+            CurPos = 0f;
+            IsMove = false;
+        }
 }
 
     public class AxCoordinateInfo

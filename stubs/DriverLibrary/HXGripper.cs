@@ -83,6 +83,10 @@ namespace DriverLibrary
         public float GetHomeXPos() => HomeXPos;
         public float GetWorkXPos() => WorkXPos;
     
+
+        public float SafeXPosition { get; set; }
+        public float OpenPosition { get; set; }
+        public float RotateHomePosition { get; set; }
 }
 
     public class LGripper : HXGripper

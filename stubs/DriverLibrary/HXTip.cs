@@ -7,6 +7,12 @@ namespace DriverLibrary
     {
         public string HoldCode { get; set; }
         public HXPump Pump { get; set; } = new HXPump();
+
+        /// <summary>The channel's name: its hold code.</summary>
+        public string Name { get => HoldCode; set => HoldCode = value; }
+        public HXLiquid Liquid { get; } = new HXLiquid();
+        public float MaxVolume => Pump.MaxVolume;
+        public HXTipState TipState { get; } = new HXTipState();
     }
 
     public class HXPump
@@ -28,5 +34,21 @@ namespace DriverLibrary
         }
 
         public static implicit operator int(TipCollection tips) => tips.Count;
+    }
+}
+
+namespace DriverLibrary
+{
+    /// <summary>The liquid in a channel's tip.</summary>
+    public class HXLiquid
+    {
+        public float Volume { get; set; }
+    }
+
+    /// <summary>A channel's plunger: its volume position and whether it moves.</summary>
+    public class HXTipState
+    {
+        public float VolumePos { get; set; }
+        public bool IsMove { get; set; }
     }
 }

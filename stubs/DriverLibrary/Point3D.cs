@@ -33,5 +33,31 @@ namespace DriverLibrary
         public float W { get => R; set => R = value; }
         [Newtonsoft.Json.JsonIgnore]
         public float Rh { get => R; set => R = value; }
+
+        /// <summary>The move settings of a taught point, and the lower-case spellings of its coordinates.</summary>
+        public float OffsetX { get; set; }
+        public float OffsetY { get; set; }
+        public float OffsetZ { get; set; }
+        public float OffsetR { get; set; }
+        public float Speed { get; set; }
+        public float Acceleration { get; set; }
+        public float Deceleration { get; set; }
+        public float Tolerance { get; set; }
+        [JsonIgnore]
+        public float x { get => X; set => X = value; }
+        [JsonIgnore]
+        public float y { get => Y; set => Y = value; }
+        [JsonIgnore]
+        public float z { get => Z; set => Z = value; }
+        [JsonIgnore]
+        public float r { get => R; set => R = value; }
+        [JsonIgnore]
+        public float offsetx { get => OffsetX; set => OffsetX = value; }
+        [JsonIgnore]
+        public float offsety { get => OffsetY; set => OffsetY = value; }
+        [JsonIgnore]
+        public float offsetz { get => OffsetZ; set => OffsetZ = value; }
+        [JsonIgnore]
+        public float offsetr { get => OffsetR; set => OffsetR = value; }
     }
 }

@@ -676,5 +676,84 @@ namespace DriverManager
         }
 
         public bool MoveIncSingleAsync(string[] axes, float distance, int speed) => MoveIncSingleSync(axes, distance, speed);
+
+        /// <summary>The head's axes of the mRNA device: X, Y1, Z1 and the plunger S1.</summary>
+        private static readonly string[] headAxes = { "X", "Y1", "Z1", "S1" };
+
+        /// <summary>The axes of the mRNA device's gripper, by its stop index.</summary>
+        private static readonly string[] grabAxes = { "Grab", "GrabUD", "GrabFB", "GrabRotate" };
+
+        /// <summary>The head's X, Y1, Z1 and S1 positions on device dev.</summary>
+        public float[] GetMotorCoord_Head(int dev) => headAxes.Select(GetPosition).ToArray();
+
+        /// <summary>The head's encoder readings; the simulated encoders read the motor positions.</summary>
+        public float[] GetEncoder_Head(int dev) => GetMotorCoord_Head(dev);
+
+        public float GetMotorCoord_Grab(int dev) => GetPosition("Grab");
+        public float GetEncoder_Grab(int dev) => GetPosition("Grab");
+        public float GetMotorCoord_GrabUD(int dev) => GetPosition("GrabUD");
+        public float GetEncoder_GrabUD(int dev) => GetPosition("GrabUD");
+        public float GetMotorCoord_GrabFB(int dev) => GetPosition("GrabFB");
+        public float GetEncoder_GrabFB(int dev) => GetPosition("GrabFB");
+        public float GetMotorCoord_GrabRotate(int dev) => GetPosition("GrabRotate");
+        public float GetEncoder_GrabRotate(int dev) => GetPosition("GrabRotate");
+
+        public bool IsWorking_Head(int dev) => headAxes.Any(name => AxisSafeFind(name).IsMove);
+
+        public bool IsWorking_Grab(int index, int dev) => AxisSafeFind(grabAxes[index]).IsMove;
+
+        /// <summary>Moves the head's X, Y1, Z1 and S1 to the given positions.</summary>
+        public bool Move_Idle_Head(int dev, float X, float Y1, float Z1, float S1)
+        {
+            return MoveTo("X", X, 100, true) & MoveTo("Y1", Y1, 100, true) & MoveTo("Z1", Z1, 100, true) & MoveTo("S1", S1, 100, true);
+        }
+
+        /// <summary>Stops the head axis of that index (X, Y1, Z1, S1).</summary>
+        public void EmergencyStop_Head(int dev, int index) => AxisSafeFind(headAxes[index]).IsMove = false;
+
+        /// <summary>Stops the gripper axis of that index (Grab, GrabUD, GrabFB, GrabRotate).</summary>
+        public void EmergencyStop_Grab(int dev, int index) => AxisSafeFind(grabAxes[index]).IsMove = false;
+
+        public bool XMove(float position) => MoveTo("X", position, 100, true);
+
+        /// <summary>The component's axis of a name.</summary>
+        public ByName<HXAxis> Axis => new ByName<HXAxis>(AxisSafeFind);
+
+        /// <summary>The X and Y axes of a set.</summary>
+        public static string[] GetXYAxes(AxisSet set) => new[] { set.X, set.Y };
+
+        /// <summary>The Z axis of a set.</summary>
+        public static string[] GetZAxes(AxisSet set) => new[] { set.Z };
+
+        /// <summary>The channel axes of a set.</summary>
+        public static string[] GetChannelAxes(AxisSet set) => set.AxisNames;
+
+        /// <summary>The axis set of each head, by head number.</summary>
+        public AxisSetTable HeadBaseSets => DeviceEnable;
+
+        /// <summary>The axis group of a number: the head's axis set.</summary>
+        public object Child(int headNo) => GetAxisSet(headNo);
+
+        /// <summary>Moves the X and Y axes to x and y.</summary>
+        public bool MoveZ(string xAxis, string yAxis, float x, float y, int speed, bool wait) => MoveTo(xAxis, x, speed, wait) & MoveTo(yAxis, y, speed, wait);
+
+        /// <summary>A continuous jog of the axis: each call moves it one step in the direction.</summary>
+        public void JogAutoMoveAction(string axis, int direction) => JogMove(axis, direction);
+
+        public void Move(string axis, int direction) => JogMove(axis, direction);
+
+        public void JogAxisStop(string axis) => StopJog(axis);
+
+        public bool MoveHome(string axis) => MoveTo(axis, 0f, 100, true);
+
+        /// <summary>Puts every axis back at its start: 0.</summary>
+        public System.Threading.Tasks.Task ResetStepAsync()
+        {
+            foreach (HXAxis axis in Axes)
+            {
+                axis.CurPos = 0f;
+            }
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
     }
 }

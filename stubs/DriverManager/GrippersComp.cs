@@ -252,5 +252,11 @@ namespace DriverManager
         public T GetClass<T>(string axis) where T : global::DriverLibrary.HXAxis => GetAxisByType(axis) as T;
 
         public bool HMoveTo(string axis, float position, int speed, float acceleration, int timeoutSeconds) => MoveTo(axis, position, speed, true);
+
+        /// <summary>Whether the gripper holds an object: the simulated gripper holds one when it is closed (past 0).</summary>
+        public bool GetGripperState(string gripper, int timeoutSeconds) => GetPosition(gripper) > 0f;
+
+        /// <summary>Moves the axis down to the position until it touches: the simulated axis reaches it.</summary>
+        public bool MoveTouch(string axis, float position, int speed, float force, int timeoutSeconds) => MoveTo(axis, position, speed, true);
     }
 }

@@ -335,6 +335,61 @@ namespace DriverManager
         public System.Threading.Tasks.Task<bool> F_BeamNoCovered() => System.Threading.Tasks.Task.FromResult(true);
         /// <summary>A pipetting job of the head, named as the screen names it, ends at once.</summary>
         public bool RunPipettingJob(string job) => true;
+
+        /// <summary>The channel axis of a name.</summary>
+        public ByName<HXAxis> Axis => new ByName<HXAxis>(AxisSafeFind);
+
+        /// <summary>The channel of a tip name.</summary>
+        public ByName<HXTip> Tips => new ByName<HXTip>(name => TipsAll.FirstOrDefault(tip => tip.Name == name) ?? new HXTip { Name = name });
+
+        public bool ZMove(string axis, float position) => MoveChannel(axis, position);
+
+        public bool YMove(float position) => MoveChannel("Y", position);
+
+        /// <summary>Whether the channel carries a tip.</summary>
+        public bool CheckTipExist(string axis) => TipMounted(axis);
+
+        /// <summary>Empties the tips of device dev: the simulated channels hold no liquid.</summary>
+        public void TipEmpty(int dev)
+        {
+            foreach (HXTip tip in TipsAll)
+            {
+                tip.Liquid.Volume = 0f;
+            }
+        }
+
+        /// <summary>Drops the disposable tips of device dev.</summary>
+        public void TipIsDisposable(int dev)
+        {
+            lock (tipMounted)
+            {
+                tipMounted.Clear();
+            }
+        }
+
+        /// <summary>Channels enabled for a pick-up.</summary>
+        private readonly HashSet<string> enabledTips = new HashSet<string>();
+
+        public void EnableTip(string axis, bool enable)
+        {
+            lock (enabledTips)
+            {
+                if (enable) enabledTips.Add(axis); else enabledTips.Remove(axis);
+            }
+        }
+
+        /// <summary>One channel's pick-up, waited for: the simulated channel takes the tip.</summary>
+        public object GetSingleWait(string axis, int speed, int timeoutSeconds)
+        {
+            lock (tipMounted)
+            {
+                tipMounted[axis] = true;
+            }
+            return true;
+        }
+
+        /// <summary>Picks up the tip of the channel.</summary>
+        public bool GetAll(object channel) => (bool)GetSingleWait(channel?.ToString(), 100, 10);
     }
 
     /// <summary>One channel of the tips component.</summary>

@@ -50,6 +50,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
             ComponentDic["grippers"] = new GrippersComp();
+            ComponentDic["text_1566"] = axes;
+            ComponentDic["text_1580"] = DriverLibraryStorage.tipsComp;
+            ComponentDic["text_1596"] = axes;
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>

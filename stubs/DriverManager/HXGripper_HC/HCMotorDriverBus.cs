@@ -147,5 +147,34 @@ namespace DriverManager.HXGripper_HC
         /// <summary>The motor's positive limit.</summary>
         public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
 
+
+        /// <summary>The global speed of each device's motors, by device number.</summary>
+        public static System.Collections.Generic.Dictionary<int, float> GlobalSpeeds { get; } = new System.Collections.Generic.Dictionary<int, float>();
+
+        public void SetGlobalSpeed(float speed, int device)
+        {
+            GlobalSpeeds[device] = speed;
+        }
+
+        /// <summary>Squeezes the tip: the axis goes to its full stroke; 0 means done.</summary>
+        public int DoSqueezeTip(HXAxis axis, float velocity)
+        {
+            axis.CurPos = axis.MaxLimit;
+            return 0;
+        }
+
+        /// <summary>Releases the tip: the axis goes back to 0; 0 means done.</summary>
+        public int DoReleaseTip(HXAxis axis, float velocity = 100f)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
+
+        /// <summary>The laser check of the axis; the simulated laser finds nothing in the way: 0.</summary>
+        public int DoLaserCheck(HXAxis axis, int timeoutSeconds) => 0;
+
+        public int DoTipBankBack(HXAxis axis, float position) => MoveAbsSingleSync(axis, position);
+
+        public int DoTipBankGoOut(HXAxis axis, float position, int speed) => MoveAbsSingleAsync(axis, position, speed);
     }
 }

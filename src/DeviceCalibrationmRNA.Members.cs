@@ -1,0 +1,233 @@
+using DriverLib;
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverManager;
+using DriverManager.DriverLibrary;
+using DriverManager.HXGripper_HC;
+using DriverTest.OPSIM;
+using DriverTest.UIView.Common;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+
+namespace DriverTest.UIView
+{
+    /// <summary>
+    /// The fields and helpers that the pieces of the mRNA screen call and that no piece declares,
+    /// and the other names the pieces give the same components, lists and paths.
+    /// </summary>
+    public partial class DeviceCalibrationmRNA
+    {
+        private AxesComp aYti701ZTf => axesComp;
+        private AxesComp axisDriver => axesComp;
+        private AxesComp axisGroup => axesComp;
+        private GrippersComp vumigx4lkE => grippersComp;
+        private TipsComp Bb5iaAP0AB => tipsComp;
+        private List<PositionCoord> ACdUZCE9Eq { get => positionCoords; set => positionCoords = value; }
+        /// <summary>The file of the taught positions.</summary>
+        private string IAaUNSTJuv => dataFilePath;
+        private Dispatcher dispatcher => Dispatcher;
+        /// <summary>The gripper's motor bus, from the component registry.</summary>
+        private HCMotorDriverBus driverBus => _hc ??= ComponentsManager.Instance.ComponentDic["Gripper_HC"] as HCMotorDriverBus;
+
+        /// <summary>True while a typed move (MoveToPos) runs.</summary>
+        private bool eDmUUJbR0p;
+        /// <summary>True while an arm move sequence (HandPos_Click) runs.</summary>
+        private bool isBusy;
+        private bool isOffsetMove;
+        /// <summary>True while the grab tips job runs.</summary>
+        private bool isRunning;
+        /// <summary>True while the load, choice and unload calibration runs; a second click stops it.</summary>
+        private bool calibrationIng;
+        /// <summary>The one-based channel chosen for pipetting.</summary>
+        private int _pipchannel;
+        /// <summary>Set when the screen closes.</summary>
+        private bool _active;
+        /// <summary>True until the dispatcher shuts down: the status refresh runs while it is.</summary>
+        private bool isRefreshing = true;
+        private float SqueezeVelocityAxisX = 100f;
+        private float ReleaseVelocityAxisX = 100f;
+
+        /// <summary>The log of this screen.</summary>
+        private LogIndex logIndex;
+
+        private void InitializeLog(LogIndex index)
+        {
+            logIndex = index;
+        }
+
+        private void TraceLog(string message)
+        {
+            Trace.WriteLine($"{logIndex}: {message}");
+        }
+
+        private void WriteLog(string message)
+        {
+            Trace.WriteLine($"{logIndex}: {message}");
+        }
+
+        private void ShowMessageAsyncOK(string message)
+        {
+            Dispatcher.Invoke(() => MessageBox.Show(message));
+        }
+
+        /// <summary>
+        /// One step of an axis in the direction given: the step is read from the axis's step box
+        /// (the gripper's Y row is its front-back axis, its Z row its up-down axis).
+        /// </summary>
+        private void JogMove(SingleSideType side, SingleDirection direction)
+        {
+            TextBox stepBox;
+            switch (side)
+            {
+                case SingleSideType.X: stepBox = tbXJogMoveStep; break;
+                case SingleSideType.Y1: stepBox = tbYJogMoveStep; break;
+                case SingleSideType.Z1: stepBox = tbZJogMoveStep; break;
+                case SingleSideType.S1: stepBox = tbSJogMoveStep; break;
+                case SingleSideType.GrabFB: stepBox = tbGrabYJogMoveStep; break;
+                case SingleSideType.GrabUD: stepBox = tbGrabZJogMoveStep; break;
+                case SingleSideType.GrabRotate: stepBox = tbGrabRJogMoveStep; break;
+                default: stepBox = tbGrabJogMoveStep; break;
+            }
+            if (!float.TryParse(stepBox.Text, out float step))
+            {
+                TraceLog($"JogMove:{side} step {stepBox.Text}");
+                return;
+            }
+            string axis = side.ToString();
+            float target = _axes.GetPosition(axis) + (direction == SingleDirection.Plus ? step : -step);
+            _axes.MoveTo(axis, target, 100, false);
+        }
+
+        /// <summary>Reads the pitch list (a JSON list of positions) and, when asked, saves it as the taught positions.</summary>
+        private void LoadJsonList_pitch(string json, bool save)
+        {
+            ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
+            if (save)
+            {
+                SavePositionCoords();
+            }
+        }
+
+        /// <summary>Whether plate number plateNo (1-based) has taught positions.</summary>
+        private bool CheckPosition(int plateNo)
+        {
+            return ACdUZCE9Eq.Any(p => p.PlateNo == plateNo && p.Points.Count > 0);
+        }
+
+        /// <summary>The taught positions of the selected plate and area, shown in the position rows.</summary>
+        private void LoadAreaPoints() => FindPosition();
+
+        private void tati24YVqM() => FindPosition();
+
+        /// <summary>After teaching: the taught positions are saved.</summary>
+        private bool RxUNXvgjvh() => SavePositionCoords();
+
+        /// <summary>Marks the plates of the list that have taught positions.</summary>
+        private void UpdateCalibrationView()
+        {
+            GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem)).ForEach(InitPlateItem);
+        }
+
+        /// <summary>A plate of the list is shown bold when it has taught positions.</summary>
+        private void InitPlateItem(ListViewItem item)
+        {
+            string name = item.Content?.ToString();
+            item.FontWeight = ACdUZCE9Eq.Any(p => p.Name == name) ? FontWeights.Bold : FontWeights.Normal;
+        }
+
+        /// <summary>A position of the selected plate.</summary>
+        private bool IsAreaOfSelectedPlate(PositionCoord coord) => coord.Name == listviewPlate.SelectedItem?.ToString();
+
+        /// <summary>The position of the selected plate and area.</summary>
+        private bool IsSelectedCoord(PositionCoord coord) => IsAreaOfSelectedPlate(coord) && coord.AreaName == cmbArea.SelectedItem?.ToString();
+
+        /// <summary>A position taught for the selected arm.</summary>
+        private bool TSIiYAyNyg(PositionCoord coord) => coord.AxisNumber == idArmComboBox.SelectedIndex + 1;
+
+        /// <summary>The position of the selected plate (window).</summary>
+        private bool YKgi3Nyaj4(PositionCoord coord) => IsAreaOfSelectedPlate(coord);
+
+        /// <summary>The device status shown every 200 ms until the application shuts down.</summary>
+        private void RefreshDeviceStatus()
+        {
+            while (isRefreshing)
+            {
+                UpdateUI();
+                Thread.Sleep(200);
+            }
+        }
+
+        private void Dispatcher_ShutdownStarted(object sender, EventArgs e)
+        {
+            isRefreshing = false;
+            MethodAction.Instance.SignalChanged -= new SignalChangedEventHandler(MethodAction_SignalChanged);
+        }
+
+        /// <summary>A signal of the machine changed: the status is shown again.</summary>
+        private void MethodAction_SignalChanged(object sender, SignalChangedEventArgs e)
+        {
+            UpdateUI();
+        }
+
+        /// <summary>Stops the head and the gripper.</summary>
+        private void BtnStopAll_Click(object sender, RoutedEventArgs e)
+        {
+            btnXYZStop_Click(sender, e);
+            btnGrabStop_Click(sender, e);
+        }
+
+        /// <summary>Moves the head of the set to X, Y, Z and the plunger of the channel to D.</summary>
+        private bool MoveHeadToPosition(AxisSet axisSet, float x, float y, float z, float d, int channelNo)
+        {
+            bool success = aYti701ZTf.MoveTo(axisSet.X, x, 100, true);
+            success &= aYti701ZTf.MoveTo(axisSet.Y, y, 100, true);
+            success &= aYti701ZTf.MoveTo(axisSet.Z, z, 100, true);
+            success &= aYti701ZTf.MoveTo("S" + axisSet.ArmId, d, 100, true);
+            return success;
+        }
+
+        /// <summary>Reads the head's coordinates from the device.</summary>
+        private HxResult ReadMrnaHeadCoordinates()
+        {
+            _axes.GetMotorCoord_Head(LocalDebugMode.CurrentDev);
+            return HxResult.Passed();
+        }
+
+        private MethodBase GetMethod_010209() => new MethodBase("010209");
+        private MethodBase GetMethod_010213() => new MethodBase("010213");
+        private MethodBase GetMethod_010501() => new MethodBase("010501");
+        private MethodBase GetMethod_050202() => new MethodBase("050202");
+        private MethodBase GetMethod_050203() => new MethodBase("050203");
+
+        private ArmDriver armDriverOfAxes;
+        private GripperDriver gripperDriverOfAxes;
+        /// <summary>The arm driver of the device, on the screen's axes.</summary>
+        private ArmDriver armDriver => armDriverOfAxes ??= new ArmDriver(axesComp);
+        /// <summary>The gripper driver of the device, on the screen's axes.</summary>
+        private GripperDriver gripperDriver => gripperDriverOfAxes ??= new GripperDriver(axesComp);
+        /// <summary>The key of the gripper's rotation axis.</summary>
+        private string axisZKey = "GrabRotate";
+
+        /// <summary>Moves the axes of the set to the position.</summary>
+        private bool MoveAxisPos(ArmDriver driver, DeviceSet set, float position, int speed, bool IsWait, int Waittimeout)
+        {
+            return driver.MoveAxes(set, position, speed, IsWait);
+        }
+
+        /// <summary>Closes the brakes of the set's Z axes before a move; the simulated brakes close at once.</summary>
+        private bool ZCloseBrake(ArmDriver driver, DeviceSet set)
+        {
+            return true;
+        }
+
+        /// <summary>The axis an arm driver's axis drives.</summary>
+        private HXAxis GethowArmAxis(DriverAxis axis) => axis.Axis;
+    }
+}
