@@ -47,6 +47,7 @@ namespace DriverTest.UIView
             channelNumber = 1;
             InitializeComponent();
             MethodAction.Instance.Initialize();
+            InitializeLift();
             // Hooked to the dispatcher rather than Unloaded, so cleanup runs when the application
             // shuts down.
             Dispatcher.ShutdownStarted += new EventHandler(Dispatcher_ShutdownStarted);

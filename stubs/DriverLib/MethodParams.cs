@@ -333,6 +333,40 @@ namespace DriverLib.Engine
     
         public string ChoiceInfo { get; set; }
         public Method Method { get; set; }
+        /// <summary>The scan settings of the ultrasonic and frequency search.</summary>
+        public int loadModel;
+        public string latticeCenterPointCode1;
+        public float calibrationVal;
+        public int channelCount;
+        public int scanType;
+        public int timeQuarter;
+        public float timeQ2Default;
+        public float timeQ2Amplitude;
+        public float timeQ2Step;
+        public float timeQ2Fine1;
+        public float timeQ2SlopeThreshold;
+        public float timeQ3Amplitude;
+        public float timeQ3Step;
+        public float timeQ3Fine1;
+        public float timeQ3Fine2;
+        public float timeQ3SlopeThreshold;
+        public float timeQ4Default;
+        public float timeQ4Amplitude;
+        public float timeQ4Step;
+        public float timeQ4Fine1;
+        public float timeQ4SlopeThreshold;
+        public int frequencyQuarter;
+        public float frequencyQuarterDefault;
+        public float frequencyQuarterAmplitude;
+        public float frequencyQuarterStep;
+        public float frequencyQuarterFine;
+        public float frequencyQuarterThreshold;
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public float basezAxisSpeed;
+        public int waveArraySize;
+        public short[] waveData;
 }
 
     public class CoatingMParam
@@ -790,6 +824,11 @@ namespace DriverLib.Engine
         public float SafeUpZ;
         public bool IsNeedSafeTipsSensor;
         public bool IsNeedSafeGrab;
+        /// <summary>The axis speeds (%) of the load and the wait after it (ms).</summary>
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public int loadAfterDelay;
 }
 
     public class MixMParam
@@ -1008,6 +1047,20 @@ namespace DriverLib.Engine
         public string Modname { get; set; }
         public float Targetsub { get; set; }
         public float TargetAdd { get; set; }
+        /// <summary>The arm, channel, position and speeds of the camera scan, and its wave.</summary>
+        public int armId;
+        public int loadModel;
+        public int channelId;
+        public float xAxisVal;
+        public float yAxisVal;
+        public float zAxisVal;
+        public float basezAxisVal;
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public float basezAxisSpeed;
+        public int waveArraySize;
+        public short[] waveData;
 }
 
     public class UnloadTipsMParam
@@ -1104,5 +1157,14 @@ namespace DriverLib.Engine
 
         public long[] IdArms { get; set; } = new long[0];
         public Series3DataRWController.Model.ManageStateType TransportType { get; set; }
+        /// <summary>The axis speeds (%) of the unload and the wait after it (ms).</summary>
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public float basezAxisSpeed;
+        public int loadAfterDelay;
+        /// <summary>The lift axis of the unload and the tip type.</summary>
+        public int uId;
+        public int type;
 }
 }

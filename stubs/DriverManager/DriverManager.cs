@@ -26,6 +26,9 @@ namespace DriverManager
 
         public ArmPart armPart { get; } = new ArmPart();
     
+
+        /// <summary>The device's latest data records, by name; the simulated device has none.</summary>
+        public static System.Collections.Generic.Dictionary<string, object> GetVLatestMdbData() => new System.Collections.Generic.Dictionary<string, object>();
 }
 
     /// <summary>One axis of the simulated machine: homing puts it at 0, a move at its target.</summary>
