@@ -53,6 +53,7 @@ namespace DriverTest.UIView
             Dispatcher.ShutdownStarted += new EventHandler(Dispatcher_ShutdownStarted);
             this.Loaded += new RoutedEventHandler(UserControl_Loaded);
             this.Loaded += new RoutedEventHandler(MCTests_Loaded);
+            this.Loaded += new RoutedEventHandler(ConnectHostEvents);
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)

@@ -229,5 +229,25 @@ namespace DriverTest.UIView
 
         /// <summary>The axis an arm driver's axis drives.</summary>
         private HXAxis GethowArmAxis(DriverAxis axis) => axis.Axis;
+
+        /// <summary>
+        /// Once loaded: the closing of the window that hosts the screen stops the machine, and the
+        /// grippers' signals reach the screen. Removing before adding keeps one subscription when
+        /// Loaded fires again.
+        /// </summary>
+        private void ConnectHostEvents(object sender, RoutedEventArgs e)
+        {
+            Window host = Window.GetWindow(this);
+            if (host != null)
+            {
+                host.Closing -= Calibration_Closing;
+                host.Closing += Calibration_Closing;
+            }
+            if (grippersComp != null)
+            {
+                grippersComp.SignalChanged -= new SignalChangedEventHandler(GrippersComp_SignalChanged);
+                grippersComp.SignalChanged += new SignalChangedEventHandler(GrippersComp_SignalChanged);
+            }
+        }
     }
 }

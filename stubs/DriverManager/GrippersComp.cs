@@ -258,5 +258,8 @@ namespace DriverManager
 
         /// <summary>Moves the axis down to the position until it touches: the simulated axis reaches it.</summary>
         public bool MoveTouch(string axis, float position, int speed, float force, int timeoutSeconds) => MoveTo(axis, position, speed, true);
+
+        /// <summary>Raised when a gripper signal changes; the simulated grippers raise none.</summary>
+        public event SignalChangedEventHandler SignalChanged;
     }
 }
