@@ -249,5 +249,46 @@ namespace DriverTest.UIView
                 grippersComp.SignalChanged += new SignalChangedEventHandler(GrippersComp_SignalChanged);
             }
         }
+
+        /// <summary>True while the gripper cycle test runs; a second start stops it.</summary>
+        private bool isGripperTesting;
+        /// <summary>True while the tip load loop runs; a second start stops it.</summary>
+        private bool isLoadTips;
+        /// <summary>The machine's alarms.</summary>
+        private AlarmService alarmService = new AlarmService();
+        /// <summary>The last alarm text and the machine's mode, as the state callbacks report them.</summary>
+        public string AxisMessage { get; set; }
+        public MachineModes AxisPosMode { get; set; }
+        /// <summary>The device: its tip card.</summary>
+        private readonly DeviceModel model = new DeviceModel();
+
+        private class DeviceModel
+        {
+            public TipCard card { get; } = new TipCard();
+        }
+
+        /// <summary>The tip card: its number of tips (channels).</summary>
+        private class TipCard
+        {
+            public int TipNum { get; set; } = 8;
+        }
+
+        /// <summary>The gripper transport of the vision pick.</summary>
+        private static class SingletonDriveControl
+        {
+            public static HxResult VisualPicking(GripTransportMParam param) => MethodAction.Instance.Pick(param);
+        }
+
+        /// <summary>The gripper transport's settings: action (1 grip, 2 release), position, offset, opening, force, mode, speed and height.</summary>
+        private void SetGripAction(GripTransportMParam param, float value) => param.gripState = value;
+        private void SetGripPositionX(GripTransportMParam param, float value) => param.xAxisVal = value;
+        private void SetGripPositionY(GripTransportMParam param, float value) => param.yAxisVal = value;
+        private void SetGripPositionZ(GripTransportMParam param, float value) => param.zAxisVal = value;
+        private void SetGripOffset(GripTransportMParam param, float value) => param.OffsetX = value;
+        private void SetGripOpenWidth(GripTransportMParam param, float value) => param.spreadVal = value;
+        private void SetGripForce(GripTransportMParam param, float value) => param.gripperpowerVal = value;
+        private void SetGripMode(GripTransportMParam param, float value) => param.GripMode = value;
+        private void SetGripSpeed(GripTransportMParam param, float value) => param.gripSpeed = value;
+        private void SetGripHeight(GripTransportMParam param, float value) => param.SafeHeight = value;
     }
 }
