@@ -121,10 +121,40 @@ namespace DriverTest.UIView
             return ACdUZCE9Eq.Any(p => p.PlateNo == plateNo && p.Points.Count > 0);
         }
 
-        /// <summary>The taught positions of the selected plate and area, shown in the position rows.</summary>
-        private void LoadAreaPoints() => FindPosition();
+        /// <summary>
+        /// The taught points Pos1 to Pos4 of the selected plate and area, shown in the position
+        /// rows; a row whose point is not taught yet is left as it is.
+        /// </summary>
+        private void LoadAreaPoints()
+        {
+            PositionCoord coord = ACdUZCE9Eq.FirstOrDefault(IsSelectedCoord);
+            if (coord == null)
+            {
+                return;
+            }
+            TextBox[][] rows =
+            {
+                new[] { tbXMovePos1, tbYMovePos1, tbZMovePos1, tbRMovePos1, tbOffsetXMovePos1, tbOffsetYMovePos1, tbOffsetZMovePos1, tbOffsetRMovePos1 },
+                new[] { tbXMovePos2, tbYMovePos2, tbZMovePos2, tbRMovePos2, tbOffsetXMovePos2, tbOffsetYMovePos2, tbOffsetZMovePos2, tbOffsetRMovePos2 },
+                new[] { tbXMovePos3, tbYMovePos3, tbZMovePos3, tbRMovePos3, tbOffsetXMovePos3, tbOffsetYMovePos3, tbOffsetZMovePos3, tbOffsetRMovePos3 },
+                new[] { tbXMovePos4, tbYMovePos4, tbZMovePos4, tbRMovePos4, tbOffsetXMovePos4, tbOffsetYMovePos4, tbOffsetZMovePos4, tbOffsetRMovePos4 },
+            };
+            for (int i = 0; i < rows.Length; i++)
+            {
+                if (!coord.Points.TryGetValue("Pos" + (i + 1), out Point3D point))
+                {
+                    continue;
+                }
+                float[] values = { point.X, point.Y, point.Z, point.R, point.OffsetX, point.OffsetY, point.OffsetZ, point.OffsetR };
+                for (int j = 0; j < values.Length; j++)
+                {
+                    rows[i][j].Text = Math.Round(values[j], 3).ToString();
+                }
+            }
+        }
 
-        private void tati24YVqM() => FindPosition();
+        /// <summary>The area or arm changed: its taught points are shown.</summary>
+        private void tati24YVqM() => LoadAreaPoints();
 
         /// <summary>After teaching: the taught positions are saved.</summary>
         private bool RxUNXvgjvh() => SavePositionCoords();
