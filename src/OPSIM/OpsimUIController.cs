@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DriverLib.Engine;
 using DriverManager;
 using DriverManager.DriverLibrary;
 
@@ -58,6 +59,7 @@ namespace DriverTest.OPSIM
                 hardware_controller.axes_controller.AxesHashMap[i] = new AxesState { IsEnable = true };
             }
             owner.IsPassConnectMainControl = true;
+            MethodAction.Instance.IsConnected = true;
             return true;
         }
     }

@@ -702,8 +702,11 @@ namespace DriverLib.Engine
         public int getHangChannelNum() => GridAmountTipsPerRow;
         public int getHangChannelRow() => GridAmountTipsPerColumn;
 
-        /// <summary>The link to the device, as the status line shows it: the simulated machine is always linked.</summary>
-        public string GetConnectInfo() => "Connected";
+        /// <summary>The link to the device, as the status line shows it.</summary>
+        public string GetConnectInfo() => IsConnected ? "Connected" : "Disconnected";
+
+        /// <summary>True once the main control has been reached.</summary>
+        public bool IsConnected { get; set; }
 
         /// <summary>Whether the running commands are paused.</summary>
         public bool IsPaused { get; private set; }
