@@ -16,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibrationmRNA.xaml
     /// </summary>
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
         /// <summary>
@@ -226,7 +225,7 @@ namespace DriverTest.UIView
             {
                 armId = armId_scan2,
                 loadModel = loadModelAuto_scan2, // 1 device 2 ZeroingUI 3 Auto
-                channelId = channelId_scan2,
+                channelId = new[] { channelId_scan2 },
 
                 objectCenterXVal = objectCenterXVal_scan2,
                 objectCenterYVal = objectCenterYVal_scan2,

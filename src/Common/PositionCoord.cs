@@ -87,5 +87,15 @@ namespace DriverTest.UIView.Common
         public int ArearVortex { get; set; }
         public string Description { get; set; }
         public string PointName { get; set; }
+
+        public int AxisNumber { get; set; }
+        public string Code { get; set; }
+        public string Coords { get; set; }
+        public string AreaName { get; set; }
+        public int WellNo { get; set; }
+        public int Rows { get; set; }
+        public int Cols { get; set; }
+        public int 行 { get; set; }
+        public int 列 { get; set; }
     }
 }

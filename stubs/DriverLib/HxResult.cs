@@ -34,6 +34,8 @@ namespace DriverLib.Engine
         Terminated,
         RealRobotNull, HandInAutoModel, TipLoaded, NextTask, YZPipetteOffOriginal, XZPipetteOffOriginal,
         ReadElcAreaForDiTi, HandNoTips, CheckTipLeakined, MotionControlFailed, MachineLocked, ArrivingLowerTipHome,
+        Passed = Pass,
+        CancelUnknown,
     }
 
     public class HxResult

@@ -351,6 +351,40 @@ namespace DriverLib.Engine
         public LayoutModule module { get; set; }
         public string MachineCode { get; set; }
         public int ColumnIndex { get; set; }
+        /// <summary>The scan settings of the ultrasonic and frequency search.</summary>
+        public int loadModel;
+        public string latticeCenterPointCode1;
+        public float calibrationVal;
+        public int channelCount;
+        public int scanType;
+        public int timeQuarter;
+        public float timeQ2Default;
+        public float timeQ2Amplitude;
+        public float timeQ2Step;
+        public float timeQ2Fine1;
+        public float timeQ2SlopeThreshold;
+        public float timeQ3Amplitude;
+        public float timeQ3Step;
+        public float timeQ3Fine1;
+        public float timeQ3Fine2;
+        public float timeQ3SlopeThreshold;
+        public float timeQ4Default;
+        public float timeQ4Amplitude;
+        public float timeQ4Step;
+        public float timeQ4Fine1;
+        public float timeQ4SlopeThreshold;
+        public int frequencyQuarter;
+        public float frequencyQuarterDefault;
+        public float frequencyQuarterAmplitude;
+        public float frequencyQuarterStep;
+        public float frequencyQuarterFine;
+        public float frequencyQuarterThreshold;
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public float basezAxisSpeed;
+        public int waveArraySize;
+        public short[] waveData;
     }
 
     public class CoatingMParam
@@ -841,6 +875,24 @@ namespace DriverLib.Engine
         public string MachineCode { get; set; }
         public string ModuleCode { get; set; }
         public int ColumnIndex { get; set; }
+        /// <summary>The grab-tips settings: the head's axis set, the tip, the grab position and the safe lift.</summary>
+        public AxisSet AxisSet;
+        public bool IsNeedLink;
+        public Tip Tip;
+        public float PosRx;
+        public float PosRy;
+        public float SafeUpX;
+        public float SafeUpY;
+        public float SafeUpRx;
+        public float SafeUpRy;
+        public float SafeUpZ;
+        public bool IsNeedSafeTipsSensor;
+        public bool IsNeedSafeGrab;
+        /// <summary>The axis speeds (%) of the load and the wait after it (ms).</summary>
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public int loadAfterDelay;
     }
 
     public class MixMParam
@@ -1066,6 +1118,17 @@ namespace DriverLib.Engine
         public bool enterSupersonic { get; set; }
         public string MachineCode { get; set; }
         public string ModuleCode { get; set; }
+        public int loadModel;
+        public float xAxisVal;
+        public float yAxisVal;
+        public float zAxisVal;
+        public float basezAxisVal;
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public float basezAxisSpeed;
+        public int waveArraySize;
+        public short[] waveData;
 }
 
     public class UnloadTipsMParam
@@ -1167,6 +1230,15 @@ namespace DriverLib.Engine
         public string MachineCode { get; set; }
         public string ModuleCode { get; set; }
         public int ColumnIndex { get; set; }
+        /// <summary>The axis speeds (%) of the unload and the wait after it (ms).</summary>
+        public float xAxisSpeed;
+        public float yAxisSpeed;
+        public float zAxisSpeed;
+        public float basezAxisSpeed;
+        public int loadAfterDelay;
+        /// <summary>The lift axis of the unload and the tip type.</summary>
+        public int uId;
+        public int type;
     }
 
     /// <summary>The liquid-level measure of the Lite200: the calibration value given, which the

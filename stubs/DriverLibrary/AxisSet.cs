@@ -243,5 +243,12 @@ namespace DriverLibrary
             Value = new[] { x, y, z, d };
             return true;
         }
+
+        /// <summary>The channels' tip names; the tips of the set.</summary>
+        public string[] TipNames { get => Tips; set => Tips = value; }
+        /// <summary>The set's X, Y and Z axes.</summary>
+        public string[] XYZAxes => new[] { X, Y, Z };
+        /// <summary>The set's tip holders, one a channel.</summary>
+        public string[] HolderAxes => Tips;
     }
 }

@@ -56,5 +56,26 @@ namespace DriverLibrary
         public float ZOffset { get => OffsetZ; set => OffsetZ = value; }
         [JsonIgnore]
         public float ROffset { get => OffsetR; set => OffsetR = value; }
+
+        public float Speed { get; set; }
+        public float Acceleration { get; set; }
+        public float Deceleration { get; set; }
+        public float Tolerance { get; set; }
+        [JsonIgnore]
+        public float x { get => X; set => X = value; }
+        [JsonIgnore]
+        public float y { get => Y; set => Y = value; }
+        [JsonIgnore]
+        public float z { get => Z; set => Z = value; }
+        [JsonIgnore]
+        public float r { get => R; set => R = value; }
+        [JsonIgnore]
+        public float offsetx { get => OffsetX; set => OffsetX = value; }
+        [JsonIgnore]
+        public float offsety { get => OffsetY; set => OffsetY = value; }
+        [JsonIgnore]
+        public float offsetz { get => OffsetZ; set => OffsetZ = value; }
+        [JsonIgnore]
+        public float offsetr { get => OffsetR; set => OffsetR = value; }
     }
 }

@@ -275,5 +275,14 @@ namespace DriverManager
         public bool GrippersHome(string gripper, int timeout) => MoveTo(gripper, 0f, 100, true);
         public bool HomeParam(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
         public bool MoveAbsAutoHm(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
+
+        /// <summary>Whether the gripper holds an object: the simulated gripper holds one when it is closed (past 0).</summary>
+        public bool GetGripperState(string gripper, int timeoutSeconds) => GetPosition(gripper) > 0f;
+
+        /// <summary>Moves the axis down to the position until it touches: the simulated axis reaches it.</summary>
+        public bool MoveTouch(string axis, float position, int speed, float force, int timeoutSeconds) => MoveTo(axis, position, speed, true);
+
+        /// <summary>Raised when a gripper signal changes; the simulated grippers raise none.</summary>
+        public event SignalChangedEventHandler SignalChanged;
     }
 }

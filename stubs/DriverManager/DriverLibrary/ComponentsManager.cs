@@ -58,6 +58,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["axesGantryComp"] = axes;
             ComponentDic["diTipsComp"] = new TipsComp();
             ComponentDic["grippers1"] = new GrippersComp();
+            ComponentDic["text_1566"] = axes;
+            ComponentDic["text_1580"] = DriverLibraryStorage.tipsComp;
+            ComponentDic["text_1596"] = axes;
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>
