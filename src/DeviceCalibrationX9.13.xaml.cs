@@ -200,7 +200,7 @@ namespace DriverTest.UIView
             idBtnCalculate = AddButton(root, "idBtnCalculate", btnCalculateAndApply_Click);
             chkPitchCheckAndApply = AddCheckBox(root, "chkPitchCheckAndApply", null, null);
             idBtnCheckAndApply = AddButton(root, "idBtnCheckAndApply", GotoLight);
-            head = AddSelector<ComboBox>(root, "head", null);
+            head = AddSelector<ComboBox>(root, "head", head_SelectionChanged);
             channel = AddSelector<ComboBox>(root, "channel", channel_SelectionChanged);
             chkIsContinuouslyJog = AddCheckBox(root, "chkIsContinuouslyJog", onEvtChkContinuouslyJogChecked, onEvtChkContinuouslyJogUnchecked);
 

@@ -13,6 +13,7 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverManager.DriverLibrary;
+using DriverTest.UIView.Common;
 
 namespace DriverTest.UIView
 {
@@ -28,6 +29,40 @@ namespace DriverTest.UIView
         private bool isMoving;
         private bool IsTesting;
         private bool isMarkTipRunning;
+
+        /// <summary>
+        /// The points the teach jobs read from a plate's entry of the teach file (the plate's
+        /// places, its arm targets, its grip points and its base points).
+        /// </summary>
+        private static readonly string[] TeachPointNames =
+        {
+            "SitePointA", "SitePointB", "MpPreLoadPos", "RobLeftMpPostPos",
+            "收回Arm1_Arm2移动至目标位置2", "收回Arm1_Arm2移动至目标位置", "Arm3移动至目标位置", "Arm4移动至目标位置",
+            "预夹持点", "夹持点", "放取料点", "层",
+            "起点", "基点1", "基点2", "姿态基点",
+        };
+
+        /// <summary>
+        /// A zeroed teach-file entry for plate N = (row - 1) * ColumnCount + col, as the readers
+        /// look it up: named pickN, Plate and PlateNo N, plate 1 of type Plate51.
+        /// </summary>
+        private static PositionCoord NewTeachEntry(int row, int col)
+        {
+            int plateNo = (row - 1) * MethodAction.Instance.ColumnCount + col;
+            var point = new PositionCoord
+            {
+                Column = col,
+                Row = row,
+                Name = "pick" + plateNo.ToString(),
+                Type = "Point",
+                Plate = plateNo,
+                PlateNo = plateNo,
+                PlateType = plateNo == 1 ? "Plate51" : "Plate"
+            };
+            foreach (string key in TeachPointNames)
+                point.Points.Add(key, new Point3D(0f, 0f, 0f, 0f));
+            return point;
+        }
 
         /// <summary>The plate number (from 1) of the selected plate, which the teach view shows.</summary>
         private int m_nPlateNo;
@@ -64,10 +99,14 @@ namespace DriverTest.UIView
         private AxisSet axisSet;
         private float[] Calibration = new float[0];
         private Point3D HX2pt = new Point3D();
-        private float LoadTipsMParamWH_x;
-        private float LoadTipsMParamWH_y;
-        private float UnloadTipsMParamWHX;
-        private float UnloadTipsMParamWHY;
+        /// <summary>
+        /// The rack place tips are loaded from and unloaded to: the first tip of the rack, where the
+        /// mark-tip chain (ChoicePoutTipCentorheadMarkTip_Click) loads and unloads.
+        /// </summary>
+        private float LoadTipsMParamWH_x = 600.7f;
+        private float LoadTipsMParamWH_y = 419.5f;
+        private float UnloadTipsMParamWHX = 600.7f;
+        private float UnloadTipsMParamWHY = 419.5f;
 
         /// <summary>The start well, axis and transport pose of an auto calibration.</summary>
         private class CalibrationFlow
@@ -127,6 +166,19 @@ namespace DriverTest.UIView
         private void SelectBorder_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             listviewPlate.SelectedItem = ((FrameworkElement)sender).DataContext;
+        }
+
+        /// <summary>
+        /// The selected head is the axis set an auto calibration works on, and its name the axis a
+        /// motrix calibration moves ("X" is the X axis, as the X jog and stop read it). The arm
+        /// selection and the screen's load select a head too.
+        /// </summary>
+        private void head_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (head.SelectedIndex < 0)
+                return;
+            axisSet = wkfGRk1wBP.GetAxisSet(head.SelectedIndex + 1);
+            axis = GetAxis(wkfGRk1wBP, head.SelectedValue.ToString());
         }
 
         /// <summary>Shows the taught points of the plate just selected.</summary>

@@ -33,28 +33,15 @@ namespace DriverTest.UIView
           v8aGWtmx0N = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
         }
 
-        // An empty list gets one entry per row and column, each holding four zeroed points P1 to
-        // P4, and is written back at once.
+        // An empty list gets one entry per row and column, plate N named pickN (plate 1 of type
+        // Plate51), each holding the zeroed points the teach jobs read, and is written back at once.
         if (v8aGWtmx0N.Count == 0)
         {
           for (int row = 1; row <= MethodAction.Instance.RowCount; row++)
           {
             for (int col = 1; col <= MethodAction.Instance.ColumnCount; col++)
             {
-              // Names repeat in every row, so a position is identified by Row together with Name,
-              // not by Name alone.
-              string name = "P" + col.ToString();
-              var point = new PositionCoord
-              {
-                Column = col,
-                Row = row,
-                Name = name,
-                Type = "Point"
-              };
-              point.Points.Add("P1", new Point3D(0f, 0f, 0f, 0f));
-              point.Points.Add("P2", new Point3D(0f, 0f, 0f, 0f));
-              point.Points.Add("P3", new Point3D(0f, 0f, 0f, 0f));
-              point.Points.Add("P4", new Point3D(0f, 0f, 0f, 0f));
+              var point = NewTeachEntry(row, col);
               v8aGWtmx0N.Add(point);
             }
           }
@@ -69,23 +56,10 @@ namespace DriverTest.UIView
           {
             for (int col = 1; col <= MethodAction.Instance.ColumnCount; col++)
             {
-              string name = "P" + col.ToString();
-              // Entries already present keep their values; only missing row and name pairs are
-              // added.
-              var point = v8aGWtmx0N.FirstOrDefault(p => p.Row == row && p.Name == name);
-              if (point == null)
+              var point = NewTeachEntry(row, col);
+              // Entries already present keep their values; only missing names are added.
+              if (!v8aGWtmx0N.Any(p => p.Name == point.Name))
               {
-                point = new PositionCoord
-                {
-                  Column = col,
-                  Row = row,
-                  Name = name,
-                  Type = "Point"
-                };
-                point.Points.Add("P1", new Point3D(0f, 0f, 0f, 0f));
-                point.Points.Add("P2", new Point3D(0f, 0f, 0f, 0f));
-                point.Points.Add("P3", new Point3D(0f, 0f, 0f, 0f));
-                point.Points.Add("P4", new Point3D(0f, 0f, 0f, 0f));
                 v8aGWtmx0N.Add(point);
               }
             }
