@@ -113,7 +113,7 @@ namespace DriverTest.UIView
                         // Gripper paths are numbered from 1 in slot order, group by group,
                         // matching the listview order.
                         string pathId = string.Format("PathGripper{0}", groupIndex * MethodAction.Instance.GroupPlate + plateNumorIndex + 1);
-                        currentPos = Qxv4MArAFt.Single(g => ("PathGripper" + g.ID).Equals(pathId));
+                        currentPos = Qxv4MArAFt.Single(g => ("PathGripper" + g.ID).Equals(pathId) && Convert.ToInt32(g.ArmType) == idArmComboBox.SelectedIndex + 1);
 
                         if (rbPos1.IsChecked == true)
                         {

@@ -57,8 +57,8 @@ namespace DriverTest.UIView
             string pos = string.Format("Plate{0}", plateNo);
             if (armZero)
             {
-                // Single throws unless exactly one stored coordinate has this plate number.
-                PositionCoord posCoord = Qxv4MArAFt.Single(p => p.PlateNo == plateNo);
+                // Single throws unless exactly one stored coordinate of the arm has this plate number.
+                PositionCoord posCoord = Qxv4MArAFt.Single(p => p.PlateNo == plateNo && Convert.ToInt32(p.ArmType) == idArmComboBox.SelectedIndex + 1);
                 // z is the arm's tip-touch height minus the plate height. For example, 120 and 15
                 // give z = 105. PlateHeights is indexed by plate number, not plate number minus
                 // one.
@@ -83,7 +83,7 @@ namespace DriverTest.UIView
             { // 替换板号
                 plateNo = (MethodAction.Instance.ReplacePlateNo[plateNo]);
             }
-            var pc = Qxv4MArAFt.Single(p => p.PlateNo == plateNo);
+            var pc = Qxv4MArAFt.Single(p => p.PlateNo == plateNo && Convert.ToInt32(p.ArmType) == idArmComboBox.SelectedIndex + 1);
             int posTypeIndex;
             string key;
             // No checked radio button means no move. In batch mode this fails the first plate and

@@ -394,7 +394,7 @@ namespace DriverLib.Engine
         /// <summary>The T200 screen's layout of the simulated machine: racks, columns, groups and offsets.</summary>
         public int RackCount { get; set; } = 1;
         public int ColCount { get; set; } = 6;
-        public int UnitRow { get; set; } = 1;
+        public int UnitRow { get; set; } = 2;
         public int UnitColumn { get; set; } = 6;
         public int GroupCount { get; set; } = 1;
         public int GroupPlate { get; set; } = 6;
