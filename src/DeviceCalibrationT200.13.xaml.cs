@@ -58,34 +58,35 @@ namespace DriverTest.UIView
 
         private void UpdateAxisState(HXAxis e)
         {
-            // Matching is done on the enum member's name, and axis types not listed are ignored.
+            // Matching is done on the axis name, which is the one each display property names
+            // (X, Y1, Z1, ... as the arms' axis sets name them); axes not listed are ignored.
             switch (e.Name)
             {
-                case nameof(AxisType.ZaxisUp):
+                case "Z1":
                     AxisPosZ1 = e.PosCur;
                     AxisIsMoveZ1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.ZaxisDown):
+                case "Z2":
                     AxisPosZ2 = e.PosCur;
                     AxisIsMoveZ2 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.Xaxis):
+                case "X":
                     AxisPosX = e.PosCur;
                     AxisIsMoveX = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.YaxisLeft):
+                case "Y1":
                     AxisPosY1 = e.PosCur;
                     AxisIsMoveY1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.YaxisRight):
+                case "Y2":
                     AxisPosY2 = e.PosCur;
                     AxisIsMoveY2 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.Pmove):
+                case "S1":
                     AxisPosS1 = e.PosCur;
                     AxisIsMoveS1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(DriverLibrary.AxisType.Smove):
+                case "S2":
                     AxisPosS2 = e.PosCur;
                     AxisIsMoveS2 = e.MotiCard.State != AxisState.Done;
                     break;
