@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -115,6 +116,10 @@ namespace DriverTest.UIView
             TipTestType.ItemsSource = (rUL4mvHjqd);
             // Minus one leaves no tip test angle selected.
             TipTestType.SelectedIndex = -1;
+
+            // The distance-measure page lists the deck's materials by name; its first entry names
+            // the tool of a measurement.
+            物料_列表.ItemsSource = DeckConfig.DeviceLigntTubeBox.Keys.Select(material => new ListBoxItem { Name = material, Content = material }).ToList();
 
             Task.Factory.StartNew(new Action(TimerSubscribe), TaskCreationOptions.LongRunning);
 
