@@ -129,10 +129,11 @@ namespace DriverTest.UIView
         {
             bool isCheck = false;
             this.tbConnectStatus.Text = DriverLib.Engine.MethodAction.Instance.ToString();
-            // If the head selection is "1", the display shows Y1, Z1 and S1; any other selection
-            // shows Y2, Z2 and S2. X and the gripper readings are shared by both heads. A null
-            // SelectedItem throws here, and the polling loop's inner catch logs it.
-            isCheck = head.SelectedItem.ToString() == "1";
+            // Head "0" is the first head (axis set 1, taught as Y1/Z1), so the display shows Y1,
+            // Z1 and S1; any other selection shows Y2, Z2 and S2. X and the gripper readings are
+            // shared by both heads. A null SelectedItem throws here, and the polling loop's inner
+            // catch logs it.
+            isCheck = head.SelectedItem.ToString() == "0";
             if (isCheck)
             {
                 tbYCurPos.Text = AxisPosY1.ToString("0.00");
