@@ -58,34 +58,35 @@ namespace DriverTest.UIView
 
         private void UpdateAxisState(HXAxis e)
         {
-            // Matching is done on the enum member's name, and axis types not listed are ignored.
+            // Matching is done on the axis name, which is the one each display property names
+            // (X, Y1, Z1, ... as the arms' axis sets name them); axes not listed are ignored.
             switch (e.Name)
             {
-                case nameof(AxisType.ZaxisUp):
+                case "Z1":
                     AxisPosZ1 = e.PosCur;
                     AxisIsMoveZ1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.ZaxisDown):
+                case "Z2":
                     AxisPosZ2 = e.PosCur;
                     AxisIsMoveZ2 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.Xaxis):
+                case "X":
                     AxisPosX = e.PosCur;
                     AxisIsMoveX = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.YaxisLeft):
+                case "Y1":
                     AxisPosY1 = e.PosCur;
                     AxisIsMoveY1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.YaxisRight):
+                case "Y2":
                     AxisPosY2 = e.PosCur;
                     AxisIsMoveY2 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(AxisType.Pmove):
+                case "S1":
                     AxisPosS1 = e.PosCur;
                     AxisIsMoveS1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case nameof(DriverLibrary.AxisType.Smove):
+                case "S2":
                     AxisPosS2 = e.PosCur;
                     AxisIsMoveS2 = e.MotiCard.State != AxisState.Done;
                     break;
@@ -128,10 +129,11 @@ namespace DriverTest.UIView
         {
             bool isCheck = false;
             this.tbConnectStatus.Text = DriverLib.Engine.MethodAction.Instance.ToString();
-            // If the head selection is "1", the display shows Y1, Z1 and S1; any other selection
-            // shows Y2, Z2 and S2. X and the gripper readings are shared by both heads. A null
-            // SelectedItem throws here, and the polling loop's inner catch logs it.
-            isCheck = head.SelectedItem.ToString() == "1";
+            // Head "0" is the first head (axis set 1, taught as Y1/Z1), so the display shows Y1,
+            // Z1 and S1; any other selection shows Y2, Z2 and S2. X and the gripper readings are
+            // shared by both heads. A null SelectedItem throws here, and the polling loop's inner
+            // catch logs it.
+            isCheck = head.SelectedItem.ToString() == "0";
             if (isCheck)
             {
                 tbYCurPos.Text = AxisPosY1.ToString("0.00");
