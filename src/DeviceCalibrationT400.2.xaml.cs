@@ -29,6 +29,8 @@ namespace DriverTest.UIView
             plateCollection = new System.Collections.ObjectModel.ObservableCollection<string>();
             InitializeComponent();
             InitializeLayoutEvents();
+            // The gripper settings the end-point record (BtnGrip_THWZ_End_Click) saves from the grid.
+            wpg.DataContext = Driver.機械手設置.LoadXML("Runtime\\Database\\AutoReset.XML").Bar_THWZ;
             MethodAction.Instance.InitSystem();
             this.Dispatcher.ShutdownStarted += OnAction;
         }

@@ -75,7 +75,7 @@ namespace DriverTest.UIView
         internal CheckBox chkVentricalAxisTip;
         internal CheckBox chkVentricalAxisTipDest;
         internal CheckBox rN7;
-        internal ContentControl wpg;
+        internal HXPropertyGrid wpg;
 
         private void InitializeComponent()
         {
@@ -267,7 +267,9 @@ namespace DriverTest.UIView
             chkVentricalAxisTip = ViewBuilder.AddElement<CheckBox>(root, "chkVentricalAxisTip");
             chkVentricalAxisTipDest = ViewBuilder.AddElement<CheckBox>(root, "chkVentricalAxisTipDest");
             rN7 = ViewBuilder.AddElement<CheckBox>(root, "rN7");
-            wpg = ViewBuilder.AddElement<ContentControl>(root, "wpg");
+            wpg = ViewBuilder.AddElement<HXPropertyGrid>(root, "wpg");
+            // The grid shows and edits the object it is given as DataContext.
+            wpg.DataContextChanged += (sender, e) => wpg.SelectedObject = e.NewValue;
 
             // Captions the pause handlers toggle on, and the tags the jog handlers switch on.
             idBtnXYZPause.Content = "暂停";
