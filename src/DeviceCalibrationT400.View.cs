@@ -305,6 +305,23 @@ namespace DriverTest.UIView
             rjz.SelectedIndex = 0;
             rlq.SelectedIndex = 0;
 
+            // The scan panel's values: each element sets the field of its name. The load and
+            // unload pages set up their channels again when the mode changes, as on their load.
+            var ricBox = ViewBuilder.AddElement<CheckBox>(root, "ric");
+            ricBox.Click += (sender, e) => { ric = ricBox.IsChecked == true; LoadTipsMParam_Loaded(sender, e); UnloadTipsMParam_Loaded(sender, e); };
+            var rkkBox = ViewBuilder.AddElement<NumericUpDown>(root, "rkk");
+            rkkBox.TextChanged += (sender, e) => rkk = rkkBox.Value;
+            var rkzBox = ViewBuilder.AddElement<NumericUpDown>(root, "rkz");
+            rkzBox.TextChanged += (sender, e) => rkz = rkzBox.Value;
+            var rleBox = ViewBuilder.AddElement<NumericUpDown>(root, "rle");
+            rleBox.TextChanged += (sender, e) => rle = rleBox.Value;
+            var riWBox = ViewBuilder.AddElement<TextBox>(root, "riW");
+            riWBox.TextChanged += (sender, e) => riW = riWBox.Text.Length > 0 ? riWBox.Text : null;
+            var rs6Box = ViewBuilder.AddElement<TextBox>(root, "rs6");
+            rs6Box.TextChanged += (sender, e) => rs6 = rs6Box.Text;
+            var rN6Box = ViewBuilder.AddElement<TextBox>(root, "rN6");
+            rN6Box.TextChanged += (sender, e) => rN6 = rN6Box.Text;
+
             // Elements of the handlers that the layout events above do not wire.
             Loaded += OnLoadIn;
             Loaded += HookWindowEvents;
