@@ -90,10 +90,10 @@ namespace DriverLib.Engine
             Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param.objectDividePointXVal.Length)).ToArray());
 
         public HxResult LoadTip(LoadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult LoadTip(LoadTipsMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public HxResult LoadTip(LoadTipsMParamWH param) { SetTipType(param.Axes, param.Type); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
         public HxResult LoadTip(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult UnloadTip(UnloadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult UnloadTip(UnloadTipsMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public HxResult UnloadTip(UnloadTipsMParamWH param) { SetTipType(param.Axes, 0); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
         public HxResult UnloadTip(UnloadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Choice(ChoiceMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Choice(ChoiceMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
