@@ -15,7 +15,7 @@ namespace DriverManager
                 HXAxis axis = axes.FirstOrDefault(a => a.Name == name);
                 if (axis == null)
                 {
-                    axis = new Axis { Name = name, Tag = name, Origin = name, CurPos = position };
+                    axis = new Axis { Name = name, Tag = name, Origin = name, AxisName = name, CurPos = position };
                     axes.Add(axis);
                 }
                 return axis;
