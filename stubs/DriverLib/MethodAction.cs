@@ -96,7 +96,7 @@ namespace DriverLib.Engine
         public HxResult UnloadTip(UnloadTipsMParamWH param) { SetTipType(param.Axes, 0); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
         public HxResult UnloadTip(UnloadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Choice(ChoiceMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Choice(ChoiceMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        public HxResult Choice(ChoiceMParamWH param) { ReadTipType(param.Axes); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult Choice(ChoiceMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult MultiChoice(ChoiceByArrayMParamSH param) => MoveArm(param.armId, param.xAxisVal.FirstOrDefault(), param.yAxisVal.FirstOrDefault(), param.zAxisVal.FirstOrDefault());
         public HxResult Aspirate(AspirateMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
@@ -703,6 +703,15 @@ namespace DriverLib.Engine
         public HxResult ChoiceMWH(ChoiceMParamWH param) => Choice(param);
 
         public HxResult UnloadTipsMWH(UnloadTipsMParamWH param) => UnloadTip(param);
+
+        /// <summary>Gives an arm's axis group the tip type the arm holds, as the driver reports it.</summary>
+        private void ReadTipType(AxisSet axes)
+        {
+            if (axes != null)
+            {
+                lock (tipTypes) axes.TipsType = tipTypes.TryGetValue(ArmIds[0], out int type) ? type : 0;
+            }
+        }
     }
 
     public class SensorReading
