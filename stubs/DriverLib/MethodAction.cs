@@ -90,13 +90,13 @@ namespace DriverLib.Engine
             Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param.objectDividePointXVal.Length)).ToArray());
 
         public HxResult LoadTip(LoadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult LoadTip(LoadTipsMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public HxResult LoadTip(LoadTipsMParamWH param) { SetTipType(param.Axes, param.Type); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
         public HxResult LoadTip(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult UnloadTip(UnloadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult UnloadTip(UnloadTipsMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public HxResult UnloadTip(UnloadTipsMParamWH param) { SetTipType(param.Axes, 0); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
         public HxResult UnloadTip(UnloadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Choice(ChoiceMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Choice(ChoiceMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        public HxResult Choice(ChoiceMParamWH param) { ReadTipType(param.Axes); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult Choice(ChoiceMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult MultiChoice(ChoiceByArrayMParamSH param) => MoveArm(param.armId, param.xAxisVal.FirstOrDefault(), param.yAxisVal.FirstOrDefault(), param.zAxisVal.FirstOrDefault());
         public HxResult Aspirate(AspirateMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
@@ -760,6 +760,14 @@ namespace DriverLib.Engine
         public bool RunTheWell(string plateName, Point3D position, int armId, int column, int rows, int cols, bool againstCollision, bool reset, float xOffset, float yOffset)
         {
             return MoveArm(armId, position.X, position.Y, position.Z).Result == ResultType.Pass;
+
+        /// <summary>Gives an arm's axis group the tip type the arm holds, as the driver reports it.</summary>
+        private void ReadTipType(AxisSet axes)
+        {
+            if (axes != null)
+            {
+                lock (tipTypes) axes.TipsType = tipTypes.TryGetValue(ArmIds[0], out int type) ? type : 0;
+            }
         }
     }
 
