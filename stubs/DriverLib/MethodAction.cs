@@ -760,6 +760,7 @@ namespace DriverLib.Engine
         public bool RunTheWell(string plateName, Point3D position, int armId, int column, int rows, int cols, bool againstCollision, bool reset, float xOffset, float yOffset)
         {
             return MoveArm(armId, position.X, position.Y, position.Z).Result == ResultType.Pass;
+        }
 
         /// <summary>Gives an arm's axis group the tip type the arm holds, as the driver reports it.</summary>
         private void ReadTipType(AxisSet axes)
