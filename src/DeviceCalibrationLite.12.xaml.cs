@@ -136,9 +136,9 @@ namespace DriverTest.UIView
             tbConnectStatus.Text = MethodAction.Instance.ToString();
             tbXCurPos.Text = AxisPosX.ToString(defaultFormat);
 
-            // Only the text "0" selects the first head's Y1/Z1/S1. Any other value shows the
-            // Y2/Z2/S2 set. X is shared by both heads.
-            if (head.Text.ToString().Equals("0")) {
+            // The first head (index 0) shows its Y1/Z1/S1; any other index shows the Y2/Z2/S2
+            // set. X is shared by both heads.
+            if (head.SelectedIndex == 0) {
                 tbZCurPos.Text = AxisPosZ1.ToString(defaultFormat);
                 tbYCurPos.Text = AxisPosY1.ToString(defaultFormat);
                 tbDCurPos.Text = AxisPosS1.ToString(defaultFormat);

@@ -26,9 +26,9 @@ namespace DriverTest.UIView
         /// </summary>
         private void eOqqEuNtf8(object e, RoutedEventArgs o)
         {
-            // Mode is matched on the item's exact display text, so any other text falls to the
-            // second head's axes. SelectedItem must not be null, or ToString throws here.
-            if (head.SelectedItem.ToString() == "双头")
+            // The first head (index 0) stops its own axes; any other selection falls to the
+            // second head's axes.
+            if (head.SelectedIndex == 0)
             {               
                 // X is shared by both heads; each head has its own Y, Z and P axes.
                 rBY2Jbotao.StopMove(AxisType.X.ToString(), AxisType.Z1.ToString(), AxisType.Y1.ToString());
@@ -58,7 +58,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void pMMqCooiYD(object e, MouseButtonEventArgs o)
         {
-            if (head.SelectedItem.ToString() == "双头")
+            if (head.SelectedIndex == 0)
             {
                 var name = (string)((FrameworkElement)e).Tag;
                 switch (name)
@@ -79,8 +79,8 @@ namespace DriverTest.UIView
                         break;
                     case "Button_Press_LRIn":
                         {
-                            // The inversion setting flips X only for the dual head. The
-                            // single-head branch below always uses a fixed direction.
+                            // The inversion setting flips X only for the first head. The
+                            // second head's branch below always uses a fixed direction.
                             bool isfun = MethodAction.Instance.GetXReverse();
                             rBY2Jbotao.SimpleMove(AxisType.X.ToString(), isfun ? 1 : -1);
                         }

@@ -16,9 +16,10 @@ namespace DriverTest.UIView
         /// </summary>
         private void AxisButton_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            // The head is chosen at release time, so switching the head while a button is held
-            // stops the axis of the newly selected head rather than the one that was jogged.
-            bool isLeft = head.SelectedValue.ToString().Equals("左侧");
+            // The head is chosen at release time (the first, index 0, is the left one), so switching
+            // the head while a button is held stops the axis of the newly selected head rather than
+            // the one that was jogged.
+            bool isLeft = head.SelectedIndex == 0;
             string tag = (string)((FrameworkElement)sender).Tag;
 
             switch (tag)
