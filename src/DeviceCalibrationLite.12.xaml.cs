@@ -66,45 +66,46 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Axis types not listed are ignored. Positions are narrowed to float for display.
+        /// Axes are known by the names the screen moves them by: X, the heads' Y, Z and pipette
+        /// (P) axes, and the arm's grab axes; others are ignored.
         /// </summary>
         private void AxisAction(HXAxis _coord)
         {                
                 switch (Enum.TryParse(_coord.Name, out AxisType axisType) ? axisType : (AxisType?)null)
                 {
-                    case AxisType.AxisX:
+                    case AxisType.X:
                         AxisPosX = _coord.Posission;
                         AxisIsMoveX = _coord.IsMove;
                         break;
-                    case AxisType.AxisY1:
+                    case AxisType.Y1:
                         AxisPosY1 = _coord.Posission;
                         AxisIsMoveY1 = _coord.IsMove;
                         break;
-                    case AxisType.AxisZ1:
+                    case AxisType.Z1:
                         AxisPosZ1 = _coord.Posission;
                         AxisIsMoveZ1 = _coord.IsMove;
                         break;
-                    case AxisType.AxisS1:
+                    case AxisType.P1:
                         AxisPosS1 = _coord.Posission;
                         AxisIsMoveS1 = _coord.IsMove;
                         break;
-                    case AxisType.AxisY2:
+                    case AxisType.Y2:
                         AxisPosY2 = _coord.Posission;
                         AxisIsMoveY2 = _coord.IsMove;
                         break;
-                    case AxisType.AxisZ2:
+                    case AxisType.Z2:
                         AxisPosZ2 = _coord.Posission;
                         AxisIsMoveZ2 = _coord.IsMove;
                         break;
-                    case AxisType.AxisS2:
+                    case AxisType.P2:
                         AxisPosS2 = _coord.Posission;
                         AxisIsMoveS2 = _coord.IsMove;
                         break;
-                    case AxisType.AxisGrabUD:
+                    case AxisType.GrabUD:
                         AxisPosGrabUD = _coord.Posission;
                         AxisIsMoveGrabUD = _coord.IsMove;
                         break;
-                    case AxisType.AxisGrabFB:
+                    case AxisType.GrabFB:
                         AxisPosGrabFB = _coord.Posission;
                         AxisIsMoveGrabFB = _coord.IsMove;
                         break;
@@ -136,7 +137,7 @@ namespace DriverTest.UIView
             tbConnectStatus.Text = MethodAction.Instance.ToString();
             tbXCurPos.Text = AxisPosX.ToString(defaultFormat);
 
-            // The first head (index 0) shows its Y1/Z1/S1; any other index shows the Y2/Z2/S2
+            // The first head (index 0) shows its Y1/Z1/P1; any other index shows the Y2/Z2/P2
             // set. X is shared by both heads.
             if (head.SelectedIndex == 0) {
                 tbZCurPos.Text = AxisPosZ1.ToString(defaultFormat);

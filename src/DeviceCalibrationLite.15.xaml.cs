@@ -192,7 +192,7 @@ public partial class DeviceCalibrationLite : UserControl
                         return;
                     }
                 }
-                HXAxis axisY = commDL.GetAxisByType(Rbase_Axes.AxisY);
+                HXAxis axisY = commDL.GetAxisByType(Rbase_Axes.Y);
                 float curYpos = axisY.Posission;
                 float safeYpos = axisY.SafePos;
                 if ((curYpos > safeYpos) && (Math.Abs(curYpos - safeYpos) > 0.01))

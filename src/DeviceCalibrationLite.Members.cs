@@ -186,7 +186,7 @@ namespace DriverTest.UIView
                 rBY2Jbotao.GoHome();
                 return true;
             }
-            return rBY2Jbotao.MoveAbsSingleSync(AxisType.AxisX.ToString(), rBY2Jbotao.GetAxisByType(AxisType.AxisX.ToString()).SafePos, 100, true, 60);
+            return rBY2Jbotao.MoveAbsSingleSync(AxisType.X.ToString(), rBY2Jbotao.GetAxisByType(AxisType.X.ToString()).SafePos, 100, true, 60);
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace DriverTest.UIView
         /// <summary>Moves the arm's axes to the taught point.</summary>
         private bool AxXMoveCalibrationPositionExec(AxisSet axisSet, float x, float y, float z, float r)
         {
-            return rBY2Jbotao.MoveAbsSingleSync(new[] { axisSet.AxisX, axisSet.AxisY, axisSet.AxisZ, axisSet.AxisR }, new[] { x, y, z, r }, 100);
+            return rBY2Jbotao.MoveAbsSingleSync(new[] { axisSet.X, axisSet.Y, axisSet.Z, axisSet.R }, new[] { x, y, z, r }, 100);
         }
 
         /// <summary>Moves the arm's X axis to its safe position.</summary>
@@ -263,7 +263,7 @@ namespace DriverTest.UIView
 
         private bool YAxMoveCalibrationPositionExec(AxisSet axisSet, float y)
         {
-            return rBY2Jbotao.MoveAbsSingleSync(axisSet.AxisY, y, 100, true, 60);
+            return rBY2Jbotao.MoveAbsSingleSync(axisSet.Y, y, 100, true, 60);
         }
 
         private bool ZaxMoveCalibrationPositionExec(AxisSet axisSet, float z)
@@ -273,12 +273,12 @@ namespace DriverTest.UIView
 
         private bool RbXMoveExec(AxisSet axisSet, float x, float y, float z, float r)
         {
-            return rBY2Jbotao.MoveAbsSingleSync(new[] { axisSet.AxisX, axisSet.AxisR }, new[] { x, r }, 100);
+            return rBY2Jbotao.MoveAbsSingleSync(new[] { axisSet.AxisX, axisSet.R }, new[] { x, r }, 100);
         }
 
         private bool RbYMoveExec(AxisSet axisSet, float x, float y, float z, float r)
         {
-            return rBY2Jbotao.MoveAbsSingleSync(axisSet.AxisY, y, 100, true, 60);
+            return rBY2Jbotao.MoveAbsSingleSync(axisSet.Y, y, 100, true, 60);
         }
 
         private bool RbZMoveExec(AxisSet axisSet, float x, float y, float z, float r)
@@ -325,8 +325,8 @@ namespace DriverTest.UIView
                     isSuccess &= grippers.OpenAndClose(new[] { AxisType.AxisGrab.ToString() });
                 }
                 isSuccess &= axes.MoveAbsSingleSync(axisSet.AxisX, xPos, 100, true, 60);
-                isSuccess &= axes.MoveAbsSingleSync(AxisType.AxisGrabFB.ToString(), grabYPos, 100, true, 60);
-                isSuccess &= axes.MoveAbsSingleSync(AxisType.AxisGrabUD.ToString(), grabZPos, 100, true, 60);
+                isSuccess &= axes.MoveAbsSingleSync(axisSet.AxisGrabFB, grabYPos, 100, true, 60);
+                isSuccess &= axes.MoveAbsSingleSync(axisSet.AxisGrabUD, grabZPos, 100, true, 60);
                 isSuccess &= grippers.MoveAbsSingleSync(AxisType.AxisGrabRotate.ToString(), grabRPos, 100, true, 60);
                 isSuccess &= grippers.MoveAbsSingleSync(AxisType.AxisGrab.ToString(), grabPos, 100, true, 60);
             }
