@@ -287,6 +287,32 @@ namespace DriverTest.UIView
         }
         #endregion
 
+        #region 无参任务的按钮
+        private void idBtnTest_Home_Click(object sender, RoutedEventArgs e) => Home();
+
+        private void idBtnTestLiqDet_Click(object sender, RoutedEventArgs e) => DetectLiquid();
+
+        private void GripInitVirtual_Click(object sender, RoutedEventArgs e) => GripInitVirtual();
+
+        private void GripInitAuto_Click(object sender, RoutedEventArgs e) => GripInitAuto();
+
+        private void LoadTips_Click(object sender, RoutedEventArgs e) => LoadTips();
+
+        private void idBtnDropDiti_Click(object sender, RoutedEventArgs e) => UnloadTips();
+
+        /// <summary>The angle is the gripper's typed R destination, as the gripper move reads it.</summary>
+        private void idBtnTestGrabRotateMove_Click(object sender, RoutedEventArgs e) => RotateTips(float.TryParse(tbGrabRDestPos.Text, out float angle) ? angle : 0f);
+
+        /// <summary>The width is the gripper's typed destination, as the gripper move reads it.</summary>
+        private void idBtnTestGrabGripMove_Click(object sender, RoutedEventArgs e) => GripTips(float.TryParse(tbGrabDestPos.Text, out float width) ? width : 0f);
+
+        private void MoveInside_Click(object sender, RoutedEventArgs e) => MoveInside();
+
+        private void MoveHome_Click(object sender, RoutedEventArgs e) => MoveHome();
+
+        private void TransferPlate_Click(object sender, RoutedEventArgs e) => TransferPlate();
+        #endregion
+
         /// <summary>
         /// The run of the loaded method, on a worker thread.
         /// </summary>
