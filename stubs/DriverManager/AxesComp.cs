@@ -138,6 +138,7 @@ namespace DriverManager
                         AxisGripZ = AxisSafeFind("Z"),
                         Name = "Head" + armNo,
                         Gripper = new HXGripper(),
+                        P = "P" + armNo,
                     };
                     foreach (string name in set.ToAxisNameList().Concat(new[] { set.CommonZAxisName, set.RZAxisName }))
                     {
