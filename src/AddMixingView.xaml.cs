@@ -9,6 +9,7 @@ namespace DriverTest.UIView
         OK,
         OKCancel,
         YesNo,
+        AskYesNo = YesNo,
     }
 
     /// <summary>

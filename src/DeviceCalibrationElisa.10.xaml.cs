@@ -10,41 +10,14 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
     public partial class DeviceCalibrationElisa : UserControl
     {
-        /// <summary>
-        /// Positions and moving flags are bound in the view; PropertyChanged.Fody raises change
-        /// notification for each setter.
-        /// </summary>
-        public float AxisPosX { get; set; }
-        public float AxisPosY1 { get; set; }
-        public float AxisPosZ1 { get; set; }
-        public float AxisPosS1 { get; set; }
-        public float AxisPosY2 { get; set; }
-        public float AxisPosZ2 { get; set; }
-        public float AxisPosS2 { get; set; }
-        public float AxisPosGrab { get; set; }
-        public float AxisPosGrabUD { get; set; }
-        public float AxisPosGrabFB { get; set; }
-        public float AxisPosGrabRotate { get; set; }
-        public bool AxisIsMoveX { get; set; } 
-        public bool AxisIsMoveY1 { get; set; } 
-        public bool AxisIsMoveZ1 { get; set; }  
-        public bool AxisIsMoveS1 { get; set; }  
-        public bool AxisIsMoveY2 { get; set; } 
-        public bool AxisIsMoveZ2 { get; set; }  
-        public bool AxisIsMoveS2 { get; set; }  
-        public bool AxisIsMoveGrab { get; set; }
-        public bool AxisIsMoveGrabUD { get; set; }
-        public bool AxisIsMoveGrabFB { get; set; }
-        public bool AxisIsMoveGrabRotate { get; set; }
-        private DriverManager.AxesComp robotAxes;
-        private DriverManager.TipsComp axisTips;
-        private DriverManager.GrippersComp axisGrippers;
+        private DriverManager.AxesComp nqvvPl6rFe;
+        private DriverManager.TipsComp YIRvVobfIP;
+        private DriverManager.GrippersComp xUIvEg9qcb;
         private bool updateEnd;
 
         private int currentAxesIndex;
@@ -52,7 +25,7 @@ namespace DriverTest.UIView
         {
             // Visibility changes in either direction rerun Load, so Load must tolerate being
             // called repeatedly.
-            Load(null, null);
+            formLoaded(null, null);
         }
         private void AxisStateUpdate()
         {
@@ -63,12 +36,12 @@ namespace DriverTest.UIView
                 // take effect one pass late.
                 while (!updateEnd)
                 {
-                    if (robotAxes != null && robotAxes.Axes != null)
-                        Parallel.ForEach(robotAxes.Axes, AxisStateUpdates);
-                    if (axisTips != null && axisTips.Axes != null)
-                        Parallel.ForEach(axisTips.Axes, AxisStateUpdatesS);
-                    if (axisGrippers != null && axisGrippers.Axes != null)
-                        Parallel.ForEach(axisGrippers.Axes, AxisStateUpdatesG);
+                    if (nqvvPl6rFe != null && nqvvPl6rFe.Axes != null)
+                        Parallel.ForEach(nqvvPl6rFe.Axes, AxisStateUpdates);
+                    if (YIRvVobfIP != null && YIRvVobfIP.Axes != null)
+                        Parallel.ForEach(YIRvVobfIP.Axes, AxisStateUpdatesS);
+                    if (xUIvEg9qcb != null && xUIvEg9qcb.Axes != null)
+                        Parallel.ForEach(xUIvEg9qcb.Axes, AxisStateUpdatesG);
 
                     try
                     {

@@ -8,7 +8,6 @@ using PropertyChanged;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationElisa : UserControl
     {
         /// <summary>
@@ -18,7 +17,7 @@ namespace DriverTest.UIView
         private bool MoveAndAspirate(AxisSet axisSet, int channelIndex, float x, float y, float z, float volume)
         {
             List<string> channels = new List<string> { axisSet.AxisChoiceChannelS[channelIndex] };
-            bool result = axesComp.MoveToXY(axisSet.AxisX, axisSet.AxisY, x, y, 100, true);
+            bool result = nqvvPl6rFe.MoveToXY(axisSet.AxisX, axisSet.AxisY, x, y, 100, true);
             if (!result)
             {
                 return false;
@@ -30,16 +29,16 @@ namespace DriverTest.UIView
             float[] targets = Enumerable.Repeat(z, channels.Count).ToArray();
             // Z is only moved after the XY move succeeded, and only once the collision check on
             // the Z axes has reported the move as safe or avoidable.
-            result = tipsComp.CheckSafeMoveZ(channels, targets, ref isSafe, ref conflicts, ref canAvoid, ref avoidPositions);
+            result = YIRvVobfIP.CheckSafeMoveZ(channels, targets, ref isSafe, ref conflicts, ref canAvoid, ref avoidPositions);
             if (isSafe)
             {
-                result = tipsComp.MoveAbsZ(channels, targets, 100);
+                result = YIRvVobfIP.MoveAbsZ(channels.ToArray(), targets, 100);
             }
             else if (canAvoid)
             {
                 // When a conflict can be avoided, every channel of the set moves to the avoid
                 // positions given by the check, not just the selected one.
-                result = tipsComp.MoveAbsZ(axisSet.AxisChoiceChannelS, avoidPositions, 100);
+                result = YIRvVobfIP.MoveAbsZ(axisSet.AxisChoiceChannelS, avoidPositions, 100);
             }
             else
             {
@@ -53,17 +52,17 @@ namespace DriverTest.UIView
             }
             // Aspiration is the last step and is only reached after both moves succeeded.
             AlarmCodeType alarm = default;
-            return tipsComp.Aspirate(ref alarm, axisSet.AxisChoiceChannelS[channelIndex], volume, false, true);
+            return YIRvVobfIP.Aspirate(ref alarm, axisSet.AxisChoiceChannelS[channelIndex], volume, false, true);
         }
 
         private bool MoveChannelsZ(AxisSet axisSet, float[] positions)
         {
-            return tipsComp.MoveAbsZ(axisSet.AxisChoiceChannelS, positions, 100);
+            return YIRvVobfIP.MoveAbsZ(axisSet.AxisChoiceChannelS, positions, 100);
         }
 
         private bool MoveChannelZ(AxisSet axisSet, int channelIndex, float z)
         {
-            return tipsComp.MoveAbsZ(axisSet.AxisChoiceChannelS[channelIndex], z, 100);
+            return YIRvVobfIP.MoveAbsZ(axisSet.AxisChoiceChannelS[channelIndex], z, 100);
         }
 
         private HxResult RunHome()
@@ -87,11 +86,11 @@ namespace DriverTest.UIView
             bool result;
             if (releaseFirst)
             {
-                HXAxis grabAxis = grippersComp.GetAxisByType(axisSet.AxisGrab);
+                HXAxis grabAxis = xUIvEg9qcb.GetAxisByType(axisSet.AxisGrab);
                 // Opens the grip 8 units past its current position but never beyond the axis
                 // limit, so with CurPos 95 and FsLimit 100 it goes to 100 rather than 103.
                 float position = (grabAxis.CurPos + 8f > grabAxis.FsLimit) ? grabAxis.FsLimit : (grabAxis.CurPos + 8f);
-                result = grippersComp.Grab(axisSet.Gripper, position, 100, 100f, 60);
+                result = xUIvEg9qcb.Grab(axisSet.Gripper, position, 100, 100f, 60);
                 if (!result)
                 {
                     return false;
@@ -99,22 +98,22 @@ namespace DriverTest.UIView
             }
             // The gripper opens before the XY and Z moves so it is not closed while lowering onto
             // the item.
-            result = grippersComp.MoveAbs(axisSet.Gripper, openPosition, 100, 0f, 60);
+            result = xUIvEg9qcb.MoveAbs(axisSet.Gripper, openPosition, 100, 0f, 60);
             if (!result)
             {
                 return false;
             }
-            result = axesComp.MoveToXY(axisSet.AxisX, axisSet.AxisY, x, y, 100, true);
+            result = nqvvPl6rFe.MoveToXY(axisSet.AxisX, axisSet.AxisY, x, y, 100, true);
             if (!result)
             {
                 return false;
             }
-            result = axesComp.MoveAbs(axisSet.AxisZ, z, 100, true, 60);
+            result = nqvvPl6rFe.MoveAbs(axisSet.AxisZ, z, 100, true, 60);
             if (!result)
             {
                 return false;
             }
-            return grippersComp.Grab(axisSet.Gripper, gripPosition, 100, 30f, 60);
+            return xUIvEg9qcb.Grab(axisSet.Gripper, gripPosition, 100, 30f, 60);
         }
     }
 }

@@ -6,28 +6,17 @@ using DriverTest.UIView;
 using System.Threading.Tasks;
 using DriverLib.Engine;
 using System.Windows;
-using static MahApps.Metro.Controls.Dialogs.LoginDialogSettings;
 using System.Windows.Controls.WpfPropertyGrid;
 using DriverTest.UIView.Common;
-using DriverManager.Struct;
 using Newtonsoft.Json;
-using ZendaNex.Common.Util;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
-
     public partial class DeviceCalibrationElisa : UserControl
     {
-        public DeviceCalibrationElisa()
-        {
-            InitializeComponent();
-        }
-
-
         #region GripperZ
 
 
@@ -234,7 +223,7 @@ namespace DriverTest.UIView
                 // RotateZrest by "*". The same expression recurs in TestMoveRotate,
                 // UnloadOne_B_Click and GripperAutoCompensate, so a change to the formula must be
                 // made in all four.
-                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
+                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
                 PubOperate.WriteAction(result ? "自旋转移成功" : "自旋转移失败");
             });
            
@@ -271,14 +260,14 @@ namespace DriverTest.UIView
 
         private void TestMoveRotate()
         {
-            HxResult result = PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } });
+            HxResult result = PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } });
         }
 
         private void UnloadOne_B_Click(object? sender, RoutedEventArgs e)
         {
             InvokeUI(async () =>
             {
-                HxResult result = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean/new PositionCoord() { X = TestRotateX,Y= TestRotateY ,Z=0}*new PositionCoord() { Z = RotateZrest } }));
+                HxResult result = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean/new PositionCoord() { X = (int)TestRotateX,Y= (int)TestRotateY ,Z=0}*new PositionCoord() { Z = RotateZrest } }));
                 PubOperate.WriteAction(result ? "卸载吸头成功" : "卸载吸头失败");
             });
         }
@@ -301,7 +290,7 @@ namespace DriverTest.UIView
                    TestMoveRotate();
                    MachineBase? s = DriverManagerBase.BuildMachine();
                    short count = CacheTip.LoadCupCount;
-                   HxResult HxResult = ((Struct.ManualControl.ManualControl)cache_value_Widget).FitOnButtonClick(true, new object[] { s, count });
+                   HxResult HxResult = ((DriverManager.Struct.ManualControl.ManualControl)cache_value_Widget).FitOnButtonClick(true, new object[] { s, count });
                    PubOperate.WriteAction(HxResult ? "开盖成功" : "开盖失败");
              
             });
@@ -347,12 +336,12 @@ namespace DriverTest.UIView
 
                 OriginX1Y1RotateLoad();
 
-                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
+                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
                 PubOperate.WriteAction(result ? "自旋转移成功" : "自旋转移失败");
                 // A tip is unloaded at the rotation point only if the rotation move succeeded.
                 if (result)
                 {
-                    HxResult result1 = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
+                    HxResult result1 = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
                     PubOperate.WriteAction(result1 ? "卸载吸头成功" : "卸载吸头失败");
                 }
             });

@@ -29,7 +29,7 @@ namespace DriverTest.UIView
                 // Home runs on a thread-pool thread so the UI thread stays responsive while the
                 // instrument moves. The result is read only after the await, so the assignment is
                 // visible by then.
-                result =  MethodAction.Instance.Home();
+                result =  MethodAction.Instance.Home(new HomeMParam());
             });
 
             // Only NotSafe, CanceledByUser and Timeout are reported. Any other result ends the
@@ -105,7 +105,7 @@ namespace DriverTest.UIView
         {
             // 弹出确认对话框，询问用户是否已经准备好反应孔
             await Task.Delay(100);
-            MessageBoxResult msMagging = (MessageBoxResult)MessageBox_HX.ShowDialog("PrepareReactionWell", "zscg21", EMessageBoxButton_HX.AskYesNo);
+            MessageBoxResult msMagging = MessageBox_HX.ShowDialog("PrepareReactionWell", "zscg21", EMessageBoxButton_HX.AskYesNo) ? MessageBoxResult.Yes : MessageBoxResult.No;
             // Any answer other than Yes skips the job and shows no message.
             if (msMagging == MessageBoxResult.Yes)
             {
@@ -136,7 +136,7 @@ namespace DriverTest.UIView
         {
             // 弹出确认对话框，询问用户是否已经准备好反应孔
             await Task.Delay(100);
-            MessageBoxResult msMagging = (MessageBoxResult)MessageBox_HX.ShowDialog("PrepareReactionWell",  "hdjes20", EMessageBoxButton_HX.AskYesNo);
+            MessageBoxResult msMagging = MessageBox_HX.ShowDialog("PrepareReactionWell",  "hdjes20", EMessageBoxButton_HX.AskYesNo) ? MessageBoxResult.Yes : MessageBoxResult.No;
             if (msMagging == MessageBoxResult.Yes)
             {
                 ChoiceMParamWH lMParam = new ChoiceMParamWH();

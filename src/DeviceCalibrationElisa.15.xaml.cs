@@ -1,7 +1,5 @@
 using DataRWDalDrive;
 using DriverLib.Engine;
-using DriverLib.Engine.Entity;
-using DriverLib.Engine.Hx;
 using DriverLibrary;
 using DriverManager;
 using Newtonsoft.Json;
@@ -16,14 +14,13 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationElisa : UserControl
     {
         /// <summary>
         /// Runs on the UI thread; the isGrabbing flag is the only guard against a second grab while
         /// one is in flight, so it must be checked before any prompt.
         /// </summary>
-        async void btnTest_Click()
+        async void btnTest_Click(object sender, RoutedEventArgs e)
         {
             if (this.isGrabbing)
             {
@@ -77,9 +74,9 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Heads are 1-based in axesComp while the combo box index is 0-based, so index 0
+            // Heads are 1-based in nqvvPl6rFe while the combo box index is 0-based, so index 0
             // selects head 1.
-            AxisSet axisSet = this.axesComp.GetAxisSet(this.head.SelectedIndex + 1);
+            AxisSet axisSet = this.nqvvPl6rFe.GetAxisSet(this.head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("未获取到轴参数");

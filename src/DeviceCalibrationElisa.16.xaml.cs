@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using Microsoft.Win32;
 using System.Threading.Tasks;
 using DriverLibrary;
-using DriverManager.LR;
 using System.Windows.Controls.WpfPropertyGrid;
 using System.Windows.Markup;
 using PropertyChanged;
@@ -17,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterfaceAttribute]
     public partial class DeviceCalibrationElisa : UserControl
     {
 
@@ -213,7 +211,7 @@ namespace DriverTest.UIView
                     // The Z axis is chosen by the channel index, with one target at zPos. If the
                     // move is neither safe nor liftable, no Z move happens and bSuccess keeps the
                     // XY result, so the message below reports success.
-                    moveChecker.CheckSafeMoveZ(new string[] { (string)axis_set.ZAxisNames[channel.SelectedIndex] }, new float[] { zPos }, out bool bSafe, out var unsafeAxes, out bool bNeedLift, out var safeZ);
+                    moveChecker.CheckSafeMoveZ(new string[] { (string)axis_set.ZAxisNames[channel.SelectedIndex] }, new float[] { zPos }, out bool bSafe, out var unsafeAxes, out bool bNeedLift, out float safeZ);
                     if (bSafe)
                     {
                         int channelIndex = channel.SelectedIndex;

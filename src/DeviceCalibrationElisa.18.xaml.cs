@@ -1,7 +1,4 @@
-using ControlBLLayer.ItemContainerControl;
 using DriverLib.Engine;
-using DriverTest.UIView.CalibrateDebug;
-using DriverTest.UIView.Entities;
 using MahApps.Metro.Controls;
 using PropertyChanged;
 using System;
@@ -15,7 +12,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationElisa : UserControl
     {
         /// <summary>
@@ -45,14 +41,14 @@ namespace DriverTest.UIView
                     gripParam = new GripTransportMParam();
                     gripParam.Mode = 1f;
                     gripParam.PosX = 100f;
-                    gripParam.PosY = 100f;
-                    gripParam.PosZ = 50f;
-                    gripParam.Offset = 0f;
+                    gripParam.PosY = 100;
+                    gripParam.PosZ = 50;
+                    gripParam.Offset = 0;
                     gripParam.Angle = 10f;
                     gripParam.PlateType = 1f;
                     gripParam.ClampForce = 5f;
                     gripParam.Speed = 100f;
-                    gripParam.Acceleration = 30f;
+                    gripParam.Acceleration = 30;
                     hxResult = new HxResult();
                     // The blocking device call runs off the UI thread, so the screen stays
                     // responsive and a stop click can be handled mid-move.
@@ -75,14 +71,14 @@ namespace DriverTest.UIView
                     gripParam = new GripTransportMParam();
                     gripParam.Mode = 2f;
                     gripParam.PosX = 150f;
-                    gripParam.PosY = 150f;
-                    gripParam.PosZ = 50f;
-                    gripParam.Offset = 0f;
+                    gripParam.PosY = 150;
+                    gripParam.PosZ = 50;
+                    gripParam.Offset = 0;
                     gripParam.Angle = 0f;
                     gripParam.PlateType = 1f;
                     gripParam.ClampForce = 5f;
                     gripParam.Speed = 100f;
-                    gripParam.Acceleration = 30f;
+                    gripParam.Acceleration = 30;
                     hxResult = new HxResult();
                     await Task.Factory.StartNew(() =>
                     {

@@ -13,7 +13,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibration.xaml 
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationElisa : UserControl
     {
         /// <summary>

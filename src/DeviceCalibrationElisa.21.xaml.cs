@@ -6,25 +6,23 @@ using DriverLib.Engine;
 using System.Windows.Controls;
 using System.Windows;
 using DriverManager;
-using DriverTest.Base;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationElisa : UserControl
     {
         public async Task Test20()
         {
             HxResult hxResult;
-            if (Convert.ToInt32(TipTestType) == -1)
+            if (TipTestType.SelectedIndex == -1)
             {
                 Method.Error("2.11.【载入枪头】:枪头测试实验类型配置不正确!");
                 return;
             }
-            int tipTestType = Convert.ToInt32(TipTestType); //1-实验方式 2-公共方式 3-废液方式 4-试剂方式 
+            int tipTestType = TipTestType.SelectedIndex; //1-实验方式 2-公共方式 3-废液方式 4-试剂方式 
             hxResult = new HxResult();
 
             // A second press while a run is in progress only clears IsTesting and returns. The
@@ -364,7 +362,7 @@ namespace DriverTest.UIView
             loadTips.PositionY = positionY;
             loadTips.Healths = Enumerable.Repeat(health, loadTips.TipCount).ToArray();
             loadTips.TubeSet = Enumerable.Range(firstTube, loadTips.TipCount).ToArray();
-            loadTips.PositionZ = 0f;
+            loadTips.PositionZ = new[] { 0f };
             loadTips.MSampleGear = 1;
             return loadTips;
         }
@@ -404,7 +402,7 @@ namespace DriverTest.UIView
             // One depth per tip, the same value for every tip.
             unloadTips.Depths = Enumerable.Repeat(depth, unloadTips.TipCount).ToArray();
             unloadTips.TubeSet = tubeSet;
-            unloadTips.PositionZ = 0f;
+            unloadTips.PositionZ = new[] { 0f };
             return unloadTips;
         }
     }

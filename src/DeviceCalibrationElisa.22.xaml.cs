@@ -5,19 +5,14 @@ using System.Windows.Controls;
 using DriverLib.Engine;
 using System.IO.Ports;
 using Newtonsoft.Json;
-using DriverLib.Foundation;
-using DriverLib.Instrument;
-using DriverLib.Device.Loader;
 using PropertyChanged;
 using System.Windows.Threading;
-using DriverLib.Container.ElisaWH;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationElisa : UserControl
     {
         #region ---装载吸头参数
@@ -124,10 +119,10 @@ namespace DriverTest.UIView
                 HxResult result;
                 ChoiceMParamWH choicMParam = new ChoiceMParamWH();
                 choicMParam.armId = armId.SelectedIndex;
-                choicMParam.channelId = channelId;
+                choicMParam.channelId = channelId[0];
                 choicMParam.xAxisVal = xAxisVal;
                 choicMParam.yAxisVal = yAxisVal;
-                choicMParam.zAxisVal = zAxisVal;
+                choicMParam.zAxisVal = zAxisVal[0];
                 choicMParam.basezAxisVal = basezAxisVal;
                 choicMParam.currentLengthOfTip = currentLengthOfTip;
                 choicMParam.xLengthOfGap = xLengthOfGap;

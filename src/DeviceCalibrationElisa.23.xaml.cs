@@ -14,7 +14,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// 执行动作
         /// </summary>
-        private async void DoAct()
+        private async void DoAct(object sender, RoutedEventArgs e)
         {
 			if (this.flag)
 			{
@@ -53,7 +53,7 @@ namespace DriverTest.UIView
 			float.TryParse(this.tbZDestPos.Text, out z);
 			float.TryParse(this.tbDDestPos.Text, out d);
 			// The combo box index is zero-based while axis groups are requested from 1.
-			DriverLibrary.AxisSet axisSet = (DriverLibrary.AxisSet)this.allAxises.GetAxisSet(this.head.SelectedIndex + 1);
+			DriverLibrary.AxisSet axisSet = (DriverLibrary.AxisSet)this.nqvvPl6rFe.GetAxisSet(this.head.SelectedIndex + 1);
 			if (axisSet == null)
 			{
 				MessageBox.Show("轴未连接，请连接后操作");

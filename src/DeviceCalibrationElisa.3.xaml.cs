@@ -3,7 +3,6 @@ using DriverLibrary;
 using DriverManager;
 using DriverTest.UIView;
 using MahApps.Metro.Controls;
-using MethodEditor.Utilities;
 using PropertyChanged;
 using System.Runtime;
 using System.Threading;
@@ -87,7 +86,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    nqvvPl6rFe.AbsMove("Motor1", 0f, 100, true);
+                    nqvvPl6rFe.AbsMove("Motor1", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }
@@ -122,7 +121,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    nqvvPl6rFe.AbsMove("Motor3", 0f, 100, true);
+                    nqvvPl6rFe.AbsMove("Motor3", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }

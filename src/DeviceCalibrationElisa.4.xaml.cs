@@ -1,10 +1,7 @@
 using DriverLib;
 using DriverLib.Engine;
 using DriverTest.UIView.Common;
-using DriverTest.UIView.ConfigSetting;
 
-using DriverTest.UIView.testRunning;
-using MahApps.Metro.Converters;
 using MahApps.Metro.Controls.Dialogs;
 using PropertyChanged;
 using System;
@@ -74,7 +71,7 @@ namespace DriverTest.UIView
             // The point is read, changed and written back in a fixed order before the fields are
             // refreshed. The persist call at the end then sees the same values the operator
             // confirmed.
-            var selectItem = hBQvkww0Rf.Single(sYrv6fQhEE);
+            var selectItem = hBQvkww0Rf.Single(IsSelectedPlate);
             DriverLibrary.Point3D point;
 
             if (rbPos1.IsChecked == true)
@@ -147,14 +144,14 @@ namespace DriverTest.UIView
             }
             else
             {
-                // If no position radio button is checked, nothing is written and PllcDSbe9r is not
+                // If no position radio button is checked, nothing is written and SaveData is not
                 // called.
                 return;
             }
 
             // This is reached only after one position was updated in memory and shown in its text
             // boxes.
-            PllcDSbe9r();
+            SaveData();
         }
 
 
@@ -182,7 +179,8 @@ namespace DriverTest.UIView
             }
 
 
-            if (MessageBoxResult.Yes != MessageBox.Show("点位{indexTubeID}展示内容：y1轴：{y1}, z1轴：{0}, xdrug轴：{z1}, ydrug：{r1}" +
+            TextBox[] shown = rbPos2.IsChecked == true ? new[] { tbXMovePos2, tbYMovePos2, tbZMovePos2, tbRMovePos2 } : rbPos3.IsChecked == true ? new[] { tbXMovePos3, tbYMovePos3, tbZMovePos3, tbRMovePos3 } : rbPos4.IsChecked == true ? new[] { tbXMovePos4, tbYMovePos4, tbZMovePos4, tbRMovePos4 } : new[] { tbXMovePos1, tbYMovePos1, tbZMovePos1, tbRMovePos1 };
+            if (MessageBoxResult.Yes != MessageBox.Show(string.Format("点位{0}展示内容：y1轴：{1}, z1轴：{2}, xdrug轴：{3}, ydrug：{4}", listviewPlate.SelectedIndex + 1, shown[0].Text, shown[1].Text, shown[2].Text, shown[3].Text) +
                        "确定当前点位保存坐标？",
                        "数据修改二次确认", MessageBoxButton.YesNo))
             {
@@ -190,9 +188,9 @@ namespace DriverTest.UIView
             }
             #endregion
 
-            var selectItem = hBQvkww0Rf.Single(IYGvInEGyn);
+            var selectItem = hBQvkww0Rf.Single(IsSelectedPlate);
             // Empty or non-numeric text makes double.Parse throw FormatException. The catch below
-            // ends the handler, so PllcDSbe9r is skipped for that click.
+            // ends the handler, so SaveData is skipped for that click.
             try
             {
                 DriverLibrary.Point3D point;
@@ -246,7 +244,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                PllcDSbe9r();
+                SaveData();
             }
             catch (Exception)
             {

@@ -16,7 +16,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibrationElisa.xaml
     /// </summary>
-    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationElisa : UserControl
     {
         private void GripperCom_IntervalHandle(object sender, SignalChangedEventArgs e)
@@ -43,13 +42,13 @@ namespace DriverTest.UIView
             }
         }
 
-        private void UserControl_Unloaded(object sender, CancelEventArgs e)
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             // Settings are saved before the flag is set and the alarm timer is stopped, so the
             // save happens while the screen is still in its normal state.
-            this.Save(null, null);
+            this.SAVE(null, null);
 
-            this.BbvvSGbRUU = true;
+            this.updateEnd = true;
 
             StopAlarmTimer(MethodAction.Instance);
         }
@@ -164,9 +163,9 @@ namespace DriverTest.UIView
                 List<Func<object>> actions_Move = new List<Func<object>>();
                 for (int i = 0; i < axisCount; i++)
                 {
-                    // AxisY is cast to object[] and indexed up to axisCount - 1. It must therefore
-                    // hold at least two entries, and null entries pass through as a null tag.
-                    string tag = ((object[])axisSet.AxisY)[i] as string;
+                    // The set's channel axes are indexed up to axisCount - 1, so the set must hold
+                    // at least two channels.
+                    string tag = axisSet.AxisChoiceChannelS[i];
 
                     // The tag is declared inside the loop so each lambda captures its own axis
                     // name instead of the final loop value.
@@ -175,7 +174,8 @@ namespace DriverTest.UIView
 
                 // Only a true result from SOPALiqDet marks success. A false result leaves Failure
                 // with an empty AlarmInfo, and the alarmCodes are not shown to the user.
-                if (this.YIRvVobfIP.SOPALiqDet(out AlarmCodeType[] alarmCodes, axesOnlyXYZ, 100, 10, false, actions_Move))
+                AlarmCodeType[] alarmCodes = null;
+                if (this.YIRvVobfIP.SOPALiqDet(ref alarmCodes, axesOnlyXYZ, 100, 10, false, actions_Move))
                 {
                     hxResult.Result = ResultType.Success;
                 }

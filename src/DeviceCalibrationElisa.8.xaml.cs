@@ -44,7 +44,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            PositionCoord positionCoord = this.hBQvkww0Rf.Single(mjRvmMyDR9);
+            PositionCoord positionCoord = this.hBQvkww0Rf.Single(IsSelectedPlate);
             try
             {
                 Point3D pos;
@@ -154,7 +154,7 @@ namespace DriverTest.UIView
                         point.R = startR;
                     }
                 }
-                PllcDSbe9r();
+                SaveData();
             }
             catch (Exception)
             {
@@ -226,9 +226,9 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnTeachStop_Click(object sender, RoutedEventArgs e)
         {
-            PsScRR0Ywc(null, null);
+            CalibrationHeadBasic(null, null);
             // The flag is set before MethodAction is stopped.
-            BbvvSGbRUU = true;
+            updateEnd = true;
             MethodAction.Instance.Stop();
         }
         #endregion 示教停止

@@ -1,8 +1,9 @@
-using DriverLib;
-using PropertyChanged;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using static DriverTest.UIView.ViewBuilder;
 
 namespace DriverTest.UIView
 {
@@ -127,29 +128,20 @@ namespace DriverTest.UIView
         internal Button idBtnTestGrabRotateMove;
         internal Button idBtnTestGrabGripMove;
         internal TextBox tbGripperCount;
-
-        /// <summary>
-        /// Adds a named element to the parent panel and returns it so the caller can keep it in its
-        /// field. Name is set from the field name, so lookups by name and the field always agree.
-        /// </summary>
-        private static T AddElement<T>(Panel parent, string name) where T : FrameworkElement, new()
-        {
-            // A fixed 2-unit margin keeps neighbouring controls from touching when the wrap panel
-            // reflows them.
-            var element = new T { Name = name, Margin = new Thickness(2) };
-            // A null result from the cast means the element has no Content property, not an error.
-            var contentControl = element as ContentControl;
-            if (contentControl != null)
-            {
-                // Only content controls (buttons, check boxes, radio buttons) show their name as a
-                // caption; text boxes, combo boxes and grids are left blank.
-                contentControl.Content = name;
-            }
-            // The element joins the panel in call order, so the order of AddElement calls is the
-            // on-screen order inside the wrap panel.
-            parent.Children.Add(element);
-            return element;
-        }
+        internal ComboBox armId;
+        internal ComboBox unLoadArmId;
+        internal Button idBtnleftMenu;
+        internal ComboBox comboBox;
+        internal ComboBox comboBox1;
+        internal ComboBox comboBox2;
+        internal CheckBox enableSupersonic;
+        internal ComboBox choiceModeList;
+        internal ComboBox ultrasonicObjectType;
+        internal ComboBox LocationZComboBox;
+        internal ToggleButton toggleButton;
+        internal StackPanel CalibrationOpLayout;
+        internal TextBox tbTipWHNode;
+        internal BindingExpressionBase TipWHNode;
 
         /// <summary>
         /// Builds the whole view in code and wires every handler. It must run before any handler
@@ -157,7 +149,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void InitializeComponent()
         {
-            Loaded += UserControl_Loaded;
+            Loaded += formLoaded;
             Unloaded += UserControl_Unloaded;
 
             var root = new WrapPanel();
@@ -169,20 +161,20 @@ namespace DriverTest.UIView
             };
 
             btnClose = AddElement<Button>(root, nameof(btnClose));
-            btnClose.Click += btnClose_Click;
             idBtnMethodTest = AddElement<Button>(root, nameof(idBtnMethodTest));
-            idBtnMethodTest.Click += idBtnMethodTest_Click;
+            idBtnMethodTest.Click += btnElisaSetting_Click;
             chkDebugMode = AddElement<CheckBox>(root, nameof(chkDebugMode));
-            chkDebugMode.Checked += chkDebugMode_Checked;
-            chkDebugMode.Unchecked += chkDebugMode_Unchecked;
+            chkDebugMode.Checked += TipsCom_IntervalHandle;
+            chkDebugMode.Unchecked += AxisCom_IntervalHandle;
             tbGlobalSpeed = AddElement<TextBox>(root, nameof(tbGlobalSpeed));
             btnSetGlobalSpeed = AddElement<Button>(root, nameof(btnSetGlobalSpeed));
-            btnSetGlobalSpeed.Click += btnSetGlobalSpeed_Click;
+            btnSetGlobalSpeed.Click += ApplyGlobalParam_Click;
             btnConnect = AddElement<Button>(root, nameof(btnConnect));
-            btnConnect.Click += btnConnect_Click;
             tbConnectStatus = AddElement<TextBox>(root, nameof(tbConnectStatus));
             listviewPlate = AddElement<ListView>(root, nameof(listviewPlate));
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
+            listviewPlate.SelectionChanged += SelectedPlate;
+            listviewPlate.MouseMove += listviewPlate_MouseMove;
             idArmComboBox = AddElement<ComboBox>(root, nameof(idArmComboBox));
             idArmComboBox.SelectionChanged += idArmComboBox_SelectionChanged;
             tbPlate = AddElement<TextBox>(root, nameof(tbPlate));
@@ -211,20 +203,19 @@ namespace DriverTest.UIView
             tbRMovePos4 = AddElement<TextBox>(root, nameof(tbRMovePos4));
 
             idBtnMoveTo = AddElement<Button>(root, nameof(idBtnMoveTo));
-            idBtnMoveTo.Click += idBtnMoveTo_Click;
+            idBtnMoveTo.Click += btnMovePipor_Click;
             idBtnEdit = AddElement<Button>(root, nameof(idBtnEdit));
-            idBtnEdit.Click += idBtnEdit_Click;
+            idBtnEdit.Click += CalibrationGripperPosition;
             idBtnTeach = AddElement<Button>(root, nameof(idBtnTeach));
-            idBtnTeach.Click += idBtnTeach_Click;
+            idBtnTeach.Click += GetGetXYZPosition;
             idBtnCalculate = AddElement<Button>(root, nameof(idBtnCalculate));
-            idBtnCalculate.Click += idBtnCalculate_Click;
+            idBtnCalculate.Click += btnMethodCalibrationPacification_Click;
             chkPitchCheckAndApply = AddElement<CheckBox>(root, nameof(chkPitchCheckAndApply));
             idBtnCheckAndApply = AddElement<Button>(root, nameof(idBtnCheckAndApply));
-            idBtnCheckAndApply.Click += idBtnCheckAndApply_Click;
+            idBtnCheckAndApply.Click += btnReset_Click;
             head = AddElement<ComboBox>(root, nameof(head));
-            head.SelectionChanged += head_SelectionChanged;
             channel = AddElement<ComboBox>(root, nameof(channel));
-            channel.SelectionChanged += channel_SelectionChanged;
+            channel.SelectionChanged += cboSelectedChanged;
 
             tbXCurPos = AddElement<TextBox>(root, nameof(tbXCurPos));
             tbYCurPos = AddElement<TextBox>(root, nameof(tbYCurPos));
@@ -240,54 +231,58 @@ namespace DriverTest.UIView
             tbDDestPos = AddElement<TextBox>(root, nameof(tbDDestPos));
 
             idBtnZUp = AddElement<Button>(root, nameof(idBtnZUp));
-            idBtnZUp.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnZUp.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
+            idBtnZUp.Tag = "4";
+            idBtnZUp.PreviewMouseLeftButtonDown += AJogMove_MouseLeftButtonDown;
+            idBtnZUp.PreviewMouseLeftButtonUp += AJogMove_MouseLeftButtonUp;
             idBtnUpRight = AddElement<Button>(root, nameof(idBtnUpRight));
-            idBtnUpRight.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnUpRight.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
+            idBtnUpRight.Tag = "0";
+            idBtnUpRight.PreviewMouseLeftButtonDown += AJogMove_MouseLeftButtonDown;
+            idBtnUpRight.PreviewMouseLeftButtonUp += AJogMove_MouseLeftButtonUp;
             idBtnAspirate = AddElement<Button>(root, nameof(idBtnAspirate));
-            idBtnAspirate.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnAspirate.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnAspirate.Click += idBtnAspirate_Click;
+            idBtnAspirate.Click += btn_aspirate_liquid;
             idBtnDispense = AddElement<Button>(root, nameof(idBtnDispense));
-            idBtnDispense.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnDispense.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
-            idBtnDispense.Click += idBtnDispense_Click;
+            idBtnDispense.Click += btn_dispense_liquid;
             idBtnTipEmpty = AddElement<Button>(root, nameof(idBtnTipEmpty));
-            idBtnTipEmpty.Click += idBtnTipEmpty_Click;
+            idBtnTipEmpty.Click += OnTipWHUnload;
             idBtnCheckTip = AddElement<Button>(root, nameof(idBtnCheckTip));
-            idBtnCheckTip.Click += idBtnCheckTip_Click;
+            idBtnCheckTip.Click += btn_check_tip_off;
             idBtnDropDiti = AddElement<Button>(root, nameof(idBtnDropDiti));
-            idBtnDropDiti.Click += idBtnDropDiti_Click;
+            idBtnDropDiti.Click += BtnUnLoadTipsClick2;
             idBtnXLeft = AddElement<Button>(root, nameof(idBtnXLeft));
-            idBtnXLeft.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnXLeft.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
+            idBtnXLeft.Tag = "3";
+            idBtnXLeft.PreviewMouseLeftButtonDown += AJogMove_MouseLeftButtonDown;
+            idBtnXLeft.PreviewMouseLeftButtonUp += AJogMove_MouseLeftButtonUp;
             idBtnXRight = AddElement<Button>(root, nameof(idBtnXRight));
-            idBtnXRight.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnXRight.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
+            idBtnXRight.Tag = "2";
+            idBtnXRight.PreviewMouseLeftButtonDown += AJogMove_MouseLeftButtonDown;
+            idBtnXRight.PreviewMouseLeftButtonUp += AJogMove_MouseLeftButtonUp;
             idBtnLeftDown = AddElement<Button>(root, nameof(idBtnLeftDown));
-            idBtnLeftDown.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnLeftDown.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
+            idBtnLeftDown.Tag = "1";
+            idBtnLeftDown.PreviewMouseLeftButtonDown += AJogMove_MouseLeftButtonDown;
+            idBtnLeftDown.PreviewMouseLeftButtonUp += AJogMove_MouseLeftButtonUp;
             idBtnZDown = AddElement<Button>(root, nameof(idBtnZDown));
-            idBtnZDown.PreviewMouseLeftButtonDown += JogButton_PreviewMouseLeftButtonDown;
-            idBtnZDown.PreviewMouseLeftButtonUp += JogButton_PreviewMouseLeftButtonUp;
+            idBtnZDown.Tag = "5";
+            idBtnZDown.PreviewMouseLeftButtonDown += AJogMove_MouseLeftButtonDown;
+            idBtnZDown.PreviewMouseLeftButtonUp += AJogMove_MouseLeftButtonUp;
             JogMoveStep = AddElement<ComboBox>(root, nameof(JogMoveStep));
             chkLiquidVolume = AddElement<CheckBox>(root, nameof(chkLiquidVolume));
             txtLiquidVolume = AddElement<TextBox>(root, nameof(txtLiquidVolume));
+            txtLiquidVolume.TextChanged += TextBox_Checker;
             TipTestType = AddElement<ComboBox>(root, nameof(TipTestType));
 
             idBtnXYZMove = AddElement<Button>(root, nameof(idBtnXYZMove));
-            idBtnXYZMove.Click += idBtnXYZMove_Click;
+            idBtnXYZMove.Click += DoAct;
             idBtnXYZPause = AddElement<Button>(root, nameof(idBtnXYZPause));
-            idBtnXYZPause.Click += idBtnXYZPause_Click;
+            idBtnXYZPause.Content = "pause";
+            idBtnXYZPause.Click += btn_liquid_location_point;
             idBtnXYZStop = AddElement<Button>(root, nameof(idBtnXYZStop));
-            idBtnXYZStop.Click += idBtnXYZStop_Click;
+            idBtnXYZStop.Click += CalibrationHeadBasic;
             idBtnXYZHome = AddElement<Button>(root, nameof(idBtnXYZHome));
-            idBtnXYZHome.Click += idBtnXYZHome_Click;
+            idBtnXYZHome.Click += xyzHomeButton_Click;
             idBtnTest = AddElement<Button>(root, nameof(idBtnTest));
-            idBtnTest.Click += idBtnTest_Click;
+            idBtnTest.Click += btnTest_Click;
             idBtnTestTips = AddElement<Button>(root, nameof(idBtnTestTips));
-            idBtnTestTips.Click += idBtnTestTips_Click;
+            idBtnTestTips.Click += btn_check_mound_on;
 
             gridgripperView = AddElement<Grid>(root, nameof(gridgripperView));
             var gripperViewPanel = new WrapPanel();
@@ -310,61 +305,133 @@ namespace DriverTest.UIView
             var gripperOperatePanel = new WrapPanel();
             gridgripperOperate.Children.Add(gripperOperatePanel);
             idBtnGrabUp = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabUp));
-            idBtnGrabUp.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabUp.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabBack = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabBack));
-            idBtnGrabBack.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabBack.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabClose = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabClose));
-            idBtnGrabClose.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabClose.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabOpen = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabOpen));
-            idBtnGrabOpen.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabOpen.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabCWRotate = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabCWRotate));
-            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabCWRotate.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabCCWRotate = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabCCWRotate));
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabForward = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabForward));
-            idBtnGrabForward.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabForward.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabDown = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabDown));
-            idBtnGrabDown.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
-            idBtnGrabDown.PreviewMouseLeftButtonUp += GrabButton_PreviewMouseLeftButtonUp;
             idBtnGrabMove = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabMove));
-            idBtnGrabMove.Click += idBtnGrabMove_Click;
+            idBtnGrabMove.Click += btnGripGrabRunClick;
             idBtnGrabPause = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabPause));
-            idBtnGrabPause.Click += idBtnGrabPause_Click;
             idBtnGrabStop = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabStop));
-            idBtnGrabStop.Click += idBtnGrabStop_Click;
 
             idBtnTest_Home = AddElement<Button>(root, nameof(idBtnTest_Home));
-            idBtnTest_Home.Click += idBtnTest_Home_Click;
+            idBtnTest_Home.Click += BtnHomeClick;
             idBtnTest_SetSpeed = AddElement<Button>(root, nameof(idBtnTest_SetSpeed));
-            idBtnTest_SetSpeed.Click += idBtnTest_SetSpeed_Click;
             idBtnTest_Move = AddElement<Button>(root, nameof(idBtnTest_Move));
-            idBtnTest_Move.Click += idBtnTest_Move_Click;
             idBtnTest_Stop = AddElement<Button>(root, nameof(idBtnTest_Stop));
-            idBtnTest_Stop.Click += idBtnTest_Stop_Click;
+            idBtnTest_Stop.Click += btnTeachStop_Click;
             idBtnTestGripper = AddElement<Button>(root, nameof(idBtnTestGripper));
-            idBtnTestGripper.Click += idBtnTestGripper_Click;
+            idBtnTestGripper.Click += btn_PreheatingPlate_Click;
             idBtnRepeatMove = AddElement<Button>(root, nameof(idBtnRepeatMove));
-            idBtnRepeatMove.Click += idBtnRepeatMove_Click;
+            idBtnRepeatMove.Click += OffsetSaveBtnClick;
             idBtnTestChoice = AddElement<Button>(root, nameof(idBtnTestChoice));
-            idBtnTestChoice.Click += idBtnTestChoice_Click;
+            idBtnTestChoice.Click += Gen;
             idBtnTestLiqDet = AddElement<Button>(root, nameof(idBtnTestLiqDet));
-            idBtnTestLiqDet.Click += idBtnTestLiqDet_Click;
+            idBtnTestLiqDet.Click += BtnLiquidDetectionClick2;
             idBtnTestTip = AddElement<Button>(root, nameof(idBtnTestTip));
-            idBtnTestTip.Click += idBtnTestTip_Click;
+            idBtnTestTip.Click += BtnLoadTipsClick2;
             idBtnTestGrabRotateHome = AddElement<Button>(root, nameof(idBtnTestGrabRotateHome));
-            idBtnTestGrabRotateHome.Click += idBtnTestGrabRotateHome_Click;
             idBtnTestGrabRotateMove = AddElement<Button>(root, nameof(idBtnTestGrabRotateMove));
-            idBtnTestGrabRotateMove.Click += idBtnTestGrabRotateMove_Click;
+            idBtnTestGrabRotateMove.Click += RotateBtn_Click;
             idBtnTestGrabGripMove = AddElement<Button>(root, nameof(idBtnTestGrabGripMove));
-            idBtnTestGrabGripMove.Click += idBtnTestGrabGripMove_Click;
             tbGripperCount = AddElement<TextBox>(root, nameof(tbGripperCount));
+
+            // Elements the handlers read that the original layout lacks.
+            armId = AddElement<ComboBox>(root, nameof(armId));
+            armId.ItemsSource = DriverLib.Engine.MethodAction.Instance.ArmIds;
+            armId.SelectedIndex = 0;
+            unLoadArmId = AddElement<ComboBox>(root, nameof(unLoadArmId));
+            unLoadArmId.ItemsSource = DriverLib.Engine.MethodAction.Instance.ArmIds;
+            unLoadArmId.SelectedIndex = 0;
+            idBtnleftMenu = AddElement<Button>(root, nameof(idBtnleftMenu));
+            comboBox = AddElement<ComboBox>(root, nameof(comboBox));
+            comboBox1 = AddElement<ComboBox>(root, nameof(comboBox1));
+            comboBox2 = AddElement<ComboBox>(root, nameof(comboBox2));
+            foreach (ComboBox tagged in new[] { comboBox, comboBox1, comboBox2 })
+            {
+                for (int i = 1; i <= 4; i++)
+                {
+                    tagged.Items.Add(new ComboBoxItem { Content = i.ToString(), Tag = i.ToString() });
+                }
+                tagged.SelectedIndex = 0;
+            }
+            enableSupersonic = AddElement<CheckBox>(root, nameof(enableSupersonic));
+            choiceModeList = AddElement<ComboBox>(root, nameof(choiceModeList));
+            choiceModeList.ItemsSource = new[] { "0", "1" };
+            choiceModeList.SelectedIndex = 0;
+            ultrasonicObjectType = AddElement<ComboBox>(root, nameof(ultrasonicObjectType));
+            ultrasonicObjectType.ItemsSource = new[] { "0", "1" };
+            ultrasonicObjectType.SelectedIndex = 0;
+            // Entries 48 and 49 are the gripper Z vessel and safe positions.
+            LocationZComboBox = AddElement<ComboBox>(root, nameof(LocationZComboBox));
+            LocationZComboBox.ItemsSource = Enumerable.Range(0, 50).ToList();
+            toggleButton = AddElement<ToggleButton>(root, nameof(toggleButton));
+            NameScope.SetNameScope(this, new NameScope());
+            RegisterName(toggleButton.Name, toggleButton);
+            CalibrationOpLayout = AddElement<StackPanel>(root, nameof(CalibrationOpLayout));
+            tbTipWHNode = AddElement<TextBox>(root, nameof(tbTipWHNode));
+            TipWHNode = tbTipWHNode.SetBinding(TextBox.TextProperty, new Binding(nameof(TipMessage)) { Source = this });
+
+            // Elisa plate and shuttle jog buttons: releasing one stops its axis.
+            foreach (string jogName in new[] { "btnElisaShuttleRotationUp", "btnElisaShuttleRotationDown", "btnElisaMoveBackWardPlate", "btnElisaMoveFrontWardPlate", "btnElisaYUp", "btnElisaYDown", "btnElisaXLeft", "btnElisaXRight" })
+            {
+                AddElement<Button>(root, jogName).PreviewMouseUp += UpBtn_PreviewMouseUp;
+            }
+            ((Button)root.Children.OfType<Button>().Single(b => b.Name == "btnElisaMoveBackWardPlate")).Tag = "shuttle_slot1";
+
+            // Pipette jogs (8 to 11) and tip commands (12 to 15).
+            string[] pipetJogNames = { "btnPipetTipDown", "btnPipetTipUp", "btnPipetPumpUp", "btnPipetPumpDown", "btnTipCommandA", "btnTipCommandB", "btnTipCommandC", "btnTipCommandD" };
+            for (int i = 0; i < pipetJogNames.Length; i++)
+            {
+                Button pipetJog = AddElement<Button>(root, pipetJogNames[i]);
+                pipetJog.Tag = (i + 8).ToString();
+                pipetJog.PreviewMouseLeftButtonDown += PipetJogMove_MouseLeftButtonDown;
+            }
+
+            AddElement<Button>(root, "btnRefresh").Click += ControlBase_IsVisibleChanged;
+            AddElement<Button>(root, "btnSave").Click += SAVE;
+            AddElement<Button>(root, "btnHomeAll").Click += Cuve;
+            AddElement<Button>(root, "btnStopXZ").Click += StopMove;
+            AddElement<Button>(root, "btnPauseZ").Click += btn_liquid_location_point_back;
+            AddElement<Button>(root, "btnAxis1Adsorb").Click += Axis1Adsorb_Click;
+            AddElement<Button>(root, "btnAxis1Release").Click += Axis1Release_Click;
+            AddElement<Button>(root, "btnRepeatMotor2").Click += btnCalibrationSave_Click;
+            AddElement<Button>(root, "btnRepeatMotor3").Click += ElisaMoveToClick;
+            AddElement<Button>(root, "btnOffsetSave").Click += btnOffsetSave_Click;
+            AddElement<Button>(root, "btnStartWR1").Click += Start;
+            AddElement<Button>(root, "btnTBD").Click += TBD_Click;
+            AddElement<Button>(root, "btnXReset").Click += XReset_Click;
+            AddElement<Button>(root, "btnRdRobot").Click += Rd_Robot_Click;
+            AddElement<Button>(root, "btnGoCleanWasteZone").Click += GoCleanWasteZone_Click;
+            AddElement<Button>(root, "btnHorizontalExtend").Click += btn_horizontal_motion_extend;
+            AddElement<Button>(root, "btnHorizontalNarrow").Click += btn_horizontal_motion_narrow;
+            AddElement<Button>(root, "btnMotionBase").Click += ButtonMotionBase_Click;
+            AddElement<Button>(root, "btnMotionDown").Click += ButtonMotionDown_Click;
+            AddElement<Button>(root, "btnSharker").Click += BtnSharkerClick2;
+            AddElement<Button>(root, "btnConditionChoice").Click += BtnConditionChoiceClick2;
+            AddElement<Button>(root, "btnCustomButton").Click += btnCustomButton_ClickAsync;
+            AddElement<Button>(root, "btnTipTest").Click += async (sender, e) => await Test20();
+            AddElement<Button>(root, "startLoadTipsButton").Click += startLoadTipsButton_Click;
+            AddElement<Button>(root, "unloadTipsButton").Click += unloadTipsButton_Click;
+            AddElement<Button>(root, "reLocationSuperSonicBtn").Click += reLocationSuperSonicBtn_Click;
+            AddElement<Button>(root, "measureTipBtn").Click += measureTipBtn_Click;
+            AddElement<Button>(root, "btnSetZSafe").Click += Button_Click_SetZSafe;
+            AddElement<Button>(root, "btnZGripperGet").Click += ZGripper_Get_Click;
+            AddElement<Button>(root, "btnZGripperSet").Click += ZGripper_Set_Click;
+            AddElement<Button>(root, "btnOpenGripper").Click += OpenGripper_B_Click;
+            AddElement<Button>(root, "btnCloseGripper").Click += CloseGripper_B_Click;
+            AddElement<Button>(root, "btnResetCoordR1").Click += ResetCoordR1_Click;
+            AddElement<Button>(root, "btnJ160AutoGet").Click += J160_Auto_Get_Click;
+            AddElement<Button>(root, "btnJ370AutoGet").Click += J370_Auto_Get_Click;
+            AddElement<Button>(root, "btnLoadOne").Click += LoadOne_B_Click;
+            AddElement<Button>(root, "btnTipTestOne").Click += TipTest_B_Click;
+            AddElement<Button>(root, "btnTestRotateSetB").Click += ButtonTestRotate_Click_SetB;
+            AddElement<Button>(root, "btnUnloadOne").Click += UnloadOne_B_Click;
+            AddElement<Button>(root, "btnOpenHeat").Click += OpenHeat_Click;
+            AddElement<Button>(root, "btnCodeScanning").Click += CodeScanningDevice_B_Click;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace DriverTest.UIView
             // The file path depends on the model type, so each instrument model reads its own file
             // under the application base directory.
             this.yZxvFpof3r = AppDomain.CurrentDomain.BaseDirectory + ("PATH_PREFIX" + MethodAction.Instance.ModelType.ToString() + "PATH_SUFFIX");
-            mWTc9oifB2();
+            InitData();
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
             // Plates are numbered from 1 to PlateCount inclusive. The last-plate check comes
@@ -66,7 +66,7 @@ namespace DriverTest.UIView
             {
                 xUIvEg9qcb = ComponentsManager.Instance.ComponentDic[DeviceDriverInstance.DeviceDriver.Grippers] as GrippersComp;
             }
-            var items = GetChildObjects<System.Windows.Controls.ListViewItem>(listviewPlate, typeof(System.Windows.Controls.ListView));
+            var items = GetChildObjects<System.Windows.Controls.ListViewItem>(listviewPlate, typeof(System.Windows.Controls.ListViewItem));
 
             g8nvCEhAyw = new List<string>() { "1" };
             TQ4vbUjhC5 = new List<string>() { "Left", "Right" };
@@ -75,7 +75,7 @@ namespace DriverTest.UIView
 
             items.ForEach((item) =>
             {
-                if (MethodAction.Instance.HighPlates.Contains(Convert.ToInt32(item.Content)))
+                if (MethodAction.Instance.HighPlates.Contains(items.IndexOf(item) + 1))
                 {
                     var itemColor = new SolidColorBrush();
                     itemColor.Color = Colors.LightBlue;
@@ -113,12 +113,12 @@ namespace DriverTest.UIView
 
             // LongRunning hints that the work should get its own thread instead of holding a
             // thread-pool thread.
-            Task.Factory.StartNew(new Action(KA7v9my5Ru), TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(new Action(AxisStateUpdate), TaskCreationOptions.LongRunning);
 
             // Removing before adding keeps a single subscription when the control loads again.
             // Removing a handler that is not attached has no effect.
-            MethodAction.Instance.DOutputChanged -= new DriverLibrary.SignalChangedEventHandler(B9pc36fxZM);
-            MethodAction.Instance.DOutputChanged += new DriverLibrary.SignalChangedEventHandler(B9pc36fxZM);
+            MethodAction.Instance.DOutputChanged -= new DriverLibrary.SignalChangedEventHandler(GripperCom_IntervalHandle);
+            MethodAction.Instance.DOutputChanged += new DriverLibrary.SignalChangedEventHandler(GripperCom_IntervalHandle);
         }
 
 

@@ -1,17 +1,7 @@
-using com.tecan.openlab.framework.methods.identificator;
-using DataRWDal.interfaces;
-using DriverLib.AxisUnit;
-using DriverLib.Comp;
-using DriverLib.FuncUnit;
-using DriverLib.FuncUnit.Interface;
-using DriverLib.InstUnit;
 using DriverLibrary;
-using DriverLibrary.MachineManager;
 using DriverManager;
 using DriverManager.HXGripper_HC;
-using DriverManager.Module;
 using DriverTest.UIView.Common;
-using DriverTest.UIView.Methods;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

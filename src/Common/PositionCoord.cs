@@ -66,5 +66,31 @@ namespace DriverTest.UIView.Common
         public string Comment { get; set; }
         public string PosName { get; set; }
         public string selectName { get; set; }
+
+        // Members the Elisa screen reads and writes.
+        public int ArmId { get; set; }
+        public int PositionId { get; set; }
+        public int NumberX { get; set; }
+        public int NumberY { get; set; }
+        public string PositionName { get; set; }
+        public float Z { get; set; }
+
+        /// <summary>The arm coordinate as the named point of a group.</summary>
+        public static PositionCoord FormatPosition(PositionCoord armCoordinate, string group, string name)
+        {
+            return new PositionCoord { Name = name, Region = group, ArmId = armCoordinate.ArmId, X = armCoordinate.X, Y = armCoordinate.Y, Z = armCoordinate.Z };
+        }
+
+        /// <summary>The coordinate moved by the offset's X, Y and Z.</summary>
+        public static PositionCoord operator /(PositionCoord coordinate, PositionCoord offset)
+        {
+            return new PositionCoord { Name = coordinate.Name, Region = coordinate.Region, ArmId = coordinate.ArmId, X = coordinate.X + offset.X, Y = coordinate.Y + offset.Y, Z = coordinate.Z + offset.Z };
+        }
+
+        /// <summary>The coordinate at the height of the other.</summary>
+        public static PositionCoord operator *(PositionCoord coordinate, PositionCoord height)
+        {
+            return new PositionCoord { Name = coordinate.Name, Region = coordinate.Region, ArmId = coordinate.ArmId, X = coordinate.X, Y = coordinate.Y, Z = height.Z };
+        }
     }
 }

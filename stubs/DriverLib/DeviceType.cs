@@ -4,5 +4,6 @@ namespace DriverLib.Engine
     public enum DeviceType
     {
         PASRET, PASROT,
+        Loader_Tip,
     }
 }

@@ -31,6 +31,8 @@ namespace DriverLib.Engine
         BUSY, Succ = Pass, Succeed = Pass,
         Stopped, Yes = Pass,
         SystemError,
+        ok = Pass,
+        CanceledByUser, NotSafe,
     }
 
     public class HxResult
@@ -69,5 +71,8 @@ namespace DriverLib.Engine
             HxError = error;
             HxMessage = message;
         }
+
+        /// <summary>A result tested as a condition: true when the command succeeded.</summary>
+        public static implicit operator bool(HxResult hxResult) => hxResult != null && hxResult.Result == ResultType.Pass;
     }
 }

@@ -27,5 +27,26 @@ namespace DriverLib.Engine
 
         /// <summary>The start parameters of the machine's run.</summary>
         public System.Collections.Generic.List<string> InitParm { get; } = new System.Collections.Generic.List<string>();
+
+        /// <summary>A local offset of the machine's map.</summary>
+        public class LocalOffsetInfo
+        {
+            public System.Windows.Point Offset { get; set; }
+            public float OffsetZ { get; set; }
+            public float RotateTheta { get; set; }
+            public bool ShowInMap { get; set; }
+            public string Remark { get; set; }
+        }
+
+        /// <summary>The local offsets set so far, by remark.</summary>
+        public System.Collections.Generic.Dictionary<string, LocalOffsetInfo> LocalOffsets { get; } = new System.Collections.Generic.Dictionary<string, LocalOffsetInfo>();
+
+        /// <summary>Stores the offset; false when one with the same remark was already there and is updated.</summary>
+        public bool SetOrUpdateLocalOffset(LocalOffsetInfo info)
+        {
+            bool added = !LocalOffsets.ContainsKey(info.Remark ?? string.Empty);
+            LocalOffsets[info.Remark ?? string.Empty] = info;
+            return added;
+        }
     }
 }

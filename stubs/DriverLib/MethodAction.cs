@@ -679,6 +679,36 @@ namespace DriverLib.Engine
         /// <summary>The racks and layouts of the simulated deck.</summary>
         public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
         public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
+
+        // Settings the Elisa screen reads: six plate positions in 3 columns and 2 rows, one
+        // point a plate, 9 mm apart.
+        public bool IsZReverse { get; set; }
+        public ElisaMachineInfo Info { get; } = new ElisaMachineInfo();
+        public int Columns { get; set; } = 3;
+        public int Rows { get; set; } = 2;
+        public float ColumnPitch { get; set; } = 9f;
+        public float RowPitch { get; set; } = 9f;
+        public float ColumnGap { get; set; } = 9f;
+        public float RowGap { get; set; } = 9f;
+        public int PointCountPerPlate { get; set; } = 1;
+        /// <summary>The height of each point, by point number from 1.</summary>
+        public float[] PointHeights { get; set; } = new float[64];
+        /// <summary>The lowest Z of each position, by position number from 1.</summary>
+        public float[] LimitPosMin { get; set; } = new float[64];
+        public int ClumpNumber { get; set; } = 1;
+        public int LiqNumber { get; set; } = 2;
+        public event SignalChangedEventHandler DOutputChanged;
+    }
+
+    public class ElisaMachineInfo
+    {
+        public int ElisaLoadedPlateCount { get; set; } = 1;
+        public ElisaIncubConfig IncubConfig { get; } = new ElisaIncubConfig();
+    }
+
+    public class ElisaIncubConfig
+    {
+        public int ElisaContainerQty { get; set; } = 6;
     }
 
     public class SensorReading

@@ -333,6 +333,18 @@ namespace DriverLib.Engine
     
         public string ChoiceInfo { get; set; }
         public Method Method { get; set; }
+
+        // Members the Elisa screen sets.
+        public ChoiceMParamWH() { }
+        /// <summary>A choice at the given arm coordinate.</summary>
+        public ChoiceMParamWH(object armCoordinate) { ArmCoordinate = armCoordinate; }
+        public object ArmCoordinate;
+        public System.Collections.Generic.List<WorkStationHodle> StartWorkWhList = new System.Collections.Generic.List<WorkStationHodle>();
+        public int ValueLenComparison;
+        public int TubeIndex;
+        public float SafeHeight;
+        public float OffsetZ;
+        public string Description;
 }
 
     public class CoatingMParam
@@ -663,6 +675,10 @@ namespace DriverLib.Engine
         public string SelectedIdType { get; set; }
         public string SelectedId { get; set; }
         public long[] ManualTeachingIds { get; set; } = new long[0];
+
+        // Members the Elisa screen sets.
+        public float PlateType;
+        public float ClampForce;
 }
 
     public class HomeMParam
@@ -777,6 +793,17 @@ namespace DriverLib.Engine
 
         public long[] IdArms { get; set; } = new long[0];
         public string[] TipMountModes { get; set; } = new string[0];
+
+        // Members the Elisa screen sets.
+        public WorkStationHodle pipettingWH;
+        public System.Collections.Generic.List<Position> tipPosList = new System.Collections.Generic.List<Position>();
+        public int[] TubeSet = new int[0];
+        public float[] Healths = new float[0];
+        public int MSampleGear;
+        public object ArmCoordinate;
+        public int SetTipCounts;
+        public bool IfUseSinglePickTip;
+        public int UseSinglePickTipIndex;
 }
 
     public class MixMParam
@@ -995,6 +1022,12 @@ namespace DriverLib.Engine
         public string Modname { get; set; }
         public float Targetsub { get; set; }
         public float TargetAdd { get; set; }
+
+        // Members the Elisa screen sets.
+        public WorkStationHodle pipettingWH;
+        public string Description;
+        public float Cycles;
+        public float PositionZ;
 }
 
     public class UnloadTipsMParam
@@ -1091,5 +1124,12 @@ namespace DriverLib.Engine
 
         public long[] IdArms { get; set; } = new long[0];
         public Series3DataRWController.Model.ManageStateType TransportType { get; set; }
+
+        // Members the Elisa screen sets.
+        public WorkStationHodle pipettingWH;
+        public System.Collections.Generic.List<Position> tipPosList = new System.Collections.Generic.List<Position>();
+        public float[] Depths = new float[0];
+        public int[] TubeSet = new int[0];
+        public object ArmCoordinate;
 }
 }

@@ -215,6 +215,9 @@ namespace DriverLib.Engine
         }
 
         public MachineBase Machine { get; }
+
+        /// <summary>Writes a method error to the trace log.</summary>
+        public static void Error(string message) => System.Diagnostics.Trace.WriteLine(message);
     }
 
     /// <summary>The tip jobs of the needle machine.</summary>

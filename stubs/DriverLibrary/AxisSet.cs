@@ -218,5 +218,16 @@ namespace DriverLibrary
         public float ReadySpot2InnerSpotOffset { get; set; }
         /// <summary>Turn of the spare laser, a JSON number in [-180, 180] degrees.</summary>
         public string RStep1rFormulaPara { get; set; } = "0";
+
+        // Members the Elisa screen reads: the set's named axes and its channel axes.
+        public string[] AxisTips => AxisChoiceChannelS;
+        public string[] AxisHead => ZAxisNames;
+        public string[] AxisType => ZAxisNames;
+        public string PAxis => PAxisNames.Length > 0 ? PAxisNames[0] : null;
+        public string Z1Axis => ZAxisNames.Length > 0 ? ZAxisNames[0] : null;
+        public string Z2Axis => ZAxisNames.Length > 1 ? ZAxisNames[1] : null;
+        public string AxisSilver => Y;
+        /// <summary>An axis of the set by its short key: x, y, z, r or gripper.</summary>
+        public string this[string key] => key == "x" ? X : key == "y" ? Y : key == "z" ? Z : key == "r" ? R : key == "gripper" ? Gripper?.Name ?? EffectorName : key;
     }
 }

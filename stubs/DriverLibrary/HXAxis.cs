@@ -8,6 +8,7 @@ namespace DriverLibrary
     {
         Linear,
         RAxis,
+        Absolute,
     }
 
     public enum SetMoveParam
@@ -168,7 +169,22 @@ namespace DriverLibrary
         public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
             EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
         public float FWLimit { get; set; }
+
+        // Members the Elisa screen reads.
+        public bool IsMoving() => IsMove;
+        /// <summary>The axis as a device: its device name is "Axis" and the axis name.</summary>
+        public AxisDeviceInfo DeviceInfo => new AxisDeviceInfo { DeviceName = "Axis" + Name };
+        public float CorrectStation() => CurPos;
+        public float MaxStation => MaxLimit;
+        public float MinStation => MinLimit;
+        public float GetCurrentCoordinate() => CurPos;
+        public float GetAxisCoordinateMin() => MinLimit;
 }
+
+    public class AxisDeviceInfo
+    {
+        public string DeviceName { get; set; }
+    }
 
     public class AxCoordinateInfo
     {

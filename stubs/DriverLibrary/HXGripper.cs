@@ -83,6 +83,10 @@ namespace DriverLibrary
         public float GetHomeXPos() => HomeXPos;
         public float GetWorkXPos() => WorkXPos;
     
+
+        // Members the Elisa screen reads.
+        public float RateDiameter { get; set; } = 50f;
+        public float GetCurrentCoordinate() => (float)HandPosition;
 }
 
     public class LGripper : HXGripper

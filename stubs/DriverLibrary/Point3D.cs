@@ -33,5 +33,6 @@ namespace DriverLibrary
         public float W { get => R; set => R = value; }
         [Newtonsoft.Json.JsonIgnore]
         public float Rh { get => R; set => R = value; }
+        public float R1 { get => R; set => R = value; }
     }
 }

@@ -676,5 +676,17 @@ namespace DriverManager
         }
 
         public bool MoveIncSingleAsync(string[] axes, float distance, int speed) => MoveIncSingleSync(axes, distance, speed);
+
+        // Members the Elisa screen calls.
+        public object GetHeadAxisSet(int headId) => GetAxisSet(headId);
+        public AxisSetTable AxisSets => new AxisSetTable(this);
+        public bool ContinueMove(string axis) => true;
+        public bool AbsMove(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
+        public bool MoveAbsSingle(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
+        public bool MoveAbsSingleSync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100, true, 0);
+        public bool MoveAbsSingleAsync(string[] axes, float[] positions) => MoveAbsSingleAsync(axes, positions, 100);
+        /// <summary>Moves X and the first arm's Y to a mapped point.</summary>
+        public bool MoveAbsSingleSyncMap(float x, float y, int speed, bool wait) => MoveToXY("X", GetAxisSet(1).Y, x, y, speed, wait);
+        public bool MoveOneAxisWait(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
     }
 }

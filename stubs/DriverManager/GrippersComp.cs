@@ -252,5 +252,11 @@ namespace DriverManager
         public T GetClass<T>(string axis) where T : global::DriverLibrary.HXAxis => GetAxisByType(axis) as T;
 
         public bool HMoveTo(string axis, float position, int speed, float acceleration, int timeoutSeconds) => MoveTo(axis, position, speed, true);
+
+        // Members the Elisa screen calls.
+        public bool Grab(string gripper, float position, int speed, float force, int timeout) => MoveTo(gripper, position, speed, true);
+        public bool MoveAbsolute(string axis, float position, int speed, float acceleration, int timeout) => MoveTo(axis, position, speed, true);
+        /// <summary>Resets the device: its axis goes back to 0.</summary>
+        public bool ResetDevice(string device, int timeout) => MoveTo(device, 0f, 100, true);
     }
 }

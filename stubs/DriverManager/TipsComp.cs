@@ -335,6 +335,19 @@ namespace DriverManager
         public System.Threading.Tasks.Task<bool> F_BeamNoCovered() => System.Threading.Tasks.Task.FromResult(true);
         /// <summary>A pipetting job of the head, named as the screen names it, ends at once.</summary>
         public bool RunPipettingJob(string job) => true;
+
+        // Members the Elisa screen calls.
+        public bool MountTip(string tip) => PickTip(tip);
+        public bool MoveAbsSingleSync(string axis, float target, bool wait) => MoveAbsZ(axis, target, 100);
+        /// <summary>Checks a Z move of the channels; the simulated channels never collide, so the move is safe as asked.</summary>
+        public bool CheckSafeMoveZ(IEnumerable<string> names, float[] positions, ref bool isSafe, ref List<int> conflicts, ref bool canAvoid, ref float[] avoidPositions)
+        {
+            isSafe = true;
+            conflicts = new List<int>();
+            canAvoid = false;
+            avoidPositions = positions;
+            return true;
+        }
     }
 
     /// <summary>One channel of the tips component.</summary>

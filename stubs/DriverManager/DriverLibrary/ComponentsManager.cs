@@ -50,6 +50,7 @@ namespace DriverManager.DriverLibrary
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
             ComponentDic["grippers"] = new GrippersComp();
+            ComponentDic[DeviceDriverInstance.DeviceDriver.Xy_Axis] = axes;
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>

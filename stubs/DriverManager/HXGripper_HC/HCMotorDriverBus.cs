@@ -147,5 +147,35 @@ namespace DriverManager.HXGripper_HC
         /// <summary>The motor's positive limit.</summary>
         public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
 
+
+        // Members the Elisa screen calls. The bus drives the axes of the shared simulated machine.
+        public List<HXAxis> Axes => (global::DriverManager.DriverLibrary.ComponentsManager.Instance.ComponentDic[global::DriverLibrary.DeviceDriverInstance.DeviceDriver.Xy_Axis] as AxesComp).Axes;
+
+        public object GetGripper(string name) => new HXGripper { Name = name };
+
+        /// <summary>The simulated gripper holds nothing.</summary>
+        public bool CheckObjectInHand(string gripper, bool wait, out bool notInHand, bool check)
+        {
+            notInHand = true;
+            return true;
+        }
+
+        public bool MoveOneAxisWait(string axis, float position, int speed, float acceleration, int timeout)
+        {
+            HXAxis found = Axes.FirstOrDefault(a => a.Name == axis);
+            if (found == null)
+            {
+                return false;
+            }
+            found.CurPos = position;
+            return true;
+        }
+
+        /// <summary>Runs the axis at a speed: it moves while the speed is not 0; 0 means done.</summary>
+        public int SpeedMoveVel(HXAxis axis, float velocity = 0f, int acceleration = 0)
+        {
+            axis.IsMove = velocity != 0f;
+            return 0;
+        }
     }
 }
