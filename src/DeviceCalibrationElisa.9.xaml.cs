@@ -375,6 +375,21 @@ namespace DriverTest.UIView
             tbTipWHNode = AddElement<TextBox>(root, nameof(tbTipWHNode));
             TipWHNode = tbTipWHNode.SetBinding(TextBox.TextProperty, new Binding(nameof(TipMessage)) { Source = this });
 
+            // The settings the tip, choice, ultrasonic and gripper jobs read, one box each.
+            foreach (string setting in new[]
+            {
+                nameof(channelConunt), nameof(xAxisVal), nameof(yAxisVal), nameof(basezAxisVal), nameof(currentLengthOfTip),
+                nameof(xLengthOfGap), nameof(yLengthOfGap), nameof(objectCenterXVal), nameof(objectCenterYVal),
+                nameof(objectDivideRowCount), nameof(objectDivideColumnCount), nameof(objectDividePointA1ToA2Val),
+                nameof(objectDividePointA1ToB1Val), nameof(objectDividePointA1ToWideVal), nameof(objectDividePointA1ToLongVal),
+                nameof(TestRotateX), nameof(TestRotateY), nameof(RotateZrest), nameof(CloseGripperPosition), nameof(TestTipIndex),
+                nameof(GripperZSet), nameof(GripperZSafeX), nameof(GripperZSafeY), nameof(GripperZVesselX), nameof(GripperZVesselY),
+                nameof(TotScanCount), nameof(TotNullLiqFaluId),
+            })
+            {
+                AddElement<TextBox>(root, "tb" + setting).SetBinding(TextBox.TextProperty, new Binding(setting) { Source = this });
+            }
+
             // Elisa plate and shuttle jog buttons: releasing one stops its axis.
             foreach (string jogName in new[] { "btnElisaShuttleRotationUp", "btnElisaShuttleRotationDown", "btnElisaMoveBackWardPlate", "btnElisaMoveFrontWardPlate", "btnElisaYUp", "btnElisaYDown", "btnElisaXLeft", "btnElisaXRight" })
             {

@@ -243,7 +243,8 @@ namespace DriverTest.UIView
         }
 
         #region 联动机械臂
-        private HXAxis GetGripperAxis(string name) => gripperDriver.Axes.First(t => t.Name == name);
+        /// <summary>The gripper bus drives the machine's shared axes, so its axis is the arm driver's.</summary>
+        private HXAxis GetGripperAxis(string name) => armDriver.AxisSafeFind(name);
         private HXAxis GetArmAxis(string name) => armDriver.GetAxis(name);
         private bool IsAbsoluteAxis(HXAxis axis) => axis.Type == HXAxisType.Absolute;
         private bool IsArmAbsoluteAxis(HXAxis axis) => axis.Type == HXAxisType.Absolute;
@@ -266,11 +267,19 @@ namespace DriverTest.UIView
         #endregion
 
         #region 吸头自动校准
-        /// <summary>Whether the first arm holds tips; the tip states come back in tipStates.</summary>
-        private bool TipWHUnloadMCheck(out int[] tipStates, bool hasTip)
+        /// <summary>Whether a channel of the first head holds a tip; each channel's state (1 = tip) comes back in tipStates.</summary>
+        private bool TipWHUnloadMCheck(out int[] tipStates, bool wait)
         {
-            tipStates = new int[YIRvVobfIP.TipsAll.Count];
-            CheckTips(ref hasTip, tipStates);
+            string[] channels = nqvvPl6rFe.GetAxisSet(1).Channels;
+            tipStates = new int[channels.Length];
+            bool hasTip = false;
+            for (int i = 0; i < channels.Length; i++)
+            {
+                bool mounted = false;
+                YIRvVobfIP.CheckTipMound(channels[i], wait, ref mounted);
+                tipStates[i] = mounted ? 1 : 0;
+                hasTip |= mounted;
+            }
             return hasTip;
         }
 

@@ -138,6 +138,7 @@ namespace DriverManager
                         AxisGripZ = AxisSafeFind("Z"),
                         Name = "Head" + armNo,
                         Gripper = new HXGripper(),
+                        Channels = channels,
                     };
                     foreach (string name in set.ToAxisNameList().Concat(new[] { set.CommonZAxisName, set.RZAxisName }))
                     {

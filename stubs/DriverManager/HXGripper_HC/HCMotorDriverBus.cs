@@ -162,13 +162,7 @@ namespace DriverManager.HXGripper_HC
 
         public bool MoveOneAxisWait(string axis, float position, int speed, float acceleration, int timeout)
         {
-            HXAxis found = Axes.FirstOrDefault(a => a.Name == axis);
-            if (found == null)
-            {
-                return false;
-            }
-            found.CurPos = position;
-            return true;
+            return (global::DriverManager.DriverLibrary.ComponentsManager.Instance.ComponentDic[global::DriverLibrary.DeviceDriverInstance.DeviceDriver.Xy_Axis] as AxesComp).MoveTo(axis, position, speed, true);
         }
 
         /// <summary>Runs the axis at a speed: it moves while the speed is not 0; 0 means done.</summary>
