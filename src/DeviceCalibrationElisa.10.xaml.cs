@@ -23,8 +23,7 @@ namespace DriverTest.UIView
         private int currentAxesIndex;
         private void ControlBase_IsVisibleChanged(object sender, EventArgs e)
         {
-            // Visibility changes in either direction rerun Load, so Load must tolerate being
-            // called repeatedly.
+            // Each call reruns formLoaded, so formLoaded must tolerate being called repeatedly.
             formLoaded(null, null);
         }
         private void AxisStateUpdate()

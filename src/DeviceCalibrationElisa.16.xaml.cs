@@ -111,7 +111,7 @@ namespace DriverTest.UIView
                     AxisSet axis_set = null;
                     // Axis sets are numbered from 1, so index 0 maps to set 1. With index -1 the
                     // request is for set 0, which fails here if that set is not configured.
-                    axis_set = armDriver.GetAxisSet(idArmComboBox.SelectedIndex + 1);
+                    axis_set = nqvvPl6rFe.GetAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (axis_set == null)
                     {
                         UcMessageBox.Show("xml轴配置不完整");
@@ -120,7 +120,7 @@ namespace DriverTest.UIView
 
                     HXAxis axis_xCPArm = gripperDriver.Axes.First(t => t.Name == (string)axis_set["x"].ToString());
                     float x_axis_xCPArm = axis_xCPArm.GetCurrentCoordinate() ;
-                    HXAxis axis_x = armDriver.Axes.First(t => t.Name == (string)axis_set["x"].ToString());
+                    HXAxis axis_x = nqvvPl6rFe.Axes.First(t => t.Name == (string)axis_set["x"].ToString());
                     float x_axis_x = axis_x.GetCurrentCoordinate() ;
 
                     // The arm X axis returns to 0 before anything else, and only when it sits on
@@ -128,7 +128,7 @@ namespace DriverTest.UIView
                     // is.
                     if (x_axis_x > 0 && Math.Abs(x_axis_x) > 0.01)
                     {
-                        bSuccess = armDriver.MoveOneAxisWait((string)axis_set["x"], 0.0f, 100, true, 60);
+                        bSuccess = nqvvPl6rFe.MoveOneAxisWait((string)axis_set["x"], 0.0f, 100, true, 60);
                         if (!bSuccess)
                         {
                             UcMessageBox.Show("联动机械臂x轴运动未回原点，动作失败！");
@@ -136,7 +136,7 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    HXAxis axis_r = armDriver.Axes.First(t => t.Name == (string)axis_set["r"].ToString());
+                    HXAxis axis_r = nqvvPl6rFe.Axes.First(t => t.Name == (string)axis_set["r"].ToString());
                     float r_axis_r = axis_r.GetCurrentCoordinate() ;
                     HXGripper gripper = (HXGripper)gripperDriver.GetGripper((string)axis_set["gripper"].ToString());
 
@@ -164,7 +164,7 @@ namespace DriverTest.UIView
                         // gripper's current coordinate.
                         if (Math.Abs(r_axis_r - gripper.GetCurrentCoordinate() ) > 0.01)
                         {
-                            bSuccess = armDriver.MoveOneAxisWait((string)axis_set["r"], gripper.GetCurrentCoordinate() , 100, true, 60);
+                            bSuccess = nqvvPl6rFe.MoveOneAxisWait((string)axis_set["r"], gripper.GetCurrentCoordinate() , 100, true, 60);
                             if (!bSuccess)
                             {
                                 UcMessageBox.Show("机械臂夹爪张开180度，执行动作失败！");
@@ -211,7 +211,7 @@ namespace DriverTest.UIView
                     // The Z axis is chosen by the channel index, with one target at zPos. If the
                     // move is neither safe nor liftable, no Z move happens and bSuccess keeps the
                     // XY result, so the message below reports success.
-                    moveChecker.CheckSafeMoveZ(new string[] { (string)axis_set.ZAxisNames[channel.SelectedIndex] }, new float[] { zPos }, out bool bSafe, out var unsafeAxes, out bool bNeedLift, out float safeZ);
+                    YIRvVobfIP.CheckSafeMoveZ(new string[] { (string)axis_set.ZAxisNames[channel.SelectedIndex] }, new float[] { zPos }, out bool bSafe, out var unsafeAxes, out bool bNeedLift, out float safeZ);
                     if (bSafe)
                     {
                         int channelIndex = channel.SelectedIndex;
@@ -229,14 +229,14 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                AxisSet axisSetCP = armDriver.GetAxisSet(1);
+                AxisSet axisSetCP = nqvvPl6rFe.GetAxisSet(1);
                 if (axisSetCP == null)
                 {
                     UcMessageBox.Show("xml轴配置不完整");
                     return;
                 }
 
-                AxisSet axisSetCPArm = armDriver.GetAxisSet(2);
+                AxisSet axisSetCPArm = nqvvPl6rFe.GetAxisSet(2);
                 if (axisSetCPArm == null)
                 {
                     UcMessageBox.Show("xml轴配置不完整");
@@ -254,7 +254,7 @@ namespace DriverTest.UIView
                     }
                 }
 
-                HXAxis AxisRArm = armDriver.Axes.First(IsArmRAxis);
+                HXAxis AxisRArm = nqvvPl6rFe.Axes.First(IsArmRAxis);
 
                 float rArmCurPos = AxisRArm.GetCurrentCoordinate();
                 // R is restored only when its current position is above the restore position by

@@ -390,12 +390,14 @@ namespace DriverTest.UIView
                 AddElement<TextBox>(root, "tb" + setting).SetBinding(TextBox.TextProperty, new Binding(setting) { Source = this });
             }
 
-            // Elisa plate and shuttle jog buttons: releasing one stops its axis.
+            // Elisa plate and shuttle jog buttons: releasing one stops its axis. The backward
+            // button moves the plate of shuttle slot 1, the forward one the sub plate.
             foreach (string jogName in new[] { "btnElisaShuttleRotationUp", "btnElisaShuttleRotationDown", "btnElisaMoveBackWardPlate", "btnElisaMoveFrontWardPlate", "btnElisaYUp", "btnElisaYDown", "btnElisaXLeft", "btnElisaXRight" })
             {
-                AddElement<Button>(root, jogName).PreviewMouseUp += UpBtn_PreviewMouseUp;
+                Button elisaJog = AddElement<Button>(root, jogName);
+                elisaJog.Tag = jogName == "btnElisaMoveBackWardPlate" ? "shuttle_slot1" : null;
+                elisaJog.PreviewMouseUp += UpBtn_PreviewMouseUp;
             }
-            ((Button)root.Children.OfType<Button>().Single(b => b.Name == "btnElisaMoveBackWardPlate")).Tag = "shuttle_slot1";
 
             // Pipette jogs (8 to 11) and tip commands (12 to 15).
             string[] pipetJogNames = { "btnPipetTipDown", "btnPipetTipUp", "btnPipetPumpUp", "btnPipetPumpDown", "btnTipCommandA", "btnTipCommandB", "btnTipCommandC", "btnTipCommandD" };

@@ -44,8 +44,6 @@ namespace DriverTest.UIView
 
         /// <summary>The pump bus of the horizontal jog buttons.</summary>
         private DriverManager.HXGripper_HC.HCMotorDriverBus PtIeU7DmPv = new DriverManager.HXGripper_HC.HCMotorDriverBus();
-        private AxesComp armDriver => nqvvPl6rFe;
-        private TipsComp moveChecker => YIRvVobfIP;
 
         #region 装载吸头参数
         public int channelConunt { get; set; } = 1;
@@ -244,26 +242,26 @@ namespace DriverTest.UIView
 
         #region 联动机械臂
         /// <summary>The gripper bus drives the machine's shared axes, so its axis is the arm driver's.</summary>
-        private HXAxis GetGripperAxis(string name) => armDriver.AxisSafeFind(name);
-        private HXAxis GetArmAxis(string name) => armDriver.GetAxis(name);
+        private HXAxis GetGripperAxis(string name) => nqvvPl6rFe.AxisSafeFind(name);
+        private HXAxis GetArmAxis(string name) => nqvvPl6rFe.GetAxis(name);
         private bool IsAbsoluteAxis(HXAxis axis) => axis.Type == HXAxisType.Absolute;
         private bool IsArmAbsoluteAxis(HXAxis axis) => axis.Type == HXAxisType.Absolute;
         private bool IsArmRAxis(HXAxis axis) => axis.Type == HXAxisType.RAxis;
-        private bool IsArmZAxis(HXAxis axis) => axis.Name == armDriver.GetAxisSet(1).Z;
+        private bool IsArmZAxis(HXAxis axis) => axis.Name == nqvvPl6rFe.GetAxisSet(1).Z;
         private float READ_RESTORE_POS(HXAxis axis) => axis.ResetPos;
 
-        private bool HomeAxisSetAxes() => armDriver.GetAxisSet(1).AxisNames.All(name => armDriver.MoveTo(name, 0f, 100, true));
-        private bool HomeArmAxes() => armDriver.GetAxisSet(2).AxisNames.All(name => armDriver.MoveTo(name, 0f, 100, true));
-        private bool MoveAxisSetXY() => armDriver.MoveToXY(armDriver.GetAxisSet(1).AxisX, armDriver.GetAxisSet(1).AxisY, 0f, 0f, 100, true);
-        private bool MoveAxisSetZ(int channelIndex) => armDriver.MoveTo(armDriver.GetAxisSet(1).ZAxisNames[channelIndex], 0f, 100, true);
-        private bool MoveAxisSetZSafe(float safeZ) => armDriver.MoveTo(armDriver.GetAxisSet(1).Z, safeZ, 100, true);
-        private bool MoveArmROrigin() => armDriver.MoveTo(armDriver.GetAxisSet(2).R, 0f, 100, true);
-        private bool CloseArmGripper() => xUIvEg9qcb.MoveAbs(armDriver.GetAxisSet(2).Gripper, 0f, 100, 0f, 60);
-        private bool CloseArmGripperAtTarget() => armDriver.MoveTo(armDriver.GetAxisSet(2).Z, 0f, 100, true) && CloseArmGripper();
-        private bool MoveArmRHome() => armDriver.MoveTo(armDriver.GetAxisSet(2).R, armDriver.GetAxis(armDriver.GetAxisSet(2).R).ResetPos, 100, true);
-        private bool ExecuteArmGripper() => xUIvEg9qcb.MoveAbs(armDriver.GetAxisSet(2).Gripper, armDriver.GetAxisSet(2).Gripper.MaxStroke, 100, 0f, 60);
-        private bool RestoreArmR(float position) => armDriver.MoveTo(armDriver.GetAxisSet(2).R, position, 100, true);
-        private bool MoveArmZ(float position) => armDriver.MoveTo(armDriver.GetAxisSet(2).Z, position, 100, true);
+        private bool HomeAxisSetAxes() => nqvvPl6rFe.GetAxisSet(1).AxisNames.All(name => nqvvPl6rFe.MoveTo(name, 0f, 100, true));
+        private bool HomeArmAxes() => nqvvPl6rFe.GetAxisSet(2).AxisNames.All(name => nqvvPl6rFe.MoveTo(name, 0f, 100, true));
+        private bool MoveAxisSetXY() => nqvvPl6rFe.MoveToXY(nqvvPl6rFe.GetAxisSet(1).AxisX, nqvvPl6rFe.GetAxisSet(1).AxisY, 0f, 0f, 100, true);
+        private bool MoveAxisSetZ(int channelIndex) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(1).ZAxisNames[channelIndex], 0f, 100, true);
+        private bool MoveAxisSetZSafe(float safeZ) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(1).Z, safeZ, 100, true);
+        private bool MoveArmROrigin() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, 0f, 100, true);
+        private bool CloseArmGripper() => xUIvEg9qcb.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, 0f, 100, 0f, 60);
+        private bool CloseArmGripperAtTarget() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).Z, 0f, 100, true) && CloseArmGripper();
+        private bool MoveArmRHome() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, nqvvPl6rFe.GetAxis(nqvvPl6rFe.GetAxisSet(2).R).ResetPos, 100, true);
+        private bool ExecuteArmGripper() => xUIvEg9qcb.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, nqvvPl6rFe.GetAxisSet(2).Gripper.MaxStroke, 100, 0f, 60);
+        private bool RestoreArmR(float position) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, position, 100, true);
+        private bool MoveArmZ(float position) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).Z, position, 100, true);
         #endregion
 
         #region 吸头自动校准

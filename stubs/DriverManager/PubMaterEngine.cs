@@ -46,14 +46,16 @@ namespace DriverManager
         public string ScanCode(string sampleId) => sampleId;
     }
 
-    /// <summary>The operation log.</summary>
+    /// <summary>The operation log, kept in memory and sent to the trace output.</summary>
     public static class PubOperate
     {
         public static List<string> Actions { get; } = new List<string>();
 
         public static void WriteAction(string action, string detail = null)
         {
-            Actions.Add(detail == null ? action : action + ": " + detail);
+            string line = detail == null ? action : action + ": " + detail;
+            Actions.Add(line);
+            System.Diagnostics.Trace.WriteLine(line);
         }
     }
 
