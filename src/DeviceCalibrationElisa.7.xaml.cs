@@ -38,7 +38,7 @@ namespace DriverTest.UIView
             {
                 // The stored channel number is one-based: SelectedIndex 0 becomes channel 1. When
                 // nothing is selected (index -1), the previous value is kept.
-                this.TvteiaMIuY = this.channel.SelectedIndex + 1;
+                this.currentAxesIndex = this.channel.SelectedIndex + 1;
             }
         }
 

@@ -161,6 +161,7 @@ namespace DriverTest.UIView
             };
 
             btnClose = AddElement<Button>(root, nameof(btnClose));
+            btnClose.Click += btnClose_Click;
             idBtnMethodTest = AddElement<Button>(root, nameof(idBtnMethodTest));
             idBtnMethodTest.Click += btnElisaSetting_Click;
             chkDebugMode = AddElement<CheckBox>(root, nameof(chkDebugMode));

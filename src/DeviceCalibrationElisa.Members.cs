@@ -19,7 +19,6 @@ namespace DriverTest.UIView
     {
         /// <summary>The file that holds the taught positions, set when the screen loads.</summary>
         private string yZxvFpof3r;
-        private List<PositionCoord> hBQvkww0Rf = new List<PositionCoord>();
 
         /// <summary>Head, arm and channel choices, filled when the screen loads.</summary>
         private List<string> g8nvCEhAyw;
@@ -31,9 +30,6 @@ namespace DriverTest.UIView
 
         /// <summary>Tip test types; the index of an entry is its type number.</summary>
         private List<string> CMTvOnPS3o = Enumerable.Range(0, 11).Select(i => i.ToString()).ToList();
-
-        /// <summary>The selected channel, from 1.</summary>
-        private int TvteiaMIuY;
 
         private bool isGrabbing;
         private bool IsMove;
@@ -93,6 +89,12 @@ namespace DriverTest.UIView
         private DriverEnvironmentLog driverEnviroment = new DriverEnvironmentLog();
         public string TipMessage { get; set; }
         #endregion
+
+        /// <summary>Raises closeEvent for the host to close the screen.</summary>
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            closeEvent?.Invoke(this, EventArgs.Empty);
+        }
 
         /// <summary>Stops the poll loop when the application closes.</summary>
         private void XaDvLSBPZN(object sender, EventArgs e)
@@ -175,7 +177,7 @@ namespace DriverTest.UIView
         }
 
         #region 吸头命令
-        private string SelectedTipChannel => nqvvPl6rFe.GetAxisSet(1).AxisChoiceChannelS[TvteiaMIuY - 1];
+        private string SelectedTipChannel => nqvvPl6rFe.GetAxisSet(1).AxisChoiceChannelS[currentAxesIndex - 1];
 
         /// <summary>Mounts a tip on the selected channel.</summary>
         private bool TipCommandA()

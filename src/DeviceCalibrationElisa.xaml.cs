@@ -100,7 +100,7 @@ namespace DriverTest.UIView
             }
             // The channel is kept 1-based. If the channel list is empty, SelectedIndex is -1 and
             // this yields 0.
-            TvteiaMIuY = channel.SelectedIndex + 1;
+            currentAxesIndex = channel.SelectedIndex + 1;
 
             JogMoveStep.ItemsSource = Ql6v8M6Skr;
 

@@ -40,7 +40,7 @@ namespace DriverTest.UIView
         private List<string> listLabwareNameS2;
         private List<string> listLabwareNameGripper;
         private List<string> sourceLabwareNameList;
-        private List<PositionCoord> m_lstPositionItems;
+        private List<PositionCoord> hBQvkww0Rf = new List<PositionCoord>();
 
         private string m_strMethodTestParam;
 
