@@ -74,7 +74,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Heads are 1-based in nqvvPl6rFe while the combo box index is 0-based, so index 0
+            // Heads are 1-based in the axes component while the combo box index is 0-based, so index 0
             // selects head 1.
             AxisSet axisSet = this.nqvvPl6rFe.GetAxisSet(this.head.SelectedIndex + 1);
             if (axisSet == null)
