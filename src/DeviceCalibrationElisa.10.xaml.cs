@@ -10,49 +10,21 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// DeviceCalibrationElisa.xaml 的交互逻辑
     /// </summary>
     public partial class DeviceCalibrationElisa : UserControl
     {
-        /// <summary>
-        /// Positions and moving flags are bound in the view; PropertyChanged.Fody raises change
-        /// notification for each setter.
-        /// </summary>
-        public float AxisPosX { get; set; }
-        public float AxisPosY1 { get; set; }
-        public float AxisPosZ1 { get; set; }
-        public float AxisPosS1 { get; set; }
-        public float AxisPosY2 { get; set; }
-        public float AxisPosZ2 { get; set; }
-        public float AxisPosS2 { get; set; }
-        public float AxisPosGrab { get; set; }
-        public float AxisPosGrabUD { get; set; }
-        public float AxisPosGrabFB { get; set; }
-        public float AxisPosGrabRotate { get; set; }
-        public bool AxisIsMoveX { get; set; } 
-        public bool AxisIsMoveY1 { get; set; } 
-        public bool AxisIsMoveZ1 { get; set; }  
-        public bool AxisIsMoveS1 { get; set; }  
-        public bool AxisIsMoveY2 { get; set; } 
-        public bool AxisIsMoveZ2 { get; set; }  
-        public bool AxisIsMoveS2 { get; set; }  
-        public bool AxisIsMoveGrab { get; set; }
-        public bool AxisIsMoveGrabUD { get; set; }
-        public bool AxisIsMoveGrabFB { get; set; }
-        public bool AxisIsMoveGrabRotate { get; set; }
-        private DriverManager.AxesComp robotAxes;
-        private DriverManager.TipsComp axisTips;
-        private DriverManager.GrippersComp axisGrippers;
+        private DriverManager.AxesComp nqvvPl6rFe;
+        private DriverManager.TipsComp YIRvVobfIP;
+        private DriverManager.GrippersComp xUIvEg9qcb;
         private bool updateEnd;
 
         private int currentAxesIndex;
         private void ControlBase_IsVisibleChanged(object sender, EventArgs e)
         {
-            // Visibility changes in either direction rerun Load, so Load must tolerate being
-            // called repeatedly.
-            Load(null, null);
+            // Each call reruns formLoaded, so formLoaded must tolerate being called repeatedly.
+            formLoaded(null, null);
         }
         private void AxisStateUpdate()
         {
@@ -63,12 +35,12 @@ namespace DriverTest.UIView
                 // take effect one pass late.
                 while (!updateEnd)
                 {
-                    if (robotAxes != null && robotAxes.Axes != null)
-                        Parallel.ForEach(robotAxes.Axes, AxisStateUpdates);
-                    if (axisTips != null && axisTips.Axes != null)
-                        Parallel.ForEach(axisTips.Axes, AxisStateUpdatesS);
-                    if (axisGrippers != null && axisGrippers.Axes != null)
-                        Parallel.ForEach(axisGrippers.Axes, AxisStateUpdatesG);
+                    if (nqvvPl6rFe != null && nqvvPl6rFe.Axes != null)
+                        Parallel.ForEach(nqvvPl6rFe.Axes, AxisStateUpdates);
+                    if (YIRvVobfIP != null && YIRvVobfIP.Axes != null)
+                        Parallel.ForEach(YIRvVobfIP.Axes, AxisStateUpdatesS);
+                    if (xUIvEg9qcb != null && xUIvEg9qcb.Axes != null)
+                        Parallel.ForEach(xUIvEg9qcb.Axes, AxisStateUpdatesG);
 
                     try
                     {
@@ -105,42 +77,42 @@ namespace DriverTest.UIView
                 {
                     case "AxisX":
                         AxisPosX = e.CurrentPos;
-                        AxisIsMoveX = e.IsMoving();
+                        AxisIsMoveX = e.IsMoving;
                         break;
 
                     case "AxisY1":
                         AxisPosY1 = e.CurrentPos;
-                        AxisIsMoveY1 = e.IsMoving();
+                        AxisIsMoveY1 = e.IsMoving;
                         break;
 
                     case "AxisS1":
                         AxisPosS1 = e.CurrentPos;
-                        AxisIsMoveS1 = e.IsMoving();
+                        AxisIsMoveS1 = e.IsMoving;
                         break;
 
                     case "AxisY2":
                         AxisPosY2 = e.CurrentPos;
-                        AxisIsMoveY2 = e.IsMoving();
+                        AxisIsMoveY2 = e.IsMoving;
                         break;
 
                     case "AxisZ2":
                         AxisPosZ2 = e.CurrentPos;
-                        AxisIsMoveZ2 = e.IsMoving();
+                        AxisIsMoveZ2 = e.IsMoving;
                         break;
 
                     case "AxisS2":
                         AxisPosS2 = e.CurrentPos;
-                        AxisIsMoveS2 = e.IsMoving();
+                        AxisIsMoveS2 = e.IsMoving;
                         break;
 
                     case "AxisGrabUD":
                         AxisPosGrabUD = e.CurrentPos;
-                        AxisIsMoveGrabUD = e.IsMoving();
+                        AxisIsMoveGrabUD = e.IsMoving;
                         break;
 
                     case "AxisGrabFB":
                         AxisPosGrabFB = e.CurrentPos;
-                        AxisIsMoveGrabFB = e.IsMoving();
+                        AxisIsMoveGrabFB = e.IsMoving;
                         break;
 
                     // AxisZ1 and the tip Z axes are deliberately ignored on the robot list; Z1 is
@@ -185,7 +157,7 @@ namespace DriverTest.UIView
                         if (currentAxesIndex == Convert.ToInt32(deviceName.Substring(deviceName.Length - 1)))
                         {
                             AxisPosZ1 = e.CurrentPos;
-                            AxisIsMoveZ1 = e.IsMoving();
+                            AxisIsMoveZ1 = e.IsMoving;
                         }
 
                         break;
@@ -208,11 +180,11 @@ namespace DriverTest.UIView
             {
                 case "AxisGrab":
                     AxisPosGrab = e.CurrentPos;
-                    AxisIsMoveGrab = e.IsMoving();
+                    AxisIsMoveGrab = e.IsMoving;
                     break;
                 case "AxisGrabRotate":
                     AxisPosGrabRotate = e.CurrentPos;
-                    AxisIsMoveGrabRotate = e.IsMoving();
+                    AxisIsMoveGrabRotate = e.IsMoving;
                     break;
                 default:
                     break;

@@ -1,17 +1,7 @@
-using com.tecan.openlab.framework.methods.identificator;
-using DataRWDal.interfaces;
-using DriverLib.AxisUnit;
-using DriverLib.Comp;
-using DriverLib.FuncUnit;
-using DriverLib.FuncUnit.Interface;
-using DriverLib.InstUnit;
 using DriverLibrary;
-using DriverLibrary.MachineManager;
 using DriverManager;
 using DriverManager.HXGripper_HC;
-using DriverManager.Module;
 using DriverTest.UIView.Common;
-using DriverTest.UIView.Methods;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -50,7 +40,7 @@ namespace DriverTest.UIView
         private List<string> listLabwareNameS2;
         private List<string> listLabwareNameGripper;
         private List<string> sourceLabwareNameList;
-        private List<PositionCoord> m_lstPositionItems;
+        private List<PositionCoord> hBQvkww0Rf = new List<PositionCoord>();
 
         private string m_strMethodTestParam;
 

@@ -36,6 +36,8 @@ namespace DriverLib.Engine
         ReadElcAreaForDiTi, HandNoTips, CheckTipLeakined, MotionControlFailed, MachineLocked, ArrivingLowerTipHome,
         Passed = Pass,
         CancelUnknown,
+        ok = Pass,
+        CanceledByUser, NotSafe,
     }
 
     public class HxResult
@@ -74,5 +76,8 @@ namespace DriverLib.Engine
             HxError = error;
             HxMessage = message;
         }
+
+        /// <summary>A result tested as a condition: true when the command succeeded.</summary>
+        public static implicit operator bool(HxResult hxResult) => hxResult != null && hxResult.Result == ResultType.Pass;
     }
 }

@@ -385,6 +385,18 @@ namespace DriverLib.Engine
         public float basezAxisSpeed;
         public int waveArraySize;
         public short[] waveData;
+
+        // Members the Elisa screen sets.
+        public ChoiceMParamWH() { }
+        /// <summary>A choice at the given arm coordinate.</summary>
+        public ChoiceMParamWH(object armCoordinate) { ArmCoordinate = armCoordinate; }
+        public object ArmCoordinate;
+        public System.Collections.Generic.List<WorkStationHodle> StartWorkWhList = new System.Collections.Generic.List<WorkStationHodle>();
+        public int ValueLenComparison;
+        public int TubeIndex;
+        public float SafeHeight;
+        public float OffsetZ;
+        public string Description;
     }
 
     public class CoatingMParam
@@ -752,6 +764,10 @@ namespace DriverLib.Engine
         {
             Grip,
         }
+
+        // Members the Elisa screen sets.
+        public float PlateType;
+        public float ClampForce;
 }
 
     public class HomeMParam
@@ -893,6 +909,17 @@ namespace DriverLib.Engine
         public float yAxisSpeed;
         public float zAxisSpeed;
         public int loadAfterDelay;
+
+        // Members the Elisa screen sets.
+        public WorkStationHodle pipettingWH;
+        public System.Collections.Generic.List<Position> tipPosList = new System.Collections.Generic.List<Position>();
+        public int[] TubeSet = new int[0];
+        public float[] Healths = new float[0];
+        public int MSampleGear;
+        public object ArmCoordinate;
+        public int SetTipCounts;
+        public bool IfUseSinglePickTip;
+        public int UseSinglePickTipIndex;
     }
 
     public class MixMParam
@@ -1129,6 +1156,12 @@ namespace DriverLib.Engine
         public float basezAxisSpeed;
         public int waveArraySize;
         public short[] waveData;
+
+        // Members the Elisa screen sets.
+        public WorkStationHodle pipettingWH;
+        public string Description;
+        public float Cycles;
+        public float PositionZ;
 }
 
     public class UnloadTipsMParam
@@ -1239,6 +1272,13 @@ namespace DriverLib.Engine
         /// <summary>The lift axis of the unload and the tip type.</summary>
         public int uId;
         public int type;
+
+        // Members the Elisa screen sets.
+        public WorkStationHodle pipettingWH;
+        public System.Collections.Generic.List<Position> tipPosList = new System.Collections.Generic.List<Position>();
+        public float[] Depths = new float[0];
+        public int[] TubeSet = new int[0];
+        public object ArmCoordinate;
     }
 
     /// <summary>The liquid-level measure of the Lite200: the calibration value given, which the

@@ -8,6 +8,7 @@ namespace DriverLibrary
     {
         Linear,
         RAxis,
+        Absolute,
     }
 
     public enum SetMoveParam
@@ -201,6 +202,15 @@ namespace DriverLibrary
             CurPos = 0f;
             IsMove = false;
         }
+
+        // Members the Elisa screen reads.
+        /// <summary>The axis as a device: its device name is "Axis" and the axis name.</summary>
+        public AxisDeviceInfo DeviceInfo => new AxisDeviceInfo { DeviceName = "Axis" + Name };
+        public float CorrectStation() => CurPos;
+        public float MaxStation => MaxLimit;
+        public float MinStation => MinLimit;
+        public float GetCurrentCoordinate() => CurPos;
+        public float GetAxisCoordinateMin() => MinLimit;
 }
 
     public class AxCoordinateInfo
@@ -249,5 +259,10 @@ namespace DriverLibrary
     {
         Done,
         Moving,
+    }
+
+    public class AxisDeviceInfo
+    {
+        public string DeviceName { get; set; }
     }
 }

@@ -87,6 +87,10 @@ namespace DriverLibrary
         public float SafeXPosition { get; set; }
         public float OpenPosition { get; set; }
         public float RotateHomePosition { get; set; }
+
+        // Members the Elisa screen reads.
+        public float RateDiameter { get; set; } = 50f;
+        public float GetCurrentCoordinate() => (float)HandPosition;
 }
 
     public class LGripper : HXGripper

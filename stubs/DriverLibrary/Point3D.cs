@@ -77,5 +77,6 @@ namespace DriverLibrary
         public float offsetz { get => OffsetZ; set => OffsetZ = value; }
         [JsonIgnore]
         public float offsetr { get => OffsetR; set => OffsetR = value; }
+        public float R1 { get => R; set => R = value; }
     }
 }

@@ -135,6 +135,7 @@ namespace DriverManager
                         AxisGrabFB = AxisSafeFind("GrabFB"),
                         AxisChoiceChannelZ = AxisSafeFind("ChoiceChannelZ" + armNo),
                         AxisChoiceChannelS = channels,
+                        Channels = channels,
                         AxisGripZ = AxisSafeFind("Z"),
                         Name = "Head" + armNo,
                         Gripper = new HXGripper(),
@@ -866,5 +867,15 @@ namespace DriverManager
             }
             return System.Threading.Tasks.Task.CompletedTask;
         }
+
+        // Members the Elisa screen calls.
+        public object GetHeadAxisSet(int headId) => GetAxisSet(headId);
+        public AxisSetTable AxisSets => new AxisSetTable(this);
+        public bool ContinueMove(string axis) => true;
+        public bool AbsMove(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
+        public bool MoveAbsSingle(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
+        /// <summary>Moves X and the first arm's Y to a mapped point.</summary>
+        public bool MoveAbsSingleSyncMap(float x, float y, int speed, bool wait) => MoveToXY("X", GetAxisSet(1).Y, x, y, speed, wait);
+        public bool MoveOneAxisWait(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
 }
 }

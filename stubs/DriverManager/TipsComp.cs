@@ -399,6 +399,19 @@ namespace DriverManager
 
         /// <summary>Picks up the tip of the channel.</summary>
         public bool GetAll(object channel) => (bool)GetSingleWait(channel?.ToString(), 100, 10);
+
+        // Members the Elisa screen calls.
+        public bool MountTip(string tip) => PickTip(tip);
+        public bool MoveAbsSingleSync(string axis, float target, bool wait) => MoveAbsZ(axis, target, 100);
+        /// <summary>Checks a Z move of the channels; the simulated channels never collide, so the move is safe as asked.</summary>
+        public bool CheckSafeMoveZ(IEnumerable<string> names, float[] positions, ref bool isSafe, ref List<int> conflicts, ref bool canAvoid, ref float[] avoidPositions)
+        {
+            isSafe = true;
+            conflicts = new List<int>();
+            canAvoid = false;
+            avoidPositions = positions;
+            return true;
+        }
     }
 
     /// <summary>One channel of the tips component.</summary>

@@ -61,6 +61,7 @@ namespace DriverManager.DriverLibrary
             ComponentDic["text_1566"] = axes;
             ComponentDic["text_1580"] = DriverLibraryStorage.tipsComp;
             ComponentDic["text_1596"] = axes;
+            ComponentDic[DeviceDriverInstance.DeviceDriver.Xy_Axis] = axes;
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>
