@@ -1,5 +1,4 @@
 using DriverLibrary;
-using PropertyChanged;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -10,7 +9,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationNucleicAcid_2.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
         /// <summary>
@@ -79,7 +77,7 @@ namespace DriverTest.UIView
 
             // The head list is zero-based while axis sets are looked up from 1, so the first entry
             // maps to set 1.
-            AxisSet selectedAxis = axisSet.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet selectedAxis = YFD9Q36vou.GetAxisSet(head.SelectedIndex + 1);
             if (selectedAxis == null)
             {
                 MessageBox.Show("");
@@ -91,7 +89,7 @@ namespace DriverTest.UIView
             isTesting = true;
             await Task.Factory.StartNew(() =>
             {
-                result = MoveToDestination(selectedAxis, isLoosenFirst, xPos, yPos, zPos, rPos, grabPos);
+                result = MoveGripperToPosition(selectedAxis, isLoosenFirst, rPos, xPos, yPos, zPos, grabPos);
             });
             // Reached only if MoveToDestination returns; an exception from the task skips this
             // reset.

@@ -1,14 +1,6 @@
-using DataRWDalDrive.DalDrive.CalibrationDAL;
-using DriverLib.Engine;
-using DriverLibrary;
 using DriverTest.UIView.Common;
-using Newtonsoft.Json;
-using PropertyChanged;
-using System.Data;
 using System.Linq;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Media3D;
 
 namespace DriverTest.UIView
 {
@@ -17,11 +9,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
-        private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-        }
-
-        private void IdArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Only the first two arm indexes are copied to the head selector; any higher arm index
             // leaves the current head selection unchanged.
@@ -40,7 +28,7 @@ namespace DriverTest.UIView
             }
 
             // Runs even when no area matched.
-            RefreshPosition();
+            RefreshPlatePositions();
         }
     }
 }

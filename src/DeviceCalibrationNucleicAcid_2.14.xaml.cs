@@ -1,26 +1,12 @@
 #region
-using System.Windows;
 using System.Windows.Controls;
-using DriverDevice;
-using DataRWDalDrive;
-using DriverLibrary.Models;
-using Panuon.WPF.UI;
-using System.Windows.Threading;
-using Logger;
-using CommonFileHelper;
-using Microsoft.Win32;
 using PropertyChanged;
-using WpfPropertyGrid;
-using DriverLib.Engine;
-using deviceLibV2;
-using System.Timers;
 #endregion
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationNucleicAcid_2.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {        
         internal Button btnClose;

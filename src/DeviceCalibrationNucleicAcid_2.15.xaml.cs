@@ -1,13 +1,8 @@
 using System;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
-using PropertyChanged;
 using DriverLibrary;
-using DriverManager;
 using System.Threading;
 using System.Threading.Tasks;
-using MahApps.Metro.Controls;
 
 namespace DriverTest.UIView
 {

@@ -18,7 +18,6 @@ using DriverLib.Modules.Environment;
 using Newtonsoft.Json;
 using DriverLib.Modules.StorageManager;
 using DriverLib.Modules.Common.Enums;
-using PropertyChanged;
 using DriverLib.Engine;
 using DriverManager;
 
@@ -27,14 +26,8 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationNucleicAcid_2.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
-        public DeviceCalibrationNucleicAcid_2()
-        {
-            InitializeComponent();
-        }
-
         private bool InitRegion()
         {
             // Homing is requested first, and its reply is not checked before the grids are filled.

@@ -1,31 +1,15 @@
-using PropertyChanged;
-using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using DriverLib.Engine;
-using System.Windows.Media.Animation;
-using System.Windows.Resources;
-using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using System.Windows.Threading;
-using DriverTest.Model;
-using DriverTest.ViewModel;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationNucleicAcid_2.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface()]
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
-        public DeviceCalibrationNucleicAcid_2()
-        {
-
-        }
-
         /// <summary>
         /// The foo helpers here and in the next eight handlers are async void, so Task.Run picks
         /// its Action overload. The outer await therefore finishes as soon as foo reaches its own
@@ -46,7 +30,7 @@ namespace DriverTest.UIView
                     var result = new HxResult();
                     // A null argument is passed to LoadTip here. The Save handlers further down
                     // pass a new LoadTipsMParamWH instead.
-                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTip(null); });
+                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTip((LoadTipsMParamWH)null); });
 
                     // Only Software and Hardware results lead to a dialog. Any other ResultType
                     // passes with no message. Software shows a fixed text, and Hardware adds the
@@ -77,7 +61,7 @@ namespace DriverTest.UIView
                     var result = new HxResult();
                     // Choice is called with null here. The Save handlers pass a new ChoiceMParamWH
                     // instead.
-                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(null); });
+                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice((ChoiceMParamWH)null); });
 
                     bool isx5 = result.Result == ResultType.Software;
                     if (isx5)
@@ -106,7 +90,7 @@ namespace DriverTest.UIView
                     {
                         // UnloadTip is called with null here. The Save handlers pass a new
                         // UnloadTipsMParamWH instead.
-                        await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTip(null); });
+                        await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTip((UnloadTipsMParamWH)null); });
 
                         bool isx10 = result.Result == ResultType.Software;
                         if (isx10)
@@ -138,7 +122,7 @@ namespace DriverTest.UIView
                 if (isx15)
                 {
                     var result = new HxResult();
-                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTip(null); });
+                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTip((LoadTipsMParamWH)null); });
 
                     bool isx16 = result.Result == ResultType.Software;
                     if (isx16)
@@ -168,7 +152,7 @@ namespace DriverTest.UIView
                 if (isx19)
                 {
                     var result = new HxResult();
-                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(null); });
+                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice((ChoiceMParamWH)null); });
 
                     bool isx20 = result.Result == ResultType.Software;
                     if (isx20)
@@ -198,7 +182,7 @@ namespace DriverTest.UIView
                 {
                     var result = new HxResult();
                     {
-                        await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTip(null); });
+                        await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTip((UnloadTipsMParamWH)null); });
 
                         bool isx24 = result.Result == ResultType.Software;
                         if (isx24)
@@ -230,7 +214,7 @@ namespace DriverTest.UIView
                 if (isx27)
                 {
                     var result = new HxResult();
-                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTip(null); });
+                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTip((LoadTipsMParamWH)null); });
 
                     bool isx28 = result.Result == ResultType.Software;
                     if (isx28)
@@ -260,7 +244,7 @@ namespace DriverTest.UIView
                 if (isx31)
                 {
                     var result = new HxResult();
-                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(null); });
+                    await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice((ChoiceMParamWH)null); });
 
                     bool isx32 = result.Result == ResultType.Software;
                     if (isx32)
@@ -291,7 +275,7 @@ namespace DriverTest.UIView
                 {
                     var result = new HxResult();
                     {
-                        await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTip(null); });
+                        await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTip((UnloadTipsMParamWH)null); });
 
                         bool isx36 = result.Result == ResultType.Software;
                         if (isx36)
@@ -321,10 +305,10 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
-                        // Only an explicit No cancels. Any other value returned by the dialog goes
+                        // Only No (or closing the dialog) cancels; Yes goes
                         // on to the measurement.
                         return;
                     }
@@ -394,7 +378,7 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
                         return;
@@ -490,7 +474,7 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
                         return;
@@ -551,7 +535,7 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
                         return;
@@ -644,7 +628,7 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
                         return;
@@ -705,7 +689,7 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
                         return;
@@ -798,7 +782,7 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
                         return;
@@ -859,7 +843,7 @@ namespace DriverTest.UIView
             {
                 {
                     //用户确认
-                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.Yes_No) == EMessageBoxResuit_HX.No)
+                    if (MessageBox_HX.ShowDialog("是否确定保存!", "确定", EMessageBoxButton_HX.YesNo) == false)
 
                     {
                         return;

@@ -1,20 +1,7 @@
-using DriverTest.UIView;
-using DriverWindow;
-using DriverWindow.TitleBar;
-using DriverWindow.Util;
-using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using PropertyChanged;
-using System;
-using System.Collections.Concurrent;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using DriverLib.Engine;
 using DriverLibrary;
-using System.Windows.Shell;
-using System.Windows.Threading;
 
 namespace DriverTest.UIView
 {

@@ -1,28 +1,23 @@
 using System;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.WpfPropertyGrid;
 using DriverLib.Engine;
 using Newtonsoft.Json;
 using System.IO;
 using DriverTest.Manager;
-using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using PropertyChanged;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// 取枪道头
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
-        public DeviceCalibrationNucleicAcid_2()
+        /// <summary>
+        /// Reads the unload-tip parameters and fills the platform lists; UserControl_Loaded calls
+        /// it.
+        /// </summary>
+        private void LoadUnloadTipParameters()
         {
-            InitializeComponent();
-
-            this.Loaded += async (sender, e) =>
             {
                 string parentId = TmpClass.GetMaterSecondKeyNameToParent(0, 1);
                 dataPath = System.AppDomain.CurrentDomain.BaseDirectory + "Config/UnloadTipDataWH_2.json";
@@ -54,7 +49,7 @@ namespace DriverTest.UIView
                 cbPlateMode.SelectedIndex = 0;
 
                 LocationDataLoad();
-            };
+            }
         }
 
         private void controlInit()

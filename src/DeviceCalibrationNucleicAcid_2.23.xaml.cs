@@ -1,19 +1,15 @@
 using DriverLib.Engine;
 using DriverManager;
-using PropertyChanged;
 using System;
-using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using Tordetix.Share.Lang;
 
 namespace DriverTest.UIView
 {
 	/// <summary>
 	/// DeviceCalibrationNucleicAcid_2.xaml 的交互逻辑
 	/// </summary>
-	[AddINotifyPropertyChangedInterface]
 	public partial class DeviceCalibrationNucleicAcid_2 : UserControl
 	{
 
@@ -105,7 +101,7 @@ namespace DriverTest.UIView
 					int num11 = driveIns.Send(TopicCode.LOADTIPSMULTIPLESWH, driveIns.mainID, loadParam);
 					if (num11 == 1001)
 					{
-						LogHelper.Error(string.Concat(new object[] { "Resp: ", num11, "   ArmMachine ", driveIns.mainID, " val is error" }));
+						DriverLib.Common.LogHelper.Error(string.Concat(new object[] { "Resp: ", num11, "   ArmMachine ", driveIns.mainID, " val is error" }));
 					}
 				});
 			}

@@ -1,6 +1,3 @@
-using DriverLibrary.Axis;
-using DriverManager;
-using DriverTest.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

@@ -1,11 +1,11 @@
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using static DriverLibrary.Enums;
+using AxesType = DriverLibrary.Enums.AxesType;
 using DriverTest.UIView.Common;
 using System.Runtime.CompilerServices;
 namespace DriverTest.UIView
@@ -46,7 +46,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    YFD9Q36vou.DrvMoveAsyn(Convert.ToInt16(AxesType.AxisSample2), 0f, 100, true);
+                    YFD9Q36vou.DrvMoveAsyn(Convert.ToInt16(AxesType.AxisSample2), 60, 100, true);
                     Utilities.Delay(3000);
                 }
             }
@@ -101,7 +101,7 @@ namespace DriverTest.UIView
             {
                 cmbArea.SelectedIndex = 0;
             }
-            eSSL7Sy6eO();
+            RefreshPlatePositions();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnGetData_Click(object sender, RoutedEventArgs e)
@@ -229,7 +229,7 @@ namespace DriverTest.UIView
                     // not called.
                     return;
                 }
-                nlLLMnbMfX();
+                ApplySelectedPoint();
             }
         }
     }

@@ -1,13 +1,8 @@
-using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
 using DriverTest.UIView.Common;
 using DriverTest.UIView.DevDebugger;
-using MahApps.Metro.Controls;
-using PropertyChanged;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,13 +1,8 @@
-using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Markup;
-using System.Windows.Threading;
 using CrystalDemo.ViewModels;
 using DataRWDalDrive;
 using DriverLib.Engine;
@@ -16,7 +11,6 @@ using DriverManager;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
 
@@ -223,7 +217,7 @@ namespace DriverTest.UIView
         /// until it returns; this is also why the text boxes and signalList can be touched directly
         /// here.
         /// </summary>
-        private async void btnGetData_Click (object sender, RoutedEventArgs e)
+        private async void btnGetDeviceData_Click (object sender, RoutedEventArgs e)
         {
             {
                     Dictionary<int, DriverLibrary.Point3D> getworkAxis = new Dictionary<int, 
@@ -239,10 +233,7 @@ namespace DriverTest.UIView
                     if (ret >= 0)
                     {
 
-                        // The list is emptied before the device-type check, so on a
-                        // non-NucleicAcid2 device the method returns with signalList empty and
-                        // nothing refreshed.
-                        signalList.Clear();
+                        // On a device other than NucleicAcid2 nothing is refreshed.
                         if (!CalibrationGlobalsMaintain.Instance.IsNucleicAcid2DeviceType)
                         {
                             return;
@@ -284,9 +275,8 @@ namespace DriverTest.UIView
                                     DataModelView.Instance.TeachingAreaR.TeachingPointDataR.bIsTeachCompleted = false;
                                     DataModelView.Instance.TeachingAreaR.TeachingPointDataR2.bIsTeachCompleted =
                                         false;
-                                    // Indexes into signalList right after it was cleared, so this
-                                    // line relies on entries existing at index 0 and 1 by the time
-                                    // it runs.
+                                    // signalList holds the right area's mark at 0 and the left
+                                    // area's at 1.
                                     signalList[0].Visibility = Visibility.Hidden;
                                 }
                                 else

@@ -1,24 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Threading;
-using MahApps.Metro.Controls.Dialogs;
-using MIVETRO.Gripper;
-using DriverManager;
 using DriverManager.HXGripper_HC;
 using DriverTest.UIView.Common;
 using PropertyChanged;
-using DataRW;
-using System.Diagnostics.Eventing.Reader;
 using System.Collections.ObjectModel;
-using System.Security.Policy;
-using DriverManager.HC;
-using DriverLib.Engine;
-using System.Security.Cryptography.X509Certificates;
-using Newtonsoft.Json;
-using System.CodeDom;
 
 namespace DriverTest.UIView
 {
@@ -78,11 +64,11 @@ namespace DriverTest.UIView
         /// </summary>
         public ObservableCollection<string> plateCollection = new ObservableCollection<string>();
 
-        private DriverManager.AxesComp _axesComp;
+        private DriverManager.AxesComp YFD9Q36vou;
 
-        private DriverManager.TipsComp _tipsComp;
+        private DriverManager.TipsComp gFt9smQaQn;
 
-        private DriverManager.GrippersComp _grippersComp;
+        private DriverManager.GrippersComp Rrl9HMbCNQ;
 
         /// <summary>
         /// Index 0 selects _optItemsAreaPoints1 and index 1 selects _optItemsAreaPoints2; keep this
@@ -117,7 +103,7 @@ namespace DriverTest.UIView
         int _selectedGripperChannel = 0;
         #endregion
 
-        private HCMotorDriverBus _motorDriverBus;
+        private HCMotorDriverBus uJKDeKQeG4 = new HCMotorDriverBus();
 
         private bool _isConnected;
 

@@ -66,5 +66,7 @@ namespace DriverTest.UIView.Common
         public string Comment { get; set; }
         public string PosName { get; set; }
         public string selectName { get; set; }
+        public string LabwareName { get; set; }
+        public int ArmId { get; set; }
     }
 }

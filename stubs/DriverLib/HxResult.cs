@@ -31,6 +31,7 @@ namespace DriverLib.Engine
         BUSY, Succ = Pass, Succeed = Pass,
         Stopped, Yes = Pass,
         SystemError,
+        Software, Hardware,
     }
 
     public class HxResult

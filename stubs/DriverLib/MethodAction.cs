@@ -87,16 +87,17 @@ namespace DriverLib.Engine
         /// <summary>The distance read is the first arm's Z position, once per measuring point.</summary>
         public HxResult DistanceMeasure() => Completed(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture));
         public HxResult DistanceMeasure(UltrasonicMParam param) =>
-            Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param.objectDividePointXVal.Length)).ToArray());
+            Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param?.objectDividePointXVal.Length ?? 0)).ToArray());
 
         public HxResult LoadTip(LoadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult LoadTip(LoadTipsMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        /// <summary>A null parameter (the device's stored one) moves nothing on the simulated machine.</summary>
+        public HxResult LoadTip(LoadTipsMParamWH param) => param == null ? HxResult.Passed() : MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult LoadTip(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult UnloadTip(UnloadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult UnloadTip(UnloadTipsMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public HxResult UnloadTip(UnloadTipsMParamWH param) => param == null ? HxResult.Passed() : MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult UnloadTip(UnloadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Choice(ChoiceMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Choice(ChoiceMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        public HxResult Choice(ChoiceMParamWH param) => param == null ? HxResult.Passed() : MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Choice(ChoiceMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult MultiChoice(ChoiceByArrayMParamSH param) => MoveArm(param.armId, param.xAxisVal.FirstOrDefault(), param.yAxisVal.FirstOrDefault(), param.zAxisVal.FirstOrDefault());
         public HxResult Aspirate(AspirateMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
@@ -679,6 +680,61 @@ namespace DriverLib.Engine
         /// <summary>The racks and layouts of the simulated deck.</summary>
         public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
         public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
+
+        // Members the nucleic-acid screen 2 calls: its settings, signals and tip commands.
+        public ModelType getModelType() => ModelType;
+        public float getGlobalSpeed() => GlobalSpeed;
+        public int getPlateCount() => PlateCount;
+        public string getLabwareName() => LabwareName;
+
+        public void RegisteSignalUpdateHandler(SignalChangedEventHandler handler) => SignalChanged += handler;
+        public void UnRegisteSignalUpdateHandler(SignalChangedEventHandler handler) => SignalChanged -= handler;
+
+        /// <summary>Whether a method action is running.</summary>
+        public bool IsActionRuning() => IsRunning;
+
+        /// <summary>Alarm codes are looked up while the search is on.</summary>
+        public bool AlarmCodeSearchOn { get; private set; }
+        public void AlarmCodeSearch(bool on) => AlarmCodeSearchOn = on;
+
+        public HxResult StiffnessLoadTips(LoadTipsMParamSH param) => LoadTip(param);
+        public HxResult StiffnessUnLoadTips(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, 0f);
+
+        /// <summary>A grip transport: the gripper goes to the place given.</summary>
+        public HxResult GripTransportM(GripTransportMParam param) => MoveArm(FirstArm, param.PositionX, param.PositionY, param.PositionZ);
+
+        /// <summary>The arms by their id.</summary>
+        public ArmTable Arms => new ArmTable(this);
+
+        public class ArmTable
+        {
+            private readonly MethodAction owner;
+
+            public ArmTable(MethodAction owner)
+            {
+                this.owner = owner;
+            }
+
+            public Arm this[int armId] => new Arm(owner, armId);
+        }
+
+        /// <summary>One arm's tip commands.</summary>
+        public class Arm
+        {
+            private readonly MethodAction owner;
+
+            public Arm(MethodAction owner, int armId)
+            {
+                this.owner = owner;
+                ArmId = armId;
+            }
+
+            public int ArmId { get; }
+
+            public HxResult LoadTips(LoadTipsMParamWH param) => owner.LoadTip(param);
+            public HxResult ChoiceTip(ChoiceMParamWH param) => owner.Choice(param);
+            public HxResult UnLoadTips(UnloadTipsMParamWH param) => owner.UnloadTip(param);
+        }
     }
 
     public class SensorReading

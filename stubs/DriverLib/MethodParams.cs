@@ -663,6 +663,15 @@ namespace DriverLib.Engine
         public string SelectedIdType { get; set; }
         public string SelectedId { get; set; }
         public long[] ManualTeachingIds { get; set; } = new long[0];
+
+        public GripTransportMParam(int arm)
+        {
+            Arm = arm;
+        }
+
+        public float OffsetZ { get; set; }
+        public float GripWidth { get; set; }
+        public float ReleaseWidth { get; set; }
 }
 
     public class HomeMParam

@@ -218,5 +218,13 @@ namespace DriverLibrary
         public float ReadySpot2InnerSpotOffset { get; set; }
         /// <summary>Turn of the spare laser, a JSON number in [-180, 180] degrees.</summary>
         public string RStep1rFormulaPara { get; set; } = "0";
+
+        // Members the nucleic-acid screen 2 calls.
+        public string OriginalLimitSensor { get; set; } = "OriginalLimitSensor";
+        public string FinalLimitSensor { get; set; } = "FinalLimitSensor";
+        public string ZAxisName { get; set; } = "Z";
+        public string RAxisName { get; set; } = "R";
+        public string GripperName { get; set; } = "Gripper";
+        public IList<string> ChannelNames { get; set; } = Enumerable.Range(1, 8).Select(c => "Z" + c).ToList();
     }
 }

@@ -168,6 +168,14 @@ namespace DriverLibrary
         public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
             EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
         public float FWLimit { get; set; }
+
+        // Members the nucleic-acid screen 2 calls.
+        public float GetCurrentPos() => CurPos;
+        public string GetName() => Name;
+        public double GetWorldPositionCur() => CurPos;
+        public bool GetAxisIsMove() => IsMove;
+        public float GetSafePosition() => SafePos;
+        public float GetHomePosition() => HomePos;
 }
 
     public class AxCoordinateInfo

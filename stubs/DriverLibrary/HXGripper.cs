@@ -83,6 +83,8 @@ namespace DriverLibrary
         public float GetHomeXPos() => HomeXPos;
         public float GetWorkXPos() => WorkXPos;
     
+        public float SafeR { get; set; }
+        public float SafeZ { get; set; }
 }
 
     public class LGripper : HXGripper

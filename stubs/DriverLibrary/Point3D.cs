@@ -33,5 +33,9 @@ namespace DriverLibrary
         public float W { get => R; set => R = value; }
         [Newtonsoft.Json.JsonIgnore]
         public float Rh { get => R; set => R = value; }
+        public float OffsetX { get; set; }
+        public float OffsetY { get; set; }
+        public float OffsetZ { get; set; }
+        public float OffsetR { get; set; }
     }
 }

@@ -676,5 +676,38 @@ namespace DriverManager
         }
 
         public bool MoveIncSingleAsync(string[] axes, float distance, int speed) => MoveIncSingleSync(axes, distance, speed);
+
+        // Members the nucleic-acid screen 2 calls.
+        /// <summary>Resets the axes: each goes back to 0.</summary>
+        public void Reset()
+        {
+            GoHome();
+        }
+
+        /// <summary>A held jog moves the axis one step of 1 in the direction given; the release stops nothing more.</summary>
+        public void Move_Jog(string axis, int direction) => JogMove(axis, direction);
+
+        public void Move_Stop(string axis) => StopJog(axis);
+
+        public bool AbsoluteMove(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
+
+        /// <summary>Moves the axis numbered axisId (an AxisType) to the position.</summary>
+        public bool DrvMoveAsyn(short axisId, float position, int speed, bool wait) => MoveTo(((AxisType)axisId).ToString(), position, speed, wait);
+
+        public bool AxisPause(string axis) => true;
+
+        public bool AxisResume(string axis) => true;
+
+        /// <summary>Searches an axis between its two limit sensors; the simulated sensors are found at once.</summary>
+        public bool SearchToLimitSyncSafe(string originalSensor, string finalSensor, float originalPosition, float finalPosition, int speed, bool wait) => true;
+
+        public bool MoveAxisAbsolute(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
+
+        public bool MoveAxisAbsolute(string axis, float position, int speed, float acceleration, int timeout) => MoveTo(axis, position, speed, true);
+
+        /// <summary>The arms' axis sets by arm number (1-based).</summary>
+        public AxisSetTable AxisSets => new AxisSetTable(this);
+
+        public HXGripper Device(string name) => GetGripper(name);
     }
 }

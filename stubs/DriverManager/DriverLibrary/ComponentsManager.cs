@@ -50,6 +50,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
             ComponentDic["grippers"] = new GrippersComp();
+            ComponentDic["Axes_0"] = axes;
+            ComponentDic["Tips_0"] = DriverLibraryStorage.tipsComp;
+            ComponentDic["Grippers_0"] = DriverManager._DriverManager.GrippersCompHandle;
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>

@@ -147,5 +147,41 @@ namespace DriverManager.HXGripper_HC
         /// <summary>The motor's positive limit.</summary>
         public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
 
+
+        // Members the nucleic-acid screen 2 calls; 0 is success.
+        public int OneStepForwardAxis(HXAxis axis, int speed)
+        {
+            axis.CurPos += 1f;
+            return 0;
+        }
+
+        public int MoveAbsAxis(HXAxis axis, float position)
+        {
+            axis.CurPos = position;
+            return 0;
+        }
+
+        /// <summary>Homes the axis and stops it the distance given off its limit.</summary>
+        public int MoveLimitedHome(HXAxis axis, float distance, int speed)
+        {
+            axis.CurPos = distance;
+            return 0;
+        }
+
+        public int ReturnHome(HXAxis axis)
+        {
+            axis.CurPos = 0f;
+            return 0;
+        }
+
+        /// <summary>Makes the axis's present place the position given.</summary>
+        public bool SetPointDefine(string axisName, float position)
+        {
+            foreach (HXAxis axis in AxisCollect.Where(a => a.Name == axisName))
+            {
+                axis.CurPos = position;
+            }
+            return true;
+        }
     }
 }
