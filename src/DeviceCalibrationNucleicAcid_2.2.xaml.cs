@@ -134,7 +134,7 @@ namespace DriverTest.UIView
             // may be empty if the list view has not yet generated its items.
             List<System.Windows.Controls.ListViewItem> lists = this.GetChildObjects<System.Windows.Controls.ListViewItem>(listviewPlate, typeof(System.Windows.Controls.ListViewItem));
 
-            headList = new List<string> { "1-2-EP-300ul" };
+            headList = new List<string> { "1-2-EP-300ul", "多环境" };
             armIdList = new List<string> { "24", "12" };
             this.LoadPositionConfig();
             // Channels are numbered from 1 up to TipsAll, so with TipsAll = 8 the list is "1" to

@@ -28,9 +28,9 @@ namespace DriverTest.UIView
             {
                 return;
             }
-            // Only head "1" is served; any other selected head makes every button, including
-            // aspirate and dispense, do nothing.
-            if (head.SelectedValue.ToString() != "1")
+            // Only head 1 (the first) is served; any other selected head makes every button,
+            // including aspirate and dispense, do nothing.
+            if (head.SelectedIndex != 0)
             {
                 return;
             }

@@ -53,8 +53,8 @@ namespace DriverTest.UIView
         private MethodAction m_TransportM = MethodAction.Instance;
 
         /// <summary>The axes of the loading mechanism and of the robot that carries the plates.</summary>
-        private AxesComp PCR = new AxesComp();
-        private AxesComp Robot = new AxesComp();
+        private AxesComp PCR = AxesWith("X", "Y", "Z", "R");
+        private AxesComp Robot = AxesWith("X", "Z", "GanriperAngle");
 
         /// <summary>Shown when a tip parameter list does not hold whole groups of four.</summary>
         private string Tag_Error = "Message " + nameof(Tag_Error);
@@ -309,8 +309,9 @@ namespace DriverTest.UIView
         #region Taught positions
 
         /// <summary>
-        /// Reads the taught positions; without the file every arm, plate and area starts with zero
-        /// points, and the file is written.
+        /// Reads the taught positions; without the file every plate of the list starts with one
+        /// entry (of the first arm, its labware named as the plate) holding every point the teach
+        /// jobs read at zero, and the file is written.
         /// </summary>
         private void LoadPositionConfig()
         {
@@ -321,22 +322,16 @@ namespace DriverTest.UIView
             }
 
             cok97VL9Xn = new List<PositionCoord>();
-            for (int arm = 1; arm <= armIdList.Count; arm++)
+            foreach (string plate in plateCollection)
             {
-                foreach (string plate in plateCollection)
+                var coord = new PositionCoord { ID = cok97VL9Xn.Count, ArmId = 1, Name = plate, LabwareName = plate, PlateType = plate };
+                foreach (string key in PointNameIds.Select(DGBqYYs6S5e230bjijZ)
+                    .Concat(new[] { "D_Safe", "D_P", "D_R", "D1_Sx_M" })
+                    .Concat(Enum.GetNames(typeof(CalibrationPostion))))
                 {
-                    foreach (string area in _optItemsArea0)
-                    {
-                        var coord = new PositionCoord { ID = cok97VL9Xn.Count, ArmId = arm, Name = area, LabwareName = area, PlateType = plate };
-                        foreach (string key in PointNameIds.Select(DGBqYYs6S5e230bjijZ)
-                            .Concat(new[] { "D_Safe", "D_P", "D_R", "D1_Sx_M" })
-                            .Concat(Enum.GetNames(typeof(CalibrationPostion))))
-                        {
-                            coord.Points[key] = new Point3D(0f, 0f, 0f, 0f);
-                        }
-                        cok97VL9Xn.Add(coord);
-                    }
+                    coord.Points[key] = new Point3D(0f, 0f, 0f, 0f);
                 }
+                cok97VL9Xn.Add(coord);
             }
             Save();
         }
@@ -347,10 +342,10 @@ namespace DriverTest.UIView
             return coord.ArmId == idArmComboBox.SelectedIndex + 1;
         }
 
-        /// <summary>The positions taught for the selected arm and plate.</summary>
+        /// <summary>The positions taught for the selected plate.</summary>
         private bool BOj9FNDZjA(PositionCoord coord)
         {
-            return IsPositionOfSelectedArm(coord) && coord.PlateType == (string)listviewPlate.SelectedItem;
+            return coord.PlateType == (string)listviewPlate.SelectedItem;
         }
 
         /// <summary>Saves the edited points and shows the selected entry's points again.</summary>
@@ -361,18 +356,17 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Gives the plate numbered plateNo (from 1) of the selected arm and area the points of the
-        /// selected plate, moved along X by the plate pitch for each plate between them, and saves.
+        /// Gives the plate numbered plateNo (from 1) the points of the selected plate, moved along
+        /// X by the plate pitch for each plate between them, and saves.
         /// </summary>
         private bool PitchCheckAndApply(int plateNo)
         {
-            if (listviewPlate.SelectedIndex < 0 || cmbArea.SelectedValue == null || plateNo < 1 || plateNo > plateCollection.Count)
+            if (listviewPlate.SelectedIndex < 0 || plateNo < 1 || plateNo > plateCollection.Count)
             {
                 return false;
             }
-            string area = cmbArea.SelectedValue.ToString();
-            PositionCoord taught = cok97VL9Xn.FirstOrDefault(c => BOj9FNDZjA(c) && c.LabwareName == area);
-            PositionCoord target = cok97VL9Xn.FirstOrDefault(c => IsPositionOfSelectedArm(c) && c.LabwareName == area && c.PlateType == plateCollection[plateNo - 1]);
+            PositionCoord taught = cok97VL9Xn.FirstOrDefault(BOj9FNDZjA);
+            PositionCoord target = cok97VL9Xn.FirstOrDefault(c => c.PlateType == plateCollection[plateNo - 1]);
             if (taught == null || target == null)
             {
                 return false;
@@ -548,6 +542,17 @@ namespace DriverTest.UIView
         #endregion
 
         #region Loading mechanism moves
+
+        /// <summary>A simulated axes component that has the axes named.</summary>
+        private static AxesComp AxesWith(params string[] axisNames)
+        {
+            var comp = new AxesComp();
+            foreach (string axisName in axisNames)
+            {
+                comp.AxisSafeFind(axisName);
+            }
+            return comp;
+        }
 
         private HXAxis GetAxis(string axisName) => PCR.GetAxis(axisName);
 

@@ -196,6 +196,13 @@ namespace DriverTest.UIView
             tbGripperCount = AddElement<TextBox>(root, nameof(tbGripperCount));
 
             tbGrabLDestPos = AddElement<TextBox>(root, nameof(tbGrabLDestPos));
+
+            // The steps and the grip force start with a value, so that a jog or a grip reads a number.
+            foreach (TextBox step in new[] { tbXJogMoveStep, tbYJogMoveStep, tbZJogMoveStep, tbSJogMoveStep, tbGrabYJogMoveStep, tbGrabZJogMoveStep, tbGrabRJogMoveStep, tbGrabJogMoveStep })
+            {
+                step.Text = "1";
+            }
+            tbGrabForce.Text = "50";
             tbPlate.TextChanged += plate_TextChanged;
             chkIsGrabHold.MouseMove += CheckBox_Change;
 
