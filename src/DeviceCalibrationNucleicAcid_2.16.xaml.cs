@@ -1,23 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
-using System.Xml.Linq;
-using DriverLib.Modules.Common.Json;
-using DriverLib.Modules.Environment.Json;
-using DriverTest.UIView.BxNewLabwareDrive;
 using DriverTest.UIView.Common;
-using System.Windows.Threading;
-using DriverLib.Modules.StorageManager.Json;
-using DriverLib.Modules.Environment;
-using Newtonsoft.Json;
-using DriverLib.Modules.StorageManager;
-using DriverLib.Modules.Common.Enums;
 using DriverLib.Engine;
 using DriverManager;
 
@@ -238,7 +226,7 @@ namespace DriverTest.UIView
                 // Both conditions must hold for success: the reply text is non-empty and the first
                 // entry of Result is exactly "OK". An empty reply gives false without indexing
                 // Result.
-                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result[0] == "OK" ? true : false : false;
+                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result == ResultType.OK ? true : false : false;
             }
             return result.Value;
         }
@@ -309,7 +297,7 @@ namespace DriverTest.UIView
             // ResetAxisZero and SetHomeOffset report success as the text "True". The
             // MethodHardSync steps further down report success by containing "OK". Each check has
             // to match the call it follows.
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -332,7 +320,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -388,7 +376,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || !ret.Result[0].Contains("OK"))
+            if (ret.Result != ResultType.OK)
             {
                 flag = false;
             }
@@ -438,7 +426,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || !ret.Result[0].Contains("OK"))
+            if (ret.Result != ResultType.OK)
             {
                 flag = false;
             }
@@ -486,7 +474,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || !ret.Result[0].Contains("OK"))
+            if (ret.Result != ResultType.OK)
             {
                 flag = false;
             }
@@ -502,7 +490,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -517,7 +505,7 @@ namespace DriverTest.UIView
                 Value = 6
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -528,7 +516,7 @@ namespace DriverTest.UIView
                 Value = 747
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -541,7 +529,7 @@ namespace DriverTest.UIView
                 Value = 6
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -552,7 +540,7 @@ namespace DriverTest.UIView
                 Value = 747
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -592,7 +580,7 @@ namespace DriverTest.UIView
             var ret = (HxResult)msg;
             // EnableAxis is checked against "OK", while the zero reset and offset calls after it
             // are checked against "True".
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "OK")
+            if (ret.Result != ResultType.OK)
             {
                 MessageBox.Show(DriverTest.ResxHelper.GetDescription("EnableFailed"));
                 return false;
@@ -610,7 +598,7 @@ namespace DriverTest.UIView
                 });
 
                 ret = (HxResult)msg;
-                if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+                if (ret.Result != ResultType.True)
                 {
                     return false;
                 }
@@ -625,7 +613,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -695,7 +683,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? -366 : -65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -707,7 +695,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? 366 : 65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -736,7 +724,7 @@ namespace DriverTest.UIView
             });
 
             var ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "OK")
+            if (ret.Result != ResultType.OK)
             {
                 MessageBox.Show(DriverTest.ResxHelper.GetDescription("EnableFailed"));
                 return false;
@@ -752,7 +740,7 @@ namespace DriverTest.UIView
                 });
 
                 ret = (HxResult)msg;
-                if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+                if (ret.Result != ResultType.True)
                 {
                     return false;
                 }
@@ -767,7 +755,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -833,7 +821,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? -366 : -65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -845,7 +833,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? 366 : 65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -916,7 +904,7 @@ namespace DriverTest.UIView
 
             string typeStr = "";
             Dictionary<string, string> markersStr = null;
-            if (grIdRotateBox.SelectedItem.ToString() == "1" || int.Parse(grIdRotateBox.SelectedItem.ToString()) != 0)
+            if (grIdRotateBox.SelectedItem.ToString() == "1" || int.Parse(grIdRotateBox.SelectedItem.ToString()) == 1)
             {
                 // The loop body runs at most once because of the break. An empty item text skips
                 // it, which leaves typeStr empty so no homing branch below is taken.
@@ -1126,9 +1114,8 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            // sender must be this control itself. Any other sender type throws
-            // InvalidCastException before the log is written. SystemId is always written empty.
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            // SystemId is always written empty.
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1144,7 +1131,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1160,7 +1147,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1176,7 +1163,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1192,7 +1179,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1208,7 +1195,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1224,7 +1211,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1240,7 +1227,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1256,7 +1243,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1272,7 +1259,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1293,7 +1280,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1519,7 +1506,7 @@ namespace DriverTest.UIView
                 });
                 // Same success rule as VperatePosition: the reply must be non-empty and Result[0]
                 // must equal "OK". An empty reply gives false.
-                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result[0] == "OK" ? true : false : false;
+                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result == ResultType.OK ? true : false : false;
             }
             return result.Value;
         }

@@ -290,6 +290,8 @@ namespace DriverTest.UIView
             AddElement<Button>(tools, "btnNKSJNA4_Po_Azbd_Save").Click += btnNKSJNA4_Po_Azbd_Save_Click;
             AddElement<Button>(tools, "btnNKSJNA4_Tip_zlw_Save").Click += btnNKSJNA4_Tip_zlw_Save_Click;
 
+            BuildStoragePage(root);
+
             var unloadTipEditor = new WrapPanel();
             root.Children.Add(unloadTipEditor);
             cbPlatformType = AddElement<ComboBox>(unloadTipEditor, nameof(cbPlatformType));

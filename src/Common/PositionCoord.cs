@@ -68,5 +68,10 @@ namespace DriverTest.UIView.Common
         public string selectName { get; set; }
         public string LabwareName { get; set; }
         public int ArmId { get; set; }
+        public int Area_Id { get; set; }
+        public int ptPoint { get; set; }
+        public int SafetyPoint { get; set; }
+        public float Z { get; set; }
+        public float ResLM { get; set; }
     }
 }

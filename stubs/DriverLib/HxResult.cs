@@ -32,6 +32,7 @@ namespace DriverLib.Engine
         Stopped, Yes = Pass,
         SystemError,
         Software, Hardware,
+        True = Pass,
     }
 
     public class HxResult

@@ -27,5 +27,8 @@ namespace DriverLib.Engine
 
         /// <summary>The start parameters of the machine's run.</summary>
         public System.Collections.Generic.List<string> InitParm { get; } = new System.Collections.Generic.List<string>();
+
+        /// <summary>The storage tool's commands to the machine.</summary>
+        public static MethodMachineCommands MethodMachine { get; } = new MethodMachineCommands();
     }
 }

@@ -1101,4 +1101,55 @@ namespace DriverLib.Engine
         public long[] IdArms { get; set; } = new long[0];
         public Series3DataRWController.Model.ManageStateType TransportType { get; set; }
 }
+    // The storage tool's commands to the machine (MachineBase.MethodMachine).
+    public class MovetoPositionMParam
+    {
+        public string Arm { get; set; }
+        public string ArmName { get; set; }
+        public string PositionName { get; set; }
+        public int TargetPosition { get; set; }
+        public float Speed { get; set; }
+        public int Acc { get; set; }
+        public bool PositionModifyFlag { get; set; }
+    }
+
+    public class EnableAxisMParam
+    {
+        public string Arm { get; set; }
+        public string AxisName { get; set; }
+        public bool Enable { get; set; }
+    }
+
+    public class ResetAxisZeroMParam
+    {
+        public string Arm { get; set; }
+        public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> ArmFlag { get; set; } = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>();
+        public string[] Axis { get; set; } = new string[0];
+    }
+
+    public class SetHomeOffsetMParam
+    {
+        public string Arm { get; set; }
+        public string[] Axis { get; set; } = new string[0];
+        public float[] Value { get; set; } = new float[0];
+    }
+
+    public class MethodHardSyncMParam
+    {
+        public string Arm { get; set; }
+        public string[] Method { get; set; } = new string[0];
+        public bool[] ArmFlag { get; set; } = new bool[0];
+        public System.Collections.Generic.Dictionary<string, object> Params { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+    }
+
+    public class ConfigAxisConfig
+    {
+        public string PropName { get; set; }
+        public int Value { get; set; }
+    }
+
+    public class SetSoftStateParam
+    {
+        public string Message { get; set; }
+    }
 }
