@@ -39,6 +39,8 @@ namespace DriverTest.UIView
         /// </summary>
         private void InitializeComponent()
         {
+            // The names registered below (A1 to A8) need a name scope, which a view without XAML lacks.
+            NameScope.SetNameScope(this, new NameScope());
             var root = new WrapPanel();
             Content = new ScrollViewer { Content = root };
 
@@ -323,6 +325,15 @@ namespace DriverTest.UIView
             txtLoadModel = AddElement<TextBox>(loadTipsMH, nameof(txtLoadModel));
             picWaste = AddElement<TextBox>(loadTipsMH, nameof(picWaste));
             remainWater = AddElement<TextBox>(loadTipsMH, nameof(remainWater));
+            // The tip list (height; channel; a third value; a nonzero fourth, for each channel) and
+            // the numbers start with values, so that the load reads numbers.
+            TbLoadTipsMHParam.Text = "97.45;1;0;1;";
+            TbLoadXMH.Text = "0";
+            TbLoadYMH.Text = "0";
+            TbLoadPickHeighMH.Text = "0";
+            txtLoadModel.Text = "1";
+            picWaste.Text = "30";
+            remainWater.Text = "20";
         }
     }
 }
