@@ -91,7 +91,7 @@ namespace DriverTest.UIView
             {
                 result = MoveGripperToPosition(selectedAxis, isLoosenFirst, rPos, xPos, yPos, zPos, grabPos);
             });
-            // Reached only if MoveToDestination returns; an exception from the task skips this
+            // Reached only if MoveGripperToPosition returns; an exception from the task skips this
             // reset.
             isTesting = false;
             MessageBox.Show("" + (result ? "" : ""));

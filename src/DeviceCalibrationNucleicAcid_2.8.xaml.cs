@@ -225,7 +225,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    // With no position radio button checked, nothing is stored and nlLLMnbMfX is
+                    // With no position radio button checked, nothing is stored and ApplySelectedPoint is
                     // not called.
                     return;
                 }

@@ -498,10 +498,10 @@ namespace DriverTest.UIView
 
         private static bool IsYAxisInverted(MethodAction action) => action.IsYReverse;
 
-        /// <summary>The liquid in the tip is the place of its pump's plunger.</summary>
-        private static object GetTipLiquid(HXTip tip) => tip.Pump;
+        /// <summary>The liquid in the tip: the volume its channel (Tip1 to Tip8) holds.</summary>
+        private object GetTipLiquid(HXTip tip) => gFt9smQaQn.Volume("Tip" + (gFt9smQaQn.TipsAll.IndexOf(tip) + 1));
 
-        private static float GetLiquidVolume(object liquid) => ((HXPump)liquid).Position;
+        private static float GetLiquidVolume(object liquid) => (float)liquid;
 
         private static float GetTipCapacity(HXTip tip) => tip.Pump.MaxVolume;
 
