@@ -149,30 +149,15 @@ namespace DriverManager.HXGripper_HC
 
 
         // Members the nucleic-acid screen 2 calls; 0 is success.
-        public int OneStepForwardAxis(HXAxis axis, int speed)
-        {
-            axis.CurPos += 1f;
-            return 0;
-        }
+        /// <summary>One step forward: the axis turns by one unit.</summary>
+        public int OneStepForwardAxis(HXAxis axis, int speed) => MoveCW(axis, 1f);
 
-        public int MoveAbsAxis(HXAxis axis, float position)
-        {
-            axis.CurPos = position;
-            return 0;
-        }
+        public int MoveAbsAxis(HXAxis axis, float position) => MoveAbsSingleSync(axis, position);
 
         /// <summary>Homes the axis and stops it the distance given off its limit.</summary>
-        public int MoveLimitedHome(HXAxis axis, float distance, int speed)
-        {
-            axis.CurPos = distance;
-            return 0;
-        }
+        public int MoveLimitedHome(HXAxis axis, float distance, int speed) => MoveAbsSingleAsync(axis, distance, speed);
 
-        public int ReturnHome(HXAxis axis)
-        {
-            axis.CurPos = 0f;
-            return 0;
-        }
+        public int ReturnHome(HXAxis axis) => SystemReset(axis);
 
         /// <summary>Makes the axis's present place the position given.</summary>
         public bool SetPointDefine(string axisName, float position)
