@@ -1,4 +1,3 @@
-using DriverTest.UIView.Common;
 using System.Linq;
 using System.Windows.Controls;
 

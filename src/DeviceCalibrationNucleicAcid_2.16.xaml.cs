@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using DriverTest.UIView.Common;
 using DriverLib.Engine;
-using DriverManager;
 
 namespace DriverTest.UIView
 {

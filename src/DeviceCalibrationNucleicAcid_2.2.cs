@@ -1,7 +1,5 @@
 #pragma warning disable
 using DriverLib.Engine;
-using DriverLibrary;
-using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Controls;

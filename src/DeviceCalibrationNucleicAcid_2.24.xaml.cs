@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
 
 namespace DriverTest.UIView
 {

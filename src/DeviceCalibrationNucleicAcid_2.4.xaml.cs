@@ -1,7 +1,5 @@
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
-using DriverTest.UIView.Common;
 using Newtonsoft.Json;
 using System;
 using System.IO;

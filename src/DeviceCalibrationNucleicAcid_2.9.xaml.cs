@@ -1,6 +1,5 @@
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverTest.UIView.Common;
 using DriverTest.UIView.DevDebugger;
 using System;
 using System.Linq;

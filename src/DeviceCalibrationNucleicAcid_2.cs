@@ -4,10 +4,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using CrystalDemo.ViewModels;
-using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary;
-using DriverManager;
 
 namespace DriverTest.UIView
 {
