@@ -36,9 +36,13 @@ namespace DriverLibrary
 
     public static class Utilities
     {
+        /// <summary>
+        /// The simulated machine's moves end at once, so there is nothing to wait for: a delay
+        /// pauses 10 ms at the most, which keeps a repeat loop from spinning.
+        /// </summary>
         public static void Delay(int milliseconds)
         {
-            Thread.Sleep(milliseconds);
+            Thread.Sleep(System.Math.Min(milliseconds, 10));
         }
     }
 
