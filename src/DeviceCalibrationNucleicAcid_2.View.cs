@@ -205,6 +205,9 @@ namespace DriverTest.UIView
                 step.Text = "1";
             }
             tbGrabForce.Text = "50";
+
+            // The pause button's caption is the one its handler compares with to pause.
+            idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2540);
             tbPlate.TextChanged += plate_TextChanged;
             chkIsGrabHold.MouseMove += CheckBox_Change;
 
