@@ -1,6 +1,5 @@
 #region
 using System.Windows.Controls;
-using PropertyChanged;
 #endregion
 namespace DriverTest.UIView
 {
