@@ -28,7 +28,6 @@ namespace DriverTest.Manager
     /// <summary>The coordinate points of a platform.</summary>
     public class SampleLoadClassWH
     {
-        public IList<UnloadParamWHClass> sampleLoadParamWHS { get; set; } = new List<UnloadParamWHClass>();
     }
 
     /// <summary>A named value of a configuration list.</summary>
