@@ -1,40 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
-using System.Xml.Linq;
-using DriverLib.Modules.Common.Json;
-using DriverLib.Modules.Environment.Json;
-using DriverTest.UIView.BxNewLabwareDrive;
 using DriverTest.UIView.Common;
-using System.Windows.Threading;
-using DriverLib.Modules.StorageManager.Json;
-using DriverLib.Modules.Environment;
-using Newtonsoft.Json;
-using DriverLib.Modules.StorageManager;
-using DriverLib.Modules.Common.Enums;
-using PropertyChanged;
 using DriverLib.Engine;
-using DriverManager;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationNucleicAcid_2.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
-        public DeviceCalibrationNucleicAcid_2()
-        {
-            InitializeComponent();
-        }
-
         private bool InitRegion()
         {
             // Homing is requested first, and its reply is not checked before the grids are filled.
@@ -245,7 +225,7 @@ namespace DriverTest.UIView
                 // Both conditions must hold for success: the reply text is non-empty and the first
                 // entry of Result is exactly "OK". An empty reply gives false without indexing
                 // Result.
-                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result[0] == "OK" ? true : false : false;
+                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result == ResultType.OK ? true : false : false;
             }
             return result.Value;
         }
@@ -316,7 +296,7 @@ namespace DriverTest.UIView
             // ResetAxisZero and SetHomeOffset report success as the text "True". The
             // MethodHardSync steps further down report success by containing "OK". Each check has
             // to match the call it follows.
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -339,7 +319,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -395,7 +375,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || !ret.Result[0].Contains("OK"))
+            if (ret.Result != ResultType.OK)
             {
                 flag = false;
             }
@@ -445,7 +425,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || !ret.Result[0].Contains("OK"))
+            if (ret.Result != ResultType.OK)
             {
                 flag = false;
             }
@@ -493,7 +473,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || !ret.Result[0].Contains("OK"))
+            if (ret.Result != ResultType.OK)
             {
                 flag = false;
             }
@@ -509,7 +489,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -524,7 +504,7 @@ namespace DriverTest.UIView
                 Value = 6
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -535,7 +515,7 @@ namespace DriverTest.UIView
                 Value = 747
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -548,7 +528,7 @@ namespace DriverTest.UIView
                 Value = 6
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -559,7 +539,7 @@ namespace DriverTest.UIView
                 Value = 747
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 flag = false;
             }
@@ -599,7 +579,7 @@ namespace DriverTest.UIView
             var ret = (HxResult)msg;
             // EnableAxis is checked against "OK", while the zero reset and offset calls after it
             // are checked against "True".
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "OK")
+            if (ret.Result != ResultType.OK)
             {
                 MessageBox.Show(DriverTest.ResxHelper.GetDescription("EnableFailed"));
                 return false;
@@ -617,7 +597,7 @@ namespace DriverTest.UIView
                 });
 
                 ret = (HxResult)msg;
-                if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+                if (ret.Result != ResultType.True)
                 {
                     return false;
                 }
@@ -632,7 +612,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -702,7 +682,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? -366 : -65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -714,7 +694,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? 366 : 65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -743,7 +723,7 @@ namespace DriverTest.UIView
             });
 
             var ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "OK")
+            if (ret.Result != ResultType.OK)
             {
                 MessageBox.Show(DriverTest.ResxHelper.GetDescription("EnableFailed"));
                 return false;
@@ -759,7 +739,7 @@ namespace DriverTest.UIView
                 });
 
                 ret = (HxResult)msg;
-                if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+                if (ret.Result != ResultType.True)
                 {
                     return false;
                 }
@@ -774,7 +754,7 @@ namespace DriverTest.UIView
             });
 
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -840,7 +820,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? -366 : -65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -852,7 +832,7 @@ namespace DriverTest.UIView
                 Value = seqName == "idStore" ? 366 : 65
             });
             ret = (HxResult)msg;
-            if (ret.Result.Length <= 0 || ret.Result[0].ToString() != "True")
+            if (ret.Result != ResultType.True)
             {
                 return false;
             }
@@ -923,7 +903,7 @@ namespace DriverTest.UIView
 
             string typeStr = "";
             Dictionary<string, string> markersStr = null;
-            if (grIdRotateBox.SelectedItem.ToString() == "1" || int.Parse(grIdRotateBox.SelectedItem.ToString()) != 0)
+            if (grIdRotateBox.SelectedItem.ToString() == "1" || int.Parse(grIdRotateBox.SelectedItem.ToString()) == 1)
             {
                 // The loop body runs at most once because of the break. An empty item text skips
                 // it, which leaves typeStr empty so no homing branch below is taken.
@@ -1133,9 +1113,8 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            // sender must be this control itself. Any other sender type throws
-            // InvalidCastException before the log is written. SystemId is always written empty.
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            // SystemId is always written empty.
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1151,7 +1130,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1167,7 +1146,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1183,7 +1162,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1199,7 +1178,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1215,7 +1194,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1231,7 +1210,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1247,7 +1226,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1263,7 +1242,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1279,7 +1258,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1300,7 +1279,7 @@ namespace DriverTest.UIView
             listOper.Operstaff = UdsLocalHelper.UserInfo.staffno;
             listOper.Opertime = DateTime.Now;
             listOper.SystemId = "";
-            listOper.Perator_Id = ((DeviceCalibrationNucleicAcid_2)sender).GetType().Name;
+            listOper.Perator_Id = this.GetType().Name;
             LogOper.Instance.WriteDriverInfoByManage(listOper);
             #endregion
             return true;
@@ -1526,7 +1505,7 @@ namespace DriverTest.UIView
                 });
                 // Same success rule as VperatePosition: the reply must be non-empty and Result[0]
                 // must equal "OK". An empty reply gives false.
-                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result[0] == "OK" ? true : false : false;
+                result = !string.IsNullOrEmpty(msg.ToString()) ? ((HxResult)msg).Result == ResultType.OK ? true : false : false;
             }
             return result.Value;
         }

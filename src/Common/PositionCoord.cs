@@ -123,5 +123,10 @@ namespace DriverTest.UIView.Common
         {
             return new PositionCoord { Name = coordinate.Name, Region = coordinate.Region, ArmId = coordinate.ArmId, X = coordinate.X, Y = coordinate.Y, Z = height.Z };
         }
+        public string LabwareName { get; set; }
+        public int Area_Id { get; set; }
+        public int ptPoint { get; set; }
+        public int SafetyPoint { get; set; }
+        public float ResLM { get; set; }
     }
 }

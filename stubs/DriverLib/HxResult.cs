@@ -38,6 +38,8 @@ namespace DriverLib.Engine
         CancelUnknown,
         ok = Pass,
         CanceledByUser, NotSafe,
+        Software, Hardware,
+        True = Pass,
     }
 
     public class HxResult

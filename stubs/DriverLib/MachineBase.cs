@@ -51,5 +51,8 @@ namespace DriverLib.Engine
             LocalOffsets[info.Remark ?? string.Empty] = info;
             return added;
         }
+
+        /// <summary>The storage tool's commands to the machine.</summary>
+        public static MethodMachineCommands MethodMachine { get; } = new MethodMachineCommands();
     }
 }

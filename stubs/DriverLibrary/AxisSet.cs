@@ -261,5 +261,13 @@ namespace DriverLibrary
         public string AxisSilver => Y;
         /// <summary>An axis of the set by its short key: x, y, z, r or gripper.</summary>
         public string this[string key] => key == "x" ? X : key == "y" ? Y : key == "z" ? Z : key == "r" ? R : key == "gripper" ? Gripper?.Name ?? EffectorName : key;
+
+        // Members the nucleic-acid screen 2 calls.
+        public string OriginalLimitSensor { get; set; } = "OriginalLimitSensor";
+        public string FinalLimitSensor { get; set; } = "FinalLimitSensor";
+        public string ZAxisName { get; set; } = "Z";
+        public string RAxisName { get; set; } = "R";
+        public string GripperName { get; set; } = "Gripper";
+        public IList<string> ChannelNames { get; set; } = Enumerable.Range(1, 8).Select(c => "Z" + c).ToList();
     }
 }

@@ -211,6 +211,14 @@ namespace DriverLibrary
         public float MinStation => MinLimit;
         public float GetCurrentCoordinate() => CurPos;
         public float GetAxisCoordinateMin() => MinLimit;
+
+        // Members the nucleic-acid screen 2 calls.
+        public float GetCurrentPos() => CurPos;
+        public string GetName() => Name;
+        public double GetWorldPositionCur() => CurPos;
+        public bool GetAxisIsMove() => IsMove;
+        public float GetSafePosition() => SafePos;
+        public float GetHomePosition() => HomePos;
 }
 
     public class AxCoordinateInfo

@@ -91,6 +91,8 @@ namespace DriverLibrary
         // Members the Elisa screen reads.
         public float RateDiameter { get; set; } = 50f;
         public float GetCurrentCoordinate() => (float)HandPosition;
+        public float SafeR { get; set; }
+        public float SafeZ { get; set; }
 }
 
     public class LGripper : HXGripper

@@ -877,5 +877,35 @@ namespace DriverManager
         /// <summary>Moves X and the first arm's Y to a mapped point.</summary>
         public bool MoveAbsSingleSyncMap(float x, float y, int speed, bool wait) => MoveToXY("X", GetAxisSet(1).Y, x, y, speed, wait);
         public bool MoveOneAxisWait(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
+
+        // Members the nucleic-acid screen 2 calls.
+        /// <summary>Resets the axes: each goes back to 0.</summary>
+        public void Reset()
+        {
+            GoHome();
+        }
+
+        /// <summary>A held jog moves the axis one step of 1 in the direction given; the release stops nothing more.</summary>
+        public void Move_Jog(string axis, int direction) => JogMove(axis, direction);
+
+        public void Move_Stop(string axis) => StopJog(axis);
+
+        public bool AbsoluteMove(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
+
+        /// <summary>Moves the axis numbered axisId (an AxisType) to the position.</summary>
+        public bool DrvMoveAsyn(short axisId, float position, int speed, bool wait) => MoveTo(((AxisType)axisId).ToString(), position, speed, wait);
+
+        public bool AxisPause(string axis) => true;
+
+        public bool AxisResume(string axis) => true;
+
+        /// <summary>Searches an axis between its two limit sensors; the simulated sensors are found at once.</summary>
+        public bool SearchToLimitSyncSafe(string originalSensor, string finalSensor, float originalPosition, float finalPosition, int speed, bool wait) => true;
+
+        public bool MoveAxisAbsolute(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
+
+        public bool MoveAxisAbsolute(string axis, float position, int speed, float acceleration, int timeout) => MoveTo(axis, position, speed, true);
+
+        public HXGripper Device(string name) => GetGripper(name);
 }
 }

@@ -62,6 +62,9 @@ namespace DriverManager.DriverLibrary
             ComponentDic["text_1580"] = DriverLibraryStorage.tipsComp;
             ComponentDic["text_1596"] = axes;
             ComponentDic[DeviceDriverInstance.DeviceDriver.Xy_Axis] = axes;
+            ComponentDic["Axes_0"] = axes;
+            ComponentDic["Tips_0"] = DriverLibraryStorage.tipsComp;
+            ComponentDic["Grippers_0"] = DriverManager._DriverManager.GrippersCompHandle;
         }
 
         /// <summary>The X9's axes and grippers are one simulated machine; every axes key names it.</summary>

@@ -239,5 +239,26 @@ namespace DriverManager.HXGripper_HC
             axis.IsMove = velocity != 0f;
             return 0;
         }
+
+        // Members the nucleic-acid screen 2 calls; 0 is success.
+        /// <summary>One step forward: the axis turns by one unit.</summary>
+        public int OneStepForwardAxis(HXAxis axis, int speed) => MoveCW(axis, 1f);
+
+        public int MoveAbsAxis(HXAxis axis, float position) => MoveAbsSingleSync(axis, position);
+
+        /// <summary>Homes the axis and stops it the distance given off its limit.</summary>
+        public int MoveLimitedHome(HXAxis axis, float distance, int speed) => MoveAbsSingleAsync(axis, distance, speed);
+
+        public int ReturnHome(HXAxis axis) => SystemReset(axis);
+
+        /// <summary>Makes the axis's present place the position given.</summary>
+        public bool SetPointDefine(string axisName, float position)
+        {
+            foreach (HXAxis axis in AxisCollect.Where(a => a.Name == axisName))
+            {
+                axis.CurPos = position;
+            }
+            return true;
+        }
     }
 }
