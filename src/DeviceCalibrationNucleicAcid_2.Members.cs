@@ -524,14 +524,14 @@ namespace DriverTest.UIView
         private bool GripperSAbsoluteMove(float position) => YFD9Q36vou.MoveTo(AxisType.Axis_Gripper.ToString(), position, 100, true);
 
         /// <summary>
-        /// Brings the channel to X, Y, then down to Z, and moves its plunger to D; true when every
-        /// move got there.
+        /// Brings the channel to X, Y, then down to Z (its Z axis on the tips, as the Z jog moves it),
+        /// and moves the head's pipette axis to D; true when every move got there.
         /// </summary>
         private bool LiquidCalibrate_Blood(AxisSet axisSet, int channelIndex, float x, float y, float z, float d)
         {
             return YFD9Q36vou.MoveToXY(axisSet.X, axisSet.Y, x, y, 100, true)
-                && YFD9Q36vou.MoveAbsSingleSync(axisSet.AxisNames[channelIndex], z, 100, true, 60)
-                && gFt9smQaQn.MoveAbsZ(axisSet.Tips[channelIndex], d, 100);
+                && gFt9smQaQn.MoveAbsZ(axisSet.AxisNames[channelIndex], z, 100)
+                && YFD9Q36vou.MoveAbsSingleSync(axisSet.P, d, 100, true, 60);
         }
 
         private HxResult MoveXYZHome()
