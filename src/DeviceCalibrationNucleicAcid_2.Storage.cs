@@ -10,8 +10,7 @@ namespace DriverTest.UIView
     /// <summary>
     /// The storage page (.16): its elements, the members its code calls and no piece holds, and
     /// the buttons that run its moves, scans, box settings and operation-log entries. Its region
-    /// setup (InitRegion, InitViewComboBox) fills the plate list and the arm box with its own
-    /// items, which the teach jobs of the screen cannot read, so no button runs it.
+    /// setup (InitViewComboBox, InitRegion) runs on load, before the teach lists are filled.
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
@@ -95,7 +94,6 @@ namespace DriverTest.UIView
             root.Children.Add(page);
 
             armIdComboBox = AddElement<ComboBox>(page, nameof(armIdComboBox));
-            armIdComboBox.ItemsSource = new List<string> { "左夹爪", "右夹爪" };
             posSampleComboBox = AddElement<ComboBox>(page, nameof(posSampleComboBox));
             labwareOneComboBox = AddElement<ComboBox>(page, nameof(labwareOneComboBox));
             labwareOneComboBox.ItemsSource = UdsLocalHelper.DeviceInfo.RackListOne.Select(rack => rack["asset_type"]).ToList();
@@ -145,7 +143,7 @@ namespace DriverTest.UIView
             leftY1 = AddElement<TextBox>(page, nameof(leftY1));
             rightX2 = AddElement<TextBox>(page, nameof(rightX2));
             rightY2 = AddElement<TextBox>(page, nameof(rightY2));
-            foreach (TextBox box in new[] { GripperRotateBox, Ls_GripperRotateBox, GripperGripBox, leftX1, leftY1, rightX2, rightY2 })
+            foreach (TextBox box in new[] { GripperRotateBox, Ls_GripperRotateBox, GripperGripBox, idGripperGripBox, idGripperRotateBox, leftX1, leftY1, rightX2, rightY2 })
             {
                 box.Text = "0";
             }
