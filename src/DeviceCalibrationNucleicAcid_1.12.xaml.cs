@@ -72,51 +72,50 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessAux(HXAxis obj)
         {
-            // Matching is done on the enum name as text, so renaming an AxisType member silently
-            // drops that axis into the default branch and its display stops updating.
-            string condition = obj.Type.ToString();
+            // Axes are matched by the names the screen moves them by: X, the arms' Y, Z and
+            // pipette (P) axes, and the grab axes; an axis of another name is not shown.
+            string condition = obj.Name;
 
             switch(condition)
             {
-                case "EMotor_X":
+                case "X":
                     AxisPosX = obj.Mpos;
                     AxisIsMoveX = obj.IsMoving;
                     break;
-                case "EMotor_Y":
+                case "Y1":
                     AxisPosY1 = obj.Mpos;
                     AxisIsMoveY1 = obj.IsMoving;
                     break;
-                case "EMotor_Z":
+                case "Z1":
                     AxisPosZ1 = obj.Mpos;
                     AxisIsMoveZ1 = obj.IsMoving;
                     break;
 
-                case "EMotor_S":
+                case "P1":
                     AxisPosS1 = obj.Mpos;
                     AxisIsMoveS1 = obj.IsMoving;
                     break;
 
-                // Motors A, B and C feed the second head's Y, Z and S fields, not a separate axis
-                // group.
-                case "EMotor_A":
+                // The second arm's Y, Z and P axes feed the second head's Y, Z and S fields.
+                case "Y2":
                     AxisPosY2 = obj.Mpos;
                     AxisIsMoveY2 = obj.IsMoving;
                     break;
-                case "EMotor_B":
+                case "Z2":
                     AxisPosZ2 = obj.Mpos;
                     AxisIsMoveZ2 = obj.IsMoving;
                     break;
 
-                case "EMotor_C":
+                case "P2":
                     AxisPosS2 = obj.Mpos;
                     AxisIsMoveS2 = obj.IsMoving;
                     break;
 
-                case "EMotor_D3":
+                case "GrabUD":
                     AxisPosGrabUD = obj.Mpos;
                     AxisIsMoveGrabUD = obj.IsMoving;
                     break;
-                case "EMotor_D4":
+                case "GrabFB":
                     AxisPosGrabFB = obj.Mpos;
                     AxisIsMoveGrabFB = obj.IsMoving;
                     break;
@@ -135,11 +134,11 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessAuxGripper(HXAxis obj)
         {
-            string condition = obj.Type.ToString();
+            string condition = obj.Name;
 
             switch (condition)
             {
-                case "EMotor_D2":
+                case "GA8":
                     AxisPosGrab = obj.Mpos;
                     AxisIsMoveGrab = obj.IsMoving;
                     break;

@@ -42,8 +42,8 @@ namespace DriverTest.UIView
                 Param = new GripTransportMParam();
                 Param.ActionType = 1f;
                 Param.PosX = 563f;
-                Param.PosY = (int)413.5f;
-                Param.PosZ = (int)147f;
+                Param.PosY = 413.5f;
+                Param.PosZ = 147f;
                 Param.PosW = 0f;
                 Param.PosR = -2.2f;
                 Param.SpeedLevel = 1f;
@@ -66,8 +66,8 @@ namespace DriverTest.UIView
                 Param = new GripTransportMParam();
                 Param.ActionType = 2f;
                 Param.PosX = 31f;
-                Param.PosY = (int)413.5f;
-                Param.PosZ = (int)147f;
+                Param.PosY = 413.5f;
+                Param.PosZ = 147f;
                 Param.PosW = 0f;
                 Param.PosR = 178.5f;
                 Param.SpeedLevel = 1f;
@@ -86,8 +86,8 @@ namespace DriverTest.UIView
                 Param = new GripTransportMParam();
                 Param.ActionType = 1f;
                 Param.PosX = 31f;
-                Param.PosY = (int)413.5f;
-                Param.PosZ = (int)147f;
+                Param.PosY = 413.5f;
+                Param.PosZ = 147f;
                 Param.PosW = 0f;
                 Param.PosR = 178.5f;
                 Param.SpeedLevel = 1f;
@@ -104,8 +104,8 @@ namespace DriverTest.UIView
                 Param = new GripTransportMParam();
                 Param.ActionType = 2f;
                 Param.PosX = 563f;
-                Param.PosY = (int)413.5f;
-                Param.PosZ = (int)147f;
+                Param.PosY = 413.5f;
+                Param.PosZ = 147f;
                 Param.PosW = 0f;
                 Param.PosR = -2.2f;
                 Param.SpeedLevel = 1f;

@@ -622,8 +622,8 @@ namespace DriverLib.Engine
         public int sourceRegion;
         public int targetRegion;
         public float gripState;
-        public int PosY;
-        public int PosZ;
+        public float PosY;
+        public float PosZ;
         public int Offset;
         public int Times;
         public int Duration;
