@@ -241,7 +241,7 @@ namespace DriverLibrary
         public bool MoveToPos(float x, float y, float z, float d)
         {
             Value = new[] { x, y, z, d };
-            return true;
+            return Owner?.MoveAbsSingleSync(new[] { X, Y, Z, P }, Value, 100, true) ?? true;
         }
 
         /// <summary>The channels' tip names; the tips of the set.</summary>
@@ -269,5 +269,8 @@ namespace DriverLibrary
         public string RAxisName { get; set; } = "R";
         public string GripperName { get; set; } = "Gripper";
         public IList<string> ChannelNames { get; set; } = Enumerable.Range(1, 8).Select(c => "Z" + c).ToList();
+
+        /// <summary>The simulated axes component that made the set; MoveToPos moves its X, Y, Z and P axes.</summary>
+        internal DriverManager.AxesComp Owner { get; set; }
     }
 }

@@ -148,6 +148,7 @@ namespace DriverManager
                     AxisSafeFind(set.R).Type = HXAxisType.RAxis;
                     AxisSafeFind(set.RZAxisName).Type = HXAxisType.RAxis;
                     axesCodes[set.Code] = channels.Cast<object>().ToArray();
+                    set.Owner = this;
                     axisSets[armNo] = set;
                 }
                 return set;
