@@ -204,8 +204,9 @@ namespace DriverLibrary
         }
 
         // Members the Elisa screen reads.
-        /// <summary>The axis as a device: its device name is "Axis" and the axis name.</summary>
-        public AxisDeviceInfo DeviceInfo => new AxisDeviceInfo { DeviceName = "Axis" + Name };
+        /// <summary>The axis as a device: a channel's Z axis (Z1 to Z8) is that channel's tip Z axis
+        /// ("TipZAxis" and the channel number); any other axis is "Axis" and the axis name.</summary>
+        public AxisDeviceInfo DeviceInfo => new AxisDeviceInfo { DeviceName = System.Text.RegularExpressions.Regex.IsMatch(Name ?? "", "^Z[1-8]$") ? "TipZAxis" + Name.Substring(1) : "Axis" + Name };
         public float CorrectStation() => CurPos;
         public float MaxStation => MaxLimit;
         public float MinStation => MinLimit;
