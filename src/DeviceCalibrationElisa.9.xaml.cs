@@ -308,7 +308,9 @@ namespace DriverTest.UIView
             idBtnGrabUp = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabUp));
             idBtnGrabBack = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabBack));
             idBtnGrabClose = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabClose));
+            idBtnGrabClose.Click += CloseGripper_B_Click;
             idBtnGrabOpen = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabOpen));
+            idBtnGrabOpen.Click += OpenGripper_B_Click;
             idBtnGrabCWRotate = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabCWRotate));
             idBtnGrabCCWRotate = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabCCWRotate));
             idBtnGrabForward = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabForward));
@@ -317,10 +319,12 @@ namespace DriverTest.UIView
             idBtnGrabMove.Click += btnGripGrabRunClick;
             idBtnGrabPause = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabPause));
             idBtnGrabStop = AddElement<Button>(gripperOperatePanel, nameof(idBtnGrabStop));
+            idBtnGrabStop.Click += CalibrationHeadBasic;
 
             idBtnTest_Home = AddElement<Button>(root, nameof(idBtnTest_Home));
             idBtnTest_Home.Click += BtnHomeClick;
             idBtnTest_SetSpeed = AddElement<Button>(root, nameof(idBtnTest_SetSpeed));
+            idBtnTest_SetSpeed.Click += ApplyGlobalParam_Click;
             idBtnTest_Move = AddElement<Button>(root, nameof(idBtnTest_Move));
             idBtnTest_Stop = AddElement<Button>(root, nameof(idBtnTest_Stop));
             idBtnTest_Stop.Click += btnTeachStop_Click;
@@ -439,8 +443,6 @@ namespace DriverTest.UIView
             AddElement<Button>(root, "btnSetZSafe").Click += Button_Click_SetZSafe;
             AddElement<Button>(root, "btnZGripperGet").Click += ZGripper_Get_Click;
             AddElement<Button>(root, "btnZGripperSet").Click += ZGripper_Set_Click;
-            AddElement<Button>(root, "btnOpenGripper").Click += OpenGripper_B_Click;
-            AddElement<Button>(root, "btnCloseGripper").Click += CloseGripper_B_Click;
             AddElement<Button>(root, "btnResetCoordR1").Click += ResetCoordR1_Click;
             AddElement<Button>(root, "btnJ160AutoGet").Click += J160_Auto_Get_Click;
             AddElement<Button>(root, "btnJ370AutoGet").Click += J370_Auto_Get_Click;
