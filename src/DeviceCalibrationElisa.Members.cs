@@ -230,7 +230,7 @@ namespace DriverTest.UIView
         /// <summary>Turns the gripper to r, then grabs at x, y, z with the grip at grab.</summary>
         private bool GripperGrab(AxisSet axisSet, float x, float y, float z, float r, float grab, bool isLoosenFirst)
         {
-            return nqvvPl6rFe.MoveAbs(axisSet.AxisGrabRotate, r, 100, true, 60)
+            return xUIvEg9qcb.MoveAbs(axisSet.AxisGrabRotate, r, 100, true, 60)
                 && GrabAt(axisSet, isLoosenFirst, xUIvEg9qcb.GetAxisByType(axisSet.AxisGrab).FsLimit, x, y, z, grab);
         }
 
