@@ -38,6 +38,7 @@ namespace DriverTest.UIView
             // first, so the last plate is labelled PLATE_LAST even when it is a high plate. For
             // example, PlateCount 3 with HighPlates {2} gives "Plate_num: 1", "PLATE_HIGH: 2",
             // "PLATE_LAST". A PlateCount of 0 leaves the list empty.
+            this.plateCollection.Clear();
             for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
             {
                 string temp = "Plate_num: " + i;
