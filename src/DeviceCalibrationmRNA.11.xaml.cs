@@ -52,9 +52,9 @@ namespace DriverTest.UIView
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
-                    // R is taken from the text box only for the rotary arm; every other arm stores
-                    // 0.
-                    point.R = Convert.ToSingle((idArmComboBox.Text == "RotaryArm" ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
+                    // R is taken from the text box only for an arm after the first (the rotary
+                    // one); the first arm stores 0.
+                    point.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos2.IsChecked == true)
                 {
@@ -62,7 +62,7 @@ namespace DriverTest.UIView
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
-                    point.R = Convert.ToSingle((idArmComboBox.Text == "RotaryArm" ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
+                    point.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos3.IsChecked == true)
                 {
@@ -70,7 +70,7 @@ namespace DriverTest.UIView
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
-                    point.R = Convert.ToSingle((idArmComboBox.Text == "RotaryArm" ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
+                    point.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos4.IsChecked == true)
                 {
@@ -83,7 +83,7 @@ namespace DriverTest.UIView
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
-                    point.R = Convert.ToSingle((idArmComboBox.Text == "RotaryArm" ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
+                    point.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
                 }
                 else
                 {

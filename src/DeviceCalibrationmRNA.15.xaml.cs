@@ -46,8 +46,8 @@ namespace DriverTest.UIView
                     }
                 }
 
-                // ToString throws if no head item is selected.
-                bool isTipSeq = head.SelectedValue.ToString() == "TipSeq";
+                // The first head (index 0) shows its Y1/Z1/S1; any other selection the second set.
+                bool isTipSeq = head.SelectedIndex == 0;
                 if (isTipSeq)
                 {
                     tbXCurPos.Text = AxisPosX.ToString("0.000");

@@ -174,17 +174,17 @@ namespace DriverTest.UIView
             // pauses them, "启动" means they are paused and a click resumes them. Any other caption
             // does nothing. The caption flips before the driver calls, and isOk is not checked, so
             // a failed pause or resume still changes the label.
-            if (idBtnXYZPause.Content.ToString() == "结束")
+            if (btnHeadAxesPause.Content.ToString() == "结束")
             {
-                idBtnXYZPause.Content = "启动";
+                btnHeadAxesPause.Content = "启动";
                 isOk &= axisDriver.PauseAxis(step.X);
                 isOk &= axisDriver.PauseAxis(step.Y);
                 isOk &= axisDriver.PauseAxis(step.Z);
                 isOk &= axisDriver.PauseAxis(step.R);
             }
-            else if (idBtnXYZPause.Content.ToString() == "启动")
+            else if (btnHeadAxesPause.Content.ToString() == "启动")
             {
-                idBtnXYZPause.Content = "结束";
+                btnHeadAxesPause.Content = "结束";
                 isOk &= axisDriver.ResumeAxis(step.X);
                 isOk &= axisDriver.ResumeAxis(step.Y);
                 isOk &= axisDriver.ResumeAxis(step.Z);

@@ -176,9 +176,8 @@ namespace DriverTest.UIView
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Stop_Click(object e, RoutedEventArgs o)
         {
-            // Stopping only acts on the calibration tab; its header text must match this string
-            // exactly.
-            bool isCalibration = head.SelectedItem.ToString() == "CALIBRAGEM";
+            // Stopping only acts on the first head (index 0), the one the head list holds.
+            bool isCalibration = head.SelectedIndex == 0;
 
             if (!isCalibration)
             {
@@ -202,13 +201,13 @@ namespace DriverTest.UIView
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Jog_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // Jogging starts on press only in continuous mode and on the calibration tab.
+            // Jogging starts on press only in continuous mode and on the first head (index 0).
             if (chkIsContinuouslyJog.IsChecked != true)
             {
                 return;
             }
 
-            bool isCalibration = head.SelectedItem.ToString() == "CALIBRAGEM";
+            bool isCalibration = head.SelectedIndex == 0;
 
             if (!isCalibration)
             {

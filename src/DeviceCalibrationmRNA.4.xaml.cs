@@ -15,14 +15,14 @@ namespace DriverTest.UIView
     {
         /// <summary>
         /// Shared mouse-down handler for several named controls. It acts only when continuous
-        /// jogging is on and the full parameter mode is selected.
+        /// jogging is on and the first head (index 0) is selected.
         /// </summary>
         private void OnMouseDown(object sender, MouseButtonEventArgs e)
         {
             // IsChecked is a nullable bool, so both unchecked and indeterminate states return
             // early.
             if (chkIsContinuouslyJog.IsChecked != true) return;
-            if (head.SelectedValue.ToString() != "ParamCalModel.All") { return; }
+            if (head.SelectedIndex != 0) { return; }
             // Dispatch is by the control's XAML name, so renaming a control in markup silently
             // drops its action.
             string abc = ((FrameworkElement)sender).Name;

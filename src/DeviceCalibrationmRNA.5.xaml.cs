@@ -24,9 +24,9 @@ namespace DriverTest.UIView
             {
                 return;
             }
-            // Only the entry whose text is "HeadName" allows jogging; any other head selection
-            // leaves the handler doing nothing.
-            if (head.SelectedItem.ToString() != "HeadName")
+            // Only the first head (index 0), the one the head list holds, allows jogging; no
+            // head selected leaves the handler doing nothing.
+            if (head.SelectedIndex != 0)
             {
                 return;
             }

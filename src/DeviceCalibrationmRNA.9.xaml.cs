@@ -21,19 +21,19 @@ namespace DriverTest.UIView
             AxisSet axisSet = (AxisSet)axesComp.GetAxisSet(head.SelectedIndex + 1);
             // The button caption doubles as the pause state: "暂停" means axes are running, "继续"
             // means they are paused. Renaming either caption breaks the toggle.
-            if (idBtnXYZPause.Content.ToString() == "暂停")
+            if (btnHeadPause.Content.ToString() == "暂停")
             {
                 // The caption flips before the pause calls, so it changes even if PauseMove
                 // returns false.
-                idBtnXYZPause.Content = "继续";
+                btnHeadPause.Content = "继续";
                 // XY and Z are paused as separate groups; the result of both is folded into
                 // acnstate.
                 acnstate &= axesComp.PauseMove(AxesComp.GetXYAxes(axisSet));
                 acnstate &= axesComp.PauseMove(AxesComp.GetZAxes(axisSet));
             }
-            else if (idBtnXYZPause.Content.ToString() == "继续")
+            else if (btnHeadPause.Content.ToString() == "继续")
             {
-                idBtnXYZPause.Content = "暂停";
+                btnHeadPause.Content = "暂停";
                 acnstate &= axesComp.ResumeMove(AxesComp.GetXYAxes(axisSet));
                 acnstate &= axesComp.ResumeMove(AxesComp.GetZAxes(axisSet));
             }

@@ -58,10 +58,10 @@ namespace DriverTest.UIView
                     p.x = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbXMovePos1.Text)), 3).ToString());
                     p.y = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbYMovePos1.Text)), 3).ToString());
                     p.z = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbZMovePos1.Text)), 3).ToString());
-                    // Rotation is taken from the text box only when the selected arm is the one
-                    // listed as "机械臂". Any other arm always stores 0 for r, but its offsetr is
-                    // still read from input.
-                    p.r = float.Parse((Equals(idArmComboBox.SelectedItem, "机械臂") ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos1.Text)), 3) : 0d).ToString());
+                    // Rotation is taken from the text box only for an arm after the first (the
+                    // one with a rotation axis). The first arm always stores 0 for r, but its
+                    // offsetr is still read from input.
+                    p.r = float.Parse((idArmComboBox.SelectedIndex > 0 ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos1.Text)), 3) : 0d).ToString());
 
                     p.offsetx = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetXMovePos1.Text)), 3).ToString());
                     p.offsety = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetYMovePos1.Text)), 3).ToString());
@@ -74,7 +74,7 @@ namespace DriverTest.UIView
                     p.x = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbXMovePos2.Text)), 3).ToString());
                     p.y = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbYMovePos2.Text)), 3).ToString());
                     p.z = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbZMovePos2.Text)), 3).ToString());
-                    p.r = float.Parse((Equals(idArmComboBox.SelectedItem, "机械臂") ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos2.Text)), 3) : 0d).ToString());
+                    p.r = float.Parse((idArmComboBox.SelectedIndex > 0 ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos2.Text)), 3) : 0d).ToString());
 
                     p.offsetx = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetXMovePos2.Text)), 3).ToString());
                     p.offsety = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetYMovePos2.Text)), 3).ToString());
@@ -87,7 +87,7 @@ namespace DriverTest.UIView
                     p.x = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbXMovePos3.Text)), 3).ToString());
                     p.y = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbYMovePos3.Text)), 3).ToString());
                     p.z = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbZMovePos3.Text)), 3).ToString());
-                    p.r = float.Parse((Equals(idArmComboBox.SelectedItem, "机械臂") ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos3.Text)), 3) : 0d).ToString());
+                    p.r = float.Parse((idArmComboBox.SelectedIndex > 0 ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos3.Text)), 3) : 0d).ToString());
 
                     p.offsetx = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetXMovePos3.Text)), 3).ToString());
                     p.offsety = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetYMovePos3.Text)), 3).ToString());
@@ -107,7 +107,7 @@ namespace DriverTest.UIView
                     p.x = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbXMovePos4.Text)), 3).ToString());
                     p.y = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbYMovePos4.Text)), 3).ToString());
                     p.z = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbZMovePos4.Text)), 3).ToString());
-                    p.r = float.Parse((Equals(idArmComboBox.SelectedItem, "机械臂") ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos4.Text)), 3) : 0d).ToString());
+                    p.r = float.Parse((idArmComboBox.SelectedIndex > 0 ? Calculate.ConvertAndRoundUp((Convert.ToDouble(tbRMovePos4.Text)), 3) : 0d).ToString());
 
                     p.offsetx = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetXMovePos4.Text)), 3).ToString());
                     p.offsety = float.Parse(Calculate.ConvertAndRoundUp((Convert.ToDouble(tbOffsetYMovePos4.Text)), 3).ToString());
