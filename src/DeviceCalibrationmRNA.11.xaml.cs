@@ -35,8 +35,8 @@ namespace DriverTest.UIView
             var resMsg = MessageBox.Show("confirm to modify these points ", "Confirm", MessageBoxButton.YesNo);
             if (resMsg != MessageBoxResult.Yes) return;
 
-            // Only the entry whose Name matches the selected window is used; Single throws when
-            // none or several match, and the catch below swallows that, so nothing is changed.
+            // Only the entry of the selected window (plate) and area is used; Single throws when
+            // none or several match.
             var curWinPoints = ACdUZCE9Eq.Single(YKgi3Nyaj4);
 
             try
@@ -45,7 +45,7 @@ namespace DriverTest.UIView
 
                 if (rbPos1.IsChecked == true)
                 {
-                    point = curWinPoints.Points["X"];
+                    point = curWinPoints.Points["Pos1"];
                     // The value is rounded to 3 decimals, turned into text and parsed back to
                     // float; input that does not parse as a number throws and is swallowed by the
                     // empty catch.
@@ -58,7 +58,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos2.IsChecked == true)
                 {
-                    point = curWinPoints.Points["Y"];
+                    point = curWinPoints.Points["Pos2"];
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
@@ -66,7 +66,7 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos3.IsChecked == true)
                 {
-                    point = curWinPoints.Points["Z"];
+                    point = curWinPoints.Points["Pos3"];
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
@@ -74,12 +74,12 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos4.IsChecked == true)
                 {
-                    if (!curWinPoints.Points.ContainsKey("Destination"))
+                    if (!curWinPoints.Points.ContainsKey("Pos4"))
                     {
-                        curWinPoints.Points.Add("Destination", new Point3D(0f, 0f, 0f, 0f));
+                        curWinPoints.Points.Add("Pos4", new Point3D(0f, 0f, 0f, 0f));
                     }
 
-                    point = curWinPoints.Points["Destination"];
+                    point = curWinPoints.Points["Pos4"];
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
@@ -143,21 +143,21 @@ namespace DriverTest.UIView
                         Point3D cell;
                         if (rbPos1.IsChecked == true)
                         {
-                            cell = cellPoints.Points["X"];
+                            cell = cellPoints.Points["Pos1"];
                         }
                         else if (rbPos2.IsChecked == true)
                         {
-                            cell = cellPoints.Points["Y"];
+                            cell = cellPoints.Points["Pos2"];
                         }
                         else if (rbPos3.IsChecked == true)
                         {
-                            cell = cellPoints.Points["Z"];
+                            cell = cellPoints.Points["Pos3"];
                         }
                         else if (rbPos4.IsChecked == true)
                         {
-                            // Only the selected window gets a "Destination" entry created if
-                            // absent; a cell without one throws here.
-                            cell = cellPoints.Points["Destination"];
+                            // Only the selected window gets a "Pos4" entry created if absent; a
+                            // cell without one throws here.
+                            cell = cellPoints.Points["Pos4"];
                         }
                         else
                         {

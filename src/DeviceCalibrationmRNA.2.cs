@@ -107,60 +107,61 @@ namespace DriverTest.UIView
                 area = cmbArea.SelectedIndex;
             }
 
-            // Exactly one entry must match the plate index as 行 and the area as 列; Single throws
-            // if none or several match, so positionCoords must be loaded before a plate is
-            // selected. With no arm chosen (index 0) the area is forced to 0, so only the first
-            // area of each plate is read.
-            var item = positionCoords.Single(t => t.行 == listviewPlate.SelectedIndex && t.列 == area);
+            // The entry whose 行 is the plate index and whose 列 is the area is read; a plate with
+            // no such entry (not taught yet) leaves the rows as they are. With no arm chosen
+            // (index 0) the area is forced to 0, so only the first area of each plate is read.
+            var item = positionCoords.SingleOrDefault(t => t.行 == listviewPlate.SelectedIndex && t.列 == area);
+            if (item == null)
+            {
+                return;
+            }
 
             // Values are rounded to three decimals for display; for example 12.34567 shows as
             // 12.346, using the current culture's decimal separator.
-            tbXMovePos1.Text = Math.Round(item.Points["左上角0"].X, 3).ToString();
-            tbYMovePos1.Text = Math.Round(item.Points["左上角0"].Y, 3).ToString();
-            tbZMovePos1.Text = Math.Round(item.Points["左上角0"].Z, 3).ToString();
+            tbXMovePos1.Text = Math.Round(item.Points["Pos1"].X, 3).ToString();
+            tbYMovePos1.Text = Math.Round(item.Points["Pos1"].Y, 3).ToString();
+            tbZMovePos1.Text = Math.Round(item.Points["Pos1"].Z, 3).ToString();
             // R is shown only when an arm is chosen; with index 0 the rotation box is left empty
             // rather than showing 0.
-            tbRMovePos1.Text = (idArmComboBox.SelectedIndex < 1) ? "" : Math.Round(item.Points["左上角0"].R, 3).ToString();
-            tbOffsetXMovePos1.Text = Math.Round(item.Points["左上角0"].OffsetX, 3).ToString();
-            tbOffsetYMovePos1.Text = Math.Round(item.Points["左上角0"].OffsetY, 3).ToString();
-            tbOffsetZMovePos1.Text = Math.Round(item.Points["左上角0"].OffsetZ, 3).ToString();
-            tbOffsetRMovePos1.Text = Math.Round(item.Points["左上角0"].OffsetR, 3).ToString();
+            tbRMovePos1.Text = (idArmComboBox.SelectedIndex < 1) ? "" : Math.Round(item.Points["Pos1"].R, 3).ToString();
+            tbOffsetXMovePos1.Text = Math.Round(item.Points["Pos1"].OffsetX, 3).ToString();
+            tbOffsetYMovePos1.Text = Math.Round(item.Points["Pos1"].OffsetY, 3).ToString();
+            tbOffsetZMovePos1.Text = Math.Round(item.Points["Pos1"].OffsetZ, 3).ToString();
+            tbOffsetRMovePos1.Text = Math.Round(item.Points["Pos1"].OffsetR, 3).ToString();
 
-            tbXMovePos2.Text = Math.Round(item.Points["左下角1"].X, 3).ToString();
-            tbYMovePos2.Text = Math.Round(item.Points["左下角1"].Y, 3).ToString();
-            tbZMovePos2.Text = Math.Round(item.Points["左下角1"].Z, 3).ToString();
-            tbRMovePos2.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(item.Points["左下角1"].R, 3).ToString();
-            tbOffsetXMovePos2.Text = Math.Round(item.Points["左下角1"].OffsetX, 3).ToString();
-            tbOffsetYMovePos2.Text = Math.Round(item.Points["左下角1"].OffsetY, 3).ToString();
-            tbOffsetZMovePos2.Text = Math.Round(item.Points["左下角1"].OffsetZ, 3).ToString();
-            tbOffsetRMovePos2.Text = Math.Round(item.Points["左下角1"].OffsetR, 3).ToString();
+            tbXMovePos2.Text = Math.Round(item.Points["Pos2"].X, 3).ToString();
+            tbYMovePos2.Text = Math.Round(item.Points["Pos2"].Y, 3).ToString();
+            tbZMovePos2.Text = Math.Round(item.Points["Pos2"].Z, 3).ToString();
+            tbRMovePos2.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(item.Points["Pos2"].R, 3).ToString();
+            tbOffsetXMovePos2.Text = Math.Round(item.Points["Pos2"].OffsetX, 3).ToString();
+            tbOffsetYMovePos2.Text = Math.Round(item.Points["Pos2"].OffsetY, 3).ToString();
+            tbOffsetZMovePos2.Text = Math.Round(item.Points["Pos2"].OffsetZ, 3).ToString();
+            tbOffsetRMovePos2.Text = Math.Round(item.Points["Pos2"].OffsetR, 3).ToString();
 
             // A record without the fourth corner gets a zero point added in place, so the lookups
             // below cannot throw; this changes the stored item, and any later save of
             // positionCoords will include the added zero corner.
-            if (!item.Points.ContainsKey("右下角3"))
+            if (!item.Points.ContainsKey("Pos4"))
             {
-                item.Points.Add("右下角3", new Point3D(0f, 0f, 0f, 0f));
+                item.Points.Add("Pos4", new Point3D(0f, 0f, 0f, 0f));
             }
-            // The third radio button shows the 右上角2 corner and the fourth shows 右下角3, so button
-            // order is not the same as the order of the key suffixes 0..3.
-            tbXMovePos3.Text = Math.Round(item.Points["右上角2"].X, 3).ToString();
-            tbYMovePos3.Text = Math.Round(item.Points["右上角2"].Y, 3).ToString();
-            tbZMovePos3.Text = Math.Round(item.Points["右上角2"].Z, 3).ToString();
-            tbRMovePos3.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(item.Points["右上角2"].R, 3).ToString();
-            tbOffsetXMovePos3.Text = Math.Round(item.Points["右上角2"].OffsetX, 3).ToString();
-            tbOffsetYMovePos3.Text = Math.Round(item.Points["右上角2"].OffsetY, 3).ToString();
-            tbOffsetZMovePos3.Text = Math.Round(item.Points["右上角2"].OffsetZ, 3).ToString();
-            tbOffsetRMovePos3.Text = Math.Round(item.Points["右上角2"].OffsetR, 3).ToString();
+            tbXMovePos3.Text = Math.Round(item.Points["Pos3"].X, 3).ToString();
+            tbYMovePos3.Text = Math.Round(item.Points["Pos3"].Y, 3).ToString();
+            tbZMovePos3.Text = Math.Round(item.Points["Pos3"].Z, 3).ToString();
+            tbRMovePos3.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(item.Points["Pos3"].R, 3).ToString();
+            tbOffsetXMovePos3.Text = Math.Round(item.Points["Pos3"].OffsetX, 3).ToString();
+            tbOffsetYMovePos3.Text = Math.Round(item.Points["Pos3"].OffsetY, 3).ToString();
+            tbOffsetZMovePos3.Text = Math.Round(item.Points["Pos3"].OffsetZ, 3).ToString();
+            tbOffsetRMovePos3.Text = Math.Round(item.Points["Pos3"].OffsetR, 3).ToString();
 
-            tbXMovePos4.Text = Math.Round(item.Points["右下角3"].X, 3).ToString();
-            tbYMovePos4.Text = Math.Round(item.Points["右下角3"].Y, 3).ToString();
-            tbZMovePos4.Text = Math.Round(item.Points["右下角3"].Z, 3).ToString();
-            tbRMovePos4.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(item.Points["右下角3"].R, 3).ToString();
-            tbOffsetXMovePos4.Text = Math.Round(item.Points["右下角3"].OffsetX, 3).ToString();
-            tbOffsetYMovePos4.Text = Math.Round(item.Points["右下角3"].OffsetY, 3).ToString();
-            tbOffsetZMovePos4.Text = Math.Round(item.Points["右下角3"].OffsetZ, 3).ToString();
-            tbOffsetRMovePos4.Text = Math.Round(item.Points["右下角3"].OffsetR, 3).ToString();
+            tbXMovePos4.Text = Math.Round(item.Points["Pos4"].X, 3).ToString();
+            tbYMovePos4.Text = Math.Round(item.Points["Pos4"].Y, 3).ToString();
+            tbZMovePos4.Text = Math.Round(item.Points["Pos4"].Z, 3).ToString();
+            tbRMovePos4.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(item.Points["Pos4"].R, 3).ToString();
+            tbOffsetXMovePos4.Text = Math.Round(item.Points["Pos4"].OffsetX, 3).ToString();
+            tbOffsetYMovePos4.Text = Math.Round(item.Points["Pos4"].OffsetY, 3).ToString();
+            tbOffsetZMovePos4.Text = Math.Round(item.Points["Pos4"].OffsetZ, 3).ToString();
+            tbOffsetRMovePos4.Text = Math.Round(item.Points["Pos4"].OffsetR, 3).ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

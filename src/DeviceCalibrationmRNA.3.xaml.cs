@@ -66,12 +66,12 @@ namespace DriverTest.UIView
                                 Coords = "(X,10), (Y,0), (Z,0), (R,0)"
                             };
 
-                            // Each new entry gets four zeroed points keyed A to D, matching the
-                            // entries built in the repair branch.
-                            positionCoord.Points.Add("A", new Point3D(0, 0, 0, 0));
-                            positionCoord.Points.Add("B", new Point3D(0, 0, 0, 0));
-                            positionCoord.Points.Add("C", new Point3D(0, 0, 0, 0));
-                            positionCoord.Points.Add("D", new Point3D(0, 0, 0, 0));
+                            // Each new entry gets four zeroed points keyed Pos1 to Pos4, matching
+                            // the entries built in the repair branch.
+                            positionCoord.Points.Add("Pos1", new Point3D(0, 0, 0, 0));
+                            positionCoord.Points.Add("Pos2", new Point3D(0, 0, 0, 0));
+                            positionCoord.Points.Add("Pos3", new Point3D(0, 0, 0, 0));
+                            positionCoord.Points.Add("Pos4", new Point3D(0, 0, 0, 0));
 
                             ACdUZCE9Eq.Add(positionCoord);
                         }
@@ -111,10 +111,10 @@ namespace DriverTest.UIView
                                     Coords = "(X,10), (Y,0), (Z,0), (R,0)"
                                 };
 
-                                axesToSet.Points.Add("A", new Point3D(0, 0, 0, 0));
-                                axesToSet.Points.Add("B", new Point3D(0, 0, 0, 0));
-                                axesToSet.Points.Add("C", new Point3D(0, 0, 0, 0));
-                                axesToSet.Points.Add("D", new Point3D(0, 0, 0, 0));
+                                axesToSet.Points.Add("Pos1", new Point3D(0, 0, 0, 0));
+                                axesToSet.Points.Add("Pos2", new Point3D(0, 0, 0, 0));
+                                axesToSet.Points.Add("Pos3", new Point3D(0, 0, 0, 0));
+                                axesToSet.Points.Add("Pos4", new Point3D(0, 0, 0, 0));
 
                                 ACdUZCE9Eq.Add(axesToSet);
                             }

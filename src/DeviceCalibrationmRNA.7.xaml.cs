@@ -91,11 +91,11 @@ namespace DriverTest.UIView
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
             //加载当前标定物的区域
             cmbArea.ItemsSource = ACdUZCE9Eq.FindAll(IsAreaOfSelectedPlate).Select(p => p.AreaName);
-            // Select the first area so LoadAreaPoints has an area to show. With no areas the
+            // Select the first area so FindPosition has an area to show. With no areas the
             // selection stays empty.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)
                 cmbArea.SelectedIndex = 0;
-            LoadAreaPoints();
+            FindPosition();
         }
         #endregion
 

@@ -33,10 +33,10 @@ namespace DriverTest.UIView
 
                     DriverLibrary.Point3D origin = new DriverLibrary.Point3D
                     {
-                        X = item_yx.Points["3K_S"].X,
-                        Z = item_yx.Points["3K_S"].Z,
+                        X = item_yx.Points["Pos1"].X,
+                        Z = item_yx.Points["Pos1"].Z,
                         Y = MethodAction.Instance.TipsTouchPlatePos[idArmComboBox.SelectedIndex] - MethodAction.Instance.PlateHeights[plateNo],
-                        R = item_yx.Points["3K_S"].R
+                        R = item_yx.Points["Pos1"].R
                     };
 
                     // Without calibration data for this plate, the fixed offsets 14.4 and 11.25
@@ -76,22 +76,22 @@ namespace DriverTest.UIView
                 if (rbPos1.IsChecked.HasValue && rbPos1.IsChecked.Value)
                 {
                     col = 1;
-                    key = "3K_S";
+                    key = "Pos1";
                 }
                 else if (rbPos2.IsChecked.HasValue && rbPos2.IsChecked.Value)
                 {
                     col = 2;
-                    key = "3K_P";
+                    key = "Pos2";
                 }
                 else if (rbPos3.IsChecked.HasValue && rbPos3.IsChecked.Value)
                 {
                     col = 3;
-                    key = "3K_U";
+                    key = "Pos3";
                 }
                 else if (rbPos4.IsChecked.HasValue && rbPos4.IsChecked.Value)
                 {
                     col = 4;
-                    key = "3K_O";
+                    key = "Pos4";
                 }
                 else
                 {
@@ -129,7 +129,7 @@ namespace DriverTest.UIView
                 head.SelectedIndex = idArmComboBox.SelectedIndex;
             }
 
-            cmbArea.ItemsSource = ACdUZCE9Eq.FindAll(TSIiYAyNyg).Select((PositionCoord a) => a.Name);
+            cmbArea.ItemsSource = ACdUZCE9Eq.FindAll(TSIiYAyNyg).Select((PositionCoord a) => a.AreaName);
 
             // Selects the first area so the area box never stays empty after the arm changes.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)

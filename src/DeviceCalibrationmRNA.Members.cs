@@ -121,40 +121,8 @@ namespace DriverTest.UIView
             return ACdUZCE9Eq.Any(p => p.PlateNo == plateNo && p.Points.Count > 0);
         }
 
-        /// <summary>
-        /// The taught points Pos1 to Pos4 of the selected plate and area, shown in the position
-        /// rows; a row whose point is not taught yet is left as it is.
-        /// </summary>
-        private void LoadAreaPoints()
-        {
-            PositionCoord coord = ACdUZCE9Eq.FirstOrDefault(IsSelectedCoord);
-            if (coord == null)
-            {
-                return;
-            }
-            TextBox[][] rows =
-            {
-                new[] { tbXMovePos1, tbYMovePos1, tbZMovePos1, tbRMovePos1, tbOffsetXMovePos1, tbOffsetYMovePos1, tbOffsetZMovePos1, tbOffsetRMovePos1 },
-                new[] { tbXMovePos2, tbYMovePos2, tbZMovePos2, tbRMovePos2, tbOffsetXMovePos2, tbOffsetYMovePos2, tbOffsetZMovePos2, tbOffsetRMovePos2 },
-                new[] { tbXMovePos3, tbYMovePos3, tbZMovePos3, tbRMovePos3, tbOffsetXMovePos3, tbOffsetYMovePos3, tbOffsetZMovePos3, tbOffsetRMovePos3 },
-                new[] { tbXMovePos4, tbYMovePos4, tbZMovePos4, tbRMovePos4, tbOffsetXMovePos4, tbOffsetYMovePos4, tbOffsetZMovePos4, tbOffsetRMovePos4 },
-            };
-            for (int i = 0; i < rows.Length; i++)
-            {
-                if (!coord.Points.TryGetValue("Pos" + (i + 1), out Point3D point))
-                {
-                    continue;
-                }
-                float[] values = { point.X, point.Y, point.Z, point.R, point.OffsetX, point.OffsetY, point.OffsetZ, point.OffsetR };
-                for (int j = 0; j < values.Length; j++)
-                {
-                    rows[i][j].Text = Math.Round(values[j], 3).ToString();
-                }
-            }
-        }
-
         /// <summary>The area or arm changed: its taught points are shown.</summary>
-        private void tati24YVqM() => LoadAreaPoints();
+        private void tati24YVqM() => FindPosition();
 
         /// <summary>After teaching: the taught positions are saved.</summary>
         private bool RxUNXvgjvh() => SavePositionCoords();
@@ -178,11 +146,25 @@ namespace DriverTest.UIView
         /// <summary>The position of the selected plate and area.</summary>
         private bool IsSelectedCoord(PositionCoord coord) => IsAreaOfSelectedPlate(coord) && coord.AreaName == cmbArea.SelectedItem?.ToString();
 
-        /// <summary>A position taught for the selected arm.</summary>
-        private bool TSIiYAyNyg(PositionCoord coord) => coord.AxisNumber == idArmComboBox.SelectedIndex + 1;
+        /// <summary>An area of the selected plate, listed when the arm changes.</summary>
+        private bool TSIiYAyNyg(PositionCoord coord) => IsAreaOfSelectedPlate(coord);
 
-        /// <summary>The position of the selected plate (window).</summary>
-        private bool YKgi3Nyaj4(PositionCoord coord) => IsAreaOfSelectedPlate(coord);
+        /// <summary>The position of the selected plate (window) and area.</summary>
+        private bool YKgi3Nyaj4(PositionCoord coord) => IsSelectedCoord(coord);
+
+        /// <summary>
+        /// The keys the screen finds an entry of the default grid by (LoadPositionCoords builds
+        /// one for each axis number and position): its position (Id, from 1) is the plate of the
+        /// list (Name, 行, PlateNo), its axis number the plate's area (AreaName, 列).
+        /// </summary>
+        private void SetCoordKeys(PositionCoord coord)
+        {
+            coord.行 = int.Parse(coord.Id) - 1;
+            coord.PlateNo = coord.行 + 1;
+            coord.Name = plateCollection[coord.行];
+            coord.列 = coord.AxisNumber - 1;
+            coord.AreaName = coord.AxisNumber.ToString();
+        }
 
         /// <summary>The device status shown every 200 ms until the application shuts down.</summary>
         private void RefreshDeviceStatus()

@@ -43,10 +43,10 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Single throws if no entry or more than one entry has the selected name, so plate
-            // names in this list must be unique. The call sits outside the try block, so that
-            // exception is not swallowed.
-            var item = ACdUZCE9Eq.Single(x => x.Name == listviewPlate.SelectedValue.ToString());
+            // The entry of the selected plate and area, as the calculation takes it; Single throws
+            // if none or several match. The call sits outside the try block, so that exception is
+            // not swallowed.
+            var item = ACdUZCE9Eq.Single(IsSelectedCoord);
             try
             {
                 // The Point3D taken from the dictionary is edited field by field and never stored

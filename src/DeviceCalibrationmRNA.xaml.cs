@@ -156,6 +156,8 @@ namespace DriverTest.UIView
                     "Spin Column_5",
                 };
                 listviewPlate.ItemsSource = plateCollection;
+                // The default grid's entries get the plate names of this list.
+                ACdUZCE9Eq.FindAll(p => p.Name == null).ForEach(SetCoordKeys);
                 // Selecting index 0 raises SelectionChanged, so tbPlate is filled right away.
                 listviewPlate.SelectedIndex = 0;
             }
