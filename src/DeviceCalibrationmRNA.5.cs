@@ -76,7 +76,7 @@ namespace DriverTest.UIView
                 }
                 await Task.Delay(2000);
                 // Only armIds[0] is reset, so the array must hold at least one id.
-                int[] armIds = MethodAction.Instance.ArmIds;
+                int[] armIds = MethodAction.Instance.ArmIds.ToArray();
                 await CoordinateSeparated.Coordinate_SeparatedAndreset(armIds[0]);
 
                 flag = flag + 1;
@@ -114,7 +114,7 @@ namespace DriverTest.UIView
                     return result;
                 }
                 await Task.Delay(2000);
-                int[] armIds = MethodAction.Instance.ArmIds;
+                int[] armIds = MethodAction.Instance.ArmIds.ToArray();
                 await CoordinateSeparated.Coordinate_SeparatedAndreset(armIds[0]);
 
                 flag = flag + 1;
