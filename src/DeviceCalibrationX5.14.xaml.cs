@@ -15,14 +15,12 @@ using DriverTest.UIView.Common;
 using System.Diagnostics;
 using DriverManager;
 using DriverLibrary;
-using PropertyChanged;
 
 namespace DriverTest.UIView
 {
     /// <summary>
     /// DeviceCalibrationX5.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX5 : UserControl
     {
         /// <summary>
@@ -76,15 +74,6 @@ namespace DriverTest.UIView
         {
             // Shows a 1-based position, e.g. CurrentIndex 0 with 4 points gives "1 / 4".
             get { return $"{CurrentIndex + 1} / {listCalibrateCoord.Count}"; }
-        }
-        public DeviceCalibrationX5()
-        {
-
-            // The point list is filled before InitializeComponent, so it exists before any
-            // bindings read IndexText.
-            LoadCalibrationCoords();
-            InitializeComponent();
-            InitData();
         }
         /// <summary>
         /// 加载校准坐标进度条
@@ -211,7 +200,7 @@ namespace DriverTest.UIView
                 LoadTipsMParamWH loadTipsMParam = new LoadTipsMParamWH()
                 {
                     ArmId = op_Site.ArmId,
-                    Region = op_Site.Region,
+                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
                     Hole = op_Site.Hole
                 };
                 hxResult = DriverLib.Engine.MethodAction.Instance.LoadTip(loadTipsMParam);
@@ -342,7 +331,7 @@ namespace DriverTest.UIView
                 // FirstOrDefault gives 0, so armId becomes 1.
                 int armId = app_main.tipsComp.ArmSeqs.FirstOrDefault(seq => seq - 1 == CurrentConfig.AppSetting.Process.TipArmId - 1) + 1;
 
-                PositionCoord op_Site;
+                LocatedSite op_Site;
                 if (CurrentConfig.AppSetting.Speedup.IsCalibOnlyUseLocIndex)
                 {
                     // The height argument is half the tip length plus 2 mm, e.g. a 50 mm tip gives
@@ -359,7 +348,7 @@ namespace DriverTest.UIView
                 LoadTipsMParamWH loadTipsMParam = new LoadTipsMParamWH()
                 {
                     ArmId = CurrentConfig.AppSetting.Process.TipArmId,
-                    Region = op_Site.Region,
+                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
                     Hole = op_Site.Hole
                 };
 
@@ -381,7 +370,7 @@ namespace DriverTest.UIView
                     {
                         ArmId = CurrentConfig.AppSetting.Process.TipArmId,
                         Channels = FixedUtils.TrueValues(),
-                        Region = op_Site.Region,
+                        Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
                         Hole = op_Site.Hole,
                     };
                     // Channel 0 is always switched on, whatever TrueValues returned.
@@ -397,7 +386,7 @@ namespace DriverTest.UIView
                     {
                         ArmId = CurrentConfig.AppSetting.Process.TipArmId,
                         Channels = FixedUtils.TrueValues(),
-                        Region = op_Site.Region,
+                        Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
                         Hole = op_Site.Hole,
                         SpeedUL_s = 1000
 
@@ -421,7 +410,7 @@ namespace DriverTest.UIView
                     if (CurrentConfig.AppSetting.Speedup.IsCalibOnlyUseLocIndex && CurrentConfig.AppSetting.Process.TipArmType == 0 /*定枪*/)
                     {
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         // Both lookups in the rack-region table are keyed by arm id, so these arm
                         // ids must exist in UintArmToRackRegionIds.
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
@@ -430,7 +419,7 @@ namespace DriverTest.UIView
                         gripTransportMParam.RuleBack = GripRuleBack.LocalTransport;
 
                         unloadTransportMParam = new GripTransportMParam();
-                        unloadTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        unloadTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         unloadTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         unloadTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         unloadTransportMParam.CalibrateCoord = false;
@@ -439,14 +428,14 @@ namespace DriverTest.UIView
                     else if (CurrentConfig.AppSetting.Process.TipArmType == 0 /*定枪*/)
                     {
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         gripTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         gripTransportMParam.CalibrateCoord = false;
                         gripTransportMParam.RuleBack = GripRuleBack.Transport;
 
                         unloadTransportMParam = new GripTransportMParam();
-                        unloadTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        unloadTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         unloadTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         unloadTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         unloadTransportMParam.CalibrateCoord = false;
@@ -458,7 +447,7 @@ namespace DriverTest.UIView
                         // A moving gun (type 1) takes its source region from TipPointToRegion1
                         // instead of the rack table. It sets no return transport.
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(CurrentConfig.AppSetting.Process.TipPointToRegion1) };
                         gripTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         gripTransportMParam.CalibrateCoord = false;                                         
@@ -479,7 +468,7 @@ namespace DriverTest.UIView
                 UnloadTipsMParamWH unloadTipsMParam = new UnloadTipsMParamWH()
                 {
                     ArmId = CurrentConfig.AppSetting.Process.TipArmId,
-                    Region = op_Site.Region,
+                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
                     Hole = op_Site.Hole
                 };
                 await Blockdo(new Func<HxResult>(() =>
@@ -546,12 +535,12 @@ namespace DriverTest.UIView
             DriverLibrary.AxisSet set = new DriverLibrary.AxisSet();
             // This overload takes a 1-based arm id and subtracts one. The int overload at the
             // bottom indexes Arm directly, so it expects a 0-based index.
-            set.AxisX.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisX);
-            set.AxisGrab.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrab);
-            set.AxisGrabRotate.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabRotate);
-            set.AxisGrabUD.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabUD);
-            set.AxisGrabFB.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabFB);
-            set.AxisGrabCurrent.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabCurrent);
+            set.AxisX = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisX).ToString();
+            set.AxisGrab = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrab).ToString();
+            set.AxisGrabRotate = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabRotate).ToString();
+            set.AxisGrabUD = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabUD).ToString());
+            set.AxisGrabFB = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabFB).ToString());
+            set.AxisGrabCurrent = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabCurrent).ToString();
 
             return set;
         }
@@ -597,7 +586,7 @@ namespace DriverTest.UIView
 
             DsidDebug.Singleton.Save($"已完成移至取Tip坐标:({axesGrab.AxisName},{axesGrabUD.AxisName})");
             // Always reports success. The result of the moves is not checked.
-            return new HxResult(0);
+            return HxResult.Passed();
         }
         // 升起来
         private HxResult hxMovePos(DriverLibrary.HXAxis axesGrabUD, PositionCoord op_pos, out DriverLibrary.HXAxis axesGrab,
@@ -629,7 +618,7 @@ namespace DriverTest.UIView
             }
 
             DsidDebug.Singleton.Save($"已完成抬起至指定坐标:({axesGrab.AxisName},{axesGrabUD.AxisName})");
-            return new HxResult(0);
+            return HxResult.Passed();
         }
 
 
@@ -694,12 +683,12 @@ namespace DriverTest.UIView
         {
             DriverLibrary.AxisSet set = new DriverLibrary.AxisSet();
             // armId is used as a 0-based index here, unlike the byte overload.
-            set.AxisX.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisX);
-            set.AxisGrab.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrab);
-            set.AxisGrabRotate.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabRotate);
-            set.AxisGrabUD.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabUD);
-            set.AxisGrabFB.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabFB);
-            set.AxisGrabCurrent.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabCurrent);
+            set.AxisX = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisX).ToString();
+            set.AxisGrab = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrab).ToString();
+            set.AxisGrabRotate = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabRotate).ToString();
+            set.AxisGrabUD = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabUD).ToString());
+            set.AxisGrabFB = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabFB).ToString());
+            set.AxisGrabCurrent = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabCurrent).ToString();
 
             return set;
         }

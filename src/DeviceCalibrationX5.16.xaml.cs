@@ -4,7 +4,6 @@ using DriverLibrary;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
-using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +17,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// X5部件校准
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationX5 : UserControl
     {
         /// <summary>
@@ -154,7 +152,7 @@ namespace DriverTest.UIView
 #pragma warning restore CS8605 // 取消装箱可能为 null。
                             var ordVelY = (HXAxis)HXAxCore._axesComp.GetAxisSet(1).AxisGrabFB;
                             var ordVelZ = (HXAxis)HXAxCore._axesComp.GetAxisSet(1).AxisChoiceChannelZ;
-                            var ordVelS = (HXAxis)HXAxCore._axesComp.GetAxisSet(1).AxisChoiceChannelS;
+                            var ordVelS = HXAxCore._axesComp.GetAxis(HXAxCore._axesComp.GetAxisSet(1).AxisChoiceChannelS[0]);
 
                             var oldVelx = ordVelX.SafePos;
                             var oldVelY = ordVelY.SafePos;

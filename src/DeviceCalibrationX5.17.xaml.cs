@@ -71,7 +71,7 @@ namespace DriverTest.UIView
                 return;
             }
             Dictionary<int, Point3D> listWashBoarPos = new Dictionary<int, Point3D>(); 
-            var washglos = tmsmgrInfo.GetGlo<WashingPositionGlo>();
+            var washglos = TmsmgrInfo.GetGlo<WashingPositionGlo>();
             int y_offsetDis = 0;
             byte WashnumOfCol = 0;
             if (washglos != null)
@@ -413,7 +413,7 @@ namespace DriverTest.UIView
                 MessageBox.Show("设备正在运行中，请稍后重试");
                 return;
             }
-            var plateglos = tmsmgrInfo.GetGlo<PlateGlo>();
+            var plateglos = TmsmgrInfo.GetGlo<PlateGlo>();
             var r = plateglos[0];
             // The 16th mapped position of the first plate glo is used. It must exist, or p3.Z
             // throws.

@@ -24,6 +24,7 @@ namespace DriverTest.UIView
         public DeviceCalibrationX5()
         {
             InitializeComponent();
+            InitData();
             // Init runs once for each control that is created, before any values from MethodAction
             // are read in Loaded.
             DriverLib.Engine.MethodAction.Instance.Init();
@@ -95,6 +96,9 @@ namespace DriverTest.UIView
             this.idArmComboBox.ItemsSource = armItems;
             if (armItems.Count > 0)
                 this.idArmComboBox.SelectedIndex = 0;
+            // The calibration wizard's point list is filtered by the chosen arm, so it is loaded once
+            // the arm combo box has its items.
+            LoadCalibrationCoords();
 
             this.channel.ItemsSource = channelItems;
             if (channelItems.Count > 0)

@@ -128,5 +128,8 @@ namespace DriverTest.UIView.Common
         public int ptPoint { get; set; }
         public int SafetyPoint { get; set; }
         public float ResLM { get; set; }
+
+        /// <summary>The hole of the region the point stands at.</summary>
+        public int Hole { get; set; }
     }
 }

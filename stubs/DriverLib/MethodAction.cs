@@ -844,6 +844,10 @@ namespace DriverLib.Engine
             public HxResult ChoiceTip(ChoiceMParamWH param) => owner.Choice(param);
             public HxResult UnLoadTips(UnloadTipsMParamWH param) => owner.UnloadTip(param);
         }
+
+        /// <summary>The site an arm reaches in a region (across the deck or in its own area), a height above it.</summary>
+        public LocatedSite GetArmAcrossLocatedSite(int armId, int region, float height) => new LocatedSite { ArmId = armId, Region = region.ToString(), Hole = 1, Height = height };
+        public LocatedSite GetArmLocatedSite(int armId, int region, float height) => new LocatedSite { ArmId = armId, Region = region.ToString(), Hole = 1, Height = height };
     }
 
     public class SensorReading

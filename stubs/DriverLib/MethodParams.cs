@@ -185,6 +185,11 @@ namespace DriverLib.Engine
         public ShareWareHouse.Offset SourceAOffset { get; set; }
         public float RestoreAir_Vol { get; set; }
         public float BusLiquidHeight { get; set; }
+        /// <summary>The arm, the channels that take part, the hole of the region, and the speed in µl/s.</summary>
+        public int ArmId { get => armId; set => armId = value; }
+        public bool[] Channels { get; set; } = new bool[0];
+        public int Hole { get; set; }
+        public float SpeedUL_s { get; set; }
 }
 
     public class ChoiceByArrayMParamSH
@@ -397,6 +402,9 @@ namespace DriverLib.Engine
         public float SafeHeight;
         public float OffsetZ;
         public string Description;
+        /// <summary>The channels that take part, and the hole of the region.</summary>
+        public bool[] Channels { get; set; } = new bool[0];
+        public int Hole { get; set; }
     }
 
     public class CoatingMParam
@@ -777,6 +785,11 @@ namespace DriverLib.Engine
         public float OffsetZ { get; set; }
         public float GripWidth { get; set; }
         public float ReleaseWidth { get; set; }
+        /// <summary>The regions carried from and to, whether the coordinate is calibrated, and the rule of the way back.</summary>
+        public short[] SrcRegions { get; set; } = new short[0];
+        public short[] DestRegions { get; set; } = new short[0];
+        public bool CalibrateCoord { get; set; }
+        public GripRuleBack RuleBack { get; set; }
 }
 
     public class HomeMParam
@@ -929,6 +942,8 @@ namespace DriverLib.Engine
         public int SetTipCounts;
         public bool IfUseSinglePickTip;
         public int UseSinglePickTipIndex;
+        /// <summary>The hole of the region the tips are taken from.</summary>
+        public int Hole { get; set; }
     }
 
     public class MixMParam
@@ -1288,6 +1303,9 @@ namespace DriverLib.Engine
         public float[] Depths = new float[0];
         public int[] TubeSet = new int[0];
         public object ArmCoordinate;
+        /// <summary>The region and hole the tips go back to.</summary>
+        public ShareWareHouse.Region Region { get; set; }
+        public int Hole { get; set; }
     }
 
     /// <summary>The liquid-level measure of the Lite200: the calibration value given, which the
@@ -1347,5 +1365,17 @@ namespace DriverLib.Engine
     public class SetSoftStateParam
     {
         public string Message { get; set; }
+    }
+}
+
+namespace DriverLib.Engine
+{
+    /// <summary>Washing board run: speed, span, times and frequency time.</summary>
+    public class WashingBoardParamWH
+    {
+        public int speed { get; set; }
+        public int span { get; set; }
+        public int times { get; set; }
+        public int freqTIme { get; set; }
     }
 }

@@ -269,5 +269,7 @@ namespace DriverLibrary
         public string RAxisName { get; set; } = "R";
         public string GripperName { get; set; } = "Gripper";
         public IList<string> ChannelNames { get; set; } = Enumerable.Range(1, 8).Select(c => "Z" + c).ToList();
+        /// <summary>The gripper's current axis, by name.</summary>
+        public string AxisGrabCurrent { get; set; }
     }
 }

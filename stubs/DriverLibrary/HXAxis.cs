@@ -219,6 +219,20 @@ namespace DriverLibrary
         public bool GetAxisIsMove() => IsMove;
         public float GetSafePosition() => SafePos;
         public float GetHomePosition() => HomePos;
+
+        // Members the X5 screen's gripper calibration uses: whether the axis is virtual, its home
+        // sensor, a move of the simulated axis, and the gripper it carries.
+        public bool IsVirtual { get; set; } = true;
+        public int CurSensorState { get; set; }
+        public InputBitType SensorHomeType { get; set; } = InputBitType.ON;
+        public HXGripper Gripper { get; set; } = new HXGripper();
+
+        /// <summary>Moves the axis by mode, speed, target, acceleration and state; the simulated axis reaches the target at once.</summary>
+        public bool Move(int mode, int speed, int target, int acceleration, int state)
+        {
+            CurPos = target;
+            return true;
+        }
 }
 
     public class AxCoordinateInfo

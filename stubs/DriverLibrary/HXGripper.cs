@@ -93,6 +93,19 @@ namespace DriverLibrary
         public float GetCurrentCoordinate() => (float)HandPosition;
         public float SafeR { get; set; }
         public float SafeZ { get; set; }
+
+        // Members the X5 screen's gripper calibration uses: the grip flags of the eight fingers,
+        // the grip state and the turn of the gripper.
+        public int IsGriped { get; set; }
+        public int IsGriped2 { get; set; }
+        public int IsGriped3 { get; set; }
+        public int IsGriped4 { get; set; }
+        public int IsGriped5 { get; set; }
+        public int IsGriped6 { get; set; }
+        public int IsGriped7 { get; set; }
+        public int IsGriped8 { get; set; }
+        public int GripState { get; set; }
+        public float CurRotate { get; set; }
 }
 
     public class LGripper : HXGripper

@@ -78,5 +78,10 @@ namespace DriverLibrary
         [JsonIgnore]
         public float offsetr { get => OffsetR; set => OffsetR = value; }
         public float R1 { get => R; set => R = value; }
+
+        public Point3D(float x, float y, float z)
+        {
+            X = x; Y = y; Z = z;
+        }
     }
 }

@@ -907,5 +907,15 @@ namespace DriverManager
         public bool MoveAxisAbsolute(string axis, float position, int speed, float acceleration, int timeout) => MoveTo(axis, position, speed, true);
 
         public HXGripper Device(string name) => GetGripper(name);
+
+        // Members the X5 screen's gripper calibration uses: a move to a named point's X and Y, and
+        // homing by name.
+        public bool MoveAbsSingleSync(string target, float x, float y, bool wait, float speed = 100f) => MoveTo(target + "X", x, (int)speed, wait) && MoveTo(target + "Y", y, (int)speed, wait);
+
+        public bool Home(string name)
+        {
+            GoHome();
+            return true;
+        }
 }
 }

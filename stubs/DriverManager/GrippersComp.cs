@@ -290,5 +290,12 @@ namespace DriverManager
         public bool MoveAbsolute(string axis, float position, int speed, float acceleration, int timeout) => MoveTo(axis, position, speed, true);
         /// <summary>Resets the device: its axis goes back to 0.</summary>
         public bool ResetDevice(string device, int timeout) => MoveTo(device, 0f, 100, true);
+
+        // Members the X5 screen's calibration wizard and gripper calibration use: each arm's
+        // gripper XY part, and a turn of the gripper at a named point.
+        private List<GripperXYComp> xyComps;
+        public List<GripperXYComp> gripperXYComps => xyComps ??= new List<GripperXYComp> { new GripperXYComp(this, 1), new GripperXYComp(this, 2) };
+
+        public bool Rotate(string code, string target, float angle, float speed, float effectorRev, bool wait) => MoveTo(code, angle, (int)speed, wait);
     }
 }

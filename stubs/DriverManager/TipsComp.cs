@@ -412,6 +412,19 @@ namespace DriverManager
             avoidPositions = positions;
             return true;
         }
+        // Members the X5 screen's calibration wizard uses: the arms' sequence numbers, the tip
+        // model in use, and the centring of the tips.
+        public List<int> ArmSeqs { get; } = new List<int> { 1, 2 };
+        public float TipsBizLength_mm { get; set; } = 50f;
+        public string TipsBizType_str { get; set; } = "T";
+        public string TipsBizSize_str { get; set; } = "200";
+        public int ConcenterCount { get; private set; }
+
+        /// <summary>Works the tips' centre out again from the calibrated sites.</summary>
+        public void SetConcenter()
+        {
+            ConcenterCount++;
+        }
     }
 
     /// <summary>One channel of the tips component.</summary>

@@ -1,0 +1,8 @@
+// Stand-in for the robot driver's calibration modes (DriverLibrary.CalibrateMode).
+namespace DriverLibrary
+{
+    public enum CalibrateMode : ushort
+    {
+        G,
+    }
+}
