@@ -1,7 +1,6 @@
 using DriverLib.Engine;
 using DriverManager.Dialogs;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -9,10 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Threading;
 using DriverTest.UIView.Common;
-using System.Diagnostics;
 using DriverManager;
 using DriverLibrary;
 

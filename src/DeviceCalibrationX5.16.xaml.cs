@@ -1,9 +1,6 @@
 using DriverClass;
 using DriverLib.Engine;
 using DriverLibrary;
-using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;

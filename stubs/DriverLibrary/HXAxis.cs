@@ -225,7 +225,9 @@ namespace DriverLibrary
         public bool IsVirtual { get; set; } = true;
         public int CurSensorState { get; set; }
         public InputBitType SensorHomeType { get; set; } = InputBitType.ON;
-        public HXGripper Gripper { get; set; } = new HXGripper();
+        private HXGripper gripper;
+        [Newtonsoft.Json.JsonIgnore]
+        public HXGripper Gripper { get => gripper ??= new HXGripper(); set => gripper = value; }
 
         /// <summary>Moves the axis by mode, speed, target, acceleration and state; the simulated axis reaches the target at once.</summary>
         public bool Move(int mode, int speed, int target, int acceleration, int state)
