@@ -5,8 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Input;
 using System.Windows.Shapes;
 using DriverLib.Engine;
 using DriverLibrary;
@@ -71,7 +69,7 @@ namespace DriverTest.UIView
                 return;
             }
             Dictionary<int, Point3D> listWashBoarPos = new Dictionary<int, Point3D>(); 
-            var washglos = tmsmgrInfo.GetGlo<WashingPositionGlo>();
+            var washglos = TmsmgrInfo.GetGlo<WashingPositionGlo>();
             int y_offsetDis = 0;
             byte WashnumOfCol = 0;
             if (washglos != null)
@@ -413,7 +411,7 @@ namespace DriverTest.UIView
                 MessageBox.Show("设备正在运行中，请稍后重试");
                 return;
             }
-            var plateglos = tmsmgrInfo.GetGlo<PlateGlo>();
+            var plateglos = TmsmgrInfo.GetGlo<PlateGlo>();
             var r = plateglos[0];
             // The 16th mapped position of the first plate glo is used. It must exist, or p3.Z
             // throws.

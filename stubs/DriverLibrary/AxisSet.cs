@@ -272,5 +272,7 @@ namespace DriverLibrary
 
         /// <summary>The simulated axes component that made the set; MoveToPos moves its X, Y, Z and P axes.</summary>
         internal DriverManager.AxesComp Owner { get; set; }
+        /// <summary>The gripper's current axis, by name.</summary>
+        public string AxisGrabCurrent { get; set; }
     }
 }
