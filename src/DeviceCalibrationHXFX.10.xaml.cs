@@ -4,7 +4,6 @@ using DriverManager;
 using PropertyChanged;
 using System;
 using System.Linq;
-using System.Runtime.Remoting.Contexts;
 using System.Windows;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;

@@ -75,11 +75,6 @@ namespace DriverTest.UIView
 
         }
 
-        private void head_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-
-        }
-
         private void btnCalibrate_MouseDown(object sender, MouseEventArgs e)
         {
             try

@@ -8,7 +8,6 @@ using DriverManager;
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
 using PropertyChanged;
-using DriverManager.JSON;
 
 namespace DriverTest.UIView
 {

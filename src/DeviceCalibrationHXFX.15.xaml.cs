@@ -10,10 +10,6 @@ using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.FileOprater;
-using DriverTest.HxWindow;
-using DriverTest.Logic;
-using DriverTest.Reagent;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 
@@ -22,34 +18,9 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationHXFX.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
-    public partial class DeviceCalibrationHXFX : UserControl
+    public partial class DeviceCalibrationHXFX : UserControl, INotifyPropertyChanged
     {
 
-        /// <summary>
-        /// Subscribes to machine status for the instrument at MachineIndex_HX. The index must be
-        /// valid in HX_MachineList before this page is constructed.
-        /// </summary>
-        public DeviceCalibrationHXFX()
-        {
-            InitializeComponent();
-            // The handler is attached here and never detached in this class, so each page instance
-            // stays subscribed to the machine.
-            StaticDevManager.HX_MachineList[DeveiceInstance_HX.Ins_HX.MachineIndex_HX].MachiBase.OnMachineStatusEvent += OnMachineStatusEvent_HX;
-
-            DeveiceInstance_HX.Ins_HX.isAddHandleLog_HX = true; /// 开启命令发送监听
-
-            // Every panel starts collapsed. Handlers that test PnlCommonFunction visibility
-            // therefore take their collapsed-panel paths until the panel is shown.
-            VisualGrid_HX.Visibility = Visibility.Collapsed;
-            VisualSensor_HX.Visibility = Visibility.Collapsed;
-            VisualMotor_HX.Visibility = Visibility.Collapsed;
-            PnlCommonFunction_HX.Visibility = Visibility.Collapsed;
-
-            // The control is its own binding source. With the Fody attribute, property setters
-            // raise PropertyChanged for the XAML.
-            DataContext = this;
-        }
 
         #region 页面数据
         /// <summary>

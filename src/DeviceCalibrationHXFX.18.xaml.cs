@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using DriverLibrary;
-using DriverManager.Common;
 using MahApps.Metro.Controls;
 
 namespace DriverTest.UIView

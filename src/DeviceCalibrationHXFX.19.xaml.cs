@@ -21,7 +21,6 @@ namespace DriverTest.UIView
     /// DeviceCalibrationHXFX
     /// </summary>
     /// 
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationHXFX : UserControl
     {
         private async void test_18_Click(object sender, RoutedEventArgs e)

@@ -132,17 +132,5 @@ namespace DriverTest.UIView
             set => e1XhmObfaA = value;
         }
 
-        public DeviceCalibrationHXFX()
-        {
-            // Layout must exist before the calls below, since the subscribed handler and any
-            // initial query results may touch named elements.
-            InitializeComponent();
-            // Runs once per instance, against the shared MethodAction.Instance, not a per-screen
-            // object.
-            h1NNM2vSYAOwCj4vkvL(MethodAction.Instance);
-            // Subscribes RsOu46U3Tb on every construction; each new screen adds another handler to
-            // the same source, so any detach must happen elsewhere.
-            Kckksav3XQeGVIWZoXi(PJHDAbv0kOlIVJPPIXF(this), new EventHandler(RsOu46U3Tb));
-        }
     }
 }

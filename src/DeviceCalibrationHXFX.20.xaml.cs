@@ -12,7 +12,6 @@ using System.Windows.Controls;
 
 namespace DriverTest.UIView
 {
-    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// DeviceCalibrationHXFX.xaml 的交互逻辑
     /// </summary>

@@ -1,6 +1,5 @@
 using DriverLib.Engine;
 using DriverManager;
-using HXProject.form;
 using PropertyChanged;
 using System;
 using System.Threading.Tasks;

@@ -25,7 +25,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationHXFX.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationHXFX : UserControl
     {
         private async void HXFXUnloadTips_BtnClick(object sender, RoutedEventArgs e)

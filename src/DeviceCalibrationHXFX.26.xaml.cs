@@ -1,7 +1,5 @@
 using DriverLibrary;
 using DriverManager;
-using DriverManager.Instance;
-using DriverTest.UIView.BoardTest;
 using Newtonsoft.Json;
 using System;
 using System.Threading.Tasks;

@@ -1,10 +1,7 @@
-using DriverLib.Core.Components.Axes.AxesFrear.Entity;
-using DriverLib.Core.Components.Device.TIP.Entity;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverManager.DriverLibrary;
-using DriverTest.Annotations;
 using DriverTest.UIView.Common;
 using Newtonsoft.Json;
 using System;

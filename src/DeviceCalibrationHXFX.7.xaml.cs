@@ -11,7 +11,6 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationHXFX.xaml 的交互逻辑
     /// </summary>
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationHXFX : UserControl
     {
         /// <summary>

@@ -1,5 +1,3 @@
-using DriverLib.Dao;
-using DriverLib.Device;
 using DriverLibrary;
 using DriverManager;
 using Newtonsoft.Json;

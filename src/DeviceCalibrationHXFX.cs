@@ -19,10 +19,10 @@ namespace DriverTest.UIView
     using MahApps.Metro.Controls.Dialogs;
     using HxFxLib;
     using DriverLib;
+    using DriverLib.Engine;
     using System.Windows.Media.Media3D;
     using Newtonsoft.Json;
     using System.Linq;
-    using Wpg;
 
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑
@@ -83,6 +83,24 @@ namespace DriverTest.UIView
                     }
                 }
             }
+            // The machine status subscription, the command log and the collapsed panels come
+            // from the HX instrument pages.
+            // The handler is attached here and never detached in this class, so each page instance
+            // stays subscribed to the machine.
+            StaticDevManager.HX_MachineList[DeveiceInstance_HX.Ins_HX.MachineIndex_HX].MachiBase.OnMachineStatusEvent += OnMachineStatusEvent_HX;
+
+            DeveiceInstance_HX.Ins_HX.isAddHandleLog_HX = true; /// 开启命令发送监听
+
+            // Every panel starts collapsed. Handlers that test PnlCommonFunction visibility
+            // therefore take their collapsed-panel paths until the panel is shown.
+            VisualGrid_HX.Visibility = Visibility.Collapsed;
+            VisualSensor_HX.Visibility = Visibility.Collapsed;
+            VisualMotor_HX.Visibility = Visibility.Collapsed;
+            PnlCommonFunction_HX.Visibility = Visibility.Collapsed;
+
+            // The control is its own binding source. With the Fody attribute, property setters
+            // raise PropertyChanged for the XAML.
+            DataContext = this;
         }
 
         #region 事件绑定
@@ -852,27 +870,6 @@ namespace DriverTest.UIView
         #endregion
 
         #region 枪头检测页面按钮绑定
-        /// <summary>
-        /// 弹窗关闭绑定函数
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void btnClose_Click(object sender, RoutedEventArgs e)
-        {
-            // Closes the window hosting the static DevCal instance, not necessarily the window
-            // hosting this control.
-            Window.GetWindow(DevCal)?.Close();
-        }
-
-        /// <summary>
-        /// 要求机械臂回到当前枪头号板位之上
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void idBtnTestTip_Click(object sender, RoutedEventArgs e)
-        {
-            rbPos1.IsEnabled = DeviceManager.getInstance().DevsSettings.platePosition.Contains(0);
-        }
         #endregion
 
     }

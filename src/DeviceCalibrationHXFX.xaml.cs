@@ -18,7 +18,6 @@ namespace DriverTest.UIView
 {
     using TipTestKind = TipTestType;
 
-    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationHXFX : UserControl
     {
         public event EventHandler closeEvent;
@@ -74,11 +73,8 @@ namespace DriverTest.UIView
         private DriverManager.HXGripper_HC.HCMotorDriverBus grip1;
         private bool bIsGripInit = false;
 
-        public DeviceCalibrationHXFX() =>
-            InitializeComponent();
-
         private void btnClose_Click(object sender, RoutedEventArgs e) =>
-            closeEvent(this, null);
+            closeEvent?.Invoke(this, null);
 
         private void chkDebugMode_Checked(object sender, RoutedEventArgs e) =>
             idAxis.PumpIgnoreDebug = true;
@@ -91,7 +87,7 @@ namespace DriverTest.UIView
         /// Connection runs off the UI thread so the window stays responsive. The status text is
         /// written back through the Dispatcher because the lambda runs on a pool thread.
         /// </summary>
-        private async void btnConnect_Click(object sender, RoutedEventArgs e)
+        private async void btnConnectComponents_Click(object sender, RoutedEventArgs e)
         {
             var UIValue = UIHelper.Controls_Disable(sender);
 
@@ -283,14 +279,14 @@ namespace DriverTest.UIView
                 short head = (short)this.head.SelectedIndex;
                 short channel = (short)this.channel.SelectedIndex;
                 // Uses a fixed drop speed of 2000 for the selected channel before the drop.
-                tips1.SetGloableChannelVelAndAccVel((short)channel, 2000F);
+                (head == 0 ? tips1 : tips2).SetGloableChannelVelAndAccVel((short)channel, 2000F);
                 if (head == 0)
                 {
                     tipsAdapter.GantryDrop(tips1, StaticParam.TipRackS1[channel], StaticParam.AxisPositionS1[(int)PositionName.TIP1_CHANNEL1_XY], channel, MachineInfoEntity.instance.Tips[head][channel].TipHeight);
                 }
                 else
                 {
-                    tipsAdapter.GantryDrop(tips1, StaticParam.TipRackS2[channel], StaticParam.AxisPositionS2[(int)PositionName.TIP2_CHANNEL1_XY], channel, MachineInfoEntity.instance.Tips[head][channel].TipHeight);
+                    tipsAdapter.GantryDrop(tips2, StaticParam.TipRackS2[channel], StaticParam.AxisPositionS2[(int)PositionName.TIP2_CHANNEL1_XY], channel, MachineInfoEntity.instance.Tips[head][channel].TipHeight);
                 }
             }
             UIHelper.Controls_Enable(UIValue);
@@ -325,7 +321,7 @@ namespace DriverTest.UIView
                 idAxis.DogAndStop(AxesComp.IDAxisHead2Z, ref recvIsOrg);
                 if (recvIsOrg == 1)
                 {
-                    AxisPosZ1 = idAxis.GetPos(AxesComp.IDAxisHead2Z);
+                    AxisPosZ2 = idAxis.GetPos(AxesComp.IDAxisHead2Z);
                     idAxis.JogMove(AxesComp.IDAxisHead2Z, 1, delta, 0, ActivityConst.MovementSpeedVertical);
                     isContinuouslyJog = false;
                 }
@@ -349,7 +345,7 @@ namespace DriverTest.UIView
             }
             else
             {
-                AxisPosZ1 = idAxis.GetPos(AxesComp.IDAxisHead2Z);
+                AxisPosZ2 = idAxis.GetPos(AxesComp.IDAxisHead2Z);
                 idAxis.JogMove(AxesComp.IDAxisHead2Z, 0, delta, 0, ActivityConst.MovementSpeedVertical);
                 isContinuouslyJog = false;
             }
@@ -419,7 +415,7 @@ namespace DriverTest.UIView
 
                 if (recvIsOrg == 1)
                 {
-                    AxisPosZ1 = idAxis.GetPos(AxesComp.IDAxisHead2Z);
+                    AxisPosZ2 = idAxis.GetPos(AxesComp.IDAxisHead2Z);
                     idAxis.JogMove(AxesComp.IDAxisHead2Z, 1, delta, 0, ActivityConst.MovementSpeedVertical);
                 }
                 else
@@ -1152,7 +1148,7 @@ namespace DriverTest.UIView
         /// Index 0 selects the first tip device and any other value the second. Confirmation is
         /// requested only when the tips are not already confirmed.
         /// </summary>
-        private void EnableTipAction(Tips tips1, Tips tips2, short culumn_x)
+        private void EnableTipAction(DriverManager.TipsComp tips1, DriverManager.TipsComp tips2, short culumn_x)
         {
             if (culumn_x == 0)
             {
@@ -1173,7 +1169,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// A true flag keeps the current confirmation. Otherwise both heads are unconfirmed.
         /// </summary>
-        private void DisableTipAction(bool confirmFlag, Tips tips1, Tips tips2)
+        private void DisableTipAction(bool confirmFlag, DriverManager.TipsComp tips1, DriverManager.TipsComp tips2)
         {
             if (confirmFlag == true)
             {

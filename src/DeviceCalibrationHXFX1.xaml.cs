@@ -10,10 +10,6 @@ using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
-using DriverTest.FileOprater;
-using DriverTest.HxWindow;
-using DriverTest.Logic;
-using DriverTest.Reagent;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 

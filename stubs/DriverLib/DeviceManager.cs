@@ -1,6 +1,7 @@
 // Stand-in for the robot driver's device objects (DriverLib.Engine.DeviceManager): the simulated
 // machine's grip, aspirate, load, unload and gripper-rotation calibration actions, reached
-// through the static _DeviceManager, and its tip commands.
+// through the static _DeviceManager, and its tip commands; the liquid-handling platform's device
+// settings.
 using System.Threading.Tasks;
 
 namespace DriverLib.Engine
@@ -22,6 +23,13 @@ namespace DriverLib.Engine
         public Task<HxResult> DoChioce(ChoiceMParamWH param) => Task.FromResult(HxResult.Passed());
 
         public Task<HxResult> DoUnLoadTips(UnloadTipsMParamWH param) => Task.FromResult(HxResult.Passed());
+
+        private HxFxLib.DevicesSettings devsSettings = new HxFxLib.DevicesSettings();
+
+        /// <summary>The liquid-handling platform's device settings (plate positions and axis names).</summary>
+        public ref HxFxLib.DevicesSettings DevsSettings => ref devsSettings;
+
+        public static DeviceManager getInstance() => _DeviceManager;
     }
 
     public class GripObject

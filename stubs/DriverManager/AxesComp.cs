@@ -9,7 +9,7 @@ using DriverLibrary.Model;
 
 namespace DriverManager
 {
-    public class AxesComp
+    public partial class AxesComp
     {
         public float GetPosition(string axis)
         {

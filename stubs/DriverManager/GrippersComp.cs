@@ -8,7 +8,7 @@ using DriverLibrary;
 
 namespace DriverManager
 {
-    public class GrippersComp : AxesComp
+    public partial class GrippersComp : AxesComp
     {
         private readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
 

@@ -8,7 +8,7 @@ using DriverManager.DriverLibrary;
 
 namespace DriverManager
 {
-    public class TipsComp
+    public partial class TipsComp
     {
         /// <summary>Moves end at once on the simulated machine, so nothing is left to stop.</summary>
         public void StopMoveZ(string[] axes)
