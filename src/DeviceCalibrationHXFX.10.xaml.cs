@@ -59,7 +59,7 @@ namespace DriverTest.UIView
 
             // Single throws if no entry or more than one entry matches the selected arm, so
             // PositionCoords must hold exactly one coordinate set per arm.
-            PositionCoord position = PositionCoords.Single(MatchesSelectedArm);
+            PositionCoord position = listPositionCoord.Single(MatchesSelectedArm);
             // This indexer throws if the key is absent; only the TakePlateMount point below is
             // filled in when it is missing.
             Point3D point = position.Points[TransferType.PutTipMount.ToString()];
@@ -101,7 +101,7 @@ namespace DriverTest.UIView
         {
             bool axisState = true;
             // Axis sets are numbered from 1, so head index 0 maps to axis set 1.
-            AxisSet axisInfo = motionController.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisInfo = idAxis.GetAxisSet(head.SelectedIndex + 1);
             // The pause state is kept only in the button text, which is switched before the axis
             // calls run, so the label flips even when a call returns false.
             if (idBtnXYZPause.Content.ToString() == "XYZ暂停")
@@ -109,18 +109,18 @@ namespace DriverTest.UIView
                 idBtnXYZPause.Content = "XYZ恢复";
                 // &= on bool always evaluates the right side, so every axis is paused even after
                 // one call returns false.
-                axisState &= motionController.Pause(axisInfo.XAxis);
-                axisState &= motionController.Pause(axisInfo.YAxis);
-                axisState &= motionController.Pause(axisInfo.ZAxis);
-                axisState &= motionController.Pause(axisInfo.RAxis);
+                axisState &= idAxis.Pause(axisInfo.XAxis);
+                axisState &= idAxis.Pause(axisInfo.YAxis);
+                axisState &= idAxis.Pause(axisInfo.ZAxis);
+                axisState &= idAxis.Pause(axisInfo.RAxis);
             }
             else if (idBtnXYZPause.Content.ToString() == "XYZ恢复")
             {
                 idBtnXYZPause.Content = "XYZ暂停";
-                axisState &= motionController.Resume(axisInfo.XAxis);
-                axisState &= motionController.Resume(axisInfo.YAxis);
-                axisState &= motionController.Resume(axisInfo.ZAxis);
-                axisState &= motionController.Resume(axisInfo.RAxis);
+                axisState &= idAxis.Resume(axisInfo.XAxis);
+                axisState &= idAxis.Resume(axisInfo.YAxis);
+                axisState &= idAxis.Resume(axisInfo.ZAxis);
+                axisState &= idAxis.Resume(axisInfo.RAxis);
             }
         }
 
@@ -133,18 +133,19 @@ namespace DriverTest.UIView
         private void BtnPumpPause_Click(object sender, RoutedEventArgs e)
         {
             bool axisState = true;
-            AxisSet axisInfo = motionController.GetAxisSet(head.SelectedIndex + 1);
-            if (idBtnXYZPause.Content.ToString() == "XYZ暂停")
+            Button pauseButton = (Button)sender;
+            AxisSet axisInfo = idAxis.GetAxisSet(head.SelectedIndex + 1);
+            if (pauseButton.Content.ToString() == "XYZ暂停")
             {
-                idBtnXYZPause.Content = "XYZ恢复";
-                axisState &= motionController.Pause(axisInfo.PumpAxis);
-                axisState &= motionController.Pause(axisInfo.GripAxis);
+                pauseButton.Content = "XYZ恢复";
+                axisState &= idAxis.Pause(axisInfo.PumpAxis);
+                axisState &= idAxis.Pause(axisInfo.GripAxis);
             }
-            else if (idBtnXYZPause.Content.ToString() == "XYZ恢复")
+            else if (pauseButton.Content.ToString() == "XYZ恢复")
             {
-                idBtnXYZPause.Content = "XYZ暂停";
-                axisState &= motionController.Resume(axisInfo.PumpAxis);
-                axisState &= motionController.Resume(axisInfo.GripAxis);
+                pauseButton.Content = "XYZ暂停";
+                axisState &= idAxis.Resume(axisInfo.PumpAxis);
+                axisState &= idAxis.Resume(axisInfo.GripAxis);
             }
         }
 
@@ -157,8 +158,8 @@ namespace DriverTest.UIView
            string[] armZR = new string[] { AxisType.ArmRAxis4X.ToString(), AxisType.ArmZAxis3R.ToString() };
             // The arm axes are split across two controllers, so each one is told to stop its own
             // pair.
-            motionController.StopMove(armXY);
-            auxMotionController.StopMove(armZR);
+            idAxis.StopMove(armXY);
+            idAxis.StopMove(armZR);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -166,7 +167,7 @@ namespace DriverTest.UIView
         {
             // The axis set is fetched before the channel check, so this call still runs when no
             // channel is selected.
-            AxisSet axisInfo = motionController.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisInfo = idAxis.GetAxisSet(head.SelectedIndex + 1);
             bool checkResult = false;
             bool tipMounted = false;
             if (channel.SelectedIndex < 0)
@@ -180,16 +181,16 @@ namespace DriverTest.UIView
             int armNo = int.Parse(head.SelectedItem.ToString());
             if (armNo == 1)
             {
-                checkResult = arm1Controller.IsAxisEnabled(axisInfo.RAxis);
+                checkResult = tips1.IsAxisEnabled(axisInfo.RAxis);
                 // The tip check still runs when the axis is disabled, because &= does not
                 // short-circuit; all three results must be true for success.
-                checkResult &= arm1Controller.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
+                checkResult &= tips1.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
                 checkResult &= tipMounted;
             }
             else if (armNo == 2)
             {
-                checkResult = arm2Controller.IsAxisEnabled(axisInfo.RAxis);
-                checkResult &= arm2Controller.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
+                checkResult = tips2.IsAxisEnabled(axisInfo.RAxis);
+                checkResult &= tips2.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
                 checkResult &= tipMounted;
             }
 
@@ -204,7 +205,7 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnTipStateCheck_Click(object sender, RoutedEventArgs e)
         {
-            AxisSet axisInfo = motionController.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisInfo = idAxis.GetAxisSet(head.SelectedIndex + 1);
             bool checkResult = false;
             bool tipMounted = false;
             if (channel.SelectedIndex < 0)
@@ -216,11 +217,11 @@ namespace DriverTest.UIView
             int armNo = int.Parse(head.SelectedItem.ToString());
             if (armNo == 1)
             {
-                checkResult = arm1Controller.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
+                checkResult = tips1.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
             }
             else if (armNo == 2)
             {
-                checkResult = arm2Controller.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
+                checkResult = tips2.CheckTipMound(axisInfo.RAxis, true, ref tipMounted);
             }
 
             // Success needs both a successful check and a mounted tip; the single & evaluates both

@@ -93,7 +93,7 @@ namespace DriverTest.UIView
         {
             // The exit handler runs before the closing flag is set and the alarm search is
             // refreshed.
-            button_exit_Click(null, null);
+            closeConnect_Click(null, null);
             this.XLxuo4yYSA = true;
             MethodAction.Instance.AlarmCodeSearch();
         }
@@ -119,7 +119,7 @@ namespace DriverTest.UIView
             {
                 // The returned task is discarded, so the handler returns at once and no completion
                 // or failure is reported here.
-                _ = V1yhPb51D2.SC_GripAsync(rRVuO6q31A, speed);
+                _ = V1yhPb51D2.SC_GripAsync(idAxis, speed);
             }
             else
             {
@@ -140,7 +140,7 @@ namespace DriverTest.UIView
             try
             {
                 // 设定需要校正的模块
-                axisSet = (AxisSet)this.rRVuO6q31A.SelectedModule(head.SelectedIndex+1);
+                axisSet = (AxisSet)this.idAxis.SelectedModule(head.SelectedIndex+1);
                 if (axisSet == null) {
                     XMessageBox.ShowError("模块信息不正确！");
                     return;
@@ -148,7 +148,7 @@ namespace DriverTest.UIView
                 // Every head calibration on this screen first runs this same limit search (447.2,
                 // 423.5, speed 100). Here a false result stops the sequence before any axis is
                 // moved.
-                bool isOk = this.rRVuO6q31A.SearchToLimitSyncSafe(axisSet.OriginalLimitSensor, axisSet.FinalLimitSensor, 447.2f, 423.5f, 100, true);
+                bool isOk = this.idAxis.SearchToLimitSyncSafe(axisSet.OriginalLimitSensor, axisSet.FinalLimitSensor, 447.2f, 423.5f, 100, true);
                 if (!isOk)
                 {
                     result.AlarmInfo = "寻找限位超时！";
@@ -160,7 +160,7 @@ namespace DriverTest.UIView
                 // entries, or Array.Copy throws.
                 Array.Copy(axisSet.AxisName, 0, axisNames, 0, 2);
                 // 设定
-                var r = this.rRVuO6q31A.MoveAbsSingleSync(axisNames, Enumerable.Repeat(35f, axisNames.Length).ToArray(), 100, true, 60);
+                var r = this.idAxis.MoveAbsSingleSync(axisNames, Enumerable.Repeat(35f, axisNames.Length).ToArray(), 100, true, 60);
                 if (!r)
                 {
                     result.AlarmInfo = "移动头部插针超时！";
@@ -173,7 +173,7 @@ namespace DriverTest.UIView
                     V1yhPb51D2.SetPointDefine(t, 0);
                 });
                 //设定移动
-                isOk = this.rRVuO6q31A.MoveAbsSingleAsync(axisNames, Enumerable.Repeat(50f, axisNames.Length).ToArray(), 0);
+                isOk = this.idAxis.MoveAbsSingleAsync(axisNames, Enumerable.Repeat(50f, axisNames.Length).ToArray(), 0);
                 if (!isOk)
                 {
                     result.AlarmInfo = "移动头部插针超时！";
@@ -196,7 +196,7 @@ namespace DriverTest.UIView
                     });
                 }
 
-                bool b = XR8ukrphg3.SOPALiqDet(ref alarmCodes, column, 100, 10, false, columnTask);
+                bool b = tips1.SOPALiqDet(ref alarmCodes, column, 100, 10, false, columnTask);
                 result.Result = (b) ? ResultType.成功 : ResultType.受阻;
             }
             catch (Exception)
@@ -233,7 +233,7 @@ namespace DriverTest.UIView
                 try
                 {
                     AxisSet axisSet;
-                     axisSet = (AxisSet)this.rRVuO6q31A.SelectedModule(head.SelectedIndex + 1);
+                     axisSet = (AxisSet)this.idAxis.SelectedModule(head.SelectedIndex + 1);
 
                     if (axisSet == null)
                     {
@@ -243,14 +243,14 @@ namespace DriverTest.UIView
                         return;
                     } 
 
-                    bool b = this.rRVuO6q31A.SearchToLimitSyncSafe(axisSet.OriginalLimitSensor, axisSet.FinalLimitSensor, 447.2f, 423.5f, 100, true);
+                    bool b = this.idAxis.SearchToLimitSyncSafe(axisSet.OriginalLimitSensor, axisSet.FinalLimitSensor, 447.2f, 423.5f, 100, true);
                     var axisList = axisSet.AxisList;
                     var r1 = V1yhPb51D2.MoveDoMultiAxisAsync(axisList, true, 35);
                     var axisNames = new string[1];
                     // Only the first axis of the module is used. It moves to 103.5, and that
                     // position becomes its new zero.
                     Array.Copy(axisSet.AxisName, 0, axisNames, 0, 1);
-                    bool isOk = this.rRVuO6q31A.MoveAbsSingleSync(axisNames, Enumerable.Repeat(103.5f, axisNames.Length).ToArray());
+                    bool isOk = this.idAxis.MoveAbsSingleSync(axisNames, Enumerable.Repeat(103.5f, axisNames.Length).ToArray());
                     if (!isOk)
                     { 
                         result.Result = ResultType.受阻;
@@ -296,7 +296,7 @@ namespace DriverTest.UIView
 
         private void TipCheckButton_Click(object sender, RoutedEventArgs e)
         {
-            var axisSet = (AxisSet)this.rRVuO6q31A.SelectedModule(head.SelectedIndex + 1);
+            var axisSet = (AxisSet)this.idAxis.SelectedModule(head.SelectedIndex + 1);
             // channel must have a selection before its index is used to pick an entry from
             // axisSet.Column.
             if (channel.SelectedIndex < 0)
@@ -306,7 +306,7 @@ namespace DriverTest.UIView
             }
             // CheckTipExist is given the column name of the selected channel, counted from 0 like
             // the combo box.
-            bool isOk = this.XR8ukrphg3.CheckTipExist(axisSet.Column[channel.SelectedIndex]);
+            bool isOk = this.tips1.CheckTipExist(axisSet.Column[channel.SelectedIndex]);
             if (isOk)
             {
                 XMessageBox.ShowError("");
@@ -322,30 +322,30 @@ namespace DriverTest.UIView
                 HxResult result = new HxResult() { Information = "", Result = ResultType.空 };
                 try
                 {
-                    this.rRVuO6q31A.SelectedModule(head.SelectedIndex + 1);
+                    this.idAxis.SelectedModule(head.SelectedIndex + 1);
 
-                    if (this.rRVuO6q31A.currentAxis == null)
+                    if (this.idAxis.currentAxis == null)
                     {
                         result.Result = ResultType.受阻;
                         result.AlarmInfo = "模块信息不正确！";
                         XMessageBox.ShowError("模块信息不正确！");
                         return;
                     }
-                    bool b = this.rRVuO6q31A.SearchToLimitSyncSafe(this.rRVuO6q31A.currentAxis.OriginalLimitSensor, this.rRVuO6q31A.currentAxis.FinalLimitSensor, 447.2f, 423.5f, 100, true);
+                    bool b = this.idAxis.SearchToLimitSyncSafe(this.idAxis.currentAxis.OriginalLimitSensor, this.idAxis.currentAxis.FinalLimitSensor, 447.2f, 423.5f, 100, true);
 
                     // The point redefinition below follows straight after this call is issued.
-                    this.rRVuO6q31A.MoveAbsAsync(new[] { this.rRVuO6q31A.currentAxis.AxisName[0] }, new float[] { 70 });
+                    this.idAxis.MoveAbsAsync(new[] { this.idAxis.currentAxis.AxisName[0] }, new float[] { 70 });
 
 
-                        b = V1yhPb51D2.SetPointDefine(this.rRVuO6q31A.currentAxis.AxisName[0], 0f);
+                        b = V1yhPb51D2.SetPointDefine(this.idAxis.currentAxis.AxisName[0], 0f);
                     // Success needs both the writable (manual mode) state and a successful
                     // SetPointDefine. A non-writable state is reported with its own reason, and
                     // any other failure gets an empty reason.
-                    if (this.rRVuO6q31A.IsWriteable&&b)
+                    if (this.idAxis.IsWriteable&&b)
                     {
                         result.Result = ResultType.成功;
                     }
-                    else if (!this.rRVuO6q31A.IsWriteable)
+                    else if (!this.idAxis.IsWriteable)
                     {
                         result.AlarmInfo = "需要在手动模式下进行该操作！";
                         result.Result = ResultType.受阻;
@@ -385,13 +385,13 @@ namespace DriverTest.UIView
             int headIndex = Convert.ToInt32(head.SelectedValue.ToString());
             if (headIndex == 4)
             {
-                bool isOk = this.LCyuShm1xK.LengthCheck("", 60);
+                bool isOk = this.grips1.LengthCheck("", 60);
                 XMessageBox.ShowError("" + (isOk ? "" : ""));
                 return;
             }
             if (headIndex == 5)
             {
-                bool isOk = this.N1kuJ7yJCB.LengthCheck("", 60);
+                bool isOk = this.grips2.LengthCheck("", 60);
                 XMessageBox.ShowError("" + (isOk ? "" : ""));
             }
         }
@@ -414,7 +414,7 @@ namespace DriverTest.UIView
                         bool a = V1yhPb51D2.SignalWithIntention(ESignalName.X14加载平台门关_光电, true);
                         bool b = V1yhPb51D2.SignalWithIntention(ESignalName.X13加载平台门关_到位, false); 
                     }
-                    this.LCyuShm1xK.Measurement("左夹手长度校准(mm)",EJaw.左);
+                    this.grips1.Measurement("左夹手长度校准(mm)",EJaw.左);
                     result.Result = ResultType.成功;
                 } catch(Exception ex)
                 {
@@ -458,7 +458,7 @@ namespace DriverTest.UIView
                         }
                     // If Measurement returns false, result stays 空. The finally block then shows
                     // the error dialog with an empty reason.
-                    bool get= this.N1kuJ7yJCB.Measurement("右夹手长度校准(mm)",EJaw.右);
+                    bool get= this.grips2.Measurement("右夹手长度校准(mm)",EJaw.右);
                     if(get)
                         result.Result = ResultType.成功;
                 } catch(Exception ex)
@@ -501,22 +501,22 @@ namespace DriverTest.UIView
                     return;
                 }
                 //进行头部归零
-                    this.rRVuO6q31A.SelectedModule(head.SelectedIndex+1);
+                    this.idAxis.SelectedModule(head.SelectedIndex+1);
 
                 // If this returns, result is still 空. The finally block here has branches only for
                 // 成功 and 受阻, so no result dialog follows the error box.
-                if (this.rRVuO6q31A.currentAxis == null)
+                if (this.idAxis.currentAxis == null)
                 {
                     XMessageBox.ShowError("模块信息不正确！");
                     return;
                 }
-                bool o = this.rRVuO6q31A.SearchToLimitSyncSafe(this.rRVuO6q31A.currentAxis.OriginalLimitSensor, this.rRVuO6q31A.currentAxis.FinalLimitSensor, 447.2f, 423.5f, 100, true);
+                bool o = this.idAxis.SearchToLimitSyncSafe(this.idAxis.currentAxis.OriginalLimitSensor, this.idAxis.currentAxis.FinalLimitSensor, 447.2f, 423.5f, 100, true);
 
-                o = this.rRVuO6q31A.MoveAbsAxis((HXAxis)V1yhPb51D2.AxisCollect[this.rRVuO6q31A.currentAxis.AxisName[0]], 42);
+                o = this.idAxis.MoveAbsAxis((HXAxis)V1yhPb51D2.AxisCollect[this.idAxis.currentAxis.AxisName[0]], 42);
 
                 // Only the result of this synchronous move to 42 on the first axis decides success
                 // or failure.
-                o = this.rRVuO6q31A.MoveAbsSingleSync(new[] { this.rRVuO6q31A.currentAxis.AxisName[0] },new[] { 42.0f });
+                o = this.idAxis.MoveAbsSingleSync(new[] { this.idAxis.currentAxis.AxisName[0] },new[] { 42.0f });
                 if (o)
                 {
                     result.Result = ResultType.成功;

@@ -2,6 +2,7 @@ using DataRWDalDrive;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
+using HandyControl.Controls;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -29,17 +30,17 @@ namespace DriverTest.UIView
             if (headindex == 4)
             {
                 float destpos = float.Parse(tbGrabDestPos.Text);//下一排吸起后目标位置
-                HXAxis xAx_dagang = (HXAxis)LCyuShm1xK.GetAxis(AxisType.XAxis_117.ToString());
+                HXAxis xAx_dagang = (HXAxis)grips1.GetAxis(AxisType.XAxis_117.ToString());
                 bool flag = false;
                 // The limit decides the speed. Below UpperPos the move runs at 30, and at or above
                 // it at 100. The other arguments stay the same.
                 if (destpos < xAx_dagang.UpperPos)
                 {
-                    flag = LCyuShm1xK.SetPos(AxisType.XAxis_120.ToString(), destpos, 100, 30f, 10);
+                    flag = grips1.SetPos(AxisType.XAxis_120.ToString(), destpos, 100, 30f, 10);
                 }
                 else
                 {
-                    flag = LCyuShm1xK.SetPos(AxisType.XAxis_120.ToString(), destpos, 100, 100f, 10);
+                    flag = grips1.SetPos(AxisType.XAxis_120.ToString(), destpos, 100, 100f, 10);
                 }
                 // The operator sees the result of SetPos whether the move succeeded or failed.
                 Growl.InfoGlobal("下视X轴运动:" + (flag ? "成功" : "失败"));
@@ -47,16 +48,16 @@ namespace DriverTest.UIView
             else if (headindex == 5)
             {
                 float destpos = float.Parse(tbGrabDestPos.Text);
-                HXAxis xAx_yuanHX = (HXAxis)N1kuJ7yJCB.GetAxis(AxisType.XAxis_117.ToString());
+                HXAxis xAx_yuanHX = (HXAxis)grips2.GetAxis(AxisType.XAxis_117.ToString());
                 bool flag = false;
                 if (destpos < xAx_yuanHX.UpperPos)
                 {
                     // Head 5 passes 5 as the last argument, where head 4 passes 10.
-                    flag = N1kuJ7yJCB.SetPos(AxisType.XAxis_117.ToString(), destpos, 100, 30f, 5);
+                    flag = grips2.SetPos(AxisType.XAxis_117.ToString(), destpos, 100, 30f, 5);
                 }
                 else
                 {
-                    flag = N1kuJ7yJCB.SetPos(AxisType.XAxis_117.ToString(), destpos, 100, 100f, 5);
+                    flag = grips2.SetPos(AxisType.XAxis_117.ToString(), destpos, 100, 100f, 5);
                 }
                 Growl.InfoGlobal("下视X轴运动:" + (flag ? "成功" : "失败"));
             }
@@ -65,7 +66,7 @@ namespace DriverTest.UIView
         private void Form_Load(object sender, RoutedEventArgs e)
         {
             // The handler runs with null arguments before the flag is set and Init is called.
-            g60w4ONZwL(null, null);
+            btnConnectComponents_Click(null, null);
             XLxuo4yYSA = true;
             MethodAction.Instance.Init();
         }

@@ -20,7 +20,7 @@ namespace DriverTest.UIView
         private void Update_Click(object sender, EventArgs o)
         {
             // The update button passes null for both sender and arguments.
-            LTfurMJVJQ(null, null);
+            RefreshArmAxisPosition(null, null);
         }
         #endregion
         #region 内部方法
@@ -35,16 +35,16 @@ namespace DriverTest.UIView
                 while (!XLxuo4yYSA)
                 {
                     //轴的最新数值 
-                    if (rRVuO6q31A != null && rRVuO6q31A.Axes != null)
-                        Parallel.ForEach<HXAxis>(rRVuO6q31A.Axes, updateAxis);
-                    if (XR8ukrphg3 != null && XR8ukrphg3.Axes != null)
-                        Parallel.ForEach<HXAxis>(XR8ukrphg3.Axes, updateTipAxis);
-                    if (nCQuFlPUrA != null && nCQuFlPUrA.Axes != null)
-                        Parallel.ForEach<HXAxis>(nCQuFlPUrA.Axes, yOhu6Ce7lb);
-                    if (LCyuShm1xK != null && LCyuShm1xK.Axes != null)
-                        Parallel.ForEach<HXAxis>(LCyuShm1xK.Axes, F65uI4waxO);
-                    if (N1kuJ7yJCB != null && N1kuJ7yJCB.Axes != null)
-                        Parallel.ForEach<HXAxis>(N1kuJ7yJCB.Axes, MtAuGGqJnp);
+                    if (idAxis != null && idAxis.Axes != null)
+                        Parallel.ForEach<HXAxis>(idAxis.Axes, updateAxis);
+                    if (tips1 != null && tips1.Axes != null)
+                        Parallel.ForEach<HXAxis>(tips1.Axes, updateTipAxis);
+                    if (tips2 != null && tips2.Axes != null)
+                        Parallel.ForEach<HXAxis>(tips2.Axes, updateTipAxis);
+                    if (grips1 != null && grips1.Axes != null)
+                        Parallel.ForEach<HXAxis>(grips1.Axes, F65uI4waxO);
+                    if (grips2 != null && grips2.Axes != null)
+                        Parallel.ForEach<HXAxis>(grips2.Axes, MtAuGGqJnp);
                     try
                     {
                         // Invoke blocks this background thread until the UI work finishes, so a

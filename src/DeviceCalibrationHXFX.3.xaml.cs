@@ -74,26 +74,26 @@ namespace DriverTest.UIView
             // 添加机械臂选项
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("IGESAirHandle"))
             {
-                rRVuO6q31A = ComponentsManager.Instance.ComponentDic["IGESAirHandle"] as AxesComp;
+                idAxis = ComponentsManager.Instance.ComponentDic["IGESAirHandle"] as AxesComp;
             }
             // 吸头提示
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("IGESTips"))
             {
-                XR8ukrphg3 = ComponentsManager.Instance.ComponentDic["IGESTips"] as TipsComp;
+                tips1 = ComponentsManager.Instance.ComponentDic["IGESTips"] as TipsComp;
             }
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("IGESWorkTips"))
             {
-                nCQuFlPUrA = ComponentsManager.Instance.ComponentDic["IGESWorkTips"] as TipsComp;
+                tips2 = ComponentsManager.Instance.ComponentDic["IGESWorkTips"] as TipsComp;
             }
             // 夹爪提示
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("IGESMan"))
             {
-                LCyuShm1xK = ComponentsManager.Instance.ComponentDic["IGESMan"] as GrippersComp;
+                grips1 = ComponentsManager.Instance.ComponentDic["IGESMan"] as GrippersComp;
             }
             // 夹爪
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("IGESPU"))
             {
-                N1kuJ7yJCB = ComponentsManager.Instance.ComponentDic["IGESPU"] as GrippersComp;
+                grips2 = ComponentsManager.Instance.ComponentDic["IGESPU"] as GrippersComp;
             }
 
             this.tbTeachLabwareName.Text = "labware" + MethodAction.Instance.TeachLabwareName;
@@ -108,17 +108,16 @@ namespace DriverTest.UIView
             hxWuXAdBgC = new List<string>{
                 "X轴","Y轴","Z轴","C轴","W轴"
             };
-            // This requires the "IGESTips" component to be present. If it is missing, XR8ukrphg3
+            // This requires the "IGESTips" component to be present. If it is missing, tips1
             // stays unset and this line throws. With TipsAll = 8, the channel list is "1" through
             // "8".
-            p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(XR8ukrphg3.TipsAll)).Select(i => i.ToString()).ToList();
+            p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(tips1.TipsAll)).Select(i => i.ToString()).ToList();
 
             s.ForEach(ele =>
             {
                 ele.MouseDoubleClick += S_AttachProperty;
             });
 
-            this.head.ItemsSource = UH1ufjkXL3;
             if (UH1ufjkXL3.Count > 0)
             {
                 this.head.SelectedIndex = 0;
@@ -140,12 +139,12 @@ namespace DriverTest.UIView
             this.TipTestType.SelectedIndex = -1;
             this.chkIsContinuouslyJog.IsChecked = false;
 
-            Task.Factory.StartNew(BackgroundWork, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(updateMsg, TaskCreationOptions.LongRunning);
             // The handler is removed before it is added. A repeated Loaded event, such as the
             // control being re-shown, then leaves exactly one subscription instead of stacking
             // duplicates.
-            MethodAction.Instance.SignalChange -= HandleDriverSignalByMethaction;
-            MethodAction.Instance.SignalChange += HandleDriverSignalByMethaction;
+            MethodAction.Instance.SignalChanged -= HandleDriverSignalByMethaction;
+            MethodAction.Instance.SignalChanged += HandleDriverSignalByMethaction;
         }
 
         // 搜索相同 type 的子对象
@@ -176,17 +175,17 @@ namespace DriverTest.UIView
             bool result;
             try
             {
-                // When the file is missing, k7Nusd1kmd keeps whatever value it already had. Any
+                // When the file is missing, listPositionCoord keeps whatever value it already had. Any
                 // exception, including a null list, makes the method return false.
                 if (File.Exists(DKcuHwCl2W))
                 {
                     string json = File.ReadAllText(DKcuHwCl2W);
-                    k7Nusd1kmd = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                    listPositionCoord = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
                 }
 
                 // An empty list seeds one entry per site and plate, each with four zeroed gripper
                 // points. For example, 2 sites and 10 plates give 20 entries.
-                if (k7Nusd1kmd.Count == 0)
+                if (listPositionCoord.Count == 0)
                 {
                     for (int site = 1; site <= MethodAction.Instance.SiteCount; site++)
                     {
@@ -202,12 +201,12 @@ namespace DriverTest.UIView
                             tmpInfo.Points.Add("抓手2", new Point3D(0f, 0f, 0f, 0f));
                             tmpInfo.Points.Add("抓手3", new Point3D(0f, 0f, 0f, 0f));
                             tmpInfo.Points.Add("抓手4", new Point3D(0f, 0f, 0f, 0f));
-                            k7Nusd1kmd.Add(tmpInfo);
+                            listPositionCoord.Add(tmpInfo);
                         }
                     }
                     result = SavePositionConfig();
                 }
-                else if (k7Nusd1kmd.Count != MethodAction.Instance.PlateCount)
+                else if (listPositionCoord.Count != MethodAction.Instance.PlateCount)
                 {
                     for (int site = 1; site <= MethodAction.Instance.SiteCount; site++)
                     {
@@ -217,7 +216,7 @@ namespace DriverTest.UIView
                             // Entries are matched by name and site, not by PlateIndex. An entry is
                             // found only if its name uses the unpadded "labwareN" form produced
                             // here.
-                            var tmpInfo1 = k7Nusd1kmd.FirstOrDefault(c => c.PlateName == name && c.SiteIndex == site);
+                            var tmpInfo1 = listPositionCoord.FirstOrDefault(c => c.PlateName == name && c.SiteIndex == site);
                             if (tmpInfo1 == null)
                             {
                                 tmpInfo1 = new PositionCoord();
@@ -229,7 +228,7 @@ namespace DriverTest.UIView
                                 tmpInfo1.Points.Add("抓手2", new Point3D(0f, 0f, 0f, 0f));
                                 tmpInfo1.Points.Add("抓手3", new Point3D(0f, 0f, 0f, 0f));
                                 tmpInfo1.Points.Add("抓手4", new Point3D(0f, 0f, 0f, 0f));
-                                k7Nusd1kmd.Add(tmpInfo1);
+                                listPositionCoord.Add(tmpInfo1);
                             }
                         }
                     }
@@ -257,7 +256,7 @@ namespace DriverTest.UIView
             {
                 // The whole list is rewritten in indented form. Any failure writing the file is
                 // reported only through the false return value.
-                string str = JsonConvert.SerializeObject(k7Nusd1kmd, Newtonsoft.Json.Formatting.Indented);
+                string str = JsonConvert.SerializeObject(listPositionCoord, Newtonsoft.Json.Formatting.Indented);
                 File.WriteAllText(this.DKcuHwCl2W, str);
                 return true;
             }
@@ -271,7 +270,7 @@ namespace DriverTest.UIView
         {
             try
             {
-                AxesComp axisDevice = rRVuO6q31A;
+                AxesComp axisDevice = idAxis;
                 // No axis component was registered under "IGESAirHandle", so there is nothing to
                 // power off.
                 if (axisDevice == null) return;

@@ -16,7 +16,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void btnStop_Click(object sender, RoutedEventArgs e)
         {
-            rRVuO6q31A.StopAll();
+            idAxis.StopAll();
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace DriverTest.UIView
 
             // Head1 and Head2 differ only in the axis for btnT6/btnT4 (D here, R for Head2); Z and
             // X buttons behave the same on every head.
-            if (head.SelectedValue.ToString() == "Head1")
+            if (head.SelectedValue.ToString() == "1")
             {
                 // The Tag must be a string; a non-string Tag throws on this cast, and a Tag
                 // matching no case leaves the device untouched.
@@ -41,25 +41,25 @@ namespace DriverTest.UIView
                 switch (moveAction)
                 {
                     case "btnT6":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.D), -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.D), -1);
                         break;
                     case "btnT4":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.D), 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.D), 1);
                         break;
                     case "btnO2":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.Z), -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.Z), -1);
                         break;
                     case "btnO3":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.Z), 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.Z), 1);
                         break;
                     case "btnOc":
                         // X direction flips when MethodAction.Instance.IsReverse is set: btnOc
                         // jogs +1 when reversed and -1 otherwise, and btnOa is always its
                         // opposite.
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? 1 : -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? 1 : -1);
                         break;
                     case "btnOa":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? -1 : 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? -1 : 1);
                         break;
                     // btnOT0 and btnO1 are accepted but have no action for any head.
                     case "btnOT0":
@@ -68,28 +68,28 @@ namespace DriverTest.UIView
                         break;
                 }
             }
-            else if (head.SelectedValue.ToString() == "Head2")
+            else if (head.SelectedValue.ToString() == "2")
             {
                 string moveAction = (string)((FrameworkElement)sender).Tag;
                 switch (moveAction)
                 {
                     case "btnT6":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.R), -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.R), -1);
                         break;
                     case "btnT4":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.R), 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.R), 1);
                         break;
                     case "btnO2":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.Z), -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.Z), -1);
                         break;
                     case "btnO3":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.Z), 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.Z), 1);
                         break;
                     case "btnOc":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? 1 : -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? 1 : -1);
                         break;
                     case "btnOa":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? -1 : 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? -1 : 1);
                         break;
                     case "btnOT0":
                         break;
@@ -97,7 +97,7 @@ namespace DriverTest.UIView
                         break;
                 }
             }
-            else if (head.SelectedValue.ToString() == "Head3")
+            else if (head.SelectedValue.ToString() == "3")
             {
                 string moveAction = (string)((FrameworkElement)sender).Tag;
                 switch (moveAction)
@@ -107,24 +107,24 @@ namespace DriverTest.UIView
                     case "btnT6":
                         // The output written true comes first, so the pair is briefly both on
                         // between the two calls.
-                        rRVuO6q31A.SetOutput("Output1", true);
-                        rRVuO6q31A.SetOutput("Output2", false);
+                        idAxis.SetOutput("Output1", true);
+                        idAxis.SetOutput("Output2", false);
                         break;
                     case "btnT4":
-                        rRVuO6q31A.SetOutput("Output1", false);
-                        rRVuO6q31A.SetOutput("Output2", true);
+                        idAxis.SetOutput("Output1", false);
+                        idAxis.SetOutput("Output2", true);
                         break;
                     case "btnO2":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.Z), -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.Z), -1);
                         break;
                     case "btnO3":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.Z), 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.Z), 1);
                         break;
                     case "btnOc":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? 1 : -1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? 1 : -1);
                         break;
                     case "btnOa":
-                        rRVuO6q31A.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? -1 : 1);
+                        idAxis.JogAsync(nameof(DriverLibrary.AxisType.X), DriverLib.Engine.MethodAction.Instance.IsReverse ? -1 : 1);
                         break;
                     case "btnOT0":
                         break;

@@ -27,7 +27,7 @@ namespace DriverTest.UIView
             // head.SelectedValue must parse as an integer, or int.Parse throws before any move
             // starts.
             int shandong = int.Parse(head.SelectedValue.ToString());
-            AxisSet axisSet = (AxisSet)rRVuO6q31A.GetAxisSet(shandong);
+            AxisSet axisSet = (AxisSet)idAxis.GetAxisSet(shandong);
             // Only head numbers 4 and 5 can jog. Any other value returns here, after the axis set
             // has already been fetched.
             if (shandong != 4 && shandong != 5)
@@ -44,31 +44,31 @@ namespace DriverTest.UIView
                     // The R axis jogs only for head 4, so on head 5 the R buttons do nothing.
                     if (shandong == 4)
                     {
-                        rRVuO6q31A.StartMoveRel(axisSet.RX, 1);
+                        idAxis.StartMoveRel(axisSet.RX, 1);
                     }
                     break;
 
                 case "MinusRJog":
                     if (shandong == 4)
                     {
-                        rRVuO6q31A.StartMoveRel(axisSet.RX, -1);
+                        idAxis.StartMoveRel(axisSet.RX, -1);
                     }
                     break;
 
                 case "PlusXJog":
-                    rRVuO6q31A.StartMoveRel(axisSet.LX, 1);
+                    idAxis.StartMoveRel(axisSet.LX, 1);
                     break;
 
                 case "MinusXJog":
-                    rRVuO6q31A.StartMoveRel(axisSet.LX, -1);
+                    idAxis.StartMoveRel(axisSet.LX, -1);
                     break;
 
                 case "PlusZJog":
-                    rRVuO6q31A.StartMoveRel(axisSet.ZX, 1);
+                    idAxis.StartMoveRel(axisSet.ZX, 1);
                     break;
 
                 case "MinusZJog":
-                    rRVuO6q31A.StartMoveRel(axisSet.ZX, -1);
+                    idAxis.StartMoveRel(axisSet.ZX, -1);
                     break;
 
                 default:
@@ -88,65 +88,64 @@ namespace DriverTest.UIView
             }
 
             string tempTag;
-            // Here the head is matched by name, not by number. Any name other than HeadA, HeadB or
-            // HeadC stops nothing.
-            if (head.SelectedValue.ToString() == "HeadA")
+            // Here the head is matched as text. Any head other than 1, 2 or 3 stops nothing.
+            if (head.SelectedValue.ToString() == "1")
             {
                 tempTag = (string)((FrameworkElement)e).Tag;
                 switch (tempTag)
                 {
                     case "StopR":
                     case "StopR2":
-                        rRVuO6q31A.StopAxis(AxisType.RX.ToString());
+                        idAxis.StopAxis(AxisType.RX.ToString());
                         break;
                     case "StopZ":
                     case "StopZ2":
-                        rRVuO6q31A.StopAxis(AxisType.ZX.ToString());
+                        idAxis.StopAxis(AxisType.ZX.ToString());
                         break;
                     case "StopX":
                     case "StopX2":
-                        rRVuO6q31A.StopAxis(AxisType.LX.ToString());
+                        idAxis.StopAxis(AxisType.LX.ToString());
                         break;
                     default:
                         break;
                 }
             }
-            else if (head.SelectedValue.ToString() == "HeadB")
+            else if (head.SelectedValue.ToString() == "2")
             {
                 tempTag = (string)((FrameworkElement)e).Tag;
                 switch (tempTag)
                 {
                     case "StopR":
                     case "StopR2":
-                        // HeadB stops RY for R, where HeadA stops RX. Z and X map to ZX and LX on
+                        // Head 2 stops RY for R, where head 1 stops RX. Z and X map to ZX and LX on
                         // every head.
-                        rRVuO6q31A.StopAxis(AxisType.RY.ToString());
+                        idAxis.StopAxis(AxisType.RY.ToString());
                         break;
                     case "StopZ":
                     case "StopZ2":
-                        rRVuO6q31A.StopAxis(AxisType.ZX.ToString());
+                        idAxis.StopAxis(AxisType.ZX.ToString());
                         break;
                     case "StopX":
                     case "StopX2":
-                        rRVuO6q31A.StopAxis(AxisType.LX.ToString());
+                        idAxis.StopAxis(AxisType.LX.ToString());
                         break;
                     default:
                         break;
                 }
             }
-            else if (head.SelectedValue.ToString() == "HeadC")
+            else if (head.SelectedValue.ToString() == "3")
             {
-                // HeadC has no R stop, so StopR tags are ignored.
+                // Head 3 has no R stop, so StopR tags are ignored.
                 tempTag = (string)((FrameworkElement)e).Tag;
                 switch (tempTag)
                 {
                     case "StopZ":
                     case "StopZ2":
-                        rRVuO6q31A.StopAxis(AxisType.ZX.ToString());
+                        idAxis.StopAxis(AxisType.ZX.ToString());
                         break;
                     case "StopX":
                     case "StopX2":
-                        rRVuO6q31A.StopAxis(AxisType.LX.ToString());
+                        idAxis.StopAxis(AxisType.LX.ToString());
                         break;
                     default:
                         break;

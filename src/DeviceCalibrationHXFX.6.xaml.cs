@@ -26,16 +26,16 @@ namespace DriverTest.UIView
                 return;
             var tagType = (tag as string);
             
-            var cmd = (AxisSet)rRVuO6q31A.GetCardPulseOut(mm);
+            var cmd = (AxisSet)idAxis.GetCardPulseOut(mm);
             // Up and down arrows show the jog cycle delay; any other tag, including a missing one,
             // shows the jog cycle.
             if (tagType == "↓"|| tagType == "↑")
             {
-                rRVuO6q31A.mainform_setText(cmd.JogCycleDelay.ToString());
+                idAxis.mainform_setText(cmd.JogCycleDelay.ToString());
             }
             else
             {
-                rRVuO6q31A.mainform_setText(cmd.JogCycle.ToString());
+                idAxis.mainform_setText(cmd.JogCycle.ToString());
             }
         }
     }

@@ -25,8 +25,8 @@ namespace DriverTest.UIView
 
             // The head number comes from the Tag of the head control; a Tag that is not an integer
             // makes int.Parse throw.
-            int headNo = int.Parse(head.Tag.ToString());
-            AxisSet axisSet = deviceComp.GetAxisSet(headNo);
+            int headNo = int.Parse(head.SelectedValue.ToString());
+            AxisSet axisSet = idAxis.GetAxisSet(headNo);
             // Only heads 4 and 5 can step. The axis set is fetched before this check, so any
             // GetAxisSet side effect also happens for other heads.
             if (headNo != 4 && headNo != 5)
@@ -39,7 +39,7 @@ namespace DriverTest.UIView
                 case "XStepA":
                     {
                         float target;
-                        HXAxis axis = deviceComp.GetAxis(GetXAxisName(axisSet));
+                        HXAxis axis = idAxis.GetAxis(GetXAxisName(axisSet));
                         // Reversal swaps the meaning of the A and B buttons, so that on-screen
                         // direction matches the machine. With a step of 5 and the position at 100,
                         // A goes to 95 when reversed and 105 when not.
@@ -69,7 +69,7 @@ namespace DriverTest.UIView
                 case "XStepB":
                     {
                         float target;
-                        HXAxis axis = deviceComp.GetAxis(GetXAxisName(axisSet));
+                        HXAxis axis = idAxis.GetAxis(GetXAxisName(axisSet));
                         // On the same step and position as XStepA, B goes to 105 when reversed and
                         // 95 when not.
                         if (MethodAction.Instance.IsXReversed)
@@ -92,7 +92,7 @@ namespace DriverTest.UIView
                         float target;
                         // The Y axis is looked up by the enum's name, so GetAxis keys must match
                         // the AxisType names.
-                        HXAxis axis = deviceComp.GetAxis(GetYAxisType(axisSet).ToString());
+                        HXAxis axis = idAxis.GetAxis(GetYAxisType(axisSet).ToString());
                         if (MethodAction.Instance.IsYReversed)
                         {
                             target = axis.AxisAbpos - float.Parse(tbGrabYJogMoveStep.Text);
@@ -111,7 +111,7 @@ namespace DriverTest.UIView
                 case "YStepB":
                     {
                         float target;
-                        HXAxis axis = deviceComp.GetAxis(GetYAxisType(axisSet).ToString());
+                        HXAxis axis = idAxis.GetAxis(GetYAxisType(axisSet).ToString());
                         if (MethodAction.Instance.IsYReversed)
                         {
                             target = axis.AxisAbpos + float.Parse(tbGrabYJogMoveStep.Text);
@@ -132,7 +132,7 @@ namespace DriverTest.UIView
                         // The Z axis only steps on head 4. For head 5 the click is ignored.
                         if (headNo != 4)
                             break;
-                        HXAxis axis = deviceComp.GetAxis(GetZAxisType(axisSet).ToString());
+                        HXAxis axis = idAxis.GetAxis(GetZAxisType(axisSet).ToString());
                         // Z is never reversed: A always lowers and B always raises the position.
                         float target = axis.AxisAbpos - float.Parse(tbGrabZJogMoveStep.Text);
                         if (target < axis.MinPosition)
@@ -144,7 +144,7 @@ namespace DriverTest.UIView
                     {
                         if (headNo != 4)
                             break;
-                        HXAxis axis = deviceComp.GetAxis(GetZAxisType(axisSet).ToString());
+                        HXAxis axis = idAxis.GetAxis(GetZAxisType(axisSet).ToString());
                         float target = axis.AxisAbpos + float.Parse(tbGrabZJogMoveStep.Text);
                         if (target > axis.MaxPosition)
                             target = axis.MaxPosition;
@@ -158,7 +158,7 @@ namespace DriverTest.UIView
                         // it.
                         if (headNo == 4)
                         {
-                            HXAxis axis = grippersComp.GetAxis(GetGrabAxisType(axisSet).ToString());
+                            HXAxis axis = grips1.GetAxis(GetGrabAxisType(axisSet).ToString());
                             float target = axis.AxisAbpos - float.Parse(tbGrabJogMoveStep.Text);
                             if (target < axis.MinPosition)
                                 target = axis.MinPosition;
@@ -166,7 +166,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            HXAxis axis = grippersComp.GetAxis(GetGrabAxisType(axisSet).ToString());
+                            HXAxis axis = grips1.GetAxis(GetGrabAxisType(axisSet).ToString());
                             float target = axis.AxisAbpos + float.Parse(tbGrabJogMoveStep.Text);
                             if (target > axis.MaxPosition)
                                 target = axis.MaxPosition;
@@ -180,7 +180,7 @@ namespace DriverTest.UIView
                         // GrabStepB looks up AxisType.GripAxis directly, while GrabStepA uses
                         // GetGrabAxisType(axisSet). Both buttons act on the same axis only if that
                         // helper returns GripAxis for this set.
-                        HXAxis axis = grippersComp.GetAxis(AxisType.GripAxis.ToString());
+                        HXAxis axis = grips1.GetAxis(AxisType.GripAxis.ToString());
                         if (headNo == 4)
                         {
                             target = axis.AxisAbpos + float.Parse(tbGrabJogMoveStep.Text);
@@ -202,7 +202,7 @@ namespace DriverTest.UIView
                         // Rotation stepping is only possible on head 4.
                         if (headNo != 4)
                             break;
-                        HXAxis axis = grippersComp.GetAxis(GetGrabRAxisType(axisSet).ToString());
+                        HXAxis axis = grips1.GetAxis(GetGrabRAxisType(axisSet).ToString());
                         float target = axis.AxisAbpos - float.Parse(tbGrabRJogMoveStep.Text);
                         if (target < axis.MinPosition)
                             target = axis.MinPosition;
@@ -215,7 +215,7 @@ namespace DriverTest.UIView
                             break;
                         // As with GrabStepB, the fixed AxisType.GripRAxis is used here, not
                         // GetGrabRAxisType(axisSet).
-                        HXAxis axis = grippersComp.GetAxis(AxisType.GripRAxis.ToString());
+                        HXAxis axis = grips1.GetAxis(AxisType.GripRAxis.ToString());
                         float target = axis.AxisAbpos + float.Parse(tbGrabRJogMoveStep.Text);
                         if (target > axis.MaxPosition)
                             target = axis.MaxPosition;

@@ -1,3 +1,5 @@
+using DriverLib.Dao;
+using DriverLib.Device;
 using DriverLibrary;
 using DriverManager;
 using Newtonsoft.Json;
@@ -7,7 +9,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using static DriverLibrary.DS;
 
 namespace DriverTest.UIView
 {
@@ -33,12 +34,12 @@ namespace DriverTest.UIView
             {
                 if (0 == i % 2)
                 {
-                    rRVuO6q31A.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
                     Thread.Sleep(1000);
                 }
                 else
                 {
-                    rRVuO6q31A.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
                     Thread.Sleep(3000);
                 }
                 i++;
@@ -54,12 +55,12 @@ namespace DriverTest.UIView
                 // back-and-forth cycles. The sleeps alone add 100 × (1 s + 3 s) = 400 s.
                 if (0 == i % 2)
                 {
-                    rRVuO6q31A.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
                     Thread.Sleep(1000);
                 }
                 else
                 {
-                    rRVuO6q31A.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 60, 100, true);
+                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 60, 100, true);
                     Thread.Sleep(3000);
                 }
                 i++;
@@ -73,12 +74,12 @@ namespace DriverTest.UIView
             {
                 if (0 == i % 2)
                 {
-                    rRVuO6q31A.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
                     Thread.Sleep(1000);
                 }
                 else
                 {
-                    rRVuO6q31A.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
                     Thread.Sleep(3000);
                 }
                 i++;
@@ -117,7 +118,7 @@ namespace DriverTest.UIView
             // The plate name is shown before the positions load, so the loaded values match the
             // displayed plate.
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
-            LoadPlatePositions();
+            LoadMovePositions();
         }
 
 
@@ -160,9 +161,9 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Single requires exactly one coordinate entry whose Id equals the selected plate text
-            // parsed as an integer. Otherwise it throws and nothing is stored.
-            DriverTest.UIView.Common.PositionCoord sPositionCoord = k7Nusd1kmd.Single(s => s.Id == Convert.ToInt32(listviewPlate.SelectedItem.ToString()));
+            // Single requires exactly one coordinate entry whose plate name equals the selected plate
+            // text. Otherwise it throws and nothing is stored.
+            DriverTest.UIView.Common.PositionCoord sPositionCoord = listPositionCoord.Single(s => s.PlateName == listviewPlate.SelectedItem.ToString());
 
             if (rbPos1.IsChecked == true)
             {
@@ -242,7 +243,7 @@ namespace DriverTest.UIView
 
             // This runs only after one of Pos1 to Pos4 has been updated in memory, so the new
             // point is applied together with the rest.
-            ApplyPositionCoords();
+            SavePositionConfig();
         }
     }
 }

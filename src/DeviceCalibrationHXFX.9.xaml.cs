@@ -34,7 +34,7 @@ namespace DriverTest.UIView
                 // with both parts parseable as bytes, or Byte.Parse throws. The second part is
                 // compared with IUFhMjXDlL, which head_SelectionChanged sets to the selected
                 // channel number.
-                var pos = k7Nusd1kmd.Single(q =>
+                var pos = listPositionCoord.Single(q =>
                 {
                     bool match = Byte.Parse(q.TipsLoadPos.Split(',')[0]) == productIndex;
 
@@ -101,7 +101,7 @@ namespace DriverTest.UIView
             {
                 string systemResourceId = "TubeRack" + productIndex;
 
-                var pos = k7Nusd1kmd.Single(q =>
+                var pos = listPositionCoord.Single(q =>
                 {
                     bool match = Byte.Parse(q.TipsLoadPos.Split(',')[0]) == productIndex;
 
@@ -171,10 +171,10 @@ namespace DriverTest.UIView
                 case 0:
                     // A negative TipsAll makes Enumerable.Range throw. A zero TipsAll gives an
                     // empty list.
-                    p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(XR8ukrphg3.TipsAll)).Select(i => i.ToString()).ToList();
+                    p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(tips1.TipsAll)).Select(i => i.ToString()).ToList();
                     break;
                 case 1:
-                    p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(nCQuFlPUrA.TipsAll)).Select(i => i.ToString()).ToList();
+                    p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(tips2.TipsAll)).Select(i => i.ToString()).ToList();
                     break;
                 case 2:
                     // This head always has four channels.
@@ -211,8 +211,9 @@ namespace DriverTest.UIView
                 //保证id和域或一致
                 head.SelectedIndex = idArmComboBox.SelectedIndex;
             }
-            // The arm state is refreshed on every arm change, whether or not the head was changed.
-            RefreshArmState();
+            // The arm's move positions are loaded on every arm change, whether or not the head was
+            // changed.
+            LoadMovePositions();
         }
     }
 }

@@ -5,6 +5,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using DriverLib.Engine;
+using DriverLibrary;
+using DriverTest.UIView.Common;
 using Alvator.HXStandard;
 using DriverManager;
 using HxFxLib;
@@ -57,6 +61,132 @@ namespace DriverTest.UIView
         private bool elThGffZPh;
         private bool eI9hT8QdNq;
         private bool e1XhmObfaA;
+
+        /// <summary>The selected channel, counted from 1 (0 when the head has no channel).</summary>
+        private int IUFhMjXDlL;
+
+        /// <summary>The position file of the station type.</summary>
+        private string DKcuHwCl2W;
+
+        /// <summary>The items of the channel, head and arm lists.</summary>
+        private List<string> p0SuAnhDxN = new List<string>();
+        private List<string> UH1ufjkXL3 = new List<string>();
+        private List<string> hxWuXAdBgC = new List<string>();
+
+        /// <summary>The items of the tip test list, in the order of TipTestType.</summary>
+        private List<string> ntduQQ7bpS = new List<string>(Enum.GetNames(typeof(TipTestType)));
+
+        /// <summary>Set to stop the status poll.</summary>
+        private bool XLxuo4yYSA;
+
+        /// <summary>Set while the load, choice and unload cycle runs.</summary>
+        private bool fbOhV8jtiI;
+
+        /// <summary>Set while an XYZ move runs.</summary>
+        private bool isMoving;
+
+        private HXHeadManager hXHeadManager = new HXHeadManager();
+
+        /// <summary>The single-axis motion helper.</summary>
+        private MotionHelper V1yhPb51D2 = new MotionHelper();
+
+        /// <summary>The axis sets of the heads, by head number.</summary>
+        private AxesComp.AxisSetTable axisSets => idAxis.DeviceEnable;
+
+        /// <summary>Shows the polled positions in the position boxes.</summary>
+        private void VaRuTLxo2a()
+        {
+            tbXCurPos.Text = AxisPosX.ToString("F2");
+            tbYCurPos.Text = AxisPosY1.ToString("F2");
+            tbZCurPos.Text = AxisPosZ1.ToString("F2");
+            tbDCurPos.Text = AxisPosS1.ToString("F2");
+            tbGrabCurPos.Text = AxisPosGrab.ToString("F2");
+            tbGrabYCurPos.Text = AxisPosGrabFB.ToString("F2");
+            tbGrabZCurPos.Text = AxisPosGrabUD.ToString("F2");
+            tbGrabRCurPos.Text = AxisPosGrabRotate.ToString("F2");
+        }
+
+        /// <summary>Polls an axis of the first gripper: its rotation axis or its grab axis.</summary>
+        private void F65uI4waxO(HXAxis e)
+        {
+            if (e.Type == HXAxisType.RAxis)
+            {
+                AxisIsMoveGrabRotate = e.IsPositiveMoving || e.IsNegativeMoving;
+                AxisPosGrabRotate = e.PositionFb;
+            }
+            else if (e.Name == "Grab")
+            {
+                AxisIsMoveGrab = e.IsPositiveMoving || e.IsNegativeMoving;
+                AxisPosGrab = e.PositionFb;
+            }
+        }
+
+        /// <summary>Polls an axis of the second gripper: its rotation axis or its grab axis.</summary>
+        private void MtAuGGqJnp(HXAxis e)
+        {
+            if (e.Type == HXAxisType.RAxis)
+            {
+                AxisIsMoveGrabRotate2 = e.IsPositiveMoving || e.IsNegativeMoving;
+                AxisPosGrabRotate2 = e.PositionFb;
+            }
+            else if (e.Name == "Grab")
+            {
+                AxisIsMoveGrab2 = e.IsPositiveMoving || e.IsNegativeMoving;
+                AxisPosGrab2 = e.PositionFb;
+            }
+        }
+
+        /// <summary>A signal of the driver: the screen shows the polled positions again.</summary>
+        private void HandleDriverSignalByMethaction(object sender, SignalChangedEventArgs e)
+        {
+            Dispatcher.Invoke(VaRuTLxo2a);
+        }
+
+        /// <summary>A double click on a plate selects it and loads its points.</summary>
+        private void S_AttachProperty(object sender, MouseButtonEventArgs e)
+        {
+            listviewPlate.SelectedItem = ((ListViewItem)sender).Content;
+            LoadMovePositions();
+        }
+
+        /// <summary>Whether the coordinate set is the selected arm's (arms counted from 1).</summary>
+        private bool MatchesSelectedArm(PositionCoord coord) => coord.ArmId == idArmComboBox.SelectedIndex + 1;
+
+        private string GetXAxisName(AxisSet axisSet) => axisSet.XAxis;
+
+        private string GetYAxisType(AxisSet axisSet) => axisSet.YAxis;
+
+        private string GetZAxisType(AxisSet axisSet) => axisSet.ZAxis;
+
+        private string GetGrabAxisType(AxisSet axisSet) => axisSet.GripAxis;
+
+        private string GetGrabRAxisType(AxisSet axisSet) => axisSet.AxisGrabRotate;
+
+        private bool MoveXAxis(AxisSet axisSet, float target) => idAxis.MoveTo(GetXAxisName(axisSet), target, (int)MethodAction.Instance.GlobalSpeed, true);
+
+        private bool MoveYAxis(AxisSet axisSet, float target) => idAxis.MoveTo(GetYAxisType(axisSet), target, (int)MethodAction.Instance.GlobalSpeed, true);
+
+        private bool MoveZAxis(AxisSet axisSet, float target) => idAxis.MoveTo(GetZAxisType(axisSet), target, (int)MethodAction.Instance.GlobalSpeed, true);
+
+        private bool MoveGrabAxis(AxisSet axisSet, float target) => grips1.MoveTo(GetGrabAxisType(axisSet), target, (int)MethodAction.Instance.GlobalSpeed, true);
+
+        private bool MoveGrabRAxis(AxisSet axisSet, float target) => grips1.MoveTo(GetGrabRAxisType(axisSet), target, (int)MethodAction.Instance.GlobalSpeed, true);
+
+        /// <summary>Moves the head's X, Y and Z axes to the point.</summary>
+        private bool MoveToPosition(AxisSet axisSet, float x, float y, float z)
+        {
+            return idAxis.MoveTo(axisSet.X, x, (int)MethodAction.Instance.GlobalSpeed, true)
+                && idAxis.MoveTo(axisSet.Y, y, (int)MethodAction.Instance.GlobalSpeed, true)
+                && idAxis.MoveTo(axisSet.Z, z, (int)MethodAction.Instance.GlobalSpeed, true);
+        }
+
+        /// <summary>Moves the gripper head's X, front-back and up-down axes to the point.</summary>
+        private bool MoveToPositionExtended(AxisSet axisSet, float x, float y, float z)
+        {
+            return idAxis.MoveTo(axisSet.X, x, (int)MethodAction.Instance.GlobalSpeed, true)
+                && idAxis.MoveTo(axisSet.AxisGrabFB, y, (int)MethodAction.Instance.GlobalSpeed, true)
+                && idAxis.MoveTo(axisSet.AxisGrabUD, z, (int)MethodAction.Instance.GlobalSpeed, true);
+        }
 
         /// <summary>Runs a composite movement of the machine to its end.</summary>
         private Task<bool> run(Movement movement) => movement.Run();

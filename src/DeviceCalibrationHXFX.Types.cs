@@ -47,6 +47,15 @@ namespace DriverTest.UIView
         }
     }
 
+    /// <summary>An error message box.</summary>
+    public static class XMessageBox
+    {
+        public static void ShowError(string message)
+        {
+            MessageBox.Show(message, "Error", System.Windows.MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+    }
+
     /// <summary>
     /// The saved calibration data: read from CalibrationData.json beside the program.
     /// </summary>

@@ -110,10 +110,10 @@ namespace DriverTest.UIView
         private void HookUpEvents()
         {
             Loaded += UserControl_Loaded;
-            Unloaded += UserControl_Unloaded;
+            Unloaded += closeConnect_Click;
 
             btnClose.Click += btnClose_Click;
-            idBtnMethodTest.Click += idBtnMethodTest_Click;
+            idBtnMethodTest.Click += ButtonMethod_Click;
             chkDebugMode.Checked += chkDebugMode_Checked;
             chkDebugMode.Unchecked += chkDebugMode_Unchecked;
             btnSetGlobalSpeed.Click += btnSetGlobalSpeed_Click;
@@ -121,13 +121,12 @@ namespace DriverTest.UIView
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
             idArmComboBox.SelectionChanged += idArmComboBox_SelectionChanged;
             idBtnMoveTo.Click += idBtnMoveTo_Click;
-            idBtnEdit.Click += idBtnEdit_Click;
+            idBtnEdit.Click += button11_Click;
             idBtnTeach.Click += idBtnTeach_Click;
             idBtnCalculate.Click += idBtnCalculate_Click;
-            idBtnCheckAndApply.Click += idBtnCheckAndApply_Click;
+            idBtnCheckAndApply.Click += idBtnLiqTrackInitChk_Click;
             head.SelectionChanged += head_SelectionChanged;
-            channel.SelectionChanged += channel_SelectionChanged;
-            chkIsContinuouslyJog.Checked += chkIsContinuouslyJog_Checked;
+            channel.SelectionChanged += MachineConfigName_OnSelectionChanged;
             chkIsContinuouslyJog.Unchecked += chkIsContinuouslyJog_Unchecked;
 
             // Each jog button gets press and release handlers plus a click handler, so holding a
@@ -135,27 +134,27 @@ namespace DriverTest.UIView
             Button[] armJogButtons = { idBtnZUp, idBtnUpRight, idBtnAspirate, idBtnDispense, idBtnAddLiquid, idBtnXLeft, idBtnXRight, idBtnLeftDown, idBtnZDown };
             foreach (Button button in armJogButtons)
             {
-                button.PreviewMouseLeftButtonDown += ArmJogButton_MouseDown;
-                button.PreviewMouseLeftButtonUp += ArmJogButton_MouseUp;
+                button.PreviewMouseLeftButtonDown += Jog_MouseDown;
+                button.PreviewMouseLeftButtonUp += StopMove_MouseDown;
                 button.Click += ArmJogButton_Click;
             }
 
-            idBtnTipEmpty.Click += idBtnTipEmpty_Click;
-            idBtnCheckTip.Click += idBtnCheckTip_Click;
-            idBtnDropDiti.Click += idBtnDropDiti_Click;
-            idBtnXYZMove.Click += idBtnXYZMove_Click;
+            idBtnTipEmpty.Click += btnATipEmpty_Click;
+            idBtnCheckTip.Click += btnCheckTip_Click;
+            idBtnDropDiti.Click += btnDropDiti_Click;
+            idBtnXYZMove.Click += btnXYZMovep;
             idBtnXYZPause.Click += idBtnXYZPause_Click;
             idBtnXYZStop.Click += idBtnXYZStop_Click;
-            idBtnXYZHome.Click += idBtnXYZHome_Click;
-            idBtnTest.Click += idBtnTest_Click;
+            idBtnXYZHome.Click += btnXYZHome_Click;
+            idBtnTest.Click += idBtnTipTest_Click;
             idBtnTestTips.Click += idBtnTestTips_Click;
 
             Button[] grabJogButtons = { idBtnGrabUp, idBtnGrabBack, idBtnGrabLeft, idBtnGrabRight, idBtnGrabForward, idBtnGrabDown };
             foreach (Button button in grabJogButtons)
             {
-                button.PreviewMouseLeftButtonDown += GrabJogButton_MouseDown;
-                button.PreviewMouseLeftButtonUp += GrabJogButton_MouseUp;
-                button.Click += GrabJogButton_Click;
+                button.PreviewMouseLeftButtonDown += jog_Click;
+                button.PreviewMouseLeftButtonUp += btnStop_Click;
+                button.Click += OneMove;
             }
 
             // The close, open and rotate buttons act only while they are held down; they have no
@@ -163,25 +162,25 @@ namespace DriverTest.UIView
             Button[] grabHoldButtons = { idBtnGrabClose, idBtnGrabOpen, idBtnGrabCWRotate, idBtnGrabCCWRotate };
             foreach (Button button in grabHoldButtons)
             {
-                button.PreviewMouseLeftButtonDown += GrabJogButton_MouseDown;
-                button.PreviewMouseLeftButtonUp += GrabJogButton_MouseUp;
+                button.PreviewMouseLeftButtonDown += jog_Click;
+                button.PreviewMouseLeftButtonUp += btnStop_Click;
             }
 
-            idBtnGrabMove.Click += idBtnGrabMove_Click;
-            idBtnGrabPause.Click += idBtnGrabPause_Click;
-            idBtnGrabStop.Click += idBtnGrabStop_Click;
-            idBtnTest_Home.Click += idBtnTest_Home_Click;
+            idBtnGrabMove.Click += idBtnMoveGripper_Click;
+            idBtnGrabPause.Click += BtnPumpPause_Click;
+            idBtnGrabStop.Click += idBtnStop_Click;
+            idBtnTest_Home.Click += Button_Click_23;
             idBtnTest_SetSpeed.Click += idBtnTest_SetSpeed_Click;
             idBtnTest_Move.Click += idBtnTest_Move_Click;
-            idBtnTest_Stop.Click += idBtnTest_Stop_Click;
-            idBtnTestGripper.Click += idBtnTestGripper_Click;
-            idBtnRepeatMove.Click += idBtnRepeatMove_Click;
-            idBtnTestChoice.Click += idBtnTestChoice_Click;
-            idBtnTestLiqDet.Click += idBtnTestLiqDet_Click;
+            idBtnTest_Stop.Click += BtnStop_Click;
+            idBtnTestGripper.Click += GripperCheckButton_Click;
+            idBtnRepeatMove.Click += Button_Click_25;
+            idBtnTestChoice.Click += Button_Test_Click;
+            idBtnTestLiqDet.Click += Button_Click;
             idBtnTestTip.Click += idBtnTestTip_Click;
-            idBtnTestGrabRotateHome.Click += idBtnTestGrabRotateHome_Click;
+            idBtnTestGrabRotateHome.Click += idBtnGripGrabRotateHome_Click;
             idBtnTestGrabRotateMove.Click += idBtnTestGrabRotateMove_Click;
-            idBtnTestGrabGripMove.Click += idBtnTestGrabGripMove_Click;
+            idBtnTestGrabGripMove.Click += btnMovegripper_Click;
         }
         #endregion
 
@@ -391,9 +390,9 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnConnect_Click(object sender, RoutedEventArgs e)
         {
-            // The head combo's selected item must be a ComboBoxItem whose Tag is an integer. This
-            // value also becomes the HeadID enum.
-            int headIndex = int.Parse(((ComboBoxItem)head.SelectedItem).Tag.ToString());
+            // The head combo's selected item is the head number. This value also becomes the
+            // HeadID enum.
+            int headIndex = int.Parse(head.SelectedItem.ToString());
             MessageBoxResult r = NewMessageBox.Show($"是否以设备{headIndex}的ip重新连接设备？", "重连", NewMessageBox.MessageBoxButton.YesNo);
             if (r == MessageBoxResult.No)
             {
@@ -402,7 +401,7 @@ namespace DriverTest.UIView
             // Disconnect, close, wait 1 s, open, then wait 5 s. Connection status is only read
             // after the final wait, with no polling.
             ControlInterface.GetInstance().DisConnect();
-            Ctrl.Config.HeadID = (HXFXInterface.UseHeadName)int.Parse(((ComboBoxItem)head.SelectedItem).Tag.ToString());
+            Ctrl.Config.HeadID = (HXFXInterface.UseHeadName)int.Parse(head.SelectedItem.ToString());
             ControlInterface.GetInstance().Close();
             await Task.Delay(1000);
             ControlInterface.GetInstance().Open();

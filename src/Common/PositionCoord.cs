@@ -66,5 +66,11 @@ namespace DriverTest.UIView.Common
         public string Comment { get; set; }
         public string PosName { get; set; }
         public string selectName { get; set; }
+
+        // Members the HXFX screen reads and writes.
+        public int SiteIndex { get; set; }
+        public string PlateName { get; set; }
+        public int ArmId { get; set; }
+        public string TipsLoadPos { get; set; } = "0,0";
     }
 }

@@ -31,6 +31,7 @@ namespace DriverLib.Engine
         BUSY, Succ = Pass, Succeed = Pass,
         Stopped, Yes = Pass,
         SystemError,
+        AlarmMessage, Cancle, TimeOut, 受阻, 报警提示, 空,
     }
 
     public class HxResult

@@ -679,6 +679,68 @@ namespace DriverLib.Engine
         /// <summary>The racks and layouts of the simulated deck.</summary>
         public List<TipsAndPlateConfig> TipsAndPlateConfigs { get; } = new List<TipsAndPlateConfig> { new TipsAndPlateConfig { Name = "Tips96" } };
         public List<DeckLayoutConfig> DeckLayoutConfigs { get; } = new List<DeckLayoutConfig> { new DeckLayoutConfig { Name = "Plate96" } };
+        /// <summary>The station type of the simulated machine; it names the position file.</summary>
+        public string State { get; set; } = "Standard";
+        public string TeachLabwareName { get; set; } = "01";
+        public int SiteCount { get; set; } = 1;
+        /// <summary>The calibrated plates, by 1-based plate number; none until a calibration stores one.</summary>
+        public Dictionary<int, PlateInfo> PlateCalibrationInfo { get; } = new Dictionary<int, PlateInfo>();
+        public float[] TipBoxHeights { get; set; } = new float[64];
+        public bool IsLiquidDetect { get; set; }
+        public bool IsPressureDetect { get; set; }
+        /// <summary>The alarms found by the last search; the simulated machine has none.</summary>
+        public List<string> AlarmCodes { get; } = new List<string>();
+
+        /// <summary>Searches the machine's alarms, and clears them when asked.</summary>
+        public void AlarmCodeSearch(bool clear = false)
+        {
+            if (clear)
+            {
+                AlarmCodes.Clear();
+            }
+        }
+
+        /// <summary>Moves the arm over the plate's point, with the X/Y offsets added.</summary>
+        public bool PlateMove(string resourceId, DriverLibrary.Point3D point, object beforeMove, object afterMove, int armId, bool liquidDetect, bool pressureDetect, float offsetX, float offsetY)
+        {
+            return MoveToPoint(armId, point.X + offsetX, point.Y + offsetY, point.Z);
+        }
+
+        /// <summary>Moves one channel of the arm over the plate's point, with the X/Y offsets added.</summary>
+        public bool PlateMoveChannel(string resourceId, DriverLibrary.Point3D point, int armId, int channel, int row, string mode, bool liquidDetect, bool pressureDetect, float offsetX, float offsetY)
+        {
+            return MoveToPoint(armId, point.X + offsetX, point.Y + offsetY, point.Z);
+        }
+
+        private bool MoveToPoint(int armId, float x, float y, float z)
+        {
+            DriverManager.AxesComp axes = DriverManager.AxesComp.Instance;
+            DriverLibrary.AxisSet set = axes.GetAxisSet(armId);
+            return axes.MoveTo(set.X, x, 100, true) && axes.MoveTo(set.Y, y, 100, true) && axes.MoveTo(set.Z, z, 100, true);
+        }
+    }
+
+    /// <summary>A calibrated plate: its deck positions, the X/Y offset at each, and the names of its points.</summary>
+    public class PlateInfo
+    {
+        public int[] Positions { get; set; } = new int[0];
+        public PlateOffset[] Offsets { get; set; } = new PlateOffset[0];
+        public string[] PositionNames { get; set; } = new string[0];
+    }
+
+    public class PlateOffset
+    {
+        public float X { get; set; }
+        public float Y { get; set; }
+    }
+
+    /// <summary>The four taught transfer points of an arm.</summary>
+    public enum TransferType
+    {
+        PutTipMount,
+        TakeTipMount,
+        PutPlatemount,
+        TakePlateMount
     }
 
     public class SensorReading

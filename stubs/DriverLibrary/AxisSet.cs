@@ -218,5 +218,19 @@ namespace DriverLibrary
         public float ReadySpot2InnerSpotOffset { get; set; }
         /// <summary>Turn of the spare laser, a JSON number in [-180, 180] degrees.</summary>
         public string RStep1rFormulaPara { get; set; } = "0";
+        public string PumpAxis { get; set; } = "Pump";
+        public string GripAxis { get; set; } = "Grab";
+        public string LX { get; set; } = "LX";
+        public string RX { get; set; } = "RX";
+        public string ZX { get; set; } = "ZX";
+        /// <summary>The step jog's repeat count and the delay between steps, in ms.</summary>
+        public int JogCycle { get; set; } = 1;
+        public int JogCycleDelay { get; set; } = 100;
+        /// <summary>The limit sensors a module's axes seek, its axis names, channel columns and axis list.</summary>
+        public string OriginalLimitSensor { get; set; } = "OriginalLimit";
+        public string FinalLimitSensor { get; set; } = "FinalLimit";
+        public string[] AxisName { get; set; } = { "Z1", "Z2" };
+        public string[] Column { get; set; } = { "Tip1", "Tip2" };
+        public List<string> AxisList { get; set; } = new List<string> { "Z1", "Z2" };
     }
 }

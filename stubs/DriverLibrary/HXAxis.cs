@@ -168,6 +168,17 @@ namespace DriverLibrary
         public const string EM01 = "EM01", EM02 = "EM02", EM03 = "EM03", EM04 = "EM04", EM05 = "EM05", EM06 = "EM06",
             EM08 = "EM08", EM16 = "EM16", EM17 = "EM17", EM18 = "EM18", EM19 = "EM19";
         public float FWLimit { get; set; }
+        /// <summary>The position the axis reports (read back from the drive): the simulated position.</summary>
+        public float AxisAbpos => CurPos;
+        public float PositionFb => CurPos;
+        public float ActPos => CurPos;
+        public bool IsPositiveMoving { get; set; }
+        public bool IsNegativeMoving { get; set; }
+        public float UpperPos { get; set; } = 1000f;
+        public float MinPos { get; set; }
+        /// <summary>The axis's function name on the platform; its name unless set.</summary>
+        public string Property { get => property ?? Name; set => property = value; }
+        private string property;
 }
 
     public class AxCoordinateInfo

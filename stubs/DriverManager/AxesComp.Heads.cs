@@ -157,6 +157,59 @@ namespace DriverManager
         public void GrabOpen(GrabHead head) => AxisByNo(head.Grip.AxisNo).CurPos = 0f;
 
         public void GrabClose(GrabHead head) => AxisByNo(head.Grip.AxisNo).CurPos = 1f;
+
+        /// <summary>The axis set last chosen with SelectedModule.</summary>
+        public AxisSet currentAxis { get; private set; }
+
+        public bool IsWriteable { get; set; } = true;
+
+        /// <summary>The digital outputs of the simulated machine, by name.</summary>
+        public Dictionary<string, bool> Outputs { get; } = new Dictionary<string, bool>();
+
+        /// <summary>The last text the jog panel shows.</summary>
+        public string MainFormText { get; private set; }
+
+        public object SelectedModule(int armNo) => currentAxis = GetAxisSet(armNo);
+
+        public object GetCardPulseOut(int armNo) => GetAxisSet(armNo);
+
+        public void mainform_setText(string text) => MainFormText = text;
+
+        public void ServiceOff() => IsConnect = false;
+
+        public void StopAll()
+        {
+            foreach (HXAxis axis in Axes)
+            {
+                axis.IsMove = false;
+            }
+        }
+
+        /// <summary>Jogs the named axis one step in the direction given (1 or -1).</summary>
+        public void JogAsync(string axis, int direction) => AxisSafeFind(axis).CurPos += direction * JogStep;
+
+        public void SetOutput(string output, bool on) => Outputs[output] = on;
+
+        /// <summary>Starts a relative move of the named axis in the direction given (1 or -1): one jog step in the simulated machine.</summary>
+        public void StartMoveRel(string axis, int direction) => AxisSafeFind(axis).CurPos += direction * JogStep;
+
+        public void StopAxis(string axis) => AxisSafeFind(axis).IsMove = false;
+
+        /// <summary>Turns the axis numbered axisNo to the angle given.</summary>
+        public void Axes_V_Rotate(int axisNo, int angle, int speed, bool wait) => AxisByNo(axisNo).CurPos = angle;
+
+        /// <summary>Seeks the axis's limit sensors: the simulated axis finds them.</summary>
+        public bool SearchToLimitSyncSafe(string originalSensor, string finalSensor, float originalPosition, float finalPosition, int speed, bool wait) => true;
+
+        public bool MoveAbsSingleSync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100);
+
+        public void MoveAbsAsync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100);
+
+        public bool MoveAbsAxis(HXAxis axis, int position)
+        {
+            axis.CurPos = position;
+            return true;
+        }
     }
 
     public partial class TipsComp
@@ -186,6 +239,11 @@ namespace DriverManager
         public void ConfirmTips() => tipsConfirmed = true;
 
         public void CancelConfirmTips() => tipsConfirmed = false;
+
+        public bool IsAxisEnabled(string axis) => true;
+
+        /// <summary>Whether the channel holds a tip: it does in the simulated machine.</summary>
+        public bool CheckTipExist(string channel) => true;
     }
 
     public partial class GrippersComp
@@ -209,5 +267,18 @@ namespace DriverManager
         public bool Rearward() => true;
 
         public void SetVel(int speed) => Velocity = speed;
+
+        /// <summary>Checks the gripper's length against its tolerance: it holds.</summary>
+        public bool LengthCheck(string gripper, int tolerance) => true;
+
+        /// <summary>Measures the jaw's length: the simulated jaw measures right.</summary>
+        public bool Measurement(string name, EJaw jaw) => true;
+
+        /// <summary>Moves the named gripper axis to the position.</summary>
+        public bool SetPos(string axis, float position, int speed, float acceleration, int timeout)
+        {
+            AxisSafeFind(axis).CurPos = position;
+            return true;
+        }
     }
 }
