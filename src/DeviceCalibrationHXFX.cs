@@ -110,7 +110,8 @@ namespace DriverTest.UIView
         private void HookUpEvents()
         {
             Loaded += UserControl_Loaded;
-            Unloaded += closeConnect_Click;
+            Unloaded += (s, e) => ConfigCompForm_Closing(s, new System.ComponentModel.CancelEventArgs());
+            MethodAction.Instance.SignalChanged += MachineComp_OnStatusSignalEvent;
 
             btnClose.Click += btnClose_Click;
             idBtnMethodTest.Click += ButtonMethod_Click;
