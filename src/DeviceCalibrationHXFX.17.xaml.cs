@@ -81,7 +81,7 @@ namespace DriverTest.UIView
             }
             // The head index is zero-based in the list, so one is added to get the axis set
             // number; the run below instead keys off the selected value.
-            grabJob.Axes = (AxisSet)axesComp.GetAxisSet(head.SelectedIndex + 1);
+            grabJob.Axes = (AxisSet)idAxis.GetAxisSet(head.SelectedIndex + 1);
             if ((object)grabJob.Axes == null)
             {
                 MessageBox.Show("Message 2746");

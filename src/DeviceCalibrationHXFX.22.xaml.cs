@@ -70,7 +70,7 @@ namespace DriverTest.UIView
                 // read.
                 await Task.Factory.StartNew(() =>
                 {
-                    var LoadTask = loadTipsM.GetAwaiter();
+                    var LoadTask = DriverLib.Engine.DeviceManager._DeviceManager.DoLoadTips(loadTipsM).GetAwaiter();
                     result = (DriverLib.Engine.HxResult)LoadTask.GetResult();
                 });
                 // Stop if the pickup failed or the operator pressed the button during the move.
@@ -101,7 +101,7 @@ namespace DriverTest.UIView
                 result = new DriverLib.Engine.HxResult();
                 await Task.Factory.StartNew(() =>
                 {
-                    var ChoiceTask = choiceMParamWH.GetAwaiter();
+                    var ChoiceTask = DriverLib.Engine.DeviceManager._DeviceManager.DoChioce(choiceMParamWH).GetAwaiter();
                     result = (DriverLib.Engine.HxResult)ChoiceTask.GetResult();
                 });
                 // On an early stop here the tip is left loaded, since the unload step is skipped.
@@ -134,7 +134,7 @@ namespace DriverTest.UIView
                 result = new DriverLib.Engine.HxResult();
                 await Task.Factory.StartNew(() =>
                 {
-                    var TUnloadTask = unloadTipsM.GetAwaiter();
+                    var TUnloadTask = DriverLib.Engine.DeviceManager._DeviceManager.DoUnLoadTips(unloadTipsM).GetAwaiter();
                     result = (DriverLib.Engine.HxResult)TUnloadTask.GetResult();
                 });
 

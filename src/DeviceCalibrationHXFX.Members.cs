@@ -82,6 +82,9 @@ namespace DriverTest.UIView
         /// <summary>Set while the load, choice and unload cycle runs.</summary>
         private bool fbOhV8jtiI;
 
+        /// <summary>Set while a grab job runs.</summary>
+        private bool isGrabbing;
+
         /// <summary>Set while an XYZ move runs.</summary>
         private bool isMoving;
 
@@ -233,6 +236,33 @@ namespace DriverTest.UIView
         {
             MessageBox.Show(message, title);
             return Task.CompletedTask;
+        }
+    }
+
+    public partial class DeviceCalibrationHXFX
+    {
+        /// <summary>The grab of a gripper head: open first if asked, move X, front-back, up-down and rotation, then grip.</summary>
+        partial class GrabJob
+        {
+            public void RunForHead4() => Run(Owner.grips1);
+
+            public void RunForHead5() => Run(Owner.grips2);
+
+            private void Run(GrippersComp grippers)
+            {
+                int speed = (int)MethodAction.Instance.GlobalSpeed;
+                bool ok = true;
+                if (IsLoosenFirst)
+                {
+                    ok &= grippers.Open();
+                }
+                ok &= Owner.idAxis.MoveTo(Axes.X, XPos, speed, true);
+                ok &= grippers.MoveTo(Axes.AxisGrabFB, GrabYPos, speed, true);
+                ok &= grippers.MoveTo(Axes.AxisGrabUD, GrabZPos, speed, true);
+                ok &= grippers.MoveTo(Axes.AxisGrabRotate, GrabRPos, speed, true);
+                ok &= grippers.MoveTo(Axes.GripAxis, GrabPos, speed, true);
+                Succeeded = ok;
+            }
         }
     }
 
