@@ -40,6 +40,8 @@ namespace DriverLib.Engine
         public string AlarmInfo { get; set; }
         public List<string> Details { get; set; } = new List<string>();
         public string Information { get; set; }
+        /// <summary>The state a probe reports (2: blocked).</summary>
+        public int ProbeStatus { get; set; }
 
         /// <summary>The point a measuring command hands back.</summary>
         public Point3D ParamOut { get; set; } = new Point3D();

@@ -691,6 +691,28 @@ namespace DriverLib.Engine
         /// <summary>The alarms found by the last search; the simulated machine has none.</summary>
         public List<string> AlarmCodes { get; } = new List<string>();
 
+        /// <summary>The oven's gates, covers and carrier hands, open (true) or closed, by number.</summary>
+        public Dictionary<string, bool> OvenParts { get; } = new Dictionary<string, bool>();
+        public float OvenTemperature { get; set; } = 25f;
+        public float CarrierTemperature { get; set; } = 25f;
+        public int CarrierPosition { get; set; }
+
+        /// <summary>Opens (direction 1) or closes (0) the part.</summary>
+        public HxResult ControlOvenPart(string part, int number, int direction)
+        {
+            OvenParts[part + number] = direction == 1;
+            return HxResult.Passed();
+        }
+
+        /// <summary>The direction that opens a part when it is closed, and closes it when open.</summary>
+        public int GetOpenDirection(string part, int number) => OvenParts.TryGetValue(part + number, out bool open) && open ? 0 : 1;
+
+        public HxResult MoveCarrier(int position)
+        {
+            CarrierPosition = position;
+            return HxResult.Passed();
+        }
+
         /// <summary>Searches the machine's alarms, and clears them when asked.</summary>
         public void AlarmCodeSearch(bool clear = false)
         {
