@@ -39,8 +39,8 @@ namespace DriverTest.UIView
                     {
                         bool ok = false;
                         float target = 0f;
-                        AxisSet axisSet = driver.GetAxisSet(headIdx);
-                        HXAxis yAxis = driver.GetAxis(axisSet.Y);
+                        AxisSet axisSet = idAxis.GetAxisSet(headIdx);
+                        HXAxis yAxis = idAxis.GetAxis(axisSet.Y);
 
                         // The jog direction on screen is mapped to the axis sign by YAxisForward,
                         // so the same button can raise or lower the coordinate depending on how
@@ -66,7 +66,7 @@ namespace DriverTest.UIView
 
                         // The lambda writes ok on the worker thread; it is read only after the
                         // await, so the result is visible when checked.
-                        await Task.Factory.StartNew(() => ok = driver.MoveAbs(axisSet.Y, target));
+                        await Task.Factory.StartNew(() => ok = idAxis.MoveAbs(axisSet.Y, target));
 
                         if (ok)
                             MessageBox.Show("STR_15402");
@@ -79,8 +79,8 @@ namespace DriverTest.UIView
                     {
                         bool ok = false;
                         float target = 0f;
-                        AxisSet axisSet = driver.GetAxisSet(headIdx);
-                        HXAxis yAxis = driver.GetAxis(axisSet.Y);
+                        AxisSet axisSet = idAxis.GetAxisSet(headIdx);
+                        HXAxis yAxis = idAxis.GetAxis(axisSet.Y);
 
                         // Mirror of the positive Y branch: the signs are swapped, and so is the
                         // limit that is checked.
@@ -97,7 +97,7 @@ namespace DriverTest.UIView
                                 target = yAxis.MaxPos;
                         }
 
-                        await Task.Factory.StartNew(() => ok = driver.MoveAbs(axisSet.Y, target));
+                        await Task.Factory.StartNew(() => ok = idAxis.MoveAbs(axisSet.Y, target));
 
                         if (ok)
                             MessageBox.Show("STR_15402");
@@ -110,8 +110,8 @@ namespace DriverTest.UIView
                     {
                         bool ok = false;
                         float target = 0f;
-                        AxisSet axisSet = driver.GetAxisSet(headIdx);
-                        HXAxis xAxis = driver.GetAxis(axisSet.X);
+                        AxisSet axisSet = idAxis.GetAxisSet(headIdx);
+                        HXAxis xAxis = idAxis.GetAxis(axisSet.X);
 
                         // Same direction mapping as for Y, driven by XAxisForward.
                         if (MethodAction.Instance.XAxisForward)
@@ -127,7 +127,7 @@ namespace DriverTest.UIView
                                 target = xAxis.MinPos;
                         }
 
-                        await Task.Factory.StartNew(() => ok = driver.MoveAbs(axisSet.X, target));
+                        await Task.Factory.StartNew(() => ok = idAxis.MoveAbs(axisSet.X, target));
 
                         if (ok)
                             MessageBox.Show("STR_15402");
@@ -140,8 +140,8 @@ namespace DriverTest.UIView
                     {
                         bool ok = false;
                         float target = 0f;
-                        AxisSet axisSet = driver.GetAxisSet(headIdx);
-                        HXAxis xAxis = driver.GetAxis(axisSet.X);
+                        AxisSet axisSet = idAxis.GetAxisSet(headIdx);
+                        HXAxis xAxis = idAxis.GetAxis(axisSet.X);
 
                         // Mirror of the positive X branch, with the signs and the checked limit
                         // swapped.
@@ -158,7 +158,7 @@ namespace DriverTest.UIView
                                 target = xAxis.MaxPos;
                         }
 
-                        await Task.Factory.StartNew(() => ok = driver.MoveAbs(axisSet.X, target));
+                        await Task.Factory.StartNew(() => ok = idAxis.MoveAbs(axisSet.X, target));
 
                         if (ok)
                             MessageBox.Show("STR_15402");
@@ -175,20 +175,20 @@ namespace DriverTest.UIView
                         // always lowers ActPos.
                         if (headIdx == 1 || headIdx == 2)
                         {
-                            AxisSet axisSet = driver.GetAxisSet(headIdx);
-                            HXAxis zAxis = driver.GetAxis(axisSet.Z);
+                            AxisSet axisSet = idAxis.GetAxisSet(headIdx);
+                            HXAxis zAxis = idAxis.GetAxis(axisSet.Z);
                             float target = zAxis.ActPos - Convert.ToSingle(tbZJogMoveStep.Text);
                             if (target < zAxis.MinPos)
                                 target = zAxis.MinPos;
 
-                            await Task.Factory.StartNew(() => ok = driver.MoveAbs(axisSet.Z, target));
+                            await Task.Factory.StartNew(() => ok = idAxis.MoveAbs(axisSet.Z, target));
                         }
                         else
                         {
                             // The two outputs are set to opposite states; ok is true only if both
                             // calls succeed. If the first fails, the second is still attempted.
-                            ok = driver.SetOutput("STR_5278", true);
-                            ok &= driver.SetOutput("STR_5304", false);
+                            ok = idAxis.SetOutput("STR_5278", true);
+                            ok &= idAxis.SetOutput("STR_5304", false);
                         }
 
                         if (ok)
@@ -203,20 +203,20 @@ namespace DriverTest.UIView
                         bool ok = false;
                         if (headIdx == 1 || headIdx == 2)
                         {
-                            AxisSet axisSet = driver.GetAxisSet(headIdx);
-                            HXAxis zAxis = driver.GetAxis(axisSet.Z);
+                            AxisSet axisSet = idAxis.GetAxisSet(headIdx);
+                            HXAxis zAxis = idAxis.GetAxis(axisSet.Z);
                             float target = zAxis.ActPos + Convert.ToSingle(tbZJogMoveStep.Text);
                             if (target > zAxis.MaxPos)
                                 target = zAxis.MaxPos;
 
-                            await Task.Factory.StartNew(() => ok = driver.MoveAbs(axisSet.Z, target));
+                            await Task.Factory.StartNew(() => ok = idAxis.MoveAbs(axisSet.Z, target));
                         }
                         else
                         {
                             // Reverse of the down case: the same two outputs with their states
                             // swapped.
-                            ok = driver.SetOutput("STR_5278", false);
-                            ok &= driver.SetOutput("STR_5304", true);
+                            ok = idAxis.SetOutput("STR_5278", false);
+                            ok &= idAxis.SetOutput("STR_5304", true);
                         }
 
                         if (ok)
@@ -236,7 +236,7 @@ namespace DriverTest.UIView
                             return;
                         }
 
-                        AxisSet axisSet = driver.GetAxisSet(headIdx);
+                        AxisSet axisSet = idAxis.GetAxisSet(headIdx);
                         // float.Parse throws on non-numeric text; only an empty or null box is
                         // caught above.
                         float volume = float.Parse(tbSJogMoveStep.Text);
@@ -256,30 +256,30 @@ namespace DriverTest.UIView
                         // 210, which is refused.
                         if (headIdx == 1)
                         {
-                            HXTip tip = pipette1.GetTip(axisSet.S);
-                            HXAxis sAxis = driver.GetAxis(axisSet.S);
+                            HXTip tip = tips1.TipsAll[channel.SelectedIndex];
+                            HXAxis sAxis = idAxis.GetAxis(axisSet.S);
                             if (sAxis.ActPos + volume > tip.MaxVolume)
                             {
                                 MessageBox.Show("STR_3740");
                                 return;
                             }
 
-                            string error = string.Empty;
-                            // The error text filled in by Aspirate is not shown; only ok decides
+                            AlarmCodeType error = AlarmCodeType.None;
+                            // The alarm code filled in by Aspirate is not shown; only ok decides
                             // the message.
-                            ok = pipette1.Aspirate(ref error, axisSet.S, volume, false, true);
+                            ok = tips1.Aspirate(ref error, axisSet.S, volume, false, true);
                         }
                         else
                         {
-                            HXTip tip = pipette2.GetTip(axisSet.S);
+                            HXTip tip = tips2.TipsAll[channel.SelectedIndex];
                             if (tip.Status.Volume + volume > tip.MaxVolume)
                             {
                                 MessageBox.Show("STR_3740");
                                 return;
                             }
 
-                            string error = string.Empty;
-                            ok = pipette2.Aspirate(ref error, axisSet.S, volume, false, true);
+                            AlarmCodeType error = AlarmCodeType.None;
+                            ok = tips2.Aspirate(ref error, axisSet.S, volume, false, true);
                         }
 
                         if (ok)
@@ -298,7 +298,7 @@ namespace DriverTest.UIView
                             return;
                         }
 
-                        AxisSet axisSet = driver.GetAxisSet(headIdx);
+                        AxisSet axisSet = idAxis.GetAxisSet(headIdx);
                         float volume = float.Parse(tbSJogMoveStep.Text);
                         bool ok = false;
 
@@ -310,8 +310,8 @@ namespace DriverTest.UIView
 
                         if (headIdx == 1)
                         {
-                            HXTip tip = pipette1.GetTip(axisSet.S);
-                            HXAxis sAxis = driver.GetAxis(axisSet.S);
+                            HXTip tip = tips1.TipsAll[channel.SelectedIndex];
+                            HXAxis sAxis = idAxis.GetAxis(axisSet.S);
                             // A dispense is refused if it would take the current volume below
                             // zero; e.g. current 30, request 50 gives -20.
                             if (sAxis.ActPos - volume < 0f)
@@ -320,22 +320,22 @@ namespace DriverTest.UIView
                                 return;
                             }
 
-                            string error = string.Empty;
+                            AlarmCodeType error = AlarmCodeType.None;
                             // The tip fetched above is not used in this branch; only the axis
                             // position is checked.
-                            ok = pipette1.Dispense(ref error, axisSet.S, volume, 0f, false);
+                            ok = tips1.Dispense(ref error, axisSet.S, volume, 0f, false);
                         }
                         else
                         {
-                            HXTip tip = pipette2.GetTip(axisSet.S);
+                            HXTip tip = tips2.TipsAll[channel.SelectedIndex];
                             if (tip.Status.Volume - volume < 0f)
                             {
                                 MessageBox.Show("STR_3740");
                                 return;
                             }
 
-                            string error = string.Empty;
-                            ok = pipette2.Dispense(ref error, axisSet.S, volume, 0f, false);
+                            AlarmCodeType error = AlarmCodeType.None;
+                            ok = tips2.Dispense(ref error, axisSet.S, volume, 0f, false);
                         }
 
                         if (ok)
@@ -358,7 +358,7 @@ namespace DriverTest.UIView
 
                         // Uses SelectedIndex + 1 rather than the parsed SelectedValue; this
                         // matches headIdx only while the selector's items are in order 1, 2, 3.
-                        AxisSet axisSet = driver.GetAxisSet(head.SelectedIndex + 1);
+                        AxisSet axisSet = idAxis.GetAxisSet(head.SelectedIndex + 1);
                         float step = float.Parse(tbSJogMoveStep.Text);
                         bool ok = false;
 
@@ -370,7 +370,7 @@ namespace DriverTest.UIView
 
                         // MoveRel applies the typed step to the current position; a negative step
                         // moves the other way.
-                        await Task.Factory.StartNew(() => ok = driver.MoveRel(axisSet.S, step));
+                        await Task.Factory.StartNew(() => ok = idAxis.MoveRel(axisSet.S, step));
 
                         if (ok)
                             MessageBox.Show("STR_15456");

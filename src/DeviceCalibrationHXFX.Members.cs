@@ -82,6 +82,9 @@ namespace DriverTest.UIView
         /// <summary>Set while the load, choice and unload cycle runs.</summary>
         private bool fbOhV8jtiI;
 
+        /// <summary>Set while the gripper timer cycle runs.</summary>
+        private bool isGripperTesting;
+
         /// <summary>Set while a grab job runs.</summary>
         private bool isGrabbing;
 

@@ -688,6 +688,7 @@ namespace DriverLib.Engine
         public float[] TipBoxHeights { get; set; } = new float[64];
         public bool IsLiquidDetect { get; set; }
         public bool IsPressureDetect { get; set; }
+        public bool XAxisForward { get; set; } = true;
         /// <summary>The alarms found by the last search; the simulated machine has none.</summary>
         public List<string> AlarmCodes { get; } = new List<string>();
 

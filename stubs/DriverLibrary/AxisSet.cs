@@ -232,5 +232,7 @@ namespace DriverLibrary
         public string[] AxisName { get; set; } = { "Z1", "Z2" };
         public string[] Column { get; set; } = { "Tip1", "Tip2" };
         public List<string> AxisList { get; set; } = new List<string> { "Z1", "Z2" };
+        /// <summary>The pipetting (plunger) axis of the head.</summary>
+        public string S { get; set; } = "S";
     }
 }

@@ -7,6 +7,14 @@ namespace DriverLibrary
     {
         public string HoldCode { get; set; }
         public HXPump Pump { get; set; } = new HXPump();
+        /// <summary>The tip's capacity and the volume it holds.</summary>
+        public float MaxVolume => Pump.MaxVolume;
+        public HXTipStatus Status { get; } = new HXTipStatus();
+    }
+
+    public class HXTipStatus
+    {
+        public float Volume { get; set; }
     }
 
     public class HXPump

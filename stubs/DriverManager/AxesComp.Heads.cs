@@ -188,7 +188,11 @@ namespace DriverManager
         /// <summary>Jogs the named axis one step in the direction given (1 or -1).</summary>
         public void JogAsync(string axis, int direction) => AxisSafeFind(axis).CurPos += direction * JogStep;
 
-        public void SetOutput(string output, bool on) => Outputs[output] = on;
+        public bool SetOutput(string output, bool on)
+        {
+            Outputs[output] = on;
+            return true;
+        }
 
         /// <summary>Starts a relative move of the named axis in the direction given (1 or -1): one jog step in the simulated machine.</summary>
         public void StartMoveRel(string axis, int direction) => AxisSafeFind(axis).CurPos += direction * JogStep;
@@ -204,6 +208,10 @@ namespace DriverManager
         public bool MoveAbsSingleSync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100);
 
         public void MoveAbsAsync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100);
+
+        public bool MoveAbs(string axis, float position) => MoveTo(axis, position, 100, true);
+
+        public bool MoveRel(string axis, float distance) => MoveTo(axis, GetPosition(axis) + distance, 100, true);
 
         public bool MoveAbsAxis(HXAxis axis, int position)
         {
