@@ -74,7 +74,7 @@ namespace DriverTest.UIView
                 () => MethodAction.Instance.Transfer(AGripParam1));
             // Only the first transfer runs on a worker thread; the second is called synchronously
             // here, back on the interface thread after the await, and its result is not checked.
-            if (hr == HxResult.OK)
+            if (hr.Result == HxResult.OK.Result)
                 MethodAction.Instance.Transfer(AGripParam2);
             else
                 MessageBox.Show("第一个夹爪调整角度失败");
@@ -92,7 +92,7 @@ namespace DriverTest.UIView
 
             // The unload step runs only after a successful load, and on the interface thread, so
             // the screen stays unresponsive until it returns.
-            if (hr == HxResult.OK)
+            if (hr.Result == HxResult.OK.Result)
                 MethodAction.Instance.UnloadTip(Rot2_2Param);
             else
                 MessageBox.Show("装针失败,请检查端口配置和爪子是否吸住");
@@ -109,7 +109,7 @@ namespace DriverTest.UIView
                 () => MethodAction.Instance.Transfer(AGripParam3));
             // Same pattern as the first gripper pair: the second transfer runs on the interface
             // thread and its result is discarded.
-            if (hr == HxResult.OK)
+            if (hr.Result == HxResult.OK.Result)
                 MethodAction.Instance.Transfer(AGripParam4);
             else
                 MessageBox.Show("第二个夹爪调整角度失败");
@@ -126,7 +126,7 @@ namespace DriverTest.UIView
                 () => MethodAction.Instance.LoadTip(Rot3_1Param));
 
             // Unload runs only if load returned OK; it blocks the interface thread while it runs.
-            if (hr == HxResult.OK)
+            if (hr.Result == HxResult.OK.Result)
                 MethodAction.Instance.UnloadTip(Rot3_2Param);
             else
                 MessageBox.Show("装针失败,请检查端口配置和爪子是否吸住");
@@ -152,7 +152,7 @@ namespace DriverTest.UIView
             // The axis names are read from DevService on the worker thread; if AxisX or AxisGrabFB
             // is null, a null name is passed to MoveToXY. The speed is 30.
             bRet = await Task<bool>.Factory.StartNew(
-                                () => axesComp.MoveToXY(DevService.ActiveAxis.AxisX?.Name, DevService.ActiveAxis.AxisGrabFB?.Name, XMoveDistance, YMoveDistance, 30, true));
+                                () => idAxis.MoveToXY(DevService.ActiveAxis.AxisX?.Name, DevService.ActiveAxis.AxisGrabFB?.Name, XMoveDistance, YMoveDistance, 30, true));
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace DriverTest.UIView
             bool bRet = false;
             // Z moves on AxisGrabUD at speed 30; a null axis passes a null name through.
             bRet = await Task<bool>.Factory.StartNew(
-                () => axesComp.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, ZMoveDistance, 30, true));
+                () => idAxis.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, ZMoveDistance, 30, true));
         }
 
         /// <summary>
@@ -178,15 +178,15 @@ namespace DriverTest.UIView
             {
                 // Opens the gripper to position 0 before travelling so the part is not dragged
                 // during the XY move.
-                bRet = grippersComp.Grip(axisSet.Gripper, 0f, 100, 100f, 60);
+                bRet = grips1.Grip(axisSet.Gripper, 0f, 100, 100f, 60);
                 if (!bRet)
                     return;
                 // Travel is at speed 100, faster than the button-driven XY move at 30.
-                bRet = axesComp.MoveToXY(axisSet.AxisX, axisSet.AxisGrabFB, x, y, 100, true);
+                bRet = idAxis.MoveToXY(axisSet.AxisX, axisSet.AxisGrabFB, x, y, 100, true);
                 if (!bRet)
                     return;
                 // Closes to gripPos at force 30, lower than the force of 100 used for opening.
-                bRet = grippersComp.Grip(axisSet.Gripper, gripPos, 100, 30f, 60);
+                bRet = grips1.Grip(axisSet.Gripper, gripPos, 100, 30f, 60);
             });
             return bRet;
         }
@@ -204,22 +204,22 @@ namespace DriverTest.UIView
                 () => templateHelper.ExcuteAgingLogic("夹爪老化", () =>
                 {
                     //夹爪取前位置
-                    if (hr == HxResult.OK)
+                    if (hr.Result == HxResult.OK.Result)
                         hr = MethodAction.Instance.Transfer(SafePose);
                     //XY安全位置
-                    if (hr == HxResult.OK)
-                        axesComp.MoveToXY(DevService.ActiveAxis.AxisX?.Name, DevService.ActiveAxis.AxisGrabFB?.Name, 20, 10, 30, true);
+                    if (hr.Result == HxResult.OK.Result)
+                        idAxis.MoveToXY(DevService.ActiveAxis.AxisX?.Name, DevService.ActiveAxis.AxisGrabFB?.Name, 20, 10, 30, true);
                     //夹起
-                    if (hr == HxResult.OK)
+                    if (hr.Result == HxResult.OK.Result)
                         MethodAction.Instance.Transfer(GripTransportMParam);
                     //下探
-                    if (hr == HxResult.OK)
-                        axesComp.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, 55, 20, true);
+                    if (hr.Result == HxResult.OK.Result)
+                        idAxis.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, 55, 20, true);
                     //放下
-                    if (hr == HxResult.OK)
+                    if (hr.Result == HxResult.OK.Result)
                         MethodAction.Instance.Transfer(GripArgsParam);
                     //回安全位置
-                    if (hr == HxResult.OK)
+                    if (hr.Result == HxResult.OK.Result)
                         MethodAction.Instance.Transfer(SafePose);
 
                 })
@@ -234,7 +234,7 @@ namespace DriverTest.UIView
             // The name is read on the interface thread before the hop; a null StopMoveAxis sends a
             // one-element array holding null.
             string axisName = StopMoveAxis?.Name;
-            await Task.Factory.StartNew(() => axesComp.StopMove(new string[] { axisName }));
+            await Task.Factory.StartNew(() => idAxis.StopMove(new string[] { axisName }));
         }
     }
 }

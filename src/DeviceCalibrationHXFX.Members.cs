@@ -82,6 +82,31 @@ namespace DriverTest.UIView
         /// <summary>Set while the load, choice and unload cycle runs.</summary>
         private bool fbOhV8jtiI;
 
+        /// <summary>The parameter sets of the transfer, tip, coating and choice tests.</summary>
+        private GripTransportMParam GripTransportMParam = new GripTransportMParam();
+        private GripTransportMParam AGripParam1 = new GripTransportMParam();
+        private GripTransportMParam AGripParam2 = new GripTransportMParam();
+        private GripTransportMParam AGripParam3 = new GripTransportMParam();
+        private GripTransportMParam AGripParam4 = new GripTransportMParam();
+        private GripTransportMParam SafePose = new GripTransportMParam();
+        private GripTransportMParam GripArgsParam = new GripTransportMParam();
+        private LoadTipsMParamWH LoadX = new LoadTipsMParamWH();
+        private LoadTipsMParamWH Rot2_1Param = new LoadTipsMParamWH();
+        private LoadTipsMParamWH Rot3_1Param = new LoadTipsMParamWH();
+        private UnloadTipsMParamWH UnloadX = new UnloadTipsMParamWH();
+        private UnloadTipsMParamWH Rot2_2Param = new UnloadTipsMParamWH();
+        private UnloadTipsMParamWH Rot3_2Param = new UnloadTipsMParamWH();
+        private CoatingMParamWH Coating = new CoatingMParamWH();
+        private ChoiceMParamWH ChoiceParam = new ChoiceMParamWH();
+
+        /// <summary>The active gripper head's axes, the aging run, the axis a stop halts and the gripper move distances.</summary>
+        private DeviceService DevService = new DeviceService();
+        private TemplateHelper templateHelper = new TemplateHelper();
+        private HXAxis StopMoveAxis = new HXAxis("GrabUD");
+        private float XMoveDistance;
+        private float YMoveDistance;
+        private float ZMoveDistance;
+
         /// <summary>Set while the gripper timer cycle runs.</summary>
         private bool isGripperTesting;
 

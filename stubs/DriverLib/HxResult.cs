@@ -51,6 +51,9 @@ namespace DriverLib.Engine
         {
             return new HxResult { Result = ResultType.Pass, AlarmInfo = string.Empty, Details = new List<string>(details) };
         }
+
+        /// <summary>A passed result, as callers name it.</summary>
+        public static HxResult OK => Passed();
         /// <summary>Whether the command succeeded.</summary>
         public bool result => Result == ResultType.Pass;
         /// <summary>The result of a command that has already ended.</summary>

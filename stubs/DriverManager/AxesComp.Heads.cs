@@ -207,6 +207,8 @@ namespace DriverManager
 
         public bool MoveAbsSingleSync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100);
 
+        public bool MoveAbsSingleSync(string axis, float target, int speed, bool wait) => MoveTo(axis, target, speed, wait);
+
         public void MoveAbsAsync(string[] axes, float[] positions) => MoveAbsSingleSync(axes, positions, 100);
 
         public bool MoveAbs(string axis, float position) => MoveTo(axis, position, 100, true);

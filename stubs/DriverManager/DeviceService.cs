@@ -1,0 +1,33 @@
+// Stand-in for the robot driver's device service: the active gripper head's axes, and the aging
+// run that repeats a job.
+using System;
+using DriverLib.Engine;
+using DriverLibrary;
+
+namespace DriverManager
+{
+    public class ActiveAxisSet
+    {
+        public HXAxis AxisX { get; set; } = new HXAxis("X");
+        public HXAxis AxisGrabFB { get; set; } = new HXAxis("GrabFB");
+        public HXAxis AxisGrabUD { get; set; } = new HXAxis("GrabUD");
+    }
+
+    public class DeviceService
+    {
+        public ActiveAxisSet ActiveAxis { get; } = new ActiveAxisSet();
+    }
+
+    public class TemplateHelper
+    {
+        /// <summary>Runs the aging job the number of times given.</summary>
+        public HxResult ExcuteAgingLogic(string name, Action job, int times = 1)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                job();
+            }
+            return HxResult.Passed();
+        }
+    }
+}
