@@ -4,6 +4,7 @@ namespace DriverTest.UIView
     using System.Linq;
     using System.Threading.Tasks;
     using DriverLib.Engine;
+    using DriverTest.UIView.Common;
 
     public partial class DeviceCalibrationHXFX : System.Windows.Controls.UserControl
     {
@@ -18,13 +19,13 @@ namespace DriverTest.UIView
 
             // A TipTestType of -1 marks a bad setting. It only shows the message and returns,
             // before isRunning is read or changed, so it never starts or stops a run.
-            if (Convert.ToInt32(TipTestType) == -1)
+            if (TipTestType.SelectedIndex == -1)
             {
                 UIHelper.ShowToastMsg("配置项错误。");
                 return;
             }
 
-            int tipType = Convert.ToInt32(TipTestType);
+            int tipType = TipTestType.SelectedIndex;
             result = new HxResult();
 
             // A second call while a run is in progress only clears the flag and returns. The

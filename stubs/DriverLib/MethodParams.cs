@@ -333,6 +333,8 @@ namespace DriverLib.Engine
     
         public string ChoiceInfo { get; set; }
         public Method Method { get; set; }
+        public float OffsetZ;
+        public int RackIndex;
 }
 
     public class CoatingMParam
@@ -995,6 +997,8 @@ namespace DriverLib.Engine
         public string Modname { get; set; }
         public float Targetsub { get; set; }
         public float TargetAdd { get; set; }
+        public float Volume;
+        public float Level;
 }
 
     public class UnloadTipsMParam
