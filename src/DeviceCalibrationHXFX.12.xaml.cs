@@ -30,7 +30,7 @@ namespace DriverTest.UIView
             if (headindex == 4)
             {
                 float destpos = float.Parse(tbGrabDestPos.Text);//下一排吸起后目标位置
-                HXAxis xAx_dagang = (HXAxis)grips1.GetAxis(AxisType.XAxis_117.ToString());
+                HXAxis xAx_dagang = (HXAxis)grips1.GetAxis(AxisType.XAxis_120.ToString());
                 bool flag = false;
                 // The limit decides the speed. Below UpperPos the move runs at 30, and at or above
                 // it at 100. The other arguments stay the same.

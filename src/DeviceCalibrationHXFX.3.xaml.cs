@@ -206,7 +206,7 @@ namespace DriverTest.UIView
                     }
                     result = SavePositionConfig();
                 }
-                else if (listPositionCoord.Count != MethodAction.Instance.PlateCount)
+                else if (listPositionCoord.Count != MethodAction.Instance.SiteCount * MethodAction.Instance.PlateCount)
                 {
                     for (int site = 1; site <= MethodAction.Instance.SiteCount; site++)
                     {

@@ -54,6 +54,7 @@ namespace DriverTest.UIView
         public DeviceCalibrationHXFX()
         {
             InitializeComponent();
+            DevCal = this;
             HookUpEvents();
             DevSet = DeviceManager.getInstance().DevsSettings;
             InitPage();
@@ -265,8 +266,8 @@ namespace DriverTest.UIView
         /// <param name="msg"></param>
         public async void RecieveChanged(MessageManager.MessageInfo msg)
         {
-            // Uses the static DevCal instance and not this one, so messages are ignored whenever
-            // that instance is hidden. DevCal must be set before any message arrives.
+            // Uses the static DevCal instance (the screen made last) and not this one, so messages
+            // are ignored whenever that instance is hidden.
             if (!DevCal.IsVisible) return;
             switch (msg.cmd)
             {

@@ -75,8 +75,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// The failure text names the X, Y and Z axes. The success and cancel texts below name only
-        /// X and Y.
+        /// The failure, success and cancel texts all name the X, Y and Z axes.
         /// </summary>
         private async void Button_Test_Click(object sender, RoutedEventArgs e) /// XYZ电机预装吸头
         {
@@ -89,11 +88,11 @@ namespace DriverTest.UIView
                 }
                 else if (hxResult.Result == ResultType.OK)
                 {
-                    MessageBox_HX.ShowDialog("X轴与Y轴电机预装吸头执行成功", "预装吸头提示", EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog("X轴、Y轴与Z轴电机预装吸头执行成功", "预装吸头提示", EMessageBoxButton_HX.OK);
                 }
                 else if (hxResult.Result == ResultType.Cancle)
                 {
-                    MessageBox_HX.ShowDialog($"X轴与Y轴预装吸头执行取消，失败原因：{hxResult.AlarmInfo}", "预装吸头提示", EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog($"X轴、Y轴与Z轴电机预装吸头执行取消，失败原因：{hxResult.AlarmInfo}", "预装吸头提示", EMessageBoxButton_HX.OK);
                 }
             }));
         }
