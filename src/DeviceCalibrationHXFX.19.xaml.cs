@@ -14,6 +14,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Threading;
 using DriverLib;
+using Log4NetFramework;
 
 namespace DriverTest.UIView
 {
@@ -39,16 +40,16 @@ namespace DriverTest.UIView
 
             Dictionary<int, Point3D> P0 = new Dictionary<int, Point3D>();
             Dictionary<int, Point3D> P1 = new Dictionary<int, Point3D>();
-            int Spreadcount0 = axesComp.GetAxisSet(0).Spreadcount;
-            int Spreadcount1 = axesComp.GetAxisSet(1).Spreadcount;
+            int Spreadcount0 = idAxis.GetAxisSet(0).Spreadcount;
+            int Spreadcount1 = idAxis.GetAxisSet(1).Spreadcount;
             // Positions for arm 1# are sent only when capture is enabled; otherwise P0 stays empty
             // and goes out as "{}".
-            if (axesComp.GetAxisSet(0).PosEnable)
+            if (idAxis.GetAxisSet(0).PosEnable)
             {
-                float xPos = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-                float yPos = axesComp.GetAxisSet(0).YaxisUp.CurPos;
-                float zBasePos = axesComp.GetAxisSet(0).CurZBasePos;
-                float[] spreadList = axesComp.GetAxisSet(0).CurSpreadList;
+                float xPos = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+                float yPos = idAxis.GetAxisSet(0).YaxisUp.CurPos;
+                float zBasePos = idAxis.GetAxisSet(0).CurZBasePos;
+                float[] spreadList = idAxis.GetAxisSet(0).CurSpreadList;
                 // A count mismatch aborts the whole send, including arm 2#, so no half-filled task
                 // file reaches the controller.
                 if (spreadList.Length != Spreadcount0)
@@ -68,12 +69,12 @@ namespace DriverTest.UIView
                 jsonStr = jsonStr.Replace("1#ZBase[mm]", zBasePos.ToString());
             }
 
-            if (axesComp.GetAxisSet(1).PosEnable)
+            if (idAxis.GetAxisSet(1).PosEnable)
             {
-                float xPos = axesComp.GetAxisSet(1).XaxisUp.CurPos;
-                float yPos = axesComp.GetAxisSet(1).YaxisUp.CurPos;
-                float zBasePos = axesComp.GetAxisSet(1).CurZBasePos;
-                float[] spreadList = axesComp.GetAxisSet(1).CurSpreadList;
+                float xPos = idAxis.GetAxisSet(1).XaxisUp.CurPos;
+                float yPos = idAxis.GetAxisSet(1).YaxisUp.CurPos;
+                float zBasePos = idAxis.GetAxisSet(1).CurZBasePos;
+                float[] spreadList = idAxis.GetAxisSet(1).CurSpreadList;
                 if (spreadList.Length != Spreadcount1)
                 {
                     MessageBox.Show("2#的针距解析长度与采集点标记不一致！请检查解析齿形格式");
@@ -90,10 +91,10 @@ namespace DriverTest.UIView
             }
             // Safe-range values are filled only when both arms have them enabled; with one
             // missing, the safe placeholders stay as they are.
-            if (axesComp.GetAxisSet(0).SafeEnable && axesComp.GetAxisSet(1).SafeEnable)
+            if (idAxis.GetAxisSet(0).SafeEnable && idAxis.GetAxisSet(1).SafeEnable)
             {
-                float sPos = axesComp.GetAxisSet(0).XaxisUp.SafePos;
-                float sPos2 = axesComp.GetAxisSet(0).XaxisUp.SafePos2;
+                float sPos = idAxis.GetAxisSet(0).XaxisUp.SafePos;
+                float sPos2 = idAxis.GetAxisSet(0).XaxisUp.SafePos2;
                 // The X bounds are ordered so 1# always gets the lower and 2# the higher value.
                 // For example, SafePos 120 and SafePos2 80 give an interval of 40, 1# X = 80 and
                 // 2# X = 120.
@@ -106,8 +107,8 @@ namespace DriverTest.UIView
 
                 // The Y interval compares arm 0's safe Y with arm 1's safe Y, not two bounds on
                 // one arm as X does.
-                sPos = axesComp.GetAxisSet(0).YaxisUp.SafePos;
-                sPos2 = axesComp.GetAxisSet(1).YaxisUp.SafePos;
+                sPos = idAxis.GetAxisSet(0).YaxisUp.SafePos;
+                sPos2 = idAxis.GetAxisSet(1).YaxisUp.SafePos;
                 abs = Math.Abs(sPos - sPos2);
                 jsonStr = jsonStr.Replace("侧安全减速区间", "侧安全减速区间 " + abs.ToString());
             }
@@ -116,29 +117,29 @@ namespace DriverTest.UIView
             // must be finished before this line; in this handler nothing catches that exception.
             ReqTask rq = new ReqTask() { MOperation = "UpdateTask", Data = JObject.Parse(jsonStr) };
             Logger.Default.Debug("DeviceCalibrationV2_10_Click", jsonStr);
-            axesComp.DT_data = jsonStr;
+            idAxis.DT_data = jsonStr;
             // If the DO set fails, only a message is shown and the send goes on.
-            if (!axesComp.SetDO("ProcFaultFeedback", true))
+            if (!idAxis.SetDO("ProcFaultFeedback", true))
             {
                 //应答异常需处理
                 MessageBox.Show("置位ProcFaultFeedback，失败");
             }
             // Task_return is cleared before each command so a completion flag left over from an
             // earlier command is not taken as this one's.
-            axesComp.Task_return = false;
+            idAxis.Task_return = false;
             // cmd=0 is written before the task payload, and cmd=19 is written only after the
             // request, both point sets and the JSON are in place, so the controller acts on a
             // complete set.
-            axesComp.SetOne($"task.cmd=0");
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.reqTask={ rq.GetStr()}");
+            idAxis.SetOne($"task.cmd=0");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.reqTask={ rq.GetStr()}");
 
             // Points are sent as JSON dictionaries keyed by needle index, one for each arm.
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS1={JsonConvert.SerializeObject(P0)}");
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS2={JsonConvert.SerializeObject(P1)}");
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.jsonStr={ jsonStr}");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS1={JsonConvert.SerializeObject(P0)}");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS2={JsonConvert.SerializeObject(P1)}");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.jsonStr={ jsonStr}");
 
-            axesComp.Task_return = false;
-            axesComp.SetOne($"task.cmd=19");
+            idAxis.Task_return = false;
+            idAxis.SetOne($"task.cmd=19");
 
             //发送6Lua代码结束
 
@@ -156,12 +157,12 @@ namespace DriverTest.UIView
             load.channelCount = Spreadcount0;
 
             int count = load.channelCount;
-            load.xAxisVal = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-            load.yAxisVal = axesComp.GetAxisSet(0).YaxisUp.CurPos;
+            load.xAxisVal = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+            load.yAxisVal = idAxis.GetAxisSet(0).YaxisUp.CurPos;
             load.zAxisVal = new float[count];
             load.channelId = new int[count];
-            float basezAxisVal = axesComp.GetAxisSet(0).CurZBasePos;
-            float[] pAxisVal = axesComp.GetAxisSet(0).CurSpreadList;
+            float basezAxisVal = idAxis.GetAxisSet(0).CurZBasePos;
+            float[] pAxisVal = idAxis.GetAxisSet(0).CurSpreadList;
             load.basezAxisVal = basezAxisVal;
 
             for (int i = 0; i < load.channelCount; i++)
@@ -178,7 +179,7 @@ namespace DriverTest.UIView
                 {
                     // The run is named "sponlooptest_100round" and is moved off the UI thread so
                     // the screen stays responsive while it runs.
-                    axesComp.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, load, true);
+                    idAxis.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, load, true);
                 });
             }
 
@@ -188,14 +189,14 @@ namespace DriverTest.UIView
             // The gripper parameters are set from arm 2's left Z, rotary, squeeze and spread axes.
             mPara.gripState = 1; //0:闭合，1:打开
 
-            mPara.xAxisVal = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-            mPara.yAxisVal = axesComp.GetAxisSet(0).YaxisUp.CurPos;
-            mPara.zAxisVal = axesComp.GetAxisSet(2).ZaxisLeft.CurPos;
-            mPara.basezAxisVal = axesComp.GetAxisSet(2).ZaxisLeft.CurPos;
+            mPara.xAxisVal = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+            mPara.yAxisVal = idAxis.GetAxisSet(0).YaxisUp.CurPos;
+            mPara.zAxisVal = idAxis.GetAxisSet(2).ZaxisLeft.CurPos;
+            mPara.basezAxisVal = idAxis.GetAxisSet(2).ZaxisLeft.CurPos;
 
-            mPara.angleVal = axesComp.GetAxisSet(2).RotaryAxisLeft.CurAngle;
-            mPara.squeezeVal = axesComp.GetAxisSet(2).SqueezeaxisLeft.CurPos;
-            mPara.spreadVal = axesComp.GetAxisSet(2).SpreadaxisLeft.CurPos;
+            mPara.angleVal = idAxis.GetAxisSet(2).RotaryAxisLeft.CurAngle;
+            mPara.squeezeVal = idAxis.GetAxisSet(2).SqueezeaxisLeft.CurPos;
+            mPara.spreadVal = idAxis.GetAxisSet(2).SpreadaxisLeft.CurPos;
             mPara.gripSpeed = 20f;
         }
 
@@ -235,19 +236,17 @@ namespace DriverTest.UIView
             if (Convert.ToSingle(updateaspimixvolume.Text) >= 0)
             {
                 aspm.isMix = true;
-                // The mix count is read from the same box as the aspirate speed, so the two always
-                // share one value.
-                aspm.mixCount = Convert.ToInt32(updateaspirate.Text);
+                aspm.mixCount = Convert.ToInt32(updateaspimixcount.Text);
                 aspm.mixvolume = Convert.ToSingle(updateaspimixvolume.Text);
                 aspm.mixzAxisVal = Convert.ToSingle(updateaspimixz.Text);
             }
             aspm.aspirateEnterSpeed = Convert.ToSingle(updatezenterspe.Text);
             aspm.aspirateOutSpeed = Convert.ToSingle(updatezoutspe.Text);
             aspm.aspirateSpeed = Convert.ToSingle(updateaspirate.Text);
-            aspm.xAxisVal = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-            aspm.yAxisVal = axesComp.GetAxisSet(0).YaxisUp.CurPos;
-            float[] pAxisVal = axesComp.GetAxisSet(0).CurSpreadList;
-            float basezAxisVal = axesComp.GetAxisSet(0).CurZBasePos;
+            aspm.xAxisVal = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+            aspm.yAxisVal = idAxis.GetAxisSet(0).YaxisUp.CurPos;
+            float[] pAxisVal = idAxis.GetAxisSet(0).CurSpreadList;
+            float basezAxisVal = idAxis.GetAxisSet(0).CurZBasePos;
             // Here the channel count follows the length of the spread list, and every channel
             // aspirates the same volume from updateaspivol.
             aspm.channelCount = pAxisVal.Length;
@@ -293,7 +292,7 @@ namespace DriverTest.UIView
                 //失败可能原因quitSurvey任务跑时
                 await Task.Factory.StartNew(() =>
                 {
-                    axesComp.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
+                    idAxis.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
                 });
             }
         }
@@ -304,9 +303,9 @@ namespace DriverTest.UIView
             {
 
                 //排废+移液 切换液面
-                axesComp.Task_return = false;
+                idAxis.Task_return = false;
                 // cmd=35 is issued before the task file is built and sent.
-                axesComp.SetOne($"task.cmd=35");
+                idAxis.SetOne($"task.cmd=35");
 
                 //发送6Lua代码生成任务文件
                 string jsonStr = @"{""taskName"": ""DT_0_0_SponLoopTest_"+ sponlooptest_times.GetRealValue() + @"_ChangeTip_if"",
@@ -319,14 +318,14 @@ namespace DriverTest.UIView
 
                 Dictionary<int, Point3D> P0 = new Dictionary<int, Point3D>();
                 Dictionary<int, Point3D> P1 = new Dictionary<int, Point3D>();
-                int Spreadcount0 = axesComp.GetAxisSet(0).Spreadcount;
-                int Spreadcount1 = axesComp.GetAxisSet(1).Spreadcount;
-                if (axesComp.GetAxisSet(0).PosEnable)
+                int Spreadcount0 = idAxis.GetAxisSet(0).Spreadcount;
+                int Spreadcount1 = idAxis.GetAxisSet(1).Spreadcount;
+                if (idAxis.GetAxisSet(0).PosEnable)
                 {
-                    float xPos = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-                    float yPos = axesComp.GetAxisSet(0).YaxisUp.CurPos;
-                    float zBasePos = axesComp.GetAxisSet(0).CurZBasePos;
-                    float[] spreadList = axesComp.GetAxisSet(0).CurSpreadList;
+                    float xPos = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+                    float yPos = idAxis.GetAxisSet(0).YaxisUp.CurPos;
+                    float zBasePos = idAxis.GetAxisSet(0).CurZBasePos;
+                    float[] spreadList = idAxis.GetAxisSet(0).CurSpreadList;
                     if (spreadList.Length != Spreadcount0)
                     {
                         MessageBox.Show("1#的针距解析长度与采集点标记不一致！请检查解析齿形格式");
@@ -342,12 +341,12 @@ namespace DriverTest.UIView
                     jsonStr = jsonStr.Replace("1#ZBase[mm]", zBasePos.ToString());
                 }
 
-                if (axesComp.GetAxisSet(1).PosEnable)
+                if (idAxis.GetAxisSet(1).PosEnable)
                 {
-                    float xPos = axesComp.GetAxisSet(1).XaxisUp.CurPos;
-                    float yPos = axesComp.GetAxisSet(1).YaxisUp.CurPos;
-                    float zBasePos = axesComp.GetAxisSet(1).CurZBasePos;
-                    float[] spreadList = axesComp.GetAxisSet(1).CurSpreadList;
+                    float xPos = idAxis.GetAxisSet(1).XaxisUp.CurPos;
+                    float yPos = idAxis.GetAxisSet(1).YaxisUp.CurPos;
+                    float zBasePos = idAxis.GetAxisSet(1).CurZBasePos;
+                    float[] spreadList = idAxis.GetAxisSet(1).CurSpreadList;
                     if (spreadList.Length != Spreadcount1)
                     {
                         MessageBox.Show("2#的针距解析长度与采集点标记不一致！请检查解析齿形格式");
@@ -362,56 +361,56 @@ namespace DriverTest.UIView
                     jsonStr = jsonStr.Replace("2#Y[mm]", yPos.ToString());
                     jsonStr = jsonStr.Replace("2#ZBase[mm]", zBasePos.ToString());
                 }
-                if (axesComp.GetAxisSet(0).SafeEnable && axesComp.GetAxisSet(1).SafeEnable)
+                if (idAxis.GetAxisSet(0).SafeEnable && idAxis.GetAxisSet(1).SafeEnable)
                 {
-                    float sPos = axesComp.GetAxisSet(0).XaxisUp.SafePos;
-                    float sPos2 = axesComp.GetAxisSet(0).XaxisUp.SafePos2;
+                    float sPos = idAxis.GetAxisSet(0).XaxisUp.SafePos;
+                    float sPos2 = idAxis.GetAxisSet(0).XaxisUp.SafePos2;
                     float abs = Math.Abs(sPos - sPos2);
                     jsonStr = jsonStr.Replace("安全减速区间", "安全减速区间 " + abs.ToString());
                     jsonStr = jsonStr.Replace("1#X[mm]", Math.Min(sPos, sPos2).ToString());
                     jsonStr = jsonStr.Replace("2#X[mm]", Math.Max(sPos, sPos2).ToString());
 
-                    sPos = axesComp.GetAxisSet(0).YaxisUp.SafePos;
-                    sPos2 = axesComp.GetAxisSet(1).YaxisUp.SafePos;
+                    sPos = idAxis.GetAxisSet(0).YaxisUp.SafePos;
+                    sPos2 = idAxis.GetAxisSet(1).YaxisUp.SafePos;
                     abs = Math.Abs(sPos - sPos2);
                     jsonStr = jsonStr.Replace("侧安全减速区间", "侧安全减速区间 " + abs.ToString());
                 }
                 ReqTask rq = new ReqTask() { MOperation = "UpdateTask", Data = JObject.Parse(jsonStr) };
                 Logger.Default.Debug("DeviceCalibrationV2_10_Click", jsonStr);
-                axesComp.DT_data = jsonStr;
-                if (!axesComp.SetDO("ProcFaultFeedback", true))
+                idAxis.DT_data = jsonStr;
+                if (!idAxis.SetDO("ProcFaultFeedback", true))
                 {
                     //应答异常需处理
                     MessageBox.Show("置位ProcFaultFeedback，失败");
                 }
-                axesComp.Task_return = false;
-                axesComp.SetOne($"task.cmd=0");
-                axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.reqTask={ rq.GetStr()}");
+                idAxis.Task_return = false;
+                idAxis.SetOne($"task.cmd=0");
+                idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.reqTask={ rq.GetStr()}");
 
-                axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS1={JsonConvert.SerializeObject(P0)}");
-                axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS2={JsonConvert.SerializeObject(P1)}");
-                axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.jsonStr={ jsonStr}");
+                idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS1={JsonConvert.SerializeObject(P0)}");
+                idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS2={JsonConvert.SerializeObject(P1)}");
+                idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.jsonStr={ jsonStr}");
 
-                axesComp.Task_return = false;
-                axesComp.SetOne($"task.cmd=19");
+                idAxis.Task_return = false;
+                idAxis.SetOne($"task.cmd=19");
                 //发送6Lua代码结束
             }
             catch (Exception ex)
             {
-                // The message names another handler; any failure while building or sending the
-                // task ends up here and stops the unload and level check.
-                MessageBox.Show("in test_19_Click");
+                // Any failure while building or sending the task ends up here and stops the unload
+                // and level check.
+                MessageBox.Show("in test_20_Click");
                 return;
             }
 
             // The unload is issued after the task send, then the handler waits until the
             // controller raises Task_return.
-            axesComp.TransITask.UnLoadTipsSync(0, Convert.ToSingle(textBox14.Text));
+            idAxis.TransITask.UnLoadTipsSync(0, Convert.ToSingle(textBox14.Text));
             // The wait polls every 10 ms on a worker thread and has no timeout, so it finishes
             // only when Task_return becomes true.
             await Task.Factory.StartNew(() =>
             {
-                while (!axesComp.Task_return)
+                while (!idAxis.Task_return)
                 {
                     Thread.Sleep(10);
                 }
@@ -425,15 +424,15 @@ namespace DriverTest.UIView
             // The target is 0.1 above the current left Z of the chosen arm; for example, 52.3
             // gives 52.4. The arm id indexes GetAxisSet here, while arm 0's values are used
             // elsewhere.
-            axesComp.PipettorRobot1.CheckLLDInit(Convert.ToSingle(textBox16.Text), Convert.ToSingle(textBox18.Text), this, armId, (float)(axesComp.GetAxisSet(armId).ZaxisLeft.CurPos + 0.1)); ;
+            idAxis.PipettorRobot1.CheckLLDInit(Convert.ToSingle(textBox16.Text), Convert.ToSingle(textBox18.Text), this, armId, (float)(idAxis.GetAxisSet(armId).ZaxisLeft.CurPos + 0.1)); ;
 
         }
 
         private async void test_21_Click(object sender, RoutedEventArgs e)
         {
-            axesComp.Task_return = false;
+            idAxis.Task_return = false;
             // cmd=36 comes before the task file is sent, as cmd=35 does in the previous handler.
-            axesComp.SetOne($"task.cmd=36");
+            idAxis.SetOne($"task.cmd=36");
    
             
             //发送6Lua代码生成任务文件
@@ -447,14 +446,14 @@ namespace DriverTest.UIView
 
             Dictionary<int, Point3D> P0 = new Dictionary<int, Point3D>();
             Dictionary<int, Point3D> P1 = new Dictionary<int, Point3D>();
-            int Spreadcount0 = axesComp.GetAxisSet(0).Spreadcount;
-            int Spreadcount1 = axesComp.GetAxisSet(1).Spreadcount;
-            if (axesComp.GetAxisSet(0).PosEnable)
+            int Spreadcount0 = idAxis.GetAxisSet(0).Spreadcount;
+            int Spreadcount1 = idAxis.GetAxisSet(1).Spreadcount;
+            if (idAxis.GetAxisSet(0).PosEnable)
             {
-                float xPos = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-                float yPos = axesComp.GetAxisSet(0).YaxisUp.CurPos;
-                float zBasePos = axesComp.GetAxisSet(0).CurZBasePos;
-                float[] spreadList = axesComp.GetAxisSet(0).CurSpreadList;
+                float xPos = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+                float yPos = idAxis.GetAxisSet(0).YaxisUp.CurPos;
+                float zBasePos = idAxis.GetAxisSet(0).CurZBasePos;
+                float[] spreadList = idAxis.GetAxisSet(0).CurSpreadList;
                 if (spreadList.Length != Spreadcount0)
                 {
                     MessageBox.Show("1#的针距解析长度与采集点标记不一致！请检查解析齿形格式");
@@ -470,12 +469,12 @@ namespace DriverTest.UIView
                 jsonStr = jsonStr.Replace("1#ZBase[mm]", zBasePos.ToString());
             }
 
-            if (axesComp.GetAxisSet(1).PosEnable)
+            if (idAxis.GetAxisSet(1).PosEnable)
             {
-                float xPos = axesComp.GetAxisSet(1).XaxisUp.CurPos;
-                float yPos = axesComp.GetAxisSet(1).YaxisUp.CurPos;
-                float zBasePos = axesComp.GetAxisSet(1).CurZBasePos;
-                float[] spreadList = axesComp.GetAxisSet(1).CurSpreadList;
+                float xPos = idAxis.GetAxisSet(1).XaxisUp.CurPos;
+                float yPos = idAxis.GetAxisSet(1).YaxisUp.CurPos;
+                float zBasePos = idAxis.GetAxisSet(1).CurZBasePos;
+                float[] spreadList = idAxis.GetAxisSet(1).CurSpreadList;
                 if (spreadList.Length != Spreadcount1)
                 {
                     MessageBox.Show("2#的针距解析长度与采集点标记不一致！请检查解析齿形格式");
@@ -490,38 +489,38 @@ namespace DriverTest.UIView
                 jsonStr = jsonStr.Replace("2#Y[mm]", yPos.ToString());
                 jsonStr = jsonStr.Replace("2#ZBase[mm]", zBasePos.ToString());
             }
-            if (axesComp.GetAxisSet(0).SafeEnable && axesComp.GetAxisSet(1).SafeEnable)
+            if (idAxis.GetAxisSet(0).SafeEnable && idAxis.GetAxisSet(1).SafeEnable)
             {
-                float sPos = axesComp.GetAxisSet(0).XaxisUp.SafePos;
-                float sPos2 = axesComp.GetAxisSet(0).XaxisUp.SafePos2;
+                float sPos = idAxis.GetAxisSet(0).XaxisUp.SafePos;
+                float sPos2 = idAxis.GetAxisSet(0).XaxisUp.SafePos2;
                 float abs = Math.Abs(sPos - sPos2);
                 jsonStr = jsonStr.Replace("安全减速区间", "安全减速区间 " + abs.ToString());
                 jsonStr = jsonStr.Replace("1#X[mm]", Math.Min(sPos, sPos2).ToString());
                 jsonStr = jsonStr.Replace("2#X[mm]", Math.Max(sPos, sPos2).ToString());
 
-                sPos = axesComp.GetAxisSet(0).YaxisUp.SafePos;
-                sPos2 = axesComp.GetAxisSet(1).YaxisUp.SafePos;
+                sPos = idAxis.GetAxisSet(0).YaxisUp.SafePos;
+                sPos2 = idAxis.GetAxisSet(1).YaxisUp.SafePos;
                 abs = Math.Abs(sPos - sPos2);
                 jsonStr = jsonStr.Replace("侧安全减速区间", "侧安全减速区间 " + abs.ToString());
             }
             ReqTask rq = new ReqTask() { MOperation = "UpdateTask", Data = JObject.Parse(jsonStr) };
             Logger.Default.Debug("DeviceCalibrationV2_10_Click", jsonStr);
-            axesComp.DT_data = jsonStr;
-            if (!axesComp.SetDO("ProcFaultFeedback", true))
+            idAxis.DT_data = jsonStr;
+            if (!idAxis.SetDO("ProcFaultFeedback", true))
             {
                 //应答异常需处理
                 MessageBox.Show("置位ProcFaultFeedback，失败");
             }
-            axesComp.Task_return = false;
-            axesComp.SetOne($"task.cmd=0");
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.reqTask={ rq.GetStr()}");
+            idAxis.Task_return = false;
+            idAxis.SetOne($"task.cmd=0");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.reqTask={ rq.GetStr()}");
 
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS1={JsonConvert.SerializeObject(P0)}");
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS2={JsonConvert.SerializeObject(P1)}");
-            axesComp.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.jsonStr={ jsonStr}");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS1={JsonConvert.SerializeObject(P0)}");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.Point3D}task.PosS2={JsonConvert.SerializeObject(P1)}");
+            idAxis.SetOne($"{head_P.DriverIP}_{head_P.DriverPort}{(int)OpcuaServerDataTyep.String}task.jsonStr={ jsonStr}");
 
-            axesComp.Task_return = false;
-            axesComp.SetOne($"task.cmd=19");
+            idAxis.Task_return = false;
+            idAxis.SetOne($"task.cmd=19");
 
             //发送6Lua代码结束
 
@@ -552,17 +551,17 @@ namespace DriverTest.UIView
             if (Convert.ToSingle(updateaspimixvolume.Text) >= 0)
             {
                 aspm.isMix = true;
-                aspm.mixCount = Convert.ToInt32(updateaspirate.Text);
+                aspm.mixCount = Convert.ToInt32(updateaspimixcount.Text);
                 aspm.mixvolume = Convert.ToSingle(updateaspimixvolume.Text);
                 aspm.mixzAxisVal = Convert.ToSingle(updateaspimixz.Text);
             }
             aspm.aspirateEnterSpeed = Convert.ToSingle(updatezenterspe.Text);
             aspm.aspirateOutSpeed = Convert.ToSingle(updatezoutspe.Text);
             aspm.aspirateSpeed = Convert.ToSingle(updateaspirate.Text);
-            aspm.xAxisVal = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-            aspm.yAxisVal = axesComp.GetAxisSet(0).YaxisUp.CurPos;
-            float[] pAxisVal = axesComp.GetAxisSet(0).CurSpreadList;
-            float basezAxisVal = axesComp.GetAxisSet(0).CurZBasePos;
+            aspm.xAxisVal = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+            aspm.yAxisVal = idAxis.GetAxisSet(0).YaxisUp.CurPos;
+            float[] pAxisVal = idAxis.GetAxisSet(0).CurSpreadList;
+            float basezAxisVal = idAxis.GetAxisSet(0).CurZBasePos;
             aspm.channelCount = pAxisVal.Length;
             aspm.zAxisVal = new float[aspm.channelCount];
             aspm.pAxisVal = new float[aspm.channelCount];
@@ -604,7 +603,7 @@ namespace DriverTest.UIView
                 {
                     // The aspirate parameters go through loadTips with the same run name as the
                     // tip-loading test.
-                    axesComp.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
+                    idAxis.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
                 });
             }
 
@@ -646,17 +645,17 @@ namespace DriverTest.UIView
                 if (Convert.ToSingle(updateaspimixvolume.Text) >= 0)
                 {
                     aspm.isMix = true;
-                    aspm.mixCount = Convert.ToInt32(updateaspirate.Text);
+                    aspm.mixCount = Convert.ToInt32(updateaspimixcount.Text);
                     aspm.mixvolume = Convert.ToSingle(updateaspimixvolume.Text);
                     aspm.mixzAxisVal = Convert.ToSingle(updateaspimixz.Text);
                 }
                 aspm.aspirateEnterSpeed = Convert.ToSingle(updatezenterspe.Text);
                 aspm.aspirateOutSpeed = Convert.ToSingle(updatezoutspe.Text);
                 aspm.aspirateSpeed = Convert.ToSingle(updateaspirate.Text);
-                aspm.xAxisVal = axesComp.GetAxisSet(0).XaxisUp.CurPos;
-                aspm.yAxisVal = axesComp.GetAxisSet(0).YaxisUp.CurPos;
-                float[] pAxisVal = axesComp.GetAxisSet(0).CurSpreadList;
-                float basezAxisVal = axesComp.GetAxisSet(0).CurZBasePos;
+                aspm.xAxisVal = idAxis.GetAxisSet(0).XaxisUp.CurPos;
+                aspm.yAxisVal = idAxis.GetAxisSet(0).YaxisUp.CurPos;
+                float[] pAxisVal = idAxis.GetAxisSet(0).CurSpreadList;
+                float basezAxisVal = idAxis.GetAxisSet(0).CurZBasePos;
                 aspm.channelCount = pAxisVal.Length;
                 aspm.zAxisVal = new float[aspm.channelCount];
                 aspm.pAxisVal = new float[aspm.channelCount];
@@ -696,15 +695,14 @@ namespace DriverTest.UIView
                     //失败可能原因LLDcommit任务跑时
                     await Task.Factory.StartNew(() =>
                     {
-                        axesComp.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
+                        idAxis.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
                     });
                 }
             }
             catch (Exception ex)
             {
-                // The message names another handler; a parse error from any text box here shows it
-                // and stops.
-                MessageBox.Show("in test_21_Click");
+                // A parse error from any text box here shows it and stops.
+                MessageBox.Show("in test_22_Click");
                 return;
             }
         }

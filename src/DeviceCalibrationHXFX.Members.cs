@@ -294,6 +294,12 @@ namespace DriverTest.UIView
         }
     }
 
+    /// <summary>A number box; its value is read as a number (0 when the text is none).</summary>
+    public class RealValueBox : TextBox
+    {
+        public double GetRealValue() => double.TryParse(Text, out double value) ? value : 0d;
+    }
+
     /// <summary>The three alarm icons of the screen's reconnect area.</summary>
     public class ReconnectIcons : StackPanel
     {

@@ -234,5 +234,17 @@ namespace DriverLibrary
         public List<string> AxisList { get; set; } = new List<string> { "Z1", "Z2" };
         /// <summary>The pipetting (plunger) axis of the head.</summary>
         public string S { get; set; } = "S";
+        /// <summary>The pipetting robot's arm: its axes, its spread and base Z, and which positions are taught.</summary>
+        public HXAxis XaxisUp { get; set; } = new HXAxis("XaxisUp");
+        public HXAxis YaxisUp { get; set; } = new HXAxis("YaxisUp");
+        public HXAxis ZaxisLeft { get; set; } = new HXAxis("ZaxisLeft");
+        public HXAxis RotaryAxisLeft { get; set; } = new HXAxis("RotaryAxisLeft");
+        public HXAxis SpreadaxisLeft { get; set; } = new HXAxis("SpreadaxisLeft");
+        public HXAxis SqueezeaxisLeft { get; set; } = new HXAxis("SqueezeaxisLeft");
+        public int Spreadcount { get; set; } = 8;
+        public float CurZBasePos { get; set; }
+        public float[] CurSpreadList { get; set; } = new float[8];
+        public bool PosEnable { get; set; } = true;
+        public bool SafeEnable { get; set; } = true;
     }
 }

@@ -16,5 +16,12 @@ namespace Log4NetFramework
         {
             Trace.WriteLine(type + ": " + message);
         }
+
+        public static DebugLog Default { get; } = new DebugLog();
+    }
+
+    public class DebugLog
+    {
+        public void Debug(string source, string message) => Trace.WriteLine(source + ": " + message);
     }
 }
