@@ -81,8 +81,8 @@ namespace DriverTest.UIView
                     r = tbRMovePos4.Text;
                 }
 
-                // R is required only for combo index 2 (arm 3). Yet arm 3 never reads R, and arm 5
-                // does use R without any check. When R is blank, TryParse leaves it at 0.
+                // R is required only for combo index 4 (arm 5), the one arm that uses R. When R is
+                // blank, TryParse leaves it at 0.
                 if (string.IsNullOrEmpty(x))
                 {
                     MessageBoxWindow.ShowMessageBoxWithWaitSeconds("X轴移动位姿未设置，请设置后再执行动作调试！"); return;
@@ -95,7 +95,7 @@ namespace DriverTest.UIView
                 {
                     MessageBoxWindow.ShowMessageBoxWithWaitSeconds("Z轴移动位姿未设置，请设置后再执行动作调试！"); return;
                 }
-                else if (idArmComboBox.SelectedIndex == 2 && string.IsNullOrEmpty(r))
+                else if (idArmComboBox.SelectedIndex == 4 && string.IsNullOrEmpty(r))
                 {
                     MessageBoxWindow.ShowMessageBoxWithWaitSeconds("R轴移动位姿未设置，请设置后再执行动作调试！"); return;
                 }
@@ -117,13 +117,13 @@ namespace DriverTest.UIView
                     // This AxisSet is not used below. The set actually moved comes from
                     // GetAxisSet.
                     AxisSet armSetA = armId == 1 ? AXIsNameSetA : AXIsNameSetB;
-                    AxisSet armSet = this.HXDPTXDevice.GetAxisSet(armId);
-                    float zCurrent = ToHXFXCoordinate(this.HXDPTXDevice.Axes.First(a => a.AxisIndex == armSet.ZIndex));
+                    AxisSet armSet = this.idAxis.GetAxisSet(armId);
+                    float zCurrent = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == armSet.ZIndex));
                     // This uses a 0.01 tolerance on either side of 0, so Z is homed whether it
                     // sits above or below zero.
                     if (Math.Abs(zCurrent) > 0.01f)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSet.ZIndex, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSet.ZIndex, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
@@ -133,26 +133,26 @@ namespace DriverTest.UIView
                     // The two outputs must read as Guid1 on and Guid2 off before the arm travels.
                     // Outputs are written only when they differ, which avoids needless valve
                     // switching.
-                    this.HXDPTXDevice.GetDO("Guid1", out bool workReady, true);
-                    this.HXDPTXDevice.GetDO("Guid2", out bool safeStatus, true);
+                    this.idAxis.GetDO("Guid1", out bool workReady, true);
+                    this.idAxis.GetDO("Guid2", out bool safeStatus, true);
                     if (!workReady || safeStatus)
                     {
-                        ret = DXChangeStatus(HXDPTXDevice, "Guid1", true);
+                        ret = DXChangeStatus(idAxis, "Guid1", true);
                         // The & (not &&) makes the second output get written even when the first
                         // write fails. Both still feed the result.
-                        ret = ret & DXChangeStatus(HXDPTXDevice, "Guid2", false);
+                        ret = ret & DXChangeStatus(idAxis, "Guid2", false);
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行吸嘴X旋转指令失败。");
                             return;
                         }
                     }
-                    float yCurrent = ToHXFXCoordinate(this.HXDPTXDevice.Axes.First(a => a.AxisIndex == armSet.YIndex));
+                    float yCurrent = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == armSet.YIndex));
                     // Y is homed only when it is positive. A negative Y is left where it is,
                     // unlike Z above, which is homed in either direction.
                     if (yCurrent > 0f && Math.Abs(yCurrent) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSet.YIndex, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSet.YIndex, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
@@ -174,13 +174,13 @@ namespace DriverTest.UIView
                 {
                     int armId = idArmComboBox.SelectedIndex + 1;
                     AxisSet armSetB = armId == 1 ? AXIsNameSetA : AXIsNameSetB;
-                    AxisSet armSet = this.HXDPTXDevice.GetAxisSet(armId);
-                    this.HXDPTXDevice.GetDO("Guid1", out bool workReady, true);
-                    this.HXDPTXDevice.GetDO("Guid2", out bool safeStatus, true);
+                    AxisSet armSet = this.idAxis.GetAxisSet(armId);
+                    this.idAxis.GetDO("Guid1", out bool workReady, true);
+                    this.idAxis.GetDO("Guid2", out bool safeStatus, true);
                     if (!workReady || safeStatus)
                     {
-                        ret = DXChangeStatus(HXDPTXDevice, "Guid1", true);
-                        ret = ret & DXChangeStatus(HXDPTXDevice, "Guid2", false);
+                        ret = DXChangeStatus(idAxis, "Guid1", true);
+                        ret = ret & DXChangeStatus(idAxis, "Guid2", false);
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行吸嘴X旋转指令失败。");
@@ -189,20 +189,20 @@ namespace DriverTest.UIView
                     }
                     // Arm 3 homes hard-coded axis indices 2 and then 1, not indices taken from its
                     // AxisSet. The order fixes which axis clears first.
-                    float current = ToHXFXCoordinate(this.HXDPTXDevice.Axes.First(a => a.AxisIndex == 2));
+                    float current = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == 2));
                     if (current > 0f && Math.Abs(current) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, 2, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, 2, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
                             return;
                         }
                     }
-                    current = ToHXFXCoordinate(this.HXDPTXDevice.Axes.First(a => a.AxisIndex == 1));
+                    current = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == 1));
                     if (current > 0f && Math.Abs(current) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, 1, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, 1, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
@@ -218,8 +218,8 @@ namespace DriverTest.UIView
 
                     // After arm 3 reaches the target, the outputs are flipped back to Guid1 off
                     // and Guid2 on. This is the reverse of the pre-move state.
-                    ret = DXChangeStatus(HXDPTXDevice, "Guid1", false);
-                    ret = ret & DXChangeStatus(HXDPTXDevice, "Guid2", true);
+                    ret = DXChangeStatus(idAxis, "Guid1", false);
+                    ret = ret & DXChangeStatus(idAxis, "Guid2", true);
                     if (!ret)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行吸嘴X旋转指令失败。");
@@ -233,65 +233,65 @@ namespace DriverTest.UIView
                     // Arm 4 needs the Z axes of arms 1 and 2 out of the way, so all four sets are
                     // loaded. A null set means the device parameters were not loaded, and the run
                     // aborts before anything moves.
-                    AxisSet armSet1 = this.HXDPTXDevice.GetAxisSet(1);
+                    AxisSet armSet1 = this.idAxis.GetAxisSet(1);
                     if (armSet1 == null)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("机械手参数异常，请重新连接设备之后再使用~");
                         return;
                     }
-                    AxisSet armSet2 = this.HXDPTXDevice.GetAxisSet(2);
+                    AxisSet armSet2 = this.idAxis.GetAxisSet(2);
                     if (armSet2 == null)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("机械手参数异常，请重新连接设备之后再使用~");
                         return;
                     }
-                    AxisSet armSet3 = this.HXDPTXDevice.GetAxisSet(3);
+                    AxisSet armSet3 = this.idAxis.GetAxisSet(3);
                     if (armSet3 == null)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("机械手参数异常，请重新连接设备之后再使用~");
                         return;
                     }
-                    AxisSet armSet4 = this.HXDPTXDevice.GetAxisSet(4);
+                    AxisSet armSet4 = this.idAxis.GetAxisSet(4);
                     if (armSet4 == null)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("机械手参数异常，请重新连接设备之后再使用~");
                         return;
                     }
-                    float zSet1 = ToHXFXCoordinate(this.HXDPTXDevice.Axes.First(a => a.AxisIndex == armSet1.ZIndex));
+                    float zSet1 = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == armSet1.ZIndex));
                     // Unlike arms 1 and 2, these Z axes are lowered to 0 only when above it. 0.01
                     // is the dead band.
                     if (zSet1 > 0f && Math.Abs(zSet1) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSet1.ZIndex, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSet1.ZIndex, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
                             return;
                         }
                     }
-                    float zSet2 = ToHXFXCoordinate(this.HXDPTXDevice.Axes.First(a => a.AxisIndex == armSet2.ZIndex));
+                    float zSet2 = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == armSet2.ZIndex));
                     if (zSet2 > 0f && Math.Abs(zSet2) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSet2.ZIndex, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSet2.ZIndex, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行B轴移动指令失败。");
                             return;
                         }
                     }
-                    this.HXDPTXDevice.GetDO("Guid1", out bool workReady, true);
-                    this.HXDPTXDevice.GetDO("Guid2", out bool safeStatus, true);
+                    this.idAxis.GetDO("Guid1", out bool workReady, true);
+                    this.idAxis.GetDO("Guid2", out bool safeStatus, true);
                     if (!workReady || safeStatus)
                     {
-                        ret = DXChangeStatus(HXDPTXDevice, "Guid1", true);
-                        ret = ret & DXChangeStatus(HXDPTXDevice, "Guid2", false);
+                        ret = DXChangeStatus(idAxis, "Guid1", true);
+                        ret = ret & DXChangeStatus(idAxis, "Guid2", false);
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行吸嘴X旋转指令失败。");
                             return;
                         }
                     }
-                    HXAxis zAxis4 = this.HXDPTXDevice.Axes.First(a => a.AxisIndex == armSet4.ZIndex);
+                    HXAxis zAxis4 = this.idAxis.Axes.First(a => a.AxisIndex == armSet4.ZIndex);
                     float zSet4 = ToHXFXCoordinate(zAxis4);
                     // Arm 4's own Z retracts to the axis MinPosition rather than to 0. Example:
                     // with MinPosition -5 and a current position of 3, the arm moves to -5. At
@@ -299,7 +299,7 @@ namespace DriverTest.UIView
                     float zSafe4 = zAxis4.MinPosition;
                     if (zSet4 > zSafe4 && Math.Abs(zSet4 - zSafe4) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSet4.ZIndex, zSafe4));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSet4.ZIndex, zSafe4));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行B轴移动指令失败。");
@@ -311,14 +311,14 @@ namespace DriverTest.UIView
                     // axis minimum and positions 3 and 4 use its maximum.
                     if (!(chkIsGrabHold.IsChecked.HasValue && chkIsGrabHold.IsChecked.Value))
                     {
-                        // The grab axis is looked up on GrabDevice by armSet4.RIndex, not on
-                        // HXDPTXDevice.
-                        HXAxis grabAxis = this.GrabDevice.Axes.First(a => a.AxisIndex == armSet4.RIndex);
+                        // The grab axis is looked up on grips1 by armSet4.RIndex, not on
+                        // idAxis.
+                        HXAxis grabAxis = this.grips1.Axes.First(a => a.AxisIndex == armSet4.RIndex);
                         float grabCurrent = ToHXFXCoordinate(grabAxis);
                         float grabTarget = (pos == 1 || pos == 2) ? grabAxis.MinPosition : grabAxis.MaxPosition;
                         if (Math.Abs(grabCurrent - grabTarget) > 0.01)
                         {
-                            ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.GrabDevice, armSet4.RIndex, grabTarget));
+                            ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.grips1, armSet4.RIndex, grabTarget));
                             if (!ret)
                             {
                                 MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行吸嘴X旋转指令失败。");
@@ -329,13 +329,13 @@ namespace DriverTest.UIView
                     // X and Y run one after the other in the same task. && skips Y if X fails. Z
                     // descends only after both finish, so the arm never lowers while it is
                     // travelling sideways.
-                    ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSet4.XIndex, X) && this.MoveOneAxis(this.HXDPTXDevice, armSet4.YIndex, Y));
+                    ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSet4.XIndex, X) && this.MoveOneAxis(this.idAxis, armSet4.YIndex, Y));
                     if (!ret)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行B轴移动指令失败。");
                         return;
                     }
-                    ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSet4.ZIndex, Z));
+                    ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSet4.ZIndex, Z));
                     if (!ret)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行B轴移动指令失败。");
@@ -346,19 +346,18 @@ namespace DriverTest.UIView
                 }
                 else if (idArmComboBox.SelectedIndex + 1 == 5)
                 {
-                    AxisSet armSetA = this.HXDPTXDevice.GetAxisSet(5);
+                    AxisSet armSetA = this.idAxis.GetAxisSet(5);
                     if (armSetA == null)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("机械手参数异常，请重新连接设备之后再使用~");
                         return;
                     }
-                    // Arm 5's Y lives on TransferDevice while its Z lives on HXDPTXDevice, so each
-                    // position is read from the device that owns the axis. Y uses a coarser 0.1
-                    // tolerance than Z's 0.01.
-                    var ycurrent = ToHXFXCoordinate(this.TransferDevice.Axes.First(a => a.AxisIndex == armSetA.YIndex));
+                    // Arm 5's Y and Z are both read from idAxis. Y uses a coarser 0.1 tolerance
+                    // than Z's 0.01.
+                    var ycurrent = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == armSetA.YIndex));
                     if (Math.Abs(ycurrent) > 0.1)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.TransferDevice, armSetA.YIndex, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSetA.YIndex, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
@@ -366,10 +365,10 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    var zcurrent = ToHXFXCoordinate(this.HXDPTXDevice.Axes.First(a => a.AxisIndex == armSetA.ZIndex));
+                    var zcurrent = ToHXFXCoordinate(this.idAxis.Axes.First(a => a.AxisIndex == armSetA.ZIndex));
                     if (Math.Abs(zcurrent) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSetA.ZIndex, 0f));
+                        ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSetA.ZIndex, 0f));
                         if (!ret)
                         {
                             MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
@@ -384,7 +383,7 @@ namespace DriverTest.UIView
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行A轴移动指令失败。");
                         return;
                     }
-                    ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.HXDPTXDevice, armSetA.RIndex, R));
+                    ret = await Task.Factory.StartNew(() => this.MoveOneAxis(this.idAxis, armSetA.RIndex, R));
                     if (!ret)
                     {
                         MessageBoxWindow.ShowMessageBoxWithWaitSeconds("执行吸嘴X旋转指令失败。");

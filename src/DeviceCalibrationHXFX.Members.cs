@@ -110,6 +110,28 @@ namespace DriverTest.UIView
         /// <summary>Set while the gripper timer cycle runs.</summary>
         private bool isGripperTesting;
 
+        /// <summary>Set while an action debug runs.</summary>
+        private bool isActionDebugging;
+
+        /// <summary>The axis sets of arm A and arm B.</summary>
+        private AxisSet AXIsNameSetA => idAxis.GetAxisSet(1);
+        private AxisSet AXIsNameSetB => idAxis.GetAxisSet(2);
+
+        /// <summary>Moves the axis numbered axisIndex of the device to the position.</summary>
+        private bool MoveOneAxis(AxesComp device, int axisIndex, float position) => device.MoveAxisByNo(axisIndex, position);
+
+        /// <summary>The axis's position in the platform's coordinates.</summary>
+        private float ToHXFXCoordinate(HXAxis axis) => axis.CurPos;
+
+        /// <summary>Sets the device's output; true when it holds.</summary>
+        private bool DXChangeStatus(AxesComp device, string output, bool on) => device.SetOutput(output, on);
+
+        /// <summary>Moves the arm to the point, X and Y first, then Z.</summary>
+        private bool MoveToPos(AxisSet armSet, float x, float y, float z)
+        {
+            return MoveOneAxis(idAxis, armSet.XIndex, x) && MoveOneAxis(idAxis, armSet.YIndex, y) && MoveOneAxis(idAxis, armSet.ZIndex, z);
+        }
+
         /// <summary>Set while a grab job runs.</summary>
         private bool isGrabbing;
 

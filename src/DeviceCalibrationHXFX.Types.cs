@@ -36,6 +36,15 @@ namespace DriverTest.UIView
         }
     }
 
+    /// <summary>A message shown while an action waits.</summary>
+    public static class MessageBoxWindow
+    {
+        public static void ShowMessageBoxWithWaitSeconds(string message)
+        {
+            MessageBox.Show(message);
+        }
+    }
+
     /// <summary>An error message box.</summary>
     public static class XMessageBox
     {

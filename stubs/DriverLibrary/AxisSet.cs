@@ -246,5 +246,10 @@ namespace DriverLibrary
         public float[] CurSpreadList { get; set; } = new float[8];
         public bool PosEnable { get; set; } = true;
         public bool SafeEnable { get; set; } = true;
+        /// <summary>The numbers of the arm's X, Y, Z and R axes on their device.</summary>
+        public int XIndex { get; set; } = 1;
+        public int YIndex { get; set; } = 2;
+        public int ZIndex { get; set; } = 3;
+        public int RIndex { get; set; } = 4;
     }
 }

@@ -178,6 +178,8 @@ namespace DriverLibrary
         public float MinPos { get; set; }
         /// <summary>The axis's function name on the platform; its name unless set.</summary>
         public string Property { get => property ?? Name; set => property = value; }
+        /// <summary>The number of the axis on its device.</summary>
+        public int AxisIndex { get; set; }
         /// <summary>The angle of a rotary axis: its position.</summary>
         public float CurAngle => CurPos;
         private string property;

@@ -29,7 +29,17 @@ namespace DriverManager
 
     public partial class AxesComp
     {
-        public static AxesComp Instance { get; } = new AxesComp();
+        public static AxesComp Instance { get; } = WithNumberedAxes(new AxesComp());
+
+        /// <summary>Gives the component its axes numbered 0 to 17, so that axes found by number exist.</summary>
+        protected static T WithNumberedAxes<T>(T component) where T : AxesComp
+        {
+            for (int axisNo = 0; axisNo <= 17; axisNo++)
+            {
+                component.AxisByNo(axisNo);
+            }
+            return component;
+        }
 
         public const short IDAxisHead1X = 0;
         public const short IDAxisHead1Y = 1;
@@ -68,7 +78,26 @@ namespace DriverManager
         public bool PumpIgnoreLiquid { get; set; }
         public VerificationMode CoordinationCheckMode { get; private set; }
 
-        private HXAxis AxisByNo(int axisNo) => AxisSafeFind("Axis" + axisNo);
+        private HXAxis AxisByNo(int axisNo)
+        {
+            HXAxis axis = AxisSafeFind("Axis" + axisNo);
+            axis.AxisIndex = axisNo;
+            return axis;
+        }
+
+        /// <summary>Moves the axis numbered axisNo to the position.</summary>
+        public bool MoveAxisByNo(int axisNo, float position)
+        {
+            AxisByNo(axisNo).CurPos = position;
+            return true;
+        }
+
+        /// <summary>Reads a digital signal of the simulated machine: an output's state (off until set).</summary>
+        public bool GetDO(string name, out bool value, bool wait)
+        {
+            value = Outputs.TryGetValue(name, out bool on) && on;
+            return true;
+        }
 
         public bool Connect(string config)
         {
@@ -258,7 +287,7 @@ namespace DriverManager
 
     public partial class GrippersComp
     {
-        public static new GrippersComp Instance { get; } = new GrippersComp();
+        public static new GrippersComp Instance { get; } = WithNumberedAxes(new GrippersComp());
 
         public int Velocity { get; private set; }
 
