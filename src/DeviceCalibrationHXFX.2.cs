@@ -25,10 +25,10 @@ namespace DriverTest.UIView
             // Matches the region name "Tip" plus id as two digits, so id 3 looks for "Tip03". The
             // other two methods build the name as Tip + id with no padding, so they only find the
             // same entry when id already has two digits.
-            PositionCoord coord = ListCoord.Find((PositionCoord e) => e.ArmId == armId && e.Region == $"{ "Tip" + id.ToString("D2")}");
+            PositionCoord coord = listPositionCoord.Find((PositionCoord e) => e.ArmId == armId && e.Region == $"{ "Tip" + id.ToString("D2")}");
             if (coord == null)
             {
-                SnackbarQueueMessage("无效的坐标!");
+                UIHelper.ShowToastMsg("无效的坐标!");
                 return;
             }
 
@@ -46,7 +46,7 @@ namespace DriverTest.UIView
                 remarks = DeviceCoordinateConfiguration.HasMacDeviceStatic("ADP" + ID, ref DriverFactory.allUserVariables);
             if (remarks.Status == false)
             {
-                SnackbarQueueMessage(remarks.Remarks);
+                UIHelper.ShowToastMsg(remarks.Remarks);
                 return;
             }
 
@@ -72,7 +72,7 @@ namespace DriverTest.UIView
                         60);//超时时间，单轴超时时间
                     if (status == false)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
                         return;
                     }
 
@@ -84,7 +84,7 @@ namespace DriverTest.UIView
                         status = DriverFactory.machineBase.M_DeviceService.AxisMove(DriverFactory.axis.XYZAxisName, coord.X, true, 100, mHXAxis.SafetyCoordinate + 8, 80);
                         if (status == false)
                         {
-                            SnackbarQueueMessage(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                            UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
                             return;
                         }
                     }
@@ -101,23 +101,23 @@ namespace DriverTest.UIView
                     HxResult result = HxResult.OK;
                     //开始滴液
                     result = DriverFactory.methodAction.GripperZDown(3, 30);
-                    if (result != HxResult.OK)
+                    if (result.Result != HxResult.OK.Result)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.GetGetDeviceAlarm());
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;
                     }
 
                     result = DriverFactory.methodAction.GripperOpen(3, 30);
-                    if (result != HxResult.OK)
+                    if (result.Result != HxResult.OK.Result)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.GetGetDeviceAlarm());
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;
                     }
 
                     result = DriverFactory.methodAction.GripperYMoveForward(3, 30);
-                    if (result != HxResult.OK)
+                    if (result.Result != HxResult.OK.Result)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.GetGetDeviceAlarm());
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;
                     }
                     mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis3);
@@ -144,7 +144,7 @@ namespace DriverTest.UIView
                           60);//超时时间，单轴超时时间
                     if (status == false)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
                         return;
                     }
                 }
@@ -172,10 +172,10 @@ namespace DriverTest.UIView
         /// </summary>
         private void ExecuteMoveCalibration()
         {
-            PositionCoord position = ListCoord.Find((PositionCoord e) => e.ArmId == this.idArmComboBox.SelectedIndex + 1 && e.Region == $"{Tip + id}");
+            PositionCoord position = listPositionCoord.Find((PositionCoord e) => e.ArmId == this.idArmComboBox.SelectedIndex + 1 && e.Region == $"{Tip + id}");
             if (position == null)
             {
-                SnackbarQueueMessage("无效的坐标!");
+                UIHelper.ShowToastMsg("无效的坐标!");
                 return;
             }
             // This lambda has no try/catch, so an exception leaves the task faulted and nothing
@@ -194,7 +194,7 @@ namespace DriverTest.UIView
                     60);//超时时间，单轴超时时间
                 if (status == false)
                 {
-                    SnackbarQueueMessage(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
+                    UIHelper.ShowToastMsg(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
                     return;
                 }
 
@@ -204,7 +204,7 @@ namespace DriverTest.UIView
                     status = DriverFactory.machineBase.M_DeviceService.AxisMove(DriverFactory.axis.XYZAxisName, position.X, true, 100, mHXAxis.SafetyCoordinate + 8, 80);
                     if (status == false)
                     {
-                        SnackbarQueueMessage(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                        UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
                         return;
                     }
                 }
@@ -216,23 +216,23 @@ namespace DriverTest.UIView
                 HxResult result = HxResult.OK;
                 //开始滴液
                 result = DriverFactory.methodAction.GripperZDown(3, 30);
-                if (result != HxResult.OK)
+                if (result.Result != HxResult.OK.Result)
                 {
-                    SnackbarQueueMessage(DriverFactory.currentDevice.GetGetDeviceAlarm());
+                    UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                     return;
                 }
 
                 result = DriverFactory.methodAction.GripperOpen(3, 30);
-                if (result != HxResult.OK)
+                if (result.Result != HxResult.OK.Result)
                 {
-                    SnackbarQueueMessage(DriverFactory.currentDevice.GetGetDeviceAlarm());
+                    UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                     return;
                 }
 
                 result = DriverFactory.methodAction.GripperYMoveForward(3, 30);
-                if (result != HxResult.OK)
+                if (result.Result != HxResult.OK.Result)
                 {
-                    SnackbarQueueMessage(DriverFactory.currentDevice.GetGetDeviceAlarm());
+                    UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                     return;
                 }
                 mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis3);
@@ -253,7 +253,7 @@ namespace DriverTest.UIView
                       60);//超时时间，单轴超时时间
                 if (status == false)
                 {
-                    SnackbarQueueMessage(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
+                    UIHelper.ShowToastMsg(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
                     return;
                 }
 
@@ -266,10 +266,10 @@ namespace DriverTest.UIView
         /// </summary>
         private void ExecuteMoveCalibrationTest()
         {
-            PositionCoord position = ListCoord.Find((PositionCoord e) => e.ArmId == this.idArmComboBox.SelectedIndex + 1 && e.Region == $"{Tip + id}");
+            PositionCoord position = listPositionCoord.Find((PositionCoord e) => e.ArmId == this.idArmComboBox.SelectedIndex + 1 && e.Region == $"{Tip + id}");
             if (position == null)
             {
-                SnackbarQueueMessage("无效的坐标!");
+                UIHelper.ShowToastMsg("无效的坐标!");
                 return;
             }
 
@@ -289,7 +289,7 @@ namespace DriverTest.UIView
                         60);//超时时间，单轴超时时间
                     if (status == false)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
                         return;
                     }
 
@@ -299,7 +299,7 @@ namespace DriverTest.UIView
                         status = DriverFactory.machineBase.M_DeviceService.AxisMove(DriverFactory.axis.XYZAxisName, position.X, true, 100, mHXAxis.SafetyCoordinate + 8, 80);
                         if (status == false)
                         {
-                            SnackbarQueueMessage(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                            UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
                             return;
                         }
                     }
@@ -311,9 +311,9 @@ namespace DriverTest.UIView
                     HxResult result = HxResult.OK;
 
                     result = DriverFactory.methodAction.GripperOpen(3, 30);
-                    if (result != HxResult.OK)
+                    if (result.Result != HxResult.OK.Result)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.GetGetDeviceAlarm());
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;
                     }
                     mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis3);
@@ -334,7 +334,7 @@ namespace DriverTest.UIView
                       60);//超时时间，单轴超时时间
                     if (status == false)
                     {
-                        SnackbarQueueMessage(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
+                        UIHelper.ShowToastMsg(DriverFactory.currentDevice.M_DeviceService.ErrorStatus.Remarks);
                         return;
                     }
                 }

@@ -132,6 +132,16 @@ namespace DriverTest.UIView
             return MoveOneAxis(idAxis, armSet.XIndex, x) && MoveOneAxis(idAxis, armSet.YIndex, y) && MoveOneAxis(idAxis, armSet.ZIndex, z);
         }
 
+        /// <summary>The tip position's id, a replacing id (-1: none), the region prefix, the extra motor, and the busy popup.</summary>
+        private int id;
+        private int idnew = -1;
+        private string Tip = "Tip";
+        private bool EnableTMotor;
+        private bool IsBoolPopup;
+
+        /// <summary>The MAC address of each ADP device, by id.</summary>
+        private List<DeviceMacCoord> ListCoord_Mac = new List<DeviceMacCoord>();
+
         /// <summary>Set while a grab job runs.</summary>
         private bool isGrabbing;
 
@@ -314,6 +324,13 @@ namespace DriverTest.UIView
                 Succeeded = ok;
             }
         }
+    }
+
+    /// <summary>An ADP device's id and its MAC address.</summary>
+    public class DeviceMacCoord
+    {
+        public string Id { get; set; }
+        public string DeviceMac { get; set; }
     }
 
     /// <summary>A number box; its value is read as a number (0 when the text is none).</summary>

@@ -72,5 +72,6 @@ namespace DriverTest.UIView.Common
         public string PlateName { get; set; }
         public int ArmId { get; set; }
         public string TipsLoadPos { get; set; } = "0,0";
+        public float Z { get; set; }
     }
 }

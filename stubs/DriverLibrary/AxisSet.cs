@@ -251,5 +251,9 @@ namespace DriverLibrary
         public int YIndex { get; set; } = 2;
         public int ZIndex { get; set; } = 3;
         public int RIndex { get; set; } = 4;
+        /// <summary>The names of the set's first, second and third axes.</summary>
+        public string Axis1 { get; set; } = "X";
+        public string Axis2 { get; set; } = "T";
+        public string Axis3 { get; set; } = "Y";
     }
 }

@@ -178,6 +178,9 @@ namespace DriverLibrary
         public float MinPos { get; set; }
         /// <summary>The axis's function name on the platform; its name unless set.</summary>
         public string Property { get => property ?? Name; set => property = value; }
+        /// <summary>The axis's coordinate and its safe coordinate.</summary>
+        public float Coordinate => CurPos;
+        public float SafetyCoordinate { get; set; }
         /// <summary>The number of the axis on its device.</summary>
         public int AxisIndex { get; set; }
         /// <summary>The angle of a rotary axis: its position.</summary>
