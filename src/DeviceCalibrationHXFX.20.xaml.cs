@@ -1,5 +1,6 @@
 using DataRWDalDrive;
 using DriverLib;
+using HY.Pipelines.Logging;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
@@ -48,10 +49,10 @@ namespace DriverTest.UIView
                         // The move targets the taught origin for this head, using its Z both as
                         // the target and as the base height.
                         TipParam.gripState = 0.25f;
-                        TipParam.xAxisVal = (float)DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X;
-                        TipParam.yAxisVal = (float)DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y;
-                        TipParam.zAxisVal = (float)DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
-                        TipParam.basezAxisVal = (float)DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
+                        TipParam.xAxisVal = (float)DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X;
+                        TipParam.yAxisVal = (float)DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y;
+                        TipParam.zAxisVal = (float)DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
+                        TipParam.basezAxisVal = (float)DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
                         TipParam.angleVal = 0;
 
                         TipParam.squeezeVal = 0;
@@ -98,13 +99,13 @@ namespace DriverTest.UIView
             // tray uses a fixed reference and a 96-column by 1-row grid with a 9 pitch.
             if (ctr.tipTrayId == 3)
             {
-                ctr.refPoint = new Point3D(DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_XOffset, DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_YOffset, DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset);
+                ctr.refPoint = new Point3D(DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_XOffset, DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_YOffset, DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset);
             }
             else
             {
                 ctr.refPoint = new Point3D(-36.5, 23, 0);
                 ctr.sBaseParam = new StructBaseParam();
-                ctr.sBaseParam.iBaseHeight = DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset;
+                ctr.sBaseParam.iBaseHeight = DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset;
                 ctr.sBaseParam.iBaseColWidth = 9;
                 ctr.sBaseParam.iBaseRowWidth = 9;
                 ctr.sBaseParam.iColPitch = 9;
@@ -123,11 +124,11 @@ namespace DriverTest.UIView
             // A 96-nozzle head with no taught channel positions yet borrows the list from the
             // device parameter base. Both branches below index into that list, so it must not be
             // empty.
-            bool using0 = DataManager.IPCMainPanelParam.nozleCapacity == 96;
-            bool using1 = DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96.Count == 0;
+            bool using0 = DriverManager.DataManager.IPCMainPanelParam.nozleCapacity == 96;
+            bool using1 = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96.Count == 0;
             if (using0&&using1)
             {
-                DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96=DataManager.DevParamBase.DCMachineSingleMParam.DCStationParam.
+                DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96=DriverManager.DataManager.DevParamBase.DCMachineSingleMParam.DCStationParam.
                     DCLoadTipMParam[headid - 1].DCStruLoadTips.DCChannelOrgPosList96;
             }
             if (using0)
@@ -141,23 +142,23 @@ namespace DriverTest.UIView
                 oA[1] = cL.NewCo[1];
                 oA[2] = cL.NewCo[2];
                 for (int i = 0; i < 3; i++) { 
-                    oA[i] = DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96[idx].value[i]; }
+                    oA[i] = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96[idx].value[i]; }
                 // Reflects the computed coordinate about the stored channel origin, so new =
                 // 2*computed - stored. For example, computed 10 and stored 12 give 8. The result
                 // becomes the head's working origin.
                 for (int i = 0; i < 3; i++) { nA[i] -= (oA[i] - nA[i]); 
-                    DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.value[i] = (float)nA[i]; }
+                    DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.value[i] = (float)nA[i]; }
                 // Copies the working origin into the configuration that gets saved, one axis at a
                 // time.
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[0]= DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X;
+                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[0]= DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[1] = DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y;
+                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[1] = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[2] = DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
+                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[2] = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
                 // Raising this flag marks the configuration as changed so that it will be
                 // persisted.
-                DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
 
             }
             else
@@ -175,23 +176,23 @@ namespace DriverTest.UIView
                 {
                     // With tiptray fixed at 3, this reads entry idx + 192. The list must therefore
                     // hold at least 193 entries.
-                    oA[i] = DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96[idx+96*(tiptray-1)].value[i];
+                    oA[i] = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCChannelOrgPosList96[idx+96*(tiptray-1)].value[i];
                 }
                 for (int i = 0; i < 3; i++)
                 {
-                    nA[i] -= (nA[i] - oA[i]);
-                    DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.value[i] = (float)nA[i];
+                    nA[i] -= (oA[i] - nA[i]);
+                    DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.value[i] = (float)nA[i];
                 }
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[0]= DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X;
+                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[0]= DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[1] = DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y;
+                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[1] = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[2] = DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
+                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[2] = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z;
                 // Only this branch also stores theta as the fourth value of the saved origin.
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[3] = DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.theta;
-                DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                    DCStationParam.DCLoadTipMParam[headid - 1].DCmorignXyz.value[3] = DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.theta;
+                DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
             }
         }
 
@@ -212,10 +213,10 @@ namespace DriverTest.UIView
                         // Loads a single tip on channel 1 at the head's current working origin.
                         TipParam.armId = 0;
                         TipParam.channelCount = 1;
-                        TipParam.xAxisVal = (float)(DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X);
-                        TipParam.yAxisVal = (float)(DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y);
-                        TipParam.zAxisVal = new float[1] { (float)(DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z) };
-                        TipParam.basezAxisVal = (float)(DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z);
+                        TipParam.xAxisVal = (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.X);
+                        TipParam.yAxisVal = (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Y);
+                        TipParam.zAxisVal = new float[1] { (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z) };
+                        TipParam.basezAxisVal = (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headid - 1].DCmorignXyz.Z);
                         TipParam.channelId = new int[1] { 1 };
                         TipParam.loadModel = 1;
                         DevHeads.LoadTips(headid, TipParam);
@@ -255,13 +256,13 @@ namespace DriverTest.UIView
             if (ctr.tipTrayId == 3)
             {
 
-                ctr.refPoint = new Point3D(DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_XOffset, DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_YOffset, DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset);
+                ctr.refPoint = new Point3D(DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_XOffset, DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_YOffset, DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset);
             }
             else
             {
                 ctr.refPoint = new Point3D(-36.5, 23, 0);
                 ctr.sBaseParam = new StructBaseParam();
-                ctr.sBaseParam.iBaseHeight = DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset;
+                ctr.sBaseParam.iBaseHeight = DriverManager.DataManager.IPCPrivateParam.DCMachineSingleMParam.Taylor_Machine_ZOffset;
                 ctr.sBaseParam.iBaseColWidth = 9;
                 ctr.sBaseParam.iBaseRowWidth = 9;
                 ctr.sBaseParam.iColPitch = 9;
@@ -278,11 +279,11 @@ namespace DriverTest.UIView
             nA[0] = cL.NewCo[0];
             nA[1] = cL.NewCo[1];
             nA[2] = cL.NewCo[2];
-            bool using0 = DataManager.IPCMainPanelParam.nozleCapacity == 96;
-            bool using1 = DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96.Count == 0;
+            bool using0 = DriverManager.DataManager.IPCMainPanelParam.nozleCapacity == 96;
+            bool using1 = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96.Count == 0;
             if (using0 && using1)
             {
-                DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96 = DataManager.DevParamBase.DCMachineSingleMParam.DCStationParam.
+                DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96 = DriverManager.DataManager.DevParamBase.DCMachineSingleMParam.DCStationParam.
                     DCLoadTipMParam[x - 1].DCStruLoadTips.DCChannelOrgPosList96;
             }
             if (using0)
@@ -295,20 +296,20 @@ namespace DriverTest.UIView
                 oA[0] = cL.NewCo[0];
                 oA[1] = cL.NewCo[1];
                 oA[2] = cL.NewCo[2];
-                for (int i = 0; i < 3; i++) { oA[i] = DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96[idx].value[i]; }
+                for (int i = 0; i < 3; i++) { oA[i] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96[idx].value[i]; }
                 for (int i = 0; i < 3; i++)
                 {
                     // Same reflection as in loadTips: new = 2*computed - stored.
                     nA[i] -= (oA[i] - nA[i]);
-                    DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.value[i] = (float)nA[i];
+                    DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.value[i] = (float)nA[i];
                 }
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[0] = DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.X;
+                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[0] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.X;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[1] = DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Y;
+                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[1] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Y;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[2] = DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Z;
-                DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[2] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Z;
+                DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
 
             }
             else
@@ -322,24 +323,24 @@ namespace DriverTest.UIView
                 oA[2] = cL.NewCo[2];
                 for (int i = 0; i < 3; i++)
                 {
-                    oA[i] = DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96[idx + 96 * (tiptray - 1)].value[i];
+                    oA[i] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCChannelOrgPosList96[idx + 96 * (tiptray - 1)].value[i];
                 }
                 for (int i = 0; i < 3; i++)
                 {
                     // Unlike loadTips, the non-96 branch here also reflects about the stored
                     // origin.
                     nA[i] -= (oA[i] - nA[i]);
-                    DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.value[i] = (float)nA[i];
+                    DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.value[i] = (float)nA[i];
                 }
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[0] = DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.X;
+                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[0] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.X;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[1] = DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Y;
+                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[1] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Y;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[2] = DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Z;
+                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[2] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.Z;
                 DriverManager.DataManager.DCcSavePrivateConfigData.DCsMachineSingleParam[0].
-                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[3] = DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.theta;
-                DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                    DCStationParam.DCLoadTipMParam[x - 1].DCmorignXyz.value[3] = DriverManager.DataManager._DCMachineXYZLoadTips[x - 1].DCmorignXyz.theta;
+                DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
             }
         }
 
@@ -356,33 +357,33 @@ namespace DriverTest.UIView
                     // The engine's threshold flag decides the direction of the toggle. If it is
                     // set, this clears the threshold state for the needle and zeroes it; otherwise
                     // it sends the stored values for that needle.
-                    if (DataManager.DCEngines.devInstance.bIsThreshold)
+                    if (DriverManager.DataManager.DCEngines.devInstance.bIsThreshold)
                     {
                         head = (int)EnumVariableLoadTips.LeftTip;
                         // The Left and Right enum values are 1-based like the head ids, so each is
                         // used at index minus one.
-                        DataManager.IPCMainPanelParam.IsThreshold[head - 1] = false;
+                        DriverManager.DataManager.IPCMainPanelParam.IsThreshold[head - 1] = false;
                         DriverManager.DataManager.DCcSavePrivateConfigData.DCSWMJ[head - 1] = false;
                         DriverManager.DataManager.DCsIPCMainPanelParam.IsThreshold[head - 1] = false;
-                        DataManager.IPCMainPanelParam.threshold[head - 1] = 0;
-                        DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                        DriverManager.DataManager.IPCMainPanelParam.threshold[head - 1] = 0;
+                        DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
 
                         DevHeads.GetSensor();
-                        DataManager.IPCMainPanelParam.bIsThreshold = false;
+                        DriverManager.DataManager.IPCMainPanelParam.bIsThreshold = false;
                     }
                     else
                     {
                         head = (int)EnumVariableLoadTips.LeftTip;
-                        DataManager.IPCMainPanelParam.IsThreshold[head - 1] = true;
+                        DriverManager.DataManager.IPCMainPanelParam.IsThreshold[head - 1] = true;
                         ushort[] devHeadParam = new ushort[3];
                         // The three stored values for this needle are passed in this fixed order.
-                        devHeadParam[0] = DataManager.DevParamBase.SWMJ.cLeftJY;
-                        devHeadParam[1] = DataManager.DevParamBase.SWMJ.cLeftQY;
-                        devHeadParam[2] = DataManager.DevParamBase.SWMJ.cLeftXY;
+                        devHeadParam[0] = DriverManager.DataManager.DevParamBase.SWMJ.cLeftJY;
+                        devHeadParam[1] = DriverManager.DataManager.DevParamBase.SWMJ.cLeftQY;
+                        devHeadParam[2] = DriverManager.DataManager.DevParamBase.SWMJ.cLeftXY;
                         DevHeads.GetSensor(0, 0, devHeadParam);
 
-                        DataManager.IPCMainPanelParam.bIsThreshold = true;
-                        DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                        DriverManager.DataManager.IPCMainPanelParam.bIsThreshold = true;
+                        DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
                     }
                 });
             }
@@ -390,31 +391,31 @@ namespace DriverTest.UIView
             {
                 await Task.Factory.StartNew(() =>
                 {
-                    if (DataManager.DCEngines.devInstance.bIsThreshold)
+                    if (DriverManager.DataManager.DCEngines.devInstance.bIsThreshold)
                     {
 
                         head = (int)EnumVariableLoadTips.RightTip;
-                        DataManager.IPCMainPanelParam.IsThreshold[head - 1] = false;
+                        DriverManager.DataManager.IPCMainPanelParam.IsThreshold[head - 1] = false;
                         DriverManager.DataManager.DCcSavePrivateConfigData.DCSWMJ[head - 1] = false;
                         DriverManager.DataManager.DCsIPCMainPanelParam.IsThreshold[head - 1] = false;
-                        DataManager.IPCMainPanelParam.threshold[head - 1] = 0;
-                        DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                        DriverManager.DataManager.IPCMainPanelParam.threshold[head - 1] = 0;
+                        DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
                         DevHeads.GetSensor();
-                        DataManager.IPCMainPanelParam.bIsThreshold = false;
+                        DriverManager.DataManager.IPCMainPanelParam.bIsThreshold = false;
                     }
                     else
                     {
                         head = (int)EnumVariableLoadTips.RightTip;
 
-                        DataManager.IPCMainPanelParam.IsThreshold[head - 1] = true;
+                        DriverManager.DataManager.IPCMainPanelParam.IsThreshold[head - 1] = true;
                         ushort[] devHeadParam = new ushort[3];
-                        devHeadParam[0] = DataManager.DevParamBase.SWMJ.cRightJY;
-                        devHeadParam[1] = DataManager.DevParamBase.SWMJ.cRightQY;
-                        devHeadParam[2] = DataManager.DevParamBase.SWMJ.cRightXY;
+                        devHeadParam[0] = DriverManager.DataManager.DevParamBase.SWMJ.cRightJY;
+                        devHeadParam[1] = DriverManager.DataManager.DevParamBase.SWMJ.cRightQY;
+                        devHeadParam[2] = DriverManager.DataManager.DevParamBase.SWMJ.cRightXY;
                         DevHeads.GetSensor(0, 0, devHeadParam);
 
-                        DataManager.IPCMainPanelParam.bIsThreshold = true;
-                        DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
+                        DriverManager.DataManager.IPCMainPanelParam.bIsThreshold = true;
+                        DriverManager.DataManager.DCcCDataManager.DCbtracingDataSavePramFlag = true;
                     }
                 });
             }
@@ -477,14 +478,14 @@ namespace DriverTest.UIView
 
                     // The 96-nozzle case writes into DCChannelOrgPosList at [k][l]. Other
                     // capacities write into DCChannelOrgPosList96 at [0][l].
-                    if (DataManager.IPCMainPanelParam.nozleCapacity == 96)
+                    if (DriverManager.DataManager.IPCMainPanelParam.nozleCapacity == 96)
                     {
                         CoatingParam.armId = 0;
                         CoatingParam.channelCount = 1;
-                        CoatingParam.xAxisVal = (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X + point3D.X);
-                        CoatingParam.yAxisVal = (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y + point3D.Y);
-                        CoatingParam.zAxisVal = new float[1] { (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
-                        CoatingParam.zChAxisVal = new float[1] { (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
+                        CoatingParam.xAxisVal = (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X + point3D.X);
+                        CoatingParam.yAxisVal = (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y + point3D.Y);
+                        CoatingParam.zAxisVal = new float[1] { (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
+                        CoatingParam.zChAxisVal = new float[1] { (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
                         CoatingParam.basezAxisVal = 100;
                         CoatingParam.channelId = new int[1] { 1 };
                         CoatingParam.rangeVal = coatingVal;
@@ -495,9 +496,9 @@ namespace DriverTest.UIView
                         // the motors are turned off.
                         DevHeads.MoveUp(headId, 80);
 
-                        oA[0] = DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X;
-                        oA[1] = DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y;
-                        oA[2] = DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z;
+                        oA[0] = DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X;
+                        oA[1] = DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y;
+                        oA[2] = DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z;
                         String strX = string.Format("{0:N3}", Math.Abs(oA[0] + point3D.X));
                         String strY = string.Format("{0:N3}", Math.Abs(oA[1] + point3D.Y));
                         String strZ = string.Format("{0:N3}", Math.Abs(oA[2] + point3D.Z));
@@ -517,10 +518,10 @@ namespace DriverTest.UIView
                     {
                         CoatingParam.armId = 0;
                         CoatingParam.channelCount = 1;
-                        CoatingParam.xAxisVal = (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X + point3D.X);
-                        CoatingParam.yAxisVal = (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y + point3D.Y);
-                        CoatingParam.zAxisVal = new float[1] { (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
-                        CoatingParam.zChAxisVal = new float[1] { (float)(DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
+                        CoatingParam.xAxisVal = (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X + point3D.X);
+                        CoatingParam.yAxisVal = (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y + point3D.Y);
+                        CoatingParam.zAxisVal = new float[1] { (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
+                        CoatingParam.zChAxisVal = new float[1] { (float)(DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z + point3D.Z) };
                         CoatingParam.basezAxisVal = 100;
                         CoatingParam.channelId = new int[1] { 1 };
                         CoatingParam.rangeVal = coatingVal;
@@ -529,9 +530,9 @@ namespace DriverTest.UIView
                         DevHeads.CoatingReagent(headId, CoatingParam);
                         DevHeads.MoveUp(headId, 80);
 
-                        oA[0] = DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X;
-                        oA[1] = DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y;
-                        oA[2] = DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z;
+                        oA[0] = DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X;
+                        oA[1] = DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y;
+                        oA[2] = DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z;
                         String strX = string.Format("{0:N3}", Math.Abs(oA[0] + point3D.X));
                         String strY = string.Format("{0:N3}", Math.Abs(oA[1] + point3D.Y));
                         String strZ = string.Format("{0:N3}", Math.Abs(oA[2] + point3D.Z));
@@ -554,7 +555,7 @@ namespace DriverTest.UIView
             {
                 // Without a taught origin for the head, nothing is sent and the motors are left as
                 // they are.
-                if (DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz != null)
+                if (DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz != null)
                 {
                     lock (DevHeads)
                     {
@@ -562,10 +563,10 @@ namespace DriverTest.UIView
                         UnloadTipsMParamWH DropTipParam = new UnloadTipsMParamWH();
                         DropTipParam.armId = 0;
                         DropTipParam.channelCount = 1;
-                        DropTipParam.xAxisVal = (float)DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X;
-                        DropTipParam.yAxisVal = (float)DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y;
-                        DropTipParam.zAxisVal = new float[1] { (float)DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z };
-                        DropTipParam.basezAxisVal = (float)DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z;
+                        DropTipParam.xAxisVal = (float)DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.X;
+                        DropTipParam.yAxisVal = (float)DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Y;
+                        DropTipParam.zAxisVal = new float[1] { (float)DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z };
+                        DropTipParam.basezAxisVal = (float)DriverManager.DataManager._DCMachineXYZLoadTips[headId - 1].DCmorignXyz.Z;
                         DropTipParam.channelId = new int[1] { 1 };
                         DevHeads.UnloadTips(headId, DropTipParam);
                         // Turns the motors off after the tip drop.

@@ -142,6 +142,16 @@ namespace DriverTest.UIView
         /// <summary>The MAC address of each ADP device, by id.</summary>
         private List<DeviceMacCoord> ListCoord_Mac = new List<DeviceMacCoord>();
 
+        /// <summary>The heads of the tip station, the coating offset and range, and the coating position's row and column.</summary>
+        private HXDevHeads DevHeads = new HXDevHeads();
+        private Point3D point3D = new Point3D();
+        private float coatingVal;
+        private int k;
+        private int l;
+
+        /// <summary>Moves head 4's Z to the value given.</summary>
+        private bool SetHeadValue(float value) => idAxis.MoveTo(idAxis.GetAxisSet(4).Z, value, (int)MethodAction.Instance.GlobalSpeed, true);
+
         /// <summary>Set while a grab job runs.</summary>
         private bool isGrabbing;
 

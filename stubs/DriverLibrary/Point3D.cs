@@ -33,5 +33,12 @@ namespace DriverLibrary
         public float W { get => R; set => R = value; }
         [Newtonsoft.Json.JsonIgnore]
         public float Rh { get => R; set => R = value; }
+
+        /// <summary>A point from double coordinates, with no rotation.</summary>
+        public Point3D(double x, double y, double z) : this((float)x, (float)y, (float)z, 0f) { }
+
+        /// <summary>The point's coordinates as an array, as the nozzle teaching fills them.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public double[] value { get; } = new double[3];
     }
 }
