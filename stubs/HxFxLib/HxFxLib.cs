@@ -96,8 +96,9 @@ namespace HxFxLib
         public HXFXInterface Interface { get; } = new HXFXInterface();
         public ControlStateEventArgs StateEventArgs { get; } = new ControlStateEventArgs();
         public string DeviceName { get; set; } = "HXFX";
-        public string RawConfigGuid { get; set; } = string.Empty;
-        public string RawPlateGuid { get; set; } = string.Empty;
+        /// <summary>The tip type and the calibration plate the simulated platform is set up with.</summary>
+        public string RawConfigGuid { get; set; } = "Tips200";
+        public string RawPlateGuid { get; set; } = "Plate96";
 
         public void Open() => StateEventArgs.IsConnected = true;
 
@@ -195,7 +196,11 @@ namespace HxFxLib
 
         public static SoftwareConfigHelper GetInstance() => instance;
 
-        public Dictionary<string, PlateloadingInfo> NormalGripper { get; } = new Dictionary<string, PlateloadingInfo>();
+        /// <summary>The plates the gripper can load: the simulated platform's calibration plate.</summary>
+        public Dictionary<string, PlateloadingInfo> NormalGripper { get; } = new Dictionary<string, PlateloadingInfo>
+        {
+            { "Plate96", new PlateloadingInfo { guid = "Plate96", Name = "Plate96" } },
+        };
     }
 
     public static class Calculater
