@@ -261,6 +261,15 @@ namespace DriverTest.UIView
                 && idAxis.MoveTo(axisSet.AxisGrabUD, z, (int)MethodAction.Instance.GlobalSpeed, true);
         }
 
+        /// <summary>Starts the gripper timer cycle, or stops the one running.</summary>
+        private void GripperTimerCycle_Click(object sender, RoutedEventArgs e) => Timers(true);
+
+        /// <summary>Starts the workflow run of the selected tip test, or stops the one running.</summary>
+        private async void Workflow_Click(object sender, RoutedEventArgs e) => await StartWorkflow();
+
+        /// <summary>Runs the extractor and chuck calibration.</summary>
+        private void CalibrationRun_Click(object sender, RoutedEventArgs e) => Calibration_Execute();
+
         /// <summary>Runs a composite movement of the machine to its end.</summary>
         private Task<bool> run(Movement movement) => movement.Run();
 
