@@ -19,10 +19,10 @@ namespace DriverTest.UIView
     using MahApps.Metro.Controls.Dialogs;
     using HxFxLib;
     using DriverLib;
+    using DriverLib.Engine;
     using System.Windows.Media.Media3D;
     using Newtonsoft.Json;
     using System.Linq;
-    using Wpg;
 
     /// <summary>
     /// DeviceCalibration.xaml 的交互逻辑
@@ -54,6 +54,7 @@ namespace DriverTest.UIView
         public DeviceCalibrationHXFX()
         {
             InitializeComponent();
+            DevCal = this;
             HookUpEvents();
             DevSet = DeviceManager.getInstance().DevsSettings;
             InitPage();
@@ -83,6 +84,24 @@ namespace DriverTest.UIView
                     }
                 }
             }
+            // The machine status subscription, the command log and the collapsed panels come
+            // from the HX instrument pages.
+            // The handler is attached here and never detached in this class, so each page instance
+            // stays subscribed to the machine.
+            StaticDevManager.HX_MachineList[DeveiceInstance_HX.Ins_HX.MachineIndex_HX].MachiBase.OnMachineStatusEvent += OnMachineStatusEvent_HX;
+
+            DeveiceInstance_HX.Ins_HX.isAddHandleLog_HX = true; /// 开启命令发送监听
+
+            // Every panel starts collapsed. Handlers that test PnlCommonFunction visibility
+            // therefore take their collapsed-panel paths until the panel is shown.
+            VisualGrid_HX.Visibility = Visibility.Collapsed;
+            VisualSensor_HX.Visibility = Visibility.Collapsed;
+            VisualMotor_HX.Visibility = Visibility.Collapsed;
+            PnlCommonFunction_HX.Visibility = Visibility.Collapsed;
+
+            // The control is its own binding source. With the Fody attribute, property setters
+            // raise PropertyChanged for the XAML.
+            DataContext = this;
         }
 
         #region 事件绑定
@@ -92,10 +111,11 @@ namespace DriverTest.UIView
         private void HookUpEvents()
         {
             Loaded += UserControl_Loaded;
-            Unloaded += UserControl_Unloaded;
+            Unloaded += (s, e) => ConfigCompForm_Closing(s, new System.ComponentModel.CancelEventArgs());
+            MethodAction.Instance.SignalChanged += MachineComp_OnStatusSignalEvent;
 
             btnClose.Click += btnClose_Click;
-            idBtnMethodTest.Click += idBtnMethodTest_Click;
+            idBtnMethodTest.Click += ButtonMethod_Click;
             chkDebugMode.Checked += chkDebugMode_Checked;
             chkDebugMode.Unchecked += chkDebugMode_Unchecked;
             btnSetGlobalSpeed.Click += btnSetGlobalSpeed_Click;
@@ -103,13 +123,12 @@ namespace DriverTest.UIView
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
             idArmComboBox.SelectionChanged += idArmComboBox_SelectionChanged;
             idBtnMoveTo.Click += idBtnMoveTo_Click;
-            idBtnEdit.Click += idBtnEdit_Click;
+            idBtnEdit.Click += button11_Click;
             idBtnTeach.Click += idBtnTeach_Click;
             idBtnCalculate.Click += idBtnCalculate_Click;
-            idBtnCheckAndApply.Click += idBtnCheckAndApply_Click;
+            idBtnCheckAndApply.Click += idBtnLiqTrackInitChk_Click;
             head.SelectionChanged += head_SelectionChanged;
-            channel.SelectionChanged += channel_SelectionChanged;
-            chkIsContinuouslyJog.Checked += chkIsContinuouslyJog_Checked;
+            channel.SelectionChanged += MachineConfigName_OnSelectionChanged;
             chkIsContinuouslyJog.Unchecked += chkIsContinuouslyJog_Unchecked;
 
             // Each jog button gets press and release handlers plus a click handler, so holding a
@@ -117,27 +136,27 @@ namespace DriverTest.UIView
             Button[] armJogButtons = { idBtnZUp, idBtnUpRight, idBtnAspirate, idBtnDispense, idBtnAddLiquid, idBtnXLeft, idBtnXRight, idBtnLeftDown, idBtnZDown };
             foreach (Button button in armJogButtons)
             {
-                button.PreviewMouseLeftButtonDown += ArmJogButton_MouseDown;
-                button.PreviewMouseLeftButtonUp += ArmJogButton_MouseUp;
+                button.PreviewMouseLeftButtonDown += Jog_MouseDown;
+                button.PreviewMouseLeftButtonUp += StopMove_MouseDown;
                 button.Click += ArmJogButton_Click;
             }
 
-            idBtnTipEmpty.Click += idBtnTipEmpty_Click;
-            idBtnCheckTip.Click += idBtnCheckTip_Click;
-            idBtnDropDiti.Click += idBtnDropDiti_Click;
-            idBtnXYZMove.Click += idBtnXYZMove_Click;
+            idBtnTipEmpty.Click += btnATipEmpty_Click;
+            idBtnCheckTip.Click += btnCheckTip_Click;
+            idBtnDropDiti.Click += btnDropDiti_Click;
+            idBtnXYZMove.Click += btnXYZMovep;
             idBtnXYZPause.Click += idBtnXYZPause_Click;
             idBtnXYZStop.Click += idBtnXYZStop_Click;
-            idBtnXYZHome.Click += idBtnXYZHome_Click;
-            idBtnTest.Click += idBtnTest_Click;
+            idBtnXYZHome.Click += btnXYZHome_Click;
+            idBtnTest.Click += idBtnTipTest_Click;
             idBtnTestTips.Click += idBtnTestTips_Click;
 
             Button[] grabJogButtons = { idBtnGrabUp, idBtnGrabBack, idBtnGrabLeft, idBtnGrabRight, idBtnGrabForward, idBtnGrabDown };
             foreach (Button button in grabJogButtons)
             {
-                button.PreviewMouseLeftButtonDown += GrabJogButton_MouseDown;
-                button.PreviewMouseLeftButtonUp += GrabJogButton_MouseUp;
-                button.Click += GrabJogButton_Click;
+                button.PreviewMouseLeftButtonDown += jog_Click;
+                button.PreviewMouseLeftButtonUp += btnStop_Click;
+                button.Click += OneMove;
             }
 
             // The close, open and rotate buttons act only while they are held down; they have no
@@ -145,25 +164,25 @@ namespace DriverTest.UIView
             Button[] grabHoldButtons = { idBtnGrabClose, idBtnGrabOpen, idBtnGrabCWRotate, idBtnGrabCCWRotate };
             foreach (Button button in grabHoldButtons)
             {
-                button.PreviewMouseLeftButtonDown += GrabJogButton_MouseDown;
-                button.PreviewMouseLeftButtonUp += GrabJogButton_MouseUp;
+                button.PreviewMouseLeftButtonDown += jog_Click;
+                button.PreviewMouseLeftButtonUp += btnStop_Click;
             }
 
-            idBtnGrabMove.Click += idBtnGrabMove_Click;
-            idBtnGrabPause.Click += idBtnGrabPause_Click;
-            idBtnGrabStop.Click += idBtnGrabStop_Click;
-            idBtnTest_Home.Click += idBtnTest_Home_Click;
+            idBtnGrabMove.Click += idBtnMoveGripper_Click;
+            idBtnGrabPause.Click += BtnPumpPause_Click;
+            idBtnGrabStop.Click += idBtnStop_Click;
+            idBtnTest_Home.Click += Button_Click_23;
             idBtnTest_SetSpeed.Click += idBtnTest_SetSpeed_Click;
             idBtnTest_Move.Click += idBtnTest_Move_Click;
-            idBtnTest_Stop.Click += idBtnTest_Stop_Click;
-            idBtnTestGripper.Click += idBtnTestGripper_Click;
-            idBtnRepeatMove.Click += idBtnRepeatMove_Click;
-            idBtnTestChoice.Click += idBtnTestChoice_Click;
-            idBtnTestLiqDet.Click += idBtnTestLiqDet_Click;
+            idBtnTest_Stop.Click += BtnStop_Click;
+            idBtnTestGripper.Click += GripperCheckButton_Click;
+            idBtnRepeatMove.Click += Button_Click_25;
+            idBtnTestChoice.Click += Button_Test_Click;
+            idBtnTestLiqDet.Click += Button_Click;
             idBtnTestTip.Click += idBtnTestTip_Click;
-            idBtnTestGrabRotateHome.Click += idBtnTestGrabRotateHome_Click;
+            idBtnTestGrabRotateHome.Click += idBtnGripGrabRotateHome_Click;
             idBtnTestGrabRotateMove.Click += idBtnTestGrabRotateMove_Click;
-            idBtnTestGrabGripMove.Click += idBtnTestGrabGripMove_Click;
+            idBtnTestGrabGripMove.Click += btnMovegripper_Click;
         }
         #endregion
 
@@ -247,8 +266,8 @@ namespace DriverTest.UIView
         /// <param name="msg"></param>
         public async void RecieveChanged(MessageManager.MessageInfo msg)
         {
-            // Uses the static DevCal instance and not this one, so messages are ignored whenever
-            // that instance is hidden. DevCal must be set before any message arrives.
+            // Uses the static DevCal instance (the screen made last) and not this one, so messages
+            // are ignored whenever that instance is hidden.
             if (!DevCal.IsVisible) return;
             switch (msg.cmd)
             {
@@ -373,9 +392,9 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void btnConnect_Click(object sender, RoutedEventArgs e)
         {
-            // The head combo's selected item must be a ComboBoxItem whose Tag is an integer. This
-            // value also becomes the HeadID enum.
-            int headIndex = int.Parse(((ComboBoxItem)head.SelectedItem).Tag.ToString());
+            // The head combo's selected item is the head number. This value also becomes the
+            // HeadID enum.
+            int headIndex = int.Parse(head.SelectedItem.ToString());
             MessageBoxResult r = NewMessageBox.Show($"是否以设备{headIndex}的ip重新连接设备？", "重连", NewMessageBox.MessageBoxButton.YesNo);
             if (r == MessageBoxResult.No)
             {
@@ -384,7 +403,7 @@ namespace DriverTest.UIView
             // Disconnect, close, wait 1 s, open, then wait 5 s. Connection status is only read
             // after the final wait, with no polling.
             ControlInterface.GetInstance().DisConnect();
-            Ctrl.Config.HeadID = (HXFXInterface.UseHeadName)int.Parse(((ComboBoxItem)head.SelectedItem).Tag.ToString());
+            Ctrl.Config.HeadID = (HXFXInterface.UseHeadName)int.Parse(head.SelectedItem.ToString());
             ControlInterface.GetInstance().Close();
             await Task.Delay(1000);
             ControlInterface.GetInstance().Open();
@@ -852,27 +871,6 @@ namespace DriverTest.UIView
         #endregion
 
         #region 枪头检测页面按钮绑定
-        /// <summary>
-        /// 弹窗关闭绑定函数
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void btnClose_Click(object sender, RoutedEventArgs e)
-        {
-            // Closes the window hosting the static DevCal instance, not necessarily the window
-            // hosting this control.
-            Window.GetWindow(DevCal)?.Close();
-        }
-
-        /// <summary>
-        /// 要求机械臂回到当前枪头号板位之上
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void idBtnTestTip_Click(object sender, RoutedEventArgs e)
-        {
-            rbPos1.IsEnabled = DeviceManager.getInstance().DevsSettings.platePosition.Contains(0);
-        }
         #endregion
 
     }

@@ -108,6 +108,11 @@ namespace DriverTest.UIView
         {
             return MessageBox.Show(message);
         }
+
+        public static void ShowError(string message)
+        {
+            MessageBox.Show(message, "Error", System.Windows.MessageBoxButton.OK, MessageBoxImage.Error);
+        }
     }
 
     /// <summary>The operation log of the storage tool's buttons.</summary>

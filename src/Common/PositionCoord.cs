@@ -131,5 +131,10 @@ namespace DriverTest.UIView.Common
 
         /// <summary>The hole of the region the point stands at.</summary>
         public int Hole { get; set; }
+
+        // Members the HXFX screen reads and writes.
+        public int SiteIndex { get; set; }
+        public string PlateName { get; set; }
+        public string TipsLoadPos { get; set; } = "0,0";
     }
 }

@@ -40,6 +40,7 @@ namespace DriverLib.Engine
         CanceledByUser, NotSafe,
         Software, Hardware,
         True = Pass,
+        AlarmMessage, Cancle, TimeOut, 受阻, 报警提示, 空,
     }
 
     public class HxResult
@@ -81,5 +82,10 @@ namespace DriverLib.Engine
 
         /// <summary>A result tested as a condition: true when the command succeeded.</summary>
         public static implicit operator bool(HxResult hxResult) => hxResult != null && hxResult.Result == ResultType.Pass;
+        /// <summary>The state a probe reports (2: blocked).</summary>
+        public int ProbeStatus { get; set; }
+
+        /// <summary>A passed result, as callers name it.</summary>
+        public static HxResult OK => Passed();
     }
 }

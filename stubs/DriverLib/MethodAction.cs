@@ -733,7 +733,7 @@ namespace DriverLib.Engine
         public float TipsNumRowSpacing { get; set; } = 9f;
         public float TipsNumColumnSpacing { get; set; } = 9f;
         public float[] TipsZOffsets { get; set; } = new float[97];
-        public Dictionary<int, PlateCalibration> PlateCalibrationInfo { get; } = new Dictionary<int, PlateCalibration>();
+        public Dictionary<int, PlateInfo> PlateCalibrationInfo { get; } = new Dictionary<int, PlateInfo>();
         public int getHangChannelNum() => GridAmountTipsPerRow;
         public int getHangChannelRow() => GridAmountTipsPerColumn;
 
@@ -804,7 +804,7 @@ namespace DriverLib.Engine
 
         /// <summary>Alarm codes are looked up while the search is on.</summary>
         public bool AlarmCodeSearchOn { get; private set; }
-        public void AlarmCodeSearch(bool on) => AlarmCodeSearchOn = on;
+        public void AlarmCodeSearch(bool on = false) => AlarmCodeSearchOn = on;
 
         public HxResult StiffnessLoadTips(LoadTipsMParamSH param) => LoadTip(param);
         public HxResult StiffnessUnLoadTips(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, 0f);
@@ -848,6 +848,57 @@ namespace DriverLib.Engine
         /// <summary>The site an arm reaches in a region (across the deck or in its own area), a height above it.</summary>
         public LocatedSite GetArmAcrossLocatedSite(int armId, int region, float height) => new LocatedSite { ArmId = armId, Region = region.ToString(), Hole = 1, Height = height };
         public LocatedSite GetArmLocatedSite(int armId, int region, float height) => new LocatedSite { ArmId = armId, Region = region.ToString(), Hole = 1, Height = height };
+
+        /// <summary>The station type of the simulated machine; it names the position file.</summary>
+        public string State { get; set; } = "Standard";
+        public int SiteCount { get; set; } = 1;
+        public float[] TipBoxHeights { get; set; } = new float[64];
+        public bool IsLiquidDetect { get; set; }
+        public bool IsPressureDetect { get; set; }
+        public bool XAxisForward { get; set; } = true;
+        /// <summary>The alarms found by the last search; the simulated machine has none.</summary>
+        public List<string> AlarmCodes { get; } = new List<string>();
+
+        /// <summary>The oven's gates, covers and carrier hands, open (true) or closed, by number.</summary>
+        public Dictionary<string, bool> OvenParts { get; } = new Dictionary<string, bool>();
+        public float OvenTemperature { get; set; } = 25f;
+        public float CarrierTemperature { get; set; } = 25f;
+        public int CarrierPosition { get; set; }
+
+        /// <summary>Opens (direction 1) or closes (0) the part.</summary>
+        public HxResult ControlOvenPart(string part, int number, int direction)
+        {
+            OvenParts[part + number] = direction == 1;
+            return HxResult.Passed();
+        }
+
+        /// <summary>The direction that opens a part when it is closed, and closes it when open.</summary>
+        public int GetOpenDirection(string part, int number) => OvenParts.TryGetValue(part + number, out bool open) && open ? 0 : 1;
+
+        public HxResult MoveCarrier(int position)
+        {
+            CarrierPosition = position;
+            return HxResult.Passed();
+        }
+
+        /// <summary>Moves the arm over the plate's point, with the X/Y offsets added.</summary>
+        public bool PlateMove(string resourceId, DriverLibrary.Point3D point, object beforeMove, object afterMove, int armId, bool liquidDetect, bool pressureDetect, float offsetX, float offsetY)
+        {
+            return MoveToPoint(armId, point.X + offsetX, point.Y + offsetY, point.Z);
+        }
+
+        /// <summary>Moves one channel of the arm over the plate's point, with the X/Y offsets added.</summary>
+        public bool PlateMoveChannel(string resourceId, DriverLibrary.Point3D point, int armId, int channel, int row, string mode, bool liquidDetect, bool pressureDetect, float offsetX, float offsetY)
+        {
+            return MoveToPoint(armId, point.X + offsetX, point.Y + offsetY, point.Z);
+        }
+
+        private bool MoveToPoint(int armId, float x, float y, float z)
+        {
+            DriverManager.AxesComp axes = DriverManager.AxesComp.Instance;
+            DriverLibrary.AxisSet set = axes.GetAxisSet(armId);
+            return axes.MoveTo(set.X, x, 100, true) && axes.MoveTo(set.Y, y, 100, true) && axes.MoveTo(set.Z, z, 100, true);
+        }
     }
 
     public class SensorReading
@@ -855,11 +906,6 @@ namespace DriverLib.Engine
         public byte[] CommunicationData { get; } = new byte[64];
     }
 
-    /// <summary>The calibration of a plate: its measured offsets.</summary>
-    public class PlateCalibration
-    {
-        public List<PlateOffsets> Data2 { get; } = new List<PlateOffsets> { new PlateOffsets() };
-    }
 
     public class PlateOffsets
     {
@@ -876,5 +922,31 @@ namespace DriverLib.Engine
     public class ElisaIncubConfig
     {
         public int ElisaContainerQty { get; set; } = 6;
+    }
+
+    /// <summary>A calibrated plate: its deck positions, the X/Y offset at each, and the names of its points.</summary>
+    public class PlateInfo
+    {
+        public int[] Positions { get; set; } = new int[0];
+        public PlateOffset[] Offsets { get; set; } = new PlateOffset[0];
+        public string[] PositionNames { get; set; } = new string[0];
+
+        /// <summary>The plate's measured vertical offsets.</summary>
+        public List<PlateOffsets> Data2 { get; } = new List<PlateOffsets> { new PlateOffsets() };
+    }
+
+    public class PlateOffset
+    {
+        public float X { get; set; }
+        public float Y { get; set; }
+    }
+
+    /// <summary>The four taught transfer points of an arm.</summary>
+    public enum TransferType
+    {
+        PutTipMount,
+        TakeTipMount,
+        PutPlatemount,
+        TakePlateMount
     }
 }

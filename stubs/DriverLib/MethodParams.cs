@@ -405,6 +405,7 @@ namespace DriverLib.Engine
         /// <summary>The channels that take part, and the hole of the region.</summary>
         public bool[] Channels { get; set; } = new bool[0];
         public int Hole { get; set; }
+        public int RackIndex;
     }
 
     public class CoatingMParam
@@ -1186,6 +1187,8 @@ namespace DriverLib.Engine
         public string Description;
         public float Cycles;
         public float PositionZ;
+        public float Volume;
+        public float Level;
 }
 
     public class UnloadTipsMParam

@@ -274,5 +274,39 @@ namespace DriverLibrary
         internal DriverManager.AxesComp Owner { get; set; }
         /// <summary>The gripper's current axis, by name.</summary>
         public string AxisGrabCurrent { get; set; }
+        public string PumpAxis { get; set; } = "Pump";
+        public string GripAxis { get; set; } = "Grab";
+        public string LX { get; set; } = "LX";
+        public string RX { get; set; } = "RX";
+        public string ZX { get; set; } = "ZX";
+        /// <summary>The step jog's repeat count and the delay between steps, in ms.</summary>
+        public int JogCycle { get; set; } = 1;
+        public int JogCycleDelay { get; set; } = 100;
+        public string[] AxisName { get; set; } = { "Z1", "Z2" };
+        public string[] Column { get; set; } = { "Tip1", "Tip2" };
+        public List<string> AxisList { get; set; } = new List<string> { "Z1", "Z2" };
+        /// <summary>The pipetting (plunger) axis of the head.</summary>
+        public string S { get; set; } = "S";
+        /// <summary>The pipetting robot's arm: its axes, its spread and base Z, and which positions are taught.</summary>
+        public HXAxis XaxisUp { get; set; } = new HXAxis("XaxisUp");
+        public HXAxis YaxisUp { get; set; } = new HXAxis("YaxisUp");
+        public HXAxis ZaxisLeft { get; set; } = new HXAxis("ZaxisLeft");
+        public HXAxis RotaryAxisLeft { get; set; } = new HXAxis("RotaryAxisLeft");
+        public HXAxis SpreadaxisLeft { get; set; } = new HXAxis("SpreadaxisLeft");
+        public HXAxis SqueezeaxisLeft { get; set; } = new HXAxis("SqueezeaxisLeft");
+        public int Spreadcount { get; set; } = 8;
+        public float CurZBasePos { get; set; }
+        public float[] CurSpreadList { get; set; } = new float[8];
+        public bool PosEnable { get; set; } = true;
+        public bool SafeEnable { get; set; } = true;
+        /// <summary>The numbers of the arm's X, Y, Z and R axes on their device.</summary>
+        public int XIndex { get; set; } = 1;
+        public int YIndex { get; set; } = 2;
+        public int ZIndex { get; set; } = 3;
+        public int RIndex { get; set; } = 4;
+        /// <summary>The names of the set's first, second and third axes.</summary>
+        public string Axis1 { get; set; } = "X";
+        public string Axis2 { get; set; } = "T";
+        public string Axis3 { get; set; } = "Y";
     }
 }

@@ -246,6 +246,24 @@ namespace DriverLibrary
             CurPos = target;
             return true;
         }
+        /// <summary>The position the axis reports (read back from the drive): the simulated position.</summary>
+        public float AxisAbpos => CurPos;
+        public float PositionFb => CurPos;
+        public float ActPos => CurPos;
+        public bool IsPositiveMoving { get; set; }
+        public bool IsNegativeMoving { get; set; }
+        public float UpperPos { get; set; } = 1000f;
+        public float MinPos { get; set; }
+        /// <summary>The axis's function name on the platform; its name unless set.</summary>
+        public string Property { get => property ?? Name; set => property = value; }
+        /// <summary>The axis's coordinate and its safe coordinate.</summary>
+        public float Coordinate => CurPos;
+        public float SafetyCoordinate { get; set; }
+        /// <summary>The number of the axis on its device.</summary>
+        public int AxisIndex { get; set; }
+        /// <summary>The angle of a rotary axis: its position.</summary>
+        public float CurAngle => CurPos;
+        private string property;
 }
 
     public class AxCoordinateInfo

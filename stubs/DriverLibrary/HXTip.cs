@@ -13,6 +13,8 @@ namespace DriverLibrary
         public HXLiquid Liquid { get; } = new HXLiquid();
         public float MaxVolume => Pump.MaxVolume;
         public HXTipState TipState { get; } = new HXTipState();
+
+        public HXTipStatus Status { get; } = new HXTipStatus();
     }
 
     public class HXPump
@@ -50,5 +52,10 @@ namespace DriverLibrary
     {
         public float VolumePos { get; set; }
         public bool IsMove { get; set; }
+    }
+
+    public class HXTipStatus
+    {
+        public float Volume { get; set; }
     }
 }

@@ -83,5 +83,12 @@ namespace DriverLibrary
         {
             X = x; Y = y; Z = z;
         }
+
+        /// <summary>A point from double coordinates, with no rotation.</summary>
+        public Point3D(double x, double y, double z) : this((float)x, (float)y, (float)z, 0f) { }
+
+        /// <summary>The point's coordinates as an array, as the nozzle teaching fills them.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public double[] value { get; } = new double[3];
     }
 }

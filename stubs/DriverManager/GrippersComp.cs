@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Linq;
 using DriverLib.Engine;
 using DriverLibrary;
+using System.IO;
+using Alvator.HXStandard;
 
 namespace DriverManager
 {
@@ -297,5 +299,40 @@ namespace DriverManager
         public List<GripperXYComp> gripperXYComps => xyComps ??= new List<GripperXYComp> { new GripperXYComp(this, 1), new GripperXYComp(this, 2) };
 
         public bool Rotate(string code, string target, float angle, float speed, float effectorRev, bool wait) => MoveTo(code, angle, (int)speed, wait);
-    }
+    
+
+        public static new GrippersComp Instance { get; } = WithNumberedAxes(new GrippersComp());
+
+        public int Velocity { get; private set; }
+
+        public bool Connect() => Connect("def");
+
+        public bool Open() => true;
+
+        public bool Close() => true;
+
+        public bool Upward() => true;
+
+        public bool Downward() => true;
+
+        public bool Forward() => true;
+
+        public bool Rearward() => true;
+
+        public void SetVel(int speed) => Velocity = speed;
+
+        /// <summary>Checks the gripper's length against its tolerance: it holds.</summary>
+        public bool LengthCheck(string gripper, int tolerance) => true;
+
+        /// <summary>Measures the jaw's length: the simulated jaw measures right.</summary>
+        public bool Measurement(string name, EJaw jaw) => true;
+
+        /// <summary>Moves the named gripper axis to the position.</summary>
+        public bool SetPos(string axis, float position, int speed, float acceleration, int timeout)
+        {
+            AxisSafeFind(axis).CurPos = position;
+            return true;
+        }
+    
+}
 }

@@ -5,6 +5,8 @@ using System.Linq;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager.DriverLibrary;
+using System.IO;
+using Alvator.HXStandard;
 
 namespace DriverManager
 {
@@ -425,6 +427,35 @@ namespace DriverManager
         {
             ConcenterCount++;
         }
+    
+
+        public static TipsComp Instance { get; } = new TipsComp();
+
+        private bool tipsConfirmed;
+
+        public bool IsTipsConnect { get; private set; }
+
+        public bool Connect()
+        {
+            IsTipsConnect = true;
+            return true;
+        }
+
+        public void Disconnect() => IsTipsConnect = false;
+
+        public void SetGloableChannelVelAndAccVel(short channel, float speed) { }
+
+        public bool AddLiquid(short channel, float tipHeight, float delta, float pumpVelocity, float pumpPosition, int speed) => true;
+
+        public bool CheckTips(bool wait, float tipHeight) => true;
+
+        public bool IsTipsConfirm() => tipsConfirmed;
+
+        public void ConfirmTips() => tipsConfirmed = true;
+
+        public void CancelConfirmTips() => tipsConfirmed = false;
+
+        public bool IsAxisEnabled(string axis) => true;
     }
 
     /// <summary>One channel of the tips component.</summary>
