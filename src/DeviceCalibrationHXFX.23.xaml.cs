@@ -6,7 +6,6 @@ using DriverLib.Structure;
 using DriverLibrary.Engine;
 using DriverManager.DriverConfig;
 using DriverTest;
-using DriverTest.Services;
 using Microsoft.Win32;
 using MiP200UI.DeviceUnit;
 using MiP200UI.RefClass;
@@ -156,7 +155,7 @@ namespace DriverTest.UIView
                 {
                     List<float> list = new List<float>();
                     List<int[]> list2 = new List<int[]>();
-                    for (int k = 0; k < this.IPUMaxCount; k++)
+                    for (int k = 0; k < this.iPUMaxCount; k++)
                     {
                         // Index 3 is left out. Each pair sent is a one-based position (k + 1) and
                         // the puck location code for channel 1.

@@ -1309,6 +1309,24 @@ namespace DriverLib.Engine
         /// <summary>The region and hole the tips go back to.</summary>
         public ShareWareHouse.Region Region { get; set; }
         public int Hole { get; set; }
+
+        // Members the HXFX screen's tip unload sets: push heights, culture and rinse positions,
+        // the levelling axes and the puck seats of the follow-up unload.
+        public float[] calib_Tip_Push = new float[0];
+        public float zAxisVal_HighSpdPos;
+        public float[] tipsculture_Pos = new float[0];
+        public float[] height_Axis = new float[0];
+        public int unload_Tips_trail_Num;
+        public float[] Rinse_Pos = new float[0];
+        public float Height_Culture_Pos;
+        public float adp_Speed_Height_Culture;
+        public float adp_Speed_Rinse;
+        public int coordinate_Axis_Rinse;
+        public int coordinate_Axis_Ware;
+        public int[] levelOff_Axis_Tips = new int[0];
+        public int takeChannelId;
+        public float Tips_Unloading_Height;
+        public int[][] IPULocationsID = new int[0][];
     }
 
     /// <summary>The liquid-level measure of the Lite200: the calibration value given, which the
@@ -1377,5 +1395,21 @@ namespace DriverLib.Engine
         public int span { get; set; }
         public int times { get; set; }
         public int freqTIme { get; set; }
+    }
+
+    /// <summary>The discard of the tips taken (HXFX single-tip unload): where they are and how they
+    /// are dropped.</summary>
+    public class DiscardConsumablesTakeMParam
+    {
+        public int loadTip_Method;
+        public int index_ItemName;
+        public int coordinate_Axis;
+        public int safeAxis_ZAxis;
+        public float[] basis_Axis_Z = new float[0];
+        public int Tip_Location_Code;
+        public int[] channel_ID = new int[0];
+        public string IPU_Type;
+        public float zAxis_Upward;
+        public float Tip_Interval;
     }
 }
