@@ -57,12 +57,12 @@ namespace DriverTest.UIView
                     rbPos4.Content = plateInfo.PositionNames[3];
             }
 
-            // Single throws if no entry or more than one entry matches the selected arm, so
-            // PositionCoords must hold exactly one coordinate set per arm.
-            PositionCoord position = listPositionCoord.Single(MatchesSelectedArm);
-            // This indexer throws if the key is absent; only the TakePlateMount point below is
+            // Single throws if no entry or more than one entry matches the selected plate, so
+            // PositionCoords must hold exactly one coordinate set per plate.
+            PositionCoord position = listPositionCoord.Single(MatchesSelectedPlate);
+            // This indexer throws if the key is absent; only the Pos4 point below is
             // filled in when it is missing.
-            Point3D point = position.Points[TransferType.PutTipMount.ToString()];
+            Point3D point = position.Points["Pos1"];
             // Rounded to 3 decimals, e.g. 12.34567 shows as 12.346; ToString uses the current
             // culture's decimal separator.
             tbXMovePos1.Text = Math.Round(point.X, 3).ToString();
@@ -71,13 +71,13 @@ namespace DriverTest.UIView
             // The R value is left blank for the arm at index 0 and shown for every other arm.
             tbRMovePos1.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(point.R, 3).ToString();
 
-            point = position.Points[TransferType.TakeTipMount.ToString()];
+            point = position.Points["Pos2"];
             tbXMovePos2.Text = Math.Round(point.X, 3).ToString();
             tbYMovePos2.Text = Math.Round(point.Y, 3).ToString();
             tbZMovePos2.Text = Math.Round(point.Z, 3).ToString();
             tbRMovePos2.Text = idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(point.R, 3).ToString();
 
-            point = position.Points[TransferType.PutPlatemount.ToString()];
+            point = position.Points["Pos3"];
             tbXMovePos3.Text = Math.Round(point.X, 3).ToString();
             tbYMovePos3.Text = Math.Round(point.Y, 3).ToString();
             tbZMovePos3.Text = Math.Round(point.Z, 3).ToString();
@@ -85,11 +85,11 @@ namespace DriverTest.UIView
 
             // Adds a zero point to the stored position itself, not to a copy, so the entry exists
             // for any later read or save of this position.
-            if (!position.Points.ContainsKey(TransferType.TakePlateMount.ToString()))
+            if (!position.Points.ContainsKey("Pos4"))
             {
-                position.Points.Add(TransferType.TakePlateMount.ToString(), new Point3D(0f, 0f, 0f, 0f));
+                position.Points.Add("Pos4", new Point3D(0f, 0f, 0f, 0f));
             }
-            point = position.Points[TransferType.TakePlateMount.ToString()];
+            point = position.Points["Pos4"];
             tbXMovePos4.Text = Math.Round(point.X, 3).ToString();
             tbYMovePos4.Text = Math.Round(point.Y, 3).ToString();
             tbZMovePos4.Text = Math.Round(point.Z, 3).ToString();

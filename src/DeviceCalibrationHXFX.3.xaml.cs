@@ -26,9 +26,6 @@ namespace DriverTest.UIView
             //工作站类型
             this.DKcuHwCl2W = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "站类型：" + MethodAction.Instance.State.ToString() + ".json");
 
-            // 加载
-            UpdatePositionConfig();
-
             this.tbGlobalSpeed.Text = (MethodAction.Instance).GlobalSpeed.ToString();
 
             // Names run 1 to PlateCount. The last plate is always "labwareLast", even when it
@@ -70,6 +67,9 @@ namespace DriverTest.UIView
             }
 
             this.listviewPlate.ItemsSource = plateCollection;
+
+            // 加载
+            UpdatePositionConfig();
 
             // 添加机械臂选项
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("IGESAirHandle"))
@@ -183,24 +183,24 @@ namespace DriverTest.UIView
                     listPositionCoord = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
                 }
 
-                // An empty list seeds one entry per site and plate, each with four zeroed gripper
-                // points. For example, 2 sites and 10 plates give 20 entries.
+                // An empty list seeds one entry per site and plate, each with four zeroed points
+                // (Pos1 to Pos4). For example, 2 sites and 10 plates give 20 entries.
                 if (listPositionCoord.Count == 0)
                 {
                     for (int site = 1; site <= MethodAction.Instance.SiteCount; site++)
                     {
                         for (int plate = 1; plate <= MethodAction.Instance.PlateCount; plate++)
                         {
-                            string name = "labware" + plate.ToString();
+                            string name = plateCollection[plate - 1];
                             var tmpInfo = new PositionCoord();
                             tmpInfo.PlateIndex = plate;
                             tmpInfo.SiteIndex = site;
                             tmpInfo.PlateName = name;
                             tmpInfo.Remark = "labware";
-                            tmpInfo.Points.Add("抓手1", new Point3D(0f, 0f, 0f, 0f));
-                            tmpInfo.Points.Add("抓手2", new Point3D(0f, 0f, 0f, 0f));
-                            tmpInfo.Points.Add("抓手3", new Point3D(0f, 0f, 0f, 0f));
-                            tmpInfo.Points.Add("抓手4", new Point3D(0f, 0f, 0f, 0f));
+                            tmpInfo.Points.Add("Pos1", new Point3D(0f, 0f, 0f, 0f));
+                            tmpInfo.Points.Add("Pos2", new Point3D(0f, 0f, 0f, 0f));
+                            tmpInfo.Points.Add("Pos3", new Point3D(0f, 0f, 0f, 0f));
+                            tmpInfo.Points.Add("Pos4", new Point3D(0f, 0f, 0f, 0f));
                             listPositionCoord.Add(tmpInfo);
                         }
                     }
@@ -212,10 +212,9 @@ namespace DriverTest.UIView
                     {
                         for (int plate = 1; plate <= MethodAction.Instance.PlateCount; plate++)
                         {
-                            string name = "labware" + plate.ToString();
+                            string name = plateCollection[plate - 1];
                             // Entries are matched by name and site, not by PlateIndex. An entry is
-                            // found only if its name uses the unpadded "labwareN" form produced
-                            // here.
+                            // found only if its name is the plate's name in the plate list.
                             var tmpInfo1 = listPositionCoord.FirstOrDefault(c => c.PlateName == name && c.SiteIndex == site);
                             if (tmpInfo1 == null)
                             {
@@ -224,10 +223,10 @@ namespace DriverTest.UIView
                                 tmpInfo1.SiteIndex = site;
                                 tmpInfo1.PlateName = name;
                                 tmpInfo1.Remark = "labware";
-                                tmpInfo1.Points.Add("抓手1", new Point3D(0f, 0f, 0f, 0f));
-                                tmpInfo1.Points.Add("抓手2", new Point3D(0f, 0f, 0f, 0f));
-                                tmpInfo1.Points.Add("抓手3", new Point3D(0f, 0f, 0f, 0f));
-                                tmpInfo1.Points.Add("抓手4", new Point3D(0f, 0f, 0f, 0f));
+                                tmpInfo1.Points.Add("Pos1", new Point3D(0f, 0f, 0f, 0f));
+                                tmpInfo1.Points.Add("Pos2", new Point3D(0f, 0f, 0f, 0f));
+                                tmpInfo1.Points.Add("Pos3", new Point3D(0f, 0f, 0f, 0f));
+                                tmpInfo1.Points.Add("Pos4", new Point3D(0f, 0f, 0f, 0f));
                                 listPositionCoord.Add(tmpInfo1);
                             }
                         }

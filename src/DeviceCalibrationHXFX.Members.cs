@@ -222,8 +222,8 @@ namespace DriverTest.UIView
             LoadMovePositions();
         }
 
-        /// <summary>Whether the coordinate set is the selected arm's (arms counted from 1).</summary>
-        private bool MatchesSelectedArm(PositionCoord coord) => coord.ArmId == idArmComboBox.SelectedIndex + 1;
+        /// <summary>Whether the coordinate set is the selected plate's, the one the teach writes.</summary>
+        private bool MatchesSelectedPlate(PositionCoord coord) => coord.PlateName == listviewPlate.SelectedItem.ToString();
 
         private string GetXAxisName(AxisSet axisSet) => axisSet.XAxis;
 

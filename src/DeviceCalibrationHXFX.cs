@@ -444,10 +444,7 @@ namespace DriverTest.UIView
 
                         UpdateNowPlate();
 
-                        List<PlateloadingInfo> comboboxList = new List<PlateloadingInfo>();
-                        comboboxList.AddRange(SoftwareConfigHelper.GetInstance().NormalGripper.Values);
-                        TipTestType.ItemsSource = comboboxList;
-                        if (comboboxList.Count > 0)
+                        if (TipTestType.Items.Count > 0)
                         {
                             TipTestType.SelectedIndex = 0;
                         }
