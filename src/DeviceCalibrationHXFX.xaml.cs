@@ -1208,11 +1208,26 @@ namespace DriverTest.UIView
                 // New names go to the top of the list, and the whole list is rewritten to
                 // plate.json after every change.
                 plateCollection.Insert(0, plateName);
+                // The new plate gets its taught points at zero, so selecting and teaching it find
+                // its entry in the position file.
+                for (int site = 1; site <= DriverLib.Engine.MethodAction.Instance.SiteCount; site++)
+                {
+                    var coord = new PositionCoord { PlateName = plateName, SiteIndex = site, Remark = "labware" };
+                    foreach (string key in new[] { "Pos1", "Pos2", "Pos3", "Pos4" })
+                    {
+                        coord.Points.Add(key, new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
+                    }
+                    listPositionCoord.Add(coord);
+                }
+                SavePositionConfig();
                 idAxis.WriteDict(GetJsonString(), "plate.json");
                 UIHelper.Controls_Enable(UIValue1);
                 return;
             }
-            // With a selection, that entry is renamed in place.
+            // With a selection, that entry is renamed in place, with its taught points.
+            string oldName = plateCollection[listviewPlate.SelectedIndex];
+            listPositionCoord.Where(c => c.PlateName == oldName).ToList().ForEach(c => c.PlateName = plateName);
+            SavePositionConfig();
             plateCollection[listviewPlate.SelectedIndex] = plateName;
             idAxis.WriteDict(GetJsonString(), "plate.json");
             UIHelper.Controls_Enable(UIValue1);
