@@ -23,7 +23,7 @@ namespace DriverTest.UIView
             if (chkIsContinuouslyJog.IsChecked == true)
                 return;
 
-            // The head number comes from the Tag of the head control; a Tag that is not an integer
+            // The head number comes from the head control's selected value; a value that is not an integer
             // makes int.Parse throw.
             int headNo = int.Parse(head.SelectedValue.ToString());
             AxisSet axisSet = idAxis.GetAxisSet(headNo);

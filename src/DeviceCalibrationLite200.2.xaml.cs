@@ -129,7 +129,7 @@ namespace DriverTest.UIView
             // Area choices depend on the selected arm, not on the plate. The query is deferred, so
             // it runs when the combo box enumerates it.
             cmbArea.ItemsSource = from t in tO3N5eoUiD.FindAll(p => p.Arm == (string)idArmComboBox.SelectedItem) select t.Area;
-            // Picks the first area so that LoadTable and the apply step have an area to work with.
+            // Picks the first area so that lvDataBinding and the apply step have an area to work with.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)
             {
                 cmbArea.SelectedIndex = 0;

@@ -112,7 +112,7 @@ namespace DriverTest.UIView
                 }
 
                 // Only reached when every field of the chosen point parsed; persisting is left to
-                // SavePointDatas.
+                // CheckJsonIsRight.
                 CheckJsonIsRight();
             }
             catch (Exception)

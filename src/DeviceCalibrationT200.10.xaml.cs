@@ -40,7 +40,7 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private void window_Closing(object sender, CancelEventArgs e)
         {
-            // This runs before MethodAction is closed, because whatever E0jehwPIki does must
+            // This runs before MethodAction is closed, because whatever AllTestStop does must
             // happen while the driver is still open.
             AllTestStop(null, null);
             D3I4VaS7fa = true;

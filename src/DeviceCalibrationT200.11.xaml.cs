@@ -40,7 +40,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // ftB4ePN859 picks the path of the selected plate; Single throws if none or several
+            // MatchesSelectedPlate1 picks the path of the selected plate; Single throws if none or several
             // match, and that happens before the try block.
             PositionCoord currentPos = Qxv4MArAFt.Single(MatchesSelectedPlate1);
 

@@ -112,7 +112,7 @@ namespace DriverTest.UIView
                 float yPos = ptpos.Y - (MethodAction.Instance.YIncrease ? -1 : 1) * (columns - 1) * MethodAction.Instance.YJZ;
                 // The Z height entered for this cell is raised by its own YPositions entry to get
                 // a shared base, and each cell below subtracts its own entry. YPositions is keyed
-                // from 1, matching CalibrationNum.
+                // from 1, matching PositionIndex.
                 float zPos = ptpos.Z + MethodAction.Instance.YPositions[listviewPlate.SelectedIndex + 1];
                 float rPos = ptpos.R;
 

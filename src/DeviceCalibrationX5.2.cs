@@ -193,7 +193,7 @@ namespace DriverTest.UIView
                     if (!ret)
                     {
                         // ret is always false here, so this message always reads as failure. The Z
-                        // step below reuses the same text.
+                        // step below does the same with its own axis name.
                         ShowMsgBox("1,标定系统：X轴设置" + (ret ? "成功" : "失败"));
                         return;
                     }
