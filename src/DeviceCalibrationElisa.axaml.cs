@@ -62,10 +62,10 @@ namespace DriverTest.UIView
                     return SaveData();
                 }
 
-                // The count is compared with LiqNumber alone, not with ClumpNumber times
-                // LiqNumber. When it differs, the missing points are filled in and the file is
-                // rewritten; otherwise the loaded list is used as is.
-                if (hBQvkww0Rf.Count != DriverLib.Engine.MethodAction.Instance.LiqNumber)
+                // The count is compared with ClumpNumber times LiqNumber. When it differs, the
+                // missing points are filled in and the file is rewritten; otherwise the loaded
+                // list is used as is.
+                if (hBQvkww0Rf.Count != DriverLib.Engine.MethodAction.Instance.ClumpNumber * DriverLib.Engine.MethodAction.Instance.LiqNumber)
                 {
                     for (int column = 1; column <= DriverLib.Engine.MethodAction.Instance.ClumpNumber; column++)
                     {

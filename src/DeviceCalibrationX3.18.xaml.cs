@@ -820,7 +820,7 @@ namespace DriverTest.UIView
                 {
                     // Each code is written followed by CRLF. NozzleTrans_Btn_Click strips the CR
                     // and splits on LF to read the list back.
-                    nozzlestr+=$"{txtQCode.Text}\r\n";
+                    nozzlestr+=$"{itemv.Value}\r\n";
 					SetConfigParameter("QCode", nozzlestr);
 				}
 			}

@@ -82,10 +82,10 @@ namespace DriverTest.UIView
                     return SavePositionCoords();
                 }
 
-                // The whole list is compared with the per-axis position count, so with more than
-                // one axis this branch runs on every load; entries already present are kept and
-                // only missing axis/code pairs are added before saving again.
-                if (ACdUZCE9Eq.Count != MethodAction.Instance.CheckDevicePositionCount())
+                // The whole list is compared with the axes times the positions of each; entries
+                // already present are kept and only missing axis/code pairs are added before
+                // saving again.
+                if (ACdUZCE9Eq.Count != MethodAction.Instance.CheckDeviceAxesCount() * MethodAction.Instance.CheckDevicePositionCount())
                 {
                     for (int axisNumber = 1; axisNumber <= MethodAction.Instance.CheckDeviceAxesCount(); axisNumber++)
                     {
