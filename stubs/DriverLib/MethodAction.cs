@@ -140,8 +140,6 @@ namespace DriverLib.Engine
         public HxResult GripperRotateAlarmReset(int armId) => HxResult.Passed();
         public HxResult GripperGrabAlarmReset(int armId) => HxResult.Passed();
         /// <summary>The layout of the simulated machine's deck and arms.</summary>
-        public int AxisCount { get; set; } = 2;
-        public int PointCount { get; set; } = 6;
         public int RowCount { get; set; } = 2;
         public int ColumnCount { get; set; } = 3;
         public int PlateRowCount { get; set; } = 2;
@@ -328,7 +326,6 @@ namespace DriverLib.Engine
         public int TipPosCount { get; set; } = 4;
         public int PlateLayerCount { get; set; } = 1;
         public int PlateLayerItemsCount { get; set; } = 6;
-        public int ActionNumber { get; set; } = 1;
         public float StartReductions { get; set; } = 9f;
         public float YStartReductions { get; set; } = 9f;
         public int SPEED_LEVEL { get; set; } = 100;
@@ -538,9 +535,6 @@ namespace DriverLib.Engine
             TaughtPoints[moveKey] = point;
             return true;
         }
-
-        /// <summary>Channel trigger, global speed and stop of the simulated machine.</summary>
-        public bool TriggerChannel { get; private set; }
 
 
         // Members of the engine that the X5 screen calls. The simulated machine stores what is
@@ -856,8 +850,6 @@ namespace DriverLib.Engine
         public bool IsLiquidDetect { get; set; }
         public bool IsPressureDetect { get; set; }
         public bool XAxisForward { get; set; } = true;
-        /// <summary>The alarms found by the last search; the simulated machine has none.</summary>
-        public List<string> AlarmCodes { get; } = new List<string>();
 
         /// <summary>The oven's gates, covers and carrier hands, open (true) or closed, by number.</summary>
         public Dictionary<string, bool> OvenParts { get; } = new Dictionary<string, bool>();
@@ -939,14 +931,5 @@ namespace DriverLib.Engine
     {
         public float X { get; set; }
         public float Y { get; set; }
-    }
-
-    /// <summary>The four taught transfer points of an arm.</summary>
-    public enum TransferType
-    {
-        PutTipMount,
-        TakeTipMount,
-        PutPlatemount,
-        TakePlateMount
     }
 }

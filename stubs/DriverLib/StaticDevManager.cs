@@ -21,11 +21,6 @@ namespace DriverLib.Engine
     public class HXMachineBase
     {
         public event Func<MachineStatus, string, Task<bool>> OnMachineStatusEvent;
-
-        public Task<bool> RaiseMachineStatus(MachineStatus status, string message)
-        {
-            return OnMachineStatusEvent?.Invoke(status, message) ?? Task.FromResult(true);
-        }
     }
 
     public class HXMachine

@@ -30,7 +30,6 @@ namespace System.Windows.Controls.WpfPropertyGrid
         public PropertyDescriptor Descriptor { get; }
         public string Name => Descriptor.Name;
         public string DisplayName => Descriptor.DisplayName;
-        public string CategoryName => Descriptor.Category;
     }
 
     public class PropertyValueChangedEventArgs : EventArgs
