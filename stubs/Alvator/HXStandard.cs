@@ -121,16 +121,7 @@ namespace Alvator.HXStandard
 
     public class Pumps { }
 
-    public class Tips
-    {
-        private bool confirmed;
-
-        public bool IsTipsConfirm() => confirmed;
-
-        public void ConfirmTips() => confirmed = true;
-
-        public void CancelConfirmTips() => confirmed = false;
-    }
+    public class Tips { }
 
     public class DropTips
     {

@@ -1,7 +1,6 @@
 // Stand-in for the robot driver's station engine (DriverLib.Engine.DLR): the scans, tip loads and
 // unloads of the stations, carried out at once by the simulated machine, which is then idle.
 using System;
-using System.Collections.Generic;
 
 namespace DriverLib.Engine
 {
@@ -53,10 +52,7 @@ namespace DriverLib.Engine
     }
 
     /// <summary>The camera calibration points of the work bench, as the device records them.</summary>
-    public class readCameraCalibrationPointsInWorkBench
-    {
-        public List<double> Points { get; set; } = new List<double>();
-    }
+    public class readCameraCalibrationPointsInWorkBench { }
 
     /// <summary>The calibration engine: its camera.</summary>
     public static class CaliEngineStatic

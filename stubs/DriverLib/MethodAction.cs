@@ -491,7 +491,6 @@ namespace DriverLib.Engine
         public HxResult Move(ChoiceMParamWH param) => HxResult.Passed();
         public HxResult UnLoadTips(UnloadTipsMParamWH param) => HxResult.Passed();
         public HxResult GripTransport(GripTransportMParam param) => HxResult.Passed();
-        public HxResult DistanceMeasure(object param) => HxResult.Passed();
 
         /// <summary>Checks a move of the axis before it starts; the simulated machine has no obstacles.</summary>
         public bool MovePreCheck(string axis, string component, float[] range, int mode, float step, bool checkZ, bool checkR) => true;

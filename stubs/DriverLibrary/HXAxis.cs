@@ -99,12 +99,6 @@ namespace DriverLibrary
             return 0;
         }
 
-        internal void MoveTo(float position)
-        {
-            TargetPos = position;
-            CurPos = position;
-        }
-
         public float GetBasePos() => CurPos;
 
         public float GetResetPos() => ResetPos;

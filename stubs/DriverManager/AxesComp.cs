@@ -421,7 +421,6 @@ namespace DriverManager
         }
 
         private readonly Dictionary<string, bool> enabled = new Dictionary<string, bool>();
-        private readonly Dictionary<string, int> jogging = new Dictionary<string, int>();
         /// <summary>An axis of the simulated machine, by name.</summary>
         private HXAxis AxisOf(string axis) => AxisSafeFind(axis);
 
