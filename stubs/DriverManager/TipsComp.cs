@@ -300,8 +300,6 @@ namespace DriverManager
 
         public bool Rotate(string axis, float target, int speed, int acceleration, int timeoutSeconds = 60) => MoveChannel(axis, target);
 
-        private HXTip Tip(string name) => TipsAll.First(t => t.HoldCode == name);
-
         /// <summary>The simulated channels hold their tips.</summary>
         public bool CheckTip(string tip) => true;
 

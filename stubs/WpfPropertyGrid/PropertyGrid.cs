@@ -28,7 +28,6 @@ namespace System.Windows.Controls.WpfPropertyGrid
         }
 
         public PropertyDescriptor Descriptor { get; }
-        public string Name => Descriptor.Name;
         public string DisplayName => Descriptor.DisplayName;
     }
 
