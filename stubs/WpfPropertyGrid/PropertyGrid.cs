@@ -28,9 +28,7 @@ namespace System.Windows.Controls.WpfPropertyGrid
         }
 
         public PropertyDescriptor Descriptor { get; }
-        public string Name => Descriptor.Name;
         public string DisplayName => Descriptor.DisplayName;
-        public string CategoryName => Descriptor.Category;
     }
 
     public class PropertyValueChangedEventArgs : EventArgs
