@@ -1,6 +1,7 @@
 // Stand-in for the standard motion library of the two-head pipetting platform
 // (Alvator.HXStandard): its speed and machine constants, the machine description (tips and pumps),
-// the composite movements, and the tip tests. Movements and tests of the simulated machine succeed.
+// the composite movements, and the tip tests. Movements put the machine's axes at their targets;
+// tests of the simulated machine succeed.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -102,7 +103,20 @@ namespace Alvator.HXStandard
         public float[] Targets { get; }
         public float[] GripperPositions { get; }
 
-        public override Task<bool> Run() => Task.FromResult(true);
+        /// <summary>The slots' axes: head 1's X, Y, Z and S, head 2's Y, Z and S, the second X; and the grippers' UD and FB.</summary>
+        private static readonly string[] axes = { "X", "Y1", "Z1", "S1", "Y2", "Z2", "S2", "X2" };
+        private static readonly string[] gripperAxes = { "GrabUD", "GrabFB", "GrabUD2", "GrabFB2" };
+
+        /// <summary>Puts the route's axes (head 1: slots 0-3; head 2: X and slots 4-6) and the gripper axes given at their targets.</summary>
+        public override Task<bool> Run()
+        {
+            int[] slots = Route == SingleRoute.HEAD1_ONLY ? new[] { 0, 1, 2, 3 } : new[] { 0, 4, 5, 6 };
+            foreach (int i in slots)
+                SimulatedAxes.Find(axes[i]).CurPos = Targets[i];
+            for (int i = 0; i < GripperPositions.Length && i < gripperAxes.Length; i++)
+                SimulatedAxes.Find(gripperAxes[i]).CurPos = GripperPositions[i];
+            return Task.FromResult(true);
+        }
     }
 
     /// <summary>The pump's aspirate and dispense cycle.</summary>

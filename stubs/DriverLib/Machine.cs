@@ -1,5 +1,5 @@
-// Stand-in for the robot driver's machine-level commands (DriverLib.Engine.Machine): the
-// simulated machine carries each out at once.
+// Stand-in for the robot driver's machine-level commands (DriverLib.Engine.Machine): each is the
+// engine's (MethodAction's) command on the one simulated machine.
 namespace DriverLib.Engine
 {
     public static partial class Machine
@@ -16,17 +16,17 @@ namespace DriverLib.Engine
 
         public static HxResult LoadTip(LoadTipsMParamWH param)
         {
-            return HxResult.Passed();
+            return MethodAction.Instance.LoadTip(param);
         }
 
         public static HxResult UnloadTip(UnloadTipsMParamWH param)
         {
-            return HxResult.Passed();
+            return MethodAction.Instance.UnloadTip(param);
         }
 
         public static HxResult Choice(ChoiceMParamWH param)
         {
-            return HxResult.Passed();
+            return MethodAction.Instance.Choice(param);
         }
 
         public static HxResult CalGrabPosition(CalGrabPositionParam param)

@@ -56,9 +56,10 @@ namespace DriverLib.Engine
         /// <summary>Puts the arm's axes at their targets at once.</summary>
         private static HxResult MoveArm(int armId, float? x, float? y, float? z)
         {
-            if (x.HasValue) Axes.MoveTo("X" + armId, x.Value, 0, true);
-            if (y.HasValue) Axes.MoveTo("Y" + armId, y.Value, 0, true);
-            if (z.HasValue) Axes.MoveTo("Z" + armId, z.Value, 0, true);
+            AxisSet set = Axes.GetAxisSet(armId);
+            if (x.HasValue) Axes.MoveTo(set.X, x.Value, 0, true);
+            if (y.HasValue) Axes.MoveTo(set.Y, y.Value, 0, true);
+            if (z.HasValue) Axes.MoveTo(set.Z, z.Value, 0, true);
             return Completed();
         }
 
@@ -122,7 +123,7 @@ namespace DriverLib.Engine
         public HxResult ADPXHome(int armId) => MoveArm(armId, 0f, null, null);
         public HxResult ADPYHome(int armId) => MoveArm(armId, null, 0f, null);
         public HxResult ADPZHome(int armId) => MoveArm(armId, null, null, 0f);
-        public HxResult ADPSHome(int armId) { Axes.MoveTo("S" + armId, 0f, 0, true); return HxResult.Passed(); }
+        public HxResult ADPSHome(int armId) { Axes.MoveTo(Axes.GetAxisSet(armId).S, 0f, 0, true); return HxResult.Passed(); }
         public HxResult GripperXHome(int armId) { Axes.MoveTo("GripperX", 0f, 0, true); return HxResult.Passed(); }
         public HxResult GripperYHome(int armId) { Axes.MoveTo("GripperY", 0f, 0, true); return HxResult.Passed(); }
         public HxResult GripperZHome(int armId) { Axes.MoveTo("GripperZ", 0f, 0, true); return HxResult.Passed(); }

@@ -121,8 +121,8 @@ namespace DriverLibrary
                 Channels = tips,
                 Axis = new[] { "Z" + armId },
             };
-            set.X = new HXAxis(set.XAxis);
-            set.Y = new HXAxis(set.YAxis);
+            set.X = set.XAxis;
+            set.Y = set.YAxis;
             set.Axes = new[] { set.XAxis, set.YAxis, set.ZAxis, set.RAxis };
             return set;
         }
@@ -151,7 +151,7 @@ namespace DriverLibrary
         public string[] CameraHeader { get; set; } = { "Z1", "Z2" };
         public int[] ZAxisIds { get; set; } = { 1, 2 };
 
-        public HXAxis AxisGripZ { get; set; } = new HXAxis { Name = "Z" };
+        public HXAxis AxisGripZ { get; set; } = global::DriverManager.SimulatedAxes.Find("Z");
 
         /// <summary>Pairs each axis of the arm's gripper with its target, in the order given.</summary>
         public AxisSequence Sequencing(float[] current, float[] targets)
@@ -288,12 +288,12 @@ namespace DriverLibrary
         /// <summary>The pipetting (plunger) axis of the head.</summary>
         public string S { get; set; } = "S";
         /// <summary>The pipetting robot's arm: its axes, its spread and base Z, and which positions are taught.</summary>
-        public HXAxis XaxisUp { get; set; } = new HXAxis("XaxisUp");
-        public HXAxis YaxisUp { get; set; } = new HXAxis("YaxisUp");
-        public HXAxis ZaxisLeft { get; set; } = new HXAxis("ZaxisLeft");
-        public HXAxis RotaryAxisLeft { get; set; } = new HXAxis("RotaryAxisLeft");
-        public HXAxis SpreadaxisLeft { get; set; } = new HXAxis("SpreadaxisLeft");
-        public HXAxis SqueezeaxisLeft { get; set; } = new HXAxis("SqueezeaxisLeft");
+        public HXAxis XaxisUp { get; set; } = global::DriverManager.SimulatedAxes.Find("XaxisUp");
+        public HXAxis YaxisUp { get; set; } = global::DriverManager.SimulatedAxes.Find("YaxisUp");
+        public HXAxis ZaxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("ZaxisLeft");
+        public HXAxis RotaryAxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("RotaryAxisLeft");
+        public HXAxis SpreadaxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("SpreadaxisLeft");
+        public HXAxis SqueezeaxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("SqueezeaxisLeft");
         public int Spreadcount { get; set; } = 8;
         public float CurZBasePos { get; set; }
         public float[] CurSpreadList { get; set; } = new float[8];

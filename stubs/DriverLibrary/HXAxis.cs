@@ -136,13 +136,7 @@ namespace DriverLibrary
         public float MaxAxisLengthmm { get; set; } = 100f;
         public AxisCategory AxisCategory { get; set; }
 
-        public HXAxis(string name, string tag)
-        {
-            Name = name;
-            AxisTag = tag;
-        }
-
-        public string AxisTag { get; }
+        public string AxisTag { get; set; }
         public float AbsolutionPosition => CurrentPosition;
         public float AxisPos => CurrentPosition;
         public bool AxisIsMove => false;

@@ -110,9 +110,9 @@ namespace DriverLibrary
 
     public class LGripper : HXGripper
     {
-        public object MoveArmAob { get; } = new Axis { Name = "Aob" };
-        public object MoveArmShell { get; } = new Axis { Name = "Shell" };
-        public object MoveGripper { get; } = new Axis { Name = "Gripper" };
+        public object MoveArmAob { get; } = global::DriverManager.SimulatedAxes.Find("Aob");
+        public object MoveArmShell { get; } = global::DriverManager.SimulatedAxes.Find("Shell");
+        public object MoveGripper { get; } = global::DriverManager.SimulatedAxes.Find("Gripper");
 
         /// <summary>Where the gripper's three axes stand.</summary>
         public LPosition LPosition => new LPosition

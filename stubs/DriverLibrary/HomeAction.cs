@@ -12,7 +12,7 @@ namespace DriverLibrary
         private static bool MoveArm(int armId, Point3D point)
         {
             AxisSet axisSet = Axes.GetAxisSet(armId);
-            return Axes.MoveAbsSingleSync(new[] { axisSet.AxisX, axisSet.AxisY, axisSet.AxisZ, axisSet.AxisR }, new[] { point.X, point.Y, point.Z, point.R }, 100);
+            return Axes.MoveAbsSingleSync(new[] { axisSet.X, axisSet.Y, axisSet.Z, axisSet.R }, new[] { point.X, point.Y, point.Z, point.R }, 100);
         }
 
         public static bool DevMoveToPitchCheck(string name, Point3D point, object first, object second, int armId, float pitchX, float pitchY, float offsetX, float offsetY)

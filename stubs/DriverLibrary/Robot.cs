@@ -23,7 +23,9 @@ namespace DriverLibrary
                 set.AxisIDs = new[] { set.ZAxisID, set.RAxisID, set.HandAxisID, set.HandRAxisID };
                 foreach (int id in set.AxisIDs)
                 {
-                    Axes.Add(new HXAxis { ID = id, Name = set.Name + "_" + id });
+                    HXAxis axis = global::DriverManager.SimulatedAxes.Find(set.Name + "_" + id);
+                    axis.ID = id;
+                    Axes.Add(axis);
                 }
                 Gripers.Add(set);
             }

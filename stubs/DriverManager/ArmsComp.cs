@@ -1,5 +1,6 @@
 // Stand-in for the robot driver's arm component (DriverManager.ArmsComp): the simulated arm's X,
-// Y, Z, grab and grab-rotate axes; a move puts an axis at its target at once.
+// Y, Z, grab and grab-rotate axes, kept in the machine's one store of axes; a move puts an axis at
+// its target at once.
 using System.Collections.Generic;
 using System.Linq;
 using DriverLib.Engine;
@@ -51,11 +52,12 @@ namespace DriverManager
     {
         public ArmAxesParam(int armId)
         {
-            AxisX = new ArmAxis { Name = "X" + armId };
-            AxisY = new ArmAxis { Name = "Y" + armId };
-            AxisZ = new ArmAxis { Name = "Z" + armId };
-            AxisGrab = new ArmAxis { Name = "Grab" + armId };
-            AxisGrabRotate = new ArmAxis { Name = "GrabRotate" + armId };
+            global::DriverLibrary.AxisSet set = AxesComp.Instance.GetAxisSet(armId);
+            AxisX = new ArmAxis { Name = set.X };
+            AxisY = new ArmAxis { Name = set.Y };
+            AxisZ = new ArmAxis { Name = set.Z };
+            AxisGrab = new ArmAxis { Name = set.EffectorName };
+            AxisGrabRotate = new ArmAxis { Name = set.RZAxisName };
         }
 
         public ArmAxis AxisX { get; }
@@ -68,12 +70,14 @@ namespace DriverManager
         internal IEnumerable<ArmAxis> All => new[] { AxisX, AxisY, AxisZ, AxisGrab, AxisGrabRotate };
     }
 
+    /// <summary>An arm axis: the machine's axis of that name.</summary>
     public class ArmAxis
     {
         public string Name { get; set; }
-        public float CurPos { get; set; }
-        public float FsLimit { get; set; }
-        public float RsLimit { get; set; }
+        private global::DriverLibrary.HXAxis Axis => SimulatedAxes.Find(Name);
+        public float CurPos { get => Axis.CurPos; set => Axis.CurPos = value; }
+        public float FsLimit => Axis.FsLimit;
+        public float RsLimit => Axis.RsLimit;
 
         public bool AbsSingleAxisAction(int mode, float position, float speed, bool wait)
         {

@@ -49,9 +49,9 @@ namespace DriverManager
 
         /// <summary>The motion card of the simulated machine.</summary>
         public AxisCard card { get; } = new AxisCard();
-        private readonly List<HXAxis> axes = new List<HXAxis>();
-        private readonly Dictionary<int, AxisSet> axisSets = new Dictionary<int, AxisSet>();
-        private readonly Dictionary<ulong, object[]> axesCodes = new Dictionary<ulong, object[]>();
+        private readonly List<HXAxis> axes = SimulatedAxes.Store;
+        private static readonly Dictionary<int, AxisSet> axisSets = new Dictionary<int, AxisSet>();
+        private static readonly Dictionary<ulong, object[]> axesCodes = new Dictionary<ulong, object[]>();
 
         /// <summary>The axes the machine has shown so far; a copy, so pollers may walk it.</summary>
         public List<HXAxis> Axes
@@ -78,12 +78,13 @@ namespace DriverManager
         }
 
         /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
-        public HXAxis AxisSafeFind(string name) => SimulatedAxes.FindOrAdd(axes, name);
+        public HXAxis AxisSafeFind(string name) => SimulatedAxes.Find(name);
 
         /// <summary>Adds an axis of a particular kind to the component.</summary>
         protected void AddAxis(HXAxis axis)
         {
-            lock (axes) axes.Add(axis);
+            axis.Name = SimulatedAxes.NameOf(axis.Name);
+            lock (axes) if (!axes.Exists(a => a.Name == axis.Name)) axes.Add(axis);
         }
 
         /// <summary>
@@ -142,6 +143,7 @@ namespace DriverManager
                         Name = "Head" + armNo,
                         Gripper = new HXGripper(),
                         P = "P" + armNo,
+                        S = "S" + armNo,
                     };
                     foreach (string name in set.ToAxisNameList().Concat(new[] { set.CommonZAxisName, set.RZAxisName }))
                     {
@@ -620,7 +622,7 @@ namespace DriverManager
             return ok;
         }
 
-        private readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
+        private static readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
 
         public HXGripper GetGripper(string name)
         {

@@ -8,9 +8,9 @@ namespace DriverManager
 {
     public class ActiveAxisSet
     {
-        public HXAxis AxisX { get; set; } = new HXAxis("X");
-        public HXAxis AxisGrabFB { get; set; } = new HXAxis("GrabFB");
-        public HXAxis AxisGrabUD { get; set; } = new HXAxis("GrabUD");
+        public HXAxis AxisX { get; set; } = SimulatedAxes.Find("X");
+        public HXAxis AxisGrabFB { get; set; } = SimulatedAxes.Find("GrabFB");
+        public HXAxis AxisGrabUD { get; set; } = SimulatedAxes.Find("GrabUD");
     }
 
     public class DeviceService

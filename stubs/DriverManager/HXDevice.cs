@@ -26,8 +26,6 @@ namespace DriverManager
     /// <summary>The page's pipetting channels: their Z axes and the spacing between them.</summary>
     public class HXTips
     {
-        private readonly List<HXAxis> channels = new List<HXAxis>();
-
         public string[] TipsAll { get; } = { "Tip1", "Tip2", "Tip3", "Tip4" };
         public float[] Separations { get; private set; } = new float[0];
 
@@ -39,7 +37,7 @@ namespace DriverManager
 
         public bool MoveAbsZ(string tip, float position, int speed)
         {
-            SimulatedAxes.FindOrAdd(channels, tip).CurPos = position;
+            SimulatedAxes.Find(tip).CurPos = position;
             return true;
         }
     }

@@ -9,11 +9,9 @@ namespace DriverManager
     /// <summary>The simulated axes, by number or by name.</summary>
     public class AxisCollection
     {
-        private readonly List<HXAxis> axes = new List<HXAxis>();
+        public HXAxis this[int index] => SimulatedAxes.Find("Axis" + index);
 
-        public HXAxis this[int index] => SimulatedAxes.FindOrAdd(axes, "Axis" + index);
-
-        public HXAxis this[string name] => SimulatedAxes.FindOrAdd(axes, name);
+        public HXAxis this[string name] => SimulatedAxes.Find(name);
     }
 
     public class MotionHelper

@@ -19,7 +19,7 @@ namespace DriverManager
 
         /// <summary>The simulated machine's eight channels, TIP-1 to TIP-8.</summary>
         public TipCollection TipsAll { get; } = new TipCollection(Enumerable.Range(1, 8).Select(i => new HXTip { HoldCode = "TIP-" + i }));
-        private readonly List<HXAxis> axes = new List<HXAxis>();
+        private readonly List<HXAxis> axes = SimulatedAxes.Store;
         private readonly Dictionary<string, bool> tipMounted = new Dictionary<string, bool>();
 
 
@@ -30,7 +30,7 @@ namespace DriverManager
         }
 
         /// <summary>The channel axis of that name; the simulated machine has every axis it is asked for.</summary>
-        public HXAxis AxisSafeFind(string name) => SimulatedAxes.FindOrAdd(axes, name);
+        public HXAxis AxisSafeFind(string name) => SimulatedAxes.Find(name);
 
         public HXAxis GetAxis(string name) => AxisSafeFind(name);
 

@@ -34,21 +34,24 @@ namespace HxFxLib
 
         public InterfaceConfig Config { get; } = new InterfaceConfig();
 
-        /// <summary>The simulated arm axes (X, Y, Z, D and the second arm's axis) and gripper (X, Y, Z, A).</summary>
-        public double[] ArmPositions { get; } = new double[5];
-        public double[] GrabPositions { get; } = new double[4];
+        /// <summary>The platform's arm axes (X, Y, Z, D and the second arm's D) and the gripper's (X, Y, Z, A),
+        /// in the machine's one store of axes.</summary>
+        private static readonly string[] armAxes = { "X", "Y1", "Z1", "D1", "D2" };
+        private static readonly string[] grabAxes = { "X", "Y1", "Z1", "GrabRotate" };
+
+        private static double PositionOf(string axis) => DriverManager.SimulatedAxes.Find(axis).CurPos;
 
         public void MoveAxisSingle(string arm, int axis, float position)
         {
-            if (axis >= 0 && axis < ArmPositions.Length)
-                ArmPositions[axis] = position;
+            if (axis >= 0 && axis < armAxes.Length)
+                DriverManager.SimulatedAxes.Find(armAxes[axis]).CurPos = position;
             MessageManager.getInstance().Send(MessageManager.CMD.MotionProgress);
         }
 
         public void MoveAxisMulti(string arm, double[] point, byte posCode, out int direction)
         {
-            for (int i = 0; i < point.Length && i < ArmPositions.Length; i++)
-                ArmPositions[i] = point[i];
+            for (int i = 0; i < point.Length && i < armAxes.Length; i++)
+                DriverManager.SimulatedAxes.Find(armAxes[i]).CurPos = (float)point[i];
             direction = 0;
             MessageManager.getInstance().Send(MessageManager.CMD.MotionProgress);
         }
@@ -65,10 +68,10 @@ namespace HxFxLib
             done?.Invoke(true);
         }
 
-        public Task<double[]> CustomGetPosition() => Task.FromResult(ArmPositions.Take(4).ToArray());
+        public Task<double[]> CustomGetPosition() => Task.FromResult(armAxes.Take(4).Select(PositionOf).ToArray());
 
         public Task<(string Item1, double X, double Y, double Z, double A)> CustomGetGrabPosition()
-            => Task.FromResult((string.Empty, GrabPositions[0], GrabPositions[1], GrabPositions[2], GrabPositions[3]));
+            => Task.FromResult((string.Empty, PositionOf(grabAxes[0]), PositionOf(grabAxes[1]), PositionOf(grabAxes[2]), PositionOf(grabAxes[3])));
 
         public void GetPlateBedId(bool isLoadHead) { }
 

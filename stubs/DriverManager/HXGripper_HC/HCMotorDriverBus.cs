@@ -36,9 +36,9 @@ namespace DriverManager.HXGripper_HC
         }
 
         /// <summary>The bus's axes and channels by number: axis 0 is the pump's Z, axis 1 the plunger.</summary>
-        public HXAxis[] AxisCollect { get; } = new[] { new HXAxis("PumpZ"), new HXAxis("Plunger") { MaxLimit = 1000f } }
-            .Concat(Enumerable.Range(2, 6).Select(i => new HXAxis("Axis" + i))).ToArray();
-        public HXAxis[] ChannelCollect { get; } = Enumerable.Range(0, 64).Select(i => new HXAxis { Name = "Channel" + i, Origin = "Channel" + i }).ToArray();
+        public HXAxis[] AxisCollect { get; } = new[] { "PumpZ", "Plunger" }
+            .Concat(Enumerable.Range(2, 6).Select(i => "Axis" + i)).Select(SimulatedAxes.Find).ToArray();
+        public HXAxis[] ChannelCollect { get; } = Enumerable.Range(0, 64).Select(i => SimulatedAxes.Find("Channel" + i)).ToArray();
 
         /// <summary>Moves to the position given in microsteps; 0 is the bus's success code.</summary>
         public int MoveToPosToMicrostep(HXAxis axis, int microsteps)
