@@ -71,13 +71,16 @@ namespace DriverTest.UIView
             switch (Name)
             {
                 case "C1":
+                case "Y2":
+                case "Z2":
+                case "Z1":
                 case "C2":
                 case "CP0X":
                 case "CR1H":
                 case "WH1":
                     {
                         // On the 一代多台 model these axes share the Z1 slot. Only the axis whose last
-                        // name character matches htPWoaew5I is shown. For example, "C2" gives 2
+                        // name character matches htPWoaew5I is shown. For example, "Z2" gives 2
                         // and shows only when htPWoaew5I is 2.
                         if (MethodAction.Instance.ModelType == ModelType.一代多台)
                         {
@@ -90,7 +93,7 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "Y2":
+                case "X1F":
                     {
                         AxisPosY2 = e.pos;
                         AxisIsMoveY2 = getstatus(e.status);
@@ -100,7 +103,7 @@ namespace DriverTest.UIView
                     {
                         AxisPosY1 = e.pos;
                         AxisIsMoveY1 = getstatus(e.status);
-                        // On 一代 and 二代, Y1 also drives the front/back grab slot. GrabFB writes that
+                        // On 一代 and 二代, Y1 also drives the front/back grab slot. XG1 writes that
                         // same slot, so both may update it.
                         if (MethodAction.Instance.ModelType == ModelType.一代 || MethodAction.Instance.ModelType == ModelType.二代)
                         {
@@ -109,27 +112,27 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "GrabUD":
+                case "CUD":
                     {
                         AxisPosGrabUD = e.pos;
                         AxisIsMoveGrabUD = getstatus(e.status);
                     }
                     break;
-                case "GrabFB":
+                case "XG1":
                     {
                         AxisPosGrabFB = e.pos;
                         AxisIsMoveGrabFB = getstatus(e.status);
                     }
                     break;
-                case "X":
+                case "S1":
                     {
                         AxisPosX = e.pos;
                         AxisIsMoveX = getstatus(e.status);
                     }
                     break;
-                case "R1":
+                case "XR1":
                     {
-                        // On 一代多台, R1, R2 and Z1 leave their slots untouched. Z1 is then fed
+                        // On 一代多台, XR1, SER1 and CRZ leave their slots untouched. Z1 is then fed
                         // only by the name-suffix rule above.
                         if (MethodAction.Instance.ModelType != ModelType.一代多台)
                         {
@@ -138,7 +141,7 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "R2":
+                case "SER1":
                     {
                         if (MethodAction.Instance.ModelType != ModelType.一代多台)
                         {
@@ -147,13 +150,13 @@ namespace DriverTest.UIView
                         }
                     }
                     break;
-                case "Z2":
+                case "XPR":
                     {
                         AxisPosZ2 = e.pos;
                         AxisIsMoveZ2 = getstatus(e.status);
                     }
                     break;
-                case "Z1":
+                case "CRZ":
                     {
                         if (MethodAction.Instance.ModelType != ModelType.一代多台)
                         {
@@ -201,12 +204,12 @@ namespace DriverTest.UIView
         {
             string Name = e.Name;
             // Names must match exactly. Any other gripper axis is not shown.
-            if (Name == "Grab")
+            if (Name == "WH")
             {
                 AxisPosGrab = e.pos;
                 AxisIsMoveGrab = getstatus(e.status);
             }
-            else if (Name == "GrabRotate")
+            else if (Name == "WS")
             {
                 AxisPosGrabRotate = e.pos;
                 AxisIsMoveGrabRotate = getstatus(e.status);

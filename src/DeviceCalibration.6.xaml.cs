@@ -59,7 +59,6 @@ namespace DriverTest.UIView
         List<string> ij1WtGJqNZ = null;
         List<string> mmVWWFSqQb = null;
         List<PositionCoord> AxgWxlLniA = null;
-        List<string> latticeNames = null;
 
         #endregion
 

@@ -164,7 +164,7 @@ namespace DriverTest.UIView
             }
             foreach (ComboBox lattice in new[] { cbLatticeNameUl, cbLatticeNameUlWH, cbChoiceChoiceLattice, cbChoiceChoiceLatticeWH })
             {
-                lattice.ItemsSource = latticeNames;
+                lattice.ItemsSource = UsCWeIhwTk;
                 lattice.SelectedIndex = 0;
             }
             idArmComboBox.ItemsSource = UsCWeIhwTk;

@@ -27,10 +27,7 @@ namespace DriverTest.UIView
                 "Plate",
                 "Position"
             };
-            // The arms, by the names the teach jobs compare with: the two heads' arms and the
-            // grab arm. The labware below are the lattices the ultrasonic and choice jobs name.
-            UsCWeIhwTk = new List<string> { "ARM1", "ARM2", "GrabArm" };
-            latticeNames = new List<string>()
+            UsCWeIhwTk = new List<string>()
             {
                 "Standard Microwell Plate",
                 "Standard Deepwell Plate",

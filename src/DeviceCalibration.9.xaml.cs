@@ -21,10 +21,9 @@ namespace DriverTest.UIView
         /// </summary>
         private void JogButton_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // Only the first head, "Plate" (as the stop button names it), takes this branch; any
-            // other selected head jogs the second set of axes (Y2, Z2, P2) in the else branch,
-            // while X is shared by both heads.
-            if (head.SelectedItem.ToString() == "Plate")
+            // Only the literal "Head1" takes this branch; any other selected head jogs the second
+            // set of axes (Y2, Z2, P2) in the else branch, while X is shared by both heads.
+            if (head.SelectedItem.ToString() == "Head1")
             {
                 string tag = (string)((FrameworkElement)sender).Tag;//获取按钮的Tag
                 switch (tag)
@@ -36,7 +35,7 @@ namespace DriverTest.UIView
                         {
                             // On Single, Dual and Compact the X+ button sends a negative step and
                             // X- a positive one, so button direction and axis sign are opposite on
-                            // these models; every other model, and every head but "Plate", uses
+                            // these models; every other model, and every head but "Head1", uses
                             // the matching sign.
                             MoveControl.SingleActionAsync($"{AxisType.X}", -1);
                         }
@@ -60,11 +59,11 @@ namespace DriverTest.UIView
                         break;
 
                     case "Y+":
-                        MoveControl.SingleActionAsync($"{AxisType.Y1}", 1);
+                        MoveControl.SingleActionAsync($"{AxisType.Y}", 1);
                         break;
 
                     case "Y-":
-                        MoveControl.SingleActionAsync($"{AxisType.Y1}", -1);
+                        MoveControl.SingleActionAsync($"{AxisType.Y}", -1);
                         break;
 
                     #region Z轴
@@ -150,7 +149,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            MoveControl.SingleActionAsync($"{AxisType.Z1}", 1);
+                            MoveControl.SingleActionAsync($"{AxisType.Z}", 1);
                         }
                         break;
 
@@ -216,7 +215,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            MoveControl.SingleActionAsync($"{AxisType.Z1}", -1);
+                            MoveControl.SingleActionAsync($"{AxisType.Z}", -1);
                         }
                         break;
 

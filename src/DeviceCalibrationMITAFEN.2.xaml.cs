@@ -1,9 +1,12 @@
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
+using MahApps.Metro.Controls;
 using System;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media.Animation;
 
 namespace DriverTest.UIView
 {
@@ -18,35 +21,24 @@ namespace DriverTest.UIView
             switch (name)
             {
                 case "X处":
-                    AxisPosX = e.Posission;
-                    AxisIsMoveX = (InstanceManager.IsMoveDone(e));
-                    break;
                 case "X2处":
-                    AxisPosX2 = e.Posission;
-                    break;
                 case "Y1处":
-                    AxisPosY1 = e.Posission;
-                    AxisIsMoveY1 = (InstanceManager.IsMoveDone(e));
-                    break;
                 case "Z1处":
-                    AxisPosZ1 = e.Posission;
-                    AxisIsMoveZ1 = (InstanceManager.IsMoveDone(e));
-                    break;
                 case "U处":
-                    AxisPosZ2 = e.Posission;
-                    AxisIsMoveZ2 = (InstanceManager.IsMoveDone(e));
-                    break;
                 case "Pw-S1-T处":
-                    AxisPosS1 = e.Posission;
-                    AxisIsMoveS1 = (InstanceManager.IsMoveDone(e));
-                    break;
                 case "T2-P处":
-                    AxisPosGrab2 = e.Posission;
-                    AxisIsMoveGrab2 = (InstanceManager.IsMoveDone(e));
-                    break;
                 case "T2-R处":
-                    AxisPosGrabRotate2 = e.Posission;
-                    AxisIsMoveGrabRotate2 = (InstanceManager.IsMoveDone(e));
+                    // The last character of the axis name is parsed as an integer and compared
+                    // with IUFhMjXDlL. Names ending in "处" (for example "X处") are not digits, so
+                    // Convert.ToInt32 throws a FormatException for them.
+                    bool isMoving = IUFhMjXDlL == Convert.ToInt32(e.Name.Substring(e.Name.Length - 1));
+                    if (isMoving)
+                    {
+                        // Every listed axis that passes the check writes into the Z1 fields,
+                        // whichever axis raised the event.
+                        AxisPosZ1 = e.Posission;
+                        AxisIsMoveZ1 = (InstanceManager.IsMoveDone(e));
+                    }
                     break;
                 // The S2 pump fields are updated for this axis with no check against IUFhMjXDlL.
                 case "Pw-S2-T处":
@@ -162,7 +154,8 @@ namespace DriverTest.UIView
                         if (match != null)
                         {
                             AxisPosS1 = match.Pump.Position;
-                            AxisIsMoveS1 = match.Pump.IsMoving;
+                            // One pump's IsMoving flag sets both the S1 and S2 moving flags.
+                            AxisIsMoveS1 = AxisIsMoveS2 = match.Pump.IsMoving;
                         }
                     }
 

@@ -27,6 +27,9 @@ namespace DriverTest.UIView
         /// </summary>
         const int ArmCount = 2;
 
+        /// <summary>The channel the Z1 readout follows, numbered from 1: the first, which Loaded selects.</summary>
+        private int IUFhMjXDlL = 1;
+
         /// <summary>
         /// The distance between neighbouring plate slots along X, in mm.
         /// </summary>

@@ -1,8 +1,13 @@
 using System;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
+using PropertyChanged;
 using DriverLibrary;
+using DriverManager;
 using System.Threading;
 using System.Threading.Tasks;
+using MahApps.Metro.Controls;
 
 namespace DriverTest.UIView
 {
@@ -61,8 +66,7 @@ namespace DriverTest.UIView
         #region    OnAxisPropertyChanged
 
         /// <summary>
-        /// Maps each motion axis to its screen properties by a 32-bit hash of the axis name: the
-        /// names the screen's moves use (X, the heads' Y1/Y2, P1/P2 and Z2, GrabUD, GrabFB); names
+        /// Maps each motion axis to its screen properties by a 32-bit hash of the axis name; names
         /// whose hash matches no case are ignored.
         /// </summary>
         void UpdateAxisComp(HXAxis e)
@@ -70,35 +74,35 @@ namespace DriverTest.UIView
             uint hashName = HashHelper.Hash32(e.GetName());
             switch (hashName)
             {
-                case 3708558887:
+                case 3984524708:
                     AxisPosX = (float)e.GetWorldPositionCur();
                     AxisIsMoveX = e.GetAxisIsMove();
                     break;
-                case 202446783:
+                case 2012745330:
                     AxisPosY1 = (float)e.GetWorldPositionCur();
                     AxisIsMoveY1 = e.GetAxisIsMove();
                     break;
-                case 219224402:
+                case 1995967711:
                     AxisPosY2 = (float)e.GetWorldPositionCur();
                     AxisIsMoveY2 = e.GetAxisIsMove();
                     break;
-                case 536866330:
+                case 4092184348:
                     AxisPosS1 = (float)e.GetWorldPositionCur();
                     AxisIsMoveS1 = e.GetAxisIsMove();
                     break;
-                case 2669198061:
+                case 4244315752:
                     AxisPosZ2 = (float)e.GetWorldPositionCur();
                     AxisIsMoveZ2 = e.GetAxisIsMove();
                     break;
-                case 520088711:
+                case 4142517205:
                     AxisPosS2 = (float)e.GetWorldPositionCur();
                     AxisIsMoveS2 = e.GetAxisIsMove();
                     break;
-                case 93830798:
+                case 2678643127:
                     AxisPosGrabUD = (float)e.GetWorldPositionCur();
                     AxisIsMoveGrabUD = e.GetAxisIsMove();
                     break;
-                case 3250332763:
+                case 3413754054:
                     AxisPosGrabFB = (float)e.GetWorldPositionCur();
                     AxisIsMoveGrabFB = e.GetAxisIsMove();
                     break;
@@ -109,7 +113,7 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// Tip channel hashes are grouped so that a single check on the channel number serves each
-        /// block of cases; the first block holds the channels' Z axes the Z jog moves (Z1 to Z8).
+        /// block of cases.
         /// </summary>
         void UpdateTipsComp(HXAxis e)
         {
@@ -117,14 +121,14 @@ namespace DriverTest.UIView
             uint hashName = HashHelper.Hash32(name);
             switch (hashName)
             {
-                case 2618865204:
-                case 2669198061:
-                case 2652420442:
-                case 2568532347:
-                case 2551754728:
-                case 2602087585:
-                case 2585309966:
-                case 2501421871:
+                case 77540764:
+                case 144651240:
+                case 161428859:
+                case 178206478:
+                case 194984097:
+                case 228539335:
+                case 245316954:
+                case 262094573:
                     // Only the tip channel whose last name character equals the selected channel
                     // number is shown; int.Parse throws if that character is not a digit.
                     if (q8ODvVn8Qe == int.Parse(name.Substring(name.Length - 1)))

@@ -896,8 +896,8 @@ namespace DriverManager
 
         public bool AbsoluteMove(string axis, float position, int speed, bool wait) => MoveTo(axis, position, speed, wait);
 
-        /// <summary>Moves the axis numbered axisId (an AxisType) to the position.</summary>
-        public bool DrvMoveAsyn(short axisId, float position, int speed, bool wait) => MoveTo(((AxisType)axisId).ToString(), position, speed, wait);
+        /// <summary>Moves the sample axis numbered axisId (an AxesType) to the position.</summary>
+        public bool DrvMoveAsyn(short axisId, float position, int speed, bool wait) => MoveTo(((Enums.AxesType)axisId).ToString(), position, speed, wait);
 
         public bool AxisPause(string axis) => true;
 

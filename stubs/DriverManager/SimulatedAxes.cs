@@ -1,8 +1,11 @@
 // Helper of the driver stand-ins (DriverManager): the simulated machine's one store of axes, found
 // by name (or by another spelling of that name) and added when first asked for, so every component
 // and engine command reads and writes the same axes.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using DataRWDalDrive.Model;
 using DriverLibrary;
 
 namespace DriverManager
@@ -13,7 +16,8 @@ namespace DriverManager
         public static List<HXAxis> Store { get; } = new List<HXAxis>();
 
         /// <summary>Other spellings of an axis: the gantry X and the first arm's Y, Z, R and S axes by their
-        /// type names, the second arm's by theirs, and the gripper axes with or without "Axis".</summary>
+        /// type names, the second arm's by theirs, and the gripper axes with or without "Axis" and
+        /// by the names of the gripper's own moves (Axis_Gripper, Axis_GrabZ/Y/R).</summary>
         private static readonly Dictionary<string, string> aliases = new Dictionary<string, string>
         {
             { "XAxis", "X" }, { "AxisX", "X" }, { "AXIS_X", "X" }, { "Xaxis", "X" },
@@ -24,13 +28,65 @@ namespace DriverManager
             { "AxisY2", "Y2" }, { "AxisZ2", "Z2" }, { "AxisS2", "S2" },
             { "AxisGrab", "Grab" }, { "AxisGrabUD", "GrabUD" }, { "AxisGrabFB", "GrabFB" },
             { "AxisGrabRotate", "GrabRotate" }, { "GripperRotate", "GrabRotate" },
+            { "Axis_Gripper", "Grab" }, { "Axis_GrabZ", "GrabUD" }, { "Axis_GrabY", "GrabFB" }, { "Axis_GrabR", "GrabRotate" },
+        };
+
+        /// <summary>The names some devices' screens read these axes by (the device number of
+        /// SoftwareInformation.json picks them): the DeviceCalibration devices call the gantry X "S1",
+        /// the heads' pumps "XR1" and "SER1" and so on; NucleicAcid_2 reads "Axis" and the arm's name,
+        /// its channels' Z axes as AxisChoiceChannelZ1 to Z8, and its gripper's axes by their long
+        /// names; MITAFEN reads the second pump and its gripper by their place names.</summary>
+        private static readonly Dictionary<string, string> deviceCalibrationNames = new Dictionary<string, string>
+        {
+            { "X", "S1" }, { "Y2", "X1F" }, { "Z1", "CRZ" }, { "Z2", "XPR" }, { "S1", "XR1" }, { "S2", "SER1" },
+            { "GrabUD", "CUD" }, { "GrabFB", "XG1" }, { "Grab", "WH" }, { "GrabRotate", "WS" },
+        };
+
+        private static readonly Dictionary<string, Dictionary<string, string>> devices = new Dictionary<string, Dictionary<string, string>>
+        {
+            { "DC", deviceCalibrationNames }, { "RL", deviceCalibrationNames }, { "SC", deviceCalibrationNames },
+            { "PCR", deviceCalibrationNames }, { "EN", deviceCalibrationNames },
+            {
+                "NucleicAcid_2", new[] { "X", "Y1", "Y2", "S1", "Z2", "S2", "GrabUD", "GrabFB" }.ToDictionary(n => n, n => "Axis" + n)
+                    .Concat(Enumerable.Range(1, 8).Select(c => new KeyValuePair<string, string>("Z" + c, "AxisChoiceChannelZ" + c)))
+                    .Concat(new Dictionary<string, string> { { "Grab", "DeviceCalibration_Grab_LR" }, { "GrabRotate", "DeviceCalibration_Grab_Rotate" } })
+                    .ToDictionary(p => p.Key, p => p.Value)
+            },
+            { "MITAFEN", new Dictionary<string, string> { { "S2", "Pw-S2-T处" }, { "Grab", "T-P处" }, { "GrabRotate", "T-R处" } } },
+        };
+
+        private static readonly Dictionary<string, string> deviceNames = DeviceNames();
+
+        private static Dictionary<string, string> DeviceNames()
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DBAccessor.SettingsFile);
+            string device = File.Exists(file) ? ((SoftwareInformation)DBAccessor.GetAvailableSoftwareInformation()).software_device_number : null;
+            return device != null && devices.TryGetValue(device, out Dictionary<string, string> names) ? names : new Dictionary<string, string>();
+        }
+
+        /// <summary>The tags (the X5 screen's axis numbers) and platform names (the HXFX screen's) of the axes.</summary>
+        private static readonly Dictionary<string, string> tags = new Dictionary<string, string>
+        {
+            { "X", "Axis1" }, { "Y1", "Axis2" }, { "Z1", "Axis3" }, { "S1", "Axis4" }, { "Y2", "Axis5" }, { "Z2", "Axis6" }, { "S2", "Axis7" }, { "Grab", "Axis8" },
+        };
+
+        private static readonly Dictionary<string, string> properties = new Dictionary<string, string>
+        {
+            { "X", CommEnum.Hx_JGS_X }, { "Y1", CommEnum.Hx_JGS_Y1 }, { "Y2", CommEnum.Hx_JGS_Y2 }, { "Z1", CommEnum.Hx_JGS_Z1 },
+            { "GrabFB", CommEnum.Hx_JGS_Grab_Fband }, { "X2", CommEnum.Hx_Lqhd_X }, { "Z2", CommEnum.Hx_Lqhd_Z }, { "S1", CommEnum.Hx_Lqhd_S },
+            { "S2", CommEnum.Hx_Lqhd_Spx },
         };
 
         /// <summary>The name the store keeps the axis under.</summary>
-        public static string NameOf(string name) => name != null && aliases.TryGetValue(name, out string kept) ? kept : name;
+        public static string NameOf(string name)
+        {
+            if (name != null && aliases.TryGetValue(name, out string kept)) name = kept;
+            return name != null && deviceNames.TryGetValue(name, out string named) ? named : name;
+        }
 
         public static HXAxis Find(string name)
         {
+            string common = name != null && aliases.TryGetValue(name, out string kept) ? kept : name;
             name = NameOf(name);
             lock (Store)
             {
@@ -38,6 +94,8 @@ namespace DriverManager
                 if (axis == null)
                 {
                     axis = new Axis { Name = name, Tag = name, Origin = name, AxisName = name };
+                    axis.AxisTag = common != null && tags.TryGetValue(common, out string tag) ? tag : null;
+                    axis.Property = common != null && properties.TryGetValue(common, out string property) ? property : null;
                     Store.Add(axis);
                 }
                 return axis;
