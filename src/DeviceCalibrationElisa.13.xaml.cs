@@ -223,7 +223,7 @@ namespace DriverTest.UIView
                 // RotateZrest by "*". The same expression recurs in TestMoveRotate,
                 // UnloadOne_B_Click and GripperAutoCompensate, so a change to the formula must be
                 // made in all four.
-                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
+                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
                 PubOperate.WriteAction(result ? "自旋转移成功" : "自旋转移失败");
             });
            
@@ -260,14 +260,14 @@ namespace DriverTest.UIView
 
         private void TestMoveRotate()
         {
-            HxResult result = PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } });
+            HxResult result = PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } });
         }
 
         private void UnloadOne_B_Click(object? sender, RoutedEventArgs e)
         {
             InvokeUI(async () =>
             {
-                HxResult result = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean/new PositionCoord() { X = (int)TestRotateX,Y= (int)TestRotateY ,Z=0}*new PositionCoord() { Z = RotateZrest } }));
+                HxResult result = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean/new PositionCoord() { X = TestRotateX,Y= TestRotateY ,Z=0}*new PositionCoord() { Z = RotateZrest } }));
                 PubOperate.WriteAction(result ? "卸载吸头成功" : "卸载吸头失败");
             });
         }
@@ -336,12 +336,12 @@ namespace DriverTest.UIView
 
                 OriginX1Y1RotateLoad();
 
-                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
+                HxResult result = await Task.Run(() => PubMaterEngine.Choice(new ChoiceMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
                 PubOperate.WriteAction(result ? "自旋转移成功" : "自旋转移失败");
                 // A tip is unloaded at the rotation point only if the rotation move succeeded.
                 if (result)
                 {
-                    HxResult result1 = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = (int)TestRotateX, Y = (int)TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
+                    HxResult result1 = await Task.Run(() => PubMaterEngine.UnloadTip(new UnloadTipsMParamWH() { ArmCoordinate = ArmCoordinateBean / new PositionCoord() { X = TestRotateX, Y = TestRotateY, Z = 0 } * new PositionCoord() { Z = RotateZrest } }));
                     PubOperate.WriteAction(result1 ? "卸载吸头成功" : "卸载吸头失败");
                 }
             });

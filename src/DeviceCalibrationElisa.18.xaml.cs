@@ -41,14 +41,14 @@ namespace DriverTest.UIView
                     gripParam = new GripTransportMParam();
                     gripParam.Mode = 1f;
                     gripParam.PosX = 100f;
-                    gripParam.PosY = 100;
-                    gripParam.PosZ = 50;
-                    gripParam.Offset = 0;
+                    gripParam.PosY = 100f;
+                    gripParam.PosZ = 50f;
+                    gripParam.Offset = 0f;
                     gripParam.Angle = 10f;
                     gripParam.PlateType = 1f;
                     gripParam.ClampForce = 5f;
                     gripParam.Speed = 100f;
-                    gripParam.Acceleration = 30;
+                    gripParam.Acceleration = 30f;
                     hxResult = new HxResult();
                     // The blocking device call runs off the UI thread, so the screen stays
                     // responsive and a stop click can be handled mid-move.
@@ -71,14 +71,14 @@ namespace DriverTest.UIView
                     gripParam = new GripTransportMParam();
                     gripParam.Mode = 2f;
                     gripParam.PosX = 150f;
-                    gripParam.PosY = 150;
-                    gripParam.PosZ = 50;
-                    gripParam.Offset = 0;
+                    gripParam.PosY = 150f;
+                    gripParam.PosZ = 50f;
+                    gripParam.Offset = 0f;
                     gripParam.Angle = 0f;
                     gripParam.PlateType = 1f;
                     gripParam.ClampForce = 5f;
                     gripParam.Speed = 100f;
-                    gripParam.Acceleration = 30;
+                    gripParam.Acceleration = 30f;
                     hxResult = new HxResult();
                     await Task.Factory.StartNew(() =>
                     {

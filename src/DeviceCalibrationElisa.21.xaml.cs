@@ -362,7 +362,7 @@ namespace DriverTest.UIView
             loadTips.PositionY = positionY;
             loadTips.Healths = Enumerable.Repeat(health, loadTips.TipCount).ToArray();
             loadTips.TubeSet = Enumerable.Range(firstTube, loadTips.TipCount).ToArray();
-            loadTips.PositionZ = new[] { 0f };
+            loadTips.PositionZ = 0f;
             loadTips.MSampleGear = 1;
             return loadTips;
         }
@@ -402,7 +402,7 @@ namespace DriverTest.UIView
             // One depth per tip, the same value for every tip.
             unloadTips.Depths = Enumerable.Repeat(depth, unloadTips.TipCount).ToArray();
             unloadTips.TubeSet = tubeSet;
-            unloadTips.PositionZ = new[] { 0f };
+            unloadTips.PositionZ = 0f;
             return unloadTips;
         }
     }

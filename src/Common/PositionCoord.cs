@@ -46,8 +46,8 @@ namespace DriverTest.UIView.Common
         public int GetTipNumber() => TipNumber;
 
         public string GetPositionName() => Name;
-        public int X { get; set; }
-        public int Y { get; set; }
+        public float X { get; set; }
+        public float Y { get; set; }
         public string U { get; set; }
         public string O { get; set; }
         public string OidId { get; set; }

@@ -602,6 +602,20 @@ namespace DriverLib.Engine
     
 }
 
+    /// <summary>The Z targets of a tip command: one value, or one a channel.</summary>
+    public class ChannelValues
+    {
+        private readonly float[] values;
+
+        private ChannelValues(float[] values) => this.values = values;
+
+        public static implicit operator ChannelValues(float value) => new ChannelValues(new[] { value });
+
+        public static implicit operator ChannelValues(float[] values) => new ChannelValues(values);
+
+        public static implicit operator float[](ChannelValues values) => values?.values;
+    }
+
     public class GripTransportMParam
     {
         public float xAxisVal { get; set; }
@@ -633,10 +647,10 @@ namespace DriverLib.Engine
         public float gripState;
         public float PosY;
         public float PosZ;
-        public int Offset;
+        public float Offset;
         public int Times;
         public int Duration;
-        public int Acceleration;
+        public float Acceleration;
         public float PosX;
         public float PosR;
 
@@ -877,7 +891,7 @@ namespace DriverLib.Engine
         public int zMoveMode;
         public float PositionX;
         public float PositionY;
-        public float[] PositionZ;
+        public ChannelValues PositionZ;
     
         public int TiphDepth { get; set; }
         public int Kosnyv { get; set; }
@@ -1260,7 +1274,7 @@ namespace DriverLib.Engine
         public int zMoveMode;
         public float PositionX;
         public float PositionY;
-        public float[] PositionZ;
+        public ChannelValues PositionZ;
     
         public int GripperTip { get; set; }
         public int FramesNum { get; set; }
