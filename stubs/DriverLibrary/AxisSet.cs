@@ -1,5 +1,5 @@
 // Stand-in for the robot driver's axis group of one arm (DriverLibrary.AxisSet): the names of
-// the axes that move together.
+// the arm's axes that move together, filled from the machine's one store of axes.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,14 +7,71 @@ namespace DriverLibrary
 {
     public class AxisSet
     {
+        /// <summary>The first arm's set: a set made by the screens is filled like the machine's.</summary>
+        public AxisSet() : this(1)
+        {
+        }
+
+        /// <summary>The axis set of arm armId, filled from the arm's own axes: the gantry X, the arm's Y, Z, R and
+        /// pump S, the gripper's axes, and one entry a channel (8) in every per-channel array.</summary>
+        internal AxisSet(int armId)
+        {
+            string[] channels = Enumerable.Range(1, 8).Select(c => "Z" + c).ToArray();
+            string[] tips = Enumerable.Range(1, 8).Select(c => "Tip" + c).ToArray();
+            string[] pumps = Enumerable.Range(1, 8).Select(c => "P" + c).ToArray();
+            ArmId = armId;
+            Code = (ulong)armId;
+            AxCoordinateNum = armId;
+            Name = "Head" + armId;
+            X = XAxis = AxisX = UX = FirstAxis = Axis1 = AxisOf1 = "X";
+            Y = YAxis = AxisY = UW = SecondAxis = Axis3 = AxisOf2 = "Y" + armId;
+            Z = ZAxis = AxisZ = UY = ZAxisName = AxisOf3 = "Z" + armId;
+            R = RAxis = Rotate = UU = RAxisName = AxisR = AxisOf4 = "R" + armId;
+            S = P = PumpAxis = "S" + armId;
+            PAxisNames = new[] { S };
+            AxisOf5 = CommonZAxisName = VacuumAxis = UploadStab = "GrabUD";
+            AxisOf6 = CrossAxis = ClampPitch = "GrabFB";
+            EffectorName = GripperAxis = GripAxis = AxisGrab = "Grab";
+            RZAxisName = AxisGrabRotate = "GrabRotate";
+            AxisGrabUD = AxisGripZ = global::DriverManager.SimulatedAxes.Find(CommonZAxisName);
+            AxisGrabFB = global::DriverManager.SimulatedAxes.Find(CrossAxis);
+            AxisChoiceChannelZ = global::DriverManager.SimulatedAxes.Find("ChoiceChannelZ" + armId);
+            XaxisUp = global::DriverManager.SimulatedAxes.Find(X);
+            YaxisUp = global::DriverManager.SimulatedAxes.Find(Y);
+            ZaxisLeft = global::DriverManager.SimulatedAxes.Find(Z);
+            RotaryAxisLeft = global::DriverManager.SimulatedAxes.Find(R);
+            AxisIds = AxisNames = AxesPoints = ZAxisNames = AxisZNames = ZAxes = AxisChoiceChannelS = Channels = ChannelAxisIDs
+                = StabHeader = CameraHeader = AxisName = NameOf1 = NameOf6 = channels;
+            ChannelNames = channels.ToList();
+            AxisList = channels.ToList();
+            ZAxisIds = Enumerable.Range(1, 8).ToArray();
+            Tips = Column = NameOf5 = tips;
+            Tanks = Enumerable.Range(1, 8).Select(c => "Tank" + c).ToArray();
+            Plunger = PAxisIDs = NameOf3 = pumps;
+            NameOf2 = Enumerable.Range(1, 8).Select(c => "TipLR" + c).ToArray();
+            Axis = new[] { Z };
+            Axes = new[] { X, Y, Z, R }.Concat(channels).ToArray();
+            OperationItem = GripperName = "Gripper" + armId;
+            OperationItems = new List<string> { OperationItem + "_Theta", OperationItem + "_T" };
+            TAxisName = "T" + armId;
+            ThetaAxisName = "Theta" + armId;
+            Gripper = global::DriverManager.AxesComp.Instance.GetGripper(OperationItem);
+            foreach (string name in Axes.Concat(OperationItems).Concat(new[] { S, TAxisName, ThetaAxisName, CommonZAxisName, RZAxisName, EffectorName }))
+            {
+                global::DriverManager.SimulatedAxes.Find(name);
+            }
+            global::DriverManager.SimulatedAxes.Find(R).Type = HXAxisType.RAxis;
+            global::DriverManager.SimulatedAxes.Find(RZAxisName).Type = HXAxisType.RAxis;
+        }
+
         public int ArmId { get; set; }
-        public string[] PAxisNames { get; set; } = new string[0];
-        public string[] ZAxisNames { get; set; } = new string[0];
+        public string[] PAxisNames { get; set; }
+        public string[] ZAxisNames { get; set; }
 
         /// <summary>The channel axes of the arm, one per tip channel (ids, names and points alike).</summary>
-        public string[] AxisIds { get; set; } = new string[0];
-        public string[] AxisNames { get; set; } = new string[0];
-        public string[] AxesPoints { get; set; } = new string[0];
+        public string[] AxisIds { get; set; }
+        public string[] AxisNames { get; set; }
+        public string[] AxesPoints { get; set; }
         public ulong Code { get; set; }
         public string CommonZAxisName { get; set; }
         public string EffectorName { get; set; }
@@ -32,7 +89,7 @@ namespace DriverLibrary
         public HXAxis AxisGrabUD { get; set; }
         public HXAxis AxisGrabFB { get; set; }
         public HXAxis AxisChoiceChannelZ { get; set; }
-        public string[] AxisChoiceChannelS { get; set; } = new string[0];
+        public string[] AxisChoiceChannelS { get; set; }
         public HXGripper Gripper { get; set; }
 
         public List<string> ToAxisNameList()
@@ -56,12 +113,12 @@ namespace DriverLibrary
         public string UW { get; set; }
         public string UY { get; set; }
         public string UU { get; set; }
-        public string[] Axes { get; set; } = new string[0];
+        public string[] Axes { get; set; }
         public string AxisZ { get; set; }
-        public string[] AxisZNames { get; set; } = new string[0];
-        public string[] ZAxes { get; set; } = new string[0];
-        public string[] Tips { get; set; } = new string[0];
-        public string[] Tanks { get; set; } = new string[0];
+        public string[] AxisZNames { get; set; }
+        public string[] ZAxes { get; set; }
+        public string[] Tips { get; set; }
+        public string[] Tanks { get; set; }
 
         public object GetAxisXName() => XAxis;
         public object GetAxisYName() => YAxis;
@@ -71,9 +128,9 @@ namespace DriverLibrary
         public object GetAxisX2Name() => AxisZNames;
 
         public string RAxis { get; set; }
-        public string[] Plunger { get; set; } = new string[0];
-        public string[] Axis { get; set; } = new string[0];
-        public string[] Channels { get; set; } = new string[0];
+        public string[] Plunger { get; set; }
+        public string[] Axis { get; set; }
+        public string[] Channels { get; set; }
         public int AxisChoiceChannelB { get; set; }
         public int TipsType { get; set; }
         public int ArmIdU { get; set; }
@@ -94,38 +151,6 @@ namespace DriverLibrary
             return DriverLib.Engine.HxResult.Passed();
         }
 
-        /// <summary>The axis group of an arm of the simulated machine, numbered from 1.</summary>
-        internal static AxisSet ForArm(int armId)
-        {
-            string[] tips = new string[8];
-            string[] plungers = new string[8];
-            for (int i = 0; i < tips.Length; i++)
-            {
-                tips[i] = "Tip" + armId + "_" + (i + 1);
-                plungers[i] = "Plunger" + armId + "_" + (i + 1);
-            }
-
-            var set = new AxisSet
-            {
-                ArmId = armId,
-                Name = "Arm" + armId,
-                XAxis = "X",
-                YAxis = "Y" + armId,
-                ZAxis = "Z" + armId,
-                RAxis = "S" + armId,
-                CrossAxis = "GrabFB",
-                GripperAxis = "Grab",
-                VacuumAxis = "GrabUD",
-                Tips = tips,
-                Plunger = plungers,
-                Channels = tips,
-                Axis = new[] { "Z" + armId },
-            };
-            set.X = set.XAxis;
-            set.Y = set.YAxis;
-            set.Axes = new[] { set.XAxis, set.YAxis, set.ZAxis, set.RAxis };
-            return set;
-        }
         /// <summary>The arm's axes 1 to 6, and the head's axes, by the names other callers use.</summary>
         public string Ax1Type => X;
         public string Ax2Type => Y;
@@ -141,17 +166,17 @@ namespace DriverLibrary
         public float HeadZToMaxHomePos { get; set; }
         public float HeadZMinToMaxHomePos { get; set; }
     
-        public string FirstAxis { get; set; } = "X";
-        public string SecondAxis { get; set; } = "Y";
-        public string AxisY { get; set; } = "Y";
-        public string AxisGrab { get; set; } = "GA";
-        public string UploadStab { get; set; } = "X3_GrabZ";
-        public string ClampPitch { get; set; } = "X3_GrabY";
-        public string[] StabHeader { get; set; } = { "Z1", "Z2" };
-        public string[] CameraHeader { get; set; } = { "Z1", "Z2" };
-        public int[] ZAxisIds { get; set; } = { 1, 2 };
+        public string FirstAxis { get; set; }
+        public string SecondAxis { get; set; }
+        public string AxisY { get; set; }
+        public string AxisGrab { get; set; }
+        public string UploadStab { get; set; }
+        public string ClampPitch { get; set; }
+        public string[] StabHeader { get; set; }
+        public string[] CameraHeader { get; set; }
+        public int[] ZAxisIds { get; set; }
 
-        public HXAxis AxisGripZ { get; set; } = global::DriverManager.SimulatedAxes.Find("Z");
+        public HXAxis AxisGripZ { get; set; }
 
         /// <summary>Pairs each axis of the arm's gripper with its target, in the order given.</summary>
         public AxisSequence Sequencing(float[] current, float[] targets)
@@ -170,16 +195,16 @@ namespace DriverLibrary
         public int HandAxisID { get; set; }
         public int HandRAxisID { get; set; }
         public int[] AxisIDs { get; set; } = new int[0];
-        public string[] ChannelAxisIDs { get; set; } = { "Z1", "Z2" };
+        public string[] ChannelAxisIDs { get; set; }
 
 
 
         /// <summary>The set's axes in groups of two, as the screens address them.</summary>
-        public string[] NameOf1 { get; set; } = new string[0];
-        public string[] NameOf2 { get; set; } = new string[0];
-        public string[] NameOf3 { get; set; } = new string[0];
-        public string[] NameOf5 { get; set; } = new string[0];
-        public string[] NameOf6 { get; set; } = new string[0];
+        public string[] NameOf1 { get; set; }
+        public string[] NameOf2 { get; set; }
+        public string[] NameOf3 { get; set; }
+        public string[] NameOf5 { get; set; }
+        public string[] NameOf6 { get; set; }
         public string AxisOf1 { get; set; }
         public string AxisOf2 { get; set; }
         public string AxisOf3 { get; set; }
@@ -187,7 +212,7 @@ namespace DriverLibrary
 
         /// <summary>The arm's gripper, its axes, and its lift and turn axes.</summary>
         public string OperationItem { get; set; }
-        public List<string> OperationItems { get; set; } = new List<string>();
+        public List<string> OperationItems { get; set; }
         public string TAxisName { get; set; }
         public string ThetaAxisName { get; set; }
 
@@ -233,7 +258,7 @@ namespace DriverLibrary
         public string M3 { get; set; } = "M3";
         public string M6 { get; set; } = "M6";
         public string[] ZAxisIDs => ZAxisNames;
-        public string[] PAxisIDs { get; set; } = Enumerable.Range(1, 8).Select(c => "P" + c).ToArray();
+        public string[] PAxisIDs { get; set; }
         public string XAxisName => XAxis;
         public string YAxisName => YAxis;
 
@@ -241,7 +266,7 @@ namespace DriverLibrary
         public bool MoveToPos(float x, float y, float z, float d)
         {
             Value = new[] { x, y, z, d };
-            return Owner?.MoveAbsSingleSync(new[] { X, Y, Z, P }, Value, 100, true) ?? true;
+            return global::DriverManager.AxesComp.Instance.MoveAbsSingleSync(new[] { X, Y, Z, P }, Value, 100, true);
         }
 
         /// <summary>The channels' tip names; the tips of the set.</summary>
@@ -265,33 +290,31 @@ namespace DriverLibrary
         // Members the nucleic-acid screen 2 calls.
         public string OriginalLimitSensor { get; set; } = "OriginalLimitSensor";
         public string FinalLimitSensor { get; set; } = "FinalLimitSensor";
-        public string ZAxisName { get; set; } = "Z";
-        public string RAxisName { get; set; } = "R";
-        public string GripperName { get; set; } = "Gripper";
-        public IList<string> ChannelNames { get; set; } = Enumerable.Range(1, 8).Select(c => "Z" + c).ToList();
+        public string ZAxisName { get; set; }
+        public string RAxisName { get; set; }
+        public string GripperName { get; set; }
+        public IList<string> ChannelNames { get; set; }
 
-        /// <summary>The simulated axes component that made the set; MoveToPos moves its X, Y, Z and P axes.</summary>
-        internal DriverManager.AxesComp Owner { get; set; }
         /// <summary>The gripper's current axis, by name.</summary>
         public string AxisGrabCurrent { get; set; }
-        public string PumpAxis { get; set; } = "Pump";
-        public string GripAxis { get; set; } = "Grab";
+        public string PumpAxis { get; set; }
+        public string GripAxis { get; set; }
         public string LX { get; set; } = "LX";
         public string RX { get; set; } = "RX";
         public string ZX { get; set; } = "ZX";
         /// <summary>The step jog's repeat count and the delay between steps, in ms.</summary>
         public int JogCycle { get; set; } = 1;
         public int JogCycleDelay { get; set; } = 100;
-        public string[] AxisName { get; set; } = { "Z1", "Z2" };
-        public string[] Column { get; set; } = { "Tip1", "Tip2" };
-        public List<string> AxisList { get; set; } = new List<string> { "Z1", "Z2" };
+        public string[] AxisName { get; set; }
+        public string[] Column { get; set; }
+        public List<string> AxisList { get; set; }
         /// <summary>The pipetting (plunger) axis of the head.</summary>
-        public string S { get; set; } = "S";
+        public string S { get; set; }
         /// <summary>The pipetting robot's arm: its axes, its spread and base Z, and which positions are taught.</summary>
-        public HXAxis XaxisUp { get; set; } = global::DriverManager.SimulatedAxes.Find("XaxisUp");
-        public HXAxis YaxisUp { get; set; } = global::DriverManager.SimulatedAxes.Find("YaxisUp");
-        public HXAxis ZaxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("ZaxisLeft");
-        public HXAxis RotaryAxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("RotaryAxisLeft");
+        public HXAxis XaxisUp { get; set; }
+        public HXAxis YaxisUp { get; set; }
+        public HXAxis ZaxisLeft { get; set; }
+        public HXAxis RotaryAxisLeft { get; set; }
         public HXAxis SpreadaxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("SpreadaxisLeft");
         public HXAxis SqueezeaxisLeft { get; set; } = global::DriverManager.SimulatedAxes.Find("SqueezeaxisLeft");
         public int Spreadcount { get; set; } = 8;
@@ -305,8 +328,8 @@ namespace DriverLibrary
         public int ZIndex { get; set; } = 3;
         public int RIndex { get; set; } = 4;
         /// <summary>The names of the set's first, second and third axes.</summary>
-        public string Axis1 { get; set; } = "X";
+        public string Axis1 { get; set; }
         public string Axis2 { get; set; } = "T";
-        public string Axis3 { get; set; } = "Y";
+        public string Axis3 { get; set; }
     }
 }

@@ -18,15 +18,7 @@ namespace DriverManager
             return AxisSafeFind(axis).CurPos;
         }
 
-        public object GetMechanicalSet(int armId)
-        {
-            return new AxisSet
-            {
-                ArmId = armId,
-                PAxisNames = new[] { "PAxisP" + armId },
-                ZAxisNames = new[] { "ZAxis" + armId },
-            };
-        }
+        public object GetMechanicalSet(int armId) => GetAxisSet(armId);
 
         public bool MoveTo(string axis, float position, int speed, bool wait)
         {
@@ -87,73 +79,16 @@ namespace DriverManager
             lock (axes) if (!axes.Exists(a => a.Name == axis.Name)) axes.Add(axis);
         }
 
-        /// <summary>
-        /// The axis set of arm armNo: X, Y{n}, Z{n}, R{n} and the gripper axes, with one Z axis per
-        /// tip channel (Z1 to Z8).
-        /// </summary>
+        /// <summary>The axis set of arm armNo, made once (see AxisSet): X, Y{n}, Z{n}, R{n}, S{n}, the gripper
+        /// axes, and one channel axis per tip channel (Z1 to Z8).</summary>
         public AxisSet GetAxisSet(int armNo = 0)
         {
             lock (axisSets)
             {
                 if (!axisSets.TryGetValue(armNo, out AxisSet set))
                 {
-                    string[] channels = Enumerable.Range(1, 8).Select(c => "Z" + c).ToArray();
-                    set = new AxisSet
-                    {
-                        ArmId = armNo,
-                        Code = (ulong)armNo,
-                        X = "X",
-                        Y = "Y" + armNo,
-                        Z = "Z" + armNo,
-                        R = "R" + armNo,
-                        AxisOf5 = "GrabUD",
-                        AxisOf6 = "GrabFB",
-                        CommonZAxisName = "GrabUD",
-                        EffectorName = "Grab",
-                        RZAxisName = "GrabRotate",
-                        AxisIds = channels,
-                        AxisNames = channels,
-                        AxesPoints = channels,
-                        ZAxisNames = channels,
-                        PAxisNames = new[] { "PAxisP" + armNo },
-                        AxCoordinateNum = armNo,
-                        ChannelNum = armNo,
-                        XAxis = "X",
-                        AxisX = "X",
-                        YAxis = "Y" + armNo,
-                        ZAxis = "Z" + armNo,
-                        Rotate = "R" + armNo,
-                        AxisGrabRotate = "GrabRotate",
-                        UX = "X",
-                        UW = "Y" + armNo,
-                        UY = "Z" + armNo,
-                        UU = "R" + armNo,
-                        Axes = new[] { "X", "Y" + armNo, "Z" + armNo, "R" + armNo },
-                        AxisZ = "Z" + armNo,
-                        AxisZNames = channels,
-                        ZAxes = channels,
-                        Tips = Enumerable.Range(1, 8).Select(c => "Tip" + c).ToArray(),
-                        Tanks = Enumerable.Range(1, 8).Select(c => "Tank" + c).ToArray(),
-                        AxisGrabUD = AxisSafeFind("GrabUD"),
-                        AxisGrabFB = AxisSafeFind("GrabFB"),
-                        AxisChoiceChannelZ = AxisSafeFind("ChoiceChannelZ" + armNo),
-                        AxisChoiceChannelS = channels,
-                        Channels = channels,
-                        AxisGripZ = AxisSafeFind("Z"),
-                        Name = "Head" + armNo,
-                        Gripper = new HXGripper(),
-                        P = "P" + armNo,
-                        S = "S" + armNo,
-                    };
-                    foreach (string name in set.ToAxisNameList().Concat(new[] { set.CommonZAxisName, set.RZAxisName }))
-                    {
-                        AxisSafeFind(name);
-                    }
-                    AxisSafeFind(set.R).Type = HXAxisType.RAxis;
-                    AxisSafeFind(set.RZAxisName).Type = HXAxisType.RAxis;
-                    axesCodes[set.Code] = channels.Cast<object>().ToArray();
-                    set.Owner = this;
-                    axisSets[armNo] = set;
+                    axisSets[armNo] = set = new AxisSet(armNo);
+                    axesCodes[set.Code] = set.AxisIds.Cast<object>().ToArray();
                 }
                 return set;
             }
@@ -256,12 +191,12 @@ namespace DriverManager
             return MoveTo("Y" + coordinate, y, speed, wait);
         }
 
+        /// <summary>Moves each axis that a target is given for to its target.</summary>
         public bool MoveAbsSingleSync(IEnumerable<string> axes, float[] targets, int speed, bool wait, int timeout = 0)
         {
-            int i = 0;
-            foreach (string axis in axes)
+            foreach (var (axis, target) in axes.Zip(targets))
             {
-                MoveTo(axis, targets[i++], speed, wait);
+                MoveTo(axis, target, speed, wait);
             }
             return true;
         }
@@ -302,10 +237,7 @@ namespace DriverManager
         public EcatBus Ecat400 { get; } = new EcatBus();
 
 
-        public AxisSet HeadAxeses(int headId)
-        {
-            return AxisSet.ForArm(headId);
-        }
+        public AxisSet HeadAxeses(int headId) => GetAxisSet(headId);
 
         /// <summary>A jog on the simulated machine takes one step of 1 in the direction given.</summary>
         public void JogMove(string axis, int direction = 1)
@@ -628,7 +560,7 @@ namespace DriverManager
         {
             if (!grippers.TryGetValue(name, out HXGripper gripper))
             {
-                gripper = new HXGripper();
+                gripper = new HXGripper { Name = name };
                 grippers[name] = gripper;
             }
             return gripper;

@@ -1,5 +1,5 @@
 // Stand-in for the robot driver's component store (DriverLibraryStorage): the simulated machine's
-// one axes, tips and gripper component and its two arms.
+// one axes-and-grippers component, its tips component and its two arms.
 using System.Collections.Generic;
 using DriverLibrary;
 
@@ -7,9 +7,9 @@ namespace DriverManager
 {
     public static class DriverLibraryStorage
     {
-        public static AxesComp axesComp { get; } = new AxesComp();
-        public static TipsComp tipsComp { get; } = new TipsComp();
         public static GrippersComp gripperComp { get; } = new GrippersComp();
+        public static AxesComp axesComp { get; } = gripperComp;
+        public static TipsComp tipsComp { get; } = new TipsComp();
 
         /// <summary>The arms' axis sets, and each arm id's place among them.</summary>
         public static List<AxisSet> axesSet { get; } = new List<AxisSet> { axesComp.GetAxisSet(1), axesComp.GetAxisSet(2) };

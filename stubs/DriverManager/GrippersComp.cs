@@ -86,9 +86,17 @@ namespace DriverManager
             return AxisSafeFind(name);
         }
 
+        /// <summary>The gripper of that type, made on first ask.</summary>
         public HXGripper GetGripperByType(string type)
         {
-            return Grippers[type];
+            lock (Grippers)
+            {
+                if (!Grippers.TryGetValue(type, out HXGripper gripper))
+                {
+                    Grippers[type] = gripper = new HXGripper { Name = type };
+                }
+                return gripper;
+            }
         }
 
         public bool TimingBeltGantryMoveTo(string axis, float target, int speed, float acceleration, int timeout)
@@ -146,38 +154,38 @@ namespace DriverManager
 
         public bool Axismove(string name, float position, int speed, float acceleration, int timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).VacuumAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).VacuumAxis, position, 100, true);
         }
 
         public bool CrossingZoneGripperAndWait(string name, float position, int speed, float offset, int timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).CrossAxis, position + offset, 100, true);
+            return MoveTo(GetAxisSet(1).CrossAxis, position + offset, 100, true);
         }
 
         public bool MoveTo(float x, float y, float z, float w)
         {
-            AxisSet set = AxisSet.ForArm(1);
+            AxisSet set = GetAxisSet(1);
             return MoveAbsSingleSync(new[] { set.XAxis, set.YAxis, set.ZAxis, set.RAxis }, new[] { x, y, z, w }, 100, true);
         }
 
         public bool GripperClampAndWait(string name, int speed, float force, float position, float timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).GripperAxis, position, 100, true);
         }
 
         public bool GripperFixedFindInit(string name, float position, int speed)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).GripperAxis, position, 100, true);
         }
 
         public bool AbsoluteGripperClampAndWait(string name, float position, int speed, float force)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).GripperAxis, position, 100, true);
         }
 
         public bool GripperAndWait(string name, int speed, float position, int timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).GripperAxis, position, 100, true);
         }
         public void Homing(params AxisType[] names)
         {
