@@ -222,7 +222,7 @@ namespace DriverLibrary
         /// <summary>One channel axis: its region, stored value, position and forward limit.</summary>
         public string Region { get; set; }
         public float Data { get; set; }
-        public float CurPos { get; set; }
+        public float CurPos { get => global::DriverManager.SimulatedAxes.Find(Name).CurPos; set => global::DriverManager.SimulatedAxes.Find(Name).CurPos = value; }
         public float FsLimit { get; set; } = 200f;
 
         // The axes of the arm by role, as the X5 screen asks for them.

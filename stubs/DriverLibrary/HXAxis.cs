@@ -52,7 +52,8 @@ namespace DriverLibrary
         public float PosMax { get; set; } = 1000f;
         public float HomeToLimitDistance { get; set; }
         public float UpperStroke { get; set; }
-        public float FsLimit { get; set; }
+        /// <summary>The forward limit: the simulated axes travel 0 to 1000 like the other limits.</summary>
+        public float FsLimit { get; set; } = 1000f;
 
         public AxCoordinateInfo AxCoordinateInfo { get; set; } = new AxCoordinateInfo();
         public DriverInfo DriverInfo { get; set; } = new DriverInfo();
