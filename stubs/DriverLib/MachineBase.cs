@@ -1,6 +1,7 @@
 // Stand-in for the robot driver's machine base (DriverLib.Engine.MachineBase): what every machine
-// of the simulated engine offers, its liquid-handler structure and the mix command.
+// of the simulated engine offers, its liquid-handler structure, the mix command and the arm's moves.
 
+using System.Linq;
 using System.Threading;
 
 namespace DriverLib.Engine
@@ -10,10 +11,20 @@ namespace DriverLib.Engine
         /// <summary>The structure of the liquid handler; the simulated machine is Standard until set.</summary>
         public ADPStructureType ADPStructure { get; set; } = ADPStructureType.Standard;
 
-        /// <summary>Mixing moves no axis of the simulated machine: the liquid is mixed in place.</summary>
-        public HxResult Mix(MixMParam param) => Completed();
-        public HxResult Mix(MixMParamWH param) => Completed();
-        public HxResult Mix(MixMParamSH param) => Completed();
+        /// <summary>Mixing in a well: the arm goes to the well's X, Y and Z.</summary>
+        public HxResult Mix(MixMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        public HxResult Mix(MixMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+
+        /// <summary>Puts the arm's axes at their targets at once; arm 0 (not set) is the first arm.</summary>
+        protected static HxResult MoveArm(int armId, float? x, float? y, float? z)
+        {
+            global::DriverManager.AxesComp axes = global::DriverManager.DriverLibraryStorage.axesComp;
+            DriverLibrary.AxisSet set = axes.GetAxisSet(armId == 0 ? 1 : armId);
+            if (x.HasValue) axes.MoveTo(set.X, x.Value, 0, true);
+            if (y.HasValue) axes.MoveTo(set.Y, y.Value, 0, true);
+            if (z.HasValue) axes.MoveTo(set.Z, z.Value, 0, true);
+            return Completed();
+        }
 
         /// <summary>
         /// A motion or reading of the simulated machine ends at once; the short pause only keeps

@@ -53,16 +53,6 @@ namespace DriverLib.Engine
 
         private static AxesComp Axes => ComponentsManager.Instance.ComponentDic[HXConstant.Component_Axes] as AxesComp;
 
-        /// <summary>Puts the arm's axes at their targets at once.</summary>
-        private static HxResult MoveArm(int armId, float? x, float? y, float? z)
-        {
-            AxisSet set = Axes.GetAxisSet(armId);
-            if (x.HasValue) Axes.MoveTo(set.X, x.Value, 0, true);
-            if (y.HasValue) Axes.MoveTo(set.Y, y.Value, 0, true);
-            if (z.HasValue) Axes.MoveTo(set.Z, z.Value, 0, true);
-            return Completed();
-        }
-
         private int FirstArm => ArmIds[0];
 
         public HxResult Home(HomeMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
@@ -260,10 +250,8 @@ namespace DriverLib.Engine
             return Home(new HomeMParam());
         }
 
-        public HxResult Transfer(GripTransportMParam param)
-        {
-            return HxResult.Passed();
-        }
+        /// <summary>Transfers with the gripper: it goes to the command's point.</summary>
+        public HxResult Transfer(GripTransportMParam param) => GripTransportMove(param);
 
         /// <summary>Switches an ADP amplifier; value gets its reading.</summary>
         public HxResult ADPAmp(int amplifier, bool on, ref uint value)
@@ -617,10 +605,14 @@ namespace DriverLib.Engine
             return global::DriverLibrary.Singleton<global::DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic[key] as T;
         }
 
-        /// <summary>Moves the transport gripper; the simulated gripper reaches its target at once.</summary>
-        public HxResult GripTransportMove(GripTransportMParam param)
+        /// <summary>Moves the transport gripper to the command's point: X, its front/back (Y), up/down (Z) and rotation (R).</summary>
+        public HxResult GripTransportMove(GripTransportMParam param) => MoveGripper(param.PositionX, param.PositionY, param.PositionZ, param.PositionR);
+
+        private static HxResult MoveGripper(float x, float y, float z, float r)
         {
-            return HxResult.Passed();
+            AxisSet set = Axes.GetAxisSet(1);
+            Axes.MoveAbsSingleSync(new[] { set.X, set.CrossAxis, set.CommonZAxisName, set.RZAxisName }, new[] { x, y, z, r }, 100, true);
+            return Completed();
         }
 
         // Tip commands of the simulated machine: each is carried out at once.

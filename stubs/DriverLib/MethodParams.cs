@@ -709,9 +709,10 @@ namespace DriverLib.Engine
         public float SpeedTotalTime { get; set; }
     
 
-        public float PositionX { get; set; }
-        public float PositionY { get; set; }
-        public float PositionZ { get; set; }
+        /// <summary>The command's point by the other spelling: the same values as xAxisVal, yAxisVal, zAxisVal and angleVal.</summary>
+        public float PositionX { get => xAxisVal; set => xAxisVal = value; }
+        public float PositionY { get => yAxisVal; set => yAxisVal = value; }
+        public float PositionZ { get => zAxisVal; set => zAxisVal = value; }
         public int Timeout { get; set; }
 
         public int[] Arms { get; set; }
@@ -722,7 +723,7 @@ namespace DriverLib.Engine
     
 
         public int PortNo { get; set; }
-        public float PositionR { get; set; }
+        public float PositionR { get => angleVal; set => angleVal = value; }
         public float PositionT { get; set; }
         public float Delay { get; set; }
     

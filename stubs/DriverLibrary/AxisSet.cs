@@ -140,9 +140,14 @@ namespace DriverLibrary
         public string VacuumAxis { get; set; }
         public string Name { get; set; }
 
-        /// <summary>Moves a channel by the given distances; the simulated move ends at once.</summary>
+        /// <summary>Moves a channel (numbered from 0) by the given distances: the X, the arm's Y, the channel's Z and
+        /// its pump (D); the simulated move ends at once.</summary>
         public void MoveChannelDistance(int channel, float step, float x, float y, float z, float d, int mode, bool wait, M50_ReachedEventHandel reached)
         {
+            foreach (var (axis, distance) in new[] { (X, x), (Y, y), (ZAxisNames[channel], z), (Plunger[channel], d) })
+            {
+                global::DriverManager.SimulatedAxes.Find(axis).CurPos += distance;
+            }
             reached?.Invoke(DriverLib.Engine.ResultType.Pass);
         }
 

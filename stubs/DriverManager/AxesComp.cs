@@ -496,13 +496,16 @@ namespace DriverManager
 
         public bool MoveArmXY(string armName, float x, float y)
         {
-            AxisSet axisSet = GetAxisSet(int.Parse(armName));
+            AxisSet axisSet = ArmByName(armName);
             return MoveAbsSingleSync(new[] { axisSet.X, axisSet.Y }, new[] { x, y }, 100, true, 60);
         }
 
-        public bool MoveArmZ(string armName, float z) => MoveTo(GetAxisSet(int.Parse(armName)).Z, z, 100, true);
+        public bool MoveArmZ(string armName, float z) => MoveTo(ArmByName(armName).Z, z, 100, true);
 
-        public bool MoveArmR(string armName, float r) => MoveTo(GetAxisSet(int.Parse(armName)).R, r, 100, true);
+        public bool MoveArmR(string armName, float r) => MoveTo(ArmByName(armName).R, r, 100, true);
+
+        /// <summary>The arm's set by its name (Head1) or number (1).</summary>
+        private AxisSet ArmByName(string armName) => GetAxisSet(int.Parse(new string(armName.Where(char.IsDigit).ToArray())));
 
         // Members that the X5 screen calls: the simulated motors by name, and the axis group of
         // each arm.
