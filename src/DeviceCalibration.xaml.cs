@@ -93,15 +93,15 @@ namespace DriverTest.UIView
 
             // The head list is zero-based while axis sets are numbered from 1, so index 0 selects
             // set 1.
-            AxisSet axisSet = BRvNiLc1aE.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = axisDevice.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("Message 2746");
                 return;
             }
 
-            BRvNiLc1aE.SetMode(2);
-            BRvNiLc1aE.SetState(0);
+            axisDevice.SetMode(2);
+            axisDevice.SetState(0);
             // IsChecked is a nullable bool; an indeterminate checkbox counts as unchecked.
             bool isLoosenFirst = chkIsLoosenFirst.IsChecked.HasValue && chkIsLoosenFirst.IsChecked.Value;
             isMoving = true;

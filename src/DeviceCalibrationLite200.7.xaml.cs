@@ -148,27 +148,27 @@ namespace DriverTest.UIView
                 // sequence.
                 if (idArmComboBox.SelectedIndex < 1)
                 {
-                    var axisSet = BRvNiLc1aE.GetAxisSet(idArmComboBox.SelectedIndex + 1);
+                    var axisSet = controlModel.GetAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (axisSet == null)
                     {
                         MessageBox.Show("运行平台未链接");
                         return;
                     }
-                    BRvNiLc1aE.SetActiveGroup(1);
-                    BRvNiLc1aE.SetManualMode(false);
-                    var axisX = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
+                    controlModel.SetActiveGroup(1);
+                    controlModel.SetManualMode(false);
+                    var axisX = controlModel.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
                     // Homing is only done when X is positive by more than 0.01; a position at or
                     // below zero is left as is.
                     if (axisX > 0 && Math.Abs(axisX) > 0.01)
                     {
-                        isSuccess = BRvNiLc1aE.HomeAxis(axisSet.XAxisIndex, 0f, 100, true, 60);
+                        isSuccess = controlModel.HomeAxis(axisSet.XAxisIndex, 0f, 100, true, 60);
                         if (!isSuccess)
                         {
                             MessageBox.Show("回零等待超时");
                             return;
                         }
                     }
-                    var axisY = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis).Position;
+                    var axisY = controlModel.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis).Position;
                     var axisZ = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.ZAxisIndex == o.BaseAxis);
                     // Z is raised only when its position lies above its safe position by more
                     // than 0.01; the 0.01 band absorbs encoder jitter so a move isn't issued for a
@@ -200,14 +200,14 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    var axisSet = BRvNiLc1aE.GetAxisSet(1);
+                    var axisSet = controlModel.GetAxisSet(1);
                     if (axisSet == null)
                     {
                         MessageBox.Show("运行平台未链接");
                         return;
                     }
 
-                    var axisSetArm = BRvNiLc1aE.GetAxisSet(2);
+                    var axisSetArm = controlModel.GetAxisSet(2);
                     if (axisSetArm == null)
                     {
                         MessageBox.Show("运行平台未链接");
@@ -226,9 +226,9 @@ namespace DriverTest.UIView
                         }
                     }
                     // Group 2 is activated here, whereas the simple path uses group 1.
-                    BRvNiLc1aE.SetActiveGroup(2);
-                    BRvNiLc1aE.SetManualMode(false);
-                    var axisX = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
+                    controlModel.SetActiveGroup(2);
+                    controlModel.SetManualMode(false);
+                    var axisX = controlModel.Axes.First((HXAxis o) => axisSet.XAxisIndex == o.BaseAxis).Position;
                     if (axisX > 0 && Math.Abs(axisX) > 0.01)
                     {
                         var rez = await Task<bool>.Factory.StartNew(() => HomeAxisSet(axisSet, true));
@@ -239,7 +239,7 @@ namespace DriverTest.UIView
                             return;
                         }
                     }
-                    var axis1 = BRvNiLc1aE.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis);
+                    var axis1 = controlModel.Axes.First((HXAxis o) => axisSet.YAxisIndex == o.BaseAxis);
                     var axis1pos = axis1.Position;
                     var axis1sfpos = axis1.SafePosition;
                     if (axis1pos > axis1sfpos && Math.Abs(axis1pos - axis1sfpos) > 0.01)
@@ -257,7 +257,7 @@ namespace DriverTest.UIView
                     // uses BaseAxis 0 and its SafePosition.
                     if (chkIsGrabHold.IsChecked == null || chkIsGrabHold.IsChecked == false)
                     {
-                        var axisHold = eMwNpgoZe0.Axes.First((HXAxis o) => listviewPlate.SelectedIndex != 15 ? 0 == o.BaseAxis : 0 == o.BaseAxis + 1);
+                        var axisHold = gripControlModel.Axes.First((HXAxis o) => listviewPlate.SelectedIndex != 15 ? 0 == o.BaseAxis : 0 == o.BaseAxis + 1);
                         var axisholdpos = axisHold.Position;
                         var axisholdsfpos = listviewPlate.SelectedIndex != 15 ? axisHold.SafePosition : axisHold.LowerLimit;
                         if (Math.Abs(axisholdpos - axisholdsfpos) > 0.01)

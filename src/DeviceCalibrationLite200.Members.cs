@@ -2,6 +2,7 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
 using DriverManager.DriverLibrary;
+using DriverManager.HXGripper_HC;
 using DriverTest.UIView.Common;
 using System;
 using System.Collections.Generic;
@@ -14,8 +15,8 @@ using System.Windows.Controls;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// Members of the Lite200 screen that its pieces call and no piece holds: the obfuscator's
-    /// start and text lookup, the run flags, the status loop, the component lookup, the move
+    /// Members of the Lite200 screen that its pieces call and no piece holds: the start-up
+    /// hook and the hidden-text lookup, the run flags, the status loop, the component lookup, the move
     /// helpers of the move-to job and the calibration run.
     /// </summary>
     public partial class DeviceCalibrationLite200 : UserControl
@@ -26,15 +27,23 @@ namespace DriverTest.UIView
         public bool IsGripperTesting { get; set; }
         public bool IsLoadDeviceAction { get; set; }
 
+        // Other names the pieces give the axes and gripper components.
+        AxesComp axisDevice => BRvNiLc1aE;
+        AxesComp controlModel => BRvNiLc1aE;
+        GrippersComp gripControlModel => eMwNpgoZe0;
+
+        /// <summary>The rotary device that the cup and offset buttons drive; made on first use.</summary>
+        HCMotorDriverBus tJHNObbZgx => board ??= new HCMotorDriverBus();
+
         /// <summary>Set when the screen is unloaded, so that its status loop ends.</summary>
         bool isUnloaded = false;
 
-        /// <summary>The obfuscator's start; nothing is left to set up.</summary>
+        /// <summary>The start-up hook; nothing is left to set up.</summary>
         private static void o16kTanih9NAdk9VQ25()
         {
         }
 
-        /// <summary>The obfuscator's text lookup. No file holds its texts, so an id gives its placeholder.</summary>
+        /// <summary>The hidden-text lookup. No file holds its texts, so an id gives its placeholder.</summary>
         private static object nuRlIwnom6Tw5I2jlwu(int id)
         {
             return "Message " + id;
@@ -62,25 +71,26 @@ namespace DriverTest.UIView
             return engine.PlatePos(plateNo.ToString(), point, engine.RowCount, engine.ColumnCount, armId, engine.RowCount, engine.ColumnCount, engine.PitchX, engine.PitchY);
         }
 
-        /// <summary>The status loop: reads the position and motion of each axis until the screen is unloaded.</summary>
+        /// <summary>The axes whose position and motion the screen shows (its AxisPos*/AxisIsMove* fields).</summary>
+        private static readonly AxisType[] shownAxes = { AxisType.AxisX, AxisType.AxisY1, AxisType.AxisZ1, AxisType.AxisS1, AxisType.AxisY2,
+            AxisType.AxisZ2, AxisType.AxisS2, AxisType.AxisGrab, AxisType.AxisGrabUD, AxisType.AxisGrabFB, AxisType.AxisGrabRotate };
+
+        /// <summary>The status loop: reads the position and motion of each shown axis, by its name, until the screen is unloaded.</summary>
         private void fEaZY4HpDc()
         {
             isUnloaded = false;
             while (!isUnloaded && !Dispatcher.HasShutdownStarted)
             {
-                List<HXAxis> axes = new List<HXAxis>();
                 if (BRvNiLc1aE != null)
-                    axes.AddRange(BRvNiLc1aE.Axes);
-                if (eMwNpgoZe0 != null && eMwNpgoZe0 != BRvNiLc1aE)
-                    axes.AddRange(eMwNpgoZe0.Axes);
-                axes.ForEach(SetAxisStatus);
+                    foreach (AxisType axisType in shownAxes)
+                        SetAxisStatus(axisType, BRvNiLc1aE[axisType.ToString()]);
                 Thread.Sleep(100);
             }
         }
 
-        private void SetAxisStatus(HXAxis axis)
+        private void SetAxisStatus(AxisType axisType, HXAxis axis)
         {
-            switch (Enum.TryParse(axis.Name, out AxisType axisType) ? axisType : (AxisType?)null)
+            switch (axisType)
             {
                 case AxisType.AxisX: AxisPosX = axis.Position; AxisIsMoveX = axis.IsMove; break;
                 case AxisType.AxisY1: AxisPosY1 = axis.Position; AxisIsMoveY1 = axis.IsMove; break;
@@ -246,7 +256,7 @@ namespace DriverTest.UIView
 
     internal static class DeviceCalibrationLite200Texts
     {
-        /// <summary>The obfuscator's text lookup by number, as an extension. No file holds its texts.</summary>
+        /// <summary>The hidden-text lookup by number, as an extension. No file holds its texts.</summary>
         public static string ToS(this int id)
         {
             return "Message " + id;

@@ -74,7 +74,7 @@ namespace DriverTest.UIView
         bool m_AxisIsMoveGrabRotate = false;
         int EFKN8YTW5q = 0;
 
-        HCMotorDriverBus tJHNObbZgx = new HCMotorDriverBus();
+        HCMotorDriverBus board = null;
 
         bool viiNkyTptw = false;
         bool m_IsMountTip = false;
