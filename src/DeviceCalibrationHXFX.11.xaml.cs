@@ -224,6 +224,7 @@ namespace DriverTest.UIView
 
         private async void spike_pipetteButton2_Click(object sender, RoutedEventArgs e)
         {
+            int headIndex = head.SelectedIndex; // read here: the task below cannot read the screen
             await Task.Run(() =>
             {
                 // Result starts as 空, so any path that never sets it falls to the last branch of
@@ -233,7 +234,7 @@ namespace DriverTest.UIView
                 try
                 {
                     AxisSet axisSet;
-                     axisSet = (AxisSet)this.idAxis.SelectedModule(head.SelectedIndex + 1);
+                     axisSet = (AxisSet)this.idAxis.SelectedModule(headIndex + 1);
 
                     if (axisSet == null)
                     {
@@ -317,12 +318,13 @@ namespace DriverTest.UIView
 
         private async void Button_Click_26(object sender, RoutedEventArgs e)
         {
+            int headIndex = head.SelectedIndex; // read here: the task below cannot read the screen
             await Task.Run(() =>
             {
                 HxResult result = new HxResult() { Information = "", Result = ResultType.空 };
                 try
                 {
-                    this.idAxis.SelectedModule(head.SelectedIndex + 1);
+                    this.idAxis.SelectedModule(headIndex + 1);
 
                     if (this.idAxis.currentAxis == null)
                     {
@@ -401,6 +403,7 @@ namespace DriverTest.UIView
             // result is created outside the worker lambda, but it is only read and written inside
             // it.
             HxResult result = new HxResult() { Information = "", Result = ResultType.空 };
+            bool autoCheck = enableAutoCheck.IsChecked.GetValueOrDefault(false); // read here: the task below cannot read the screen
             await Task.Run(() =>
             {
                 try
@@ -408,7 +411,7 @@ namespace DriverTest.UIView
                     // The "|| (true)" makes this condition always hold, so both door signals are
                     // queried whatever enableAutoCheck shows. The measurement runs after these
                     // checks whatever they return.
-                    if ((!this.enableAutoCheck.IsChecked.GetValueOrDefault(false))
+                    if ((!autoCheck)
                     || (true))
                     {
                         bool a = V1yhPb51D2.SignalWithIntention(ESignalName.X14加载平台门关_光电, true);
@@ -486,6 +489,7 @@ namespace DriverTest.UIView
 
         private async void Button_Click_29(object sender, RoutedEventArgs e)
         {
+            int headIndex = head.SelectedIndex; // read here: the task below cannot read the screen
             await Task.Run(() => {
             HxResult result = new HxResult() { Information = "", Result = ResultType.空 };
             try
@@ -501,7 +505,7 @@ namespace DriverTest.UIView
                     return;
                 }
                 //进行头部归零
-                    this.idAxis.SelectedModule(head.SelectedIndex+1);
+                    this.idAxis.SelectedModule(headIndex+1);
 
                 // If this returns, result is still 空. The finally block here has branches only for
                 // 成功 and 受阻, so no result dialog follows the error box.

@@ -21,7 +21,7 @@ namespace DriverTest.UIView
         {
             // Only step values 1 to 10 match a case. Any other value runs no action and shows no
             // dialog.
-            int step = 1;
+            int step = 0;
 
             switch (step)
             {

@@ -206,7 +206,7 @@ namespace DriverTest.UIView
                     }
                     result = SavePositionConfig();
                 }
-                else if (listPositionCoord.Count != MethodAction.Instance.SiteCount * MethodAction.Instance.PlateCount)
+                else if (plateCollection.Any(name => !listPositionCoord.Any(c => c.PlateName == name)))
                 {
                     for (int site = 1; site <= MethodAction.Instance.SiteCount; site++)
                     {

@@ -103,9 +103,9 @@ namespace DriverTest.UIView
         private DeviceService DevService = new DeviceService();
         private TemplateHelper templateHelper = new TemplateHelper();
         private HXAxis StopMoveAxis = new HXAxis("GrabUD");
-        private float XMoveDistance;
-        private float YMoveDistance;
-        private float ZMoveDistance;
+        public float XMoveDistance { get; set; }
+        public float YMoveDistance { get; set; }
+        public float ZMoveDistance { get; set; }
 
         /// <summary>Set while the gripper timer cycle runs.</summary>
         private bool isGripperTesting;
@@ -266,9 +266,6 @@ namespace DriverTest.UIView
 
         /// <summary>Starts the workflow run of the selected tip test, or stops the one running.</summary>
         private async void Workflow_Click(object sender, RoutedEventArgs e) => await StartWorkflow();
-
-        /// <summary>Runs the extractor and chuck calibration.</summary>
-        private void CalibrationRun_Click(object sender, RoutedEventArgs e) => Calibration_Execute();
 
         /// <summary>Runs a composite movement of the machine to its end.</summary>
         private Task<bool> run(Movement movement) => movement.Run();

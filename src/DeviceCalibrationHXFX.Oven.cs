@@ -54,9 +54,11 @@ namespace DriverTest.UIView
     /// </summary>
     public class CommonFunctionPanel : StackPanel
     {
-        public CommonFunctionPanel()
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
-            IsVisibleChanged += (s, e) => ValueIsVisibility = Visibility;
+            base.OnPropertyChanged(e);
+            if (e.Property == VisibilityProperty)
+                ValueIsVisibility = Visibility;
         }
 
         public Visibility ValueIsVisibility { get; private set; } = Visibility.Visible;

@@ -112,7 +112,6 @@ namespace DriverTest.UIView
         {
             Loaded += UserControl_Loaded;
             Unloaded += (s, e) => ConfigCompForm_Closing(s, new System.ComponentModel.CancelEventArgs());
-            MethodAction.Instance.SignalChanged += MachineComp_OnStatusSignalEvent;
 
             btnClose.Click += btnClose_Click;
             idBtnMethodTest.Click += ButtonMethod_Click;
@@ -131,13 +130,10 @@ namespace DriverTest.UIView
             channel.SelectionChanged += MachineConfigName_OnSelectionChanged;
             chkIsContinuouslyJog.Unchecked += chkIsContinuouslyJog_Unchecked;
 
-            // Each jog button gets press and release handlers plus a click handler, so holding a
-            // button and single-clicking it can both drive the arm.
+            // Each jog button gets a click handler: a click steps the arm by the step box.
             Button[] armJogButtons = { idBtnZUp, idBtnUpRight, idBtnAspirate, idBtnDispense, idBtnAddLiquid, idBtnXLeft, idBtnXRight, idBtnLeftDown, idBtnZDown };
             foreach (Button button in armJogButtons)
             {
-                button.PreviewMouseLeftButtonDown += Jog_MouseDown;
-                button.PreviewMouseLeftButtonUp += StopMove_MouseDown;
                 button.Click += ArmJogButton_Click;
             }
 
@@ -154,8 +150,6 @@ namespace DriverTest.UIView
             Button[] grabJogButtons = { idBtnGrabUp, idBtnGrabBack, idBtnGrabLeft, idBtnGrabRight, idBtnGrabForward, idBtnGrabDown };
             foreach (Button button in grabJogButtons)
             {
-                button.PreviewMouseLeftButtonDown += jog_Click;
-                button.PreviewMouseLeftButtonUp += btnStop_Click;
                 button.Click += OneMove;
             }
 
@@ -444,7 +438,10 @@ namespace DriverTest.UIView
 
                         UpdateNowPlate();
 
-                        if (TipTestType.Items.Count > 0)
+                        List<PlateloadingInfo> comboboxList = new List<PlateloadingInfo>();
+                        comboboxList.AddRange(SoftwareConfigHelper.GetInstance().NormalGripper.Values);
+                        TipTestType.ItemsSource = comboboxList;
+                        if (comboboxList.Count > 0)
                         {
                             TipTestType.SelectedIndex = 0;
                         }

@@ -137,6 +137,8 @@ namespace DriverTest.UIView
             // The speed is parsed on the UI thread before Task.Run. A non-numeric entry throws
             // here, before any device call is made.
             float speed = float.Parse(tbGlobalSpeed.Text);
+            // The arm and channel are read here too: the task below cannot read the screen.
+            int arm = idArmComboBox.SelectedIndex, channelIndex = channel.SelectedIndex;
 
             await Task.Run(() =>
             {
@@ -148,7 +150,7 @@ namespace DriverTest.UIView
                 }
                 // The channel combo index is 0-based, and the driver channel is the index plus
                 // one. For example, index 2 is sent as channel 3.
-                idAxis.SetGloableChannelVelAndAccVel((short)idArmComboBox.SelectedIndex, (short)ConvertHelper.ToUShort(channel.SelectedIndex + 1), speed);
+                idAxis.SetGloableChannelVelAndAccVel((short)arm, (short)ConvertHelper.ToUShort(channelIndex + 1), speed);
 
                 // Tip channels 0 to 7 on both tip devices get the same typed speed. The grippers
                 // use the fixed horizontal gripper speed instead.
