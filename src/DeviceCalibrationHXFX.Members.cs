@@ -103,6 +103,9 @@ namespace DriverTest.UIView
         private DeviceService DevService = new DeviceService();
         private TemplateHelper templateHelper = new TemplateHelper();
         private HXAxis StopMoveAxis = new HXAxis("GrabUD");
+        /// <summary>The common-function panel, under the name the machine pages give it.</summary>
+        private CommonFunctionPanel PnlCommonFunction_HX => PnlCommonFunction;
+
         public float XMoveDistance { get; set; }
         public float YMoveDistance { get; set; }
         public float ZMoveDistance { get; set; }

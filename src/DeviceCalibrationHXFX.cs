@@ -84,8 +84,6 @@ namespace DriverTest.UIView
                     }
                 }
             }
-            // The machine status subscription, the command log and the collapsed panels come
-            // from the HX instrument pages.
             // The handler is attached here and never detached in this class, so each page instance
             // stays subscribed to the machine.
             StaticDevManager.HX_MachineList[DeveiceInstance_HX.Ins_HX.MachineIndex_HX].MachiBase.OnMachineStatusEvent += OnMachineStatusEvent_HX;
@@ -170,7 +168,6 @@ namespace DriverTest.UIView
             idBtnTest_Move.Click += idBtnTest_Move_Click;
             idBtnTest_Stop.Click += BtnStop_Click;
             idBtnTestGripper.Click += GripperCheckButton_Click;
-            idBtnRepeatMove.Click += Button_Click_25;
             idBtnTestChoice.Click += Button_Test_Click;
             idBtnTestLiqDet.Click += Button_Click;
             idBtnTestTip.Click += idBtnTestTip_Click;
