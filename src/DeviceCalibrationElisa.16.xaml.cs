@@ -98,6 +98,7 @@ namespace DriverTest.UIView
                 float.TryParse(yMove, out yPos);
                 float.TryParse(zMove, out zPos);
                 float.TryParse(rMove, out rPos);
+                moveTarget = new Point3D(xPos, yPos, zPos, rPos);
                 bool bSuccess = false;
                 // From here on, every return passes through the finally block, which resets
                 // IsMove. Returns before this line never set it.

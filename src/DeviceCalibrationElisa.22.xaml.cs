@@ -27,7 +27,7 @@ namespace DriverTest.UIView
             {
                 HxResult result;
                 LoadTipsMParamWH loadTipsMParam = new LoadTipsMParamWH();
-                loadTipsMParam.armId = armId.SelectedIndex;
+                loadTipsMParam.armId = MethodAction.Instance.ArmIds[armId.SelectedIndex];
                 loadTipsMParam.channelCount = channelConunt;
                 loadTipsMParam.xAxisVal = xAxisVal;
                 loadTipsMParam.yAxisVal = yAxisVal;
@@ -80,7 +80,7 @@ namespace DriverTest.UIView
                 UnloadTipsMParamWH unloadTipsMParam = new UnloadTipsMParamWH();
                 // The arm comes from the unload arm selector, not the one used for load and
                 // locate. The other fields come from the same shared axis values.
-                unloadTipsMParam.armId = unLoadArmId.SelectedIndex;
+                unloadTipsMParam.armId = MethodAction.Instance.ArmIds[unLoadArmId.SelectedIndex];
                 unloadTipsMParam.channelCount = channelConunt;
                 unloadTipsMParam.xAxisVal = xAxisVal;
                 unloadTipsMParam.yAxisVal = yAxisVal;
@@ -118,7 +118,7 @@ namespace DriverTest.UIView
             {
                 HxResult result;
                 ChoiceMParamWH choicMParam = new ChoiceMParamWH();
-                choicMParam.armId = armId.SelectedIndex;
+                choicMParam.armId = MethodAction.Instance.ArmIds[armId.SelectedIndex];
                 choicMParam.channelId = channelId[0];
                 choicMParam.xAxisVal = xAxisVal;
                 choicMParam.yAxisVal = yAxisVal;

@@ -175,7 +175,6 @@ namespace DriverTest.UIView
             listviewPlate = AddElement<ListView>(root, nameof(listviewPlate));
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
             listviewPlate.SelectionChanged += SelectedPlate;
-            listviewPlate.MouseMove += listviewPlate_MouseMove;
             idArmComboBox = AddElement<ComboBox>(root, nameof(idArmComboBox));
             idArmComboBox.SelectionChanged += idArmComboBox_SelectionChanged;
             tbPlate = AddElement<TextBox>(root, nameof(tbPlate));
@@ -268,7 +267,6 @@ namespace DriverTest.UIView
             JogMoveStep = AddElement<ComboBox>(root, nameof(JogMoveStep));
             chkLiquidVolume = AddElement<CheckBox>(root, nameof(chkLiquidVolume));
             txtLiquidVolume = AddElement<TextBox>(root, nameof(txtLiquidVolume));
-            txtLiquidVolume.TextChanged += TextBox_Checker;
             TipTestType = AddElement<ComboBox>(root, nameof(TipTestType));
 
             idBtnXYZMove = AddElement<Button>(root, nameof(idBtnXYZMove));
@@ -395,8 +393,9 @@ namespace DriverTest.UIView
                 AddElement<TextBox>(root, "tb" + setting).SetBinding(TextBox.TextProperty, new Binding(setting) { Source = this });
             }
 
-            // Elisa plate and shuttle jog buttons: releasing one stops its axis. The backward
-            // button moves the plate of shuttle slot 1, the forward one the sub plate.
+            // Elisa plate and shuttle jog buttons: only their release is handled (no piece holds
+            // a press handler), and it stops the axis. The backward button stops the plate of
+            // shuttle slot 1, the forward one the sub plate.
             foreach (string jogName in new[] { "btnElisaShuttleRotationUp", "btnElisaShuttleRotationDown", "btnElisaMoveBackWardPlate", "btnElisaMoveFrontWardPlate", "btnElisaYUp", "btnElisaYDown", "btnElisaXLeft", "btnElisaXRight" })
             {
                 Button elisaJog = AddElement<Button>(root, jogName);
@@ -422,12 +421,9 @@ namespace DriverTest.UIView
             AddElement<Button>(root, "btnAxis1Release").Click += Axis1Release_Click;
             AddElement<Button>(root, "btnRepeatMotor2").Click += btnCalibrationSave_Click;
             AddElement<Button>(root, "btnRepeatMotor3").Click += ElisaMoveToClick;
-            AddElement<Button>(root, "btnOffsetSave").Click += btnOffsetSave_Click;
             AddElement<Button>(root, "btnStartWR1").Click += Start;
             AddElement<Button>(root, "btnTBD").Click += TBD_Click;
             AddElement<Button>(root, "btnXReset").Click += XReset_Click;
-            AddElement<Button>(root, "btnRdRobot").Click += Rd_Robot_Click;
-            AddElement<Button>(root, "btnGoCleanWasteZone").Click += GoCleanWasteZone_Click;
             AddElement<Button>(root, "btnHorizontalExtend").Click += btn_horizontal_motion_extend;
             AddElement<Button>(root, "btnHorizontalNarrow").Click += btn_horizontal_motion_narrow;
             AddElement<Button>(root, "btnMotionBase").Click += ButtonMotionBase_Click;
@@ -442,7 +438,6 @@ namespace DriverTest.UIView
             AddElement<Button>(root, "measureTipBtn").Click += measureTipBtn_Click;
             AddElement<Button>(root, "btnSetZSafe").Click += Button_Click_SetZSafe;
             AddElement<Button>(root, "btnZGripperGet").Click += ZGripper_Get_Click;
-            AddElement<Button>(root, "btnZGripperSet").Click += ZGripper_Set_Click;
             AddElement<Button>(root, "btnResetCoordR1").Click += ResetCoordR1_Click;
             AddElement<Button>(root, "btnJ160AutoGet").Click += J160_Auto_Get_Click;
             AddElement<Button>(root, "btnJ370AutoGet").Click += J370_Auto_Get_Click;

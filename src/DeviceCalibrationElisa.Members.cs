@@ -5,6 +5,7 @@ using DriverTest.UIView.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -94,6 +95,28 @@ namespace DriverTest.UIView
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             closeEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Set while the poll loop runs.</summary>
+        private int pollRunning;
+
+        /// <summary>
+        /// Runs the poll loop, one at a time: a reload while it runs starts no second loop, and a
+        /// reload after a stop (teach stop, unload) starts it again.
+        /// </summary>
+        private void KA7v9my5Ru()
+        {
+            if (Interlocked.Exchange(ref pollRunning, 1) == 1)
+                return;
+            updateEnd = false;
+            try
+            {
+                AxisStateUpdate();
+            }
+            finally
+            {
+                pollRunning = 0;
+            }
         }
 
         /// <summary>Stops the poll loop when the application closes.</summary>
@@ -247,19 +270,22 @@ namespace DriverTest.UIView
         private HXAxis GetGripperAxis(string name) => nqvvPl6rFe.AxisSafeFind(name);
         private HXAxis GetArmAxis(string name) => nqvvPl6rFe.GetAxis(name);
         private bool IsAbsoluteAxis(HXAxis axis) => axis.Type == HXAxisType.Absolute;
-        private bool IsArmAbsoluteAxis(HXAxis axis) => axis.Type == HXAxisType.Absolute;
+        private bool IsArmAbsoluteAxis(HXAxis axis) => IsAbsoluteAxis(axis);
         private bool IsArmRAxis(HXAxis axis) => axis.Type == HXAxisType.RAxis;
         private bool IsArmZAxis(HXAxis axis) => axis.Name == nqvvPl6rFe.GetAxisSet(1).Z;
         private float READ_RESTORE_POS(HXAxis axis) => axis.ResetPos;
 
         private bool HomeAxisSetAxes() => nqvvPl6rFe.GetAxisSet(1).AxisNames.All(name => nqvvPl6rFe.MoveTo(name, 0f, 100, true));
         private bool HomeArmAxes() => nqvvPl6rFe.GetAxisSet(2).AxisNames.All(name => nqvvPl6rFe.MoveTo(name, 0f, 100, true));
-        private bool MoveAxisSetXY() => nqvvPl6rFe.MoveToXY(nqvvPl6rFe.GetAxisSet(1).AxisX, nqvvPl6rFe.GetAxisSet(1).AxisY, 0f, 0f, 100, true);
-        private bool MoveAxisSetZ(int channelIndex) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(1).ZAxisNames[channelIndex], 0f, 100, true);
+        /// <summary>The point typed for the move-to job (X, Y, Z, R), which the move helpers below take.</summary>
+        private Point3D moveTarget = new Point3D(0f, 0f, 0f, 0f);
+        private bool MoveAxisSetXY() => nqvvPl6rFe.MoveToXY(nqvvPl6rFe.GetAxisSet(1).AxisX, nqvvPl6rFe.GetAxisSet(1).AxisY, moveTarget.X, moveTarget.Y, 100, true);
+        private bool MoveAxisSetZ(int channelIndex) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(1).ZAxisNames[channelIndex], moveTarget.Z, 100, true);
         private bool MoveAxisSetZSafe(float safeZ) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(1).Z, safeZ, 100, true);
         private bool MoveArmROrigin() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, 0f, 100, true);
         private bool CloseArmGripper() => xUIvEg9qcb.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, 0f, 100, 0f, 60);
-        private bool CloseArmGripperAtTarget() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).Z, 0f, 100, true) && CloseArmGripper();
+        private bool CloseArmGripperAtTarget() => nqvvPl6rFe.MoveToXY(nqvvPl6rFe.GetAxisSet(2).AxisX, nqvvPl6rFe.GetAxisSet(2).AxisY, moveTarget.X, moveTarget.Y, 100, true)
+            && nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, moveTarget.R, 100, true) && nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).Z, moveTarget.Z, 100, true) && CloseArmGripper();
         private bool MoveArmRHome() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, nqvvPl6rFe.GetAxis(nqvvPl6rFe.GetAxisSet(2).R).ResetPos, 100, true);
         private bool ExecuteArmGripper() => xUIvEg9qcb.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, nqvvPl6rFe.GetAxisSet(2).Gripper.MaxStroke, 100, 0f, 60);
         private bool RestoreArmR(float position) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, position, 100, true);

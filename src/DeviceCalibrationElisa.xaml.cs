@@ -114,7 +114,7 @@ namespace DriverTest.UIView
 
             // LongRunning hints that the work should get its own thread instead of holding a
             // thread-pool thread.
-            Task.Factory.StartNew(new Action(AxisStateUpdate), TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(new Action(KA7v9my5Ru), TaskCreationOptions.LongRunning);
 
             // Removing before adding keeps a single subscription when the control loads again.
             // Removing a handler that is not attached has no effect.
