@@ -868,6 +868,17 @@ namespace DriverTest.UIView
         #endregion
 
         #region 枪头检测页面按钮绑定
+        /// <summary>
+        /// 弹窗关闭绑定函数
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            // Closes the window hosting the static DevCal instance, not necessarily the window
+            // hosting this control.
+            Window.GetWindow(DevCal)?.Close();
+        }
         #endregion
 
     }

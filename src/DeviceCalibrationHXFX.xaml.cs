@@ -73,9 +73,6 @@ namespace DriverTest.UIView
         private DriverManager.HXGripper_HC.HCMotorDriverBus grip1;
         private bool bIsGripInit = false;
 
-        private void btnClose_Click(object sender, RoutedEventArgs e) =>
-            closeEvent?.Invoke(this, null);
-
         private void chkDebugMode_Checked(object sender, RoutedEventArgs e) =>
             idAxis.PumpIgnoreDebug = true;
 

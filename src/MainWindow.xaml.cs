@@ -40,6 +40,8 @@ namespace DriverTest.UIView
                 content = Assembly.Load("DriverTest.UI.Translation.QUARINIX").CreateInstance("DriverTest.UIView.DeviceCalibration" + info.software_device_number) as UserControl;
             }
             MainContent.Content = content;
+            // A screen's Close button raises its closeEvent: close this window.
+            content?.GetType().GetEvent("closeEvent")?.AddEventHandler(content, new EventHandler((s, a) => Close()));
             
         }
 
