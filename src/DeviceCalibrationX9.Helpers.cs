@@ -252,7 +252,7 @@ namespace DriverTest.UIView
 
         private static bool IsYDirectionReversed(MethodAction engine) => engine.undoIsChecked;
 
-        private static HXTip GetTip(TipsComp tips, string name) => tips.TipsAll.First(t => t.HoldCode == name);
+        private static HXTip GetTip(TipsComp tips, string name) => tips.Tips[name];
 
         private static HXPump GetLiquid(HXTip tip) => tip.Pump;
 
@@ -269,7 +269,7 @@ namespace DriverTest.UIView
         /// <summary>Picks a tip on one channel.</summary>
         private static bool cUEMGnpLcijuD7abQXY(TipsComp tips, string tip)
         {
-            return MethodAction.Instance.LoadTip(new LoadTipsMParamWH { channelCount = 1, channelId = new[] { tips.TipsAll.FindIndex(t => t.HoldCode == tip) + 1 } }).Result == ResultType.Pass;
+            return MethodAction.Instance.LoadTip(new LoadTipsMParamWH { channelCount = 1, channelId = new[] { tips.TipsAll.IndexOf(tips.Tips[tip]) + 1 } }).Result == ResultType.Pass;
         }
 
         /// <summary>Moves two axes (or two groups of axes) together and waits for them.</summary>

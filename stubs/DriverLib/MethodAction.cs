@@ -89,12 +89,42 @@ namespace DriverLib.Engine
         public HxResult DistanceMeasure(UltrasonicMParam param) =>
             Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param?.objectDividePointXVal.Length ?? 0)).ToArray());
 
-        public HxResult LoadTip(LoadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult LoadTip(LoadTipsMParamWH param) { if (param == null) return HxResult.Passed(); SetTipType(param.Axes, param.Type); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
-        public HxResult LoadTip(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult UnloadTip(UnloadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult UnloadTip(UnloadTipsMParamWH param) { if (param == null) return HxResult.Passed(); SetTipType(param.Axes, 0); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
-        public HxResult UnloadTip(UnloadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        /// <summary>Loads tips on the channels given (all the head's if none): the arm goes to the point and the channels hold tips.</summary>
+        public HxResult LoadTip(LoadTipsMParam param) => MountTips(param.channelId, param.channelCount, true, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult LoadTip(LoadTipsMParamWH param)
+        {
+            if (param == null) return HxResult.Passed();
+            SetTipType(param.Axes, param.Type);
+            return MountTips(Listed(param.channelId, param.TipIds), Given(param.channelCount, param.TipCount, param.ChannelCount), true,
+                MoveArm(Given(param.armId, param.ArmNo, param.AxisSet?.ArmId ?? 0, param.Axes?.ArmId ?? 0, FirstArm), Given(param.xAxisVal, param.PosX, param.PositionX), Given(param.yAxisVal, param.PosY, param.PositionY),
+                    Listed(param.zAxisVal, param.PosZ, param.PositionZ, param.Z).FirstOrDefault()));
+        }
+        public HxResult LoadTip(LoadTipsMParamSH param) => LoadTip((LoadTipsMParamWH)param);
+        public HxResult UnloadTip(UnloadTipsMParam param) => MountTips(param.channelId, param.channelCount, false, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult UnloadTip(UnloadTipsMParamWH param)
+        {
+            if (param == null) return HxResult.Passed();
+            SetTipType(param.Axes, 0);
+            return MountTips(Listed(param.channelId, param.TipIds), Given(param.channelCount, param.TipCount, param.ChannelCount), false,
+                MoveArm(Given(param.armId, param.ArmNo, param.Axes?.ArmId ?? 0, FirstArm), Given(param.xAxisVal, param.PosX, param.PositionX), Given(param.yAxisVal, param.PosY, param.PositionY),
+                    Listed(param.zAxisVal, param.PosZ, param.PositionZ, param.Z).FirstOrDefault()));
+        }
+        public HxResult UnloadTip(UnloadTipsMParamSH param) => UnloadTip((UnloadTipsMParamWH)param);
+
+        /// <summary>The first value a screen set of the spellings a parameter has (0 if none).</summary>
+        private static T Given<T>(params T[] values) => values.FirstOrDefault(value => !EqualityComparer<T>.Default.Equals(value, default));
+
+        private static T[] Listed<T>(params T[][] values) => values.FirstOrDefault(value => value?.Length > 0) ?? new T[0];
+
+        /// <summary>Marks the channels listed, else the first count of them, else all, as holding a tip or not.</summary>
+        private static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
+        {
+            foreach (int id in channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count))
+            {
+                TipsComp.Mount("Tip" + id, mounted);
+            }
+            return result;
+        }
         public HxResult Choice(ChoiceMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Choice(ChoiceMParamWH param) { if (param == null) return HxResult.Passed(); ReadTipType(param.Axes); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult Choice(ChoiceMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
@@ -271,23 +301,16 @@ namespace DriverLib.Engine
             return HxResult.Passed();
         }
 
-        /// <summary>Checks the arm's channels for tips; 0 is the engine's success code.</summary>
+        /// <summary>Checks the arm's channels for tips: whether any holds one; 0 is the engine's success code.</summary>
         public int ADPCheckTip(int armId, ref bool hasTips, int[] channels = null)
         {
-            hasTips = false;
+            hasTips = TipsComp.IsMounted("Arm" + armId);
             return 0;
         }
 
-        public HxResult LoadTips(LoadTipsMParamWH param)
-        {
-            DriverManager.DriverLibraryStorage.tipsComp.LoadTipsMove(param.ArmId != 0 ? param.ArmId : param.armId, param.Channels ?? param.channelId ?? new int[0]);
-            return HxResult.Passed();
-        }
+        public HxResult LoadTips(LoadTipsMParamWH param) => LoadTip(param);
 
-        public HxResult UnloadTips(UnloadTipsMParamWH param)
-        {
-            return HxResult.Passed();
-        }
+        public HxResult UnloadTips(UnloadTipsMParamWH param) => UnloadTip(param);
 
         public HxResult ChoiceTIps(ChoiceMParamWH param)
         {
@@ -342,12 +365,8 @@ namespace DriverLib.Engine
         /// <summary>Reads whether an arm holds a tip; 0 is success.</summary>
         public int ADPCheckTip(int armId, out bool hasTip, int tipsType)
         {
-            lock (tipTypes)
-            {
-                hasTip = tipTypes.TryGetValue(armId, out int type) && type != 0;
-            }
-
-            return 0;
+            hasTip = false;
+            return ADPCheckTip(armId, ref hasTip);
         }
 
         private void SetTipType(AxisSet axes, int type)
@@ -381,13 +400,13 @@ namespace DriverLib.Engine
 
         public HxResult ReleaseHeadPlate(int armId, AxisSet axes) => HxResult.Passed();
 
-        public HxResult LoadTips400(LoadTipsMParamWH param) => HxResult.Passed();
+        public HxResult LoadTips400(LoadTipsMParamWH param) => LoadTip(param);
 
         public HxResult Ultrasonic400(UltrasonicMParam param) => HxResult.Passed();
 
         public HxResult Choice400(ChoiceMParamWH param) => HxResult.Passed();
 
-        public HxResult UnloadTips400(UnloadTipsMParamWH param) => HxResult.Passed();
+        public HxResult UnloadTips400(UnloadTipsMParamWH param) => UnloadTip(param);
         /// <summary>The T200 screen's layout of the simulated machine: racks, columns, groups and offsets.</summary>
         public int RackCount { get; set; } = 1;
         public int ColCount { get; set; } = 6;
@@ -414,10 +433,8 @@ namespace DriverLib.Engine
 
         public event EventHandler<SignalChangedEventArgs> SignalReceived;
 
-        /// <summary>The simulated arms carry no tips, so a drop has nothing to drop.</summary>
-        public void ADPDropTip(int armId, int[] calibType)
-        {
-        }
+        /// <summary>Drops the tips of the arm.</summary>
+        public void ADPDropTip(int armId, int[] calibType) => TipsComp.Mount("Arm" + armId, false);
 
         public void Close()
         {
@@ -489,7 +506,7 @@ namespace DriverLib.Engine
         public void UpdateModelCoordinates(bool increase) => CoordinatesIncrease = increase;
 
         public HxResult Move(ChoiceMParamWH param) => HxResult.Passed();
-        public HxResult UnLoadTips(UnloadTipsMParamWH param) => HxResult.Passed();
+        public HxResult UnLoadTips(UnloadTipsMParamWH param) => UnloadTip(param);
         public HxResult GripTransport(GripTransportMParam param) => HxResult.Passed();
 
         /// <summary>Checks a move of the axis before it starts; the simulated machine has no obstacles.</summary>
@@ -800,7 +817,7 @@ namespace DriverLib.Engine
         public void AlarmCodeSearch(bool on = false) => AlarmCodeSearchOn = on;
 
         public HxResult StiffnessLoadTips(LoadTipsMParamSH param) => LoadTip(param);
-        public HxResult StiffnessUnLoadTips(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, 0f);
+        public HxResult StiffnessUnLoadTips(LoadTipsMParamSH param) => MountTips(param.channelId, param.channelCount, false, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, 0f));
 
         /// <summary>A grip transport: the gripper goes to the place given.</summary>
         public HxResult GripTransportM(GripTransportMParam param) => MoveArm(FirstArm, param.PositionX, param.PositionY, param.PositionZ);

@@ -3,24 +3,45 @@ using System.Collections.Generic;
 
 namespace DriverLibrary
 {
+    /// <summary>
+    /// One channel of the simulated machine: whether a tip is mounted on it and the liquid it
+    /// holds. The tip's liquid, its pump position and its status are the one volume.
+    /// </summary>
     public class HXTip
     {
+        public HXTip()
+        {
+            Pump = new HXPump(Liquid);
+            Status = new HXTipStatus(Liquid);
+            TipState = new HXTipState(Liquid);
+        }
+
         public string HoldCode { get; set; }
-        public HXPump Pump { get; set; } = new HXPump();
+        public HXPump Pump { get; }
 
         /// <summary>The channel's name: its hold code.</summary>
         public string Name { get => HoldCode; set => HoldCode = value; }
         public HXLiquid Liquid { get; } = new HXLiquid();
         public float MaxVolume => Pump.MaxVolume;
-        public HXTipState TipState { get; } = new HXTipState();
 
-        public HXTipStatus Status { get; } = new HXTipStatus();
+        public HXTipStatus Status { get; }
+        public HXTipState TipState { get; }
+
+        /// <summary>Whether a tip is mounted on the channel.</summary>
+        internal bool Mounted { get; set; }
     }
 
     public class HXPump
     {
-        public float Position { get; set; }
-        public bool IsMoving { get; set; }
+        private readonly HXLiquid liquid;
+
+        internal HXPump(HXLiquid liquid) => this.liquid = liquid;
+
+        /// <summary>The plunger's position, in the pump's units: the volume it has drawn.</summary>
+        public float Position => liquid.Volume;
+
+        /// <summary>The simulated plunger reaches its position at once.</summary>
+        public bool IsMoving => false;
 
         /// <summary>The most liquid the pump's tip holds, in the pump's units.</summary>
         public float MaxVolume { get; set; } = 1000f;
@@ -37,10 +58,7 @@ namespace DriverLibrary
 
         public static implicit operator int(TipCollection tips) => tips.Count;
     }
-}
 
-namespace DriverLibrary
-{
     /// <summary>The liquid in a channel's tip.</summary>
     public class HXLiquid
     {
@@ -50,12 +68,20 @@ namespace DriverLibrary
     /// <summary>A channel's plunger: its volume position and whether it moves.</summary>
     public class HXTipState
     {
-        public float VolumePos { get; set; }
-        public bool IsMove { get; set; }
+        private readonly HXLiquid liquid;
+
+        internal HXTipState(HXLiquid liquid) => this.liquid = liquid;
+
+        public float VolumePos => liquid.Volume;
+        public bool IsMove => false;
     }
 
     public class HXTipStatus
     {
-        public float Volume { get; set; }
+        private readonly HXLiquid liquid;
+
+        internal HXTipStatus(HXLiquid liquid) => this.liquid = liquid;
+
+        public float Volume => liquid.Volume;
     }
 }

@@ -6,6 +6,7 @@ using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager.DriverLibrary;
 using System.IO;
+using System.Text.RegularExpressions;
 using Alvator.HXStandard;
 
 namespace DriverManager
@@ -17,10 +18,68 @@ namespace DriverManager
         {
         }
 
-        /// <summary>The simulated machine's eight channels, TIP-1 to TIP-8.</summary>
-        public TipCollection TipsAll { get; } = new TipCollection(Enumerable.Range(1, 8).Select(i => new HXTip { HoldCode = "TIP-" + i }));
+        /// <summary>
+        /// The simulated machine's eight channels, TIP-1 to TIP-8: the one record of the tip
+        /// mounted on each channel and the liquid it holds, which every tips component under every
+        /// key, and the engine, read and write.
+        /// </summary>
+        internal static TipCollection Channels { get; } = new TipCollection(Enumerable.Range(1, 8).Select(i => new HXTip { HoldCode = "TIP-" + i }));
+
+        public TipCollection TipsAll => Channels;
         private readonly List<HXAxis> axes = new List<HXAxis>();
-        private readonly Dictionary<string, bool> tipMounted = new Dictionary<string, bool>();
+
+        /// <summary>
+        /// The channels a name stands for. A name of an arm's own axes or of the head ("X", "Y1",
+        /// "R1", "S", "Head1", "Arm2") or with no number stands for all of them; any other name
+        /// ending in a number names that channel ("Tip3", "TIP-3", "Z3", "P3", "Plunger1_3", "1_3").
+        /// </summary>
+        internal static IEnumerable<HXTip> ChannelsOf(string name)
+        {
+            Match number = Regex.Match(name ?? string.Empty, @"(\d+)$");
+            if (!number.Success || Regex.IsMatch(name, @"^(X|Y|R|S|Head|Arm)\d*$"))
+            {
+                return Channels;
+            }
+            return Channels.Where((tip, index) => index + 1 == int.Parse(number.Value));
+        }
+
+        internal static void Mount(string name, bool mounted)
+        {
+            lock (Channels)
+            {
+                foreach (HXTip tip in ChannelsOf(name))
+                {
+                    tip.Mounted = mounted;
+                }
+            }
+        }
+
+        /// <summary>Whether a tip is mounted on the channel, or on any channel of the arm named.</summary>
+        internal static bool IsMounted(string name)
+        {
+            lock (Channels) return ChannelsOf(name).Any(tip => tip.Mounted);
+        }
+
+        /// <summary>
+        /// Draws (a positive volume) or gives out liquid on the channels named, down to empty; a
+        /// head's pump axis (S) goes to the volume drawn.
+        /// </summary>
+        internal static float Draw(string name, float volume)
+        {
+            float drawn = 0f;
+            lock (Channels)
+            {
+                foreach (HXTip tip in ChannelsOf(name))
+                {
+                    tip.Liquid.Volume = drawn = Math.Max(0f, tip.Liquid.Volume + volume);
+                }
+            }
+            if (name != null && name.StartsWith("S"))
+            {
+                Machine.MoveTo(name, drawn, 100, true);
+            }
+            return drawn;
+        }
 
 
         /// <summary>The channels' Z axes shown so far; a copy, so pollers may walk it.</summary>
@@ -68,13 +127,13 @@ namespace DriverManager
         /// <summary>Picks a tip on the channel: from then on the channel reports a tip mounted.</summary>
         public bool PickTip(string tip)
         {
-            lock (tipMounted) tipMounted[tip] = true;
+            Mount(tip, true);
             return true;
         }
 
         public bool CheckTipMound(string tip, ref bool mounted)
         {
-            lock (tipMounted) mounted = tipMounted.TryGetValue(tip, out bool value) && value;
+            mounted = IsMounted(tip);
             return true;
         }
 
@@ -98,24 +157,13 @@ namespace DriverManager
             }
             return true;
         }
-        private readonly Dictionary<string, float> volumes = new Dictionary<string, float>();
-
-        public TipChannel this[string name] => new TipChannel(AxisSafeFind(name), TipMounted(name.Replace("Plunger", "Tip")));
-
-        private bool TipMounted(string tip)
-        {
-            lock (tipMounted) return tipMounted.TryGetValue(tip, out bool value) && value;
-        }
+        public TipChannel this[string name] => new TipChannel(AxisSafeFind(name), IsMounted(name));
 
         /// <summary>Z moves end at once, so no Z axis is moving.</summary>
         public bool getAxisZStates() => false;
 
         /// <summary>Picks up a tip on the channel; it is mounted afterwards.</summary>
-        public bool GetTip(string tip)
-        {
-            lock (tipMounted) tipMounted[tip] = true;
-            return true;
-        }
+        public bool GetTip(string tip) => PickTip(tip);
 
         public bool MoveAbsZ(string axis, float target, int speed)
         {
@@ -125,24 +173,25 @@ namespace DriverManager
 
         public bool Aspirate(ref AlarmCodeType alarm, string channel, float volume, bool detectLiquid, bool wait)
         {
-            volumes[channel] = Volume(channel) + volume;
+            Draw(channel, volume);
             return true;
         }
 
         public bool Dispense(ref AlarmCodeType alarm, string channel, float volume, float blowOut, bool wait)
         {
-            volumes[channel] = Math.Max(0f, Volume(channel) - volume);
+            Draw(channel, -volume);
             return true;
         }
 
+        /// <summary>The liquid in the channel's tip (the fullest tip of a head).</summary>
         public float Volume(string channel)
         {
-            return volumes.TryGetValue(channel, out float volume) ? volume : 0f;
+            lock (Channels) return ChannelsOf(channel).Max(tip => tip.Liquid.Volume);
         }
 
         public bool DropTip(object channel)
         {
-            lock (tipMounted) tipMounted[(string)channel] = false;
+            Mount((string)channel, false);
             return true;
         }
 
@@ -211,16 +260,12 @@ namespace DriverManager
         {
             foreach (int channelId in channelIds)
             {
-                lock (tipMounted) tipMounted[armId + "_" + channelId] = true;
+                Mount(armId + "_" + channelId, true);
             }
             return true;
         }
         /// <summary>Drops the channel's tip: from then on the channel reports no tip.</summary>
-        public bool UnloadTip(string tip)
-        {
-            lock (tipMounted) tipMounted[tip] = false;
-            return true;
-        }
+        public bool UnloadTip(string tip) => DropTip(tip);
 
 
         private HXAxis ZAxisOf(string axis) => AxisSafeFind(axis);
@@ -300,17 +345,13 @@ namespace DriverManager
 
         public bool Rotate(string axis, float target, int speed, int acceleration, int timeoutSeconds = 60) => MoveChannel(axis, target);
 
-        /// <summary>The simulated channels hold their tips.</summary>
-        public bool CheckTip(string tip) => true;
+        /// <summary>Whether the channel holds a tip.</summary>
+        public bool CheckTip(string tip) => IsMounted(tip);
 
         public int ADPCheckTip(int armId, ref bool hasTip, int[] results) => DriverLib.Engine.MethodAction.Instance.ADPCheckTip(armId, ref hasTip, results);
 
         // Members that the X5 screen calls: the simulated pipetting channels and their tips.
-        public bool PickUpTip(string tip)
-        {
-            lock (tipMounted) tipMounted[tip] = true;
-            return true;
-        }
+        public bool PickUpTip(string tip) => PickTip(tip);
 
 
         /// <summary>Calibrates a channel's axis; the simulated axis is calibrated at once.</summary>
@@ -324,12 +365,15 @@ namespace DriverManager
         // where they look for it.
         public bool OpenZSensor(string axis) => true;
 
-        /// <summary>Searches where the tip came off; on the simulated machine it changed nothing.</summary>
+        /// <summary>
+        /// Searches the channel for its tip: found when a tip is mounted; the position is where the
+        /// channel's axis stands, the change the liquid its tip holds.
+        /// </summary>
         public System.Threading.Tasks.Task<bool> CheckTipOffSearch(string axis, bool deep, out float position, out float change)
         {
-            position = 0f;
-            change = 0f;
-            return System.Threading.Tasks.Task.FromResult(true);
+            position = Machine.GetPosition(axis);
+            change = Volume(axis);
+            return System.Threading.Tasks.Task.FromResult(IsMounted(axis));
         }
 
         public System.Threading.Tasks.Task<bool> F_BeamNoCovered() => System.Threading.Tasks.Task.FromResult(true);
@@ -340,41 +384,29 @@ namespace DriverManager
 
         public int GetTipTypeByIndex(int index) => index;
 
-        public bool Pickup(int tipIndex, float startHeight, float endHeight) => true;
+        public bool Pickup(int tipIndex, float startHeight, float endHeight) => PickTip("Tip" + tipIndex);
         /// <summary>Loads or drops the tip of a channel (the NucleicAcid screen's names).</summary>
-        public bool LoadTip(string channel) => LoadTipsMove(1, new[] { 1 });
+        public bool LoadTip(string channel) => PickTip(channel);
         public bool DropTips(string channel) => DropTip(channel);
 
         /// <summary>The channel axis of a name.</summary>
         public ByName<HXAxis> Axis => new ByName<HXAxis>(AxisSafeFind);
 
         /// <summary>The channel of a tip name.</summary>
-        public ByName<HXTip> Tips => new ByName<HXTip>(name => TipsAll.FirstOrDefault(tip => tip.Name == name) ?? new HXTip { Name = name });
+        public ByName<HXTip> Tips => new ByName<HXTip>(name => ChannelsOf(name).First());
 
         public bool ZMove(string axis, float position) => MoveChannel(axis, position);
 
         public bool YMove(float position) => MoveChannel("Y", position);
 
         /// <summary>Whether the channel carries a tip.</summary>
-        public bool CheckTipExist(string axis) => TipMounted(axis);
+        public bool CheckTipExist(string axis) => IsMounted(axis);
 
-        /// <summary>Empties the tips of device dev: the simulated channels hold no liquid.</summary>
-        public void TipEmpty(int dev)
-        {
-            foreach (HXTip tip in TipsAll)
-            {
-                tip.Liquid.Volume = 0f;
-            }
-        }
+        /// <summary>Empties the tips of device dev: the channels give out all their liquid.</summary>
+        public void TipEmpty(int dev) => Draw(null, -float.MaxValue);
 
         /// <summary>Drops the disposable tips of device dev.</summary>
-        public void TipIsDisposable(int dev)
-        {
-            lock (tipMounted)
-            {
-                tipMounted.Clear();
-            }
-        }
+        public void TipIsDisposable(int dev) => Mount(null, false);
 
         /// <summary>Channels enabled for a pick-up.</summary>
         private readonly HashSet<string> enabledTips = new HashSet<string>();
@@ -388,14 +420,7 @@ namespace DriverManager
         }
 
         /// <summary>One channel's pick-up, waited for: the simulated channel takes the tip.</summary>
-        public object GetSingleWait(string axis, int speed, int timeoutSeconds)
-        {
-            lock (tipMounted)
-            {
-                tipMounted[axis] = true;
-            }
-            return true;
-        }
+        public object GetSingleWait(string axis, int speed, int timeoutSeconds) => PickTip(axis);
 
         /// <summary>Picks up the tip of the channel.</summary>
         public bool GetAll(object channel) => (bool)GetSingleWait(channel?.ToString(), 100, 10);
