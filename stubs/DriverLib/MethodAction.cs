@@ -31,6 +31,9 @@ namespace DriverLib.Engine
 
         public string ConnectStatus => IsInitialized ? "Connected" : "Not connected";
 
+        /// <summary>The engine as the status line shows it: its connection state.</summary>
+        public override string ToString() => ConnectStatus;
+
         /// <summary>The powder in each plate slot of the simulated machine; none is loaded yet.</summary>
         public List<string> CurPowder { get; set; }
 
@@ -82,8 +85,12 @@ namespace DriverLib.Engine
 
         /// <summary>The simulated air stands still.</summary>
         public HxResult Anemograph(int id) => Completed("0");
-        /// <summary>The simulated machine senses no item.</summary>
-        public HxResult GetExistStatus(string name) => HxResult.Passed();
+        /// <summary>Whether the thing named holds its item: a gripper ("Grip...", "Grab...") an object, else the channel (or arm) named a tip.</summary>
+        public HxResult GetExistStatus(string name)
+        {
+            bool exists = name?.Contains("Gr") == true ? GrippersComp.Holding : TipsComp.IsMounted(name);
+            return Completed(name + ": " + exists);
+        }
         /// <summary>The distance read is the first arm's Z position, once per measuring point.</summary>
         public HxResult DistanceMeasure() => Completed(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture));
         public HxResult DistanceMeasure(UltrasonicMParam param) =>
@@ -139,8 +146,9 @@ namespace DriverLib.Engine
         public HxResult Coating(CoatingMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Coating(CoatingMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Coating(CoatingMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Pick(GripTransportMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Place(GripTransportMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        /// <summary>Picks at the point: the gripper holds the object; a place lets it go.</summary>
+        public HxResult Pick(GripTransportMParam param) { GrippersComp.Holding = true; return MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
+        public HxResult Place(GripTransportMParam param) { GrippersComp.Holding = false; return MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult PullAndPress(PullAndPressMParam param) => MoveArm(param.armId, param.xAxisVal + param.pull_offset_x, param.yAxisVal + param.pull_offset_y, param.zAxisVal + param.press_offset_z);
         public HxResult PullAndPress(PullAndPressMParamSH param) => MoveArm(param.armId, param.xAxisVal + param.pull_offset_x, param.yAxisVal + param.pull_offset_y, param.zAxisVal.FirstOrDefault() + param.press_offset_z);
         public HxResult OpenTubeCap(ScrewTubeCapMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);

@@ -25,6 +25,9 @@ namespace DriverLibrary
         {
             return new Point3D(X, Y, Z, R);
         }
+
+        /// <summary>The point as the screens show it: its coordinates.</summary>
+        public override string ToString() => $"({X}, {Y}, {Z}, {R})";
         public float P { get; set; }
         public float S { get; set; }
 

@@ -8,7 +8,6 @@ namespace DriverLibrary
 {
     public class RobotComp
     {
-        private readonly HashSet<string> holding = new HashSet<string>();
         private readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
 
         public List<HXAxis> Axes { get; } = new List<HXAxis>();
@@ -32,7 +31,7 @@ namespace DriverLibrary
         /// <summary>Whether the gripper holds an object.</summary>
         public bool CheckObjectInHand(string gripper, bool refresh, ref bool inHand, bool wait)
         {
-            inHand = holding.Contains(gripper);
+            inHand = DriverManager.GrippersComp.Holding;
             return true;
         }
 

@@ -138,10 +138,10 @@ namespace DriverManager
             }
         }
 
-        /// <summary>Whether the gripper holds an object: one is held when its jaw is closed (past 0).</summary>
+        /// <summary>Whether the gripper holds an object.</summary>
         public bool CheckObjectInHand(string profile, bool moveFirst, ref bool inHand, bool wait)
         {
-            inHand = axes.GetPosition("Grab") > 0f;
+            inHand = GrippersComp.Holding;
             return true;
         }
 

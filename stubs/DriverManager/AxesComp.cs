@@ -632,10 +632,10 @@ namespace DriverManager
             return gripper;
         }
 
-        /// <summary>Whether the gripper holds an object; the simulated gripper holds nothing.</summary>
+        /// <summary>Whether the gripper holds an object.</summary>
         public bool CheckObjectInHand(string gripper, bool moveFirst, ref bool holding, bool wait)
         {
-            holding = false;
+            holding = GrippersComp.Holding;
             return true;
         }
 

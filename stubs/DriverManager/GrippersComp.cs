@@ -49,10 +49,23 @@ namespace DriverManager
             }
         }
 
-        /// <summary>The simulated gripper holds nothing unless a transport left it closed.</summary>
+        /// <summary>
+        /// Whether the simulated machine's gripper holds something: a grip, a close or a pick
+        /// leaves it holding, an open or a place leaves it empty. Every gripper component and the
+        /// engine share it.
+        /// </summary>
+        internal static bool Holding { get; set; }
+
+        /// <summary>Grips (true) or lets go: the gripper holds something from then on, or not.</summary>
+        private static bool Hold(bool hold, bool done = true)
+        {
+            Holding = hold;
+            return done;
+        }
+
         public bool CheckObjectInHand(string name, bool wait, out bool hasObject, bool reset)
         {
-            hasObject = false;
+            hasObject = Holding;
             return true;
         }
 
@@ -100,7 +113,7 @@ namespace DriverManager
         public bool Grip(string gripper, float target, int speed)
         {
             GetAxisByType(gripper).Position = target;
-            return true;
+            return Hold(true);
         }
 
         public bool Grip(string gripper, int target, int speed, float force, int timeout)
@@ -162,7 +175,7 @@ namespace DriverManager
 
         public bool GripperClampAndWait(string name, int speed, float force, float position, float timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return Hold(true, MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true));
         }
 
         public bool GripperFixedFindInit(string name, float position, int speed)
@@ -172,7 +185,7 @@ namespace DriverManager
 
         public bool AbsoluteGripperClampAndWait(string name, float position, int speed, float force)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return Hold(true, MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true));
         }
 
         public bool GripperAndWait(string name, int speed, float position, int timeout)
@@ -206,8 +219,8 @@ namespace DriverManager
             return MoveTo("Head", position, speed, true);
         }
 
-        /// <summary>Closes or opens the gripper to the position.</summary>
-        public bool Grip(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
+        /// <summary>Grips with the gripper's jaw at the position.</summary>
+        public bool Grip(string axis, float position, int speed, float force, int timeout) => Hold(true, MoveTo(axis, position, speed, true));
 
         /// <summary>Turns the gripper to the angle; its rotation axis is the gripper's name with "R".</summary>
         public bool Rotate(string axis, float angle, int speed, float acceleration, int timeout) => MoveTo(axis + "R", angle, speed, true);
@@ -245,7 +258,7 @@ namespace DriverManager
             {
                 MoveTo(axis, open ? 1f : 0f, 0, true);
             }
-            return true;
+            return Hold(!open);
         }
 
         /// <summary>Grips twice: the jaws end closed.</summary>
@@ -261,13 +274,13 @@ namespace DriverManager
         public bool GClose()
         {
             IsClampOpen = false;
-            return true;
+            return Hold(true);
         }
 
         public bool GOpen()
         {
             IsClampOpen = true;
-            return true;
+            return Hold(false);
         }
 
         public bool GrabStripTips(string axis, int position) => MoveTo(axis, position, 100, true);
@@ -278,8 +291,8 @@ namespace DriverManager
         public bool HomeParam(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
         public bool MoveAbsAutoHm(string axis, float position, int speed, float force, int timeout) => MoveTo(axis, position, speed, true);
 
-        /// <summary>Whether the gripper holds an object: the simulated gripper holds one when it is closed (past 0).</summary>
-        public bool GetGripperState(string gripper, int timeoutSeconds) => GetPosition(gripper) > 0f;
+        /// <summary>Whether the gripper holds an object.</summary>
+        public bool GetGripperState(string gripper, int timeoutSeconds) => Holding;
 
         /// <summary>Moves the axis down to the position until it touches: the simulated axis reaches it.</summary>
         public bool MoveTouch(string axis, float position, int speed, float force, int timeoutSeconds) => MoveTo(axis, position, speed, true);
@@ -288,7 +301,7 @@ namespace DriverManager
         public event SignalChangedEventHandler SignalChanged;
 
         // Members the Elisa screen calls.
-        public bool Grab(string gripper, float position, int speed, float force, int timeout) => MoveTo(gripper, position, speed, true);
+        public bool Grab(string gripper, float position, int speed, float force, int timeout) => Hold(true, MoveTo(gripper, position, speed, true));
         public bool MoveAbsolute(string axis, float position, int speed, float acceleration, int timeout) => MoveTo(axis, position, speed, true);
         /// <summary>Resets the device: its axis goes back to 0.</summary>
         public bool ResetDevice(string device, int timeout) => MoveTo(device, 0f, 100, true);
@@ -307,9 +320,9 @@ namespace DriverManager
 
         public bool Connect() => Connect("def");
 
-        public bool Open() => true;
+        public bool Open() => Hold(false);
 
-        public bool Close() => true;
+        public bool Close() => Hold(true);
 
         public bool Upward() => true;
 

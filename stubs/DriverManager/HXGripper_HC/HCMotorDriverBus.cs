@@ -221,10 +221,10 @@ namespace DriverManager.HXGripper_HC
 
         public object GetGripper(string name) => new HXGripper { Name = name };
 
-        /// <summary>The simulated gripper holds nothing.</summary>
+        /// <summary>Whether the gripper holds nothing.</summary>
         public bool CheckObjectInHand(string gripper, bool wait, out bool notInHand, bool check)
         {
-            notInHand = true;
+            notInHand = !GrippersComp.Holding;
             return true;
         }
 
