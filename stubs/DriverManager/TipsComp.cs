@@ -26,7 +26,7 @@ namespace DriverManager
         internal static TipCollection Channels { get; } = new TipCollection(Enumerable.Range(1, 8).Select(i => new HXTip { HoldCode = "TIP-" + i }));
 
         public TipCollection TipsAll => Channels;
-        private readonly List<HXAxis> axes = new List<HXAxis>();
+        private readonly List<HXAxis> axes = SimulatedAxes.Store;
 
         /// <summary>
         /// The channels a name stands for. A name of an arm's own axes or of the head ("X", "Y1",
@@ -89,7 +89,7 @@ namespace DriverManager
         }
 
         /// <summary>The channel axis of that name; the simulated machine has every axis it is asked for.</summary>
-        public HXAxis AxisSafeFind(string name) => SimulatedAxes.FindOrAdd(axes, name);
+        public HXAxis AxisSafeFind(string name) => SimulatedAxes.Find(name);
 
         public HXAxis GetAxis(string name) => AxisSafeFind(name);
 
