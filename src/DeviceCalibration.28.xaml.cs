@@ -27,6 +27,8 @@ namespace DriverTest.UIView
             }
 
             var homeContext = new AxisHomeContext();
+            homeContext.Owner = this;
+            homeContext.Axis = MjVWdabiCj.GetAxisSet(head.SelectedIndex + 1);
 
             // The home button stays disabled until the result is handled, so a second click cannot
             // start another home run.

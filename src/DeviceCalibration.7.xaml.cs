@@ -153,15 +153,6 @@ namespace DriverTest.UIView
                     break;
             }
 
-            head.ItemsSource = F6qWvCibdm;
-            cbHead.ItemsSource = F6qWvCibdm;
-            // Selecting index 0 only when the list has items avoids an out-of-range selection on
-            // an empty source.
-            if (F6qWvCibdm.Count > 0)
-            {
-                head.SelectedIndex = 0;
-                cbHead.SelectedIndex = 0;
-            }
             foreach (ComboBox lattice in new[] { cbLatticeNameUl, cbLatticeNameUlWH, cbChoiceChoiceLattice, cbChoiceChoiceLatticeWH })
             {
                 lattice.ItemsSource = latticeNames;
@@ -171,6 +162,17 @@ namespace DriverTest.UIView
             if (UsCWeIhwTk.Count > 0)
             {
                 idArmComboBox.SelectedIndex = 0;
+            }
+            // The arm is chosen before the head: head_SelectionChanged copies the arm's index into
+            // the head, and with no arm chosen yet it would leave the head unselected.
+            head.ItemsSource = F6qWvCibdm;
+            cbHead.ItemsSource = F6qWvCibdm;
+            // Selecting index 0 only when the list has items avoids an out-of-range selection on
+            // an empty source.
+            if (F6qWvCibdm.Count > 0)
+            {
+                head.SelectedIndex = 0;
+                cbHead.SelectedIndex = 0;
             }
             channel.ItemsSource = jDyW4HEckY;
             if (jDyW4HEckY.Count > 0)

@@ -66,11 +66,11 @@ namespace DriverTest.UIView
             htPWoaew5I = 1;
 
             InitializeComponent();//初始化导航控件，绘制到界面    
-            tbConnectStatus.Text = ConnectedInterfaces.GetInstance.SerializeObjectToJson(DriverLib.EngineStatus.GetInstance());
 
             // The device driver is initialized once when the control is created, after the visual
             // tree exists.
             var result = MethodAction.Instance.Initialize();
+            tbConnectStatus.Text = ConnectedInterfaces.GetInstance.SerializeObjectToJson(DriverLib.EngineStatus.GetInstance());
         }
 
         /// <summary>

@@ -124,23 +124,23 @@ namespace DriverTest.UIView
 namespace DriverTest.UIView.Properties
 {
     /// <summary>
-    /// The screen's texts, each named by itself.
+    /// The screen's texts. No file holds them, so each reads "Message " and its name.
     /// </summary>
     public class Resources
     {
         public static Resources Instance { get; } = new Resources();
 
-        public string 校准成功 => "校准成功";
-        public string 校准失败 => "校准失败";
-        public string 提示 => "提示";
-        public string 取消 => "取消";
-        public string 是否确认取消选料 => "是否确认取消选料";
-        public string 选料完成 => "选料完成";
-        public string 选料失败 => "选料失败";
-        public string 取料参数有空值 => "取料参数有空值";
-        public string 取料参数 => "取料参数";
-        public string 写入成功 => "写入成功";
-        public string 写入失败 => "写入失败";
+        public string 校准成功 => "Message 校准成功";
+        public string 校准失败 => "Message 校准失败";
+        public string 提示 => "Message 提示";
+        public string 取消 => "Message 取消";
+        public string 是否确认取消选料 => "Message 是否确认取消选料";
+        public string 选料完成 => "Message 选料完成";
+        public string 选料失败 => "Message 选料失败";
+        public string 取料参数有空值 => "Message 取料参数有空值";
+        public string 取料参数 => "Message 取料参数";
+        public string 写入成功 => "Message 写入成功";
+        public string 写入失败 => "Message 写入失败";
     }
 }
 

@@ -332,15 +332,20 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// One homing of the axes.
+        /// One homing of the chosen head's axes; a home that fails reports HxErrorU.
         /// </summary>
         class AxisHomeContext
         {
             public HxResult HomeResult;
+            public DeviceCalibration Owner;
+            public AxisSet Axis;
 
             public void Run()
             {
-                HomeResult = MethodAction.Instance.Home(new HomeMParam());
+                if (!Owner.HomeAxesmultiMove(Axis))
+                {
+                    HomeResult.Result = ResultType.HxErrorU;
+                }
             }
         }
     }

@@ -1,16 +1,17 @@
 namespace DriverTest.UIView.Common
 {
     /// <summary>
-    /// Texts of the calibration screens, and the names of a plate's taught points.
+    /// Texts of the calibration screens (no file holds them: each reads "Message " and its
+    /// name), and the names of a plate's taught points.
     /// </summary>
     public static class LocalizationConfig
     {
-        public const string WarningArmSelection = "请先选择机械臂";
-        public const string WarningManuallyPositioningSelection = "请先选择孔位";
-        public const string ConfirmSavePosition = "确认保存当前位置？";
-        public const string Tips = "提示";
-        public const string SaveSuccess = "保存成功";
-        public const string SaveFailed = "保存失败";
+        public const string WarningArmSelection = "Message WarningArmSelection";
+        public const string WarningManuallyPositioningSelection = "Message WarningManuallyPositioningSelection";
+        public const string ConfirmSavePosition = "Message ConfirmSavePosition";
+        public const string Tips = "Message Tips";
+        public const string SaveSuccess = "Message SaveSuccess";
+        public const string SaveFailed = "Message SaveFailed";
 
         public const string Inside = "Inside";
         public const string OutSide = "OutSide";
