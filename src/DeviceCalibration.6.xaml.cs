@@ -311,7 +311,6 @@ namespace DriverTest.UIView
         internal NumericUpDown txLoadTipsMoveOffSet_z;
         internal NumericUpDown txLoadTipsMoveOffSet_zWH;
         internal NumericUpDown txLoadTipsMoveOffSet_zWH_1;
-        internal NumericUpDown txLoadTipsMoveOffSet_z_1;
         internal NumericUpDown txObjectCenterX_ul;
         internal NumericUpDown txObjectCenterX_ulWH;
         internal NumericUpDown txObjectCenterY_ul;
@@ -343,7 +342,6 @@ namespace DriverTest.UIView
         internal NumericUpDown txUnloadTipsMoveOffSet_z;
         internal NumericUpDown txUnloadTipsMoveOffSet_zWH;
         internal NumericUpDown txUnloadTipsMoveOffSet_zWH_1;
-        internal NumericUpDown txUnloadTipsMoveOffSet_z_1;
         #endregion
 
         #region 界面
@@ -524,7 +522,6 @@ namespace DriverTest.UIView
             txLoadTipsMoveOffSet_z = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_z");
             txLoadTipsMoveOffSet_zWH = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_zWH");
             txLoadTipsMoveOffSet_zWH_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_zWH_1");
-            txLoadTipsMoveOffSet_z_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txLoadTipsMoveOffSet_z_1");
             txObjectCenterX_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectCenterX_ul");
             txObjectCenterX_ulWH = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectCenterX_ulWH");
             txObjectCenterY_ul = ViewBuilder.AddElement<NumericUpDown>(root, "txObjectCenterY_ul");
@@ -556,7 +553,6 @@ namespace DriverTest.UIView
             txUnloadTipsMoveOffSet_z = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_z");
             txUnloadTipsMoveOffSet_zWH = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_zWH");
             txUnloadTipsMoveOffSet_zWH_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_zWH_1");
-            txUnloadTipsMoveOffSet_z_1 = ViewBuilder.AddElement<NumericUpDown>(root, "txUnloadTipsMoveOffSet_z_1");
 
             // Contents the code reads before anything fills them.
             zhight_mic_cal.Content = 0f;
@@ -623,7 +619,6 @@ namespace DriverTest.UIView
             idBtnXYZPause.Click += btnXYZPause_Click;
             idBtnXYZStop.Click += btnStopPress;
             idBtnXYZHome.Click += HomeButton_Click;
-            idBtnTest.Click += Button_Click;
             idBtnTestTips.Click += TipTest_Click;
 
             // The gripper's jog buttons: the Tag names the axis and direction; a press starts
@@ -679,9 +674,6 @@ namespace DriverTest.UIView
             ViewBuilder.AddElement<Button>(root, "btnTipTrayNotice").Click += ButtonBase_OnClick3;
             ViewBuilder.AddElement<Button>(root, "btnDriverMaxSpeed").Click += ButtonBase_OnClick4;
             ViewBuilder.AddElement<Button>(root, "btnTipSensor").Click += ButtonBase_OnClick6;
-            ViewBuilder.AddElement<Button>(root, "btnSpare7").Click += ButtonBase_OnClick7;
-            ViewBuilder.AddElement<Button>(root, "btnSpare8").Click += ButtonBase_OnClick8;
-            ViewBuilder.AddElement<Button>(root, "btnSpare9").Click += ButtonBase_OnClick9;
             ViewBuilder.AddElement<Button>(root, "btnCalibrationZPos").Click += btnCalibrationZPos_Click;
             ViewBuilder.AddElement<Button>(root, "btnMeasureUP").Click += btnMeasureUP_Click;
             ViewBuilder.AddElement<Button>(root, "btnLoadTip").Click += btnLoadTip_Click;

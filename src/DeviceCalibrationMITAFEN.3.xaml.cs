@@ -23,16 +23,6 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationMITAFEN : UserControl
     {
         /// <summary>
-        /// The arms of the screen: the left and the right head.
-        /// </summary>
-        const int ArmCount = 2;
-
-        /// <summary>
-        /// The distance between neighbouring plate slots along X, in mm.
-        /// </summary>
-        const float SlotPitch = 9f;
-
-        /// <summary>
         /// The taught points, one entry per arm and plate slot, kept in a file beside the program.
         /// </summary>
         List<PositionCoord> k7Nusd1kmd = new List<PositionCoord>();
@@ -86,7 +76,7 @@ namespace DriverTest.UIView
             gripper2 = components["IGESPU"] as GrippersComp;
 
             LoadPositionConfig();
-            idArmComboBox.ItemsSource = Enumerable.Range(1, ArmCount).ToList();
+            idArmComboBox.ItemsSource = MethodAction.Instance.ArmIds;
             listviewPlate.ItemsSource = Enumerable.Range(1, MethodAction.Instance.CurPowder.Count).Select(i => "HXS" + i).ToList();
             channel.ItemsSource = XR8ukrphg3.TipsAll.Select(t => t.HoldCode.Substring("TIP-".Length)).ToList();
             channel.SelectedIndex = 0;
@@ -174,7 +164,7 @@ namespace DriverTest.UIView
             }
 
             k7Nusd1kmd = new List<PositionCoord>();
-            for (int arm = 1; arm <= ArmCount; arm++)
+            foreach (int arm in MethodAction.Instance.ArmIds)
             {
                 for (int slot = 1; slot <= MethodAction.Instance.CurPowder.Count; slot++)
                 {
@@ -212,7 +202,7 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// Gives one slot (from 1) of the taught entry's arm the taught points, moved along X by
-        /// the slot pitch for each slot between them, and saves.
+        /// the engine's slot pitch (PitchX) for each slot between them, and saves.
         /// </summary>
         private bool ApplyPitchPosition(int slot)
         {
@@ -223,7 +213,7 @@ namespace DriverTest.UIView
                 return false;
             }
 
-            float offset = (slot - Convert.ToInt32(taught.PlateCode.Substring("HXS".Length))) * SlotPitch;
+            float offset = (slot - Convert.ToInt32(taught.PlateCode.Substring("HXS".Length))) * MethodAction.Instance.PitchX;
             foreach (KeyValuePair<string, Point3D> point in taught.Points)
             {
                 target.Points[point.Key] = new Point3D(point.Value.X + offset, point.Value.Y, point.Value.Z, point.Value.R);

@@ -169,8 +169,6 @@ namespace DriverTest.UIView.TestControl
             BtnGripperHomeGrab.Click += BtnGripperHomeGrab_Click;
             BtnGripperClearAlarmRotate.Click += BtnGripperClearAlarmRotate_Click;
             BtnGripperHomeRotate.Click += BtnGripperHomeRotate_Click;
-            BtnADPAspirateS.Click += Btn_AspirateS_Click;
-            BtnADPDispenseS.Click += Btn_DispenseS_Click;
         }
 
         /// <summary>

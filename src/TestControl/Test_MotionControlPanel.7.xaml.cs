@@ -16,7 +16,8 @@ namespace DriverTest.UIView.TestControl
             HxResult hxResult = new HxResult();
             // Parsing happens inside the task, so a parse failure surfaces as an exception at this
             // await, not as an Error result.
-            await Task.Factory.StartNew(() => { hxResult = HxUsingCard.UsingCard_Custom1.func_InitAxis(int.Parse(Textbox_AxisPara.Text)); });
+            string axisPara = Textbox_AxisPara.Text; // read on the UI thread, before the task
+            await Task.Factory.StartNew(() => { hxResult = HxUsingCard.UsingCard_Custom1.func_InitAxis(int.Parse(axisPara)); });
             // Await resumes on the UI thread, so the dialog below is shown from there. A result
             // other than Done, Running or Error shows no dialog at all.
             if (hxResult.Result == ResultType.Done)
@@ -58,7 +59,8 @@ namespace DriverTest.UIView.TestControl
             HxResult hxResult = new HxResult();
             // The single text box value is parsed three times and fed to three different
             // arguments, so all three always receive the same number.
-            await Task.Factory.StartNew(() => { hxResult = HxUsingCard.UsingCard_Custom1.func_InitAxis(0, double.Parse(Textbox_AxisPara.Text), 0, double.Parse(Textbox_AxisPara.Text), double.Parse(Textbox_AxisPara.Text), 10000); });
+            string axisPara = Textbox_AxisPara.Text; // read on the UI thread, before the task
+            await Task.Factory.StartNew(() => { hxResult = HxUsingCard.UsingCard_Custom1.func_InitAxis(0, double.Parse(axisPara), 0, double.Parse(axisPara), double.Parse(axisPara), 10000); });
             if (hxResult.Result == ResultType.Done)
             {
                 MessageBox_HX.ShowDialog("Succeed", "Message", EMessageBoxButton_HX.OK);
@@ -77,7 +79,8 @@ namespace DriverTest.UIView.TestControl
         {
             // Unlike the other handlers, the result comes straight from the task's return value
             // rather than a captured variable.
-            HxResult hxResult = await Task.Factory.StartNew(() => HxUsingCard.UsingCard_Custom1.func_MovePos(0, double.Parse(Textbox_AxisPara.Text), true));
+            string axisPara = Textbox_AxisPara.Text; // read on the UI thread, before the task
+            HxResult hxResult = await Task.Factory.StartNew(() => HxUsingCard.UsingCard_Custom1.func_MovePos(0, double.Parse(axisPara), true));
             if (hxResult.Result == ResultType.Done)
             {
                 MessageBox_HX.ShowDialog("Succeed", "Message");

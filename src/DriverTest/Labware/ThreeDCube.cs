@@ -1,7 +1,7 @@
 namespace DriverTest.Labware
 {
     /// <summary>
-    /// The three-dimensional box a plate takes up on the deck, shown by PlateLabware.
+    /// The type of PlateLabware's PlateCube property; no line reads a member of it, so it has none.
     /// </summary>
     public class ThreeDCube
     {
