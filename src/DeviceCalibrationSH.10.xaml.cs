@@ -143,7 +143,7 @@ namespace DriverTest.UIView
             Loaded += new RoutedEventHandler(UserControl_Loaded);
             Unloaded += new RoutedEventHandler(jjFUbKuWQb);
 
-            AttachMethodWindowHandler();
+            idBtnMethodTest.Click += new RoutedEventHandler(StrengthtensionConfig_Button_Click);
             // SelectionChanged also fires when the selection is cleared, so its handlers can see
             // an empty selection as well as a new item.
             listviewPlate.SelectionChanged += new SelectionChangedEventHandler(listviewPlate_SelectionChanged);

@@ -132,6 +132,12 @@ namespace DriverTest.UIView
             }
         }
 
+        private void StrengthtensionConfig_Button_Click(object sender, RoutedEventArgs o)
+        {
+            MethodWindow methodwindow = new MethodWindow();
+            methodwindow.ShowDialog();
+        }
+
         private void Button_Click(object sender, RoutedEventArgs e)
         {
         }

@@ -43,10 +43,11 @@ namespace DriverTest.UIView
         #endregion
 
         #region 工位参数
-        private LoadTipsMParamWH m_loadTipsMParamWH = new LoadTipsMParamWH();
-        private ChoiceMParamWH m_choiceMParamWH = new ChoiceMParamWH();
-        private UnloadTipsMParamWH m_unloadTipsMParamWH = new UnloadTipsMParamWH();
-        private UltrasonicMParam m_ultrasonicMParam = new UltrasonicMParam();
+        /// <summary>The station parameters as entered in the screen's grids; a stored set replaces them.</summary>
+        public LoadTipsMParamWH m_loadTipsMParamWH { get; set; } = new LoadTipsMParamWH();
+        public ChoiceMParamWH m_choiceMParamWH { get; set; } = new ChoiceMParamWH();
+        public UnloadTipsMParamWH m_unloadTipsMParamWH { get; set; } = new UnloadTipsMParamWH();
+        public UltrasonicMParam m_ultrasonicMParam { get; set; } = new UltrasonicMParam();
         #endregion
 
         #region 提示

@@ -1,7 +1,10 @@
+using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using PropertyGrid = System.Windows.Controls.WpfPropertyGrid.PropertyGrid;
 
 namespace DriverTest.UIView
 {
@@ -170,25 +173,16 @@ namespace DriverTest.UIView
             listviewPlate.MouseMove += Plate_MouseMove;
 
             AddButton(root, "btnLoadDefaultData", ynlUBEc1Jg);
-            AddButton(root, "btnStopCameraAxes", wq2UO4ee9f);
             btnSetGlobalSpeed.Click += BtnSetGlobalSpeed_Click;
             AddButton(root, "btnReadSpeed", BtnReadSpeed_Click);
             AddButton(root, "btnShowTips", BtnShowTips_Click);
             AddButton(root, "btnEnableGrabAxes", CnFUzbcc2O);
             AddButton(root, "btnChannelOn", btnChannelSwitch_Click);
             AddButton(root, "btnChannelOff", btnChannelSwitch_Click2);
-            var chkChannelTrigger = ViewBuilder.AddElement<CheckBox>(root, "chkChannelTrigger");
-            chkChannelTrigger.Checked += ChannelOpen_Event;
-            chkChannelTrigger.Unchecked += ChannelClose_Event;
             AddButton(root, "btnGoGrabDestPos", BtnGoGrabDestPos_Click);
             AddButton(root, "btnMoveGrabRDestPos", btnMoveGrabRDestPos_Click);
             AddButton(root, "btnSuckRepeatTest", Single_Axis_Left_Click);
             AddButton(root, "btnSuckVacuumRepeatTest", CalibrationTest_Click);
-            AddButton(root, "btnSuckOperaRepeatTest", Opera_Left_Click);
-            foreach (string name in new[] { "Camera_Up", "Camera_Down", "Plate_Up", "Plate_Down", "Lift_Up", "Lift_Down", "Clamp_Plate", "UnClamp_Plate" })
-            {
-                ViewBuilder.AddElement<Button>(root, name).PreviewMouseLeftButtonUp += Single_Axis_MouseUp;
-            }
             foreach (string caption in new[] { "轨道双机Z运动", "轨道双机Z回程运动", "TIP仓YZ运动", "TIP仓YZ回程运动", "流程一", "流程二", "流程三", "流程四" })
             {
                 var lobangButton = new Button { Content = caption, DataContext = caption };
@@ -202,8 +196,6 @@ namespace DriverTest.UIView
             AddButton(root, "btnSlidingTableTipIO", SlidingTableTipIO_Click);
             AddButton(root, "btnAxisSystemGrippersInit", AxisSystem_If293_Click);
             AddButton(root, "btnGrippersInit", GrippersInit_Click);
-            AddButton(root, "btnRFIDSwitch", RFIDSwitch_Click);
-            AddButton(root, "button", Button_Click);
 
             cmbTipNo = ViewBuilder.AddElement<ComboBox>(root, "cmbTipNo");
             cmbTipNo.ItemsSource = new[] { "ZJ1", "ZJ2", "ZJ3", "ZJ4" };
@@ -226,17 +218,21 @@ namespace DriverTest.UIView
             cboLoadTipsChoiceConfig.ItemsSource = new[] { "配枪工位", "装吸头工位" };
             cboLoadTipsChoiceConfig.SelectionChanged += cboLoadTipsChoiceConfig_SelectionChanged;
             stapan1 = ViewBuilder.AddElement<StackPanel>(root, "stapan1");
+            AddParamGrid(stapan1, nameof(m_loadTipsMParamWH), () => m_loadTipsMParamWH);
             AddButton(stapan1, "btnLoadTipsMParamWH", btnLoadTipsMParamWH_Click);
             AddButton(stapan1, "btnAddLoadTipsMParamWH", btnAddLoadTipsMParamWH_Click);
             stapan2 = ViewBuilder.AddElement<StackPanel>(root, "stapan2");
+            AddParamGrid(stapan2, nameof(m_choiceMParamWH), () => m_choiceMParamWH);
             cboChoiceMode = ViewBuilder.AddElement<ComboBox>(stapan2, "cboChoiceMode");
             cboChoiceMode.ItemsSource = new[] { "0", "1" };
             cboChoiceMode.SelectedIndex = 0;
             AddButton(stapan2, "btnChoiceMParamWH", btnChoiceMParamWH_Click);
             AddButton(stapan2, "btnAddChoiceMParamWH", btnAddChoiceMParamWH_Click);
             cboLoadTipsChoiceConfig.SelectedIndex = 0;
+            AddParamGrid(root, nameof(m_unloadTipsMParamWH), () => m_unloadTipsMParamWH);
             AddButton(root, "btnUnloadTipsMParamWH", btnUnloadTipsMParamWH_Click);
             AddButton(root, "btnAddUnloadTipsMParamWH", btnAddUnloadTipsMParamWH_Click);
+            AddParamGrid(root, nameof(m_ultrasonicMParam), () => m_ultrasonicMParam);
             AddButton(root, "btnUltrasonicMParam", btnChoiceMParamWH_Click2);
 
             CarrierCalibratePosName = ViewBuilder.AddElement<TextBox>(root, "CarrierCalibratePosName");
@@ -253,14 +249,26 @@ namespace DriverTest.UIView
             AttachEventHandlers();
         }
 
-        /// <summary>
-        /// Wires the method-test button; the file that opens the method window brings it in.
-        /// </summary>
-        partial void AttachMethodWindowHandler();
-
         private static void AddButton(Panel parent, string name, RoutedEventHandler click)
         {
             ViewBuilder.AddElement<Button>(parent, name).Click += click;
+        }
+
+        /// <summary>
+        /// A grid that edits a station's parameters; it shows the stored set once a save replaces
+        /// the screen's object.
+        /// </summary>
+        private void AddParamGrid(Panel parent, string property, Func<object> current)
+        {
+            var grid = new PropertyGrid { SelectedObject = current() };
+            parent.Children.Add(grid);
+            ((INotifyPropertyChanged)this).PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == property)
+                {
+                    Dispatcher.BeginInvoke(new Action(() => grid.SelectedObject = current()));
+                }
+            };
         }
 
         private static void BindPosition(TextBox box, string property)
