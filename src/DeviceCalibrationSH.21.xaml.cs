@@ -103,9 +103,9 @@ namespace DriverTest.UIView
             isMoving = true;
             await Task.Factory.StartNew(() =>
             {
-                // The same moves as the move to a taught position: the set's rotary axes to D,
-                // then X and Y, then the selected channel's Z.
-                success = TaskRunByDirForAng(axisSet.ToAxisNameArray(), d)
+                // D to the arm's S axis (the one the D box shows), then X and Y, then the selected
+                // channel's Z.
+                success = RunBySpeed(axesDal, "S" + axisSet.ArmId, d, 100, true, 60)
                     && TaskRunNotSafeArea(axisSet.ToAxisNameArray(), x, y)
                     && MoveChannelZ(axisSet, channelIndex, z, true, null);
             });
