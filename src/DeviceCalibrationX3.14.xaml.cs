@@ -2,6 +2,7 @@ using System;
 using System.Windows.Controls;
 using DriverLib.Engine;
 using DriverLibrary;
+using DriverManager;
 using DriverTest.UIView.Common;
 
 namespace DriverTest.UIView
@@ -14,27 +15,27 @@ namespace DriverTest.UIView
         /// </summary>
         private Func<bool> CreateX1Move(float position)
         {
-            return () => e7ZRJCK0qg.MoveAbsSingleSync(AxisType.X1.ToString(), position, 100, true, 60);
+            return () => axesComp.MoveAbsSingleSync(AxisType.X1.ToString(), position, 100, true, 60);
         }
 
         private Func<bool> CreateX3Move(float position)
         {
-            return () => e7ZRJCK0qg.MoveAbsSingleSync(AxisType.X3.ToString(), position, 100, true, 60);
+            return () => axesComp.MoveAbsSingleSync(AxisType.X3.ToString(), position, 100, true, 60);
         }
 
         private Func<bool> CreateWZMove(float position)
         {
-            return () => e7ZRJCK0qg.MoveAbsSingleSync(AxisType.WZ.ToString(), position, 100, true, 60);
+            return () => axesComp.MoveAbsSingleSync(AxisType.WZ.ToString(), position, 100, true, 60);
         }
 
         private Func<bool> CreateGripperGrip(float position)
         {
-            return () => e12RXTCCE3.Grip(AxisType.GA.ToString(), position, 100, 30f, 60);
+            return () => grippersComp.Grip(AxisType.GA.ToString(), position, 100, 30f, 60);
         }
 
         private Func<bool> CreateGripperRotate(float position)
         {
-            return () => e12RXTCCE3.Rotate(AxisType.GA.ToString(), position, 100, 0f, 60);
+            return () => grippersComp.Rotate(AxisType.GA.ToString(), position, 100, 0f, 60);
         }
 
         private Func<HxResult> CreateHome()
@@ -49,9 +50,9 @@ namespace DriverTest.UIView
 
         private Func<PositionCoord, bool> CreateArmRegionFilter(int regionIndex)
         {
-            // The combo box index is zero-based while the entry's arm (PositionIndex) starts at 1,
-            // hence the +1; the arm is read each time the filter runs, not when it is built.
-            return coord => coord.PositionIndex == idArmComboBox.SelectedIndex + 1 && coord.Region == string.Format("ArmZone1_{0}", regionIndex);
+            // The combo box index is zero-based while ArmId starts at 1, hence the +1; the arm is
+            // read each time the filter runs, not when it is built.
+            return coord => coord.ArmId == idArmComboBox.SelectedIndex + 1 && coord.Region == string.Format("ArmZone1_{0}", regionIndex);
         }
 
         /// <summary>
@@ -68,35 +69,35 @@ namespace DriverTest.UIView
                 {
                     // The grip target opens 8 units past the current position but is clamped to
                     // the axis maximum, e.g. CurPos 95 with MaxPos 100 gives 100, not 103.
-                    HXAxis axis = (HXAxis)e12RXTCCE3.GetAxisByType(axisSet.AxisGrab);
+                    HXAxis axis = (HXAxis)grippersComp.GetAxisByType(axisSet.AxisGrab);
                     float target = axis.CurPos + 8f > axis.MaxPos ? axis.MaxPos : axis.CurPos + 8f;
-                    rc = e12RXTCCE3.Grip(axisSet.AxisGrab, target, 100, 100f, 60);
+                    rc = grippersComp.Grip(axisSet.AxisGrab, target, 100, 100f, 60);
                     if (!rc)
                     {
                         return rc;
                     }
                 }
 
-                rc = e12RXTCCE3.Rotate(axisSet.AxisGrab, rotatePos, 100, 0f, 60);
+                rc = grippersComp.Rotate(axisSet.AxisGrab, rotatePos, 100, 0f, 60);
                 if (!rc)
                 {
                     return rc;
                 }
 
                 // X and Y move together in one call; Z moves only after they finish.
-                rc = e7ZRJCK0qg.MoveAbsMultiSync(axisSet.AxisX, axisSet.AxisY, xPos, yPos, 100, true);
+                rc = axesComp.MoveAbsMultiSync(axisSet.AxisX, axisSet.AxisY, xPos, yPos, 100, true);
                 if (!rc)
                 {
                     return rc;
                 }
 
-                rc = e7ZRJCK0qg.MoveAbsSingleSync(axisSet.AxisZ, zPos, 100, true, 60);
+                rc = axesComp.MoveAbsSingleSync(axisSet.AxisZ, zPos, 100, true, 60);
                 if (!rc)
                 {
                     return rc;
                 }
 
-                rc = e12RXTCCE3.Grip(axisSet.AxisGrab, gripPos, 100, 30f, 60);
+                rc = grippersComp.Grip(axisSet.AxisGrab, gripPos, 100, 30f, 60);
                 return rc;
             };
         }

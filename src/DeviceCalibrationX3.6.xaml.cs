@@ -55,9 +55,9 @@ namespace DriverTest.UIView
 
             if (listviewPlate.SelectedIndex >= 0)
             {
-                // The first entry is the first grid position. Moving to it and calculating from it
+                // The "1,1" entry is the first grid position. Moving to it and calculating from it
                 // are disabled, but apply stays enabled.
-                var pos1Name = listviewPlate.SelectedIndex == 0;
+                var pos1Name = listviewPlate.SelectedValue.ToString().StartsWith("1,1");
 
                 if (pos1Name)
                 {

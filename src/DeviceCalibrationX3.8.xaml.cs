@@ -133,7 +133,7 @@ namespace DriverTest.UIView
             {
                 this.rbPos1.Content = "Arm1CenterPos";
                 this.rbPos2.Content = "ArmCenterPos";
-                this.rbPos3.Content = "Arm3CenterPos";
+                this.rbPos3.Content = "ArmCenterPos";
                 this.rbPos4.Content = "Arm4Port";
             }
             else
@@ -141,7 +141,7 @@ namespace DriverTest.UIView
                 this.rbPos1.Content = "Arm2CenterPos";
                 this.rbPos2.Content = "Arm2BarcodingPos";
                 this.rbPos3.Content = "Arm3BarcodingPos";
-                this.rbPos4.Content = "Pos4Pos";
+                this.rbPos4.Content = "Arm3BarcodingPos";
             }
 
             // Single throws unless exactly one entry matches the predicate.

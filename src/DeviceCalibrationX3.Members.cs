@@ -191,7 +191,8 @@ namespace DriverTest.UIView
         #region 轴与状态
 
         /// <summary>
-        /// Copies the axis readings into the position properties.
+        /// Copies the axis readings into the position properties: X and Y as the XY jog moves
+        /// them, the gripper's Y, Z and R as its step jogs move them.
         /// </summary>
         private void LoadAxisPos()
         {
@@ -200,16 +201,16 @@ namespace DriverTest.UIView
                 return;
             }
             AxisPosX = AxisPosition(AxisType.X);
-            AxisPosY1 = AxisPosition(AxisType.Y1);
+            AxisPosY1 = AxisPosition(AxisType.Y);
             AxisPosZ1 = AxisPosition(AxisType.Z1);
             AxisPosS1 = AxisPosition(AxisType.AxisS1);
             AxisPosY2 = AxisPosition(AxisType.Y2);
             AxisPosZ2 = AxisPosition(AxisType.Z2);
             AxisPosS2 = AxisPosition(AxisType.AxisS2);
             AxisPosGrab = AxisPosition(AxisType.Grab);
-            AxisPosGrabUD = AxisPosition(AxisType.GrabUD);
-            AxisPosGrabFB = AxisPosition(AxisType.GrabFB);
-            AxisPosGrabRotate = AxisPosition(AxisType.GrabRotate);
+            AxisPosGrabUD = AxisPosition(AxisType.X3_GrabZ);
+            AxisPosGrabFB = AxisPosition(AxisType.X3_GrabY);
+            AxisPosGrabRotate = AxisPosition(AxisType.X3_GrabR);
         }
 
         private float AxisPosition(AxisType axis) => ((HXAxis)e7ZRJCK0qg.GetAxis(axis.ToString())).CurPos;
@@ -223,12 +224,12 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Writes the axis positions to the log.
+        /// Writes the axis positions to the driver's log.
         /// </summary>
         private void CmdLog(object sender, EventArgs e)
         {
             LoadAxisPos();
-            Console.WriteLine($"X:{AxisPosX} Y1:{AxisPosY1} Z1:{AxisPosZ1} Y2:{AxisPosY2} Z2:{AxisPosZ2} GrabUD:{AxisPosGrabUD} GrabFB:{AxisPosGrabFB} GrabRotate:{AxisPosGrabRotate}");
+            DriverLog.Log($"X:{AxisPosX} Y1:{AxisPosY1} Z1:{AxisPosZ1} Y2:{AxisPosY2} Z2:{AxisPosZ2} GrabUD:{AxisPosGrabUD} GrabFB:{AxisPosGrabFB} GrabRotate:{AxisPosGrabRotate}");
         }
 
         /// <summary>

@@ -48,8 +48,8 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY1}");
                     double doubleZ1 = Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ1}");
-                    // Only the rotating arm uses the R axis. The other arm stores R as 0.
-                    double doubleR1 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0;
+                    // Only the left arm uses the R axis. Every other arm stores R as 0.
+                    double doubleR1 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR1}");
                 }
                 else if (rbPos2.IsChecked == true)
@@ -61,7 +61,7 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY2}");
                     double doubleZ2 = Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ2}");
-                    double doubleR2 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0;
+                    double doubleR2 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR2}");
                 }
                 else if (rbPos3.IsChecked == true)
@@ -73,7 +73,7 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY3}");
                     double doubleZ3 = Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ3}");
-                    double doubleR3 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0;
+                    double doubleR3 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR3}");
                 }
                 else if (rbPos4.IsChecked == true)
@@ -91,7 +91,7 @@ namespace DriverTest.UIView
                     ptpos.Y = Convert.ToSingle($"{doubleY4}");
                     double doubleZ4 = Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3);
                     ptpos.Z = Convert.ToSingle($"{doubleZ4}");
-                    double doubleR4 = idArmComboBox.SelectedIndex > 0 ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0;
+                    double doubleR4 = idArmComboBox.Text == "左臂" ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0;
                     ptpos.R = Convert.ToSingle($"{doubleR4}");
                 }
                 else
@@ -159,7 +159,7 @@ namespace DriverTest.UIView
                         ptNext.X = xPos + (MethodAction.Instance.XIncrease ? -1 : 1) * i * MethodAction.Instance.XJZ;
                         ptNext.Y = yPos + (MethodAction.Instance.YIncrease ? -1 : 1) * j * MethodAction.Instance.YJZ;
                         ptNext.Z = zPos - MethodAction.Instance.YPositions[i * MethodAction.Instance.XKWZCount + j + 1];
-                        // R is the same in every cell. It is zero unless the rotating arm is selected.
+                        // R is the same in every cell. It is zero unless the left arm is selected.
                         ptNext.R = rPos;
                     }
                 }

@@ -132,13 +132,13 @@ namespace DriverTest.UIView
                 case "JogMeterAdd":
                     {
                         float pos = 0f;
-                        HXAxis axis = (HXAxis)e7ZRJCK0qg.GetAxis(AxisType.X3_GrabRpyM.ToString());
+                        HXAxis axis = (HXAxis)e12RXTCCE3.GetAxis(AxisType.X3_GrabRpyM.ToString());
                         pos = axis.CurrnetPositon + float.Parse(tbGrabJogMoveStep.Text);
                         if (pos > axis.PositiveLimit)
                         {
                             pos = axis.PositiveLimit;
                         }
-                        Task.Factory.StartNew(() => e7ZRJCK0qg.MoveAbs(AxisType.X3_GrabRpyM.ToString(), pos, 100, true));
+                        Task.Factory.StartNew(() => e12RXTCCE3.MoveAbs(AxisType.X3_GrabRpyM.ToString(), pos, 100, true));
                     }
                     break;
                 case "JogGrabGrabRSub":
@@ -156,13 +156,13 @@ namespace DriverTest.UIView
                 case "JogGrabGrabRAdd":
                     {
                         float pos = 0f;
-                        HXAxis axis = (HXAxis)e7ZRJCK0qg.GetAxis(AxisType.X3_GrabR.ToString());
+                        HXAxis axis = (HXAxis)e12RXTCCE3.GetAxis(AxisType.X3_GrabR.ToString());
                         pos = axis.CurrnetPositon + float.Parse(tbGrabRJogMoveStep.Text);
                         if (pos > axis.PositiveLimit)
                         {
                             pos = axis.PositiveLimit;
                         }
-                        Task.Factory.StartNew(() => e7ZRJCK0qg.MoveAbs(AxisType.X3_GrabR.ToString(), pos, 100, true));
+                        Task.Factory.StartNew(() => e12RXTCCE3.MoveAbs(AxisType.X3_GrabR.ToString(), pos, 100, true));
                     }
                     break;
                 default:
@@ -192,7 +192,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    e7ZRJCK0qg.MoveAbs("BlankModule", 0f, 100, true);
+                    e7ZRJCK0qg.MoveAbs("BlankModule", 60f, 100, true);
                     Thread.Sleep(3000);
                 }
             }
