@@ -275,9 +275,9 @@ namespace DriverTest.UIView
             idBtnGrabStop = AddButton(root, "idBtnGrabStop", Button_Click_1);
 
             idBtnTest_Home = AddButton(root, "idBtnTest_Home", btnCalibHome_Click);
-            idBtnTest_SetSpeed = AddButton(root, "idBtnTest_SetSpeed", null);
+            idBtnTest_SetSpeed = AddButton(root, "idBtnTest_SetSpeed", Button_Click_14);
             idBtnTest_Move = AddButton(root, "idBtnTest_Move", BtnGrabDevMoveTo_Click);
-            idBtnTest_Stop = AddButton(root, "idBtnTest_Stop", null);
+            idBtnTest_Stop = AddButton(root, "idBtnTest_Stop", Button_Click_1);
             idBtnTestGripper = AddButton(root, "idBtnTestGripper", GripperTest_Click);
             idBtnRepeatMove = AddButton(root, "idBtnRepeatMove", StepTest_Click);
             idBtnTestChoice = AddButton(root, "idBtnTestChoice", ChoicePoutTipCentorheadMarkTip_Click);
@@ -317,22 +317,13 @@ namespace DriverTest.UIView
             AddButton(root, "btnUpHead", btn_UpHeh_Click);
             AddButton(root, "btnFrontMoveStep1", btnFrontMoveStep1_Click);
             AddButton(root, "btnBackMoveStep1", btnBackMoveStep1_Click);
-            AddButton(root, "btnReset", btnReset_Click);
-            AddButton(root, "btnReadNetIP", btn_readNetIP_Click);
-            AddButton(root, "btnSetDaqSettings", btn_SetDaqSettings_Click);
-            AddButton(root, "btnGetLocPulesY", onEvtGetLocPulesY);
-            AddElement<TextBox>(root, "tbRFIDIDArreyToItemEditor").TextChanged += tbRFIDIDArreyToItemEditor_TextChanged;
-            AddElement<Slider>(root, "GrValueUpDown").PreviewMouseMove += GrValueUpDown_PreviewMouseMove;
             AddCheckBox(root, "chkSetMaster", CmdSetMaster_Checked, null);
 
             // Channel trigger, liquid detection of the whole head, and the pump's Z home.
-            var SegmentDisplayContol1 = AddSelector<ComboBox>(root, "SegmentDisplayContol1", SegmentDisplayContol1_SelectionChangedEvent);
-            SegmentDisplayContol1.Loaded += SegmentDisplayContol1_Loaded;
             AddButton(root, "btnTriggerChannelOn", Button_Click_12);
             AddButton(root, "btnTriggerChannelOff", Button_Click_13);
             AddButton(root, "btnHeadLiquidDetection", Button_Click_15);
             AddButton(root, "btnPumpZReturnZero", Button_Click_8);
-            AddButton(root, "btnEmptyTest", Button_Click_16);
             AddButton(root, "btnGripperTransportTest", async (sender, e) => await TestStart());
             AddButton(root, "btnLeakCmdX", BtnLeakCmdX_OnClick);
             AddButton(root, "btnUltrasonic18V", Button18V_Click);
@@ -362,6 +353,7 @@ namespace DriverTest.UIView
             TxtChoiceCombBox1.IsEditable = true;
             TxtYhPosition = AddElement<TextBox>(root, "TxtYhPosition");
             idCalibRadios1 = new[] { AddElement<RadioButton>(root, "idCalibRadios1PickUp"), AddElement<RadioButton>(root, "idCalibRadios1PutDown") };
+            idCalibRadios1[0].GroupName = idCalibRadios1[1].GroupName = "idCalibRadios1";
             idCalibRadios1[0].IsChecked = true;
             AddButton(root, "btnAxisCalibLeft", btnAxisCalibLeft_Click);
             AddButton(root, "btnAxisCalibGet", btnAxisCalibGet_Click);
@@ -396,7 +388,7 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// Unlike the hold and check box helpers, this attaches the click handler without a null
-        /// check; attaching null adds nothing, so a button passed null does nothing when clicked.
+        /// check, so callers always pass a handler.
         /// </summary>
         private static Button AddButton(Panel panel, string name, RoutedEventHandler click)
         {

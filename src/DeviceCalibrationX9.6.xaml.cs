@@ -51,7 +51,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    wkfGRk1wBP.SingleMove((int)AxisEnum.Hand_Rotate, 0, 100, true);
+                    wkfGRk1wBP.SingleMove((int)AxisEnum.Hand_Rotate, 60, 100, true);
                     DelayHelper.Delay(3000);
                 }
             }

@@ -132,7 +132,7 @@ namespace DriverTest.UIView
         private async void Button_Click_4(object sender, RoutedEventArgs e)
         {
             AxisSet axisSet = (AxisSet)wkfGRk1wBP.GetAxisSetByName((head.SelectedIndex + 1).ToString());
-            bool flag = true;
+            bool flag = false;
             flag &= wkfGRk1wBP.SyncAxisSetMoveAbsSingle(axisSet.AxisOf1, 393.2f, 6000);
             flag &= wkfGRk1wBP.SyncAxisSetZero_AbsSingle(axisSet.AxisOf2);
             flag &= wkfGRk1wBP.SyncAxisSetMoveAbsSingle(axisSet.AxisOf3, 450f, 5000);

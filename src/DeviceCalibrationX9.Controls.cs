@@ -4,9 +4,9 @@ namespace DriverTest.UIView
 {
     /// <summary>
     /// The devices an auto calibration of the X9 screen can run for; the one clicked is
-    /// SelecDeviceName.
+    /// SelecDeviceName. A Border, not a content control, so the view's builder keeps the list.
     /// </summary>
-    public class DeviceList : UserControl
+    public class DeviceList : Border
     {
         private readonly ListBox devices = new ListBox
         {
@@ -19,7 +19,7 @@ namespace DriverTest.UIView
 
         public DeviceList()
         {
-            Content = devices;
+            Child = devices;
         }
 
         public string SelecDeviceName => devices.SelectedItem as string;

@@ -417,12 +417,12 @@ namespace DriverTest.UIView
 
         private Task ExecAutoCalibrationUnloadTipsWH() => ExecAutoCalibrationGrid();
 
-        /// <summary>Moves one axis through the calibration points.</summary>
+        /// <summary>Moves one axis through its coordinate of the calibration points (x0, y0, x1, y1, ...): Y the odd entries, X and Z the even ones.</summary>
         private Task ExecAutoCalibrationMotrix(string axisName, float[] points)
         {
-            foreach (float point in points)
+            for (int i = axisName.ToUpper() == "Y" ? 1 : 0; i < points.Length; i += 2)
             {
-                wkfGRk1wBP.MoveTo(axisName, point, 100, true);
+                wkfGRk1wBP.MoveTo(axisName, points[i], 100, true);
             }
             return Task.CompletedTask;
         }
