@@ -54,9 +54,9 @@ namespace DriverTest.UIView
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos1.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos1.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos1.Text), 3).ToString());
-                    // W is taken from input only for the arm shown as "R"; other arms always get
+                    // W is taken from input only for Arm2, the arm with R; other arms always get
                     // 0.
-                    point.W = float.Parse((idArmComboBox.Text == "R" ? Math.Round(double.Parse(tbRMovePos1.Text), 3) : 0d).ToString());
+                    point.W = float.Parse((idArmComboBox.Text == "Arm2" ? Math.Round(double.Parse(tbRMovePos1.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos2.IsChecked == true)
                 {
@@ -64,7 +64,7 @@ namespace DriverTest.UIView
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos2.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos2.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos2.Text), 3).ToString());
-                    point.W = float.Parse((idArmComboBox.Text == "R" ? Math.Round(double.Parse(tbRMovePos2.Text), 3) : 0d).ToString());
+                    point.W = float.Parse((idArmComboBox.Text == "Arm2" ? Math.Round(double.Parse(tbRMovePos2.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos3.IsChecked == true)
                 {
@@ -72,7 +72,7 @@ namespace DriverTest.UIView
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos3.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos3.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos3.Text), 3).ToString());
-                    point.W = float.Parse((idArmComboBox.Text == "R" ? Math.Round(double.Parse(tbRMovePos3.Text), 3) : 0d).ToString());
+                    point.W = float.Parse((idArmComboBox.Text == "Arm2" ? Math.Round(double.Parse(tbRMovePos3.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos4.IsChecked == true)
                 {
@@ -87,7 +87,7 @@ namespace DriverTest.UIView
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos4.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos4.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos4.Text), 3).ToString());
-                    point.W = float.Parse((idArmComboBox.Text == "R" ? Math.Round(double.Parse(tbRMovePos4.Text), 3) : 0d).ToString());
+                    point.W = float.Parse((idArmComboBox.Text == "Arm2" ? Math.Round(double.Parse(tbRMovePos4.Text), 3) : 0d).ToString());
                 }
                 else
                 {

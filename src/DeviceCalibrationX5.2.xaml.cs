@@ -44,6 +44,8 @@ namespace DriverTest.UIView
                     ".json"));
             // Must run after the path is built, because LoadPositionCoords reads positionFilePath.
             LoadPositionCoords();
+            // The hardware settings the init button connects with come from their file.
+            ReadConfig();
             this.tbGlobalSpeed.Text = DriverLib.Engine.MethodAction.Instance.GlobalSpeed.ToString();
 
             for (int plate = 1; plate <= DriverLib.Engine.MethodAction.Instance.PlateCount; plate++)

@@ -52,8 +52,8 @@ namespace DriverTest.UIView
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
-                    // Only Arm1 takes the typed R value. Every other arm stores R as 0.
-                    posRecord.R = float.Parse((idArmComboBox.Text == "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
+                    // Arm1 has no R, so it stores R as 0; every other arm takes the typed R value.
+                    posRecord.R = float.Parse((idArmComboBox.Text != "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos2.IsChecked == true)
                 {
@@ -61,7 +61,7 @@ namespace DriverTest.UIView
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
-                    posRecord.R = float.Parse((idArmComboBox.Text == "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
+                    posRecord.R = float.Parse((idArmComboBox.Text != "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos3.IsChecked == true)
                 {
@@ -69,7 +69,7 @@ namespace DriverTest.UIView
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
-                    posRecord.R = float.Parse((idArmComboBox.Text == "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
+                    posRecord.R = float.Parse((idArmComboBox.Text != "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos4.IsChecked == true)
                 {
@@ -86,7 +86,7 @@ namespace DriverTest.UIView
                     posRecord.X = float.Parse(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     posRecord.Y = float.Parse(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
                     posRecord.Z = float.Parse(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
-                    posRecord.R = float.Parse((idArmComboBox.Text == "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
+                    posRecord.R = float.Parse((idArmComboBox.Text != "Arm1" ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
                 }
                 else
                 {

@@ -27,8 +27,8 @@ namespace DriverTest.UIView
         private List<string> tipTestTypes = Enumerable.Range(0, 11).Select(i => i.ToString()).ToList();
         private int currentChannel;
         private int ChannelCount;
-        /// <summary>The 0-based channel whose tip axes the status loop shows.</summary>
-        private int IX46n5sOeO;
+        /// <summary>The 0-based channel whose tip axes the status loop shows: the channel selected.</summary>
+        private int IX46n5sOeO => ChannelCount - 1;
         /// <summary>Set when the screen unloads; ends the status loop.</summary>
         private bool k7H6MPrHhD;
         private bool _bLoaded;
@@ -79,11 +79,6 @@ namespace DriverTest.UIView
         private string headn()
         {
             return head.SelectedValue?.ToString();
-        }
-
-        private void ReadConfig_Click(object sender, RoutedEventArgs e)
-        {
-            ReadConfig();
         }
 
         /// <summary>Draws the outline of the plate, the given size, in the plate view.</summary>
