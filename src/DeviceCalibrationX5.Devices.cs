@@ -12,8 +12,8 @@ using System.Windows.Controls;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The fields and helpers that the calibration wizard, the gripper and tip position calibration
-    /// and the device's tip and coating jobs of the X5 screen call and that no piece declares.
+    /// The X5 screen's calibration wizard (arm choice, points shown, moves), its gripper and tip
+    /// position calibration (points, guide values, commands) and its coating run (deck, counts).
     /// </summary>
     public partial class DeviceCalibrationX5
     {
@@ -84,9 +84,6 @@ namespace DriverTest.UIView
 
         private int previousIndexTips;
 
-        /// <summary>How the moves wait for the operator.</summary>
-        private WMStatusTypeEnum funIndexWaitStatus = WMStatusTypeEnum.DontWatch;
-
         private HxResult GripTransport(GripTransportMParam param, bool isWait)
         {
             return MainWindow.motion_transport.GripTransportMove(param);
@@ -109,9 +106,9 @@ namespace DriverTest.UIView
             return DriverLib.Engine.MethodAction.Instance.Choice(point);
         }
 
+        /// <summary>How the moves wait for the operator; no move of this screen reads it.</summary>
         private void FunIndexWait(WMStatusTypeEnum status)
         {
-            funIndexWaitStatus = status;
         }
 
         #endregion

@@ -13,8 +13,8 @@ using System.Windows.Shapes;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The fields and helpers that the pieces of the X5 screen call and that no piece declares,
-    /// and the other names the pieces give the same components.
+    /// The X5 screen's teach file and lists, its channel and state flags, its components under
+    /// each name the pieces use, and its small helpers (log, messages, arm moves).
     /// </summary>
     public partial class DeviceCalibrationX5
     {
