@@ -195,7 +195,6 @@ namespace DriverTest.UIView
 
             listviewPlate = AddElement<ListView>(root, "listviewPlate");
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
-            listviewPlate.MouseMove += ListviewPlate_MouseMove;
 
             idArmComboBox = AddElement<ComboBox>(root, "idArmComboBox");
             idArmComboBox.SelectionChanged += IdArmComboBox_SelectionChanged;
@@ -309,7 +308,6 @@ namespace DriverTest.UIView
             JogMoveStep = AddElement<ComboBox>(root, "JogMoveStep");
             chkLiquidVolume = AddElement<CheckBox>(root, "chkLiquidVolume");
             txtLiquidVolume = AddElement<TextBox>(root, "txtLiquidVolume");
-            txtLiquidVolume.TextChanged += TextBox_TextChanged;
             TipTestType = AddElement<ComboBox>(root, "TipTestType");
 
             idBtnXYZMove = AddElement<Button>(root, "idBtnXYZMove");

@@ -300,6 +300,7 @@ namespace DriverTest.UIView
                 this.gripTransportMParam = null;
                 gripTransportMParam = new GripTransportMParam();
                 await GripBackToZeroP();
+                RunTask = false;
                 }
             catch(Exception ex)
                 {

@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// Fields and helpers that the other pieces of the T200 screen use and that no piece declares.
+    /// Fields and helpers of the T200 screen.
     /// </summary>
     public partial class DeviceCalibrationT200 : UserControl
     {
@@ -63,7 +63,7 @@ namespace DriverTest.UIView
         private List<KeyValuePair<int, int>> pipeAndSlave = new List<KeyValuePair<int, int>>();
 
         /// <summary>
-        /// Hidden-string lookup of the decompiled pieces; no file holds its strings.
+        /// Hidden-string lookup; no file holds its strings.
         /// </summary>
         private static string xn871n4ee9CGiylQ8oD(int id)
         {
@@ -162,15 +162,15 @@ namespace DriverTest.UIView
         /// <summary>Moves the arm's X, Y and Z axes to a taught point.</summary>
         private bool WaitHandleCommand(string position, Point3D point, object startAction, object endAction, int armId, float rValue, float plateWidth, float pitchX, float pitchY)
         {
-            return WaitHandleCommand(position, point, armId, 0, 0, "Calibrate", false, false, pitchX, pitchY);
+            return WaitHandleCommand(position, point, armId, 0, 0, "Calibrate", false, false, 0f, 0f);
         }
 
         private bool WaitHandleCommand(string position, Point3D point, int armId, int posTypeIndex, int channel, string command, bool withTip, bool withGrab, float offsetX, float offsetY)
         {
             DebugLog(command + " " + position, point);
             AxisSet axes = JQE4tDlXet.GetAxisSet(armId);
-            return JQE4tDlXet.MoveAbsSingleSync(axes.AxisGrabX, point.X + offsetX, 100, true, 60)
-                && xpI4xAduvj.MoveAbsSingleSync(axes.AxisGripMP, point.Y + offsetY, 100, true, 60)
+            return JQE4tDlXet.MoveAbsSingleSync(axes.X, point.X + offsetX, 100, true, 60)
+                && JQE4tDlXet.MoveAbsSingleSync(axes.Y, point.Y + offsetY, 100, true, 60)
                 && JQE4tDlXet.MoveAbsSingleSync(axes.Z, point.Z, 100, true, 60);
         }
 

@@ -100,7 +100,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    JQE4tDlXet.SingleAxMoveAbs(AxisType.DosingSyringe.ToString(), 0.0f, 100, true);
+                    JQE4tDlXet.SingleAxMoveAbs(AxisType.DosingSyringe.ToString(), 60.0f, 100, true);
                     Thread.Sleep(3000);
                 }
             }
@@ -140,7 +140,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    JQE4tDlXet.SingleAxMoveAbs(AxisType.DosingSyringe.ToString(), 0.0f, 100, true);
+                    JQE4tDlXet.SingleAxMoveAbs(AxisType.DosingSyringe.ToString(), 60.0f, 100, true);
                     Thread.Sleep(3000);
                 }
             }

@@ -170,10 +170,10 @@ namespace DriverTest.UIView
             AxisSet axis = JQE4tDlXet.GetAxis(head.SelectedIndex + 1);
             bool isTipMount = false;
             bool isCleaning = blo4WA2jpp.CheckTipMound(axis.Ax4Type, ref isTipMount);
-            // A false check result counts as no tip, so cleaning asks for removal whenever the
+            // A false check result counts as no tip, so cleaning asks for a tip whenever the
             // check fails too.
             bool isCheck = isCleaning & isTipMount;
-            if (!isCheck) MessageBox.Show("请取下枪头后进行清洗");
+            if (isCheck) MessageBox.Show("请取下枪头后进行清洗");
             else MessageBox.Show("请装载枪头");
         }
 

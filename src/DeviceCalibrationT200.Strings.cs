@@ -1,7 +1,7 @@
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The hidden string table of the decompiled T200 pieces. No file holds its strings, so each
+    /// The hidden string table of the T200 screen. No file holds its strings, so each
     /// one reads as "Message " and its number.
     /// </summary>
     internal static class lan
