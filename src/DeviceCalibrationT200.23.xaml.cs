@@ -19,6 +19,12 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationT200 : UserControl
     {
+        /// <summary>The decompiled pieces' names of the connection objects and the poll stop flag.</summary>
+        private AxesComp JQE4tDlXet { get => Axes; set => Axes = value; }
+        private TipsComp blo4WA2jpp { get => Tips; set => Tips = value; }
+        private GrippersComp xpI4xAduvj { get => Grippers; set => Grippers = value; }
+        private bool D3I4VaS7fa { get => _stopFlag; set => _stopFlag = value; }
+
         /// <summary>The taught positions, read from and written to the calibration file kcE4PVTYgm.</summary>
         private List<PositionCoord> Qxv4MArAFt;
         private string kcE4PVTYgm;

@@ -21,9 +21,9 @@ namespace DriverTest.UIView
 
         #region 连接对象 2024Y.2M.5D.
 
-        AxesComp JQE4tDlXet;
-        TipsComp blo4WA2jpp;
-        GrippersComp xpI4xAduvj;
+        AxesComp Axes;
+        TipsComp Tips;
+        GrippersComp Grippers;
 
         #endregion
 
@@ -38,7 +38,7 @@ namespace DriverTest.UIView
 
         string grabCur;
         private bool _checkstopflag = true;
-        private bool D3I4VaS7fa;
+        private bool _stopFlag;
 
         #endregion
 
@@ -116,9 +116,9 @@ namespace DriverTest.UIView
             {
                 // If the facade throws, the failure is only logged and construction goes on;
                 // fields not yet assigned stay null, so later device calls must cope with that.
-                JQE4tDlXet = DriveBaseFacade.Instance.Axes;
-                blo4WA2jpp = DriveBaseFacade.Instance.Tips;
-                xpI4xAduvj = DriveBaseFacade.Instance.Grippers;
+                Axes = DriveBaseFacade.Instance.Axes;
+                Tips = DriveBaseFacade.Instance.Tips;
+                Grippers = DriveBaseFacade.Instance.Grippers;
             }
             catch (Exception e)
             {
