@@ -158,7 +158,7 @@ namespace DriverTest.UIView
                     }
                 }
 
-                // The layer view refreshes only when every slot was written; any failed parse or
+                // The file is written only when every slot was written; any failed parse or
                 // lookup jumps past it.
                 WriteCalibrationFile();
             }

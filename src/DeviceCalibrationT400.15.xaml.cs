@@ -157,11 +157,7 @@ namespace DriverTest.UIView
             Unloaded += OnAfterUnload;
 
             btnClose.Click += BtnClose_Click;
-            idBtnMethodTest.Click += IdBtnMethodTest_Click;
-            // Checked and Unchecked are separate events, so both must be wired for the debug mode
-            // to follow the box in both directions.
-            chkDebugMode.Checked += chkDebugMode_Checked;
-            chkDebugMode.Unchecked += chkDebugMode_Unchecked;
+            idBtnMethodTest.Click += cmdMethodOption_Click;
             btnSetGlobalSpeed.Click += OnSetGlobalSpeed;
             btnConnect.Click += TControl_Loaded;
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;
@@ -180,8 +176,7 @@ namespace DriverTest.UIView
 
             // Jog buttons use the Preview mouse events because Button marks the ordinary
             // MouseLeftButtonDown as handled, so it would never reach a handler here. Press and
-            // release bracket a held move, and the Click (wired in InitializeStepJogEvents) still
-            // follows the release.
+            // release bracket a held move, and Click still follows the release.
             idBtnZUp.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
             idBtnZUp.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
             idBtnUpRight.PreviewMouseLeftButtonDown += Btn_OnMouseDowm;
@@ -216,30 +211,19 @@ namespace DriverTest.UIView
             idBtnXYZPause.Click += idBtnXYZPause_Click;
             idBtnXYZStop.Click += OnStopMove;
             idBtnXYZHome.Click += OnBtnXYZHome_Click;
+            idBtnTest.Click += BtnInit_Click;
             idBtnTestTips.Click += async (sender, e) => await CalibrationT400();
 
-            // Gripper jog buttons go to their own press and release handlers, not the arm ones;
-            // their step jog (Click, wired in InitializeStepJogEvents) uses the gripper axes and
-            // step boxes.
-            idBtnGrabUp.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabUp.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            idBtnGrabBack.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabBack.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            // Close, open and both rotate buttons are step buttons (disabled while jogging
-            // continuously); their Click is wired in InitializeStepJogEvents.
-            idBtnGrabClose.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabClose.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            idBtnGrabOpen.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabOpen.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabCWRotate.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            // Forward and down get the same handlers as up and back.
-            idBtnGrabForward.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabForward.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
-            idBtnGrabDown.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
-            idBtnGrabDown.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
+            // Gripper jog buttons go to the Grab step jog, not the arm ones, so gripper moves stay
+            // on the gripper axes and step boxes.
+            idBtnGrabUp.Click += cmdJog_Click;
+            idBtnGrabBack.Click += cmdJog_Click;
+            idBtnGrabClose.Click += cmdJog_Click;
+            idBtnGrabOpen.Click += cmdJog_Click;
+            idBtnGrabCWRotate.Click += cmdJog_Click;
+            idBtnGrabCCWRotate.Click += cmdJog_Click;
+            idBtnGrabForward.Click += cmdJog_Click;
+            idBtnGrabDown.Click += cmdJog_Click;
             // Move, pause and stop for the gripper are single clicks, as on the arm side.
             idBtnGrabMove.Click += Reset_Click;
             idBtnGrabPause.Click += OnXYZPause;
@@ -259,9 +243,6 @@ namespace DriverTest.UIView
             idBtnTestGrabRotateHome.Click += lb8r5qqyTb;
             idBtnTestGrabRotateMove.Click += GrabRotateTest_Click;
             idBtnTestGrabGripMove.Click += BtnSetGrip_OnClick;
-
-            // The step jogs, the axis test and the method window are wired with their handlers.
-            InitializeStepJogEvents();
         }
     }
 }

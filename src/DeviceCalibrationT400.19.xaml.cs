@@ -83,7 +83,7 @@ namespace DriverTest.UIView
             }
             // The axis group index is one-based, so the first entry in head (SelectedIndex 0) maps
             // to group 1.
-            AxisSet axisSet = dkurBmwqcS.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("");

@@ -6,8 +6,6 @@ using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using DriverLib.Engine;
-using DriverManager;
 
 namespace DriverTest.UIView
 {

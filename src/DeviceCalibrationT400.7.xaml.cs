@@ -13,32 +13,6 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationT400 : global::System.Windows.Controls.UserControl
     {
-        /// <summary>
-        /// Wires the step jogs, the axis test and the method window (called by
-        /// InitializeLayoutEvents).
-        /// </summary>
-        partial void InitializeStepJogEvents()
-        {
-            idBtnMethodTest.Click += cmdMethodOption_Click;
-            idBtnZUp.Click += cmdJog_Click;
-            idBtnUpRight.Click += cmdJog_Click;
-            idBtnAspirate.Click += cmdJog_Click;
-            idBtnDispense.Click += cmdJog_Click;
-            idBtnXLeft.Click += cmdJog_Click;
-            idBtnXRight.Click += cmdJog_Click;
-            idBtnLeftDown.Click += cmdJog_Click;
-            idBtnZDown.Click += cmdJog_Click;
-            idBtnTest.Click += BtnInit_Click;
-            idBtnGrabUp.Click += cmdJog_Click;
-            idBtnGrabBack.Click += cmdJog_Click;
-            idBtnGrabForward.Click += cmdJog_Click;
-            idBtnGrabDown.Click += cmdJog_Click;
-            idBtnGrabClose.Click += cmdJog_Click;
-            idBtnGrabOpen.Click += cmdJog_Click;
-            idBtnGrabCWRotate.Click += cmdJog_Click;
-            idBtnGrabCCWRotate.Click += cmdJog_Click;
-        }
-
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void cmdJog_Click(object e, global::System.Windows.RoutedEventArgs o)
         {
@@ -145,21 +119,21 @@ namespace DriverTest.UIView
                 case "Grab-":
                 {
                     float target = 0f;
-                    DriverLibrary.HXAxis axis = (DriverLibrary.HXAxis)I21rOOogjK.GetAxis(DriverLibrary.AxisType.Grab.ToString());
+                    DriverLibrary.HXAxis axis = (DriverLibrary.HXAxis)dkurBmwqcS.GetAxis(DriverLibrary.AxisType.Grab.ToString());
                     target = axis.CurrentPosition - global::System.Convert.ToSingle(tbGrabJogMoveStep.Text);
                     if (target < axis.NegativeLimit)
                     {
                         target = axis.NegativeLimit;
                     }
 
-                    global::System.Threading.Tasks.Task.Factory.StartNew<bool>(() => GripperJogMove(DriverLibrary.AxisType.Grab, target));
+                    global::System.Threading.Tasks.Task.Factory.StartNew<bool>(() => AxisJogMove(DriverLibrary.AxisType.Grab, target));
                     break;
                 }
 
                 case "Grab+":
                 {
                     float target = 0f;
-                    // Like "Grab-", this reads the gripper axis from I21rOOogjK and moves it
+                    // Unlike the "Grab-" case, this reads the axis from I21rOOogjK and moves it
                     // through GripperJogMove.
                     DriverLibrary.HXAxis axis = (DriverLibrary.HXAxis)I21rOOogjK.GetAxis(DriverLibrary.AxisType.Grab.ToString());
                     target = axis.CurrentPosition + global::System.Convert.ToSingle(tbGrabJogMoveStep.Text);
@@ -175,14 +149,14 @@ namespace DriverTest.UIView
                 case "GrabR-":
                 {
                     float target = 0f;
-                    DriverLibrary.HXAxis axis = (DriverLibrary.HXAxis)I21rOOogjK.GetAxis(DriverLibrary.AxisType.GrabR.ToString());
+                    DriverLibrary.HXAxis axis = (DriverLibrary.HXAxis)dkurBmwqcS.GetAxis(DriverLibrary.AxisType.GrabR.ToString());
                     target = axis.CurrentPosition - global::System.Convert.ToSingle(tbGrabRJogMoveStep.Text);
                     if (target < axis.NegativeLimit)
                     {
                         target = axis.NegativeLimit;
                     }
 
-                    global::System.Threading.Tasks.Task.Factory.StartNew<bool>(() => GripperJogMove(DriverLibrary.AxisType.GrabR, target));
+                    global::System.Threading.Tasks.Task.Factory.StartNew<bool>(() => AxisJogMove(DriverLibrary.AxisType.GrabR, target));
                     break;
                 }
 
@@ -190,7 +164,7 @@ namespace DriverTest.UIView
                 {
                     float target = 0f;
                     // Like "Grab+", this reads the axis from I21rOOogjK and moves it through
-                    // GripperJogMove, as "GrabR-" does.
+                    // GripperJogMove, while "GrabR-" uses dkurBmwqcS and AxisJogMove.
                     DriverLibrary.HXAxis axis = (DriverLibrary.HXAxis)I21rOOogjK.GetAxis(DriverLibrary.AxisType.GrabR.ToString());
                     target = axis.CurrentPosition + global::System.Convert.ToSingle(tbGrabRJogMoveStep.Text);
                     if (target > axis.PositiveLimit)

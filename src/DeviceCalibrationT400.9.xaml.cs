@@ -83,12 +83,12 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    // With no position radio button checked, nothing is stored and offsets are not
-                    // recomputed.
+                    // With no position radio button checked, nothing is stored and the file is not
+                    // written.
                     return;
                 }
 
-                // Offsets are recomputed only after a point was written without an exception.
+                // The file is written only after a point was written without an exception.
                 WriteCalibrationFile();
             }
             catch (Exception)

@@ -14,10 +14,16 @@ namespace DriverTest.UIView
     using Newtonsoft.Json;
 
     /// <summary>
-    /// The fields and helpers that the pieces of the T400 screen call and no piece declares.
+    /// Fields and helpers of the T400 screen.
     /// </summary>
     public partial class DeviceCalibrationT400 : UserControl
     {
+        /// <summary>The decompiled pieces' names of the components and the taught positions.</summary>
+        private AxesComp dkurBmwqcS { get => axesComp; set => axesComp = value; }
+        private TipsComp eAcr8jBqpV { get => tipsComp; set => tipsComp = value; }
+        private GrippersComp I21rOOogjK { get => grippersComp; set => grippersComp = value; }
+        private List<PositionCoord> BGdrXPKZG2 { get => positionCoordinates; set => positionCoordinates = value; }
+
         /// <summary>Teach file of the machine model (BaseDirectory\Teach&lt;ModelType&gt;.json).</summary>
         private string PCtrAKUJug;
         /// <summary>Items of the head, arm and channel lists, filled on load.</summary>
@@ -251,16 +257,6 @@ namespace DriverTest.UIView
         private void Logger(string message)
         {
             Log4NetFramework.Logger.Info(LogType.UILog, message);
-        }
-
-        private void chkDebugMode_Checked(object sender, RoutedEventArgs e)
-        {
-            isDebugMode = true;
-        }
-
-        private void chkDebugMode_Unchecked(object sender, RoutedEventArgs e)
-        {
-            isDebugMode = false;
         }
     }
 }

@@ -4,8 +4,8 @@ namespace DriverTest.UIView
     using System.Windows.Controls;
 
     /// <summary>
-    /// The view of the T400 screen, built in code: the elements of DeviceCalibrationT400.15 and
-    /// the ones its handlers read, in a wrapping panel; InitializeLayoutEvents wires them.
+    /// The view of the T400 screen, built in code: its elements in a wrapping panel;
+    /// InitializeLayoutEvents wires them.
     /// </summary>
     public partial class DeviceCalibrationT400 : UserControl
     {
@@ -325,13 +325,18 @@ namespace DriverTest.UIView
             // Elements of the handlers that the layout events above do not wire.
             Loaded += OnLoadIn;
             Loaded += HookWindowEvents;
-            MouseMove += DeviceCalibrationT400_OnMouseMove;
             gridgripperView.Loaded += Grid_Loaded;
-            listviewPlate.SelectionChanged += ListviewPlate_OnSelectionChanged;
-            ViewBuilder.AddElement<TextBox>(root, "tbPlateFilter").TextChanged += listviewPlate_TextChanged;
             var cbMoveToPos = ViewBuilder.AddElement<CheckBox>(root, "cbMoveToPos");
             cbMoveToPos.Checked += cbMoveToPos_Checked;
             cbMoveToPos.Unchecked += cbMoveToPos_Unchecked;
+            var btnSensorZUp = ViewBuilder.AddElement<Button>(root, "btnSensorZUp");
+            btnSensorZUp.Tag = Common.ButtonTag.btnSensorZUp;
+            btnSensorZUp.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            btnSensorZUp.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
+            var btnSensorZDown = ViewBuilder.AddElement<Button>(root, "btnSensorZDown");
+            btnSensorZDown.Tag = Common.ButtonTag.btnSensorZDown;
+            btnSensorZDown.PreviewMouseLeftButtonDown += PPDevice_PreviewMouseDown;
+            btnSensorZDown.PreviewMouseLeftButtonUp += PPDevice_PreviewMouseUp;
             var btnXFinedUp = ViewBuilder.AddElement<Button>(root, "btnXFinedUp");
             btnXFinedUp.Tag = "X_Fined_Up";
             btnXFinedUp.PreviewMouseLeftButtonUp += Jog_MouseUp;
@@ -342,8 +347,6 @@ namespace DriverTest.UIView
             ViewBuilder.AddElement<Button>(root, "btnDeviceInitialPosition").Click += xElrLdwaxN;
             ViewBuilder.AddElement<Button>(root, "btnGripperCaliming").Click += KHKrhiCuj2;
             ViewBuilder.AddElement<Button>(root, "idBtnTest_MoveAsync").Click += OnControllerMoveAsync;
-            ViewBuilder.AddElement<Button>(root, "btnReserved").Click += btnReserved_Click;
-            ViewBuilder.AddElement<Button>(root, "OperationButton").Click += OperationButton_Click;
             ViewBuilder.AddElement<Button>(root, "Btn_PlateNew").Click += Btn_PlateNew_OnClick;
             ViewBuilder.AddElement<Button>(root, "CalibrationT4002").Click += CalibrationT4002_Click;
             ViewBuilder.AddElement<Button>(root, "BtnVisionCorrection_EmptyTipCorrection").Click += BtnVisionCorrection_EmptyTipCorrection_Click;
@@ -358,7 +361,6 @@ namespace DriverTest.UIView
             ViewBuilder.AddElement<Button>(root, "T400DX").Click += T400DX_Click;
             ViewBuilder.AddElement<Button>(root, "BtnGripOverturn").Click += BtnGripOverturn_Click;
             ViewBuilder.AddElement<Button>(root, "BtnGripGrab").Click += BtnGripGrab_Click;
-            ViewBuilder.AddElement<Button>(root, "BtnGripSave").Click += BtnGripSave_Click;
             ViewBuilder.AddElement<Button>(root, "BtnGrip_THWZ").Click += BtnGrip_THWZ_Click;
             ViewBuilder.AddElement<Button>(root, "BtnGrip_THWZ_End").Click += BtnGrip_THWZ_End_Click;
             ViewBuilder.AddElement<Button>(root, "BtnRotate").Click += BtnRotate_Click;
@@ -395,11 +397,6 @@ namespace DriverTest.UIView
             window.Closing -= OnClosing;
             window.Closing += OnClosing;
         }
-
-        /// <summary>
-        /// Wires the handlers of DeviceCalibrationT400.7, which opens the method window.
-        /// </summary>
-        partial void InitializeStepJogEvents();
 
         /// <summary>
         /// Names an element created with its field and adds it to the panel; a content control

@@ -35,9 +35,9 @@ namespace DriverTest.UIView
         /// </summary>
         public ObservableCollection<string> plateCollection;
         public event EventHandler closeEvent;
-        private AxesComp dkurBmwqcS;
-        private TipsComp eAcr8jBqpV;
-        private GrippersComp I21rOOogjK;
+        private AxesComp axesComp;
+        private TipsComp tipsComp;
+        private GrippersComp grippersComp;
         private List<string> idArmComboBoxInfo = new List<string> { "Head1", "Head2", "Grab" };
         private List<string> ChannelComboBoxInfo = new List<string> { "Channel1", "Channel2", "Channel3", "Channel4", "Channel5" };
         private List<string> TipEmptyMethodCombboxInfo = new List<string> { "IntheBox", "Blow" };
@@ -46,7 +46,7 @@ namespace DriverTest.UIView
         /// These are the short axis labels for the current-position readouts.
         /// </summary>
         private List<string> xyzCurPos = new List<string> { "TX", "TY", "TZ", "TD", "GY", "GZ", "GR", "GG" };
-        private List<PositionCoord> BGdrXPKZG2 = new List<PositionCoord>();
+        private List<PositionCoord> positionCoordinates = new List<PositionCoord>();
         private string btnActionFlag = "";
         private bool isOperateConfirm = false;
         private bool TipEjectStatus = false;
@@ -134,15 +134,15 @@ namespace DriverTest.UIView
             {
                 // Each axis is connected before StartMotion and InitAxis are called on it, and the
                 // axes are handled one at a time in collection order.
-                foreach (var axis in dkurBmwqcS.Ecat400.Axes)
+                foreach (var axis in axesComp.Ecat400.Axes)
                 {
                     Log4NetFramework.Logger.Info(LogType.MainLog, $"Start Axes {axis.Name}");
-                    dkurBmwqcS.Ecat400.ConnectMotor(axis.Name);
+                    axesComp.Ecat400.ConnectMotor(axis.Name);
                     axis.StartMotion(istest: false);
                     // InitAxis writes the start position back through this ref variable, so it
                     // must start at 0 for every axis.
                     float StartPos = 0;
-                    int nAxisInitState = axis.InitAxis(dkurBmwqcS.Ecat400, dkurBmwqcS.Ecat400.GetAxisDefine(axis.Name), ref StartPos, false);
+                    int nAxisInitState = axis.InitAxis(axesComp.Ecat400, axesComp.Ecat400.GetAxisDefine(axis.Name), ref StartPos, false);
                     Log4NetFramework.Logger.Info(LogType.MainLog, $"Start Axes {axis.Name} Finished");
                 }
             });
@@ -151,13 +151,13 @@ namespace DriverTest.UIView
 
             // These drive names must match the names the Ecat400 instance knows. All six are
             // connected one after another on the UI thread.
-            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_0");
-            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_1");
-            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_2");
+            grippersComp.Ecat400.ConnectMotor("Servo_Driver_0");
+            grippersComp.Ecat400.ConnectMotor("Servo_Driver_1");
+            grippersComp.Ecat400.ConnectMotor("Servo_Driver_2");
 
-            I21rOOogjK.Ecat400.ConnectMotor("Tips_Eject_Driver1");
-            I21rOOogjK.Ecat400.ConnectMotor("Tips_Eject_Driver2");
-            I21rOOogjK.Ecat400.ConnectMotor("Servo_Driver_3");
+            grippersComp.Ecat400.ConnectMotor("Tips_Eject_Driver1");
+            grippersComp.Ecat400.ConnectMotor("Tips_Eject_Driver2");
+            grippersComp.Ecat400.ConnectMotor("Servo_Driver_3");
 
             idArmComboBox.ItemsSource = idArmInfo;
             idArmComboBox.SelectedIndex = 0;
