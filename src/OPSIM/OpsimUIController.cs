@@ -23,8 +23,8 @@ namespace DriverTest.OPSIM
             HardwareOperate = new HardwareOperate(this);
         }
 
-        /// <summary>True once Connect has reached the main control.</summary>
-        public bool IsPassConnectMainControl { get; set; }
+        /// <summary>True when the main control can be reached: the simulated one always can.</summary>
+        public bool IsPassConnectMainControl { get; set; } = true;
 
         /// <summary>The number of devices (axis cards) of the main control.</summary>
         public int devCount { get; set; } = 1;
@@ -58,7 +58,6 @@ namespace DriverTest.OPSIM
             {
                 hardware_controller.axes_controller.AxesHashMap[i] = new AxesState { IsEnable = true };
             }
-            owner.IsPassConnectMainControl = true;
             MethodAction.Instance.IsConnected = true;
             return true;
         }
