@@ -19,8 +19,8 @@ using System.Windows.Threading;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The fields and helpers that the pieces of the mRNA screen call and that no piece declares,
-    /// and the other names the pieces give the same components, lists and paths.
+    /// The mRNA screen's components, lists, paths, flags and helpers, under every name the screen
+    /// uses for them.
     /// </summary>
     public partial class DeviceCalibrationmRNA
     {
@@ -109,16 +109,39 @@ namespace DriverTest.UIView
         private void LoadJsonList_pitch(string json, bool save)
         {
             ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
+            AddTipCells();
             if (save)
             {
                 SavePositionCoords();
             }
         }
 
-        /// <summary>Whether plate number plateNo (1-based) has taught positions.</summary>
+        /// <summary>Whether plate number plateNo (1-based) has positions and each has a taught (not zero) point.</summary>
         private bool CheckPosition(int plateNo)
         {
-            return ACdUZCE9Eq.Any(p => p.PlateNo == plateNo && p.Points.Count > 0);
+            var plate = ACdUZCE9Eq.FindAll(p => p.PlateNo == plateNo);
+            return plate.Count > 0 && plate.All(p => p.Points.Values.Any(pt => pt.X != 0f || pt.Y != 0f || pt.Z != 0f));
+        }
+
+        /// <summary>
+        /// The tip box's cells, which teaching spreads a taught point over: one entry per cell of
+        /// the tip grid, named as the teach finds them, each with the points Pos1 to Pos4.
+        /// </summary>
+        private void AddTipCells()
+        {
+            for (int index = 1; index <= MethodAction.Instance.GridAmountTipsPerColumn * MethodAction.Instance.GridAmountTipsPerRow; index++)
+            {
+                string name = string.Format("tipADEmRNAColumn12_{0}", index);
+                if (!ACdUZCE9Eq.Any(p => p.Name == name))
+                {
+                    var cell = new PositionCoord { Name = name };
+                    for (int pos = 1; pos <= 4; pos++)
+                    {
+                        cell.Points.Add("Pos" + pos, new Point3D(0f, 0f, 0f, 0f));
+                    }
+                    ACdUZCE9Eq.Add(cell);
+                }
+            }
         }
 
         /// <summary>The area or arm changed: its taught points are shown.</summary>
@@ -243,9 +266,8 @@ namespace DriverTest.UIView
         private HXAxis GethowArmAxis(DriverAxis axis) => axis.Axis;
 
         /// <summary>
-        /// Once loaded: the closing of the window that hosts the screen stops the machine, and the
-        /// grippers' signals reach the screen. Removing before adding keeps one subscription when
-        /// Loaded fires again.
+        /// Once loaded: the closing of the window that hosts the screen stops the machine. Removing
+        /// before adding keeps one subscription when Loaded fires again.
         /// </summary>
         private void ConnectHostEvents(object sender, RoutedEventArgs e)
         {
@@ -255,52 +277,6 @@ namespace DriverTest.UIView
                 host.Closing -= Calibration_Closing;
                 host.Closing += Calibration_Closing;
             }
-            if (grippersComp != null)
-            {
-                grippersComp.SignalChanged -= new SignalChangedEventHandler(GrippersComp_SignalChanged);
-                grippersComp.SignalChanged += new SignalChangedEventHandler(GrippersComp_SignalChanged);
-            }
         }
-
-        /// <summary>True while the gripper cycle test runs; a second start stops it.</summary>
-        private bool isGripperTesting;
-        /// <summary>True while the tip load loop runs; a second start stops it.</summary>
-        private bool isLoadTips;
-        /// <summary>The machine's alarms.</summary>
-        private AlarmService alarmService = new AlarmService();
-        /// <summary>The last alarm text and the machine's mode, as the state callbacks report them.</summary>
-        public string AxisMessage { get; set; }
-        public MachineModes AxisPosMode { get; set; }
-        /// <summary>The device: its tip card.</summary>
-        private readonly DeviceModel model = new DeviceModel();
-
-        private class DeviceModel
-        {
-            public TipCard card { get; } = new TipCard();
-        }
-
-        /// <summary>The tip card: its number of tips (channels).</summary>
-        private class TipCard
-        {
-            public int TipNum { get; set; } = 8;
-        }
-
-        /// <summary>The gripper transport of the vision pick.</summary>
-        private static class SingletonDriveControl
-        {
-            public static HxResult VisualPicking(GripTransportMParam param) => MethodAction.Instance.Pick(param);
-        }
-
-        /// <summary>The gripper transport's settings: action (1 grip, 2 release), position, offset, opening, force, mode, speed and height.</summary>
-        private void SetGripAction(GripTransportMParam param, float value) => param.gripState = value;
-        private void SetGripPositionX(GripTransportMParam param, float value) => param.xAxisVal = value;
-        private void SetGripPositionY(GripTransportMParam param, float value) => param.yAxisVal = value;
-        private void SetGripPositionZ(GripTransportMParam param, float value) => param.zAxisVal = value;
-        private void SetGripOffset(GripTransportMParam param, float value) => param.OffsetX = value;
-        private void SetGripOpenWidth(GripTransportMParam param, float value) => param.spreadVal = value;
-        private void SetGripForce(GripTransportMParam param, float value) => param.gripperpowerVal = value;
-        private void SetGripMode(GripTransportMParam param, float value) => param.GripMode = value;
-        private void SetGripSpeed(GripTransportMParam param, float value) => param.gripSpeed = value;
-        private void SetGripHeight(GripTransportMParam param, float value) => param.SafeHeight = value;
     }
 }

@@ -1,52 +1,55 @@
 using DriverLib.Engine;
+using System;
+using System.Linq;
 
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The settings of the station tests (scan 1, load, scan 2, unload) and their results, and the
-    /// work-bench camera calibration points.
+    /// The settings of the station tests (scan 1, load, scan 2, unload), read from the screen's
+    /// Stations boxes (a channel list and the unload's per-channel Z are comma separated), and
+    /// their results, and the work-bench camera calibration points.
     /// </summary>
     public partial class DeviceCalibrationmRNA
     {
         private int armId_scan1 = 1;
         private int loadModelAuto_scan1 = 3;
         private float channelId_scan1 = 1;
-        private float xLengthOfGap_scan1;
-        private float yLengthOfGap_scan1;
-        private float xAxisVal_scan1;
-        private float yAxisVal_scan1;
-        private float zAxisVal_scan1;
-        private float basezAxisVal_scan1;
-        private string latticeName_scan1 = string.Empty;
-        private string latticeCenterPointCode1_scan1 = string.Empty;
+        private float xLengthOfGap_scan1 => Convert.ToSingle(tbScan1XGap.Text);
+        private float yLengthOfGap_scan1 => Convert.ToSingle(tbScan1YGap.Text);
+        private float xAxisVal_scan1 => Convert.ToSingle(tbScan1X.Text);
+        private float yAxisVal_scan1 => Convert.ToSingle(tbScan1Y.Text);
+        private float zAxisVal_scan1 => Convert.ToSingle(tbScan1Z.Text);
+        private float basezAxisVal_scan1 => Convert.ToSingle(tbScan1BaseZ.Text);
+        private string latticeName_scan1 => tbScan1Lattice.Text;
+        private string latticeCenterPointCode1_scan1 => tbScan1CenterCode.Text;
         private bool enableSupersonic_scan1;
-        private float calibrationVal2_scan1;
+        private float calibrationVal2_scan1 => Convert.ToSingle(tbScan1Calibration.Text);
 
-        private int armId_load = 1;
+        private int armId_load => Convert.ToInt32(tbLoadArm.Text);
         private int loadModelAuto_load = 3;
-        private int[] channelId_load = { 1 };
-        private int channelCountAuto_load = 1;
-        private float xAxisSpeed_load = 1;
-        private float yAxisSpeed_load = 1;
-        private float zAxisSpeed_load = 1;
-        private int loadAfterDelay_load;
+        private int[] channelId_load => tbLoadChannels.Text.Split(',').Select(c => Convert.ToInt32(c)).ToArray();
+        private int channelCountAuto_load => channelId_load.Length;
+        private float xAxisSpeed_load => Convert.ToSingle(tbLoadXSpeed.Text);
+        private float yAxisSpeed_load => Convert.ToSingle(tbLoadYSpeed.Text);
+        private float zAxisSpeed_load => Convert.ToSingle(tbLoadZSpeed.Text);
+        private int loadAfterDelay_load => Convert.ToInt32(tbLoadDelay.Text);
 
         private int armId_scan2 = 1;
         private int loadModelAuto_scan2 = 3;
         private int channelId_scan2 = 1;
-        private float objectCenterXVal_scan2;
-        private float objectCenterYVal_scan2;
-        private float xAxisVal_scan2;
-        private float yAxisVal_scan2;
-        private float zAxisVal_scan2;
-        private float basezAxisVal_scan2;
+        private float objectCenterXVal_scan2 => Convert.ToSingle(tbScan2CenterX.Text);
+        private float objectCenterYVal_scan2 => Convert.ToSingle(tbScan2CenterY.Text);
+        private float xAxisVal_scan2 => Convert.ToSingle(tbScan2X.Text);
+        private float yAxisVal_scan2 => Convert.ToSingle(tbScan2Y.Text);
+        private float zAxisVal_scan2 => Convert.ToSingle(tbScan2Z.Text);
+        private float basezAxisVal_scan2 => Convert.ToSingle(tbScan2BaseZ.Text);
 
         private int armId_unload = 1;
-        private int channelCount_unload = 1;
-        private float xAxisVal_unload;
-        private float yAxisVal_unload;
-        private float[] zAxisVal_unload = { 0f };
-        private float basezAxisVal_unload;
+        private int channelCount_unload => zAxisVal_unload.Length;
+        private float xAxisVal_unload => Convert.ToSingle(tbUnloadX.Text);
+        private float yAxisVal_unload => Convert.ToSingle(tbUnloadY.Text);
+        private float[] zAxisVal_unload => tbUnloadZ.Text.Split(',').Select(z => Convert.ToSingle(z)).ToArray();
+        private float basezAxisVal_unload => Convert.ToSingle(tbUnloadBaseZ.Text);
         private float xAxisSpeed_unload = 1;
         private float yAxisSpeed_unload = 1;
         private float zAxisSpeed_unload = 1;
