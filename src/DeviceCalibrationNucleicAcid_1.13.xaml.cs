@@ -18,6 +18,7 @@ namespace DriverTest.UIView
     /// <summary>
     /// DeviceCalibrationNucleicAcid_1.xaml 的交互逻辑
     /// </summary>
+    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
         /// <summary>
@@ -91,12 +92,12 @@ namespace DriverTest.UIView
             // If a step fails, the returned HxResult is that step's own result.
             HxResult hr = default(HxResult);
             await Task.Run(() => hr = MethodAction.Instance.LoadTip(mPa));
-            if (!hr.result) return hr.result;
+            if (!hr) return hr;
             await Task.Run(() => hr = MethodAction.Instance.Aspirate(aspirateMParamWH));
-            if (!hr.result) return hr.result;
+            if (!hr) return hr;
             await Task.Run(() => hr = MethodAction.Instance.UnloadTip(unloadTipsMParamWH));
-            if (!hr.result) return hr.result;
-            return hr.result;
+            if (!hr) return hr;
+            return hr;
         }
         public async Task<bool> MoveToHandHold()
         {
@@ -120,7 +121,7 @@ namespace DriverTest.UIView
             };
             // The first handover must succeed before the second one is attempted.
             await Task.Run(() => hr = MethodAction.Instance.Choice(Mb));
-            if (!hr.result) return hr.result;
+            if (!hr) return hr;
             ChoiceMParamWH Ma = new ChoiceMParamWH
             {
                 Region = ShareWareHouse.Region.HandAndHand_GrabDisT_621,
@@ -132,8 +133,8 @@ namespace DriverTest.UIView
                 module = DispensingStation1,
             };
             await Task.Run(() => hr = MethodAction.Instance.Choice(Ma));
-            if (!hr.result) return hr.result;
-            return hr.result;
+            if (!hr) return hr;
+            return hr;
         }
         public async Task<bool> MoveJZOffset()
         {
@@ -167,7 +168,7 @@ namespace DriverTest.UIView
 
             };
             await Task.Run(() => hr = MethodAction.Instance.Transfer(mP));
-            return hr.result;
+            return hr;
         }
         public async Task<bool> MoveToTH()
         {
@@ -195,8 +196,8 @@ namespace DriverTest.UIView
 
             };
             await Task.Run(() => hr = MethodAction.Instance.Transfer(mP));
-            if (!hr.result) return hr.result;
-            return hr.result;
+            if (!hr) return hr;
+            return hr;
         }
     }
 }

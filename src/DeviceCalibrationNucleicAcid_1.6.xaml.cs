@@ -41,7 +41,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    BGj5Yhub6n.AxisMoveAbs("ArmX", 0f, 100, true);
+                    BGj5Yhub6n.AxisMoveAbs("ArmX", 60f, 100, true);
                     Thread.Sleep(3 * 1000);
                 }
             }
@@ -82,7 +82,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    BGj5Yhub6n.AxisMoveAbs("ArmZ1", 0f, 100, true);
+                    BGj5Yhub6n.AxisMoveAbs("ArmZ1", 60f, 100, true);
                     Thread.Sleep(3 * 1000);
                 }
             }

@@ -1,3 +1,4 @@
+using DataRWDalDrive.Model;
 using DriverLib.Engine;
 using DriverLibrary;
 using DriverManager;
@@ -16,7 +17,8 @@ using System.Windows.Controls;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The fields, helpers and handlers that the other pieces of the screen call and none declares.
+    /// The screen's components, lists, settings, flags, helpers and handlers, under every name the
+    /// screen uses for them.
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_1
     {
@@ -50,7 +52,8 @@ namespace DriverTest.UIView
         private string TAT50QBe9p => positionCoordFilePath;
 
         private string titleText;
-        private string MachineCodeCur;
+        /// <summary>The current machine's code: the device number of the device information.</summary>
+        private readonly string MachineCodeCur = ((SoftwareInformation)DBAccessor.GetAvailableSoftwareInformation()).software_device_number;
 
         /// <summary>Choices of the head, arm, channel, jog step and tip test lists.</summary>
         private List<string> headItems;
@@ -84,15 +87,6 @@ namespace DriverTest.UIView
 
         /// <summary>Settings of the ultrasonic distance test.</summary>
         private UltrasonicParams_Go ultrasonicParam = new UltrasonicParams_Go();
-
-        /// <summary>The point a tip or grip move starts from, the target of the suction cup and the liquid height.</summary>
-        private MovePosition MvPosition = new MovePosition();
-        private float SucX;
-        private float SucY;
-        private float SucZ;
-        private float BusLiquidHeight;
-        private StationLocation MoveLocation;
-        private StationInterval Interval;
 
         #endregion
 
@@ -245,12 +239,12 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Whether every position of the plate has its coordinates; plates are numbered from 1.
+        /// Whether every position of the plate has a taught (not zero) point; plates are numbered from 1.
         /// </summary>
         private bool MatchPlate(int plate)
         {
             List<PositionCoord> coords = positionList.FindAll(p => p.Bin == plate - 1);
-            return coords.Count > 0 && coords.All(p => p.Points.Count > 0);
+            return coords.Count > 0 && coords.All(p => p.Points.Values.Any(pt => pt.X != 0f || pt.Y != 0f || pt.Z != 0f));
         }
 
         #endregion
@@ -405,17 +399,6 @@ namespace DriverTest.UIView
             {
                 LoadedColumns = columns;
             }
-        }
-
-        /// <summary>Where a tip or grip move starts: its area, region, arm and point.</summary>
-        private class MovePosition
-        {
-            public int Area_Id { get; set; }
-            public ShareWareHouse.Region Region { get; set; }
-            public int ArmId { get; set; }
-            public float Ph_X { get; set; }
-            public float Ph_Y { get; set; }
-            public float Ph_Z { get; set; }
         }
     }
 }

@@ -1,19 +1,5 @@
 namespace DriverTest.UIView.Common
 {
-    /// <summary>The station a grip move takes the plate to.</summary>
-    public enum StationLocation
-    {
-        None,
-        SUC4,
-    }
-
-    /// <summary>What stands between the gripper and the station.</summary>
-    public enum StationInterval
-    {
-        None,
-        Stopper,
-    }
-
     /// <summary>The names of a plate's four teach points.</summary>
     public static class PointName
     {
