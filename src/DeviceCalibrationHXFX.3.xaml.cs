@@ -139,7 +139,7 @@ namespace DriverTest.UIView
             this.TipTestType.SelectedIndex = -1;
             this.chkIsContinuouslyJog.IsChecked = false;
 
-            Task.Factory.StartNew(updateMsg, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(BackgroundWork, TaskCreationOptions.LongRunning);
             // The handler is removed before it is added. A repeated Loaded event, such as the
             // control being re-shown, then leaves exactly one subscription instead of stacking
             // duplicates.

@@ -169,6 +169,13 @@ namespace DriverTest.UIView
         /// <summary>The axis sets of the heads, by head number.</summary>
         private AxesComp.AxisSetTable axisSets => idAxis.DeviceEnable;
 
+        /// <summary>The poll loop of a load: it runs until the screen is unloaded, and a later load starts it again.</summary>
+        private void BackgroundWork()
+        {
+            XLxuo4yYSA = false;
+            updateMsg();
+        }
+
         /// <summary>Shows the polled positions in the position boxes.</summary>
         private void VaRuTLxo2a()
         {
