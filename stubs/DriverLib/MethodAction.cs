@@ -92,10 +92,28 @@ namespace DriverLib.Engine
             bool exists = name?.Contains("Gr") == true ? GrippersComp.Holding : TipsComp.IsMounted(name);
             return Completed(name + ": " + exists);
         }
-        /// <summary>The distance read is the first arm's Z position, once per measuring point.</summary>
-        public HxResult DistanceMeasure() => Completed(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture));
-        public HxResult DistanceMeasure(UltrasonicMParam param) =>
-            Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param?.objectDividePointXVal.Length ?? 0)).ToArray());
+        /// <summary>
+        /// The deck: its surface lies 100 mm below the home of the Z axes (which count down from
+        /// home), the liquid in its wells 20 mm above that.
+        /// </summary>
+        internal const float SurfaceHeight = 100f;
+        internal const float LiquidHeight = 80f;
+
+        public HxResult DistanceMeasure() => DistanceMeasure(null);
+
+        /// <summary>
+        /// Measures from the first arm's Z axis down to the deck's surface, once per point given:
+        /// the distance comes back in the details, as the Z of the measured point (ParamOut) and in
+        /// the sensor's data frame.
+        /// </summary>
+        public HxResult DistanceMeasure(UltrasonicMParam param)
+        {
+            float x = Axes.GetPosition("X"), y = Axes.GetPosition("Y" + FirstArm), distance = SurfaceHeight - Axes.GetPosition("Z" + FirstArm);
+            ReadSensor.Write(x, y, distance);
+            HxResult result = Completed(Enumerable.Repeat(distance.ToString(CultureInfo.InvariantCulture), Math.Max(1, param?.objectDividePointXVal.Length ?? 0)).ToArray());
+            result.ParamOut = new Point3D(x, y, distance);
+            return result;
+        }
 
         /// <summary>Loads tips on the channels given (all the head's if none): the arm goes to the point and the channels hold tips.</summary>
         public HxResult LoadTip(LoadTipsMParam param) => MountTips(param.channelId, param.channelCount, true, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
@@ -248,10 +266,17 @@ namespace DriverLib.Engine
             return true;
         }
 
-        /// <summary>Runs one station step (load tips, choice, unload tips, ultrasonic); it succeeds.</summary>
+        /// <summary>Runs one station step (load tips, choice, unload tips, ultrasonic measure) and leaves its outcome in result.</summary>
         public void Run(object parameters, HxResult result)
         {
-            result.Result = ResultType.Pass;
+            HxResult done = parameters is LoadTipsMParamWH load ? LoadTip(load)
+                : parameters is ChoiceMParamWH choice ? Choice(choice)
+                : parameters is UnloadTipsMParamWH unload ? UnloadTip(unload)
+                : parameters is UltrasonicMParam ultrasonic ? DistanceMeasure(ultrasonic)
+                : HxResult.Passed();
+            result.Result = done.Result;
+            result.Details = done.Details;
+            result.ParamOut = done.ParamOut;
         }
 
         /// <summary>Runs the loaded method; it succeeds.</summary>
@@ -688,7 +713,7 @@ namespace DriverLib.Engine
         /// <summary>Checks the tip's liquid sensor of the arm: it senses liquid. 0 is success.</summary>
         public int ADPCheckTip(long armId, ref bool triggered, int[] channels)
         {
-            triggered = true;
+            triggered = Axes.GetPosition("Z" + armId) >= LiquidHeight;
             return 0;
         }
 
@@ -921,6 +946,18 @@ namespace DriverLib.Engine
     public class SensorReading
     {
         public byte[] CommunicationData { get; } = new byte[64];
+
+        /// <summary>
+        /// Puts a measured point in the data frame: after a 2-byte entry for each material on the
+        /// deck, X, Y and Z as 4-byte tenths of a mm (the three turns after them stay 0).
+        /// </summary>
+        internal void Write(float x, float y, float z)
+        {
+            int start = 2 * DeckConfig.DeviceLigntTubeBox.Count;
+            BitConverter.GetBytes((int)(x * 10)).CopyTo(CommunicationData, start);
+            BitConverter.GetBytes((int)(y * 10)).CopyTo(CommunicationData, start + 4);
+            BitConverter.GetBytes((int)(z * 10)).CopyTo(CommunicationData, start + 8);
+        }
     }
 
 

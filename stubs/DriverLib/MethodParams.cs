@@ -1329,12 +1329,12 @@ namespace DriverLib.Engine
         public int[][] IPULocationsID = new int[0][];
     }
 
-    /// <summary>The liquid-level measure of the Lite200: the calibration value given, which the
-    /// simulated machine takes as it is.</summary>
+    /// <summary>The liquid-level measure of the Lite200: the calibration value given, effective
+    /// when it lies between the Z home and the deck's surface.</summary>
     public class MeasureLiquidLevelMParamLite200
     {
         public float calibrationValue { get; set; }
-        public bool IsEffective => true;
+        public bool IsEffective => calibrationValue > 0f && calibrationValue <= MethodAction.SurfaceHeight;
     }
     // The storage tool's commands to the machine (MachineBase.MethodMachine).
     public class MovetoPositionMParam
