@@ -1,5 +1,5 @@
-// Stand-in for the robot driver's tip-hit calibration (DriverLib.Engine): the simulated channel
-// hits each tip and hole at its nominal place, so the calibration finds no offset.
+// Stand-in for the robot driver's tip-hit calibration (DriverLib.Engine): the simulated arm drives
+// to each tip and hole at its nominal place, and the calibration reads back where its axes stand.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -109,10 +109,10 @@ namespace DriverLib.Engine
         public bool IsDebug { get; set; }
 
         /// <summary>
-        /// Hits the tips of the source and the holes of the layout: the simulated channel finds
-        /// them where they are set up, the first tip at the source's first well and the holes
-        /// from the layout's start well, 9 mm apart. Without a source or a layout nothing is
-        /// found.
+        /// Hits the tips of the source and the holes of the layout: the arm drives to the first tip
+        /// at the source's first well, then to the holes from the layout's start well, 9 mm apart,
+        /// and each point found is where the arm's axes reached. Without a source or a layout
+        /// nothing is found.
         /// </summary>
         public HitTipsResult FastCalibrate(TipsAndPlateConfig source, DeckLayoutConfig locate, int armId, out HitTipsRaw tipA, out HitTipsRaw rack,
             int calibrateType, int tipChannel, float location2X, float location4X, float location5X, float location2Y, float location4Y, float location5Y,
@@ -124,11 +124,22 @@ namespace DriverLib.Engine
                 rack = null;
                 return new HitTipsResult();
             }
-            var first = new Point3D(source.FirstWell.X, source.FirstWell.Y, source.FirstWell.Z, 0f);
-            var holes = new Point3D(first.X + locate.StartHoleCol * 9f, first.Y + locate.StartHoleRow * 9f, first.Z, 0f);
+            var first = Reach(armId, source.FirstWell.X, source.FirstWell.Y, source.FirstWell.Z);
+            var holes = Reach(armId, first.X + locate.StartHoleCol * 9f, first.Y + locate.StartHoleRow * 9f, first.Z);
             tipA = new HitTipsRaw { Point = first };
             rack = new HitTipsRaw { Point = holes };
             return new HitTipsResult { TipA = first, HolesB = holes, TrayStartRaw = new HitTipsRaw { Point = first } };
+        }
+
+        /// <summary>Drives the arm's X, Y and Z to the point and reads back where they stand.</summary>
+        private static Point3D Reach(int armId, float x, float y, float z)
+        {
+            DriverManager.AxesComp axes = DriverManager.AxesComp.Instance;
+            AxisSet set = axes.GetAxisSet(armId);
+            axes.MoveTo(set.X, x, 100, true);
+            axes.MoveTo(set.Y, y, 100, true);
+            axes.MoveTo(set.Z, z, 100, true);
+            return new Point3D(axes.GetPosition(set.X), axes.GetPosition(set.Y), axes.GetPosition(set.Z), 0f);
         }
     }
 

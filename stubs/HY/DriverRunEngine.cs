@@ -47,14 +47,15 @@ namespace HY.Pipelines.Device.Model
         public XYROffsets CarrierCalibratePosOffset { get; set; } = new XYROffsets();
 
         /// <summary>
-        /// Moves a channel to the carrier position and measures the first move point of each of
-        /// the nine channels.
+        /// Moves each of the nine channels to the carrier position, corrected by the channel's
+        /// stored offset, and measures its first move point: where it lands from the carrier
+        /// position, which is that offset.
         /// </summary>
         public Task<bool> MeaureFirstMoveWithPosName(int channelId, string posName, Dictionary<int, Point3D> points)
         {
             for (int channel = 1; channel <= 9; channel++)
             {
-                points[channel] = new Point3D(0f, 0f, 0f, 0f);
+                points[channel] = new Point3D(CarrierPosXYOffset[channel].X, CarrierPosXYOffset[channel].Y, 0f, 0f);
             }
             return Task.FromResult(true);
         }
