@@ -142,12 +142,26 @@ namespace DriverLib.Engine
 
         private static T[] Listed<T>(params T[][] values) => values.FirstOrDefault(value => value?.Length > 0) ?? new T[0];
 
-        /// <summary>Marks the channels listed, else the first count of them, else all, as holding a tip or not.</summary>
+        /// <summary>The channels a tip command names: those listed, else the first count of them, else all the head's.</summary>
+        private static IEnumerable<string> TipsOf(int[] channelIds, int count) =>
+            (channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
+
+        /// <summary>Marks the channels as holding a tip or not.</summary>
         private static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
         {
-            foreach (int id in channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count))
+            foreach (string tip in TipsOf(channelIds, count))
             {
-                TipsComp.Mount("Tip" + id, mounted);
+                TipsComp.Mount(tip, mounted);
+            }
+            return result;
+        }
+
+        /// <summary>Draws the volume into (a negative one out of) each channel's tip.</summary>
+        private static HxResult DrawTips(int[] channelIds, int count, float volume, HxResult result)
+        {
+            foreach (string tip in TipsOf(channelIds, count))
+            {
+                TipsComp.Draw(tip, volume);
             }
             return result;
         }
@@ -155,12 +169,13 @@ namespace DriverLib.Engine
         public HxResult Choice(ChoiceMParamWH param) { if (param == null) return HxResult.Passed(); ReadTipType(param.Axes); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult Choice(ChoiceMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult MultiChoice(ChoiceByArrayMParamSH param) => MoveArm(param.armId, param.xAxisVal.FirstOrDefault(), param.yAxisVal.FirstOrDefault(), param.zAxisVal.FirstOrDefault());
-        public HxResult Aspirate(AspirateMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Aspirate(AspirateMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Aspirate(AspirateMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Dispense(DispenseMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Dispense(DispenseMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Dispense(DispenseMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        /// <summary>Aspirates (dispenses) at the point: the channels' tips gain (lose) the volume, the plunger's travel where no volume is given.</summary>
+        public HxResult Aspirate(AspirateMParam param) => DrawTips(null, 0, param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult Aspirate(AspirateMParamWH param) => DrawTips(param.channelId, param.channelCount, Given(param.Vol, param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
+        public HxResult Aspirate(AspirateMParamSH param) => Aspirate((AspirateMParamWH)param);
+        public HxResult Dispense(DispenseMParam param) => DrawTips(null, 0, -param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult Dispense(DispenseMParamWH param) => DrawTips(param.channelId, param.channelCount, -Given(param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
+        public HxResult Dispense(DispenseMParamSH param) => Dispense((DispenseMParamWH)param);
         public HxResult AddLiquid(AddLiquidMParamSH param) => MoveArm(FirstArm, param?.xAxisVal.FirstOrDefault(), param?.yAxisVal.FirstOrDefault(), null);
         public HxResult Coating(CoatingMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Coating(CoatingMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());

@@ -1028,7 +1028,16 @@ namespace DriverManager
 
         public void PumpMoveRelative(short head, short channel, float distance, int speed) => AxisSafeFind("Pump" + head + "_" + channel).CurPos += distance;
 
-        public void PumpsToZero(PumpGroup pumps) { }
+        /// <summary>Sends the head's pumps to zero: they give out all the liquid, and the head's S axis goes to 0.</summary>
+        public void PumpsToZero(PumpGroup pumps)
+        {
+            int head = pumps.Route == PumpRelativeRoute.HEAD_1_ALL ? 0 : 1;
+            foreach (HXAxis pump in Axes.Where(axis => axis.Name.StartsWith("Pump" + head + "_")))
+            {
+                pump.CurPos = 0f;
+            }
+            TipsComp.Draw("S" + (head + 1), -float.MaxValue);
+        }
 
         public void SetPumpLimitParams(PumpGroup pumps, float startAndStopVel, float minVel, float maxVel, float upAcc, float downAcc) { }
 
