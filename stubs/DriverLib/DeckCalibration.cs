@@ -75,14 +75,16 @@ namespace DriverLib.Engine
 
         public static Task<Trays> loadTray(int index, int channelCount) => Task.FromResult(new Trays { Index = index, ChannelCount = channelCount });
 
-        /// <summary>Unloads the tips at the point; each channel reports where it touched, the point itself.</summary>
+        /// <summary>Unloads the tips at the point; each channel reports where it touched: where the arm's X and Y axes reached.</summary>
         public static Task<Dictionary<Channel, xy2d>> UnloadTipsMWH(Trays trays, UnloadTipsMParamWH param)
         {
             MethodAction.Instance.UnloadTip(param);
+            AxesComp axes = AxesComp.Instance;
+            DriverLibrary.AxisSet set = axes.GetAxisSet(param.armId != 0 ? param.armId : MethodAction.Instance.ArmIds[0]);
             var touched = new Dictionary<Channel, xy2d>();
             for (int i = 0; i < Math.Max(1, trays.ChannelCount); i++)
             {
-                touched[(Channel)i] = new xy2d { x = param.xAxisVal, y = param.yAxisVal };
+                touched[(Channel)i] = new xy2d { x = axes.GetPosition(set.X), y = axes.GetPosition(set.Y) };
             }
             return Task.FromResult(touched);
         }
