@@ -259,12 +259,12 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Drives the gripper axis (U2, the axis the Gripper jog buttons move) to its closed or
+        /// Drives the gripper's grab axis (the one the gripper read-out shows) to its closed or
         /// open stop and waits there. The simulated gripper closes alike on every plate.
         /// </summary>
-        private Task CloseGripperAsync(string plateName) => Task.Run(() => MjVWdabiCj.MoveTo(AxisType.U2.ToString(), GripperClosedPosition, GripperSpeed, true));
+        private Task CloseGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.MoveTo("Grab", GripperClosedPosition, GripperSpeed, true));
 
-        private Task OpenGripperAsync(string plateName) => Task.Run(() => MjVWdabiCj.MoveTo(AxisType.U2.ToString(), GripperOpenPosition, GripperSpeed, true));
+        private Task OpenGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.MoveTo("Grab", GripperOpenPosition, GripperSpeed, true));
 
         /// <summary>
         /// 停止移动

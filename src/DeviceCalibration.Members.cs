@@ -184,26 +184,27 @@ namespace DriverTest.UIView
             return kvCWc13kJU.TimingBeltGantryMoveTo(MjVWdabiCj.GetAxisSet(1).AxisGrabRotate, destPos, 100, 30f, 10);
         }
 
-        /// <summary>The gripper's forward and backward (X3) and second (X4) axes, one jog step
-        /// each way.</summary>
+        /// <summary>The gripper's forward and backward axis and its rotation axis (the X3 and X4 of
+        /// the release's stop, on the buttons the view gives those tags), one jog step each way,
+        /// as the gripper read-out names them.</summary>
         bool YWXWq6iBsp()
         {
-            return kvCWc13kJU.TimingBeltGantryMoveTo(AxisType.X3.ToString(), kvCWc13kJU.GetAxisByType(AxisType.X3.ToString()).Position - AxesComp.JogStep, 100, 30f, 10);
+            return kvCWc13kJU.TimingBeltGantryMoveTo("GrabFB", kvCWc13kJU.GetAxisByType("GrabFB").Position - AxesComp.JogStep, 100, 30f, 10);
         }
 
         bool I9nW2uXMgg()
         {
-            return kvCWc13kJU.TimingBeltGantryMoveTo(AxisType.X3.ToString(), kvCWc13kJU.GetAxisByType(AxisType.X3.ToString()).Position + AxesComp.JogStep, 100, 30f, 10);
+            return kvCWc13kJU.TimingBeltGantryMoveTo("GrabFB", kvCWc13kJU.GetAxisByType("GrabFB").Position + AxesComp.JogStep, 100, 30f, 10);
         }
 
         bool tlTWwys7OX()
         {
-            return kvCWc13kJU.TimingBeltGantryMoveTo(AxisType.X4.ToString(), kvCWc13kJU.GetAxisByType(AxisType.X4.ToString()).Position - AxesComp.JogStep, 100, 30f, 10);
+            return kvCWc13kJU.TimingBeltGantryMoveTo("GrabRotate", kvCWc13kJU.GetAxisByType("GrabRotate").Position - AxesComp.JogStep, 100, 30f, 10);
         }
 
         bool RsUWumebmP()
         {
-            return kvCWc13kJU.TimingBeltGantryMoveTo(AxisType.X4.ToString(), kvCWc13kJU.GetAxisByType(AxisType.X4.ToString()).Position + AxesComp.JogStep, 100, 30f, 10);
+            return kvCWc13kJU.TimingBeltGantryMoveTo("GrabRotate", kvCWc13kJU.GetAxisByType("GrabRotate").Position + AxesComp.JogStep, 100, 30f, 10);
         }
 
         bool SyncMoveAbs(AxesComp driver, string axis, float target, int speed, bool wait)
