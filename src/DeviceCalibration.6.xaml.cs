@@ -69,11 +69,6 @@ namespace DriverTest.UIView
         /// <summary>The selected channel, from 1.</summary>
         int htPWoaew5I;
 
-        /// <summary>The gripper axis's closed and open stops, and its speed.</summary>
-        const float GripperClosedPosition = 0f;
-        const float GripperOpenPosition = 30f;
-        const int GripperSpeed = 100;
-
         string driverError = null;
 
         bool isConnect = false;

@@ -259,12 +259,13 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Drives the gripper's grab axis (the one the gripper read-out shows) to its closed or
-        /// open stop and waits there. The simulated gripper closes alike on every plate.
+        /// Closes or opens the gripper's jaws (its grab axis, the one the gripper read-out shows);
+        /// a closed gripper holds the plate, as the tip sensor then reads. The simulated gripper
+        /// closes alike on every plate.
         /// </summary>
-        private Task CloseGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.MoveTo("Grab", GripperClosedPosition, GripperSpeed, true));
+        private Task CloseGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.OpenAndClose(new[] { "Grab" }, false));
 
-        private Task OpenGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.MoveTo("Grab", GripperOpenPosition, GripperSpeed, true));
+        private Task OpenGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.OpenAndClose(new[] { "Grab" }, true));
 
         /// <summary>
         /// 停止移动
