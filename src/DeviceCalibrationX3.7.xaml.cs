@@ -56,9 +56,9 @@ namespace DriverTest.UIView
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
-                    // R is kept only for the rotating arm. The other arm stores 0 regardless of the
-                    // text box.
-                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
+                    // R is kept only for the arm named "R". Every other arm stores 0 regardless of
+                    // the text box.
+                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
                                 ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos2.IsChecked != null && (bool)rbPos2.IsChecked)
@@ -67,7 +67,7 @@ namespace DriverTest.UIView
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
-                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
+                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
                                 ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos3.IsChecked != null && (bool)rbPos3.IsChecked)
@@ -76,7 +76,7 @@ namespace DriverTest.UIView
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
-                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
+                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
                                 ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
                 }
                 else if (rbPos4.IsChecked != null && (bool)rbPos4.IsChecked)
@@ -90,7 +90,7 @@ namespace DriverTest.UIView
                     pos.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
                     pos.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
                     pos.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
-                    pos.R = Convert.ToSingle((idArmComboBox.SelectedIndex > 0
+                    pos.R = Convert.ToSingle((idArmComboBox.Text == "R"
                                 ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
                 }
                 else
