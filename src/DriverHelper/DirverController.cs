@@ -4,7 +4,7 @@ namespace DriverTest.UIView.DriverHelper
 {
     /// <summary>
     /// The device commands of the tip station (distance measure, load tip, choice, unload tip):
-    /// each is the driver engine's command of that name, and its result comes back.
+    /// each runs on the driver engine and returns its result.
     /// </summary>
     public class DirverController
     {
@@ -15,12 +15,19 @@ namespace DriverTest.UIView.DriverHelper
 
     public class DirverDevice
     {
-        public HxResult DistanceMeasure(UltrasonicMParam parameters) => DriverLib.Engine.MethodAction.Instance.DistanceMeasure(parameters);
+        public HxResult DistanceMeasure(UltrasonicMParam parameters) => Run(parameters);
 
-        public HxResult LoadTip(LoadTipsMParamWH parameters) => DriverLib.Engine.MethodAction.Instance.LoadTip(parameters);
+        public HxResult LoadTip(LoadTipsMParamWH parameters) => Run(parameters);
 
-        public HxResult Choice(ChoiceMParamWH parameters) => DriverLib.Engine.MethodAction.Instance.Choice(parameters);
+        public HxResult Choice(ChoiceMParamWH parameters) => Run(parameters);
 
-        public HxResult UnloadTip(UnloadTipsMParamWH parameters) => DriverLib.Engine.MethodAction.Instance.UnloadTip(parameters);
+        public HxResult UnloadTip(UnloadTipsMParamWH parameters) => Run(parameters);
+
+        private static HxResult Run(object parameters)
+        {
+            HxResult result = new HxResult();
+            DriverLib.Engine.MethodAction.Instance.Run(parameters, result);
+            return result;
+        }
     }
 }
