@@ -237,9 +237,9 @@ namespace DriverTest.UIView
 
         private static string[] GetTipNames(AxisSet axisSet) => axisSet.Tips;
 
-        private static HXAxis GetAxis(AxesComp axes, string name) => axes.Axes.FirstOrDefault(a => a.Name == name) ?? new HXAxis { Name = name };
+        private static HXAxis GetAxis(AxesComp axes, string name) => axes.AxisSafeFind(name);
 
-        private static HXAxis GetTipAxis(TipsComp tips, string name) => tips.Axes.FirstOrDefault(a => a.Name == name) ?? new HXAxis { Name = name };
+        private static HXAxis GetTipAxis(TipsComp tips, string name) => tips.AxisSafeFind(name);
 
         private static float GetCurrentPosition(HXAxis axis) => axis.Position;
 

@@ -107,7 +107,7 @@ namespace DriverTest.UIView
             jSOGvtdANq = new List<string>() { "PLATE1", "PLATE2" };
             // This needs the Tips component; if no "Tips" entry was registered, tipsComp is
             // still null here. With TipsAll of 8 the channel list is "1" to "8".
-            lavGek5Tcj = Enumerable.Range(1, tipsComp.TipsAll.Count).Select(item => item.ToString()).ToList();
+            lavGek5Tcj = Enumerable.Range(1, Convert.ToInt32(tipsComp.TipsAll)).Select(item => item.ToString()).ToList();
             x.ForEach(item =>
             {
                 var border = Common.UIHelper.GetChild<Border>(item);
