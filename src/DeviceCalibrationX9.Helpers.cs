@@ -243,9 +243,9 @@ namespace DriverTest.UIView
 
         private static float GetCurrentPosition(HXAxis axis) => axis.Position;
 
-        private static float GetMinPosition(HXAxis axis) => axis.RsLimit;
+        private static float GetMinPosition(HXAxis axis) => axis.MinPosition;
 
-        private static float GetMaxPosition(HXAxis axis) => axis.FsLimit;
+        private static float GetMaxPosition(HXAxis axis) => axis.MaxPosition;
 
         /// <summary>The jog direction is reversed while undo is checked.</summary>
         private static bool IsXDirectionReversed(MethodAction engine) => engine.undoIsChecked;
