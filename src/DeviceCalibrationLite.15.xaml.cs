@@ -193,7 +193,7 @@ public partial class DeviceCalibrationLite : UserControl
                     }
                 }
                 HXAxis axisY = commDL.GetAxisByType(Rbase_Axes.Y);
-                float curYpos = axisY.Posission;
+                float curYpos = axisY.CurPos;
                 float safeYpos = axisY.SafePos;
                 if ((curYpos > safeYpos) && (Math.Abs(curYpos - safeYpos) > 0.01))
                 {
@@ -212,12 +212,11 @@ public partial class DeviceCalibrationLite : UserControl
                 if ((chkIsGrabHold.IsChecked == null) || (chkIsGrabHold.IsChecked == false))
                 {
 
-                    // The Z axis is read from the lift component, not from the arm component used
-                    // for X and Y.
+                    // The Z axis is read from the axes component, the one used for X and Y.
                     var commDLMoveToW = rBY2Jbotao;
 
                     HXAxis Zaxis2 = commDLMoveToW.GetAxisByType(Rbase_Axes.AxisZ);
-                    float Pos = Zaxis2.Posission;
+                    float Pos = Zaxis2.CurPos;
                     // Stations 1 and 2 use SafePos; stations 3 and 4 use SafePos2.
                     float safePos = (movePosIndex == 1) || (movePosIndex == 2) ? Zaxis2.SafePos : Zaxis2.SafePos2;
                     //然后移动到对应待调教工位存在误差

@@ -18,14 +18,14 @@ namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationLite : UserControl
     {
-        TipsComp ODG2fXrhhl = null;
-        GrippersComp fOa2XGCMOl = null;
-        AxesComp rBY2Jbotao = null;
+        TipsComp tips = null;
+        GrippersComp gripper = null;
+        AxesComp Axes = null;
 
         string ST = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceCalibration.json");
 
-        List<PositionCoord> nAM2oamfLn = new List<PositionCoord>();
-        int DsEwDNKdqV = 1;
+        List<PositionCoord> plate = new List<PositionCoord>();
+        int channelNum = 1;
         public DeviceCalibrationLite()
         {
             InitializeComponent();
@@ -50,15 +50,15 @@ namespace DriverTest.UIView
 
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("AxesPositions"))
             {
-                rBY2Jbotao = ComponentsManager.Instance.ComponentDic["AxesPositions"] as AxesComp;
+                Axes = ComponentsManager.Instance.ComponentDic["AxesPositions"] as AxesComp;
             }
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("Tips"))
             {
-                ODG2fXrhhl = ComponentsManager.Instance.ComponentDic["Tips"] as TipsComp;
+                tips = ComponentsManager.Instance.ComponentDic["Tips"] as TipsComp;
             }
             if (ComponentsManager.Instance.ComponentDic.ContainsKey("grippers"))
             {
-                fOa2XGCMOl = ComponentsManager.Instance.ComponentDic["grippers"] as GrippersComp;
+                gripper = ComponentsManager.Instance.ComponentDic["grippers"] as GrippersComp;
             }
 
             // Runs before ItemsSource is bound to the combo boxes below. It only enables check
@@ -92,7 +92,7 @@ namespace DriverTest.UIView
             }
             // Gives a 1-based channel number; this is 1 because the first channel is selected just
             // above.
-            DsEwDNKdqV = channel.SelectedIndex + 1;
+            channelNum = channel.SelectedIndex + 1;
 
             gridgripperView.IsEnabled = false;
             gridgripperOperate.IsEnabled = false;
@@ -153,11 +153,11 @@ namespace DriverTest.UIView
                 if (System.IO.File.Exists(this.ST))
                 {
                     string json = System.IO.File.ReadAllText(this.ST);
-                    this.nAM2oamfLn = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                    this.plate = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
                 }
                 // Reached both when the file is missing and when it holds an empty list, so either
                 // case builds a full default set and writes it back.
-                if (this.nAM2oamfLn.Count == 0)
+                if (this.plate.Count == 0)
                 {
                     // One entry per head item and channel. For example, with GlobalHead 2 and
                     // GetSystemHead 4 this adds 8 entries, "Channel1" to "Channel4" for each item.
@@ -178,12 +178,12 @@ namespace DriverTest.UIView
                             positionCoord.Points.Add("AspiratePOS", new Point3D(0, 0, 0, 0));
                             positionCoord.Points.Add("StandardDisPos", new Point3D(0, 0, 0, 0));
                             positionCoord.Points.Add("DisPos", new Point3D(0, 0, 0, 0));
-                            this.nAM2oamfLn.Add(positionCoord);
+                            this.plate.Add(positionCoord);
                         }
                     }
                     flag = SaveCalibrationData();
                 }
-                else if (this.nAM2oamfLn.Count != MethodAction.Instance.GlobalHead * MethodAction.Instance.GetSystemHead())
+                else if (this.plate.Count != MethodAction.Instance.GlobalHead * MethodAction.Instance.GetSystemHead())
                 {
                     for (int item = 1; item <= MethodAction.Instance.GlobalHead; item++)
                     {
@@ -193,7 +193,7 @@ namespace DriverTest.UIView
                             // Entries are matched by DisplayName and Item, not by ChannelNum, so
                             // an entry whose name differs from "Channel" plus its number counts as
                             // missing.
-                            PositionCoord str1 = this.nAM2oamfLn.FirstOrDefault((PositionCoord x) => x.DisplayName == str && x.Item == item);
+                            PositionCoord str1 = this.plate.FirstOrDefault((PositionCoord x) => x.DisplayName == str && x.Item == item);
                             if (str1 == null)
                             {
                                 PositionCoord positionCoord2 = new PositionCoord();
@@ -205,7 +205,7 @@ namespace DriverTest.UIView
                                 positionCoord2.Points.Add("AspiratePOS", new Point3D(0, 0, 0, 0));
                                 positionCoord2.Points.Add("StandardDisPos", new Point3D(0, 0, 0, 0));
                                 positionCoord2.Points.Add("DisPos", new Point3D(0, 0, 0, 0));
-                                this.nAM2oamfLn.Add(positionCoord2);
+                                this.plate.Add(positionCoord2);
                             }
                         }
                     }
@@ -231,7 +231,7 @@ namespace DriverTest.UIView
         {
             try
             {
-                string _string = JsonConvert.SerializeObject(this.nAM2oamfLn, Formatting.Indented);
+                string _string = JsonConvert.SerializeObject(this.plate, Formatting.Indented);
                 System.IO.File.WriteAllText(this.ST, _string);
                 return true;
             }
@@ -246,7 +246,7 @@ namespace DriverTest.UIView
             try
             {
                 // Does nothing when no axes component was found during load.
-                rBY2Jbotao?.InitAxisAsync();
+                Axes?.InitAxisAsync();
             }
             catch (Exception)
             {

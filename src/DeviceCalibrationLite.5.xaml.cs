@@ -97,7 +97,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 0, 100, true);
+                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 60, 100, true);
                     DJ7c1qwhN0x9gJKncPA(3000);
                 }
             }
@@ -128,7 +128,7 @@ namespace DriverTest.UIView
         //反向急停
         void IDBtnRunAndStop_Click(object sender, RoutedEventArgs e)
         {
-            // Same 200-step alternation, with 0 on both even and odd steps.
+            // Same 200-step alternation, 0 on even steps and 60 on odd steps.
             for (int point = 0; point < 200; point++)
             {
                 bool Loop = point % 2 == 0;
@@ -139,7 +139,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 0, 100, true);
+                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 60, 100, true);
                     DJ7c1qwhN0x9gJKncPA(3000);
                 }
             }

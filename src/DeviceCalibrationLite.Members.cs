@@ -20,11 +20,17 @@ using System.Windows.Media;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// Members the pieces of DeviceCalibrationLite call and no piece declares.
+    /// Fields and helpers of the DeviceCalibrationLite screen.
     /// </summary>
     public partial class DeviceCalibrationLite : UserControl
     {
         #region 成员变量
+        /// <summary>The decompiled pieces' names of the components, the taught positions and the channel.</summary>
+        TipsComp ODG2fXrhhl { get => tips; set => tips = value; }
+        GrippersComp fOa2XGCMOl { get => gripper; set => gripper = value; }
+        AxesComp rBY2Jbotao { get => Axes; set => Axes = value; }
+        List<PositionCoord> nAM2oamfLn { get => plate; set => plate = value; }
+        int DsEwDNKdqV { get => channelNum; set => channelNum = value; }
         /// <summary>Set to end the status poll loop.</summary>
         bool R702Knqbln;
         bool _isCalibrating;
