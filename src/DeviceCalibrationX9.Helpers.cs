@@ -252,7 +252,7 @@ namespace DriverTest.UIView
 
         private static bool IsYDirectionReversed(MethodAction engine) => engine.undoIsChecked;
 
-        private static HXTip GetTip(TipsComp tips, string name) => tips.TipsAll.First(t => t.HoldCode == name);
+        private static HXTip GetTip(TipsComp tips, string name) => tips.Tips[name];
 
         private static HXPump GetLiquid(HXTip tip) => tip.Pump;
 
@@ -269,7 +269,7 @@ namespace DriverTest.UIView
         /// <summary>Picks a tip on one channel.</summary>
         private static bool cUEMGnpLcijuD7abQXY(TipsComp tips, string tip)
         {
-            return MethodAction.Instance.LoadTip(new LoadTipsMParamWH { channelCount = 1, channelId = new[] { tips.TipsAll.FindIndex(t => t.HoldCode == tip) + 1 } }).Result == ResultType.Pass;
+            return MethodAction.Instance.LoadTip(new LoadTipsMParamWH { channelCount = 1, channelId = new[] { tips.TipsAll.IndexOf(tips.Tips[tip]) + 1 } }).Result == ResultType.Pass;
         }
 
         /// <summary>Moves two axes (or two groups of axes) together and waits for them.</summary>
@@ -417,12 +417,12 @@ namespace DriverTest.UIView
 
         private Task ExecAutoCalibrationUnloadTipsWH() => ExecAutoCalibrationGrid();
 
-        /// <summary>Moves one axis through the calibration points.</summary>
+        /// <summary>Moves one axis through its coordinate of the calibration points (x0, y0, x1, y1, ...): Y the odd entries, X and Z the even ones.</summary>
         private Task ExecAutoCalibrationMotrix(string axisName, float[] points)
         {
-            foreach (float point in points)
+            for (int i = axisName.ToUpper() == "Y" ? 1 : 0; i < points.Length; i += 2)
             {
-                wkfGRk1wBP.MoveTo(axisName, point, 100, true);
+                wkfGRk1wBP.MoveTo(axisName, points[i], 100, true);
             }
             return Task.CompletedTask;
         }
