@@ -77,7 +77,7 @@ namespace DriverTest.UIView
 
             // The head list is zero-based while axis sets are looked up from 1, so the first entry
             // maps to set 1.
-            AxisSet selectedAxis = YFD9Q36vou.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet selectedAxis = axisSet.GetAxisSet(head.SelectedIndex + 1);
             if (selectedAxis == null)
             {
                 MessageBox.Show("");

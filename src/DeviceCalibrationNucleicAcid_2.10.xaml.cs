@@ -8,7 +8,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
-        private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void IdArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Only the first two arm indexes are copied to the head selector; any higher arm index
             // leaves the current head selection unchanged.
@@ -27,7 +27,7 @@ namespace DriverTest.UIView
             }
 
             // Runs even when no area matched.
-            RefreshPlatePositions();
+            RefreshPosition();
         }
     }
 }

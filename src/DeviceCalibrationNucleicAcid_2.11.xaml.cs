@@ -27,7 +27,7 @@ namespace DriverTest.UIView
             bool res = true;
             // The axis-set number is one-based: combo index 0 selects set 1. With no head
             // selected, SelectedIndex is -1 and set 0 is requested.
-            AxisSet axis = (AxisSet)YFD9Q36vou.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axis = (AxisSet)_driver.GetAxisSet(head.SelectedIndex + 1);
 
             if (idBtnXYZPause.Content.ToString() == DGBqYYs6S5e230bjijZ(2540))
             {
@@ -37,18 +37,18 @@ namespace DriverTest.UIView
                 idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2548);
                 // Axes are paused in the order X, Y, Z, R. Because of the &= chaining, every axis
                 // is still called after an earlier one fails.
-                res &= YFD9Q36vou.AxisPause(axis.AxisX);
-                res &= YFD9Q36vou.AxisPause(axis.AxisY);
-                res &= YFD9Q36vou.AxisPause(axis.AxisZ);
-                res &= YFD9Q36vou.AxisPause(axis.AxisR);
+                res &= _driver.AxisPause(axis.AxisX);
+                res &= _driver.AxisPause(axis.AxisY);
+                res &= _driver.AxisPause(axis.AxisZ);
+                res &= _driver.AxisPause(axis.AxisR);
             }
             else if (idBtnXYZPause.Content.ToString() == DGBqYYs6S5e230bjijZ(2548))
             {
                 idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2540);
-                res &= YFD9Q36vou.AxisResume(axis.AxisX);
-                res &= YFD9Q36vou.AxisResume(axis.AxisY);
-                res &= YFD9Q36vou.AxisResume(axis.AxisZ);
-                res &= YFD9Q36vou.AxisResume(axis.AxisR);
+                res &= _driver.AxisResume(axis.AxisX);
+                res &= _driver.AxisResume(axis.AxisY);
+                res &= _driver.AxisResume(axis.AxisZ);
+                res &= _driver.AxisResume(axis.AxisR);
             }
         }
 
@@ -158,7 +158,7 @@ namespace DriverTest.UIView
 
             // Single throws if no entry, or more than one entry, has this ID. Every plate number
             // reachable here needs exactly one entry.
-            var item = System.Linq.Enumerable.Single(cok97VL9Xn, coord => coord.ID == PlateNo);
+            var item = System.Linq.Enumerable.Single(CalibrationData, coord => coord.ID == PlateNo);
 
             // The first three point keys must already exist; the indexer throws
             // KeyNotFoundException otherwise.

@@ -12,30 +12,30 @@ namespace DriverTest.UIView
         {
             // Head combo index is zero-based while GetAxisSet is passed a one-based number, so the
             // first head is 1.
-            AxisSet axisSet = (AxisSet)YFD9Q36vou.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = (AxisSet)GetAxisSet(YFD9Q36vou, head.SelectedIndex + 1);
             bool ok = false;
             // With no channel chosen SelectedIndex is -1, which would throw when indexing the axis
             // items, so the action stops here.
             if (channel.SelectedIndex < 0)
             {
-                thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(3714));
+                ShowInfo(DecodeText(3714));
                 return;
             }
-            ok = k7GiCJ1mdBv9Sog71wQ(gFt9smQaQn, ((object[])vbvHitxvfwJmFCjLIxd(axisSet))[channel.SelectedIndex]);
+            ok = RunTipsAxis(gFt9smQaQn, ((object[])GetAxisItems(axisSet))[channel.SelectedIndex]);
             if (ok)
             {
-                thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2606));
+                ShowInfo(DecodeText(2606));
             }
             else
             {
-                thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2620));
+                ShowInfo(DecodeText(2620));
             }
         }
 
         private void GrabHome_Click(object sender, RoutedEventArgs e)
         {
-            bool ok = GripperHome(Rrl9HMbCNQ, DGBqYYs6S5e230bjijZ(2874), 60);
-            thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2894) + (ok ? DGBqYYs6S5e230bjijZ(2910) : DGBqYYs6S5e230bjijZ(2902)));
+            bool ok = GripperHome(Rrl9HMbCNQ, DecodeText(2874), 60);
+            ShowInfo(DecodeText(2894) + (ok ? DecodeText(2910) : DecodeText(2902)));
         }
 
         private void GrabMove_Click(object sender, RoutedEventArgs e)
@@ -60,17 +60,17 @@ namespace DriverTest.UIView
                 // any other target uses force 100 and 10.
                 if (destPos < GetCurrentPosition(axis))
                 {
-                    ok = GripperMoveTo(Rrl9HMbCNQ, DGBqYYs6S5e230bjijZ(2874), destPos, 100, force, 5);
+                    ok = GripperMoveTo(Rrl9HMbCNQ, DecodeText(2874), destPos, 100, force, 5);
                 }
                 else
                 {
-                    ok = GripperMoveTo(Rrl9HMbCNQ, DGBqYYs6S5e230bjijZ(2874), destPos, 100, 100f, 10);
+                    ok = GripperMoveTo(Rrl9HMbCNQ, DecodeText(2874), destPos, 100, 100f, 10);
                 }
-                thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2946) + (ok ? DGBqYYs6S5e230bjijZ(2910) : DGBqYYs6S5e230bjijZ(2902)));
+                ShowInfo(DecodeText(2946) + (ok ? DecodeText(2910) : DecodeText(2902)));
             }
             else
             {
-                thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2954));
+                ShowInfo(DecodeText(2954));
             }
         }
 
@@ -91,14 +91,14 @@ namespace DriverTest.UIView
         {
             // Motion is stopped before the shared method action is released, so nothing is still
             // running on it once it is let go.
-            kQcLPGApJA(null, null);
+            StopAll_Click(null, null);
             UuT9gKqpZS = true;
-            TBEmJ01tlyceKGsdjcP(DriverLib.Engine.MethodAction.Instance);
+            ReleaseMethodAction(DriverLib.Engine.MethodAction.Instance);
         }
 
-        private void cmbArea_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            RefreshPlatePositions();
+            RefreshPosition();
         }
 
         private void chkIsContinuouslyJog_Checked(object sender, RoutedEventArgs e)

@@ -16,7 +16,7 @@ namespace DriverTest.UIView
             bool ok;
             if (gripFirst)
             {
-                HXAxis axGrab = this.Rrl9HMbCNQ.GetAxisByType(axisGrab.AxisGrab) as HXAxis;
+                HXAxis axGrab = this.grippersComp.GetAxisByType(axisGrab.AxisGrab) as HXAxis;
                 // Opens 8 past the current position, capped at FsLimit: at 95 with limit 100 the
                 // target is 100, not 103.
                 float CurveSaftPos = axGrab.CurPos + 8;
@@ -24,14 +24,14 @@ namespace DriverTest.UIView
                 {
                     CurveSaftPos = axGrab.FsLimit;
                 }
-                ok = this.Rrl9HMbCNQ.Grip(axisGrab.Gripper, CurveSaftPos, 100, 100, 60);
+                ok = this.grippersComp.Grip(axisGrab.Gripper, CurveSaftPos, 100, 100, 60);
                 if (!ok)
                 {
                     return ok;
                 }
             }
 
-            ok = this.Rrl9HMbCNQ.Rotate(axisGrab.Gripper, rotatePos, 100, 0, 60);
+            ok = this.grippersComp.Rotate(axisGrab.Gripper, rotatePos, 100, 0, 60);
             if (!ok)
             {
                 return ok;
@@ -39,19 +39,19 @@ namespace DriverTest.UIView
 
             // XY travel finishes before the vertical move, so the arm lowers only above the
             // target.
-            ok = this.YFD9Q36vou.MoveToXY(axisGrab.AxisX, axisGrab.AxisGrabFB, posX, posFB, 100, true);
+            ok = this.axesComp.MoveToXY(axisGrab.AxisX, axisGrab.AxisGrabFB, posX, posFB, 100, true);
             if (!ok)
             {
                 return ok;
             }
 
-            ok = this.YFD9Q36vou.MoveAbsSingleSync(axisGrab.AxisGrabUD, posUD, 100, true, 60);
+            ok = this.axesComp.MoveAbsSingleSync(axisGrab.AxisGrabUD, posUD, 100, true, 60);
             if (!ok)
             {
                 return ok;
             }
 
-            ok = this.Rrl9HMbCNQ.Grip(axisGrab.Gripper, gripPos, 100, 30, 60);
+            ok = this.grippersComp.Grip(axisGrab.Gripper, gripPos, 100, 30, 60);
             return ok;
         }
     }

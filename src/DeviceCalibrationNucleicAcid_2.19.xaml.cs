@@ -21,7 +21,7 @@ namespace DriverTest.UIView
             // second click while the awaited steps run is turned away.
             if (isStart)
             {
-                thY0oxxt0Q8Tiaew63d($"机构狗正在运行中，请稍候！");
+                ViewPrint($"机构狗正在运行中，请稍候！");
                 return;
             }
 
@@ -77,17 +77,17 @@ namespace DriverTest.UIView
                     // parses to 0.
                     if (string.IsNullOrEmpty(xMovePos))
                     {
-                        thY0oxxt0Q8Tiaew63d($"移动位置X 不能为空！");
+                        ViewPrint($"移动位置X 不能为空！");
                         return;
                     }
                     if (string.IsNullOrEmpty(yMovePos))
                     {
-                        thY0oxxt0Q8Tiaew63d($"移动位置Y 不能为空！");
+                        ViewPrint($"移动位置Y 不能为空！");
                         return;
                     }
                     if (string.IsNullOrEmpty(zMovePos))
                     {
-                        thY0oxxt0Q8Tiaew63d($"移动位置Z 不能为空！");
+                        ViewPrint($"移动位置Z 不能为空！");
                         return;
                     }
 
@@ -95,7 +95,7 @@ namespace DriverTest.UIView
                     // empty R parses to 0.
                     if (idArmComboBox.SelectedIndex == 2 && string.IsNullOrEmpty(rMovePos))
                     {
-                        thY0oxxt0Q8Tiaew63d($"移动位置R 不能为空！");
+                        ViewPrint($"移动位置R 不能为空！");
                         return;
                     }
 
@@ -124,7 +124,7 @@ namespace DriverTest.UIView
 
                         if (axis == null)
                         {
-                            thY0oxxt0Q8Tiaew63d($"轴初始化异常！");
+                            ViewPrint($"轴初始化异常！");
                             return;
                         }
 
@@ -139,7 +139,7 @@ namespace DriverTest.UIView
                             result = PCR.MoveAxisAbsolute(axis.ZAxisName, 0, 100, true, 60);
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机器狗[上料位]回安全位置失败。");
+                                ViewPrint($"机器狗[上料位]回安全位置失败。");
                                 return;
                             }
                         }
@@ -164,7 +164,7 @@ namespace DriverTest.UIView
                                     result = Robot.MoveAxisAbsolute(axis.GripperName, 0, 100, 30f, 10);
                                     if (!result)
                                     {
-                                        thY0oxxt0Q8Tiaew63d($"机器狗[上料位]回安全位置失败。");
+                                        ViewPrint($"机器狗[上料位]回安全位置失败。");
                                         return;
                                     }
                                 }
@@ -178,7 +178,7 @@ namespace DriverTest.UIView
                                 result = PCR.MoveAxisAbsolute(axis.RAxisName, gripper.SafeR, 100, true, 60);
                                 if (!result)
                                 {
-                                    thY0oxxt0Q8Tiaew63d($"机器人[往左移动]失败[缓慢移动r至0度]。");
+                                    ViewPrint($"机器人[往左移动]失败[缓慢移动r至0度]。");
                                     return;
                                 }
                             }
@@ -189,7 +189,7 @@ namespace DriverTest.UIView
                                 result = Robot.MoveAxisAbsolute(axis.GripperName, gripper.SafeZ, 100, 0f, 60);
                                 if (!result)
                                 {
-                                    thY0oxxt0Q8Tiaew63d($"机器人[往左移动]失败[移动z轴至上料初始位置]。");
+                                    ViewPrint($"机器人[往左移动]失败[移动z轴至上料初始位置]。");
                                     return;
                                 }
                             }
@@ -208,7 +208,7 @@ namespace DriverTest.UIView
                             result = await Task.Factory.StartNew(() => MoveArmToSafeZ(axis));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[上料位]回安全位置失败[Z轴]。");
+                                ViewPrint($"机构狗[上料位]回安全位置失败[Z轴]。");
                                 return;
                             }
                         }
@@ -218,14 +218,14 @@ namespace DriverTest.UIView
                         {
                             // result is always false inside this block, so the suffix always reads
                             // the failure text.
-                            thY0oxxt0Q8Tiaew63d($"机构狗[上料位]回安全位置失败[XY轴]。{(result ? "成功" : "失败")}");
+                            ViewPrint($"机构狗[上料位]回安全位置失败[XY轴]。{(result ? "成功" : "失败")}");
                             return;
                         }
 
                         result = await Task.Factory.StartNew(() => MoveToSafePosition());
                         if (!result)
                         {
-                            thY0oxxt0Q8Tiaew63d($"机构狗[上料位]回安全位置失败[XY轴]。{(result ? "成功" : "失败")}");
+                            ViewPrint($"机构狗[上料位]回安全位置失败[XY轴]。{(result ? "成功" : "失败")}");
                             return;
                         }
 
@@ -236,11 +236,11 @@ namespace DriverTest.UIView
                         result = await Task.Factory.StartNew(() => MoveChannel(axis, strAxis));
                         if (!result)
                         {
-                            thY0oxxt0Q8Tiaew63d($"机构狗[上料位]移动取料机构状态失败。{(result ? "成功" : "失败")}");
+                            ViewPrint($"机构狗[上料位]移动取料机构状态失败。{(result ? "成功" : "失败")}");
                             return;
                         }
 
-                        thY0oxxt0Q8Tiaew63d($"机构狗[上料位]回安全位置。{(result ? "成功" : "失败")}");
+                        ViewPrint($"机构狗[上料位]回安全位置。{(result ? "成功" : "失败")}");
                     }
                     else
                     {
@@ -249,20 +249,20 @@ namespace DriverTest.UIView
                         // method.
                         if (isOffsetMoved)
                         {
-                            thY0oxxt0Q8Tiaew63d($"机构狗已执行偏移移动，请先复位！");
+                            ViewPrint($"机构狗已执行偏移移动，请先复位！");
                             return;
                         }
 
                         var axisArm = (AxisSet)PCR.AxisSets[1];
                         if (axisArm == null)
                         {
-                            thY0oxxt0Q8Tiaew63d($"轴初始化异常！");
+                            ViewPrint($"轴初始化异常！");
                             return;
                         }
                         var axisServer = (AxisSet)PCR.AxisSets[2];
                         if (axisServer == null)
                         {
-                            thY0oxxt0Q8Tiaew63d($"轴初始化异常！");
+                            ViewPrint($"轴初始化异常！");
                             return;
                         }
 
@@ -287,7 +287,7 @@ namespace DriverTest.UIView
                             result = moveToSafe;
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[上料位]回安全位置失败[Z轴]。");
+                                ViewPrint($"机构狗[上料位]回安全位置失败[Z轴]。");
                                 return;
                             }
                         }
@@ -303,7 +303,7 @@ namespace DriverTest.UIView
                             result = await Task.Factory.StartNew(() => MoveArmToSafeHeight(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机器狗[上料位]回安全位置失败。");
+                                ViewPrint($"机器狗[上料位]回安全位置失败。");
                                 return;
                             }
                         }
@@ -324,7 +324,7 @@ namespace DriverTest.UIView
                                 result = await Task.Factory.StartNew(() => MoveArmToX(axisArm, posX));
                                 if (!result)
                                 {
-                                    thY0oxxt0Q8Tiaew63d($"机器狗[上料位]回安全位置[回实验单元X轴到原点前100mm位置]失败。");
+                                    ViewPrint($"机器狗[上料位]回安全位置[回实验单元X轴到原点前100mm位置]失败。");
                                     return;
                                 }
                             }
@@ -343,42 +343,42 @@ namespace DriverTest.UIView
                             result = await Task.Factory.StartNew(() => MoveTipToPressPosition(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[赛默飞枪头架取料位]安全位置失败[枪头至AUTO压合位置]。");
+                                ViewPrint($"机构狗[赛默飞枪头架取料位]安全位置失败[枪头至AUTO压合位置]。");
                                 return;
                             }
 
                             result = await Task.Factory.StartNew(() => MoveToInitPosition(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[赛默飞枪头架取料位]安全位置失败[回初始化位置]。");
+                                ViewPrint($"机构狗[赛默飞枪头架取料位]安全位置失败[回初始化位置]。");
                                 return;
                             }
 
                             result = await Task.Factory.StartNew(() => MoveArmState(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[上料位]移动机构状态失败。");
+                                ViewPrint($"机构狗[上料位]移动机构状态失败。");
                                 return;
                             }
 
                             result = await Task.Factory.StartNew(() => MoveToInitPosition(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[赛默飞枪头架取料位]安全位置失败[回初始化位置]。");
+                                ViewPrint($"机构狗[赛默飞枪头架取料位]安全位置失败[回初始化位置]。");
                                 return;
                             }
 
                             result = await Task.Factory.StartNew(() => MoveTipToPressPosition(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[赛默飞枪头架取料位]安全位置失败[枪头至AUTO压合位置]。");
+                                ViewPrint($"机构狗[赛默飞枪头架取料位]安全位置失败[枪头至AUTO压合位置]。");
                                 return;
                             }
 
                             result = await Task.Factory.StartNew(() => MoveArmState(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[上料位]移动机构状态失败。");
+                                ViewPrint($"机构狗[上料位]移动机构状态失败。");
                                 return;
                             }
 
@@ -388,26 +388,26 @@ namespace DriverTest.UIView
                             result = await Task.Factory.StartNew(() => MoveTipToPressPosition(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[赛默飞枪头架取料位]安全位置失败[枪头至AUTO压合位置]。");
+                                ViewPrint($"机构狗[赛默飞枪头架取料位]安全位置失败[枪头至AUTO压合位置]。");
                                 return;
                             }
 
                             result = await Task.Factory.StartNew(() => MoveToInitPosition(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[赛默飞枪头架取料位]安全位置失败[回初始化位置]。");
+                                ViewPrint($"机构狗[赛默飞枪头架取料位]安全位置失败[回初始化位置]。");
                                 return;
                             }
 
                             result = await Task.Factory.StartNew(() => MoveArmState(axisArm));
                             if (!result)
                             {
-                                thY0oxxt0Q8Tiaew63d($"机构狗[上料位]移动机构状态失败。");
+                                ViewPrint($"机构狗[上料位]移动机构状态失败。");
                                 return;
                             }
                         }
 
-                        thY0oxxt0Q8Tiaew63d($"机构狗[上料位]回安全位置。{(result ? "成功" : "失败")}");
+                        ViewPrint($"机构狗[上料位]回安全位置。{(result ? "成功" : "失败")}");
                     }
                 }
             }

@@ -46,7 +46,7 @@ namespace DriverTest.UIView
 
                     LoadTipsMParamSH _Tip = new LoadTipsMParamSH();
                     _Tip.armId = MethodAction.Instance.ArmIds[0];
-                    _Tip.channelCount = YFD9Q36vou.card.TipNum;
+                    _Tip.channelCount = tipSetting.card.TipNum;
                     _Tip.xAxisVal = 167.39699f;
                     _Tip.yAxisVal = 219.693f;
                     _Tip.zAxisVal = Enumerable.Repeat(97.45f, _Tip.channelCount).ToArray();
@@ -57,7 +57,7 @@ namespace DriverTest.UIView
                     _Tip.yChannelGapVal = 9f;
                     // Holds one gap per pair of adjacent channels. For example, 8 tips give 7 gaps
                     // of 9.
-                    _Tip.yChannelUnequalGapVal = Enumerable.Repeat(9f, YFD9Q36vou.card.TipNum - 1).ToArray();
+                    _Tip.yChannelUnequalGapVal = Enumerable.Repeat(9f, tipSetting.card.TipNum - 1).ToArray();
 
                     tResult = new HxResult();
                     await Task.Factory.StartNew(delegate
@@ -78,7 +78,7 @@ namespace DriverTest.UIView
 
                     _Tip = new LoadTipsMParamSH();
                     _Tip.armId = MethodAction.Instance.ArmIds[0];
-                    _Tip.channelCount = YFD9Q36vou.card.TipNum;
+                    _Tip.channelCount = tipSetting.card.TipNum;
                     _Tip.xAxisVal = 167.39699f;
                     _Tip.yAxisVal = 219.693f;
                     _Tip.zAxisVal = Enumerable.Repeat(97.45f, _Tip.channelCount).ToArray();
@@ -86,7 +86,7 @@ namespace DriverTest.UIView
                     _Tip.basezAxisVal = 0f;
                     _Tip.loadModel = 3;
                     _Tip.yChannelGapVal = 9f;
-                    _Tip.yChannelUnequalGapVal = Enumerable.Repeat(9f, YFD9Q36vou.card.TipNum - 1).ToArray();
+                    _Tip.yChannelUnequalGapVal = Enumerable.Repeat(9f, tipSetting.card.TipNum - 1).ToArray();
 
                     tResult = new HxResult();
                     await Task.Factory.StartNew(delegate

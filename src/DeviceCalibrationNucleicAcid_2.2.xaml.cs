@@ -28,7 +28,7 @@ namespace DriverTest.UIView
         {
             // The config file name depends on the instrument model, so each model reads its own
             // calibration file; the model type must be known before this line runs.
-            ydA9anehYL = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat("CalibrationConfig_", DriverLib.Engine.MethodAction.Instance.getModelType().ToString(), ".json"));
+            configFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat("CalibrationConfig_", DriverLib.Engine.MethodAction.Instance.getModelType().ToString(), ".json"));
 
             tbGlobalSpeed.Text = DriverLib.Engine.MethodAction.Instance.getGlobalSpeed().ToString();
 
@@ -119,17 +119,17 @@ namespace DriverTest.UIView
             // the field unchanged, and an entry of another type makes the cast yield null.
             if (DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic.ContainsKey("Axes_0"))
             {
-                this.YFD9Q36vou = DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic["Axes_0"] as DriverManager.AxesComp;
+                this.axes = DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic["Axes_0"] as DriverManager.AxesComp;
             }
 
             if (DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic.ContainsKey("Tips_0"))
             {
-                this.gFt9smQaQn = DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic["Tips_0"] as DriverManager.TipsComp;
+                this.tipsComp = DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic["Tips_0"] as DriverManager.TipsComp;
             }
 
             if (DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic.ContainsKey("Grippers_0"))
             {
-                this.Rrl9HMbCNQ = DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic["Grippers_0"] as DriverManager.GrippersComp;
+                this.gripper_comp = DriverLibrary.Singleton<DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic["Grippers_0"] as DriverManager.GrippersComp;
             }
 
             tbTeachLabwareName.Text = "Labware: " + DriverLib.Engine.MethodAction.Instance.getLabwareName();
@@ -142,9 +142,9 @@ namespace DriverTest.UIView
             armIdList = new List<string> { "24", "12" };
             this.LoadPositionConfig();
             // Channels are numbered from 1 up to TipsAll, so with TipsAll = 8 the list is "1" to
-            // "8". gFt9smQaQn is null if "Tips_0" was not found above, and this line throws in that
+            // "8". tipsComp is null if "Tips_0" was not found above, and this line throws in that
             // case.
-            channelList = Enumerable.Range(1, Convert.ToInt32(gFt9smQaQn.TipsAll)).Select(x => x.ToString()).ToList();
+            channelList = Enumerable.Range(1, Convert.ToInt32(tipsComp.TipsAll)).Select(x => x.ToString()).ToList();
 
             lists.ForEach(p => p.Foreground = System.Windows.Media.Brushes.Black);
 
@@ -167,7 +167,7 @@ namespace DriverTest.UIView
             }
             // The channel id is 1-based while SelectedIndex is 0-based, so index 0 gives channel
             // 1; an empty list gives -1 + 1 = 0.
-            q8ODvVn8Qe = channel.SelectedIndex + 1;
+            channelSelectId = channel.SelectedIndex + 1;
 
             TipTestType.ItemsSource = tipTestTypeList;
             // No tip test type is preselected, so the user must choose one explicitly.
@@ -177,12 +177,12 @@ namespace DriverTest.UIView
 
             // The status loop runs as a long-running task so it gets its own thread and does not
             // tie up a thread-pool worker.
-            Task.Factory.StartNew(this.ThreadCb, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(this.RefreshStatusLoop, TaskCreationOptions.LongRunning);
 
             // Unregistering before registering keeps a single subscription when Loaded fires more
             // than once, for example when the control is re-added to the visual tree.
-            DriverLib.Engine.MethodAction.Instance.UnRegisteSignalUpdateHandler(new DriverLibrary.SignalChangedEventHandler(this.sLS92ZQCsy));
-            DriverLib.Engine.MethodAction.Instance.RegisteSignalUpdateHandler(new DriverLibrary.SignalChangedEventHandler(this.sLS92ZQCsy));
+            DriverLib.Engine.MethodAction.Instance.UnRegisteSignalUpdateHandler(new DriverLibrary.SignalChangedEventHandler(this.OnSignalChanged));
+            DriverLib.Engine.MethodAction.Instance.RegisteSignalUpdateHandler(new DriverLibrary.SignalChangedEventHandler(this.OnSignalChanged));
 
             this.LoadUnloadTipParameters();
             this.HookWindowClosing();

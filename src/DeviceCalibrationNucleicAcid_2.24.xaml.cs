@@ -89,7 +89,7 @@ namespace DriverTest.UIView
             float.TryParse(tbDDestPos.Text, out dPos);
             // The head list is zero-based while axis sets are numbered from 1, so selecting the
             // first head (index 0) asks for axis set 1.
-            axisSet = YFD9Q36vou.GetAxisSet(head.SelectedIndex + 1);
+            axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show(DGBqYYs6S5e230bjijZ(2746));

@@ -48,8 +48,8 @@ namespace DriverTest.UIView
                         // Z jogs always use axis set 1, which matches the head check above; the
                         // pipetting axis is the one at the selected channel's index in that set's
                         // names.
-                        task.AxisSet = (AxisSet)YFD9Q36vou.GetAxisSet(1);
-                        HXAxis axis = (HXAxis)GetTipsAxis(gFt9smQaQn, ((object[])qaNCEWxxVLosxGLjVnr(task.AxisSet))[channel.SelectedIndex]);
+                        task.AxisSet = (AxisSet)GetAxisSet(axesComp, 1);
+                        HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, ((object[])GetAxisNames(task.AxisSet))[channel.SelectedIndex]);
                         // Down is a decrease in position, clamped to the axis minimum, e.g.
                         // current 5, step 8, min 0 gives a target of 0 instead of -3.
                         task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbZJogMoveStep.Text);
@@ -69,8 +69,8 @@ namespace DriverTest.UIView
                         // the axis maximum.
                         ZJogUpTask task = new ZJogUpTask();
                         task.Owner = this;
-                        task.AxisSet = (AxisSet)YFD9Q36vou.GetAxisSet(1);
-                        HXAxis axis = (HXAxis)GetTipsAxis(gFt9smQaQn, ((object[])qaNCEWxxVLosxGLjVnr(task.AxisSet))[channel.SelectedIndex]);
+                        task.AxisSet = (AxisSet)GetAxisSet(axesComp, 1);
+                        HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, ((object[])GetAxisNames(task.AxisSet))[channel.SelectedIndex]);
                         task.TargetPosition = GetCurrentPosition(axis) + Convert.ToSingle(tbZJogMoveStep.Text);
                         if (task.TargetPosition > GetMaxPosition(axis))
                         {
@@ -87,7 +87,7 @@ namespace DriverTest.UIView
                         YJogForwardTask task = new YJogForwardTask();
                         task.Owner = this;
                         task.TargetPosition = 0f;
-                        HXAxis axis = (HXAxis)GetTipsAxis(gFt9smQaQn, AxisType.Y.ToString());
+                        HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, AxisType.Y.ToString());
                         // When Y is inverted, forward means increasing position; otherwise it
                         // means decreasing, and each direction clamps against its own limit.
                         if (IsYAxisInverted(MethodAction.Instance))
@@ -117,7 +117,7 @@ namespace DriverTest.UIView
                         YJogBackwardTask task = new YJogBackwardTask();
                         task.Owner = this;
                         task.TargetPosition = 0f;
-                        HXAxis axis = (HXAxis)GetTipsAxis(gFt9smQaQn, AxisType.Y.ToString());
+                        HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, AxisType.Y.ToString());
                         if (IsYAxisInverted(MethodAction.Instance))
                         {
                             task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbYJogMoveStep.Text);
@@ -144,7 +144,7 @@ namespace DriverTest.UIView
                         XJogForwardTask task = new XJogForwardTask();
                         task.Owner = this;
                         task.TargetPosition = 0f;
-                        HXAxis axis = (HXAxis)GetAxesAxis(YFD9Q36vou, AxisType.X.ToString());
+                        HXAxis axis = (HXAxis)GetAxesAxis(axesComp, AxisType.X.ToString());
                         // As for Y, inversion swaps which travel limit the step is added toward.
                         if (IsXAxisInverted(MethodAction.Instance))
                         {
@@ -170,7 +170,7 @@ namespace DriverTest.UIView
                         XJogBackwardTask task = new XJogBackwardTask();
                         task.Owner = this;
                         task.TargetPosition = 0f;
-                        HXAxis axis = (HXAxis)GetAxesAxis(YFD9Q36vou, AxisType.X.ToString());
+                        HXAxis axis = (HXAxis)GetAxesAxis(axesComp, AxisType.X.ToString());
                         if (IsXAxisInverted(MethodAction.Instance))
                         {
                             task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbXJogMoveStep.Text);
@@ -201,7 +201,7 @@ namespace DriverTest.UIView
                         }
                         // Unlike the jogs, aspirate picks the axis set from the selected head,
                         // index 0 giving set 1.
-                        AxisSet axisSet = (AxisSet)YFD9Q36vou.GetAxisSet(head.SelectedIndex + 1);
+                        AxisSet axisSet = (AxisSet)GetAxisSet(axesComp, head.SelectedIndex + 1);
                         float volume = float.Parse(tbSJogMoveStep.Text);
                         // The channel check must come before the tip-name lookup, because an index
                         // of -1 would fail when indexing the name array.
@@ -210,7 +210,7 @@ namespace DriverTest.UIView
                             MessageBox.Show("Please select a channel.");
                             return;
                         }
-                        HXTip tip = (HXTip)GetTip(gFt9smQaQn, ((object[])vbvHitxvfwJmFCjLIxd(axisSet))[channel.SelectedIndex]);
+                        HXTip tip = (HXTip)GetTip(tipsComp, ((object[])GetTipNames(axisSet))[channel.SelectedIndex]);
                         // The tip must hold its current liquid plus the new volume, e.g. 150 held
                         // plus 60 asked against a 200 capacity is refused.
                         if (GetLiquidVolume(GetTipLiquid(tip)) + volume > GetTipCapacity(tip))
@@ -221,7 +221,7 @@ namespace DriverTest.UIView
                         AlarmCodeType alarmCode = default(AlarmCodeType);
                         // Aspirate runs on the UI thread and blocks the screen until the component
                         // returns; the alarm code it fills in is not shown to the user.
-                        bool result = gFt9smQaQn.Aspirate(ref alarmCode, (string)((object[])vbvHitxvfwJmFCjLIxd(axisSet))[channel.SelectedIndex], volume, false, true);
+                        bool result = tipsComp.Aspirate(ref alarmCode, (string)((object[])GetTipNames(axisSet))[channel.SelectedIndex], volume, false, true);
                         if (result)
                         {
                             MessageBox.Show("Aspirate succeeded.");
@@ -239,14 +239,14 @@ namespace DriverTest.UIView
                             MessageBox.Show("Please enter a volume.");
                             return;
                         }
-                        AxisSet axisSet = (AxisSet)YFD9Q36vou.GetAxisSet(head.SelectedIndex + 1);
+                        AxisSet axisSet = (AxisSet)GetAxisSet(axesComp, head.SelectedIndex + 1);
                         float volume = float.Parse(tbSJogMoveStep.Text);
                         if (channel.SelectedIndex < 0)
                         {
                             MessageBox.Show("Please select a channel.");
                             return;
                         }
-                        HXTip tip = (HXTip)GetTip(gFt9smQaQn, ((object[])vbvHitxvfwJmFCjLIxd(axisSet))[channel.SelectedIndex]);
+                        HXTip tip = (HXTip)GetTip(tipsComp, ((object[])GetTipNames(axisSet))[channel.SelectedIndex]);
                         // Dispense is refused when it would take out more than the tip holds, e.g.
                         // 40 held with 50 asked; asking for exactly what is held is allowed.
                         if (GetLiquidVolume(GetTipLiquid(tip)) - volume < 0f)
@@ -257,7 +257,7 @@ namespace DriverTest.UIView
                         AlarmCodeType alarmCode = default(AlarmCodeType);
                         // Like aspirate, this call runs synchronously on the UI thread and only
                         // its bool result decides the message shown.
-                        bool result = gFt9smQaQn.Dispense(ref alarmCode, (string)((object[])vbvHitxvfwJmFCjLIxd(axisSet))[channel.SelectedIndex], volume, 0f, false);
+                        bool result = tipsComp.Dispense(ref alarmCode, (string)((object[])GetTipNames(axisSet))[channel.SelectedIndex], volume, 0f, false);
                         if (result)
                         {
                             MessageBox.Show("Dispense succeeded.");

@@ -101,7 +101,7 @@ namespace DriverTest.UIView
             {
                 cmbArea.SelectedIndex = 0;
             }
-            RefreshPlatePositions();
+            eSSL7Sy6eO();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnGetData_Click(object sender, RoutedEventArgs e)
@@ -225,11 +225,11 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    // With no position radio button checked, nothing is stored and ApplySelectedPoint is
+                    // With no position radio button checked, nothing is stored and nlLLMnbMfX is
                     // not called.
                     return;
                 }
-                ApplySelectedPoint();
+                nlLLMnbMfX();
             }
         }
     }

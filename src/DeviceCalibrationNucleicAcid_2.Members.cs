@@ -14,10 +14,49 @@ using Newtonsoft.Json;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The fields, helpers and handlers that the pieces of the screen call and no piece holds.
+    /// The screen's lists, paths, flags, helpers and handlers, and the other names the screen
+    /// gives its components, lists, texts and helpers.
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
+        #region Other names
+
+        /// <summary>The axes, tips and grippers components and the motor bus, under the names the screen uses.</summary>
+        private AxesComp YFD9Q36vou { get => _axesComp; set => _axesComp = value; }
+        private AxesComp axes { get => _axesComp; set => _axesComp = value; }
+        private AxesComp axesComp => _axesComp;
+        private AxesComp axisSet => _axesComp;
+        private AxesComp _driver => _axesComp;
+        private AxesComp tipSetting => _axesComp;
+        private TipsComp gFt9smQaQn => _tipsComp;
+        private TipsComp tipsComp { get => _tipsComp; set => _tipsComp = value; }
+        private GrippersComp Rrl9HMbCNQ => _grippersComp;
+        private GrippersComp grippersComp => _grippersComp;
+        private GrippersComp gripper_comp { get => _grippersComp; set => _grippersComp = value; }
+        private HCMotorDriverBus uJKDeKQeG4 => _motorDriverBus ??= new HCMotorDriverBus();
+        private List<PositionCoord> CalibrationData => cok97VL9Xn;
+        private string configFilePath { get => ydA9anehYL; set => ydA9anehYL = value; }
+        private int channelSelectId { get => q8ODvVn8Qe; set => q8ODvVn8Qe = value; }
+
+        private void ShowInfo(string message) => thY0oxxt0Q8Tiaew63d(message);
+        private void ViewPrint(string message) => thY0oxxt0Q8Tiaew63d(message);
+        private string DecodeText(int id) => DGBqYYs6S5e230bjijZ(id);
+        private static bool RunTipsAxis(TipsComp tips, object tipName) => k7GiCJ1mdBv9Sog71wQ(tips, tipName);
+        private object GetAxisItems(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
+        private object GetTipNames(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
+        private object GetAxisNames(AxisSet set) => qaNCEWxxVLosxGLjVnr(set);
+        private static object GetAxisSet(AxesComp comp, int armNo) => comp.GetAxisSet(armNo);
+        private void StopAll_Click(object sender, RoutedEventArgs e) => kQcLPGApJA(sender, e);
+        private void ReleaseMethodAction(MethodAction action) => TBEmJ01tlyceKGsdjcP(action);
+        private void RefreshStatusLoop() => ThreadCb();
+        private void OnSignalChanged(object sender, SignalChangedEventArgs e) => sLS92ZQCsy(sender, e);
+        private void RefreshPosition() => RefreshPlatePositions();
+        private void eSSL7Sy6eO() => RefreshPlatePositions();
+        private void cmbArea_SelectionChanged(object sender, SelectionChangedEventArgs e) => ComboBox_SelectionChanged(sender, e);
+        private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e) => IdArmComboBox_SelectionChanged(sender, e);
+
+        #endregion
+
         /// <summary>The taught positions, read from and saved to ydA9anehYL.</summary>
         private List<PositionCoord> cok97VL9Xn = new List<PositionCoord>();
 
@@ -348,12 +387,11 @@ namespace DriverTest.UIView
             return coord.PlateType == (string)listviewPlate.SelectedItem;
         }
 
-        /// <summary>Saves the edited points and shows the selected entry's points again.</summary>
-        private void ApplySelectedPoint()
-        {
-            Save();
-            RefreshPlatePositions();
-        }
+        /// <summary>Saves the edited points; the rows keep what was entered.</summary>
+        private void ApplySelectedPoint() => Save();
+
+        /// <summary>After teaching: the taught points are saved; the rows keep what was taught.</summary>
+        private void nlLLMnbMfX() => Save();
 
         /// <summary>
         /// Gives the plate numbered plateNo (from 1) the points of the selected plate, moved along
@@ -441,7 +479,7 @@ namespace DriverTest.UIView
         /// <summary>Lets go of the machine's signals.</summary>
         private void TBEmJ01tlyceKGsdjcP(MethodAction action)
         {
-            action.UnRegisteSignalUpdateHandler(sLS92ZQCsy);
+            action.UnRegisteSignalUpdateHandler(OnSignalChanged);
         }
 
         /// <summary>Runs the tip's axis to its start and back; true when it got there.</summary>

@@ -64,11 +64,11 @@ namespace DriverTest.UIView
         /// </summary>
         public ObservableCollection<string> plateCollection = new ObservableCollection<string>();
 
-        private DriverManager.AxesComp YFD9Q36vou;
+        private DriverManager.AxesComp _axesComp;
 
-        private DriverManager.TipsComp gFt9smQaQn;
+        private DriverManager.TipsComp _tipsComp;
 
-        private DriverManager.GrippersComp Rrl9HMbCNQ;
+        private DriverManager.GrippersComp _grippersComp;
 
         /// <summary>
         /// Index 0 selects _optItemsAreaPoints1 and index 1 selects _optItemsAreaPoints2; keep this
@@ -103,7 +103,7 @@ namespace DriverTest.UIView
         int _selectedGripperChannel = 0;
         #endregion
 
-        private HCMotorDriverBus uJKDeKQeG4 = new HCMotorDriverBus();
+        private HCMotorDriverBus _motorDriverBus;
 
         private bool _isConnected;
 
