@@ -43,6 +43,7 @@ namespace DriverTest.UIView
                 if (tmpAxesComp == null)
                     return;
                 tmpAxesComp.Reset();
+                isOffsetMoved = false;
             }
             catch (Exception)
             {

@@ -106,7 +106,7 @@ namespace DriverTest.UIView
         private const string EmptyAspirateZ = nameof(EmptyAspirateZ);
         private const string EmptyDispenseZ = nameof(EmptyDispenseZ);
 
-        /// <summary>The three calibration points shown in the first rows, by their hidden names.</summary>
+        /// <summary>The four calibration points shown in the rows, by their hidden names.</summary>
         private static readonly int[] PointNameIds = { 1678, 1684, 1690, 1696 };
 
         /// <summary>The distance between two neighbouring plates.</summary>
@@ -167,7 +167,23 @@ namespace DriverTest.UIView
 
         private void idBtnMethodTest_Click(object sender, RoutedEventArgs e) => brush_Click(sender, e);
 
-        private void idBtnMoveTo_Click(object sender, RoutedEventArgs e) => btnNucleicLoss2Position_Click(sender, e);
+        /// <summary>
+        /// Moves the selected channel to the checked row's point: the row's X, Y and Z become the
+        /// XYZ move's destination, the pipette stays where it is, and the XYZ move runs.
+        /// </summary>
+        private void idBtnMoveTo_Click(object sender, RoutedEventArgs e)
+        {
+            int row = Array.FindIndex(new[] { rbPos1, rbPos2, rbPos3, rbPos4 }, rb => rb.IsChecked == true);
+            if (row < 0)
+            {
+                return;
+            }
+            tbXDestPos.Text = new[] { tbXMovePos1, tbXMovePos2, tbXMovePos3, tbXMovePos4 }[row].Text;
+            tbYDestPos.Text = new[] { tbYMovePos1, tbYMovePos2, tbYMovePos3, tbYMovePos4 }[row].Text;
+            tbZDestPos.Text = new[] { tbZMovePos1, tbZMovePos2, tbZMovePos3, tbZMovePos4 }[row].Text;
+            tbDDestPos.Text = tbDCurPos.Text;
+            Btn_LiquidCalibrate_Blood_Click(sender, e);
+        }
 
         private void idBtnEdit_Click(object sender, RoutedEventArgs e) => btnAutoMove_Click(sender, e);
 
@@ -175,7 +191,7 @@ namespace DriverTest.UIView
 
         private void idBtnCheckAndApply_Click(object sender, RoutedEventArgs e) => btnAutoMove_Copy_Click(sender, e);
 
-        /// <summary>Works out the selected plate's points from the taught plate by the plate pitch.</summary>
+        /// <summary>Works out every other plate's points from the selected (taught) plate by the plate pitch, and saves.</summary>
         private void idBtnCalculate_Click(object sender, RoutedEventArgs e)
         {
             if (listviewPlate.SelectedIndex < 0)
@@ -183,9 +199,21 @@ namespace DriverTest.UIView
                 thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2230));
                 return;
             }
-            bool ok = PitchCheckAndApply(listviewPlate.SelectedIndex + 1);
-            RefreshPlatePositions();
-            thY0oxxt0Q8Tiaew63d(ok ? DGBqYYs6S5e230bjijZ(2910) : DGBqYYs6S5e230bjijZ(2902));
+            PositionCoord taught = cok97VL9Xn.FirstOrDefault(BOj9FNDZjA);
+            bool ok = taught != null;
+            for (int plateNo = 1; ok && plateNo <= plateCollection.Count; plateNo++)
+            {
+                PositionCoord target = cok97VL9Xn.FirstOrDefault(c => c.PlateType == plateCollection[plateNo - 1]);
+                if (target != null && target != taught)
+                {
+                    float offset = (plateNo - (listviewPlate.SelectedIndex + 1)) * PlatePitch;
+                    foreach (KeyValuePair<string, Point3D> point in taught.Points)
+                    {
+                        target.Points[point.Key] = new Point3D(point.Value.X + offset, point.Value.Y, point.Value.Z, point.Value.R);
+                    }
+                }
+            }
+            thY0oxxt0Q8Tiaew63d(ok && Save() ? DGBqYYs6S5e230bjijZ(2910) : DGBqYYs6S5e230bjijZ(2902));
         }
 
         private void JogButton_Click(object sender, RoutedEventArgs e) => Button_Click_BracketMove(sender, e);
@@ -259,10 +287,10 @@ namespace DriverTest.UIView
 
         private void idBtnTest_Home_Click(object sender, RoutedEventArgs e) => QnK9pqj2VF(sender, e);
 
-        /// <summary>Sets the speed of the bus axis that the bus tests move.</summary>
+        /// <summary>Sets the speed of the bus axis that the bus tests move to the global speed.</summary>
         private void idBtnTest_SetSpeed_Click(object sender, RoutedEventArgs e)
         {
-            uJKDeKQeG4.DriverSetMaxSpeed(true, uJKDeKQeG4.AxisCollect[1], 100);
+            uJKDeKQeG4.DriverSetMaxSpeed(true, uJKDeKQeG4.AxisCollect[1], (int)MethodAction.Instance.GlobalSpeed);
         }
 
         private void idBtnTest_Move_Click(object sender, RoutedEventArgs e) => pqw9ik61Vw(sender, e);
@@ -394,30 +422,17 @@ namespace DriverTest.UIView
         private void nlLLMnbMfX() => Save();
 
         /// <summary>
-        /// Gives the plate numbered plateNo (from 1) the points of the selected plate, moved along
-        /// X by the plate pitch for each plate between them, and saves.
+        /// Whether every entry of the plate numbered plateNo (from 1) has a taught (not zero)
+        /// point; a plate that has is applied (saved).
         /// </summary>
         private bool PitchCheckAndApply(int plateNo)
         {
-            if (listviewPlate.SelectedIndex < 0 || plateNo < 1 || plateNo > plateCollection.Count)
+            if (plateNo < 1 || plateNo > plateCollection.Count)
             {
                 return false;
             }
-            PositionCoord taught = cok97VL9Xn.FirstOrDefault(BOj9FNDZjA);
-            PositionCoord target = cok97VL9Xn.FirstOrDefault(c => c.PlateType == plateCollection[plateNo - 1]);
-            if (taught == null || target == null)
-            {
-                return false;
-            }
-            if (taught != target)
-            {
-                float offset = (plateNo - (listviewPlate.SelectedIndex + 1)) * PlatePitch;
-                foreach (KeyValuePair<string, Point3D> point in taught.Points)
-                {
-                    target.Points[point.Key] = new Point3D(point.Value.X + offset, point.Value.Y, point.Value.Z, point.Value.R);
-                }
-            }
-            return Save();
+            List<PositionCoord> plate = cok97VL9Xn.FindAll(c => c.PlateType == plateCollection[plateNo - 1]);
+            return plate.Count > 0 && plate.All(c => c.Points.Values.Any(pt => pt.X != 0f || pt.Y != 0f || pt.Z != 0f)) && Save();
         }
 
         #endregion
@@ -436,7 +451,7 @@ namespace DriverTest.UIView
             return axisSet.AxisNames;
         }
 
-        /// <summary>The head's gantry axes, then its channel axes.</summary>
+        /// <summary>The head's gantry axes (X, Y); and, below, its channel axes.</summary>
         private static object cHQ59e1yBd1JJTm4yfW(AxisSet axisSet)
         {
             return new[] { axisSet.X, axisSet.Y };

@@ -8,9 +8,8 @@ using static DriverTest.UIView.ViewBuilder;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The storage page (.16): its elements, the members its code calls and no piece holds, and
-    /// the buttons that run its moves, scans, box settings and operation-log entries. Its region
-    /// setup (InitViewComboBox, InitRegion) runs on load, before the teach lists are filled.
+    /// The storage page (.16): its elements, the members its code calls, and the buttons that run
+    /// its moves, scans, box settings and operation-log entries.
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
@@ -87,6 +86,9 @@ namespace DriverTest.UIView
             SetInBox(0, 0, dataGrid);
         }
 
+        /// <summary>Shows whether a job of the page succeeded.</summary>
+        private void ShowResult(bool ok) => thY0oxxt0Q8Tiaew63d(ok ? DGBqYYs6S5e230bjijZ(2910) : DGBqYYs6S5e230bjijZ(2902));
+
         /// <summary>Builds the storage page and wires its buttons.</summary>
         private void BuildStoragePage(Panel root)
         {
@@ -148,33 +150,34 @@ namespace DriverTest.UIView
                 box.Text = "0";
             }
 
-            // The page's jobs are methods that give back whether they succeeded; a button runs one.
-            AddElement<Button>(page, "btnGripperRotate").Click += (sender, e) => GripperRotate(float.Parse(GripperRotateBox.Text));
-            AddElement<Button>(page, "btnGripperGrip").Click += (sender, e) => GripperGrip(float.Parse(GripperGripBox.Text));
-            AddElement<Button>(page, "btnScanGripperPlate").Click += (sender, e) => ScangripperPlate();
-            AddElement<Button>(page, "btnSetInBox").Click += (sender, e) => SetInBox(0, 0, dataGrid2);
-            AddElement<Button>(page, "btnSetOutBox").Click += (sender, e) => SetOutBox(0, 0, dataGrid22);
-            AddElement<Button>(page, "btnStopEvent").Click += (sender, e) => StopEvent(sender, e);
-            AddElement<Button>(page, "tab1Source1").Click += (sender, e) => tab1Source1_Click(sender, e);
-            AddElement<Button>(page, "tab1Source2").Click += (sender, e) => tab1Source2_Click(sender, e);
-            AddElement<Button>(page, "tab1Source3").Click += (sender, e) => tab1Source3_Click(sender, e);
-            AddElement<Button>(page, "tab1Source4").Click += (sender, e) => tab1Source4_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources1").Click += (sender, e) => tab2Sources1_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources2").Click += (sender, e) => tab2Sources2_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources3").Click += (sender, e) => tab2Sources3_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources4").Click += (sender, e) => tab2Sources4_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources5").Click += (sender, e) => tab2Sources5_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources6").Click += (sender, e) => tab2Sources6_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources7").Click += (sender, e) => tab2Sources7_Click(sender, e);
-            AddElement<Button>(page, "tab2Sources8").Click += (sender, e) => tab2Sources8_Click(sender, e);
-            AddElement<Button>(page, "btnSPRGoto").Click += (sender, e) => SPRGoto();
-            AddElement<Button>(page, "btnSPRgripperSample").Click += (sender, e) => SPRgripperSample();
-            AddElement<Button>(page, "btnSPR1gripper").Click += (sender, e) => SPR1gripper();
-            AddElement<Button>(page, "btnSPR2gripper").Click += (sender, e) => SPR2gripper();
-            AddElement<Button>(page, "btnDMDGoto").Click += (sender, e) => DMDGoto();
-            AddElement<Button>(page, "btnDMgripperSample").Click += (sender, e) => DMgripperSample();
-            AddElement<Button>(page, "btnDM1gripper").Click += (sender, e) => DM1gripper();
-            AddElement<Button>(page, "btnDM2gripper").Click += (sender, e) => DM2gripper();
+            // The page's jobs are methods that give back whether they succeeded; a button runs one
+            // and shows whether it did.
+            AddElement<Button>(page, "btnGripperRotate").Click += (sender, e) => ShowResult(GripperRotate(float.Parse(GripperRotateBox.Text)));
+            AddElement<Button>(page, "btnGripperGrip").Click += (sender, e) => ShowResult(GripperGrip(float.Parse(GripperGripBox.Text)));
+            AddElement<Button>(page, "btnScanGripperPlate").Click += (sender, e) => ShowResult(ScangripperPlate());
+            AddElement<Button>(page, "btnSetInBox").Click += (sender, e) => ShowResult(SetInBox(0, 0, dataGrid2));
+            AddElement<Button>(page, "btnSetOutBox").Click += (sender, e) => ShowResult(SetOutBox(0, 0, dataGrid22));
+            AddElement<Button>(page, "btnStopEvent").Click += (sender, e) => ShowResult(StopEvent(sender, e));
+            AddElement<Button>(page, "tab1Source1").Click += (sender, e) => ShowResult(tab1Source1_Click(sender, e));
+            AddElement<Button>(page, "tab1Source2").Click += (sender, e) => ShowResult(tab1Source2_Click(sender, e));
+            AddElement<Button>(page, "tab1Source3").Click += (sender, e) => ShowResult(tab1Source3_Click(sender, e));
+            AddElement<Button>(page, "tab1Source4").Click += (sender, e) => ShowResult(tab1Source4_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources1").Click += (sender, e) => ShowResult(tab2Sources1_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources2").Click += (sender, e) => ShowResult(tab2Sources2_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources3").Click += (sender, e) => ShowResult(tab2Sources3_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources4").Click += (sender, e) => ShowResult(tab2Sources4_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources5").Click += (sender, e) => ShowResult(tab2Sources5_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources6").Click += (sender, e) => ShowResult(tab2Sources6_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources7").Click += (sender, e) => ShowResult(tab2Sources7_Click(sender, e));
+            AddElement<Button>(page, "tab2Sources8").Click += (sender, e) => ShowResult(tab2Sources8_Click(sender, e));
+            AddElement<Button>(page, "btnSPRGoto").Click += (sender, e) => ShowResult(SPRGoto());
+            AddElement<Button>(page, "btnSPRgripperSample").Click += (sender, e) => ShowResult(SPRgripperSample());
+            AddElement<Button>(page, "btnSPR1gripper").Click += (sender, e) => ShowResult(SPR1gripper());
+            AddElement<Button>(page, "btnSPR2gripper").Click += (sender, e) => ShowResult(SPR2gripper());
+            AddElement<Button>(page, "btnDMDGoto").Click += (sender, e) => ShowResult(DMDGoto());
+            AddElement<Button>(page, "btnDMgripperSample").Click += (sender, e) => ShowResult(DMgripperSample());
+            AddElement<Button>(page, "btnDM1gripper").Click += (sender, e) => ShowResult(DM1gripper());
+            AddElement<Button>(page, "btnDM2gripper").Click += (sender, e) => ShowResult(DM2gripper());
         }
     }
 }

@@ -208,8 +208,6 @@ namespace DriverTest.UIView
 
             // The pause button's caption is the one its handler compares with to pause.
             idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2540);
-            tbPlate.TextChanged += plate_TextChanged;
-            chkIsGrabHold.MouseMove += CheckBox_Change;
 
             // Continuous jogs: held buttons of their own, the tags their handlers switch on.
             foreach (string tag in new[] { "XLeft", "XRight", "YFront", "YBack" })
@@ -242,19 +240,16 @@ namespace DriverTest.UIView
             var tools = new WrapPanel();
             root.Children.Add(tools);
             AddElement<Button>(tools, "btnStopAll").Click += kQcLPGApJA;
+            AddElement<Button>(tools, "btnNucleicLoss2Position").Click += btnNucleicLoss2Position_Click;
             AddElement<Button>(tools, "btnReset").Click += Resset_Click;
             AddElement<Button>(tools, "btnSave").Click += btnSave_Click;
             AddElement<Button>(tools, "btnStopXZ").Click += ParseActionScript_Click;
-            AddElement<Button>(tools, "btnPauseHead").Click += qvdLyd2w2m;
             AddElement<Button>(tools, "btnAlarmSearchOff").Click += ToY99uSAv8;
             AddElement<Button>(tools, "btnAlarmSearchOn").Click += QDI9LKh8Xu;
-            AddElement<Button>(tools, "btnAlarmSearchOnAgain").Click += RwJ9wioZDT;
-            AddElement<Button>(tools, "btnAlarmSearchOffAgain").Click += Faa9uxgJAR;
             AddElement<Button>(tools, "btnRunTipsAxis").Click += JA3LzfFDqt;
             AddElement<Button>(tools, "btnGrabHome").Click += GrabHome_Click;
             AddElement<Button>(tools, "btnRefreshView").Click += ForwardToHandler;
             AddElement<Button>(tools, "btnClampCollapse").Click += btnClampCollapse_Click;
-            AddElement<Button>(tools, "btnPlateList").Click += PlateListButton_Click;
             AddElement<Button>(tools, "btnEnterGrabTipPosition").Click += Button_Click_EnterGrabTipPosition;
             AddElement<Button>(tools, "btnGripTipTest").Click += Button_Click_GripTipTest;
             AddElement<Button>(tools, "btnEnterGrabTipDropPosition").Click += Button_Click_EnterGrabTipDropPosition;
