@@ -13,8 +13,8 @@ using System.Windows.Shapes;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The fields and helpers that the pieces of the X5 screen call and that no piece declares,
-    /// and the other names the pieces give the same components.
+    /// The X5 screen's teach file and lists, its channel and state flags, its components under
+    /// each name the pieces use, and its small helpers (log, messages, arm moves).
     /// </summary>
     public partial class DeviceCalibrationX5
     {
@@ -27,8 +27,8 @@ namespace DriverTest.UIView
         private List<string> tipTestTypes = Enumerable.Range(0, 11).Select(i => i.ToString()).ToList();
         private int currentChannel;
         private int ChannelCount;
-        /// <summary>The 0-based channel whose tip axes the status loop shows.</summary>
-        private int IX46n5sOeO;
+        /// <summary>The 0-based channel whose tip axes the status loop shows: the channel selected.</summary>
+        private int IX46n5sOeO => ChannelCount - 1;
         /// <summary>Set when the screen unloads; ends the status loop.</summary>
         private bool k7H6MPrHhD;
         private bool _bLoaded;
@@ -79,11 +79,6 @@ namespace DriverTest.UIView
         private string headn()
         {
             return head.SelectedValue?.ToString();
-        }
-
-        private void ReadConfig_Click(object sender, RoutedEventArgs e)
-        {
-            ReadConfig();
         }
 
         /// <summary>Draws the outline of the plate, the given size, in the plate view.</summary>
