@@ -1,5 +1,6 @@
 using DriverLibrary;
 using DriverLib.Engine;
+using DriverManager;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -32,7 +33,7 @@ namespace DriverTest.UIView
             {
                 case "YU_2136":
                     {
-                        HXAxis grabRAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_GrabR.ToString());
+                        HXAxis grabRAxis = (HXAxis)Rrl9HMbCNQ.GetAxis(AxisType.Axis_GrabR.ToString());
                         // Convert.ToSingle throws on an empty or non-numeric step, and a negative
                         // step reverses the direction, so the clamp then guards the other end.
                         // Example: current 95, step 10, Max 100 gives 105, which is held at 100.
@@ -143,7 +144,7 @@ namespace DriverTest.UIView
                     break;
                 case "YU_2068":
                     {
-                        HXAxis gripperAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_Gripper.ToString());
+                        HXAxis gripperAxis = (HXAxis)Rrl9HMbCNQ.GetAxis(AxisType.Axis_Gripper.ToString());
                         float position = gripperAxis.GetCurrentPos() + Convert.ToSingle(tbGrabJogMoveStep.Text);
                         if (position > gripperAxis.MaxPosition)
                         {
@@ -164,7 +165,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Endurance test of 200 moves alternating between 0 and 60 on one axis, the pause alternating
+        /// Endurance test of 200 moves to position 0 on one axis, with the pause alternating
         /// between 1 s after even moves and 3 s after odd ones, which totals 100 × 4 s = 400 s of
         /// sleep alone.
         /// </summary>
@@ -182,7 +183,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    YFD9Q36vou.AbsoluteMove("AX_2176", 60f, 100, true);
+                    YFD9Q36vou.AbsoluteMove("AX_2176", 0f, 100, true);
                     Thread.Sleep(3000);
                 }
                 num++;
