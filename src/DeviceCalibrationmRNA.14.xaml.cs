@@ -9,6 +9,7 @@ using PropertyChanged;
 
 namespace DriverTest.UIView
 {
+    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// DeviceCalibrationmRNA.xaml 的交互逻辑
     /// </summary>

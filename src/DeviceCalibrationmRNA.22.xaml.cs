@@ -10,6 +10,7 @@ using MahApps.Metro;
 using MahApps.Metro.Controls;
 using Newtonsoft.Json;
 using PropertyChanged;
+using DriverLib.Magneto;
 using Newtonsoft.Json.Linq;
 using System.Linq;
 
@@ -19,6 +20,7 @@ namespace DriverTest.UIView
     /// <summary>
     /// Interaction logic for DeviceCalibrationmRNA.xaml
     /// </summary>
+    [AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
         /// <summary>

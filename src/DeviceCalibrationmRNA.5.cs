@@ -4,17 +4,24 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls.Dialogs;
+using HG_RGBA64_4444;
 
+using HR;
 using System.Threading.Tasks;
 
+using JsonFamily;
+using UltrasonicCleaningMachine.GUIDrivcs;
 
+using DriverLibrary.CSharpHelper;
 using static System.Runtime.CompilerServices.RuntimeHelpers;
 using static System.Net.WebRequestMethods;
+using CPF2AutomaticAdjustmentProcess;
 using System.Windows.Controls.WpfPropertyGrid;
 using System.Linq.Expressions;
 
 namespace DriverTest.UIView
 {
+    [PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class DeviceCalibrationmRNA : UserControl
     {
 
@@ -76,7 +83,7 @@ namespace DriverTest.UIView
                 }
                 await Task.Delay(2000);
                 // Only armIds[0] is reset, so the array must hold at least one id.
-                int[] armIds = MethodAction.Instance.ArmIds.ToArray();
+                int[] armIds = MethodAction.Instance.ArmIds;
                 await CoordinateSeparated.Coordinate_SeparatedAndreset(armIds[0]);
 
                 flag = flag + 1;
@@ -114,7 +121,7 @@ namespace DriverTest.UIView
                     return result;
                 }
                 await Task.Delay(2000);
-                int[] armIds = MethodAction.Instance.ArmIds.ToArray();
+                int[] armIds = MethodAction.Instance.ArmIds;
                 await CoordinateSeparated.Coordinate_SeparatedAndreset(armIds[0]);
 
                 flag = flag + 1;
