@@ -208,7 +208,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Repeated sample-arm move test: 200 moves of the same axis to 0, with no early exit.
+        /// Repeated sample-arm move test: 200 moves of the same axis between 0 and 60, with no early exit.
         /// </summary>
         private void BtnCleanSampleClick(object e, RoutedEventArgs o)
         {
@@ -226,7 +226,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    aYti701ZTf.MoveTo(AxisType.VPrpGrip0SampleVAxis.ToString(), 0f, 100, true);
+                    aYti701ZTf.MoveTo(AxisType.VPrpGrip0SampleVAxis.ToString(), 60f, 100, true);
                     Thread.Sleep(3000);
                 }
 
