@@ -59,7 +59,6 @@ namespace DriverTest.UIView
         List<string> ij1WtGJqNZ = null;
         List<string> mmVWWFSqQb = null;
         List<PositionCoord> AxgWxlLniA = null;
-        List<string> latticeNames = null;
 
         #endregion
 
@@ -68,11 +67,6 @@ namespace DriverTest.UIView
 
         /// <summary>The selected channel, from 1.</summary>
         int htPWoaew5I;
-
-        /// <summary>The gripper axis's closed and open stops, and its speed.</summary>
-        const float GripperClosedPosition = 0f;
-        const float GripperOpenPosition = 30f;
-        const int GripperSpeed = 100;
 
         string driverError = null;
 

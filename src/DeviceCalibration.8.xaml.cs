@@ -27,10 +27,7 @@ namespace DriverTest.UIView
                 "Plate",
                 "Position"
             };
-            // The arms, by the names the teach jobs compare with: the two heads' arms and the
-            // grab arm. The labware below are the lattices the ultrasonic and choice jobs name.
-            UsCWeIhwTk = new List<string> { "ARM1", "ARM2", "GrabArm" };
-            latticeNames = new List<string>()
+            UsCWeIhwTk = new List<string>()
             {
                 "Standard Microwell Plate",
                 "Standard Deepwell Plate",
@@ -259,12 +256,13 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Drives the gripper axis (U2, the axis the Gripper jog buttons move) to its closed or
-        /// open stop and waits there. The simulated gripper closes alike on every plate.
+        /// Closes or opens the gripper's jaws (its grab axis, the one the gripper read-out shows);
+        /// a closed gripper holds the plate, as the tip sensor then reads. The simulated gripper
+        /// closes alike on every plate.
         /// </summary>
-        private Task CloseGripperAsync(string plateName) => Task.Run(() => MjVWdabiCj.MoveTo(AxisType.U2.ToString(), GripperClosedPosition, GripperSpeed, true));
+        private Task CloseGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.OpenAndClose(new[] { "Grab" }, false));
 
-        private Task OpenGripperAsync(string plateName) => Task.Run(() => MjVWdabiCj.MoveTo(AxisType.U2.ToString(), GripperOpenPosition, GripperSpeed, true));
+        private Task OpenGripperAsync(string plateName) => Task.Run(() => kvCWc13kJU.OpenAndClose(new[] { "Grab" }, true));
 
         /// <summary>
         /// 停止移动

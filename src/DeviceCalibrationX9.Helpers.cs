@@ -237,15 +237,15 @@ namespace DriverTest.UIView
 
         private static string[] GetTipNames(AxisSet axisSet) => axisSet.Tips;
 
-        private static HXAxis GetAxis(AxesComp axes, string name) => axes.Axes.FirstOrDefault(a => a.Name == name) ?? new HXAxis { Name = name };
+        private static HXAxis GetAxis(AxesComp axes, string name) => axes.AxisSafeFind(name);
 
-        private static HXAxis GetTipAxis(TipsComp tips, string name) => tips.Axes.FirstOrDefault(a => a.Name == name) ?? new HXAxis { Name = name };
+        private static HXAxis GetTipAxis(TipsComp tips, string name) => tips.AxisSafeFind(name);
 
         private static float GetCurrentPosition(HXAxis axis) => axis.Position;
 
-        private static float GetMinPosition(HXAxis axis) => axis.RsLimit;
+        private static float GetMinPosition(HXAxis axis) => axis.MinPosition;
 
-        private static float GetMaxPosition(HXAxis axis) => axis.FsLimit;
+        private static float GetMaxPosition(HXAxis axis) => axis.MaxPosition;
 
         /// <summary>The jog direction is reversed while undo is checked.</summary>
         private static bool IsXDirectionReversed(MethodAction engine) => engine.undoIsChecked;
