@@ -103,9 +103,12 @@ namespace DriverTest.UIView
         private DeviceService DevService = new DeviceService();
         private TemplateHelper templateHelper = new TemplateHelper();
         private HXAxis StopMoveAxis = new HXAxis("GrabUD");
-        private float XMoveDistance;
-        private float YMoveDistance;
-        private float ZMoveDistance;
+        /// <summary>The common-function panel, under the name the machine pages give it.</summary>
+        private CommonFunctionPanel PnlCommonFunction_HX => PnlCommonFunction;
+
+        public float XMoveDistance { get; set; }
+        public float YMoveDistance { get; set; }
+        public float ZMoveDistance { get; set; }
 
         /// <summary>Set while the gripper timer cycle runs.</summary>
         private bool isGripperTesting;
@@ -165,6 +168,13 @@ namespace DriverTest.UIView
 
         /// <summary>The axis sets of the heads, by head number.</summary>
         private AxesComp.AxisSetTable axisSets => idAxis.DeviceEnable;
+
+        /// <summary>The poll loop of a load: it runs until the screen is unloaded, and a later load starts it again.</summary>
+        private void BackgroundWork()
+        {
+            XLxuo4yYSA = false;
+            updateMsg();
+        }
 
         /// <summary>Shows the polled positions in the position boxes.</summary>
         private void VaRuTLxo2a()
@@ -266,9 +276,6 @@ namespace DriverTest.UIView
 
         /// <summary>Starts the workflow run of the selected tip test, or stops the one running.</summary>
         private async void Workflow_Click(object sender, RoutedEventArgs e) => await StartWorkflow();
-
-        /// <summary>Runs the extractor and chuck calibration.</summary>
-        private void CalibrationRun_Click(object sender, RoutedEventArgs e) => Calibration_Execute();
 
         /// <summary>Runs a composite movement of the machine to its end.</summary>
         private Task<bool> run(Movement movement) => movement.Run();

@@ -31,6 +31,9 @@ namespace DriverLib.Engine
 
         public string ConnectStatus => IsInitialized ? "Connected" : "Not connected";
 
+        /// <summary>The engine as the status line shows it: its connection state.</summary>
+        public override string ToString() => ConnectStatus;
+
         /// <summary>The powder in each plate slot of the simulated machine; none is loaded yet.</summary>
         public List<string> CurPowder { get; set; }
 
@@ -73,35 +76,103 @@ namespace DriverLib.Engine
 
         /// <summary>The simulated air stands still.</summary>
         public HxResult Anemograph(int id) => Completed("0");
-        /// <summary>The simulated machine senses no item.</summary>
-        public HxResult GetExistStatus(string name) => HxResult.Passed();
-        /// <summary>The distance read is the first arm's Z position, once per measuring point.</summary>
-        public HxResult DistanceMeasure() => Completed(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture));
-        public HxResult DistanceMeasure(UltrasonicMParam param) =>
-            Completed(Enumerable.Repeat(Axes.GetPosition("Z" + FirstArm).ToString(CultureInfo.InvariantCulture), Math.Max(1, param?.objectDividePointXVal.Length ?? 0)).ToArray());
+        /// <summary>Whether the thing named holds its item: a gripper ("Grip...", "Grab...") an object, else the channel (or arm) named a tip.</summary>
+        public HxResult GetExistStatus(string name)
+        {
+            bool exists = name?.Contains("Gr") == true ? GrippersComp.Holding : TipsComp.IsMounted(name);
+            return Completed(name + ": " + exists);
+        }
+        /// <summary>
+        /// The deck: its surface lies 100 mm below the home of the Z axes (which count down from
+        /// home), the liquid in its wells 20 mm above that.
+        /// </summary>
+        internal const float SurfaceHeight = 100f;
+        internal const float LiquidHeight = 80f;
 
-        public HxResult LoadTip(LoadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult LoadTip(LoadTipsMParamWH param) { if (param == null) return HxResult.Passed(); SetTipType(param.Axes, param.Type); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
-        public HxResult LoadTip(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult UnloadTip(UnloadTipsMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult UnloadTip(UnloadTipsMParamWH param) { if (param == null) return HxResult.Passed(); SetTipType(param.Axes, 0); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()); }
-        public HxResult UnloadTip(UnloadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public HxResult DistanceMeasure() => DistanceMeasure(null);
+
+        /// <summary>
+        /// Measures from the first arm's Z axis down to the deck's surface, once per point given:
+        /// the distance comes back in the details, as the Z of the measured point (ParamOut) and in
+        /// the sensor's data frame.
+        /// </summary>
+        public HxResult DistanceMeasure(UltrasonicMParam param)
+        {
+            float x = Axes.GetPosition("X"), y = Axes.GetPosition("Y" + FirstArm), distance = SurfaceHeight - Axes.GetPosition("Z" + FirstArm);
+            ReadSensor.Write(x, y, distance);
+            HxResult result = Completed(Enumerable.Repeat(distance.ToString(CultureInfo.InvariantCulture), Math.Max(1, param?.objectDividePointXVal.Length ?? 0)).ToArray());
+            result.ParamOut = new Point3D(x, y, distance);
+            return result;
+        }
+
+        /// <summary>Loads tips on the channels given (all the head's if none): the arm goes to the point and the channels hold tips.</summary>
+        public HxResult LoadTip(LoadTipsMParam param) => MountTips(param.channelId, param.channelCount, true, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult LoadTip(LoadTipsMParamWH param)
+        {
+            if (param == null) return HxResult.Passed();
+            SetTipType(param.Axes, param.Type);
+            return MountTips(Listed(param.channelId, param.TipIds), Given(param.channelCount, param.TipCount, param.ChannelCount), true,
+                MoveArm(Given(param.armId, param.ArmNo, param.AxisSet?.ArmId ?? 0, param.Axes?.ArmId ?? 0, FirstArm), Given(param.xAxisVal, param.PosX, param.PositionX), Given(param.yAxisVal, param.PosY, param.PositionY),
+                    Listed(param.zAxisVal, param.PosZ, param.PositionZ, param.Z).FirstOrDefault()));
+        }
+        public HxResult LoadTip(LoadTipsMParamSH param) => LoadTip((LoadTipsMParamWH)param);
+        public HxResult UnloadTip(UnloadTipsMParam param) => MountTips(param.channelId, param.channelCount, false, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult UnloadTip(UnloadTipsMParamWH param)
+        {
+            if (param == null) return HxResult.Passed();
+            SetTipType(param.Axes, 0);
+            return MountTips(Listed(param.channelId, param.TipIds), Given(param.channelCount, param.TipCount, param.ChannelCount), false,
+                MoveArm(Given(param.armId, param.ArmNo, param.Axes?.ArmId ?? 0, FirstArm), Given(param.xAxisVal, param.PosX, param.PositionX), Given(param.yAxisVal, param.PosY, param.PositionY),
+                    Listed(param.zAxisVal, param.PosZ, param.PositionZ, param.Z).FirstOrDefault()));
+        }
+        public HxResult UnloadTip(UnloadTipsMParamSH param) => UnloadTip((UnloadTipsMParamWH)param);
+
+        /// <summary>The first value a screen set of the spellings a parameter has (0 if none).</summary>
+        private static T Given<T>(params T[] values) => values.FirstOrDefault(value => !EqualityComparer<T>.Default.Equals(value, default));
+
+        private static T[] Listed<T>(params T[][] values) => values.FirstOrDefault(value => value?.Length > 0) ?? new T[0];
+
+        /// <summary>The channels a tip command names: those listed, else the first count of them, else all the head's.</summary>
+        private static IEnumerable<string> TipsOf(int[] channelIds, int count) =>
+            (channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
+
+        /// <summary>Marks the channels as holding a tip or not.</summary>
+        private static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
+        {
+            foreach (string tip in TipsOf(channelIds, count))
+            {
+                TipsComp.Mount(tip, mounted);
+            }
+            return result;
+        }
+
+        /// <summary>Draws the volume into (a negative one out of) each channel's tip.</summary>
+        private static HxResult DrawTips(int[] channelIds, int count, float volume, HxResult result)
+        {
+            foreach (string tip in TipsOf(channelIds, count))
+            {
+                TipsComp.Draw(tip, volume);
+            }
+            return result;
+        }
         public HxResult Choice(ChoiceMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Choice(ChoiceMParamWH param) { if (param == null) return HxResult.Passed(); ReadTipType(param.Axes); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult Choice(ChoiceMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult MultiChoice(ChoiceByArrayMParamSH param) => MoveArm(param.armId, param.xAxisVal.FirstOrDefault(), param.yAxisVal.FirstOrDefault(), param.zAxisVal.FirstOrDefault());
-        public HxResult Aspirate(AspirateMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Aspirate(AspirateMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Aspirate(AspirateMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Dispense(DispenseMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Dispense(DispenseMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Dispense(DispenseMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        /// <summary>Aspirates (dispenses) at the point: the channels' tips gain (lose) the volume, the plunger's travel where no volume is given.</summary>
+        public HxResult Aspirate(AspirateMParam param) => DrawTips(null, 0, param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult Aspirate(AspirateMParamWH param) => DrawTips(param.channelId, param.channelCount, Given(param.Vol, param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
+        public HxResult Aspirate(AspirateMParamSH param) => Aspirate((AspirateMParamWH)param);
+        public HxResult Dispense(DispenseMParam param) => DrawTips(null, 0, -param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult Dispense(DispenseMParamWH param) => DrawTips(param.channelId, param.channelCount, -Given(param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
+        public HxResult Dispense(DispenseMParamSH param) => Dispense((DispenseMParamWH)param);
         public HxResult AddLiquid(AddLiquidMParamSH param) => MoveArm(FirstArm, param?.xAxisVal.FirstOrDefault(), param?.yAxisVal.FirstOrDefault(), null);
         public HxResult Coating(CoatingMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Coating(CoatingMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult Coating(CoatingMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
-        public HxResult Pick(GripTransportMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
-        public HxResult Place(GripTransportMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        /// <summary>Picks at the point: the gripper holds the object; a place lets it go.</summary>
+        public HxResult Pick(GripTransportMParam param) { GrippersComp.Holding = true; return MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
+        public HxResult Place(GripTransportMParam param) { GrippersComp.Holding = false; return MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult PullAndPress(PullAndPressMParam param) => MoveArm(param.armId, param.xAxisVal + param.pull_offset_x, param.yAxisVal + param.pull_offset_y, param.zAxisVal + param.press_offset_z);
         public HxResult PullAndPress(PullAndPressMParamSH param) => MoveArm(param.armId, param.xAxisVal + param.pull_offset_x, param.yAxisVal + param.pull_offset_y, param.zAxisVal.FirstOrDefault() + param.press_offset_z);
         public HxResult OpenTubeCap(ScrewTubeCapMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
@@ -200,10 +271,17 @@ namespace DriverLib.Engine
             return true;
         }
 
-        /// <summary>Runs one station step (load tips, choice, unload tips, ultrasonic); it succeeds.</summary>
+        /// <summary>Runs one station step (load tips, choice, unload tips, ultrasonic measure) and leaves its outcome in result.</summary>
         public void Run(object parameters, HxResult result)
         {
-            result.Result = ResultType.Pass;
+            HxResult done = parameters is LoadTipsMParamWH load ? LoadTip(load)
+                : parameters is ChoiceMParamWH choice ? Choice(choice)
+                : parameters is UnloadTipsMParamWH unload ? UnloadTip(unload)
+                : parameters is UltrasonicMParam ultrasonic ? DistanceMeasure(ultrasonic)
+                : HxResult.Passed();
+            result.Result = done.Result;
+            result.Details = done.Details;
+            result.ParamOut = done.ParamOut;
         }
 
         /// <summary>Runs the loaded method; it succeeds.</summary>
@@ -260,23 +338,16 @@ namespace DriverLib.Engine
             return HxResult.Passed();
         }
 
-        /// <summary>Checks the arm's channels for tips; 0 is the engine's success code.</summary>
+        /// <summary>Checks the arm's channels for tips: whether any holds one; 0 is the engine's success code.</summary>
         public int ADPCheckTip(int armId, ref bool hasTips, int[] channels = null)
         {
-            hasTips = false;
+            hasTips = TipsComp.IsMounted("Arm" + armId);
             return 0;
         }
 
-        public HxResult LoadTips(LoadTipsMParamWH param)
-        {
-            DriverManager.DriverLibraryStorage.tipsComp.LoadTipsMove(param.ArmId != 0 ? param.ArmId : param.armId, param.Channels ?? param.channelId ?? new int[0]);
-            return HxResult.Passed();
-        }
+        public HxResult LoadTips(LoadTipsMParamWH param) => LoadTip(param);
 
-        public HxResult UnloadTips(UnloadTipsMParamWH param)
-        {
-            return HxResult.Passed();
-        }
+        public HxResult UnloadTips(UnloadTipsMParamWH param) => UnloadTip(param);
 
         public HxResult ChoiceTIps(ChoiceMParamWH param)
         {
@@ -331,12 +402,8 @@ namespace DriverLib.Engine
         /// <summary>Reads whether an arm holds a tip; 0 is success.</summary>
         public int ADPCheckTip(int armId, out bool hasTip, int tipsType)
         {
-            lock (tipTypes)
-            {
-                hasTip = tipTypes.TryGetValue(armId, out int type) && type != 0;
-            }
-
-            return 0;
+            hasTip = false;
+            return ADPCheckTip(armId, ref hasTip);
         }
 
         private void SetTipType(AxisSet axes, int type)
@@ -370,13 +437,13 @@ namespace DriverLib.Engine
 
         public HxResult ReleaseHeadPlate(int armId, AxisSet axes) => HxResult.Passed();
 
-        public HxResult LoadTips400(LoadTipsMParamWH param) => HxResult.Passed();
+        public HxResult LoadTips400(LoadTipsMParamWH param) => LoadTip(param);
 
         public HxResult Ultrasonic400(UltrasonicMParam param) => HxResult.Passed();
 
         public HxResult Choice400(ChoiceMParamWH param) => HxResult.Passed();
 
-        public HxResult UnloadTips400(UnloadTipsMParamWH param) => HxResult.Passed();
+        public HxResult UnloadTips400(UnloadTipsMParamWH param) => UnloadTip(param);
         /// <summary>The T200 screen's layout of the simulated machine: racks, columns, groups and offsets.</summary>
         public int RackCount { get; set; } = 1;
         public int ColCount { get; set; } = 6;
@@ -403,10 +470,8 @@ namespace DriverLib.Engine
 
         public event EventHandler<SignalChangedEventArgs> SignalReceived;
 
-        /// <summary>The simulated arms carry no tips, so a drop has nothing to drop.</summary>
-        public void ADPDropTip(int armId, int[] calibType)
-        {
-        }
+        /// <summary>Drops the tips of the arm.</summary>
+        public void ADPDropTip(int armId, int[] calibType) => TipsComp.Mount("Arm" + armId, false);
 
         public void Close()
         {
@@ -478,7 +543,7 @@ namespace DriverLib.Engine
         public void UpdateModelCoordinates(bool increase) => CoordinatesIncrease = increase;
 
         public HxResult Move(ChoiceMParamWH param) => HxResult.Passed();
-        public HxResult UnLoadTips(UnloadTipsMParamWH param) => HxResult.Passed();
+        public HxResult UnLoadTips(UnloadTipsMParamWH param) => UnloadTip(param);
         public HxResult GripTransport(GripTransportMParam param) => HxResult.Passed();
 
         /// <summary>Checks a move of the axis before it starts; the simulated machine has no obstacles.</summary>
@@ -655,7 +720,7 @@ namespace DriverLib.Engine
         /// <summary>Checks the tip's liquid sensor of the arm: it senses liquid. 0 is success.</summary>
         public int ADPCheckTip(long armId, ref bool triggered, int[] channels)
         {
-            triggered = true;
+            triggered = Axes.GetPosition("Z" + armId) >= LiquidHeight;
             return 0;
         }
 
@@ -793,7 +858,7 @@ namespace DriverLib.Engine
         public void AlarmCodeSearch(bool on = false) => AlarmCodeSearchOn = on;
 
         public HxResult StiffnessLoadTips(LoadTipsMParamSH param) => LoadTip(param);
-        public HxResult StiffnessUnLoadTips(LoadTipsMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, 0f);
+        public HxResult StiffnessUnLoadTips(LoadTipsMParamSH param) => MountTips(param.channelId, param.channelCount, false, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, 0f));
 
         /// <summary>A grip transport: the gripper goes to the place given.</summary>
         public HxResult GripTransportM(GripTransportMParam param) => MoveArm(FirstArm, param.PositionX, param.PositionY, param.PositionZ);
@@ -888,6 +953,18 @@ namespace DriverLib.Engine
     public class SensorReading
     {
         public byte[] CommunicationData { get; } = new byte[64];
+
+        /// <summary>
+        /// Puts a measured point in the data frame: after a 2-byte entry for each material on the
+        /// deck, X, Y and Z as 4-byte tenths of a mm (the three turns after them stay 0).
+        /// </summary>
+        internal void Write(float x, float y, float z)
+        {
+            int start = 2 * DeckConfig.DeviceLigntTubeBox.Count;
+            BitConverter.GetBytes((int)(x * 10)).CopyTo(CommunicationData, start);
+            BitConverter.GetBytes((int)(y * 10)).CopyTo(CommunicationData, start + 4);
+            BitConverter.GetBytes((int)(z * 10)).CopyTo(CommunicationData, start + 8);
+        }
     }
 
 
