@@ -21,6 +21,10 @@ namespace DriverLibrary
             string[] pumps = Enumerable.Range(1, 8).Select(c => "P" + c).ToArray();
             ArmId = armId;
             Code = (ulong)armId;
+            XIndex = (armId - 1) * 6;
+            YIndex = XIndex + 1;
+            ZIndex = XIndex + 2;
+            RIndex = XIndex + 3;
             AxCoordinateNum = armId;
             Name = "Head" + armId;
             X = XAxis = AxisX = UX = FirstAxis = Axis1 = AxisOf1 = "X";
@@ -328,10 +332,10 @@ namespace DriverLibrary
         public bool PosEnable { get; set; } = true;
         public bool SafeEnable { get; set; } = true;
         /// <summary>The numbers of the arm's X, Y, Z and R axes on their device.</summary>
-        public int XIndex { get; set; } = 1;
-        public int YIndex { get; set; } = 2;
-        public int ZIndex { get; set; } = 3;
-        public int RIndex { get; set; } = 4;
+        public int XIndex { get; set; }
+        public int YIndex { get; set; }
+        public int ZIndex { get; set; }
+        public int RIndex { get; set; }
         /// <summary>The names of the set's first, second and third axes.</summary>
         public string Axis1 { get; set; }
         public string Axis2 { get; set; } = "T";

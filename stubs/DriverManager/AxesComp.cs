@@ -906,9 +906,12 @@ namespace DriverManager
         public bool PumpIgnoreLiquid { get; set; }
         public VerificationMode CoordinationCheckMode { get; private set; }
 
+        /// <summary>The machine's axes by their numbers on the device (the IDAxis constants above); others are "Axis" and the number.</summary>
+        private static readonly string[] numberedAxes = { "X", "Y1", "Z1", "S1", "GrabUD", "GrabFB", "X2", "Y2", "Z2", "S2", "GrabUD2", "GrabFB2", "ChannelRotate", "Grab" };
+
         private HXAxis AxisByNo(int axisNo)
         {
-            HXAxis axis = AxisSafeFind("Axis" + axisNo);
+            HXAxis axis = AxisSafeFind(axisNo >= 0 && axisNo < numberedAxes.Length ? numberedAxes[axisNo] : "Axis" + axisNo);
             axis.AxisIndex = axisNo;
             return axis;
         }

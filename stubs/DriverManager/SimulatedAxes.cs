@@ -75,7 +75,8 @@ namespace DriverManager
         {
             { "X", CommEnum.Hx_JGS_X }, { "Y1", CommEnum.Hx_JGS_Y1 }, { "Y2", CommEnum.Hx_JGS_Y2 }, { "Z1", CommEnum.Hx_JGS_Z1 },
             { "GrabFB", CommEnum.Hx_JGS_Grab_Fband }, { "X2", CommEnum.Hx_Lqhd_X }, { "Z2", CommEnum.Hx_Lqhd_Z }, { "S1", CommEnum.Hx_Lqhd_S },
-            { "S2", CommEnum.Hx_Lqhd_Spx },
+            { "S2", CommEnum.Hx_Lqhd_Spx }, { "GrabUD", CommEnum.Hx_Stjj }, { "P1", CommEnum.Hx_Bb1 }, { "P2", CommEnum.Hx_Bb2 },
+            { "P3", CommEnum.Hx_Bb3 }, { "P4", CommEnum.Hx_Bb4 },
         };
 
         /// <summary>The name the store keeps the axis under.</summary>
