@@ -58,7 +58,13 @@ namespace DriverLib.Engine
 
         private int FirstArm => ArmIds[0];
 
-        public HxResult Home(HomeMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        /// <summary>Homes the first arm: its channels' Z axes and its pump to 0, then X, Y and Z to the command's values.</summary>
+        public HxResult Home(HomeMParam param)
+        {
+            AxisSet set = Axes.GetAxisSet(FirstArm);
+            Axes.MoveAbsSingleSync(set.ZAxisNames.Append(set.S).ToArray(), new float[set.ZAxisNames.Length + 1]);
+            return MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
+        }
         public HxResult HomeZ(int armId) => MoveArm(armId, null, null, 0f);
         public HxResult TestLanguage() => HxResult.Passed(Language);
 

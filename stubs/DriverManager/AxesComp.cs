@@ -749,13 +749,17 @@ namespace DriverManager
         public float GetMotorCoord_GrabRotate(int dev) => GetPosition("GrabRotate");
         public float GetEncoder_GrabRotate(int dev) => GetPosition("GrabRotate");
 
-        public bool IsWorking_Head(int dev) => headAxes.Any(name => AxisSafeFind(name).IsMove);
+        /// <summary>The head reports a move it was sent as working once, at the first ask: the move has ended by the next.</summary>
+        public bool IsWorking_Head(int dev) => System.Threading.Interlocked.Exchange(ref headMoveSent, 0) == 1 || headAxes.Any(name => AxisSafeFind(name).IsMove);
+
+        private int headMoveSent;
 
         public bool IsWorking_Grab(int index, int dev) => AxisSafeFind(grabAxes[index]).IsMove;
 
         /// <summary>Moves the head's X, Y1, Z1 and S1 to the given positions.</summary>
         public bool Move_Idle_Head(int dev, float X, float Y1, float Z1, float S1)
         {
+            headMoveSent = 1;
             return MoveTo("X", X, 100, true) & MoveTo("Y1", Y1, 100, true) & MoveTo("Z1", Z1, 100, true) & MoveTo("S1", S1, 100, true);
         }
 
