@@ -34,9 +34,10 @@ namespace DriverManager
 
         /// <summary>The names some devices' screens read these axes by (the device number of
         /// SoftwareInformation.json picks them): the DeviceCalibration devices call the gantry X "S1",
-        /// the heads' pumps "XR1" and "SER1" and so on (the jaw its gripper jog moves as U2 is WH); NucleicAcid_2 reads "Axis" and the arm's name,
-        /// its channels' Z axes as AxisChoiceChannelZ1 to Z8, and its gripper's axes by their long
-        /// names; MITAFEN reads the second pump and its gripper by their place names.</summary>
+        /// the heads' pumps "XR1" and "SER1" and so on (the jaw its gripper jog moves as U2 is WH);
+        /// NucleicAcid_2 reads "Axis" and the arm's name, its channels' Z axes as AxisChoiceChannelZ1
+        /// to Z8, and its gripper's axes by their long names; MITAFEN reads the second pump and its
+        /// gripper by their place names.</summary>
         private static readonly Dictionary<string, string> deviceCalibrationNames = new Dictionary<string, string>
         {
             { "X", "S1" }, { "Y2", "X1F" }, { "Z1", "CRZ" }, { "Z2", "XPR" }, { "S1", "XR1" }, { "S2", "SER1" },
