@@ -100,24 +100,14 @@ namespace DriverClass
         public string TipType4 { get; set; }
     }
 
-    /// <summary>Keeps the gripper and tip points and the tip offset written to it.</summary>
+    /// <summary>Takes the gripper and tip points written to it, and keeps the tip offset.</summary>
     public class AxisPositionCalibration
     {
-        public Dictionary<int, Point3D> AxisPositions { get; private set; } = new Dictionary<int, Point3D>();
-        public Dictionary<int, Point3D> TipPositions { get; private set; } = new Dictionary<int, Point3D>();
         public Point XOffset { get; set; }
 
-        public bool CalibrationAxisPosition(Dictionary<int, Point3D> points, int speed, int acceleration, int mode, float guide1, float guide2)
-        {
-            AxisPositions = new Dictionary<int, Point3D>(points);
-            return true;
-        }
+        public bool CalibrationAxisPosition(Dictionary<int, Point3D> points, int speed, int acceleration, int mode, float guide1, float guide2) => true;
 
-        public bool UnLoadTipPosition(Dictionary<int, Point3D> points, int speed, int acceleration, int mode, float guide1, float guide2)
-        {
-            TipPositions = new Dictionary<int, Point3D>(points);
-            return true;
-        }
+        public bool UnLoadTipPosition(Dictionary<int, Point3D> points, int speed, int acceleration, int mode, float guide1, float guide2) => true;
     }
 
     public static class PlatformChange

@@ -18,10 +18,6 @@ namespace DriverLib.Engine
 
     public static class Device
     {
-        public static int SensiFailNum { get; private set; }
-        public static int SensiSucceedNum { get; private set; }
-        public static List<string> Messages { get; } = new List<string>();
-
         public static RUN_STATE GetUState() => RUN_STATE.Idle;
 
         public static HxResult LoadTips(LoadTipsMParamWH param) => MethodAction.Instance.LoadTip(param);
@@ -36,15 +32,18 @@ namespace DriverLib.Engine
         /// <summary>The battery level in percent.</summary>
         public static string GetBattery() => "100";
 
+        /// <summary>The message reaches the simulated device, which needs nothing more for it; so do the counts.</summary>
         public static void SendMessage(SystemTask task, int code, string value)
         {
-            lock (Messages)
-                Messages.Add(task + ":" + code + ":" + value);
         }
 
-        public static void UpdateSensiFailNum(int count) => SensiFailNum = count;
+        public static void UpdateSensiFailNum(int count)
+        {
+        }
 
-        public static void UpdateSensiSucceedNum(int count) => SensiSucceedNum = count;
+        public static void UpdateSensiSucceedNum(int count)
+        {
+        }
     }
 
     /// <summary>A grip transport of the host device; 1 when the gripper arrived.</summary>

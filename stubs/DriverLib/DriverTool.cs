@@ -22,16 +22,9 @@ namespace DriverLib
 
         public static DriverTool Instance() => instance;
 
-        /// <summary>The codes of the methods run so far.</summary>
-        public List<string> Executed { get; } = new List<string>();
-
         /// <summary>Runs the method and returns when it has finished.</summary>
         public bool ExecuteMethodFinish(MethodBase method)
         {
-            lock (Executed)
-            {
-                Executed.Add(method.Code);
-            }
             Thread.Sleep(10);
             return true;
         }

@@ -80,16 +80,15 @@ namespace DriverLibrary
         public float PositiveLimit { get; set; } = 1000f;
         public float TargetPos { get; set; }
         public float HomePos { get; set; }
-        public bool IsStarted { get; private set; }
 
         public float GetCurrentPosition() => CurPos;
 
         /// <summary>Moves end at once, so the axis is never busy.</summary>
         public bool GetIsBusy() => false;
 
+        /// <summary>Starts the axis's motion task; the simulated axis needs none.</summary>
         public void StartMotion(bool istest)
         {
-            IsStarted = true;
         }
 
         /// <summary>Initialises the axis at its home position, which it reports; 0 is success.</summary>

@@ -277,18 +277,14 @@ namespace DriverManager
             return MoveAbsSingleSync(axes, positions, 100, true);
         }
 
-        /// <summary>Z moves taken as absolute targets from now on.</summary>
+        /// <summary>Z moves taken as absolute or relative targets from now on; the simulated moves take what they are given.</summary>
         public void SetMoveAbsoluteZ()
         {
-            IsMoveAbsoluteZ = true;
         }
 
         public void SetMoveRelativeZ()
         {
-            IsMoveAbsoluteZ = false;
         }
-
-        public bool IsMoveAbsoluteZ { get; private set; }
 
         public bool GripperHomeAndWait(string axis, float position, int speed, bool wait, int timeout)
         {
@@ -426,14 +422,8 @@ namespace DriverManager
         public void FreerunAxes(string axis, int direction) => JogMove(axis, direction);
         public void StopAxes(string axis) => StopJog(axis);
 
-        /// <summary>The channel that was last moved under the camera.</summary>
-        public int CameraChannel { get; private set; } = -1;
-
-        public OperationResult BtnMoveToCamera(int channel)
-        {
-            CameraChannel = channel;
-            return new OperationResult { Result = true, Message = string.Empty };
-        }
+        /// <summary>Moves the channel under the camera.</summary>
+        public OperationResult BtnMoveToCamera(int channel) => new OperationResult { Result = true, Message = string.Empty };
 
         public bool MoveAbsMultiSync(string xAxis, string yAxis, float x, float y, int speed, bool wait) => MoveToXY(xAxis, yAxis, x, y, speed, wait);
 
@@ -661,19 +651,23 @@ namespace DriverManager
         public int CurrentMoveArmID { get; set; }
         public int CurrentActionType { get; set; }
 
-        /// <summary>The motion mode and state of the simulated controller, and its active axis group.</summary>
-        public int Mode { get; private set; }
-        public int State { get; private set; }
-        public int ActiveGroup { get; private set; }
-        public bool ManualMode { get; private set; }
+        /// <summary>The motion mode, state, active axis group and manual mode: the simulated controller moves any
+        /// axis asked for in any of them.</summary>
+        public void SetMode(int mode)
+        {
+        }
 
-        public void SetMode(int mode) => Mode = mode;
+        public void SetState(int state)
+        {
+        }
 
-        public void SetState(int state) => State = state;
+        public void SetActiveGroup(int group)
+        {
+        }
 
-        public void SetActiveGroup(int group) => ActiveGroup = group;
-
-        public void SetManualMode(bool manual) => ManualMode = manual;
+        public void SetManualMode(bool manual)
+        {
+        }
 
         /// <summary>Homes the axis with that number: it goes to the position given.</summary>
         public bool HomeAxis(int axisIndex, float position, int speed, bool wait, int timeoutSeconds)
@@ -700,11 +694,14 @@ namespace DriverManager
         /// <summary>Clears an emergency stop of the axis.</summary>
         public bool Reset(string axis) => true;
 
-        /// <summary>The arm status and work distance the next moves run with.</summary>
-        public int Status { get; private set; }
-        public int WorkDistance { get; private set; }
-        public void SetStatus(int status) => Status = status;
-        public void SetWorkDistance(int distance) => WorkDistance = distance;
+        /// <summary>The arm status and work distance the next moves run with: the simulated moves need neither.</summary>
+        public void SetStatus(int status)
+        {
+        }
+
+        public void SetWorkDistance(int distance)
+        {
+        }
 
         public bool MoveAbsoluteWait(string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
         public bool MoveAbsoluteWait(AxisSet set, string axis, float position, int speed, bool wait, int timeout) => MoveTo(axis, position, speed, wait);
@@ -908,7 +905,6 @@ namespace DriverManager
         public bool PumpIgnoreCoord { get; set; }
         public bool PumpIgnoreDebug { get; set; }
         public bool PumpIgnoreLiquid { get; set; }
-        public VerificationMode CoordinationCheckMode { get; private set; }
 
         /// <summary>The machine's axes by their numbers on the device (the IDAxis constants above); others are "Axis" and the number.</summary>
         private static readonly string[] numberedAxes = { "X", "Y1", "Z1", "S1", "GrabUD", "GrabFB", "X2", "Y2", "Z2", "S2", "GrabUD2", "GrabFB2", "ChannelRotate", "Grab" };
@@ -985,7 +981,7 @@ namespace DriverManager
 
         public void InitTracking() { }
 
-        public void WriteCoordinationCheckMode(VerificationMode mode, DetectReactionType reaction) => CoordinationCheckMode = mode;
+        public void WriteCoordinationCheckMode(VerificationMode mode, DetectReactionType reaction) { }
 
         public bool CheckTraceVelStart2End(int head, int start, int end, float velocity) => true;
 
@@ -1039,14 +1035,12 @@ namespace DriverManager
         /// <summary>The digital outputs of the simulated machine, by name.</summary>
         public Dictionary<string, bool> Outputs { get; } = new Dictionary<string, bool>();
 
-        /// <summary>The last text the jog panel shows.</summary>
-        public string MainFormText { get; private set; }
-
         public object SelectedModule(int armNo) => currentAxis = GetAxisSet(armNo);
 
         public object GetCardPulseOut(int armNo) => GetAxisSet(armNo);
 
-        public void mainform_setText(string text) => MainFormText = text;
+        /// <summary>The jog panel's text; the simulated machine has no panel of its own to show it.</summary>
+        public void mainform_setText(string text) { }
 
         public void ServiceOff() => IsConnect = false;
 
@@ -1088,9 +1082,6 @@ namespace DriverManager
         }
     
 
-        /// <summary>The task variables written to the driver, by name.</summary>
-        public Dictionary<string, string> TaskVariables { get; } = new Dictionary<string, string>();
-
         public PipettorRobot PipettorRobot1 { get; } = new PipettorRobot();
 
         public TransferTask TransITask { get; } = new TransferTask();
@@ -1104,8 +1095,6 @@ namespace DriverManager
         /// <summary>Writes one "name=value" task variable; a written task is done at once.</summary>
         public bool SetOne(string assignment)
         {
-            int i = assignment.IndexOf('=');
-            TaskVariables[assignment.Substring(0, i)] = assignment.Substring(i + 1);
             Task_return = true;
             return true;
         }

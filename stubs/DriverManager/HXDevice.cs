@@ -27,11 +27,13 @@ namespace DriverManager
     public class HXTips
     {
         public string[] TipsAll { get; } = { "Tip1", "Tip2", "Tip3", "Tip4" };
-        public float[] Separations { get; private set; } = new float[0];
-
+        /// <summary>Spreads the channels by the distances: the channels' spread axes (TipLR1...) move there.</summary>
         public bool MoveSeparationDistance(int count, float[] distances, int speed)
         {
-            Separations = distances;
+            for (int i = 0; i < count && i < distances.Length; i++)
+            {
+                SimulatedAxes.Find("TipLR" + (i + 1)).CurPos = distances[i];
+            }
             return true;
         }
 

@@ -58,12 +58,9 @@ namespace DriverManager
 
     public class PhysicAllViewModel
     {
-        public int AnalysedCount { get; private set; }
-
         /// <summary>Works the interval coordinates out again from the sites; the simulated deck has nothing more to do.</summary>
         public void AnalysIntervalCoords()
         {
-            AnalysedCount++;
         }
     }
 
@@ -130,13 +127,8 @@ namespace DriverManager
     {
         public static DsidDebug Singleton { get; } = new DsidDebug();
 
-        public List<string> Lines { get; } = new List<string>();
-
-        public void Save(string line)
-        {
-            lock (Lines)
-                Lines.Add(line);
-        }
+        /// <summary>The debug line goes to the trace output.</summary>
+        public void Save(string line) => System.Diagnostics.Trace.WriteLine(line);
     }
 
     public class DriverHomeThread

@@ -46,16 +46,12 @@ namespace DriverManager
         public string ScanCode(string sampleId) => sampleId;
     }
 
-    /// <summary>The operation log, kept in memory and sent to the trace output.</summary>
+    /// <summary>The operation log, sent to the trace output.</summary>
     public static class PubOperate
     {
-        public static List<string> Actions { get; } = new List<string>();
-
         public static void WriteAction(string action, string detail = null)
         {
-            string line = detail == null ? action : action + ": " + detail;
-            Actions.Add(line);
-            System.Diagnostics.Trace.WriteLine(line);
+            System.Diagnostics.Trace.WriteLine(detail == null ? action : action + ": " + detail);
         }
     }
 

@@ -6,13 +6,6 @@ namespace DriverManager
     {
         public static SocketClient Instance { get; } = new SocketClient();
 
-        /// <summary>The last command sent.</summary>
-        public string LastCommand { get; private set; }
-
-        public bool SendCommand(string command, bool wait)
-        {
-            LastCommand = command;
-            return true;
-        }
+        public bool SendCommand(string command, bool wait) => true;
     }
 }

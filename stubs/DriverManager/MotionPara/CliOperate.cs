@@ -11,9 +11,6 @@ namespace DriverManager.MotionPara
 
     public static class CliMotionDebugOperate
     {
-        /// <summary>The parameters of the last main-motor test set.</summary>
-        public static MortorPesTestParaModel TestParameters { get; private set; }
-
         public static bool TestRunning { get; private set; }
 
         public static HxResult MainMotor_PesTestQuery() => HxResult.Passed(TestRunning.ToString());
@@ -30,11 +27,7 @@ namespace DriverManager.MotionPara
             return HxResult.Passed();
         }
 
-        public static HxResult MainMotor_PesTestSet(MortorPesTestParaModel parameters)
-        {
-            TestParameters = parameters;
-            return HxResult.Passed();
-        }
+        public static HxResult MainMotor_PesTestSet(MortorPesTestParaModel parameters) => HxResult.Passed();
     }
 
     /// <summary>The shared main-motor test parameters.</summary>

@@ -12,17 +12,14 @@ namespace DriverManager.pipette
         public static Point3D PressPlateRefPosition { get; set; } = new Point3D();
 
         public Point3D RefPosition { get; private set; }
-        public string RefX { get; private set; }
-        public string RefY { get; private set; }
         public Point3D TcUpPosition { get; set; } = new Point3D();
         public Point3D TcLowPosition { get; set; } = new Point3D();
         public bool IsPaused { get; private set; }
 
+        /// <summary>Takes the reference point.</summary>
         public void Init(Point3D refPosition, string refX, string refY)
         {
             RefPosition = refPosition;
-            RefX = refX;
-            RefY = refY;
         }
 
         /// <summary>Keeps the pipette settings; the simulated machine holds them in memory.</summary>
