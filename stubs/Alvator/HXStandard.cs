@@ -53,14 +53,15 @@ namespace Alvator.HXStandard
         public float MaxStroke { get; set; } = 1000f;
     }
 
-    /// <summary>The simulated machine: two heads of four tips and eight pumps.</summary>
+    /// <summary>The simulated machine's tips and pumps: an entry for each of the 8 channels the screens list, on
+    /// each of the two heads (a pump is found by head * 4 + channel).</summary>
     public class MachineInfoEntity
     {
         public static MachineInfoEntity instance { get; } = new MachineInfoEntity();
 
-        public List<List<TipInfo>> Tips { get; } = Enumerable.Range(0, 2).Select(h => Enumerable.Range(0, HeadDefine.HEAD_LEN).Select(c => new TipInfo()).ToList()).ToList();
+        public List<List<TipInfo>> Tips { get; } = Enumerable.Range(0, 2).Select(h => Enumerable.Range(0, 8).Select(c => new TipInfo()).ToList()).ToList();
 
-        public List<PumpInfo> AxisPump { get; } = Enumerable.Range(0, 2 * HeadDefine.HEAD_LEN).Select(i => new PumpInfo()).ToList();
+        public List<PumpInfo> AxisPump { get; } = Enumerable.Range(0, 4 + 8).Select(i => new PumpInfo()).ToList();
     }
 
     public enum SingleRoute { HEAD1_ONLY, HEAD2_ONLY }
