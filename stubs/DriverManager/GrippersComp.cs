@@ -12,8 +12,6 @@ namespace DriverManager
 {
     public class GrippersComp : AxesComp
     {
-        private readonly Dictionary<string, HXGripper> grippers = new Dictionary<string, HXGripper>();
-
         /// <summary>The gantry X axis and each arm's gripper, rotation and Z axes.</summary>
         public GrippersComp()
         {
@@ -37,17 +35,7 @@ namespace DriverManager
 
         public bool BulidByRFID_sync(string rfidType, int timeout) => true;
 
-        public HXGripper GetGripper(string name)
-        {
-            lock (grippers)
-            {
-                if (!grippers.TryGetValue(name, out HXGripper gripper))
-                {
-                    grippers[name] = gripper = new HXGripper();
-                }
-                return gripper;
-            }
-        }
+        public HXGripper GetGripper(string name) => GetGripperByType(name);
 
         /// <summary>
         /// Whether the simulated machine's gripper holds something: a grip, a close or a pick
@@ -99,9 +87,17 @@ namespace DriverManager
             return AxisSafeFind(name);
         }
 
+        /// <summary>The gripper of that type (or name), made on first ask.</summary>
         public HXGripper GetGripperByType(string type)
         {
-            return Grippers[type];
+            lock (Grippers)
+            {
+                if (!Grippers.TryGetValue(type, out HXGripper gripper))
+                {
+                    Grippers[type] = gripper = new HXGripper { Name = type };
+                }
+                return gripper;
+            }
         }
 
         public bool TimingBeltGantryMoveTo(string axis, float target, int speed, float acceleration, int timeout)
