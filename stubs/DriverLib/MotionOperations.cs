@@ -2,6 +2,7 @@
 // the deck layout, motion sequences and the device parameters of the simulated machine. Every
 // command succeeds at once.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace DriverLib.Engine
 {
@@ -28,10 +29,10 @@ namespace DriverLib.Engine
     public static class DrivceOperate
     {
         public static bool GripTransport(GripTransportMParam param) => true;
-        public static bool LoadTips(LoadTipsMParamWH param) => true;
+        public static bool LoadTips(LoadTipsMParamWH param) => MethodAction.Instance.LoadTip(param).Result == ResultType.Pass;
         public static bool Choice(ChoiceMParamWH param) => true;
-        public static bool Aspiterate(AspirateMParamWH param) => true;
-        public static bool UnloadTips(UnloadTipsMParamWH param) => true;
+        public static bool Aspiterate(AspirateMParamWH param) => MethodAction.Instance.Aspirate(param).Result == ResultType.Pass;
+        public static bool UnloadTips(UnloadTipsMParamWH param) => MethodAction.Instance.UnloadTip(param).Result == ResultType.Pass;
     }
 
     public class LigntTubeBox
@@ -39,7 +40,7 @@ namespace DriverLib.Engine
         public KeyValuePair<string, string> LigntTubeGroupType { get; set; }
     }
 
-    /// <summary>The simulated deck: one tip box, "Tips箱1", with no tips in it, and no vial rack positions.</summary>
+    /// <summary>The simulated deck: one tip box, "Tips箱1", holding a row of eight tips 9 mm apart on the deck surface, and no vial rack positions.</summary>
     public static class DeckConfig
     {
         public static Dictionary<string, LigntTubeBox> DeviceLigntTubeBox { get; } = new Dictionary<string, LigntTubeBox>
@@ -49,7 +50,7 @@ namespace DriverLib.Engine
 
         public static Dictionary<string, Dictionary<int, DriverLibrary.Point3D>> ChannelTipsBox { get; } = new Dictionary<string, Dictionary<int, DriverLibrary.Point3D>>
         {
-            ["Tips箱1"] = new Dictionary<int, DriverLibrary.Point3D>(),
+            ["Tips箱1"] = Enumerable.Range(1, 8).ToDictionary(i => i, i => new DriverLibrary.Point3D(9f * (i - 1), 0f, MethodAction.SurfaceHeight)),
         };
 
         public static Dictionary<int, DriverLibrary.Point3D> VailRackPos { get; } = new Dictionary<int, DriverLibrary.Point3D>();
