@@ -25,14 +25,16 @@ namespace DriverClass
             return string.IsNullOrEmpty(tipType) ? null : new ModelTipsInfo { TipType4 = "T_" + tipType + "_000000" };
         }
 
-        /// <summary>Loads tips of the model on the arm's channel; the simulated machine takes them at once.</summary>
+        /// <summary>Loads (unloads) tips of the model on the arm's channel: the channel holds a tip from then on (or not).</summary>
         public static bool LoadTipsInDeviceTeach(bool isWait, int armId, int channel, string model, string tipTypes, object param)
         {
+            TipsComp.Mount("Tip" + channel, true);
             return true;
         }
 
         public static bool UnLoadTipsInDeviceTeach(bool isWait, int armId, int channel, string model, string tipTypes, object param, string mode)
         {
+            TipsComp.Mount("Tip" + channel, false);
             return true;
         }
     }

@@ -89,8 +89,9 @@ namespace DriverLib.Engine
             return Task.FromResult(touched);
         }
 
-        public static Task LoadTipsMWH(TrayDriver driver, Load_TipsMParamWH param) => Task.CompletedTask;
-        public static Task UnLoadTipsMWH(TrayDriver driver) => Task.CompletedTask;
+        /// <summary>Loads tips on the first channelCount channels (all if none given); an unload drops them all.</summary>
+        public static Task LoadTipsMWH(TrayDriver driver, Load_TipsMParamWH param) => Task.FromResult(MethodAction.MountTips(null, param.channelCount, true, HxResult.Passed()));
+        public static Task UnLoadTipsMWH(TrayDriver driver) => Task.FromResult(MethodAction.MountTips(null, 0, false, HxResult.Passed()));
     }
 
     public static class gDevice

@@ -18,11 +18,11 @@ namespace DriverLib.Engine
 
         public static DeviceManager GetInstance() => _DeviceManager;
 
-        public Task<HxResult> DoLoadTips(LoadTipsMParamWH param) => Task.FromResult(HxResult.Passed());
+        public Task<HxResult> DoLoadTips(LoadTipsMParamWH param) => Task.FromResult(MethodAction.Instance.LoadTip(param));
 
-        public Task<HxResult> DoChioce(ChoiceMParamWH param) => Task.FromResult(HxResult.Passed());
+        public Task<HxResult> DoChioce(ChoiceMParamWH param) => Task.FromResult(MethodAction.Instance.Choice(param));
 
-        public Task<HxResult> DoUnLoadTips(UnloadTipsMParamWH param) => Task.FromResult(HxResult.Passed());
+        public Task<HxResult> DoUnLoadTips(UnloadTipsMParamWH param) => Task.FromResult(MethodAction.Instance.UnloadTip(param));
 
         private HxFxLib.DevicesSettings devsSettings = new HxFxLib.DevicesSettings();
 

@@ -11,7 +11,7 @@ namespace DriverLib.Engine
 
         public static HxResult DistanceMeasure(UltrasonicMParam param)
         {
-            return HxResult.Passed();
+            return MethodAction.Instance.DistanceMeasure(param);
         }
 
         public static HxResult LoadTip(LoadTipsMParamWH param)

@@ -147,7 +147,7 @@ namespace DriverLib.Engine
             (channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
 
         /// <summary>Marks the channels as holding a tip or not.</summary>
-        private static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
+        internal static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
         {
             foreach (string tip in TipsOf(channelIds, count))
             {

@@ -788,10 +788,10 @@ namespace DriverManager
 
         /// <summary>The arm's tip, grip and pipetting commands: the arm moves to the command's point.</summary>
         public bool GripTransport(GripTransportMParam param) => param.xAxisVal < 0 || MoveTo("X", param.xAxisVal, (int)param.gripSpeed, true);
-        public bool LoadTips(LoadTipsMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
+        public bool LoadTips(LoadTipsMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true) && MethodAction.MountTips(param.channelId, param.channelCount, true, HxResult.Passed());
         public bool DropTipsComplete(ChoiceMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
         public bool AspirateMParamWH(AspirateMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
-        public bool UnloadTips(UnloadTipsMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true);
+        public bool UnloadTips(UnloadTipsMParamWH param) => MoveTo("X", param.xAxisVal, 100, true) && MoveTo("Y" + param.armId, param.yAxisVal, 100, true) && MethodAction.MountTips(param.channelId, param.channelCount, false, HxResult.Passed());
 
         /// <summary>The head's axes of the mRNA device: X, Y1, Z1 and the plunger S1.</summary>
         private static readonly string[] headAxes = { "X", "Y1", "Z1", "S1" };

@@ -136,9 +136,9 @@ namespace DriverManager
 
         public bool GripMove(int headId, GripTransportMParam param) => Head(headId).MoveTo(param.xAxisVal, param.yAxisVal, param.zAxisVal);
 
-        public bool LoadTips(int headId, LoadTipsMParamWH param) => Head(headId).MoveTo(param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public bool LoadTips(int headId, LoadTipsMParamWH param) => Head(headId).MoveTo(param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()) && MethodAction.MountTips(param.channelId, param.channelCount, true, HxResult.Passed());
 
-        public bool UnloadTips(int headId, UnloadTipsMParamWH param) => Head(headId).MoveTo(param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
+        public bool UnloadTips(int headId, UnloadTipsMParamWH param) => Head(headId).MoveTo(param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()) && MethodAction.MountTips(param.channelId, param.channelCount, false, HxResult.Passed());
 
         public bool CoatingReagent(int headId, CoatingMParamWH param) => Head(headId).MoveTo(param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
 

@@ -48,9 +48,11 @@ namespace DriverManager
         /// <summary>The tasks the pipettor ran, by name.</summary>
         public List<string> Tasks { get; } = new List<string>();
 
+        /// <summary>Runs the tip-load task on the channel: it holds a tip from then on.</summary>
         public bool loadTips(string taskName, int channel, object parameters, bool wait)
         {
             Tasks.Add(taskName);
+            TipsComp.Mount("Tip" + channel, true);
             return true;
         }
 
@@ -60,7 +62,12 @@ namespace DriverManager
 
     public class TransferTask
     {
-        public bool UnLoadTipsSync(int armId, float height) => true;
+        /// <summary>Drops the arm's tips.</summary>
+        public bool UnLoadTipsSync(int armId, float height)
+        {
+            TipsComp.Mount("Arm" + armId, false);
+            return true;
+        }
     }
 
 }

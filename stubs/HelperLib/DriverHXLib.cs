@@ -20,17 +20,18 @@ namespace HelperLib
     {
         public HxResult RobotReset(int armId) => HxResult.Passed();
 
-        /// <summary>Loads tips; the tip state is reported with the loaded column.</summary>
+        /// <summary>Loads tips on the engine; the tip state is reported with the loaded column.</summary>
         public HxResult LoadTip(LoadTipsMParamWH param, int armId, bool laserHome, Action<int[]> refreshTipState)
         {
+            HxResult result = MethodAction.Instance.LoadTip(param);
             refreshTipState?.Invoke(new[] { param.ColumnIndex });
-            return HxResult.Passed();
+            return result;
         }
 
-        public HxResult UnloadTip(UnloadTipsMParamWH param, int armId) => HxResult.Passed();
+        public HxResult UnloadTip(UnloadTipsMParamWH param, int armId) => MethodAction.Instance.UnloadTip(param);
 
-        public HxResult ChoiceTip(ChoiceMParamWH param, int armId) => HxResult.Passed();
+        public HxResult ChoiceTip(ChoiceMParamWH param, int armId) => MethodAction.Instance.Choice(param);
 
-        public HxResult UltrasonicDivide(UltrasonicMParam param) => HxResult.Passed();
+        public HxResult UltrasonicDivide(UltrasonicMParam param) => MethodAction.Instance.DistanceMeasure(param);
     }
 }
