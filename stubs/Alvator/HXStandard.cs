@@ -141,14 +141,16 @@ namespace Alvator.HXStandard
     {
         public static DropTips instance { get; } = new DropTips();
 
-        public bool GantryDrop(TipsComp tips, uint rack, float position, short channel, float tipHeight) => true;
+        /// <summary>Drops the tip of the channel (numbered from 0) into the rack.</summary>
+        public bool GantryDrop(TipsComp tips, uint rack, float position, short channel, float tipHeight) => tips.DropTip("Tip" + (channel + 1));
     }
 
     public static class TipTestAction
     {
         public static bool JackTester(int head, short channel, Pumps pumps, Axes axes) => true;
 
-        public static bool PickupTester(int head, short channel, TipsComp tips) => true;
+        /// <summary>Tests a pick-up on the channel (numbered from 0): it takes a tip.</summary>
+        public static bool PickupTester(int head, short channel, TipsComp tips) => tips.PickTip("Tip" + (channel + 1));
 
         public static bool Move2TipBox(int head, short channel, Tips tips, float[] positions, uint[] tipRack, Axes axes, Pumps pumps) => true;
     }
