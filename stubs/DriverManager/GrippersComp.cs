@@ -155,38 +155,38 @@ namespace DriverManager
 
         public bool Axismove(string name, float position, int speed, float acceleration, int timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).VacuumAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).VacuumAxis, position, 100, true);
         }
 
         public bool CrossingZoneGripperAndWait(string name, float position, int speed, float offset, int timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).CrossAxis, position + offset, 100, true);
+            return MoveTo(GetAxisSet(1).CrossAxis, position + offset, 100, true);
         }
 
         public bool MoveTo(float x, float y, float z, float w)
         {
-            AxisSet set = AxisSet.ForArm(1);
+            AxisSet set = GetAxisSet(1);
             return MoveAbsSingleSync(new[] { set.XAxis, set.YAxis, set.ZAxis, set.RAxis }, new[] { x, y, z, w }, 100, true);
         }
 
         public bool GripperClampAndWait(string name, int speed, float force, float position, float timeout)
         {
-            return Hold(true, MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true));
+            return Hold(true, MoveTo(GetAxisSet(1).GripperAxis, position, 100, true));
         }
 
         public bool GripperFixedFindInit(string name, float position, int speed)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).GripperAxis, position, 100, true);
         }
 
         public bool AbsoluteGripperClampAndWait(string name, float position, int speed, float force)
         {
-            return Hold(true, MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true));
+            return Hold(true, MoveTo(GetAxisSet(1).GripperAxis, position, 100, true));
         }
 
         public bool GripperAndWait(string name, int speed, float position, int timeout)
         {
-            return MoveTo(AxisSet.ForArm(1).GripperAxis, position, 100, true);
+            return MoveTo(GetAxisSet(1).GripperAxis, position, 100, true);
         }
         public void Homing(params AxisType[] names)
         {
