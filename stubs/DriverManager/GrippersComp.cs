@@ -1,5 +1,5 @@
 // Stand-in for the robot driver's gripper component (DriverManager.GrippersComp): the simulated
-// gripper axes, kept like the other axes.
+// gripper axes, kept like the other axes, and whether the gripper holds something.
 using System;
 using System.Collections.Generic;
 using System.Linq;

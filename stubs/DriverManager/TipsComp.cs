@@ -1,4 +1,5 @@
-// Stand-in for the robot driver's pipetting-channel component (DriverManager.TipsComp).
+// Stand-in for the robot driver's pipetting-channel component (DriverManager.TipsComp): the
+// machine's one record of the tip mounted on each channel and the liquid it holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
