@@ -92,6 +92,7 @@ namespace DriverLib.Engine
             bool exists = name?.Contains("Gr") == true ? GrippersComp.Holding : TipsComp.IsMounted(name);
             return Completed(name + ": " + exists);
         }
+
         /// <summary>
         /// The deck: its surface lies 100 mm below the home of the Z axes (which count down from
         /// home), the liquid in its wells 20 mm above that.
