@@ -194,7 +194,8 @@ namespace DriverLib.Engine
     public static class HxLogService
     {
         public static void Warn(string message) => Trace.TraceWarning(message);
-        public static void mLogWrite(HxResult result) => Trace.TraceInformation(result?.Result + " " + result?.AlarmInfo);
+        /// <summary>Logs a result: its outcome, alarm and the readings it carries.</summary>
+        public static void mLogWrite(HxResult result) => Trace.TraceInformation(result?.Result + " " + result?.AlarmInfo + " " + string.Join(";", result?.Details ?? new System.Collections.Generic.List<string>()));
     }
 
     public class QueueTaskControl
