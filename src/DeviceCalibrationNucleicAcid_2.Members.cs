@@ -14,10 +14,49 @@ using Newtonsoft.Json;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The fields, helpers and handlers that the pieces of the screen call and no piece holds.
+    /// The screen's lists, paths, flags, helpers and handlers, and the other names the screen
+    /// gives its components, lists, texts and helpers.
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
+        #region Other names
+
+        /// <summary>The axes, tips and grippers components and the motor bus, under the names the screen uses.</summary>
+        private AxesComp YFD9Q36vou { get => _axesComp; set => _axesComp = value; }
+        private AxesComp axes { get => _axesComp; set => _axesComp = value; }
+        private AxesComp axesComp => _axesComp;
+        private AxesComp axisSet => _axesComp;
+        private AxesComp _driver => _axesComp;
+        private AxesComp tipSetting => _axesComp;
+        private TipsComp gFt9smQaQn => _tipsComp;
+        private TipsComp tipsComp { get => _tipsComp; set => _tipsComp = value; }
+        private GrippersComp Rrl9HMbCNQ => _grippersComp;
+        private GrippersComp grippersComp => _grippersComp;
+        private GrippersComp gripper_comp { get => _grippersComp; set => _grippersComp = value; }
+        private HCMotorDriverBus uJKDeKQeG4 => _motorDriverBus ??= new HCMotorDriverBus();
+        private List<PositionCoord> CalibrationData => cok97VL9Xn;
+        private string configFilePath { get => ydA9anehYL; set => ydA9anehYL = value; }
+        private int channelSelectId { get => q8ODvVn8Qe; set => q8ODvVn8Qe = value; }
+
+        private void ShowInfo(string message) => thY0oxxt0Q8Tiaew63d(message);
+        private void ViewPrint(string message) => thY0oxxt0Q8Tiaew63d(message);
+        private string DecodeText(int id) => DGBqYYs6S5e230bjijZ(id);
+        private static bool RunTipsAxis(TipsComp tips, object tipName) => k7GiCJ1mdBv9Sog71wQ(tips, tipName);
+        private object GetAxisItems(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
+        private object GetTipNames(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
+        private object GetAxisNames(AxisSet set) => qaNCEWxxVLosxGLjVnr(set);
+        private static object GetAxisSet(AxesComp comp, int armNo) => comp.GetAxisSet(armNo);
+        private void StopAll_Click(object sender, RoutedEventArgs e) => kQcLPGApJA(sender, e);
+        private void ReleaseMethodAction(MethodAction action) => TBEmJ01tlyceKGsdjcP(action);
+        private void RefreshStatusLoop() => ThreadCb();
+        private void OnSignalChanged(object sender, SignalChangedEventArgs e) => sLS92ZQCsy(sender, e);
+        private void RefreshPosition() => RefreshPlatePositions();
+        private void eSSL7Sy6eO() => RefreshPlatePositions();
+        private void cmbArea_SelectionChanged(object sender, SelectionChangedEventArgs e) => ComboBox_SelectionChanged(sender, e);
+        private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e) => IdArmComboBox_SelectionChanged(sender, e);
+
+        #endregion
+
         /// <summary>The taught positions, read from and saved to ydA9anehYL.</summary>
         private List<PositionCoord> cok97VL9Xn = new List<PositionCoord>();
 
@@ -67,7 +106,7 @@ namespace DriverTest.UIView
         private const string EmptyAspirateZ = nameof(EmptyAspirateZ);
         private const string EmptyDispenseZ = nameof(EmptyDispenseZ);
 
-        /// <summary>The three calibration points shown in the first rows, by their hidden names.</summary>
+        /// <summary>The four calibration points shown in the rows, by their hidden names.</summary>
         private static readonly int[] PointNameIds = { 1678, 1684, 1690, 1696 };
 
         /// <summary>The distance between two neighbouring plates.</summary>
@@ -128,7 +167,23 @@ namespace DriverTest.UIView
 
         private void idBtnMethodTest_Click(object sender, RoutedEventArgs e) => brush_Click(sender, e);
 
-        private void idBtnMoveTo_Click(object sender, RoutedEventArgs e) => btnNucleicLoss2Position_Click(sender, e);
+        /// <summary>
+        /// Moves the selected channel to the checked row's point: the row's X, Y and Z become the
+        /// XYZ move's destination, the pipette stays where it is, and the XYZ move runs.
+        /// </summary>
+        private void idBtnMoveTo_Click(object sender, RoutedEventArgs e)
+        {
+            int row = Array.FindIndex(new[] { rbPos1, rbPos2, rbPos3, rbPos4 }, rb => rb.IsChecked == true);
+            if (row < 0)
+            {
+                return;
+            }
+            tbXDestPos.Text = new[] { tbXMovePos1, tbXMovePos2, tbXMovePos3, tbXMovePos4 }[row].Text;
+            tbYDestPos.Text = new[] { tbYMovePos1, tbYMovePos2, tbYMovePos3, tbYMovePos4 }[row].Text;
+            tbZDestPos.Text = new[] { tbZMovePos1, tbZMovePos2, tbZMovePos3, tbZMovePos4 }[row].Text;
+            tbDDestPos.Text = tbDCurPos.Text;
+            Btn_LiquidCalibrate_Blood_Click(sender, e);
+        }
 
         private void idBtnEdit_Click(object sender, RoutedEventArgs e) => btnAutoMove_Click(sender, e);
 
@@ -136,7 +191,7 @@ namespace DriverTest.UIView
 
         private void idBtnCheckAndApply_Click(object sender, RoutedEventArgs e) => btnAutoMove_Copy_Click(sender, e);
 
-        /// <summary>Works out the selected plate's points from the taught plate by the plate pitch.</summary>
+        /// <summary>Works out every other plate's points from the selected (taught) plate by the plate pitch, and saves.</summary>
         private void idBtnCalculate_Click(object sender, RoutedEventArgs e)
         {
             if (listviewPlate.SelectedIndex < 0)
@@ -144,9 +199,21 @@ namespace DriverTest.UIView
                 thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2230));
                 return;
             }
-            bool ok = PitchCheckAndApply(listviewPlate.SelectedIndex + 1);
-            RefreshPlatePositions();
-            thY0oxxt0Q8Tiaew63d(ok ? DGBqYYs6S5e230bjijZ(2910) : DGBqYYs6S5e230bjijZ(2902));
+            PositionCoord taught = cok97VL9Xn.FirstOrDefault(BOj9FNDZjA);
+            bool ok = taught != null;
+            for (int plateNo = 1; ok && plateNo <= plateCollection.Count; plateNo++)
+            {
+                PositionCoord target = cok97VL9Xn.FirstOrDefault(c => c.PlateType == plateCollection[plateNo - 1]);
+                if (target != null && target != taught)
+                {
+                    float offset = (plateNo - (listviewPlate.SelectedIndex + 1)) * PlatePitch;
+                    foreach (KeyValuePair<string, Point3D> point in taught.Points)
+                    {
+                        target.Points[point.Key] = new Point3D(point.Value.X + offset, point.Value.Y, point.Value.Z, point.Value.R);
+                    }
+                }
+            }
+            thY0oxxt0Q8Tiaew63d(ok && Save() ? DGBqYYs6S5e230bjijZ(2910) : DGBqYYs6S5e230bjijZ(2902));
         }
 
         private void JogButton_Click(object sender, RoutedEventArgs e) => Button_Click_BracketMove(sender, e);
@@ -220,10 +287,10 @@ namespace DriverTest.UIView
 
         private void idBtnTest_Home_Click(object sender, RoutedEventArgs e) => QnK9pqj2VF(sender, e);
 
-        /// <summary>Sets the speed of the bus axis that the bus tests move.</summary>
+        /// <summary>Sets the speed of the bus axis that the bus tests move to the global speed.</summary>
         private void idBtnTest_SetSpeed_Click(object sender, RoutedEventArgs e)
         {
-            uJKDeKQeG4.DriverSetMaxSpeed(true, uJKDeKQeG4.AxisCollect[1], 100);
+            uJKDeKQeG4.DriverSetMaxSpeed(true, uJKDeKQeG4.AxisCollect[1], (int)MethodAction.Instance.GlobalSpeed);
         }
 
         private void idBtnTest_Move_Click(object sender, RoutedEventArgs e) => pqw9ik61Vw(sender, e);
@@ -348,38 +415,24 @@ namespace DriverTest.UIView
             return coord.PlateType == (string)listviewPlate.SelectedItem;
         }
 
-        /// <summary>Saves the edited points and shows the selected entry's points again.</summary>
-        private void ApplySelectedPoint()
-        {
-            Save();
-            RefreshPlatePositions();
-        }
+        /// <summary>Saves the edited points; the rows keep what was entered.</summary>
+        private void ApplySelectedPoint() => Save();
+
+        /// <summary>After teaching: the taught points are saved; the rows keep what was taught.</summary>
+        private void nlLLMnbMfX() => Save();
 
         /// <summary>
-        /// Gives the plate numbered plateNo (from 1) the points of the selected plate, moved along
-        /// X by the plate pitch for each plate between them, and saves.
+        /// Whether every entry of the plate numbered plateNo (from 1) has a taught (not zero)
+        /// point; a plate that has is applied (saved).
         /// </summary>
         private bool PitchCheckAndApply(int plateNo)
         {
-            if (listviewPlate.SelectedIndex < 0 || plateNo < 1 || plateNo > plateCollection.Count)
+            if (plateNo < 1 || plateNo > plateCollection.Count)
             {
                 return false;
             }
-            PositionCoord taught = cok97VL9Xn.FirstOrDefault(BOj9FNDZjA);
-            PositionCoord target = cok97VL9Xn.FirstOrDefault(c => c.PlateType == plateCollection[plateNo - 1]);
-            if (taught == null || target == null)
-            {
-                return false;
-            }
-            if (taught != target)
-            {
-                float offset = (plateNo - (listviewPlate.SelectedIndex + 1)) * PlatePitch;
-                foreach (KeyValuePair<string, Point3D> point in taught.Points)
-                {
-                    target.Points[point.Key] = new Point3D(point.Value.X + offset, point.Value.Y, point.Value.Z, point.Value.R);
-                }
-            }
-            return Save();
+            List<PositionCoord> plate = cok97VL9Xn.FindAll(c => c.PlateType == plateCollection[plateNo - 1]);
+            return plate.Count > 0 && plate.All(c => c.Points.Values.Any(pt => pt.X != 0f || pt.Y != 0f || pt.Z != 0f)) && Save();
         }
 
         #endregion
@@ -398,7 +451,7 @@ namespace DriverTest.UIView
             return axisSet.AxisNames;
         }
 
-        /// <summary>The head's gantry axes, then its channel axes.</summary>
+        /// <summary>The head's gantry axes (X, Y); and, below, its channel axes.</summary>
         private static object cHQ59e1yBd1JJTm4yfW(AxisSet axisSet)
         {
             return new[] { axisSet.X, axisSet.Y };
@@ -441,7 +494,7 @@ namespace DriverTest.UIView
         /// <summary>Lets go of the machine's signals.</summary>
         private void TBEmJ01tlyceKGsdjcP(MethodAction action)
         {
-            action.UnRegisteSignalUpdateHandler(sLS92ZQCsy);
+            action.UnRegisteSignalUpdateHandler(OnSignalChanged);
         }
 
         /// <summary>Runs the tip's axis to its start and back; true when it got there.</summary>

@@ -237,15 +237,15 @@ namespace DriverTest.UIView
 
         private static string[] GetTipNames(AxisSet axisSet) => axisSet.Tips;
 
-        private static HXAxis GetAxis(AxesComp axes, string name) => axes.Axes.FirstOrDefault(a => a.Name == name) ?? new HXAxis { Name = name };
+        private static HXAxis GetAxis(AxesComp axes, string name) => axes.AxisSafeFind(name);
 
-        private static HXAxis GetTipAxis(TipsComp tips, string name) => tips.Axes.FirstOrDefault(a => a.Name == name) ?? new HXAxis { Name = name };
+        private static HXAxis GetTipAxis(TipsComp tips, string name) => tips.AxisSafeFind(name);
 
         private static float GetCurrentPosition(HXAxis axis) => axis.Position;
 
-        private static float GetMinPosition(HXAxis axis) => axis.RsLimit;
+        private static float GetMinPosition(HXAxis axis) => axis.MinPosition;
 
-        private static float GetMaxPosition(HXAxis axis) => axis.FsLimit;
+        private static float GetMaxPosition(HXAxis axis) => axis.MaxPosition;
 
         /// <summary>The jog direction is reversed while undo is checked.</summary>
         private static bool IsXDirectionReversed(MethodAction engine) => engine.undoIsChecked;
@@ -417,12 +417,12 @@ namespace DriverTest.UIView
 
         private Task ExecAutoCalibrationUnloadTipsWH() => ExecAutoCalibrationGrid();
 
-        /// <summary>Moves one axis through the calibration points.</summary>
+        /// <summary>Moves one axis through its coordinate of the calibration points (x0, y0, x1, y1, ...): Y the odd entries, X and Z the even ones.</summary>
         private Task ExecAutoCalibrationMotrix(string axisName, float[] points)
         {
-            foreach (float point in points)
+            for (int i = axisName.ToUpper() == "Y" ? 1 : 0; i < points.Length; i += 2)
             {
-                wkfGRk1wBP.MoveTo(axisName, point, 100, true);
+                wkfGRk1wBP.MoveTo(axisName, points[i], 100, true);
             }
             return Task.CompletedTask;
         }
