@@ -51,7 +51,7 @@ namespace DriverManager
                 "NucleicAcid_2", new[] { "X", "Y1", "Y2", "S1", "Z2", "S2", "GrabUD", "GrabFB" }.ToDictionary(n => n, n => "Axis" + n)
                     .Concat(Enumerable.Range(1, 8).Select(c => new KeyValuePair<string, string>("Z" + c, "AxisChoiceChannelZ" + c)))
                     .Concat(new Dictionary<string, string> { { "Grab", "DeviceCalibration_Grab_LR" }, { "GrabRotate", "DeviceCalibration_Grab_Rotate" } })
-                    .ToDictionary(p => p.Key, p => p.Value)
+                    .GroupBy(p => p.Key).ToDictionary(g => g.Key, g => g.First().Value)
             },
             { "MITAFEN", new Dictionary<string, string> { { "S2", "Pw-S2-T处" }, { "Grab", "T-P处" }, { "GrabRotate", "T-R处" } } },
         };
