@@ -88,6 +88,7 @@ namespace DriverLib.Engine
             bool exists = name?.Contains("Gr") == true ? GrippersComp.Holding : TipsComp.IsMounted(name);
             return Completed(name + ": " + exists);
         }
+
         /// <summary>
         /// The deck: its surface lies 100 mm below the home of the Z axes (which count down from
         /// home), the liquid in its wells 20 mm above that.
@@ -143,7 +144,7 @@ namespace DriverLib.Engine
             (channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
 
         /// <summary>Marks the channels as holding a tip or not.</summary>
-        private static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
+        internal static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
         {
             foreach (string tip in TipsOf(channelIds, count))
             {
