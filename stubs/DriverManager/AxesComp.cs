@@ -72,11 +72,13 @@ namespace DriverManager
         /// <summary>The axis of that name; the simulated machine has every axis it is asked for.</summary>
         public HXAxis AxisSafeFind(string name) => SimulatedAxes.Find(name);
 
-        /// <summary>Adds an axis of a particular kind to the component.</summary>
+        /// <summary>Makes sure the machine has the axis, a rotary one if it is given as one.</summary>
         protected void AddAxis(HXAxis axis)
         {
-            axis.Name = SimulatedAxes.NameOf(axis.Name);
-            lock (axes) if (!axes.Exists(a => a.Name == axis.Name)) axes.Add(axis);
+            if (axis.Type == HXAxisType.RAxis)
+                SimulatedAxes.Find(axis.Name).Type = axis.Type;
+            else
+                SimulatedAxes.Find(axis.Name);
         }
 
         /// <summary>The axis set of arm armNo, made once (see AxisSet): X, Y{n}, Z{n}, R{n}, S{n}, the gripper
@@ -858,6 +860,9 @@ namespace DriverManager
             return true;
         }
 
+        /// <summary>The machine's axes by their numbers on the device (the IDAxis constants below); others are "Axis" and the number.</summary>
+        private static readonly string[] numberedAxes = { "X", "Y1", "Z1", "S1", "GrabUD", "GrabFB", "X2", "Y2", "Z2", "S2", "GrabUD2", "GrabFB2", "ChannelRotate", "Grab" };
+
         public static AxesComp Instance { get; } = WithNumberedAxes(new AxesComp());
 
         /// <summary>Gives the component its axes numbered 0 to 17, so that axes found by number exist.</summary>
@@ -905,9 +910,6 @@ namespace DriverManager
         public bool PumpIgnoreCoord { get; set; }
         public bool PumpIgnoreDebug { get; set; }
         public bool PumpIgnoreLiquid { get; set; }
-
-        /// <summary>The machine's axes by their numbers on the device (the IDAxis constants above); others are "Axis" and the number.</summary>
-        private static readonly string[] numberedAxes = { "X", "Y1", "Z1", "S1", "GrabUD", "GrabFB", "X2", "Y2", "Z2", "S2", "GrabUD2", "GrabFB2", "ChannelRotate", "Grab" };
 
         private HXAxis AxisByNo(int axisNo)
         {

@@ -68,7 +68,7 @@ namespace DriverManager
         }
 
         /// <summary>The gripper axes by name.</summary>
-        public Dictionary<string, object> Axs => Axes.ToDictionary(axis => axis.Name, axis => (object)axis);
+        public Dictionary<string, object> Axs => Axes.ToDictionary(axis => axis.Name, axis => (object)axis, SimulatedAxes.Spellings);
 
         public Dictionary<string, HXGripper> Grippers { get; } = new Dictionary<string, HXGripper>
         {

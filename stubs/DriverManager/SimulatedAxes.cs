@@ -96,13 +96,23 @@ namespace DriverManager
                 HXAxis axis = Store.FirstOrDefault(a => a.Name == name);
                 if (axis == null)
                 {
-                    axis = new Axis { Name = name, Tag = name, Origin = name, AxisName = name };
+                    axis = new XYAxis { Name = name, Tag = name, Origin = name, AxisName = name };
                     axis.AxisTag = common != null && tags.TryGetValue(common, out string tag) ? tag : null;
                     axis.Property = common != null && properties.TryGetValue(common, out string property) ? property : null;
                     Store.Add(axis);
                 }
                 return axis;
             }
+        }
+
+        /// <summary>Compares axis names as the store does: two spellings of one axis are equal.</summary>
+        public static IEqualityComparer<string> Spellings { get; } = new SpellingComparer();
+
+        private class SpellingComparer : IEqualityComparer<string>
+        {
+            public bool Equals(string x, string y) => NameOf(x) == NameOf(y);
+
+            public int GetHashCode(string name) => NameOf(name)?.GetHashCode() ?? 0;
         }
 
         /// <summary>The axis of that name, carrying the tag given.</summary>
