@@ -16,7 +16,8 @@ namespace DriverLibrary
         /// pump S, the gripper's axes, and one entry a channel (8) in every per-channel array.</summary>
         internal AxisSet(int armId)
         {
-            string[] channels = Enumerable.Range(1, 8).Select(c => "Z" + c).ToArray();
+            string N(string name) => global::DriverManager.SimulatedAxes.DeviceName(name);
+            string[] channels = Enumerable.Range(1, 8).Select(c => N("Z" + c)).ToArray();
             string[] tips = Enumerable.Range(1, 8).Select(c => "Tip" + c).ToArray();
             string[] pumps = Enumerable.Range(1, 8).Select(c => "P" + c).ToArray();
             ArmId = armId;
@@ -27,16 +28,16 @@ namespace DriverLibrary
             RIndex = XIndex + 3;
             AxCoordinateNum = armId;
             Name = "Head" + armId;
-            X = XAxis = AxisX = UX = FirstAxis = Axis1 = AxisOf1 = "X";
-            Y = YAxis = AxisY = UW = SecondAxis = Axis3 = AxisOf2 = "Y" + armId;
-            Z = ZAxis = AxisZ = UY = ZAxisName = AxisOf3 = "Z" + armId;
-            R = RAxis = Rotate = UU = RAxisName = AxisR = AxisOf4 = "R" + armId;
-            S = P = PumpAxis = "S" + armId;
+            X = XAxis = AxisX = UX = FirstAxis = Axis1 = AxisOf1 = N("X");
+            Y = YAxis = AxisY = UW = SecondAxis = Axis3 = AxisOf2 = N("Y" + armId);
+            Z = ZAxis = AxisZ = UY = ZAxisName = AxisOf3 = N("Z" + armId);
+            R = RAxis = Rotate = UU = RAxisName = AxisR = AxisOf4 = N("R" + armId);
+            S = P = PumpAxis = N("S" + armId);
             PAxisNames = new[] { S };
-            AxisOf5 = CommonZAxisName = VacuumAxis = UploadStab = "GrabUD";
-            AxisOf6 = CrossAxis = ClampPitch = "GrabFB";
-            EffectorName = GripperAxis = GripAxis = AxisGrab = "Grab";
-            RZAxisName = AxisGrabRotate = "GrabRotate";
+            AxisOf5 = CommonZAxisName = VacuumAxis = UploadStab = N("GrabUD");
+            AxisOf6 = CrossAxis = ClampPitch = N("GrabFB");
+            EffectorName = GripperAxis = GripAxis = AxisGrab = N("Grab");
+            RZAxisName = AxisGrabRotate = N("GrabRotate");
             AxisGrabUD = AxisGripZ = global::DriverManager.SimulatedAxes.Find(CommonZAxisName);
             AxisGrabFB = global::DriverManager.SimulatedAxes.Find(CrossAxis);
             AxisChoiceChannelZ = global::DriverManager.SimulatedAxes.Find("ChoiceChannelZ" + armId);

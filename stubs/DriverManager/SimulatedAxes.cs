@@ -80,17 +80,24 @@ namespace DriverManager
             { "P3", CommEnum.Hx_Bb3 }, { "P4", CommEnum.Hx_Bb4 },
         };
 
-        /// <summary>The name the store keeps the axis under.</summary>
+        /// <summary>The common name of each device name (where two share one, the first).</summary>
+        private static readonly Dictionary<string, string> commonNames = deviceNames.GroupBy(p => p.Value).ToDictionary(g => g.Key, g => g.First().Key);
+
+        /// <summary>The name the store keeps the axis under; a device's own name stays as it is.</summary>
         public static string NameOf(string name)
         {
-            if (name != null && aliases.TryGetValue(name, out string kept)) name = kept;
-            return name != null && deviceNames.TryGetValue(name, out string named) ? named : name;
+            if (name == null || commonNames.ContainsKey(name)) return name;
+            if (aliases.TryGetValue(name, out string kept)) name = kept;
+            return deviceNames.TryGetValue(name, out string named) ? named : name;
         }
+
+        /// <summary>The device's name of an axis given by its common name (X, Y1, S1, GrabUD...).</summary>
+        public static string DeviceName(string common) => deviceNames.TryGetValue(common, out string named) ? named : common;
 
         public static HXAxis Find(string name)
         {
-            string common = name != null && aliases.TryGetValue(name, out string kept) ? kept : name;
             name = NameOf(name);
+            string common = name != null && commonNames.TryGetValue(name, out string c) ? c : name;
             lock (Store)
             {
                 HXAxis axis = Store.FirstOrDefault(a => a.Name == name);
