@@ -42,10 +42,8 @@ namespace DriverManager
             return MoveToXY(xAxis, yAxis, x, y, (int)speed, wait) && Find(zAxis).AbsSingleAxisAction(0, z, speed, wait);
         }
 
-        private ArmAxis Find(string name)
-        {
-            return AxesParams.SelectMany(arm => arm.All).First(axis => axis.Name == name);
-        }
+        /// <summary>The machine's axis of that name, as an arm axis.</summary>
+        private static ArmAxis Find(string name) => new ArmAxis { Name = name };
     }
 
     public class ArmAxesParam

@@ -366,7 +366,7 @@ namespace DriverManager
         public int IndexOf(string axis)
         {
             AxisOf(axis);
-            return Axes.FindIndex(a => a.Name == axis);
+            return Axes.FindIndex(a => a.Name == SimulatedAxes.NameOf(axis));
         }
 
         public void SetEnableState(int index, bool enable) => enabled[Axes[index].Name] = enable;

@@ -254,10 +254,7 @@ namespace DriverManager.HXGripper_HC
         /// <summary>Makes the axis's present place the position given.</summary>
         public bool SetPointDefine(string axisName, float position)
         {
-            foreach (HXAxis axis in AxisCollect.Where(a => a.Name == axisName))
-            {
-                axis.CurPos = position;
-            }
+            SimulatedAxes.Find(axisName).CurPos = position;
             return true;
         }
     }
