@@ -66,7 +66,8 @@ namespace DriverManager
             return device != null && devices.TryGetValue(device, out Dictionary<string, string> names) ? names : new Dictionary<string, string>();
         }
 
-        /// <summary>The tags (the X5 screen's axis numbers) and platform names (the HXFX screen's) of the axes.</summary>
+        /// <summary>The tags (the X5 screen's axis numbers) and platform names (the HXFX screen's) of the axes; the
+        /// channels 1 and 2's Z axes are the heads' Z axes, so only channels 3 to 8 carry a tip name.</summary>
         private static readonly Dictionary<string, string> tags = new Dictionary<string, string>
         {
             { "X", "Axis1" }, { "Y1", "Axis2" }, { "Z1", "Axis3" }, { "S1", "Axis4" }, { "Y2", "Axis5" }, { "Z2", "Axis6" }, { "S2", "Axis7" }, { "Grab", "Axis8" },
@@ -77,7 +78,8 @@ namespace DriverManager
             { "X", CommEnum.Hx_JGS_X }, { "Y1", CommEnum.Hx_JGS_Y1 }, { "Y2", CommEnum.Hx_JGS_Y2 }, { "Z1", CommEnum.Hx_JGS_Z1 },
             { "GrabFB", CommEnum.Hx_JGS_Grab_Fband }, { "X2", CommEnum.Hx_Lqhd_X }, { "Z2", CommEnum.Hx_Lqhd_Z }, { "S1", CommEnum.Hx_Lqhd_S },
             { "S2", CommEnum.Hx_Lqhd_Spx }, { "GrabUD", CommEnum.Hx_Stjj }, { "P1", CommEnum.Hx_Bb1 }, { "P2", CommEnum.Hx_Bb2 },
-            { "P3", CommEnum.Hx_Bb3 }, { "P4", CommEnum.Hx_Bb4 },
+            { "P3", CommEnum.Hx_Bb3 }, { "P4", CommEnum.Hx_Bb4 }, { "Z3", CommEnum.Hx_Tip3 }, { "Z4", CommEnum.Hx_Tip4 },
+            { "Z5", CommEnum.Hx_Tip5 }, { "Z6", CommEnum.Hx_Tip6 }, { "Z7", CommEnum.Hx_Tip7 }, { "Z8", CommEnum.Hx_Tip8 },
         };
 
         /// <summary>The common name of each device name (where two share one, the first).</summary>
