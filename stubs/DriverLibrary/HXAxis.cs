@@ -193,18 +193,11 @@ namespace DriverLibrary
 
         // Members the Elisa screen reads.
         /// <summary>The axis as a device: a channel's Z axis (Z1 to Z8) is that channel's tip Z axis
-        /// ("TipZAxis" and the channel number), a head's pipette axis (PAxisP1...) is its S axis
-        /// ("AxisS" and the head number); any other axis is "Axis" and the axis name.</summary>
-        public AxisDeviceInfo DeviceInfo => new AxisDeviceInfo { DeviceName = DeviceNameOf(Name) };
-
-        private static string DeviceNameOf(string name)
+        /// ("TipZAxis" and the channel number); any other axis is "Axis" and the axis name (AxisS1...).</summary>
+        public AxisDeviceInfo DeviceInfo => new AxisDeviceInfo
         {
-            if (name != null && System.Text.RegularExpressions.Regex.IsMatch(name, "^Z[1-8]$"))
-                return "TipZAxis" + name.Substring(1);
-            if (name != null && name.StartsWith("PAxisP"))
-                return "AxisS" + name.Substring("PAxisP".Length);
-            return "Axis" + name;
-        }
+            DeviceName = Name != null && System.Text.RegularExpressions.Regex.IsMatch(Name, "^Z[1-8]$") ? "TipZAxis" + Name.Substring(1) : "Axis" + Name,
+        };
         public float CorrectStation() => CurPos;
         public float MaxStation => MaxLimit;
         public float MinStation => MinLimit;
