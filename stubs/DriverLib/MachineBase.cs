@@ -15,11 +15,11 @@ namespace DriverLib.Engine
         public HxResult Mix(MixMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Mix(MixMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
 
-        /// <summary>Puts the arm's axes at their targets at once; arm 0 (not set) is the first arm.</summary>
+        /// <summary>Puts the arm's axes at their targets at once (arm 0, not set, has the first arm's axes).</summary>
         protected static HxResult MoveArm(int armId, float? x, float? y, float? z)
         {
             global::DriverManager.AxesComp axes = global::DriverManager.DriverLibraryStorage.axesComp;
-            DriverLibrary.AxisSet set = axes.GetAxisSet(armId == 0 ? 1 : armId);
+            DriverLibrary.AxisSet set = axes.GetAxisSet(armId);
             if (x.HasValue) axes.MoveTo(set.X, x.Value, 0, true);
             if (y.HasValue) axes.MoveTo(set.Y, y.Value, 0, true);
             if (z.HasValue) axes.MoveTo(set.Z, z.Value, 0, true);
