@@ -175,9 +175,9 @@ namespace DriverTest.UIView
                     if (aSet1 == null) { ErrorExist(LanguageTransform.GetValue(2151)); return; }
                     AxisSet aSet2 = selbeTixSystem.GetAxisSet(2);
                     if (aSet2 == null) { ErrorExist(LanguageTransform.GetValue(2151)); return; }
-                    // For the plate entries at index 11, 12, 13 or 17, the user must confirm first.
+                    // For the plate entries at index 11, 12 or 17, the user must confirm first.
                     // Cancel aborts before anything moves.
-                    if (!(listviewPlate.SelectedIndex != 11 && listviewPlate.SelectedIndex != 12 && listviewPlate.SelectedIndex != 13) || listviewPlate.SelectedIndex == 17)
+                    if (!(listviewPlate.SelectedIndex != 11 && listviewPlate.SelectedIndex != 12 && listviewPlate.SelectedIndex != 12) || listviewPlate.SelectedIndex == 17)
                     {
                         if (MessageBoxResult.Cancel == MessageBox.Show(LanguageTransform.GetValue(10121), LanguageTransform.GetValue(10087), MessageBoxButton.OKCancel)) return;
                     }

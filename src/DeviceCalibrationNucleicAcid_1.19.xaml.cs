@@ -50,7 +50,7 @@ namespace DriverTest.UIView
                 {
                     result = Instance.AiDevice.SendCommand(lp1);
                 });
-                if (result.Result != ResultType.Success) return;
+                if (result.Result != ResultType.SUCCESS) return;
                 // The check comes after the await because a stop request can only arrive while a
                 // command is running.
                 if (!isRunning) return;
@@ -68,7 +68,7 @@ namespace DriverTest.UIView
                 {
                     result = Instance.AiDevice.SendCommand(choiceMParamWH);
                 });
-                if (result.Result != ResultType.Success) return;
+                if (result.Result != ResultType.SUCCESS) return;
                 if (!isRunning) return;
 
                 UnloadTipsMParamWH unloadTipsMParamWH = new UnloadTipsMParamWH();

@@ -52,10 +52,10 @@ namespace DriverTest.UIView
         {
             // The first head is the DNA head. Any other head value takes the other branch.
             Boolean IsZtype = head.SelectedIndex == 0;
-            // DNA homes X, Y1 and Z1, and every other head homes X, Y and Z3.
+            // DNA homes X, Y and Z1, and every other head homes X, Y and Z3.
             if (IsZtype)
             {
-                BGj5Yhub6n.QX5oQWJAsO(AxisType.X.ToString(), AxisType.Y1.ToString(), AxisType.Z1.ToString());
+                BGj5Yhub6n.QX5oQWJAsO(AxisType.X.ToString(), AxisType.Y.ToString(), AxisType.Z1.ToString());
             }
             else
             {
@@ -108,7 +108,7 @@ namespace DriverTest.UIView
                 case DeviceCalibrationNucleicAcid.YADD:
                     if (IsZtype)
                     {
-                        BGj5Yhub6n.AS1L2FJ00O(AxisType.Y1.ToString(), 1);
+                        BGj5Yhub6n.AS1L2FJ00O(AxisType.Y.ToString(), 1);
                     }
                     else
                     {
@@ -119,7 +119,7 @@ namespace DriverTest.UIView
                 case DeviceCalibrationNucleicAcid.YASB:
                     if (IsZtype)
                     {
-                        BGj5Yhub6n.AS1L2FJ00O(AxisType.Y1.ToString(), -1);
+                        BGj5Yhub6n.AS1L2FJ00O(AxisType.Y.ToString(), -1);
                     }
                     else
                     {

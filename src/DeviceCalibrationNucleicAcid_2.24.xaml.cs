@@ -23,21 +23,21 @@ namespace DriverTest.UIView
                 // Any result other than Stop, Empty or Fail shows no message.
                 if (res.Result == ResultType.Stop)
                 {
-                    MessageBox_HX.ShowDialog(DGBqYYs6S5e230bjijZ(2820), DGBqYYs6S5e230bjijZ(2738), EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog(StringTable.Instance.Get(2820), StringTable.Instance.Get(2738), EMessageBoxButton_HX.OK);
                 }
                 else if (res.Result == ResultType.Empty)
                 {
-                    MessageBox_HX.ShowDialog(DGBqYYs6S5e230bjijZ(2834), DGBqYYs6S5e230bjijZ(2738), EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog(StringTable.Instance.Get(2834), StringTable.Instance.Get(2738), EMessageBoxButton_HX.OK);
                 }
                 else if (res.Result == ResultType.Fail)
                 {
-                    MessageBox_HX.ShowDialog(DGBqYYs6S5e230bjijZ(2858) + res.AlarmInfo, DGBqYYs6S5e230bjijZ(2738), EMessageBoxButton_HX.OK);
+                    MessageBox_HX.ShowDialog(StringTable.Instance.Get(2858) + res.AlarmInfo, StringTable.Instance.Get(2738), EMessageBoxButton_HX.OK);
                 }
                 idBtnXYZHome.IsEnabled = true;
             }
             else
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(2230));
+                MessageBox.Show(StringTable.Instance.Get(2230));
             }
         }
 
@@ -53,7 +53,7 @@ namespace DriverTest.UIView
             bool calibrated;
             if (isCalibrating)
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(14386));
+                MessageBox.Show(StringTable.Instance.Get(14386));
                 return;
             }
             calibrated = false;
@@ -63,22 +63,22 @@ namespace DriverTest.UIView
             dPos = 0;
             if (string.IsNullOrEmpty(tbXDestPos.Text))
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(14410));
+                MessageBox.Show(StringTable.Instance.Get(14410));
                 return;
             }
             if (string.IsNullOrEmpty(tbYDestPos.Text))
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(14432));
+                MessageBox.Show(StringTable.Instance.Get(14432));
                 return;
             }
             if (string.IsNullOrEmpty(tbZDestPos.Text))
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(14454));
+                MessageBox.Show(StringTable.Instance.Get(14454));
                 return;
             }
             if (string.IsNullOrEmpty(tbDDestPos.Text))
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(15124));
+                MessageBox.Show(StringTable.Instance.Get(15124));
                 return;
             }
             // Text that is not a number leaves the position at 0, because the parse result is not
@@ -92,16 +92,16 @@ namespace DriverTest.UIView
             axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(2746));
+                MessageBox.Show(StringTable.Instance.Get(2746));
                 return;
             }
             if (channel.SelectedIndex < 0)
             {
-                MessageBox.Show(DGBqYYs6S5e230bjijZ(15304));
+                MessageBox.Show(StringTable.Instance.Get(15304));
                 return;
             }
             // Cancelling here returns before any state changes or any motion starts.
-            MessageBoxResult result = MessageBox.Show(DGBqYYs6S5e230bjijZ(14526), DGBqYYs6S5e230bjijZ(14588), MessageBoxButton.OKCancel);
+            MessageBoxResult result = MessageBox.Show(StringTable.Instance.Get(14526), StringTable.Instance.Get(14588), MessageBoxButton.OKCancel);
             if (result == MessageBoxResult.Cancel)
             {
                 return;
@@ -118,7 +118,7 @@ namespace DriverTest.UIView
             // This runs back on the UI thread after the await, so the next click can start a new
             // calibration.
             isCalibrating = false;
-            MessageBox.Show(DGBqYYs6S5e230bjijZ(14596) + (calibrated ? DGBqYYs6S5e230bjijZ(14614) : DGBqYYs6S5e230bjijZ(2902)));
+            MessageBox.Show(StringTable.Instance.Get(14596) + (calibrated ? StringTable.Instance.Get(14614) : StringTable.Instance.Get(2902)));
             #endregion
         }
     }

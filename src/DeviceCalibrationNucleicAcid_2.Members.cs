@@ -117,7 +117,15 @@ namespace DriverTest.UIView
         /// <summary>A hidden text by its number; no file holds the table.</summary>
         private string DGBqYYs6S5e230bjijZ(int id)
         {
-            return "Message " + id;
+            return StringTable.Instance.Get(id);
+        }
+
+        /// <summary>The same hidden texts under the name .24 looks them up by.</summary>
+        private sealed class StringTable
+        {
+            public static readonly StringTable Instance = new StringTable();
+
+            public string Get(int id) => "Message " + id;
         }
 
         private void thY0oxxt0Q8Tiaew63d(string message)
