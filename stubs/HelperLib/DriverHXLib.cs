@@ -1,5 +1,5 @@
 // Stand-in for the robot driver's helper library entry (HelperLib.DriverHXLib): the simulated
-// machine's device manager, whose tip and reset commands succeed.
+// machine's device manager: its tip commands are the engine's, its reset homes the arm.
 using System;
 using DriverLib.Engine;
 
@@ -18,7 +18,13 @@ namespace HelperLib
     /// <summary>The device manager's arm commands on the simulated machine.</summary>
     public class DevDriverManager
     {
-        public HxResult RobotReset(int armId) => HxResult.Passed();
+        /// <summary>Resets the arm: its axes go home, to 0.</summary>
+        public HxResult RobotReset(int armId)
+        {
+            string[] axes = global::DriverManager.DriverLibraryStorage.axesComp.GetAxisSet(armId).Axes;
+            global::DriverManager.DriverLibraryStorage.axesComp.MoveAbsSingleSync(axes, new float[axes.Length]);
+            return HxResult.Passed();
+        }
 
         /// <summary>Loads tips on the engine; the tip state is reported with the loaded column.</summary>
         public HxResult LoadTip(LoadTipsMParamWH param, int armId, bool laserHome, Action<int[]> refreshTipState)
