@@ -549,7 +549,7 @@ namespace DriverLib.Engine
 
         public void UpdateModelCoordinates(bool increase) => CoordinatesIncrease = increase;
 
-        public HxResult Move(ChoiceMParamWH param) => HxResult.Passed();
+        public HxResult Move(ChoiceMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult UnLoadTips(UnloadTipsMParamWH param) => UnloadTip(param);
         public HxResult GripTransport(GripTransportMParam param) => HxResult.Passed();
 

@@ -18,7 +18,7 @@ namespace DriverManager
         /// <summary>Other spellings of an axis: the gantry X and the first arm's Y, Z, R and S axes by their
         /// type names, the second arm's by theirs, and the gripper axes with or without "Axis" and
         /// by the names of the gripper's own moves (Axis_Gripper, Axis_GrabZ/Y/R, X3_GrabZ/Y/R, GA, and
-        /// the first arm's gripper Gripper1 with its rotation Gripper1R).</summary>
+        /// the first arm's gripper Gripper1 with its rotation Gripper1R; the gripper's X, Y and Z homes).</summary>
         private static readonly Dictionary<string, string> aliases = new Dictionary<string, string>
         {
             { "XAxis", "X" }, { "AxisX", "X" }, { "AXIS_X", "X" }, { "Xaxis", "X" },
@@ -31,7 +31,7 @@ namespace DriverManager
             { "AxisGrabRotate", "GrabRotate" }, { "GripperRotate", "GrabRotate" },
             { "Axis_Gripper", "Grab" }, { "Axis_GrabZ", "GrabUD" }, { "Axis_GrabY", "GrabFB" }, { "Axis_GrabR", "GrabRotate" },
             { "X3_GrabZ", "GrabUD" }, { "X3_GrabY", "GrabFB" }, { "X3_GrabR", "GrabRotate" }, { "GA", "Grab" }, { "GrabRotateR", "GrabRotate" },
-            { "Gripper1", "Grab" }, { "Gripper1R", "GrabRotate" },
+            { "Gripper1", "Grab" }, { "Gripper1R", "GrabRotate" }, { "GripperX", "X" }, { "GripperY", "GrabFB" }, { "GripperZ", "GrabUD" },
         };
 
         /// <summary>The names some devices' screens read these axes by (the device number of
