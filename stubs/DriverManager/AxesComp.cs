@@ -942,8 +942,8 @@ namespace DriverManager
 
         public float GetPos(short axisNo) => AxisByNo(axisNo).CurPos;
 
-        /// <summary>Reports through isOrigin whether the axis may still travel up: 1 in the simulated machine.</summary>
-        public void DogAndStop(short axisNo, ref short isOrigin) => isOrigin = 1;
+        /// <summary>Reports through isOrigin whether the axis may still travel up: 1 while it is below its upper limit.</summary>
+        public void DogAndStop(short axisNo, ref short isOrigin) => isOrigin = (short)(AxisByNo(axisNo).CurPos < AxisByNo(axisNo).MaxLimit ? 1 : 0);
 
         /// <summary>Moves the axis by the step: direction 1 up or forward, 0 down or back.</summary>
         public void JogMove(short axisNo, int direction, float step, int mode, int speed)
