@@ -49,10 +49,6 @@ namespace DriverLib.Engine
         public int FFUSpeedValue { get; private set; }
         public bool FloodlightStatus { get; private set; }
         public bool SterilizingLampStatus { get; private set; }
-        public int StatusLampStatus { get; private set; }
-
-        /// <summary>The last interrupt sent: 1 pause, 2 resume, 3 stop.</summary>
-        public int InterruptCode { get; private set; }
 
         private static AxesComp Axes => ComponentsManager.Instance.ComponentDic[HXConstant.Component_Axes] as AxesComp;
 
@@ -74,7 +70,7 @@ namespace DriverLib.Engine
         public HxResult Shake(float speed, float time) => HxResult.Passed();
         public HxResult ShakerMove(float angle, int speed) { Axes.MoveTo("Shaker", angle, speed, true); return HxResult.Passed(); }
 
-        public HxResult StatusLamp(int status) { StatusLampStatus = status; return HxResult.Passed(); }
+        public HxResult StatusLamp(int status) => HxResult.Passed();
         public HxResult Floodlight(int status, int id) { FloodlightStatus = status != 0; return HxResult.Passed(); }
         public HxResult SterilizingLamp(int status, int id) { SterilizingLampStatus = status != 0; return HxResult.Passed(); }
         public HxResult FFU(int status) { FFUStatus = status != 0; return HxResult.Passed(); }
@@ -185,7 +181,7 @@ namespace DriverLib.Engine
         public HxResult OpenTubeCap(ScrewTubeCapMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult CloseTubeCap(ScrewTubeCapMParam param) => MoveArm(FirstArm, param.xAxisVal, param.yAxisVal, param.zAxisVal);
 
-        public HxResult Interrupt(int code, bool immediate = false, double timeout = 30) { InterruptCode = code; return HxResult.Passed(); }
+        public HxResult Interrupt(int code, bool immediate = false, double timeout = 30) => HxResult.Passed();
         public HxResult Interrupt(InterruptType type, bool immediate) => Interrupt((int)type, immediate);
 
         public HxResult ADPXHome(int armId) => MoveArm(armId, 0f, null, null);
@@ -228,7 +224,6 @@ namespace DriverLib.Engine
 
         public float GlobalSpeed { get; set; } = 100f;
         public bool IsRunning { get; private set; }
-        public bool ChannelTriggered { get; private set; }
 
         /// <summary>Plate and pitch positions the screens set, by plate name.</summary>
         public Dictionary<string, Point3D> PlatePositions { get; } = new Dictionary<string, Point3D>();
@@ -262,7 +257,6 @@ namespace DriverLib.Engine
 
         public void TriggerChanel(bool on)
         {
-            ChannelTriggered = on;
             SignalChanged?.Invoke(this, new SignalChangedEventArgs());
         }
 
@@ -473,7 +467,6 @@ namespace DriverLib.Engine
         public List<PositionCoordInfo> CalibPoints { get; } = new List<PositionCoordInfo>();
         public SensorReading ReadSensor { get; } = new SensorReading();
         public bool Enabled { get; private set; }
-        public bool DirectiveOn { get; private set; }
 
         public event EventHandler<SignalChangedEventArgs> SignalReceived;
 
@@ -493,7 +486,7 @@ namespace DriverLib.Engine
         public void SetEnable(bool enable) => Enabled = enable;
         public void SetGlobalSpeed(float speed) => GlobalSpeed = speed;
         public float GlobalSpeedGet() => GlobalSpeed;
-        public void Directive(bool on) => DirectiveOn = on;
+        public void Directive(bool on) { }
         public float GetRValueFromJsonValue() => 0f;
         public float GetPlateWidthFromJsonValue() => 0f;
 
@@ -531,12 +524,8 @@ namespace DriverLib.Engine
 
         public float[] SytemPara { get; set; } = new float[100];
 
-        public bool IsStopped { get; private set; }
-        public bool CoordinatesIncrease { get; private set; }
-
         public void StartMethodAction()
         {
-            IsStopped = false;
             IsRunning = true;
             SignalChanged?.Invoke(this, new SignalChangedEventArgs { Name = nameof(IsRunning), Value = true });
         }
@@ -544,10 +533,9 @@ namespace DriverLib.Engine
         public void EmergencyStop()
         {
             IsRunning = false;
-            IsStopped = true;
         }
 
-        public void UpdateModelCoordinates(bool increase) => CoordinatesIncrease = increase;
+        public void UpdateModelCoordinates(bool increase) { }
 
         public HxResult Move(ChoiceMParamWH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult UnLoadTips(UnloadTipsMParamWH param) => UnloadTip(param);
@@ -574,27 +562,15 @@ namespace DriverLib.Engine
         public bool undoIsChecked { get; set; }
         public TipManagerX9 mccTipManagerX9 { get; set; } = new TipManagerX9();
 
-        public bool IsMaster { get; private set; }
-
         public void SetMaster()
         {
-            IsMaster = true;
         }
 
-        /// <summary>The last point each move key was sent to.</summary>
-        public static Dictionary<string, DriverLibrary.Point3D> TaughtPoints { get; } = new Dictionary<string, DriverLibrary.Point3D>();
+        public static bool PitchCheckAndApply(string moveKey, DriverLibrary.Point3D point, object checkParam, object applyParam, int armId, float xSpace, float ySpace, float xPitch, float yPitch) => true;
 
-        public static bool PitchCheckAndApply(string moveKey, DriverLibrary.Point3D point, object checkParam, object applyParam, int armId, float xSpace, float ySpace, float xPitch, float yPitch)
-        {
-            TaughtPoints[moveKey] = point;
-            return true;
-        }
-
+        /// <summary>Guides the arm to the point, with the X/Y offsets added.</summary>
         public static bool GuideMove(string moveKey, DriverLibrary.Point3D point, int armId, int nozzle, int mode, string labware, bool withTips, bool isWaste, float xOffset, float yOffset)
-        {
-            TaughtPoints[moveKey] = point;
-            return true;
-        }
+            => MoveArm(armId, point.X + xOffset, point.Y + yOffset, point.Z).Result == ResultType.Pass;
 
 
         // Members of the engine that the X5 screen calls. The simulated machine stores what is
@@ -611,7 +587,6 @@ namespace DriverLib.Engine
         public float YPitch { get; set; } = 9f;
         public float[] HeightOffsets { get; set; } = new float[16];
         public int GroupHead { get; set; }
-        public bool MagnetIsUp { get; private set; }
         public CommonAction CommonInstance { get; } = new CommonAction();
 
         public void Init()
@@ -634,9 +609,11 @@ namespace DriverLib.Engine
             GlobalSpeed = ratio;
         }
 
+        /// <summary>Moves the magnet up (its axis to 0) or down (to its lower end).</summary>
         public void MagentMove(bool up)
         {
-            MagnetIsUp = up;
+            HXAxis magnet = Axes.GetAxis(AxisType.MagnetZ.ToString());
+            magnet.CurPos = up ? 0f : magnet.MaxLimit;
         }
 
         /// <summary>One controller of each kind, numbered in order.</summary>
@@ -696,9 +673,8 @@ namespace DriverLib.Engine
         public int GlobalHead { get; set; } = 1;
         public int GetSystemHead() => 8;
         public bool QuitSignal { get; set; }
-        public bool IsRecording { get; private set; }
         public void StopAllThread_LSRMI() => QuitSignal = true;
-        public void RecordScript(bool start) => IsRecording = start;
+        public void RecordScript(bool start) { }
         public void DoSaveExcel() { }
         public HxResult FitPlane_Point2P435(float speed) => HxResult.Passed();
         public System.Threading.Tasks.Task<HxResult> CAL_Trace_V12() => System.Threading.Tasks.Task.FromResult(HxResult.Passed());
@@ -763,9 +739,8 @@ namespace DriverLib.Engine
         public HxResult UnloadTipsMWH(UnloadTipsMParamWH param) => UnloadTip(param);
         /// <summary>Whether the X axis of the DNA head runs reversed; the simulated one does not.</summary>
         public bool QnLR4KJ33c { get; set; }
-        /// <summary>The wash trough's pump, on or off.</summary>
-        public bool IsWashing { get; private set; }
-        public void Wash(bool isOn) => IsWashing = isOn;
+        /// <summary>Switches the wash trough's pump; the simulated trough needs nothing more.</summary>
+        public void Wash(bool isOn) { }
         /// <summary>The plate deck: rows and columns of plates.</summary>
         public int PlateRows { get; set; } = 2;
         public int PlateColumns { get; set; } = 3;
@@ -860,9 +835,8 @@ namespace DriverLib.Engine
         /// <summary>Whether a method action is running.</summary>
         public bool IsActionRuning() => IsRunning;
 
-        /// <summary>Alarm codes are looked up while the search is on.</summary>
-        public bool AlarmCodeSearchOn { get; private set; }
-        public void AlarmCodeSearch(bool on = false) => AlarmCodeSearchOn = on;
+        /// <summary>Alarm codes are looked up while the search is on; the simulated machine raises none.</summary>
+        public void AlarmCodeSearch(bool on = false) { }
 
         public HxResult StiffnessLoadTips(LoadTipsMParamSH param) => LoadTip(param);
         public HxResult StiffnessUnLoadTips(LoadTipsMParamSH param) => MountTips(param.channelId, param.channelCount, false, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, 0f));
