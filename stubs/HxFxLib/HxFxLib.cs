@@ -34,9 +34,9 @@ namespace HxFxLib
 
         public InterfaceConfig Config { get; } = new InterfaceConfig();
 
-        /// <summary>The platform's arm axes (X, Y, Z, D and the second arm's D) and the gripper's (X, Y, Z, A),
+        /// <summary>The platform's arm axes (X, Y, Z, the pump S that the D read-out shows, and the second arm's S) and the gripper's (X, Y, Z, A),
         /// in the machine's one store of axes.</summary>
-        private static readonly string[] armAxes = { "X", "Y1", "Z1", "D1", "D2" };
+        private static readonly string[] armAxes = { "X", "Y1", "Z1", "S1", "S2" };
         private static readonly string[] grabAxes = { "X", "Y1", "Z1", "GrabRotate" };
 
         private static double PositionOf(string axis) => DriverManager.SimulatedAxes.Find(axis).CurPos;
