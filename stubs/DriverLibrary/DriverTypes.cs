@@ -15,11 +15,10 @@ namespace DriverLibrary
 
 
 
-    /// <summary>Progress and message of the running operation.</summary>
+    /// <summary>Progress of the running operation; its message needs nothing kept.</summary>
     public static class ApiHelper
     {
         public static int Progress { get; private set; }
-        public static string CurrentMessage { get; private set; }
 
         public static void UpdateValue(int value, int total)
         {
@@ -28,7 +27,6 @@ namespace DriverLibrary
 
         public static void SetCurrentMessage(string message)
         {
-            CurrentMessage = message;
         }
     }
 }

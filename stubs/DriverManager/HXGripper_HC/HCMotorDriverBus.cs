@@ -118,7 +118,6 @@ namespace DriverManager.HXGripper_HC
         }
 
         public int MotorParam { get; private set; }
-        public Dictionary<HXAxis, float> Speeds { get; } = new Dictionary<HXAxis, float>();
 
         public Task SetMotorParamAsync(int param)
         {
@@ -138,11 +137,8 @@ namespace DriverManager.HXGripper_HC
             return 0;
         }
 
-        public int ModifyMotorSpeed(HXAxis axis, float speed, int acceleration)
-        {
-            Speeds[axis] = speed;
-            return 0;
-        }
+        /// <summary>Sets the motor's speed; the simulated moves end at once at any speed. 0 is success.</summary>
+        public int ModifyMotorSpeed(HXAxis axis, float speed, int acceleration) => 0;
 
         /// <summary>The motor's positive limit.</summary>
         public int GetMotorLimit(HXAxis axis) => (int)axis.PositiveLimit;
@@ -187,12 +183,9 @@ namespace DriverManager.HXGripper_HC
             return 0;
         }
 
-        /// <summary>The global speed of each device's motors, by device number.</summary>
-        public static System.Collections.Generic.Dictionary<int, float> GlobalSpeeds { get; } = new System.Collections.Generic.Dictionary<int, float>();
-
+        /// <summary>Sets the global speed of a device's motors; the simulated moves end at once at any speed.</summary>
         public void SetGlobalSpeed(float speed, int device)
         {
-            GlobalSpeeds[device] = speed;
         }
 
         /// <summary>Squeezes the tip: the axis goes to its full stroke; 0 means done.</summary>
