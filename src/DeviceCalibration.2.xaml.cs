@@ -75,7 +75,7 @@ namespace DriverTest.UIView
                 if (channel.SelectedIndex >= 0)
                 {
                     // Channels are numbered from 1, so the first list entry maps to channel 1.
-                    operationCount = channel.SelectedIndex + 1;
+                    qqfqWEkcG7 = channel.SelectedIndex + 1;
                 }
             };
             #endregion
@@ -83,9 +83,9 @@ namespace DriverTest.UIView
             #region //加载点胶头
             // These lookups happen only after the homing prompt ends. FirstOrDefault yields null
             // when no component of that type is registered.
-            axesDal = (AxesComp)RuntimeContext.ComponentList.FirstOrDefault(x => x is AxesComp);
-            tipsDal = (TipsComp)RuntimeContext.ComponentList.FirstOrDefault(x => x is TipsComp);
-            grippersDal = (GrippersComp)RuntimeContext.ComponentList.FirstOrDefault(x => x is GrippersComp);
+            aoGpYJuEsY = (AxesComp)RuntimeContext.ComponentList.FirstOrDefault(x => x is AxesComp);
+            OqcpK8h2XZ = (TipsComp)RuntimeContext.ComponentList.FirstOrDefault(x => x is TipsComp);
+            qWip3wMEKt = (GrippersComp)RuntimeContext.ComponentList.FirstOrDefault(x => x is GrippersComp);
             #endregion
         }
 
@@ -108,7 +108,7 @@ namespace DriverTest.UIView
             // The handler is called with null sender and args before the flag is set and motion is
             // stopped.
             jjFUbKuWQb(null, null);
-            bArmX = true;
+            Ja4pzQ1Bbl = true;
             MethodAction.Instance.Stop();
         }
 
@@ -134,14 +134,14 @@ namespace DriverTest.UIView
                 // Heads are numbered from 1, matching GetAxisSet's index.
                 int headIndex = head.SelectedIndex + 1;
                 //step1.获取轴组轴名
-                AxisSet axisSet = (AxisSet)axesDal.GetAxisSet(headIndex);
+                AxisSet axisSet = (AxisSet)aoGpYJuEsY.GetAxisSet(headIndex);
                 if (axisSet == null)
                 {
                     MessageBox_HX.ShowDialog("当前福建轴组不存在");
                     return;
                 }
                 //移动到中间位置
-                var r = axesDal.MoveAbsSingleSync(axesDal.GetPortNamesByAxisSet(axisSet), new[] { 447.2f, 423.5f }, 100, true);
+                var r = aoGpYJuEsY.MoveAbsSingleSync(aoGpYJuEsY.GetPortNamesByAxisSet(axisSet), new[] { 447.2f, 423.5f }, 100, true);
                 if (!r)
                 {
                     result.AlarmInfo = "滑台运动到中间位置失败";
@@ -149,19 +149,19 @@ namespace DriverTest.UIView
                 }
                 string[] paraStr = new string[2];
                 //移动到y轴对中位置
-                var arrS_Y = axesDal.GetPortNamesByAxesSet(axisSet);
+                var arrS_Y = aoGpYJuEsY.GetPortNamesByAxesSet(axisSet);
                 // Only the first two port names of the set are moved in the next steps.
                 Array.Copy(arrS_Y, 0, paraStr, 0, 2);
-                var r2 = axesDal.MoveAbsSingleSync(paraStr, Enumerable.Repeat(35F, paraStr.Length).ToArray(), 100, true, 60);
+                var r2 = aoGpYJuEsY.MoveAbsSingleSync(paraStr, Enumerable.Repeat(35F, paraStr.Length).ToArray(), 100, true, 60);
                 if (!r2)
                 {
                     result.AlarmInfo = "滑台容器轴组运动到对中位置失败";
                     return;
                 }
                 // Each of the two axes gets MoveByName with 1000 before the safe-position move.
-                paraStr.ToList().ForEach(x => axesDal.MoveByName(x, 1000));
+                paraStr.ToList().ForEach(x => aoGpYJuEsY.MoveByName(x, 1000));
                 //移动到XY安全位置
-                var r3 = axesDal.MoveAbsSingleAsync(paraStr, Enumerable.Repeat(50F, paraStr.Length).ToArray(), 0);
+                var r3 = aoGpYJuEsY.MoveAbsSingleAsync(paraStr, Enumerable.Repeat(50F, paraStr.Length).ToArray(), 0);
                 if (!r3)
                 {
                     result.AlarmInfo = "滑台容器轴组运动到安全位置失败";
@@ -170,7 +170,7 @@ namespace DriverTest.UIView
                 //移动料盘和吸头轴组到相应的位置
 
                 string[] newAxesName = new string[2];
-                Array.Copy(axesDal.AxesCodes[axisSet.Code], 0, newAxesName, 0, 2);
+                Array.Copy(aoGpYJuEsY.AxesCodes[axisSet.Code], 0, newAxesName, 0, 2);
                 //先移动吸头到对应的位置
 
                 List<Func<object>> list = new List<Func<object>>();
@@ -178,22 +178,22 @@ namespace DriverTest.UIView
                 {
                     // The axis name is copied into a local on each pass, so each closure keeps its
                     // own axis rather than the shared loop variable.
-                    string temp = $"{((object[])axesDal.AxesCodes[axisSet.Code])[i]}";
+                    string temp = $"{((object[])aoGpYJuEsY.AxesCodes[axisSet.Code])[i]}";
                     list.Add(() =>
                             {
                                 bool b;
                                 // Every axis first goes to 0. It then moves to 39 or 52 only when
                                 // this set's code matches the corresponding _hxSet value.
-                                b = axesDal.MoveAbsSingleSync(new[] { temp }, new[] { (float)0 }, 100, true, 600);
+                                b = aoGpYJuEsY.MoveAbsSingleSync(new[] { temp }, new[] { (float)0 }, 100, true, 600);
                                 if (_hxSet.ulBorradTip == axisSet.Code)
                                 {
-                                    b = axesDal.MoveAbsSingleSync(new[] { temp }, new[] { (float)39 }, 50, true, 600);
+                                    b = aoGpYJuEsY.MoveAbsSingleSync(new[] { temp }, new[] { (float)39 }, 50, true, 600);
                                 }
                                 if (_hxSet.ulCtrlSet == axisSet.Code)
                                 {
                                     // If both codes match, the move to 52 runs last, and its
                                     // outcome is what the closure returns.
-                                    b = axesDal.MoveAbsSingleSync(new[] { temp }, new[] { (float)52 }, 50, true, 600);
+                                    b = aoGpYJuEsY.MoveAbsSingleSync(new[] { temp }, new[] { (float)52 }, 50, true, 600);
                                 }
 
                                 return b;
@@ -203,7 +203,7 @@ namespace DriverTest.UIView
                 AlarmCodeType[] alarmCodes = null;
                 // The two closures are handed to SOPALiqDet. Its boolean alone decides Success or
                 // Fail.
-                var r4 = tipsDal.SOPALiqDet(ref alarmCodes, newAxesName, 100, 10, false, list);
+                var r4 = OqcpK8h2XZ.SOPALiqDet(ref alarmCodes, newAxesName, 100, 10, false, list);
                 result.Result = r4 ? ResultType.Success : ResultType.Fail;
 
             }
@@ -284,7 +284,7 @@ namespace DriverTest.UIView
         {
             // Builds the grippers from the XHSetMain RFID type. Only success or failure is
             // reported to the user.
-            bool rst = grippersDal.BulidByRFID_sync(nameof(VarRFIDType.XHSetMain), 60);
+            bool rst = qWip3wMEKt.BulidByRFID_sync(nameof(VarRFIDType.XHSetMain), 60);
             MessageBox_HX.ShowDialog("创建" + (rst ? "成功" : "失败"));
 
         }
@@ -299,7 +299,7 @@ namespace DriverTest.UIView
             IO_TipPickAndPlaceInitSet set = new IO_TipPickAndPlaceInitSet();
             //收集初始化条件
             //1.获取轴组轴名
-            AxisSet axisSet = (AxisSet)axesDal.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = (AxisSet)aoGpYJuEsY.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox_HX.ShowDialog("当前福建轴组不存在");
@@ -307,14 +307,14 @@ namespace DriverTest.UIView
             }
 
             //2.获取gripper对象
-            var lst = axesDal.GetPortNamesByAxesSet(axisSet);
+            var lst = aoGpYJuEsY.GetPortNamesByAxesSet(axisSet);
             // Only the first port name and the first axis code of the set are used.
             string strGrippers = $"{lst[0]}";
-            string name = axesDal.AxesCodes[axisSet.Code].ToList()[0].ToType<string>();
+            string name = aoGpYJuEsY.AxesCodes[axisSet.Code].ToList()[0].ToType<string>();
             Console.WriteLine($"{strGrippers},{name}");
             // Stage initialisation is started for that single axis, and its result is not awaited
             // or shown.
-            var r = tipsDal.StageInitAsync_1(IOAxesCode: new string[] { name }, 100, 10, false); ;
+            var r = OqcpK8h2XZ.StageInitAsync_1(IOAxesCode: new string[] { name }, 100, 10, false); ;
 
 
 

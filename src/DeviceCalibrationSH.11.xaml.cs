@@ -25,28 +25,28 @@ namespace DriverTest.UIView
             {
                 // The stop flag is checked once per pass, so after it is set, the loop can still
                 // run one more pass of polling and the 100 ms sleep.
-                while (!bArmX)
+                while (!Ja4pzQ1Bbl)
                 {
                     // Each axis group is skipped while it or its Axes list is null, so one missing
                     // group does not stop the other two.
-                    if (axesDal != null)
-                        if (axesDal.Axes != null)
-                            Parallel.ForEach(axesDal.Axes, AxisComp_RefreshAxis_DA);
+                    if (aoGpYJuEsY != null)
+                        if (aoGpYJuEsY.Axes != null)
+                            Parallel.ForEach(aoGpYJuEsY.Axes, AxisComp_RefreshAxis_DA);
 
-                    if (tipsDal != null)
-                        if (tipsDal.Axes != null)
-                            Parallel.ForEach(tipsDal.Axes, TipsComps_RefreshAxis_DA);
+                    if (OqcpK8h2XZ != null)
+                        if (OqcpK8h2XZ.Axes != null)
+                            Parallel.ForEach(OqcpK8h2XZ.Axes, TipsComps_RefreshAxis_DA);
 
-                    if (grippersDal != null)
-                        if (grippersDal.Axes != null)
-                            Parallel.ForEach(grippersDal.Axes, GripperComps_RefreshAxis_DA);
+                    if (qWip3wMEKt != null)
+                        if (qWip3wMEKt.Axes != null)
+                            Parallel.ForEach(qWip3wMEKt.Axes, GripperComps_RefreshAxis_DA);
                     // This inner catch keeps polling alive when Invoke fails.
                     try
                     {
 
 
                         // Invoke blocks this thread until the UI thread runs the increment.
-                        Dispatcher.Invoke(new Action(() => operationCount++));
+                        Dispatcher.Invoke(new Action(() => qqfqWEkcG7++));
                     }
                     catch (Exception ex)
                     {
@@ -114,8 +114,8 @@ namespace DriverTest.UIView
             {
                 case "Z1":
                     // The channel number is the tag's last character, so "Z1" gives 1; Z1 is shown
-                    // only while operationCount equals 1.
-                    bool isCurrent = operationCount == Convert.ToInt32(name.Substring(name.Length - 1));
+                    // only while qqfqWEkcG7 equals 1.
+                    bool isCurrent = qqfqWEkcG7 == Convert.ToInt32(name.Substring(name.Length - 1));
                     if (isCurrent)
                     {
                         AxisPosZ1 = e.Current;

@@ -55,7 +55,7 @@ namespace DriverTest.UIView
                         // axis moves; a single channel outside both bands aborts the whole run.
                         for (int i = 1; i <= 9; i++)
                         {
-                            DriverLibrary.HXAxis z = axesDal.GetAxisSet(i).AxisGrabUD;
+                            DriverLibrary.HXAxis z = aoGpYJuEsY.GetAxisSet(i).AxisGrabUD;
                             if (Math.Abs(z.CurPos - z.SafePos) < 10 || Math.Abs(z.CurPos - z.SafePos2) < 10)
                             {
 
@@ -73,7 +73,7 @@ namespace DriverTest.UIView
                         // begins.
                         for (int i = 1; i <= 9; i++)
                         {
-                            axesDal.GetAxisSet(i).AxisGrabFB.MoveAbsSingleSync("grabZAxis", 0, 500, false, 1000);
+                            aoGpYJuEsY.GetAxisSet(i).AxisGrabFB.MoveAbsSingleSync("grabZAxis", 0, 500, false, 1000);
                         }
 
                         List<int> rev = new List<int>();
@@ -119,7 +119,7 @@ namespace DriverTest.UIView
                                     stepX = 0;
                                     // Stores an offset from the current candidate point; ret is
                                     // true when dealXYR accepts it.
-                                    bool ret = dealXYR(grippersDal, Xy.Y, Xy.X,channelId); //存偏移
+                                    bool ret = dealXYR(qWip3wMEKt, Xy.Y, Xy.X,channelId); //存偏移
 
                                     if (ret)
                                         skipDetection = false;
@@ -135,7 +135,7 @@ namespace DriverTest.UIView
                                         rev.Add(channelId);
                                         dis.Add(i);
                                         Console.WriteLine($"yxtestios87 {i}  {rev.Count(t => t == channelId)} {dis.Count(t => t == i)}   {DriverRunEngine.Instance.NineRunMgr.WashBoardGrabMgr.CalculateDistance(Xy, refXy) }");
-                                        HXAxis z = axesDal.GetAxisSet(channelId).AxisGrabUD;
+                                        HXAxis z = aoGpYJuEsY.GetAxisSet(channelId).AxisGrabUD;
 
                                         bool flag = false; ;
                                         int ssss = 0;
@@ -177,15 +177,15 @@ namespace DriverTest.UIView
 
                                                 }
                                                 else
-                                                    axesDal.GetAxisSet(channelId).AxisGrabUD.MoveAbsSingleSync("grabZAxis", z.SafePos, 5000, false, 1000);
+                                                    aoGpYJuEsY.GetAxisSet(channelId).AxisGrabUD.MoveAbsSingleSync("grabZAxis", z.SafePos, 5000, false, 1000);
 
-                                                axesDal.GetAxisSet(channelId).Gripper.MoveAbsSingleSync("GripperXAxis", axesDal.GetAxisSet(channelId).Gripper.YieldStartAxisxPos, 500, false);
-                                                axesDal.GetAxisSet(channelId).Gripper.MoveAbsSingleSync("GripperYAxis", axesDal.GetAxisSet(channelId).Gripper.YieldAxisYMovetoPos, 500, false);
+                                                aoGpYJuEsY.GetAxisSet(channelId).Gripper.MoveAbsSingleSync("GripperXAxis", aoGpYJuEsY.GetAxisSet(channelId).Gripper.YieldStartAxisxPos, 500, false);
+                                                aoGpYJuEsY.GetAxisSet(channelId).Gripper.MoveAbsSingleSync("GripperYAxis", aoGpYJuEsY.GetAxisSet(channelId).Gripper.YieldAxisYMovetoPos, 500, false);
 
 
-                                                axesDal.GetAxisSet(channelId).Gripper.Rotate("GripperRotaryAxis", axesDal.GetAxisSet(channelId).Gripper.YieldAxisGrabRotatetoPos, 500, false);
-                                                axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.MoveAbsSingleSync("choiceChannelZAxis", axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.SafePos, 500, false);
-                                                axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).MoveAbsSingleSync("choiceChannelSAxis", axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).SafePos, 500, false);
+                                                aoGpYJuEsY.GetAxisSet(channelId).Gripper.Rotate("GripperRotaryAxis", aoGpYJuEsY.GetAxisSet(channelId).Gripper.YieldAxisGrabRotatetoPos, 500, false);
+                                                aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelZ.MoveAbsSingleSync("choiceChannelZAxis", aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelZ.SafePos, 500, false);
+                                                aoGpYJuEsY.AxisSafeFind(aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelS[0]).MoveAbsSingleSync("choiceChannelSAxis", aoGpYJuEsY.AxisSafeFind(aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelS[0]).SafePos, 500, false);
                                                 break;
                                             }
                                         }
@@ -230,7 +230,7 @@ namespace DriverTest.UIView
                                             if (i == 1)
                                             {
                                                 Point3D Xy1 = nineRuner[4].Clone();
-                                                bool ret2 = dealXYR(grippersDal, Xy1.Y, Xy1.X, 4); //存偏移
+                                                bool ret2 = dealXYR(qWip3wMEKt, Xy1.Y, Xy1.X, 4); //存偏移
 
                                                 XYRObject carrierAllCaliration1 = new XYRObject()
                                                 {
@@ -244,7 +244,7 @@ namespace DriverTest.UIView
                                             if (i == 2)
                                             {
                                                 Point3D Xy1 = nineRuner[4].Clone();
-                                                bool ret2 = dealXYR(grippersDal, Xy1.Y, Xy1.X, 4); //存偏移
+                                                bool ret2 = dealXYR(qWip3wMEKt, Xy1.Y, Xy1.X, 4); //存偏移
 
                                                 XYRObject carrierAllCaliration1 = new XYRObject()
                                                 {
@@ -258,7 +258,7 @@ namespace DriverTest.UIView
                                             if (i == 3)
                                             {
                                                 Point3D Xy1 = nineRuner[5].Clone();
-                                                bool ret2 = dealXYR(grippersDal, Xy1.Y, Xy1.X, 5); //存偏移
+                                                bool ret2 = dealXYR(qWip3wMEKt, Xy1.Y, Xy1.X, 5); //存偏移
 
                                                 XYRObject carrierAllCaliration1 = new XYRObject()
                                                 {
@@ -272,7 +272,7 @@ namespace DriverTest.UIView
                                             if (i == 6)
                                             {
                                                 Point3D Xy1 = nineRuner[9].Clone();
-                                                bool ret2 = dealXYR(grippersDal, Xy1.Y, Xy1.X, 9); //存偏移
+                                                bool ret2 = dealXYR(qWip3wMEKt, Xy1.Y, Xy1.X, 9); //存偏移
 
                                                 XYRObject carrierAllCaliration1 = new XYRObject()
                                                 {
@@ -353,9 +353,9 @@ namespace DriverTest.UIView
                             nineRuner[i].Y = (float)Xy.Y;
                             nineRuner[i].Z = (float)Xy.Z;
 
-                            axesDal.GetAxisSet(channelId).Gripper.Rotate("GripperRotaryAxis", axesDal.GetAxisSet(channelId).Gripper.YieldAxisGrabRotatetoPos, 500, false);
-                            axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.MoveAbsSingleSync("choiceChannelZAxis", axesDal.GetAxisSet(channelId).AxisChoiceChannelZ.SafePos, 500, false);
-                            axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).MoveAbsSingleSync("choiceChannelSAxis", axesDal.AxisSafeFind(axesDal.GetAxisSet(channelId).AxisChoiceChannelS[0]).SafePos, 500, false);
+                            aoGpYJuEsY.GetAxisSet(channelId).Gripper.Rotate("GripperRotaryAxis", aoGpYJuEsY.GetAxisSet(channelId).Gripper.YieldAxisGrabRotatetoPos, 500, false);
+                            aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelZ.MoveAbsSingleSync("choiceChannelZAxis", aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelZ.SafePos, 500, false);
+                            aoGpYJuEsY.AxisSafeFind(aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelS[0]).MoveAbsSingleSync("choiceChannelSAxis", aoGpYJuEsY.AxisSafeFind(aoGpYJuEsY.GetAxisSet(channelId).AxisChoiceChannelS[0]).SafePos, 500, false);
                             Point3D Xy2 = nineRuner[i];
                             // Channels 1 to 6 take their stored offset from channel 4, and
                             // channels 7 and up take it from channel 9.
@@ -370,7 +370,7 @@ namespace DriverTest.UIView
                             int channelsss = 4;
                             if (i >= 7)
                                 channelsss = 9;
-                            dealXYR(grippersDal, Xy2.Y, Xy2.X, channelsss); //存偏移
+                            dealXYR(qWip3wMEKt, Xy2.Y, Xy2.X, channelsss); //存偏移
 
                             Console.WriteLine($"优化载盘通道{i}开启校准 结束");
                             // Zeroing the entry marks this channel as done, so the next click

@@ -58,7 +58,7 @@ namespace DriverTest.UIView
                     result = new HxResult();
                     // The blocking call runs off the UI thread. The check below reads whatever the
                     // callback stored by the time the task completes.
-                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { qWip3wMEKt.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     // Any non-success result ends the test, and the counter keeps the last fully
                     // completed cycle.
                     if (result.Result != ResultType.Success)
@@ -85,7 +85,7 @@ namespace DriverTest.UIView
                     parameter.Speed = 100f;
                     parameter.Acc = 30f;
                     result = new HxResult();
-                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { qWip3wMEKt.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     if (result.Result != ResultType.Success)
                     {
                         return;
@@ -108,7 +108,7 @@ namespace DriverTest.UIView
                     parameter.Speed = 100f;
                     parameter.Acc = 30f;
                     result = new HxResult();
-                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { qWip3wMEKt.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     if (result.Result != ResultType.Success)
                     {
                         return;
@@ -131,7 +131,7 @@ namespace DriverTest.UIView
                     parameter.Speed = 100f;
                     parameter.Acc = 30f;
                     result = new HxResult();
-                    await Task.Run(() => { grippersDal.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
+                    await Task.Run(() => { qWip3wMEKt.RD_GripTransport(parameter, new Action<HxResult>(r => result = r)); });
                     if (result.Result != ResultType.Success)
                     {
                         return;

@@ -21,18 +21,18 @@ namespace DriverTest.UIView
         public DeviceCalibrationSH()
         {
             plateCollection = new ObservableCollection<string>();
-            axesDal = null;
-            tipsDal = null;
-            grippersDal = null;
-            labwareNameList = new List<string>() { "Head1", "Head2" };
-            arrayList = new List<string> { "1", "2", "3" };
-            carrierList = new List<string>() { "1", "2", "3" };
-            platesList = new List<string>() { "1", "2", "3", "4", "5" };
-            singlePlateList = new List<string>() { "101", "102", "103", "104", "105", "106" };
-            coordList = new List<PositionCoord>();
-            connNo = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceCalibration.cfg");
-            bArmX = false;
-            bArmgrp = false;
+            aoGpYJuEsY = null;
+            OqcpK8h2XZ = null;
+            qWip3wMEKt = null;
+            yvmpn7xNB4 = new List<string>() { "Head1", "Head2" };
+            gUFp7t409U = new List<string> { "1", "2", "3" };
+            JcapaFwN2p = new List<string>() { "1", "2", "3" };
+            QS5pgsUkRY = new List<string>() { "1", "2", "3", "4", "5" };
+            dsnpjXsqht = new List<string>() { "101", "102", "103", "104", "105", "106" };
+            LbopyHulU3 = new List<PositionCoord>();
+            Cbep0awCY9 = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceCalibration.cfg");
+            Ja4pzQ1Bbl = false;
+            G5Qq1fVk5L = false;
             AxisPosX = 0.00f;
             AxisPosY1 = 0.00f;
             AxisPosZ1 = 0.00f;
@@ -56,8 +56,8 @@ namespace DriverTest.UIView
             AxisIsMoveGrabUD = false;
             AxisIsMoveGrabFB = false;
             AxisIsMoveGrabRotate = false;
-            operationCount = 1;
-            isClosing = false;
+            qqfqWEkcG7 = 1;
+            Tkwq6xNmg0 = false;
 
             InitializeComponent();
             // Loads the instrument configuration offline before any device call, so the model
@@ -74,7 +74,7 @@ namespace DriverTest.UIView
 
             // Replaces the constructor's default path with a model-specific file, e.g. model type
             // 3 gives "Model_3.cfg" in the application folder.
-            connNo = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Model_" + DriverLib.Engine.MethodAction.Instance.ModelType.ToString() + ".cfg");
+            Cbep0awCY9 = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Model_" + DriverLib.Engine.MethodAction.Instance.ModelType.ToString() + ".cfg");
             LoadDefaultData();
             tbGlobalSpeed.Text = DriverLib.Engine.MethodAction.Instance.GlobalSpeed.ToString();
 
@@ -109,17 +109,17 @@ namespace DriverTest.UIView
             {
                 // The "as" cast leaves the field null when the entry exists but is of another
                 // type, as does a missing key.
-                axesDal = DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic["WELDERIO_LVPCI_AXIS"] as AxesComp;
+                aoGpYJuEsY = DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic["WELDERIO_LVPCI_AXIS"] as AxesComp;
             }
 
             if (DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("WELDERIO_LVPCI_TIPS"))
             {
 
-                tipsDal = DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic["WELDERIO_LVPCI_TIPS"] as TipsComp;
+                OqcpK8h2XZ = DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic["WELDERIO_LVPCI_TIPS"] as TipsComp;
             }
             if (DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("WELDERIO_LVPCI_GRIPPERS"))
             {
-                grippersDal = DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic["WELDERIO_LVPCI_GRIPPERS"] as GrippersComp;
+                qWip3wMEKt = DriverLibrary.Singleton<ComponentsManager>.Instance.ComponentDic["WELDERIO_LVPCI_GRIPPERS"] as GrippersComp;
             }
 
             VisualCollection = this.GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));
@@ -129,8 +129,8 @@ namespace DriverTest.UIView
             switch (DriverLib.Engine.MethodAction.Instance.JudgeCPU())
             {
                 case 2:
-                    labwareNameList = new List<string>() { "Head1" };
-                    arrayList = new List<string>() { "1", "2" };
+                    yvmpn7xNB4 = new List<string>() { "Head1" };
+                    gUFp7t409U = new List<string>() { "1", "2" };
                     break;
 
                 default:
@@ -139,33 +139,33 @@ namespace DriverTest.UIView
             }
 
             // Channel numbers run from 1 to the tip count, e.g. TipsAll of 8 gives "1" to "8".
-            // This line needs the tips component, because it reads tipsDal without a null
+            // This line needs the tips component, because it reads OqcpK8h2XZ without a null
             // check.
-            carrierList = Enumerable.Range(1, Convert.ToInt32(tipsDal.TipsAll)).Select(u => u.ToString()).ToList();
+            JcapaFwN2p = Enumerable.Range(1, Convert.ToInt32(OqcpK8h2XZ.TipsAll)).Select(u => u.ToString()).ToList();
 
-            head.ItemsSource = labwareNameList;
-            if (labwareNameList.Count > 0)
+            head.ItemsSource = yvmpn7xNB4;
+            if (yvmpn7xNB4.Count > 0)
             {
                 head.SelectedIndex = 0;
             }
-            idArmComboBox.ItemsSource = arrayList;
-            if (arrayList.Count > 0)
+            idArmComboBox.ItemsSource = gUFp7t409U;
+            if (gUFp7t409U.Count > 0)
             {
                 idArmComboBox.SelectedIndex = 0;
             }
-            channel.ItemsSource = carrierList;
-            if (carrierList.Count > 0)
+            channel.ItemsSource = JcapaFwN2p;
+            if (JcapaFwN2p.Count > 0)
             {
                 channel.SelectedIndex = 0;
             }
             // Stored as a 1-based channel number; with an empty channel list the index stays -1
             // and this yields 0.
-            operationCount = channel.SelectedIndex + 1;
+            qqfqWEkcG7 = channel.SelectedIndex + 1;
 
-            JogMoveStep.ItemsSource = platesList;
+            JogMoveStep.ItemsSource = QS5pgsUkRY;
             // Preselects the second step size, "2", from the five jog steps.
             JogMoveStep.SelectedIndex = 1;
-            TipTestType.ItemsSource = singlePlateList;
+            TipTestType.ItemsSource = dsnpjXsqht;
             // No test type is chosen at start, so the user has to pick one.
             TipTestType.SelectedIndex = -1;
 

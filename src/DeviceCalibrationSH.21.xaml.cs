@@ -85,7 +85,7 @@ namespace DriverTest.UIView
             float.TryParse(tbZDestPos.Text, out z);
             float.TryParse(tbDDestPos.Text, out d);
             // Axis sets are numbered from 1, so the first head (index 0) maps to set 1.
-            AxisSet axisSet = axesDal.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = aoGpYJuEsY.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("获取轴组失败");
@@ -105,7 +105,7 @@ namespace DriverTest.UIView
             {
                 // D to the arm's S axis (the one the D box shows), then X and Y, then the selected
                 // channel's Z.
-                success = RunBySpeed(axesDal, "S" + axisSet.ArmId, d, 100, true, 60)
+                success = RunBySpeed(aoGpYJuEsY, "S" + axisSet.ArmId, d, 100, true, 60)
                     && TaskRunNotSafeArea(axisSet.ToAxisNameArray(), x, y)
                     && MoveChannelZ(axisSet, channelIndex, z, true, null);
             });

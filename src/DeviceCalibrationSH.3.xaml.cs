@@ -31,8 +31,8 @@ namespace DriverTest.UIView
                 return;
             }
 
-            axesDal = McCardConfigs.Instance.axesComp;
-            tipsDal = McCardConfigs.Instance.tipsComp;
+            aoGpYJuEsY = McCardConfigs.Instance.axesComp;
+            OqcpK8h2XZ = McCardConfigs.Instance.tipsComp;
             // Loading runs off the UI thread. Its result is discarded, and the log line is written
             // even when loading failed.
             await Task.Run(() => { LoadDefaultData();
@@ -47,17 +47,17 @@ namespace DriverTest.UIView
             if (!judge) return;
             // The position is read before stopping, and its axis points decide which Z axes are
             // stopped.
-            var axis = (AxisSet)axesDal.GetNowAxesPosition(1);
-            axesDal.StopMove(new string[] { AxisType.AXIS_X.ToString(), AxisType.AXIS_Y.ToString() });
-            tipsDal.StopMoveZ(axis.AxesPoints);
+            var axis = (AxisSet)aoGpYJuEsY.GetNowAxesPosition(1);
+            aoGpYJuEsY.StopMove(new string[] { AxisType.AXIS_X.ToString(), AxisType.AXIS_Y.ToString() });
+            OqcpK8h2XZ.StopMoveZ(axis.AxesPoints);
         }
 
         private void jjFUbKuWQb(object sender, RoutedEventArgs e) {
             // Exceptions are swallowed so that closing the view never fails on a stop error.
             try {
-                if (axesDal != null)
+                if (aoGpYJuEsY != null)
                 {
-                    axesDal.StopAxesMove();
+                    aoGpYJuEsY.StopAxesMove();
                 }
 
             }
@@ -100,31 +100,31 @@ namespace DriverTest.UIView
 
             try
             {
-                bool isRoute = File.Exists(connNo);
+                bool isRoute = File.Exists(Cbep0awCY9);
                 if (isRoute)
                 {
-                    var datas = File.ReadAllText(connNo);
-                    coordList = JsonConvert.DeserializeObject<List<PositionCoord>>(datas);
+                    var datas = File.ReadAllText(Cbep0awCY9);
+                    LbopyHulU3 = JsonConvert.DeserializeObject<List<PositionCoord>>(datas);
                 }
 
                 // If the file is absent, the previously held list is used. A file whose content
                 // deserializes to null makes Count throw, and the catch returns false without
                 // saving.
-                bool tpty = coordList.Count == 0;
+                bool tpty = LbopyHulU3.Count == 0;
                 if (tpty)
                 {
                     // One entry per plate of the list, so an empty list grows to PlateCount
                     // entries.
                     for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
                     {
-                        coordList.Add(NewPlateCoord(i));
+                        LbopyHulU3.Add(NewPlateCoord(i));
                     }
 
                     return SaveData();
                 }
 
                 // With 6 plates a full list holds 6 entries; a full list is kept as loaded.
-                bool wmst = coordList.Count == MethodAction.Instance.PlateCount;
+                bool wmst = LbopyHulU3.Count == MethodAction.Instance.PlateCount;
                 if (wmst)
                 {
                     return true;
@@ -135,10 +135,10 @@ namespace DriverTest.UIView
                     // Entries are matched by their plate row (Plated), not Index. Existing ones
                     // are kept as loaded, and missing ones are appended at the end, so the list
                     // is not sorted by plate.
-                    var lpca = coordList.FirstOrDefault(p => p.Plated == i - 1);
+                    var lpca = LbopyHulU3.FirstOrDefault(p => p.Plated == i - 1);
                     if (lpca != null) continue;
 
-                    coordList.Add(NewPlateCoord(i));
+                    LbopyHulU3.Add(NewPlateCoord(i));
                 }
 
                 return SaveData();
@@ -155,9 +155,9 @@ namespace DriverTest.UIView
         private bool SaveData() {
 
             try {
-                string data = JsonConvert.SerializeObject(coordList, Newtonsoft.Json.Formatting.Indented);
+                string data = JsonConvert.SerializeObject(LbopyHulU3, Newtonsoft.Json.Formatting.Indented);
                 // The whole file is rewritten. Any write error returns false instead of throwing.
-                File.WriteAllText(connNo, data);
+                File.WriteAllText(Cbep0awCY9, data);
                 return true;
             }
             catch (Exception ex) {

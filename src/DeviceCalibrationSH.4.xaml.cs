@@ -30,8 +30,8 @@ namespace DriverTest.UIView
             {
                 case "上针测试上Z运动":
                     {
-                        var axisSet = axesDal.GetAxisSet(1);
-                        var axis = tipsDal.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
+                        var axisSet = aoGpYJuEsY.GetAxisSet(1);
+                        var axis = OqcpK8h2XZ.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
                         // A step that is not a number makes float.Parse throw here, before any
                         // motion. Moving up is clamped to MaxLimit, e.g. 95 + 10 with a limit of
                         // 100 gives 100.
@@ -43,7 +43,7 @@ namespace DriverTest.UIView
                         // The collision check runs on the clamped target for the single selected
                         // channel. If it reports neither safe nor needLift, no motion starts and
                         // no message is shown.
-                        var result = tipsDal.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
+                        var result = OqcpK8h2XZ.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
                         if (isSafe)
                         {
                             // Copy the index on the UI thread, because the background task must
@@ -63,8 +63,8 @@ namespace DriverTest.UIView
                     break;
                 case "上针测试下Z运动":
                     {
-                        var axisSet = axesDal.GetAxisSet(1);
-                        var axis = tipsDal.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
+                        var axisSet = aoGpYJuEsY.GetAxisSet(1);
+                        var axis = OqcpK8h2XZ.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
                         // Moving down is clamped to MinLimit the same way, e.g. 3 - 5 with a limit
                         // of 0 gives 0.
                         var target = axis.Position - float.Parse(JogMoveStep.Text);
@@ -72,7 +72,7 @@ namespace DriverTest.UIView
                         bool isSafe = false, needLift = false;
                         List<int> conflicts = null;
                         string message = null;
-                        var result = tipsDal.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
+                        var result = OqcpK8h2XZ.CheckSafeMoveZ(new[] { axisSet.AxisNames[channel.SelectedIndex] }, new[] { target }, ref isSafe, ref conflicts, ref needLift, ref message);
                         if (isSafe)
                         {
                             var index = channel.SelectedIndex;
@@ -88,18 +88,18 @@ namespace DriverTest.UIView
                 case "液面判定上Z运动":
                     // The jog sign flips with XAxisReverse, so "up" keeps the same on-screen
                     // direction on reversed machines; the down case uses the opposite sign.
-                    axesDal.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? -1 : 1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? -1 : 1);
                     break;
                 case "液面判定下Z运动":
-                    axesDal.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? 1 : -1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.X}", MethodAction.Instance.XAxisReverse ? 1 : -1);
                     break;
 
                 case "扇针Z先运动":
-                    axesDal.AxisMove($"{AxisType.Z}", 1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.Z}", 1);
                     break;
 
                 case "TIP仓Z运动":
-                    axesDal.AxisMove($"{AxisType.Z}", -1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.Z}", -1);
                     break;
 
                 default: break;
@@ -121,15 +121,15 @@ namespace DriverTest.UIView
                 case "上针测试下Z运动":
                     // Stops every Z axis of set 1, not only the selected channel, so a move
                     // already handed to a background task is halted too.
-                    tipsDal.StopMoveZ(axesDal.GetAxisSet(1).AxisNames);
+                    OqcpK8h2XZ.StopMoveZ(aoGpYJuEsY.GetAxisSet(1).AxisNames);
                     break;
                 case "液面判定上Z运动":
                 case "液面判定下Z运动":
-                    axesDal.AxisStop($"{AxisType.X}");
+                    aoGpYJuEsY.AxisStop($"{AxisType.X}");
                     break;
                 case "扇针Z先运动":
                 case "TIP仓Z运动":
-                    axesDal.AxisStop($"{AxisType.Z}");
+                    aoGpYJuEsY.AxisStop($"{AxisType.Z}");
                     break;
                 default: break;
             }
@@ -146,16 +146,16 @@ namespace DriverTest.UIView
             switch (data)
             {
                 case "轨道双机Z运动":
-                    axesDal.AxisMove($"{AxisType.TrackZ}", -1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.TrackZ}", -1);
                     break;
                 case "轨道双机Z回程运动":
-                    axesDal.AxisMove($"{AxisType.TrackZ}", 1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.TrackZ}", 1);
                     break;
                 case "TIP仓YZ运动":
-                    axesDal.AxisMove($"{AxisType.TipZ}", 1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.TipZ}", 1);
                     break;
                 case "TIP仓YZ回程运动":
-                    axesDal.AxisMove($"{AxisType.TipZ}", -1);
+                    aoGpYJuEsY.AxisMove($"{AxisType.TipZ}", -1);
                     break;
                 case "流程一":
                     Task.Factory.StartNew<bool>(RunProcess1);

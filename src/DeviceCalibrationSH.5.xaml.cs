@@ -23,17 +23,17 @@ namespace DriverTest.UIView
             {
                 case "Camera_Up":
                     {
-                        axesDal.StopMove(AxisType.DoubleXYMotor.ToString());
+                        aoGpYJuEsY.StopMove(AxisType.DoubleXYMotor.ToString());
                         break;
                     }
                 case "Camera_Down":
                     {
-                        axesDal.StopMove(AxisType.DoubleXYMotor.ToString());
+                        aoGpYJuEsY.StopMove(AxisType.DoubleXYMotor.ToString());
                         break;
                     }
                 case "Plate_Up":
                     {
-                        grippersDal.StopMove(new List<string>
+                        qWip3wMEKt.StopMove(new List<string>
                         {
                             AxisType.FeedMotor.ToString()
                         });
@@ -41,7 +41,7 @@ namespace DriverTest.UIView
                     }
                 case "Plate_Down":
                     {
-                        grippersDal.StopMove(new List<string>
+                        qWip3wMEKt.StopMove(new List<string>
                         {
                             AxisType.FeedMotor.ToString()
                         });
@@ -49,7 +49,7 @@ namespace DriverTest.UIView
                     }
                 case "Lift_Up":
                     {
-                        grippersDal.StopMove(new List<string>
+                        qWip3wMEKt.StopMove(new List<string>
                         {
                             AxisType.GripperMotor.ToString()
                         });
@@ -57,7 +57,7 @@ namespace DriverTest.UIView
                     }
                 case "Lift_Down":
                     {
-                        grippersDal.StopMove(new List<string>
+                        qWip3wMEKt.StopMove(new List<string>
                         {
                             AxisType.GripperMotor.ToString()
                         });
@@ -65,12 +65,12 @@ namespace DriverTest.UIView
                     }
                 case "Clamp_Plate":
                     {
-                        axesDal.StopMove(AxisType.LiftUnclampMotor.ToString());
+                        aoGpYJuEsY.StopMove(AxisType.LiftUnclampMotor.ToString());
                         break;
                     }
                 case "UnClamp_Plate":
                     {
-                        axesDal.StopMove(AxisType.LiftUnclampMotor.ToString());
+                        aoGpYJuEsY.StopMove(AxisType.LiftUnclampMotor.ToString());
                         break;
                     }
             }
@@ -81,7 +81,7 @@ namespace DriverTest.UIView
             for (int i = 0; i < 200; ++i)
             {
                 bool single = (i % 2 == 0) ? true : false;
-                axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
+                aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                 if (single)
                 {
                     Thread.Sleep(1000);
@@ -101,13 +101,13 @@ namespace DriverTest.UIView
                 bool isSingle = (i % 2 == 0) ? true : false;
                 if(isSingle)
                 {
-                    axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
+                    aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                     Thread.Sleep(1000);
                 }
                 else
                 {
                     //吸真空60KPa
-                    axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 60f, 100, true);
+                    aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 60f, 100, true);
                     //延时3s
                     Thread.Sleep(3000);
                 }
@@ -119,7 +119,7 @@ namespace DriverTest.UIView
             for (int i = 0; i < 200; ++i)
             {
                 bool isSingle = (i % 2 == 0) ? true : false;
-                axesDal.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
+                aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                 if (isSingle)
                 {
                     Thread.Sleep(1000);

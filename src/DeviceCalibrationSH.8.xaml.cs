@@ -28,7 +28,7 @@ public partial class DeviceCalibrationSH : UserControl
         bool flag = true;
         // DeviceEnable is indexed one above the head's list position, so the first head in the
         // list reads entry 1. Adding or reordering heads must keep this offset.
-        AxisSet axisSet = (AxisSet)this.axesDal.DeviceEnable[this.head.SelectedIndex + 1];
+        AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         // If the caption matches neither known text, nothing changes and no axis call is made.
         if (this.idBtnXYZPause.Content.ToString() == vQ9VRRNsZ0psg8E1snv(2540))
         {
@@ -38,18 +38,18 @@ public partial class DeviceCalibrationSH : UserControl
             // The four results are ANDed into flag, so one failing axis makes the whole step
             // report false. Every call still runs, because &= does not short-circuit. flag is not
             // read afterwards.
-            flag &= EQ4q9oYZaKJfoebkE4K(this.axesDal, gSKr9IYklL8GktInjvV(axisSet));
-            flag &= EQ4q9oYZaKJfoebkE4K(this.axesDal, lYb5NSYH6sos7P7ytfj(axisSet));
-            flag &= EQ4q9oYZaKJfoebkE4K(this.axesDal, KiidmuYO4G7gqwOglx6(axisSet));
-            flag &= EQ4q9oYZaKJfoebkE4K(this.axesDal, JAYD5VYcjfen512Z6g6(axisSet));
+            flag &= EQ4q9oYZaKJfoebkE4K(this.aoGpYJuEsY, gSKr9IYklL8GktInjvV(axisSet));
+            flag &= EQ4q9oYZaKJfoebkE4K(this.aoGpYJuEsY, lYb5NSYH6sos7P7ytfj(axisSet));
+            flag &= EQ4q9oYZaKJfoebkE4K(this.aoGpYJuEsY, KiidmuYO4G7gqwOglx6(axisSet));
+            flag &= EQ4q9oYZaKJfoebkE4K(this.aoGpYJuEsY, JAYD5VYcjfen512Z6g6(axisSet));
         }
         else if (this.idBtnXYZPause.Content.ToString() == vQ9VRRNsZ0psg8E1snv(2548))
         {
             this.idBtnXYZPause.Content = vQ9VRRNsZ0psg8E1snv(2540);
-            flag &= nSZBHjYaqZsXQXauHen(this.axesDal, gSKr9IYklL8GktInjvV(axisSet));
-            flag &= nSZBHjYaqZsXQXauHen(this.axesDal, lYb5NSYH6sos7P7ytfj(axisSet));
-            flag &= nSZBHjYaqZsXQXauHen(this.axesDal, KiidmuYO4G7gqwOglx6(axisSet));
-            flag &= nSZBHjYaqZsXQXauHen(this.axesDal, JAYD5VYcjfen512Z6g6(axisSet));
+            flag &= nSZBHjYaqZsXQXauHen(this.aoGpYJuEsY, gSKr9IYklL8GktInjvV(axisSet));
+            flag &= nSZBHjYaqZsXQXauHen(this.aoGpYJuEsY, lYb5NSYH6sos7P7ytfj(axisSet));
+            flag &= nSZBHjYaqZsXQXauHen(this.aoGpYJuEsY, KiidmuYO4G7gqwOglx6(axisSet));
+            flag &= nSZBHjYaqZsXQXauHen(this.aoGpYJuEsY, JAYD5VYcjfen512Z6g6(axisSet));
         }
     }
 
@@ -64,19 +64,19 @@ public partial class DeviceCalibrationSH : UserControl
         bool flag = true;
         // This handler shares idBtnXYZPause with the XYZ handler, so pressing one flips the
         // caption the other reads.
-        AxisSet axisSet = (AxisSet)this.axesDal.DeviceEnable[this.head.SelectedIndex + 1];
+        AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         if (this.idBtnXYZPause.Content.ToString() == vQ9VRRNsZ0psg8E1snv(2540))
         {
             this.idBtnXYZPause.Content = vQ9VRRNsZ0psg8E1snv(2548);
             // Only two axes of the set are switched here, against four in the XYZ handler.
-            flag &= EQ4q9oYZaKJfoebkE4K(this.axesDal, CZ8kZ4Yl9AkhDUCSAUu(axisSet));
-            flag &= EQ4q9oYZaKJfoebkE4K(this.axesDal, YGCXZGYdcEH9fxR5fQK(axisSet));
+            flag &= EQ4q9oYZaKJfoebkE4K(this.aoGpYJuEsY, CZ8kZ4Yl9AkhDUCSAUu(axisSet));
+            flag &= EQ4q9oYZaKJfoebkE4K(this.aoGpYJuEsY, YGCXZGYdcEH9fxR5fQK(axisSet));
         }
         else if (this.idBtnXYZPause.Content.ToString() == vQ9VRRNsZ0psg8E1snv(2548))
         {
             this.idBtnXYZPause.Content = vQ9VRRNsZ0psg8E1snv(2540);
-            flag &= nSZBHjYaqZsXQXauHen(this.axesDal, CZ8kZ4Yl9AkhDUCSAUu(axisSet));
-            flag &= nSZBHjYaqZsXQXauHen(this.axesDal, YGCXZGYdcEH9fxR5fQK(axisSet));
+            flag &= nSZBHjYaqZsXQXauHen(this.aoGpYJuEsY, CZ8kZ4Yl9AkhDUCSAUu(axisSet));
+            flag &= nSZBHjYaqZsXQXauHen(this.aoGpYJuEsY, YGCXZGYdcEH9fxR5fQK(axisSet));
         }
     }
 
@@ -90,12 +90,12 @@ public partial class DeviceCalibrationSH : UserControl
     {
         // Stops only the vertical axes: Z4 and Z3 on the first driver, Z6 and Z5 on the second. X
         // and Y keep running.
-        this.axesDal.StopMove(new string[2]
+        this.aoGpYJuEsY.StopMove(new string[2]
         {
             AxisType.Z4.ToString(),
             AxisType.Z3.ToString()
         });
-        this.grippersDal.StopMove(new string[2]
+        this.qWip3wMEKt.StopMove(new string[2]
         {
             AxisType.Z6.ToString(),
             AxisType.Z5.ToString()
@@ -121,7 +121,7 @@ public partial class DeviceCalibrationSH : UserControl
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2556));
             return;
         }
-        AxisSet axisSet = (AxisSet)this.axesDal.DeviceEnable[this.head.SelectedIndex + 1];
+        AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         float num = Jf9xuSYA8SvgaZt1G8q(this.txtLiquidVolume.Text);
         // A negative index means no channel is selected. It must be caught before the channel
         // array is indexed, which would otherwise throw.
@@ -132,7 +132,7 @@ public partial class DeviceCalibrationSH : UserControl
         }
         AlarmCodeType alarmCodeType = default;
         // The alarm code is discarded. Only the boolean result picks which message is shown.
-        bool flag = this.tipsDal.Aspirate(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, false, true);
+        bool flag = this.OqcpK8h2XZ.Aspirate(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, false, true);
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2578));
         else
@@ -154,7 +154,7 @@ public partial class DeviceCalibrationSH : UserControl
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2556));
             return;
         }
-        AxisSet axisSet = (AxisSet)this.axesDal.DeviceEnable[this.head.SelectedIndex + 1];
+        AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         float num = Jf9xuSYA8SvgaZt1G8q(this.txtLiquidVolume.Text);
         if (this.channel.SelectedIndex < 0)
         {
@@ -163,7 +163,7 @@ public partial class DeviceCalibrationSH : UserControl
         }
         AlarmCodeType alarmCodeType = default;
         // The fourth argument is passed as zero.
-        bool flag = this.tipsDal.Dispense(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, 0.0f, false);
+        bool flag = this.OqcpK8h2XZ.Dispense(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, 0.0f, false);
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2606));
         else
@@ -178,18 +178,18 @@ public partial class DeviceCalibrationSH : UserControl
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Amypi7JirP(object sender, RoutedEventArgs e)
     {
-        AxisSet axisSet = (AxisSet)this.axesDal.DeviceEnable[this.head.SelectedIndex + 1];
+        AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         bool flag1 = false;
         if (this.channel.SelectedIndex < 0)
         {
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
             return;
         }
-        bool flag = eDpncTYfjVMLhOCnP8e(this.tipsDal, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex]);
+        bool flag = eDpncTYfjVMLhOCnP8e(this.OqcpK8h2XZ, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex]);
         // This overload takes an extra false argument, unlike the one in the Pickup_CK handler.
         // Success needs three things: the first call succeeds, the check call succeeds, and a tip
         // is actually reported mounted.
-        flag &= this.tipsDal.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], false, ref flag1);
+        flag &= this.OqcpK8h2XZ.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], false, ref flag1);
         flag &= flag1;
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2634));
@@ -205,14 +205,14 @@ public partial class DeviceCalibrationSH : UserControl
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void BkRpUX3DIQ(object sender, RoutedEventArgs e)
     {
-        AxisSet axisSet = (AxisSet)this.axesDal.DeviceEnable[this.head.SelectedIndex + 1];
+        AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         bool flag1 = false;
         if (this.channel.SelectedIndex < 0)
         {
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
             return;
         }
-        bool flag = this.tipsDal.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], ref flag1);
+        bool flag = this.OqcpK8h2XZ.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], ref flag1);
         // The non-short-circuit & means both values are always evaluated. A successful query that
         // finds no tip still counts as failure.
         if (flag & flag1)
@@ -226,32 +226,32 @@ public partial class DeviceCalibrationSH : UserControl
     {
         // The gripper axis handlers use AxisCollect entry 1, except the last one, which uses entry
         // 0.
-        HXAxis haxis = this.hcMotorDriverBus.AxisCollect[1];
+        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
         // The last argument, 60, is passed as given and carries no unit in this code.
-        TZTDJDYSBSlbg7Krf5B(this.hcMotorDriverBus, haxis, 60);
+        TZTDJDYSBSlbg7Krf5B(this.oYrqxYHKQd, haxis, 60);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void fX2p2NnD4d(object sender, RoutedEventArgs e)
     {
         float angle = 90f;
-        HXAxis haxis = this.hcMotorDriverBus.AxisCollect[1];
-        dJBcJ1Y0bFFPKHhtxL7(this.hcMotorDriverBus, haxis, angle);
+        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
+        dJBcJ1Y0bFFPKHhtxL7(this.oYrqxYHKQd, haxis, angle);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Qhcpw63rSv(object sender, RoutedEventArgs e)
     {
         float speed = 10f;
-        HXAxis haxis = this.hcMotorDriverBus.AxisCollect[1];
+        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
         // Speed 10 is sent together with a second fixed value of 100.
-        rVdtZvY3oSi2hqMFGea(this.hcMotorDriverBus, haxis, speed, 100);
+        rVdtZvY3oSi2hqMFGea(this.oYrqxYHKQd, haxis, speed, 100);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void BRypuVwQFJ(object sender, RoutedEventArgs e)
     {
-        HXAxis haxis = this.hcMotorDriverBus.AxisCollect[0];
-        WFLd6BY88hZVERN88Il(this.hcMotorDriverBus, haxis);
+        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[0];
+        WFLd6BY88hZVERN88Il(this.oYrqxYHKQd, haxis);
     }
 }

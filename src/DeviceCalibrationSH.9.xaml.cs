@@ -35,7 +35,7 @@ namespace DriverTest.UIView
 
             // Matches the selected plate's ID, its list row, as Teach and Edit do; Single throws
             // unless exactly one coordinate matches.
-            coord = coordList.Single(c => c.ID == listviewPlate.SelectedIndex);
+            coord = LbopyHulU3.Single(c => c.ID == listviewPlate.SelectedIndex);
 
             try
             {
@@ -93,7 +93,7 @@ namespace DriverTest.UIView
                         // Plate IDs are the list rows, in the same row-major order as the list
                         // view; Single throws if an ID is absent or duplicated.
                         int plateId = i * MethodAction.Instance.ColumnCount + j;
-                        PositionCoord plate = coordList.Single(c => c.ID == plateId);
+                        PositionCoord plate = LbopyHulU3.Single(c => c.ID == plateId);
                         // The indexer throws when a plate lacks this key; the seeded plates hold
                         // every key, and only Pos4 is also added on demand, on the selected
                         // plate.
@@ -125,13 +125,13 @@ namespace DriverTest.UIView
             if (tbGrabDestPos.Text.Length > 0)
             {
                 float target = Convert.ToSingle(tbGrabDestPos.Text);
-                HXAxis axis = grippersDal.GetAxis(AxisType.AX_Z.ToString());
+                HXAxis axis = qWip3wMEKt.GetAxis(AxisType.AX_Z.ToString());
                 bool result;
                 // Moving down uses the lower speed argument of 30 instead of 100.
                 if (target < axis.CurrentPosition)
-                    result = grippersDal.AxisMoveAbs("Z", target, 100, 30f, 10);
+                    result = qWip3wMEKt.AxisMoveAbs("Z", target, 100, 30f, 10);
                 else
-                    result = grippersDal.AxisMoveAbs("Z", target, 100, 100f, 10);
+                    result = qWip3wMEKt.AxisMoveAbs("Z", target, 100, 100f, 10);
 
                 MessageBox.Show("移动到目标位置" + (result ? "成功" : "失败"));
             }
@@ -149,7 +149,7 @@ namespace DriverTest.UIView
         {
             // Resets first so the level test starts from a known state.
             jjFUbKuWQb(null, null);
-            bArmX = true;
+            Ja4pzQ1Bbl = true;
             MethodAction.Instance.Start();
         }
     }

@@ -126,20 +126,20 @@ namespace DriverTest.UIView
         /// <summary>Moves one channel's Z of the set to the target.</summary>
         private bool MoveChannelZ(AxisSet axisSet, int channelIndex, float target, bool checkResult, string message)
         {
-            return tipsDal.RunToCoordAxis(tipsDal.AxisSafeFind(axisSet.AxisNames[channelIndex]), target, true).ChkOK();
+            return OqcpK8h2XZ.RunToCoordAxis(OqcpK8h2XZ.AxisSafeFind(axisSet.AxisNames[channelIndex]), target, true).ChkOK();
         }
 
         /// <summary>Lifts every channel Z of the set to its safe height, then moves them to the target.</summary>
         private bool LiftAndMoveZ(AxisSet axisSet, float target, bool checkResult, string message)
         {
             bool ok = true;
-            foreach (HXAxis axis in axisSet.AxisNames.Select(tipsDal.AxisSafeFind))
+            foreach (HXAxis axis in axisSet.AxisNames.Select(OqcpK8h2XZ.AxisSafeFind))
             {
-                ok &= tipsDal.RunToCoordAxis(axis, axis.SafePos, true).ChkOK();
+                ok &= OqcpK8h2XZ.RunToCoordAxis(axis, axis.SafePos, true).ChkOK();
             }
-            foreach (HXAxis axis in axisSet.AxisNames.Select(tipsDal.AxisSafeFind))
+            foreach (HXAxis axis in axisSet.AxisNames.Select(OqcpK8h2XZ.AxisSafeFind))
             {
-                ok &= tipsDal.RunToCoordAxis(axis, target, true).ChkOK();
+                ok &= OqcpK8h2XZ.RunToCoordAxis(axis, target, true).ChkOK();
             }
             return ok;
         }
@@ -163,7 +163,7 @@ namespace DriverTest.UIView
         /// <summary>Turns the gripper to the typed angle.</summary>
         private bool UiFuncModuleMoveGrabRDestPos(float destPos)
         {
-            return grippersDal.AxisMoveAbs("GrabRotate", destPos, 100, 100f, 10);
+            return qWip3wMEKt.AxisMoveAbs("GrabRotate", destPos, 100, 100f, 10);
         }
 
         private static bool RunBySpeed(AxesComp device, string axisName, float position, int speed, bool wait, int timeout)
@@ -179,31 +179,31 @@ namespace DriverTest.UIView
         /// <summary>Turns the rotary axes among the names to the angle.</summary>
         private bool TaskRunByDirForAng(string[] axisNames, float angle)
         {
-            string[] rotary = axisNames.Where(name => axesDal.AxisSafeFind(name).Type == HXAxisType.RAxis).ToArray();
-            return axesDal.MoveAbsSingleSync(rotary, rotary.Select(name => angle).ToArray(), 100, true);
+            string[] rotary = axisNames.Where(name => aoGpYJuEsY.AxisSafeFind(name).Type == HXAxisType.RAxis).ToArray();
+            return aoGpYJuEsY.MoveAbsSingleSync(rotary, rotary.Select(name => angle).ToArray(), 100, true);
         }
 
         /// <summary>Moves the first two axes of the names (X and Y) to the point.</summary>
         private bool TaskRunNotSafeArea(string[] axisNames, float x, float y)
         {
-            return axesDal.MoveAbsSingleSync(axisNames.Take(2).ToArray(), new[] { x, y }, 100, true);
+            return aoGpYJuEsY.MoveAbsSingleSync(axisNames.Take(2).ToArray(), new[] { x, y }, 100, true);
         }
 
         /// <summary>Moves the named axes to their safe positions.</summary>
         private bool TaskRunByDirForAxisName(string[] axisNames)
         {
-            return axesDal.MoveAbsSingleSync(axisNames, axisNames.Select(name => axesDal.AxisSafeFind(name).SafePos).ToArray(), 100, true);
+            return aoGpYJuEsY.MoveAbsSingleSync(axisNames, axisNames.Select(name => aoGpYJuEsY.AxisSafeFind(name).SafePos).ToArray(), 100, true);
         }
 
         private bool TaskRunBySpeed(string[] axisNames, float position, int speed)
         {
-            return axesDal.MoveAbsSingleSync(axisNames, axisNames.Select(name => position).ToArray(), speed, true);
+            return aoGpYJuEsY.MoveAbsSingleSync(axisNames, axisNames.Select(name => position).ToArray(), speed, true);
         }
 
         /// <summary>Raises (true) or lowers the needle push cylinder.</summary>
         private bool TaskCtrlLpushCylinder(bool up)
         {
-            return grippersDal.AxisMoveAbs("LpushCylinder", up ? 1f : 0f, 100, 100f, 10);
+            return qWip3wMEKt.AxisMoveAbs("LpushCylinder", up ? 1f : 0f, 100, 100f, 10);
         }
         #endregion
 
@@ -243,10 +243,10 @@ namespace DriverTest.UIView
                 IsSuccess = true;
                 if (IsLoosenFirst)
                 {
-                    IsSuccess &= Owner.grippersDal.AxisMoveAbs(AxisSet.EffectorName, 0f, 100, 100f, 10);
+                    IsSuccess &= Owner.qWip3wMEKt.AxisMoveAbs(AxisSet.EffectorName, 0f, 100, 100f, 10);
                 }
-                IsSuccess &= Owner.axesDal.MoveAbsSingleSync(new[] { AxisSet.X, AxisSet.AxisOf6, AxisSet.CommonZAxisName, AxisSet.RZAxisName }, new[] { XDest, GrabYDest, GrabZDest, GrabRDest }, 100, true);
-                IsSuccess &= Owner.grippersDal.AxisMoveAbs(AxisSet.EffectorName, GrabDest, 100, 100f, 10);
+                IsSuccess &= Owner.aoGpYJuEsY.MoveAbsSingleSync(new[] { AxisSet.X, AxisSet.AxisOf6, AxisSet.CommonZAxisName, AxisSet.RZAxisName }, new[] { XDest, GrabYDest, GrabZDest, GrabRDest }, 100, true);
+                IsSuccess &= Owner.qWip3wMEKt.AxisMoveAbs(AxisSet.EffectorName, GrabDest, 100, 100f, 10);
             }
         }
     }

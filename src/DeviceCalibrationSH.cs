@@ -68,7 +68,7 @@ namespace DriverTest.UIView
             }
             // SelectedIndex is zero-based while GetAxisSet takes a one-based number, so the first
             // head (index 0) asks for axis set 1.
-            o.AxisSet = (AxisSet)this.axesDal.GetAxisSet(this.head.SelectedIndex + 1);
+            o.AxisSet = (AxisSet)this.aoGpYJuEsY.GetAxisSet(this.head.SelectedIndex + 1);
             if (o.AxisSet == null)
             {
                 MessageBox.Show("");

@@ -33,28 +33,28 @@ namespace DriverTest.UIView
         /// Axis, tip and gripper access for this screen; nothing is assigned here, so each stays
         /// null until code sets it.
         /// </summary>
-        private AxesComp axesDal;
-        private TipsComp tipsDal;
-        private GrippersComp grippersDal;
+        private AxesComp aoGpYJuEsY;
+        private TipsComp OqcpK8h2XZ;
+        private GrippersComp qWip3wMEKt;
         /// <summary>
         /// Each list below starts empty, not null, so it can be enumerated or cleared before
         /// anything loads it.
         /// </summary>
-        private List<string> labwareNameList = new List<string>();//板材名称列表     
-        private List<string> arrayList = new List<string>();       //从设计界面AssayDesign中Step截取所有步骤里的板材名称
-        private List<string> carrierList = new List<string>();		//载入架列表
-        private List<string> platesList = new List<string>();        //整板列表
-        private List<string> singlePlateList = new List<string>();        //散孔列表
-        private List<PositionCoord> coordList = new List<PositionCoord>();//坐标位置
+        private List<string> yvmpn7xNB4 = new List<string>();//板材名称列表     
+        private List<string> gUFp7t409U = new List<string>();       //从设计界面AssayDesign中Step截取所有步骤里的板材名称
+        private List<string> JcapaFwN2p = new List<string>();		//载入架列表
+        private List<string> QS5pgsUkRY = new List<string>();        //整板列表
+        private List<string> dsnpjXsqht = new List<string>();        //散孔列表
+        private List<PositionCoord> LbopyHulU3 = new List<PositionCoord>();//坐标位置
         #endregion
         #region 变量:（2）轴ConNo与对应的轴X、Y1、Z1、S1、Y2、Z2、S2以及轴是否活动
         /// <summary>
         /// Starts as an empty string, not null, so string checks work before any connection is
         /// made.
         /// </summary>
-        private string connNo = "";//连接的配置号码
-        private bool bArmX;
-        private bool bArmgrp;
+        private string Cbep0awCY9 = "";//连接的配置号码
+        private bool Ja4pzQ1Bbl;
+        private bool G5Qq1fVk5L;
         /// <summary>
         /// Fody adds change notification to each auto-property, so assigning a new position updates
         /// any bound control without a manual PropertyChanged call.
@@ -164,15 +164,15 @@ namespace DriverTest.UIView
         /// <summary>
         /// Starts at zero; any count of operations builds on this value.
         /// </summary>
-        private int operationCount = 0;
+        private int qqfqWEkcG7 = 0;
         /// <summary>
         /// The pump and gripper motor bus of the screen's own driver board.
         /// </summary>
-        HCMotorDriverBus hcMotorDriverBus = new HCMotorDriverBus();
+        HCMotorDriverBus oYrqxYHKQd = new HCMotorDriverBus();
         /// <summary>
         /// Starts false, so the screen is treated as open until it is set.
         /// </summary>
-        private bool isClosing = false;
+        private bool Tkwq6xNmg0 = false;
         #endregion
     }
 }

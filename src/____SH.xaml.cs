@@ -120,23 +120,23 @@ namespace DriverTest.UIView
                 // the fixed pair of sets 1 and 2.
                 if (idArmComboBox.SelectedIndex < 1)
                 {
-                    AxisSet curAxisSet = (AxisSet)axesDal.GetAxisSet(idArmComboBox.SelectedIndex + 1);
+                    AxisSet curAxisSet = (AxisSet)aoGpYJuEsY.GetAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (curAxisSet == null)
                     {
                         DandDMessage("抓放构不确定!");
                         return;
                     }
 
-                    HXAxis effectorAxis = grippersDal.Axes.First(U => U.Name == curAxisSet.EffectorName);
+                    HXAxis effectorAxis = qWip3wMEKt.Axes.First(U => U.Name == curAxisSet.EffectorName);
                     float effectorPos = effectorAxis.GetBasePos();
 
                     //先复位公共轴
-                    float commonZPos = axesDal.Axes.First(U => U.Name == curAxisSet.CommonZAxisName).GetBasePos();
+                    float commonZPos = aoGpYJuEsY.Axes.First(U => U.Name == curAxisSet.CommonZAxisName).GetBasePos();
                     // Only a common Z above zero by more than 0.01 is raised back to 0 before any
                     // horizontal move, so the arm never travels sideways while lowered.
                     if (commonZPos > 0 && Math.Abs(commonZPos) > 0.01)
                     {
-                        isOk = RunBySpeed(axesDal, curAxisSet.CommonZAxisName, 0f, 100, true, 60);
+                        isOk = RunBySpeed(aoGpYJuEsY, curAxisSet.CommonZAxisName, 0f, 100, true, 60);
                         if (!isOk)
                         {
                             DandDMessage("Z轴复位失败！");
@@ -144,25 +144,25 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    float rotatePos = axesDal.Axes.First(U => U.Name == curAxisSet.RZAxisName).GetBasePos();
-                    HXGripper gripper = (HXGripper)grippersDal.GetGripper(curAxisSet.EffectorName);
+                    float rotatePos = aoGpYJuEsY.Axes.First(U => U.Name == curAxisSet.RZAxisName).GetBasePos();
+                    HXGripper gripper = (HXGripper)qWip3wMEKt.GetGripper(curAxisSet.EffectorName);
 
                     // Gripper service (unloading, rotate reset, gripper reset) runs only when the
                     // target X lies beyond the gripper's motor unit length; closer targets skip
                     // it.
                     if (posX > gripper.GetUnitLengthFromMotor())
                     {
-                        isOk = grippersDal.CheckObjectInHand(curAxisSet.EffectorName, false, out bool hasObject, true);
+                        isOk = qWip3wMEKt.CheckObjectInHand(curAxisSet.EffectorName, false, out bool hasObject, true);
                         //是否有料
                         if (isOk && hasObject)
                         {
                             //取出夹爪上的料
-                            HXAxis getGripAxis = grippersDal.Axes.First(F => F.Name.Contains(curAxisSet.EffectorName));
+                            HXAxis getGripAxis = qWip3wMEKt.Axes.First(F => F.Name.Contains(curAxisSet.EffectorName));
                             // Unloading is skipped when the grip axis already sits within 0.1 of
                             // zero, since it is then open.
                             if (Math.Abs(getGripAxis.GetBasePos()) > 0.1)
                             {
-                                isOk = RunBySpeedAndLag(grippersDal, curAxisSet.EffectorName, 0f, 100, 30f, 10);
+                                isOk = RunBySpeedAndLag(qWip3wMEKt, curAxisSet.EffectorName, 0f, 100, 30f, 10);
                                 if (!isOk)
                                 {
                                     DandDMessage("夹爪取料失败！");
@@ -175,7 +175,7 @@ namespace DriverTest.UIView
                         // 0.01 avoids re-driving an axis already in place.
                         if (Math.Abs(rotatePos - gripper.GetRotateResetPos()) > 0.01)
                         {
-                            isOk = RunBySpeed(axesDal, curAxisSet.RZAxisName, gripper.GetRotateResetPos(), 100, true, 60);
+                            isOk = RunBySpeed(aoGpYJuEsY, curAxisSet.RZAxisName, gripper.GetRotateResetPos(), 100, true, 60);
                             if (!isOk)
                             {
                                 DandDMessage("夹爪平移失败！");
@@ -185,7 +185,7 @@ namespace DriverTest.UIView
                         //夹爪复位
                         if (Math.Abs(effectorPos - gripper.GetResetPos()) > 0.1)
                         {
-                            isOk = RunBySpeedAndLag(grippersDal, curAxisSet.EffectorName, gripper.GetResetPos(), 100, 0f, 60);
+                            isOk = RunBySpeedAndLag(qWip3wMEKt, curAxisSet.EffectorName, gripper.GetResetPos(), 100, 0f, 60);
                             if (!isOk)
                             {
                                 DandDMessage("夹爪复位失败！");
@@ -196,7 +196,7 @@ namespace DriverTest.UIView
 
                     // Any rotary axis in the set is brought to posR before the X/Y move, so posR
                     // defaults to 0 when no R was entered.
-                    List<HXAxis> axes = curAxisSet.ToAxisNameList().Select(o => axesDal.AxisSafeFind(o)).ToList();
+                    List<HXAxis> axes = curAxisSet.ToAxisNameList().Select(o => aoGpYJuEsY.AxisSafeFind(o)).ToList();
                     List<HXAxis> rAxes = axes.FindAll(o => o.Type == HXAxisType.RAxis);
                     if (rAxes.Count > 0)
                     {
@@ -226,7 +226,7 @@ namespace DriverTest.UIView
                     }
 
                     //移动固定高度
-                    tipsDal.CheckSafeMoveZ(new string[] { curAxisSet.ZAxisNames[this.channel.SelectedIndex] }, new float[] { posZ }, out bool cancel, out List<int> cancelAxes, out bool isChangeOther, out DriverManager.TipsComp device);
+                    OqcpK8h2XZ.CheckSafeMoveZ(new string[] { curAxisSet.ZAxisNames[this.channel.SelectedIndex] }, new float[] { posZ }, out bool cancel, out List<int> cancelAxes, out bool isChangeOther, out DriverManager.TipsComp device);
 
                     // When the safety checker cancels the combined move, only the Z of the
                     // selected channel is driven, at speed 50, on the device the checker returned.
@@ -258,20 +258,20 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    AxisSet axisSet = (AxisSet)axesDal.GetAxisSet(1);
+                    AxisSet axisSet = (AxisSet)aoGpYJuEsY.GetAxisSet(1);
                     if (axisSet == null)
                     {
                         DandDMessage("抓放构不确定!");
                         return;
                     }
-                    AxisSet putAxisSet = (AxisSet)axesDal.GetAxisSet(2);
+                    AxisSet putAxisSet = (AxisSet)aoGpYJuEsY.GetAxisSet(2);
                     if (putAxisSet == null)
                     {
                         DandDMessage("抓放构不确定!");
                         return;
                     }
 
-                    List<HXAxis> axes = axisSet.ToAxisNameList().Select(o => axesDal.AxisSafeFind(o)).ToList();
+                    List<HXAxis> axes = axisSet.ToAxisNameList().Select(o => aoGpYJuEsY.AxisSafeFind(o)).ToList();
                     List<HXAxis> rAxes = axes.FindAll(o => o.Type == HXAxisType.RAxis);
                     if (rAxes.Count > 0)
                     {
@@ -286,7 +286,7 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    HXAxis commomZ = axesDal.Axes.First(U => axisSet.CommonZAxisName == U.Name);
+                    HXAxis commomZ = aoGpYJuEsY.Axes.First(U => axisSet.CommonZAxisName == U.Name);
                     float commonZPos = commomZ.GetBasePos();
                     float zLimit = commomZ.GetUnitLengthFromMotor();
 
@@ -308,7 +308,7 @@ namespace DriverTest.UIView
                     //取料
                     if (chkIsGrabHold.IsChecked != true)
                     {
-                        HXAxis hxaxis = grippersDal.Axes.First(U => U.Name == axisSet.EffectorName);
+                        HXAxis hxaxis = qWip3wMEKt.Axes.First(U => U.Name == axisSet.EffectorName);
                         float getI = hxaxis.GetBasePos();
                         // Positions 1 and 2 bring the effector to its motor unit length; positions
                         // 3 and 4 use its reset position instead.
