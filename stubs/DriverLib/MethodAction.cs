@@ -17,9 +17,9 @@ namespace DriverLib.Engine
         /// <summary>The simulated machine is of no real model.</summary>
         public ModelType ModelType { get; set; } = ModelType.Simulate;
 
-        /// <summary>Plate magazines and plates in each, as the simulated machine is set up.</summary>
+        /// <summary>Plate magazines and plates in each, as the simulated machine is set up: as many plate positions as the largest deck a screen lists (the mRNA screen's 29).</summary>
         public int DeviceCount { get; set; } = 1;
-        public int PlateCount { get; set; } = 6;
+        public int PlateCount { get; set; } = 29;
 
         public bool IsInitialized { get; private set; }
 
