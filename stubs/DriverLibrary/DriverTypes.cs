@@ -15,14 +15,11 @@ namespace DriverLibrary
 
 
 
-    /// <summary>Progress of the running operation; its message needs nothing kept.</summary>
+    /// <summary>Progress and message of the running operation; the simulated machine shows neither.</summary>
     public static class ApiHelper
     {
-        public static int Progress { get; private set; }
-
         public static void UpdateValue(int value, int total)
         {
-            Progress = value * total;
         }
 
         public static void SetCurrentMessage(string message)
