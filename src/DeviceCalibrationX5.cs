@@ -9,12 +9,12 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationX5 : UserControl,IComponentConnector
     {
         /// <summary>
-        /// Tags the position selected in the position list with the key of the selected region
-        /// entry. This throws if no position is selected.
+        /// Tags the newly selected position with the key of the selected region entry. This throws
+        /// if AddedItems is empty, such as when the selection is cleared.
         /// </summary>
         public void RegionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ((PositionCoord)positionComboBox.SelectedItem).Region = ((KeyValuePair<string, ObservableCollection<PositionCoord>>)((ComboBox)sender).SelectedItem).Key;
+            ((PositionCoord)e.AddedItems[0]).Region = ((KeyValuePair<string, ObservableCollection<PositionCoord>>)((ComboBox)sender).SelectedItem).Key;
         }
 
         public void PositionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
