@@ -29,7 +29,7 @@ namespace DriverTest.UIView
             }
             // The channel index is used directly as the index into Tips, so the channel list order
             // must match the tip order.
-            result = tipsComp.CheckTip(axisSet.Tips[channel.SelectedIndex]);
+            result = mpwGdTa32Q.CheckTip(axisSet.Tips[channel.SelectedIndex]);
             if (result)
             {
                 MessageBox.Show("");

@@ -122,8 +122,8 @@ namespace DriverTest.UIView
                     );
                     // The tip group is read after the first group, which fixes which value Y1 ends
                     // up holding in each pass.
-                    if (tipsComp != null && tipsComp.Axes != null)
-                        Parallel.ForEach(tipsComp.Axes, (e) =>
+                    if (mpwGdTa32Q != null && mpwGdTa32Q.Axes != null)
+                        Parallel.ForEach(mpwGdTa32Q.Axes, (e) =>
                      {
                          switch (e.Name)
                          {

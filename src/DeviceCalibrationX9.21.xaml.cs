@@ -25,7 +25,7 @@ namespace DriverTest.UIView
             float detectHeight = 100f;
             int detectSpeed = 50;
             bool liquidDetected = false;
-            AxisSet axisSet = (AxisSet)this.wkfGRk1wBP.GetAxisSet(1);
+            AxisSet axisSet = (AxisSet)this.axesComp.GetAxisSet(1);
             // The instrument call runs on a worker thread so the UI thread stays free to repaint
             // while the window is locked.
             Task t1 = Task.Factory.StartNew(() =>

@@ -109,7 +109,7 @@ namespace DriverTest.UIView
             float.TryParse(tbDDestPos.Text, out dPos);
 
             //move point
-            var axisSet = (AxisSet)wkfGRk1wBP.GetAxisSet(head.SelectedIndex + 1);
+            var axisSet = (AxisSet)axesComp.GetAxisSet(head.SelectedIndex + 1);
 
             if (axisSet == null)
             {

@@ -30,7 +30,7 @@ public partial class DeviceCalibrationX9 : UserControl
 		{
 			var job = new ZAxisMinusJog();
 			job.Owner = this;
-			job.AxisSet = GetAxisSet(wkfGRk1wBP, 1);
+			job.AxisSet = GetAxisSet(axesComp, 1);
 			// Channel order is the reverse of the axis-name order, so the selected index counts
 			// from the end of the array; with 4 axes, channel 0 maps to index 3.
 			int axisIndex = GetAxisNames(job.AxisSet).Length - GetSelectedIndex(channel) - 1;
@@ -50,7 +50,7 @@ public partial class DeviceCalibrationX9 : UserControl
 		{
 			var job = new ZAxisPlusJog();
 			job.Owner = this;
-			job.AxisSet = GetAxisSet(wkfGRk1wBP, 1);
+			job.AxisSet = GetAxisSet(axesComp, 1);
 			int axisIndex = GetAxisNames(job.AxisSet).Length - GetSelectedIndex(channel) - 1;
 			HXAxis axis = GetTipAxis(tipsComp, GetAxisNames(job.AxisSet)[axisIndex]);
 			job.Target = GetCurrentPosition(axis) + ToSingle(tbZJogMoveStep.Text);
@@ -106,7 +106,7 @@ public partial class DeviceCalibrationX9 : UserControl
 			var job = new XAxisMinusJog();
 			job.Owner = this;
 			job.Target = 0f;
-			HXAxis axis = GetAxis(wkfGRk1wBP, AxisType.X.ToString());
+			HXAxis axis = GetAxis(axesComp, AxisType.X.ToString());
 			// X reversal swaps the direction and the limit check in the same way as Y.
 			if (IsXDirectionReversed(MethodAction.Instance))
 			{
@@ -127,7 +127,7 @@ public partial class DeviceCalibrationX9 : UserControl
 			var job = new XAxisPlusJog();
 			job.Owner = this;
 			job.Target = 0f;
-			HXAxis axis = GetAxis(wkfGRk1wBP, AxisType.X.ToString());
+			HXAxis axis = GetAxis(axesComp, AxisType.X.ToString());
 			if (IsXDirectionReversed(MethodAction.Instance))
 			{
 				job.Target = GetCurrentPosition(axis) - ToSingle(tbXJogMoveStep.Text);
@@ -150,7 +150,7 @@ public partial class DeviceCalibrationX9 : UserControl
 				return;
 			}
 
-			AxisSet axisSet = GetAxisSet(wkfGRk1wBP, GetSelectedIndex(head) + 1);
+			AxisSet axisSet = GetAxisSet(axesComp, GetSelectedIndex(head) + 1);
 			float volume = ParseSingle(tbSJogMoveStep.Text);
 			// A channel index of -1 means nothing is selected, and indexing the tip array with it
 			// would be out of range.
@@ -187,7 +187,7 @@ public partial class DeviceCalibrationX9 : UserControl
 				return;
 			}
 
-			AxisSet axisSet = GetAxisSet(wkfGRk1wBP, GetSelectedIndex(head) + 1);
+			AxisSet axisSet = GetAxisSet(axesComp, GetSelectedIndex(head) + 1);
 			float volume = ParseSingle(tbSJogMoveStep.Text);
 			if (GetSelectedIndex(channel) < 0)
 			{

@@ -91,8 +91,8 @@ namespace DriverTest.UIView
             // Channels are numbered in the opposite order to the NameOf5 array. With 8 names,
             // channel 0 maps to index 7 and channel 7 maps to index 0.
             int index = axisSet.NameOf5.Length - channel.SelectedIndex - 1;
-            flag5 = cUEMGnpLcijuD7abQXY(tipsComp, axisSet.NameOf5[index]);
-            flag5 &= tipsComp.CheckTipMound(axisSet.NameOf5[index], false, ref result);
+            flag5 = cUEMGnpLcijuD7abQXY(mpwGdTa32Q, axisSet.NameOf5[index]);
+            flag5 &= mpwGdTa32Q.CheckTipMound(axisSet.NameOf5[index], false, ref result);
             // The check passes only if the preparatory call succeeds, the driver call succeeds,
             // and the driver reports a mounted tip through result.
             flag5 &= result;
@@ -118,7 +118,7 @@ namespace DriverTest.UIView
             }
             // Uses the same reversed channel-to-axis mapping as the mount check above.
             int index = axisSet2.NameOf5.Length - channel.SelectedIndex - 1;
-            result4 = tipsComp.CheckTipMound(axisSet2.NameOf5[index], ref result3);
+            result4 = mpwGdTa32Q.CheckTipMound(axisSet2.NameOf5[index], ref result3);
             // Both the call status and the reported tip state must be true for the check to count
             // as passed.
             bool flag8 = result4 & result3;

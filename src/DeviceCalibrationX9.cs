@@ -20,53 +20,53 @@ namespace DriverTest.UIView
 
 		public ObservableCollection<string> plateCollection;
 
-		private AxesComp wkfGRk1wBP;
+		private AxesComp axesComp;
 
 		private TipsComp tipsComp;
 
-		private GrippersComp qncGrQKhHi;
+		private GrippersComp grippersComp;
 
-		private List<string> aYyGcROQmu;
+		private List<string> listDriver;
 
-		private List<string> jSOGvtdANq;
+		private List<string> listLiquidMotor;
 
-		private List<string> lavGek5Tcj;
+		private List<string> listLoadMotor;
 
-		private List<string> cxtG46eyZV;
+		private List<string> listHead96Motor;
 
-		private List<string> PhsGtRKu3m;
+		private List<string> listHead8Motor;
 
 		/// <summary>
 		/// Holds origin coordinates as a list of PositionCoord entries even though the name reads
 		/// as a dictionary.
 		/// </summary>
-		private List<PositionCoord> v8aGWtmx0N;
+		private List<PositionCoord> dicOriginCoordX9;
 
-		private string a0WGxHBoaB;
+		private string strDataRootRelativePath;
 
 		/// <summary>
 		/// Mirrors the continuous-jog check box; code that reads this field sees the last stored
 		/// value, not the live check box state.
 		/// </summary>
-		private bool nN2G6jpDkX;
+		private bool bIsContinuouslyJog;
 
 		/// <summary>
 		/// Mirrors the loosen-first check box for gripper operations in the same way.
 		/// </summary>
-		private bool NqaGIUYMEV;
+		private bool bIsLoosenFirst;
 
 		/// <summary>
 		/// Arm index for the selected arm; it must match an entry the arm combo box offers.
 		/// </summary>
-		private int q8yGH1UTIG;
+		private int armNo;
 
 		/// <summary>
 		/// Bus for the gripper motor driver; it is null until assigned and must be checked before
 		/// gripper commands are sent.
 		/// </summary>
-		private HCMotorDriverBus DD1GoFJRRV;
+		private HCMotorDriverBus _gripper;
 
-		private bool LNuGYRqUgh;
+		private bool _bHome;
 
 		/// <summary>
 		/// Fody weaves change notification into these auto-properties, so assigning a new reading

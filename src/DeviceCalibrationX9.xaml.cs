@@ -24,7 +24,7 @@ namespace DriverTest.UIView
         {
             plateCollection = new ObservableCollection<string>();
             wkfGRk1wBP = null;
-            tipsComp = null;
+            mpwGdTa32Q = null;
             qncGrQKhHi = null;
             aYyGcROQmu = new List<string>() { "IDA", "IDD" };
             jSOGvtdANq = new List<string>() { "LEFT", "RIGHT", "BOTH" };
@@ -90,7 +90,7 @@ namespace DriverTest.UIView
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Axes"))
                 wkfGRk1wBP = Singleton<ComponentsManager>.Instance.ComponentDic["Axes"] as AxesComp;
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Tips"))
-                tipsComp = Singleton<ComponentsManager>.Instance.ComponentDic["Tips"] as TipsComp;
+                mpwGdTa32Q = Singleton<ComponentsManager>.Instance.ComponentDic["Tips"] as TipsComp;
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Grippers"))
                 qncGrQKhHi = Singleton<ComponentsManager>.Instance.ComponentDic["Grippers"] as GrippersComp;
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Gripper_HC"))
@@ -105,9 +105,9 @@ namespace DriverTest.UIView
             // them. The step jogs act on the head DecodeString(792), the X jog and the stop on "X".
             aYyGcROQmu = new List<string>() { "IDA", DecodeString(792), "X" };
             jSOGvtdANq = new List<string>() { "PLATE1", "PLATE2" };
-            // This needs the Tips component; if no "Tips" entry was registered, tipsComp is
+            // This needs the Tips component; if no "Tips" entry was registered, mpwGdTa32Q is
             // still null here. With TipsAll of 8 the channel list is "1" to "8".
-            lavGek5Tcj = Enumerable.Range(1, Convert.ToInt32(tipsComp.TipsAll)).Select(item => item.ToString()).ToList();
+            lavGek5Tcj = Enumerable.Range(1, Convert.ToInt32(mpwGdTa32Q.TipsAll)).Select(item => item.ToString()).ToList();
             x.ForEach(item =>
             {
                 var border = Common.UIHelper.GetChild<Border>(item);

@@ -127,7 +127,7 @@ namespace DriverTest.UIView
 
       AxisSet axes = wkfGRk1wBP.GetAxisSet(1);
       wkfGRk1wBP.StopMove(new string[] { AxisType.X.ToString(), AxisType.Y.ToString() });
-      tipsComp.StopMoveZ(axes.AxisNames);
+      mpwGdTa32Q.StopMoveZ(axes.AxisNames);
     }
     
 
