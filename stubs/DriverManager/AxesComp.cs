@@ -748,8 +748,16 @@ namespace DriverManager
         public float GetMotorCoord_GrabRotate(int dev) => GetPosition("GrabRotate");
         public float GetEncoder_GrabRotate(int dev) => GetPosition("GrabRotate");
 
-        /// <summary>The head reports a move it was sent as working once, at the first ask: the move has ended by the next.</summary>
-        public bool IsWorking_Head(int dev) => System.Threading.Interlocked.Exchange(ref headMoveSent, 0) == 1 || headAxes.Any(name => AxisSafeFind(name).IsMove);
+        /// <summary>The head reports a move it was sent as working to its first two asks, one for each of the
+        /// mRNA screen's askers (its 100 ms poll and the home's wait): the move has ended by the next.</summary>
+        public bool IsWorking_Head(int dev)
+        {
+            lock (headAxes)
+            {
+                if (headMoveSent > 0) { headMoveSent--; return true; }
+            }
+            return headAxes.Any(name => AxisSafeFind(name).IsMove);
+        }
 
         private int headMoveSent;
 
@@ -758,7 +766,7 @@ namespace DriverManager
         /// <summary>Moves the head's X, Y1, Z1 and S1 to the given positions.</summary>
         public bool Move_Idle_Head(int dev, float X, float Y1, float Z1, float S1)
         {
-            headMoveSent = 1;
+            lock (headAxes) headMoveSent = 2;
             return MoveTo("X", X, 100, true) & MoveTo("Y1", Y1, 100, true) & MoveTo("Z1", Z1, 100, true) & MoveTo("S1", S1, 100, true);
         }
 
