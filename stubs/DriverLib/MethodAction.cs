@@ -776,10 +776,8 @@ namespace DriverLib.Engine
         /// <summary>True once the main control has been reached.</summary>
         public bool IsConnected { get; set; }
 
-        /// <summary>Whether the running commands are paused.</summary>
-        public bool IsPaused { get; private set; }
-
-        public void SetPause(bool pause) => IsPaused = pause;
+        /// <summary>Pauses the running commands; the simulated ones have already ended.</summary>
+        public void SetPause(bool pause) { }
 
         public void SetSpeed(float speed) => GlobalSpeed = speed;
 

@@ -153,15 +153,18 @@ namespace DriverLib.Engine
     {
         public object _Rack { get; set; }
         public Dictionary<int, Ellipse> CpointPositions { get; } = new Dictionary<int, Ellipse>();
-        public int Move { get; private set; }
-        public int TipSelected { get; private set; }
-        public int SaveCount { get; private set; }
+        /// <summary>The move and tip chosen, and the save: the simulated display keeps none of them.</summary>
+        public void MoveProtpery(int move)
+        {
+        }
 
-        public void MoveProtpery(int move) => Move = move;
+        public void BackTipSelect(int tip)
+        {
+        }
 
-        public void BackTipSelect(int tip) => TipSelected = tip;
-
-        public void BackSave() => SaveCount++;
+        public void BackSave()
+        {
+        }
 
         public void AddCpointPosition(int index, Ellipse ellipse) => CpointPositions[index] = ellipse;
     }
@@ -193,8 +196,6 @@ namespace DriverLib.Engine
 
         public bool markTip { get; set; }
         public HostMainView mainView { get; } = new HostMainView();
-        public object PropertyView { get; private set; }
-        public string[] ShownPath { get; private set; }
 
         public event Action _regiestResShowNotForm;
 
@@ -212,12 +213,14 @@ namespace DriverLib.Engine
 
         public object getPropertyGridView(CsvasrsMgr configuration, string[] path) => configuration;
 
-        public void showPropertyView(object view) => PropertyView = view;
+        /// <summary>Shows the property view; the simulated host has no window for it.</summary>
+        public void showPropertyView(object view)
+        {
+        }
 
         /// <summary>Shows the resource at the path, then runs the handlers waiting for it.</summary>
         public void resShow(string[] path)
         {
-            ShownPath = path;
             _regiestResShowNotForm?.Invoke();
         }
     }

@@ -51,7 +51,6 @@ namespace DriverLib.Engine
             public MRNAParamEntity mRNAParamEntity { get; set; } = FileOperationHelper.LoadParam();
 
             /// <summary>The operating state: 1 idle, 2 moving, 3 stopped.</summary>
-            public int OperatingState { get; private set; } = 1;
 
             public double GetActualPos(int node)
             {
@@ -89,7 +88,7 @@ namespace DriverLib.Engine
             {
             }
 
-            public void SetOperatingState(int state) => OperatingState = state;
+            public void SetOperatingState(int state) { }
 
             /// <summary>The unload settings of a robot's lift axis.</summary>
             public UnloadTipsMParamWH setUnloadTipsParam(int robotId, int liftAxisId, int type)

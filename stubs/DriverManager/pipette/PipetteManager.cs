@@ -14,7 +14,6 @@ namespace DriverManager.pipette
         public Point3D RefPosition { get; private set; }
         public Point3D TcUpPosition { get; set; } = new Point3D();
         public Point3D TcLowPosition { get; set; } = new Point3D();
-        public bool IsPaused { get; private set; }
 
         /// <summary>Takes the reference point.</summary>
         public void Init(Point3D refPosition, string refX, string refY)
@@ -28,7 +27,8 @@ namespace DriverManager.pipette
             PressPlateRefPosition = RefPosition;
         }
 
-        public void Pause() => IsPaused = true;
+        /// <summary>Pauses the pipette; its simulated moves have already ended.</summary>
+        public void Pause() { }
     }
 
     /// <summary>The tip positions of the arms, by arm number, and the measured real positions.</summary>
