@@ -15,20 +15,15 @@ namespace DriverLibrary
 
 
 
-    /// <summary>Progress and message of the running operation.</summary>
+    /// <summary>Progress and message of the running operation; the simulated machine shows neither.</summary>
     public static class ApiHelper
     {
-        public static int Progress { get; private set; }
-        public static string CurrentMessage { get; private set; }
-
         public static void UpdateValue(int value, int total)
         {
-            Progress = value * total;
         }
 
         public static void SetCurrentMessage(string message)
         {
-            CurrentMessage = message;
         }
     }
 }
