@@ -20,8 +20,10 @@ namespace DriverLib.Engine
 
         public static ResultTip EngineChoiceFindMultiByAi(ChoiceMParamWH param) => Of(MethodAction.Instance.Choice(param));
 
-        /// <summary>The camera scan: the simulated camera finds the object where it is set.</summary>
-        public static ResultTip EngineChoiceFindMultiByCCDScan(UltrasonicMParam param) => LastResult = ResultTip.Pass;
+        /// <summary>The camera scan: the arm goes to the scan point, and the scan passes when the wave buffer
+        /// given holds the waveArraySize samples it is to return.</summary>
+        public static ResultTip EngineChoiceFindMultiByCCDScan(UltrasonicMParam param)
+            => LastResult = MethodAction.Instance.Move(param.xAxisVal, param.yAxisVal, param.armId) && param.waveData?.Length == param.waveArraySize ? ResultTip.Pass : ResultTip.Fail;
 
         public static ResultTip EngineLoadTips(LoadTipsMParamWH param) => Of(MethodAction.Instance.LoadTips(param));
 
