@@ -66,8 +66,10 @@ namespace DriverManager.HXGripper_HC
             return 0;
         }
 
+        /// <summary>Sets the axis's top speed to the one given (when enabled).</summary>
         public int DriverSetMaxSpeed(bool enable, HXAxis axis, int speed)
         {
+            if (enable) axis.Speed = speed;
             return 0;
         }
 
