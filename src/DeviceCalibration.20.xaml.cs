@@ -119,7 +119,7 @@ namespace DriverTest.UIView
                 if (idArmComboBox.Value() < (MethodAction.Instance.ModelSelect != ModelType.HS && MethodAction.Instance.ModelSelect != ModelType.YSU && MethodAction.Instance.ModelSelect != ModelType.TongDao && MethodAction.Instance.ModelSelect != ModelType.Robot && MethodAction.Instance.ModelSelect != ModelType.JSU ? 2 : 1))
                 {
                     // The combo value is zero-based, but axis sets are numbered from 1.
-                    AxisSet axisSet = MjVWdabiCj.GetAxisSet(idArmComboBox.Value() + 1);
+                    AxisSet axisSet = mainDriver.GetAxisSet(idArmComboBox.Value() + 1);
                     if (axisSet == null)
                     {
                         ShowMessageBoxs("校准失败!找不到对用轴组");
@@ -130,12 +130,12 @@ namespace DriverTest.UIView
                     {
                         // First throws if no axis has this origin. The catch block then ends the
                         // run and the flag is cleared.
-                        float axisPos = MjVWdabiCj.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
+                        float axisPos = mainDriver.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
                         // Z is raised to 0 only when it sits above 0 by more than the 0.01
                         // tolerance. Zero or negative positions are left as they are.
                         if (axisPos > 0 && Math.Abs(axisPos) > 0.01)
                         {
-                            result = SyncMoveAbs(MjVWdabiCj, axisSet.ZAxis, 0, 100, true);
+                            result = SyncMoveAbs(mainDriver, axisSet.ZAxis, 0, 100, true);
                             if (!result)
                             {
                                 ShowMessageBoxs("校准失败!Z轴归零失败");
@@ -145,15 +145,15 @@ namespace DriverTest.UIView
                     }
                     else if (MethodAction.Instance.ModelSelect == ModelType.YSU || MethodAction.Instance.ModelSelect == ModelType.HS || MethodAction.Instance.ModelSelect == ModelType.TongDao)
                     {
-                        HXAxis hXAxisGripper = kvCWc13kJU.Axes.First(w => w.Origin == axisSet.Gripper);
+                        HXAxis hXAxisGripper = gripperDriver.Axes.First(w => w.Origin == axisSet.Gripper);
                         // The gripper position is read before Z is raised, and the comparison with
                         // UpperStroke further down uses this earlier reading.
                         float hXAxisGripperPos = hXAxisGripper.Position;
-                        float hXAxisZPos = MjVWdabiCj.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
+                        float hXAxisZPos = mainDriver.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
 
                         if (hXAxisZPos > 0 && Math.Abs(hXAxisZPos) > 0.01)
                         {
-                            result = SyncMoveAbs(MjVWdabiCj, axisSet.ZAxis, 0, 100, true);
+                            result = SyncMoveAbs(mainDriver, axisSet.ZAxis, 0, 100, true);
                             if (!result)
                             {
                                 ShowMessageBoxs("校准失败!Z轴归零失败");
@@ -161,21 +161,21 @@ namespace DriverTest.UIView
                             }
                         }
 
-                        float hXAxisXPos = MjVWdabiCj.Axes.First(w => w.Origin == axisSet.XAxis).Position;
+                        float hXAxisXPos = mainDriver.Axes.First(w => w.Origin == axisSet.XAxis).Position;
 
-                        HXGripper gripper = kvCWc13kJU.Grippers[axisSet.Gripper];
+                        HXGripper gripper = gripperDriver.Grippers[axisSet.Gripper];
                         // Only a target X beyond the gripper's MaxStroke needs the gripper
                         // cleared. If an object is held and the rotate axis is more than 0.1 from
                         // 0, the gripper is moved to 0 first.
                         if (mX > gripper.MaxStroke)
                         {
-                            result = kvCWc13kJU.CheckObjectInHand(axisSet.Gripper, false, out bool haveObject, true);
+                            result = gripperDriver.CheckObjectInHand(axisSet.Gripper, false, out bool haveObject, true);
                             if (result && haveObject)
                             {
-                                HXAxis hXAxis = kvCWc13kJU.Axes.First(w => w.Origin == axisSet.Rotate);
+                                HXAxis hXAxis = gripperDriver.Axes.First(w => w.Origin == axisSet.Rotate);
                                 if (Math.Abs(hXAxis.Position) > 0.1)
                                 {
-                                    result = SyncMoveAbs(kvCWc13kJU, axisSet.Gripper, 0, 100, 30, 10);
+                                    result = SyncMoveAbs(gripperDriver, axisSet.Gripper, 0, 100, 30, 10);
                                     if (!result)
                                     {
                                         ShowMessageBoxs("校准失败!放夹爪不到指定位置");
@@ -189,7 +189,7 @@ namespace DriverTest.UIView
                             // for X and 0.1 for the gripper.
                             if (Math.Abs(hXAxisXPos - gripper.LowerStroke) > 0.01)
                             {
-                                result = SyncMoveAbs(MjVWdabiCj, axisSet.XAxis, gripper.LowerStroke, 100, true);
+                                result = SyncMoveAbs(mainDriver, axisSet.XAxis, gripper.LowerStroke, 100, true);
                                 if (!result)
                                 {
                                     ShowMessageBoxs("校准失败!到X指定位置失败");
@@ -199,7 +199,7 @@ namespace DriverTest.UIView
 
                             if (Math.Abs(hXAxisGripperPos - gripper.UpperStroke) > 0.1)
                             {
-                                result = AsyncMoveTo(kvCWc13kJU, axisSet.Gripper, gripper.UpperStroke, 100, 0);
+                                result = AsyncMoveTo(gripperDriver, axisSet.Gripper, gripper.UpperStroke, 100, 0);
                                 if (!result)
                                 {
                                     ShowMessageBoxs("校准失败!到Z指定位置失败");
@@ -211,8 +211,8 @@ namespace DriverTest.UIView
 
                     if (MethodAction.Instance.ModelSelect == ModelType.HS)
                     {
-                        float axisPosMainZ = MjVWdabiCj.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
-                        HXAxis axisMainR = MjVWdabiCj.GetAxis(axisSet.Axes[0]);
+                        float axisPosMainZ = mainDriver.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
+                        HXAxis axisMainR = mainDriver.GetAxis(axisSet.Axes[0]);
 
                         // Z is brought back only when it is above the R axis's HomeToLimitDistance
                         // by more than 0.01.
@@ -236,7 +236,7 @@ namespace DriverTest.UIView
                     }
                     else if (MethodAction.Instance.ModelSelect == ModelType.TongDao)
                     {
-                        List<HXAxis> axisHXList = (from item in axisSet.Axes select MjVWdabiCj.GetAxis(item)).ToList();
+                        List<HXAxis> axisHXList = (from item in axisSet.Axes select mainDriver.GetAxis(item)).ToList();
                         List<HXAxis> axisHXHome = axisHXList.FindAll(delegate (HXAxis a) { return a != null; });
                         // The pre-move runs only if at least one axis listed in the set resolves
                         // to a real axis.
@@ -279,8 +279,8 @@ namespace DriverTest.UIView
                     }
                     else
                     {
-                        float axisPlateZPos = MjVWdabiCj.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
-                        HXAxis axisPlateR = MjVWdabiCj.GetAxis(axisSet.Rotate);
+                        float axisPlateZPos = mainDriver.Axes.First(w => w.Origin == axisSet.ZAxis).Position;
+                        HXAxis axisPlateR = mainDriver.GetAxis(axisSet.Rotate);
 
                         // Same rule as the HS branch, but measured against the rotate axis's
                         // HomeToLimitDistance.
@@ -302,13 +302,13 @@ namespace DriverTest.UIView
                 {
                     // The combined path always uses axis set 1 for the layer axes and axis set 2
                     // for insertion, whichever arm was picked.
-                    AxisSet layerAxis = MjVWdabiCj.GetAxisSet(1);
+                    AxisSet layerAxis = mainDriver.GetAxisSet(1);
                     if (layerAxis == null)
                     {
                         ShowMessageBoxs("校准失败!找不到对用轴组");
                         return;
                     }
-                    AxisSet insertAxis = MjVWdabiCj.GetAxisSet(2);
+                    AxisSet insertAxis = mainDriver.GetAxisSet(2);
                     if (insertAxis == null)
                     {
                         ShowMessageBoxs("校准失败!找不到对用轴组");
@@ -317,13 +317,13 @@ namespace DriverTest.UIView
 
                     if (MethodAction.Instance.ModelSelect == ModelType.HS)
                     {
-                        List<HXAxis> hXAxesList = (from item in layerAxis.Axes select MjVWdabiCj.GetAxis(item)).ToList();
+                        List<HXAxis> hXAxesList = (from item in layerAxis.Axes select mainDriver.GetAxis(item)).ToList();
                         List<HXAxis> hXAxesHome = hXAxesList.FindAll(delegate (HXAxis a) { return a != null; });
                         if (hXAxesHome.Count() > 0)
                         {
                             // Every resolved axis is sent to the first axis's HomeToLimitDistance.
                             // This assumes the axes in the set share that distance.
-                            result = MjVWdabiCj.MoveAbsSingleSync((from item in hXAxesHome select item.Origin), Enumerable.Repeat(hXAxesHome[0].HomeToLimitDistance, hXAxesHome.Count()).ToArray(), 100, true);
+                            result = mainDriver.MoveAbsSingleSync((from item in hXAxesHome select item.Origin), Enumerable.Repeat(hXAxesHome[0].HomeToLimitDistance, hXAxesHome.Count()).ToArray(), 100, true);
                             if (!result)
                             {
                                 ShowMessageBoxs("校准失败!Y轴回到限位位置失败");
@@ -333,7 +333,7 @@ namespace DriverTest.UIView
                     }
                     else if (MethodAction.Instance.ModelSelect == ModelType.TongDao)
                     {
-                        List<HXAxis> hXAxesList = (from item in layerAxis.Axes select MjVWdabiCj.GetAxis(item)).ToList();
+                        List<HXAxis> hXAxesList = (from item in layerAxis.Axes select mainDriver.GetAxis(item)).ToList();
                         List<HXAxis> hXAxesHome = hXAxesList.FindAll(delegate (HXAxis a) { return a != null; });
                         if (hXAxesHome.Count() > 0)
                         {
@@ -347,7 +347,7 @@ namespace DriverTest.UIView
                     }
                     else if (MethodAction.Instance.ModelSelect == ModelType.Robot || MethodAction.Instance.ModelSelect == ModelType.JSU)
                     {
-                        float hxAxisX = MjVWdabiCj.Axes.First(w => w.Origin == layerAxis.XAxis).Position;
+                        float hxAxisX = mainDriver.Axes.First(w => w.Origin == layerAxis.XAxis).Position;
                         if (hxAxisX > 0 && Math.Abs(hxAxisX) > 0.01)
                         {
                             result = await Task<bool>.Factory.StartNew(() => { return MoveAxesmultiMove(layerAxis.XAxis); });
@@ -362,7 +362,7 @@ namespace DriverTest.UIView
                     {
                         // X is cleared before Y, and each is moved only when it sits above 0 by
                         // more than 0.01.
-                        float hxAxisX = MjVWdabiCj.Axes.First(w => w.Origin == layerAxis.XAxis).Position;
+                        float hxAxisX = mainDriver.Axes.First(w => w.Origin == layerAxis.XAxis).Position;
                         if (hxAxisX > 0 && Math.Abs(hxAxisX) > 0.01)
                         {
                             result = await Task<bool>.Factory.StartNew(() => { return MoveAxesmultiMove(layerAxis.XAxis); });
@@ -373,7 +373,7 @@ namespace DriverTest.UIView
                             }
                         }
 
-                        float hxAxisY = MjVWdabiCj.Axes.First(w => w.Origin == layerAxis.YAxis).Position;
+                        float hxAxisY = mainDriver.Axes.First(w => w.Origin == layerAxis.YAxis).Position;
                         if (hxAxisY > 0 && Math.Abs(hxAxisY) > 0.01)
                         {
                             result = await Task<bool>.Factory.StartNew(() => { return MoveAxesmultiMove(layerAxis.YAxis); });
@@ -385,7 +385,7 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    HXAxis hxAxis = MjVWdabiCj.Axes.First(w => w.Origin == layerAxis.ZAxis);
+                    HXAxis hxAxis = mainDriver.Axes.First(w => w.Origin == layerAxis.ZAxis);
                     float hXZ = hxAxis.Position;
                     float hXZValue = hxAxis.HomeToLimitDistance;
 
@@ -406,7 +406,7 @@ namespace DriverTest.UIView
                     if (chkIsGrabHold.IsChecked != true)
                     {
                         // Looks up the gripper driver's axis by the layer set's Z origin.
-                        HXAxis hxAxisz = kvCWc13kJU.Axes.First(w => w.Origin == layerAxis.ZAxis);
+                        HXAxis hxAxisz = gripperDriver.Axes.First(w => w.Origin == layerAxis.ZAxis);
                         float hxPositionInHand = hxAxisz.Position;
                         // Positions 1 and 2 align Z to HomeToLimitDistance, positions 3 and 4 to
                         // UpperStroke. For example, choosing position 3 sends Z to UpperStroke.

@@ -46,9 +46,9 @@ namespace DriverTest.UIView
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
                     // The range parameters are sent first. LoadTipsMove is issued after them, and
                     // only when loadModel is 1.
-                    TryExecute(s=> zNbWrYowfP.LoadTipsMParam(mparam), "设置枪头范围参数");
+                    TryExecute(s=> pipettor.LoadTipsMParam(mparam), "设置枪头范围参数");
                     if (mparam.loadModel == 1)
-                        TryExecute(s => zNbWrYowfP.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
+                        TryExecute(s => pipettor.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
                 }
                 else
                 {
@@ -63,9 +63,9 @@ namespace DriverTest.UIView
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
                     // Same order as the version-2 branch: the parameters are sent before the
                     // optional fine-adjust move.
-                    TryExecute(s => zNbWrYowfP.LoadTipsMParam(mparam), "设置枪头范围参数");
+                    TryExecute(s => pipettor.LoadTipsMParam(mparam), "设置枪头范围参数");
                     if (mparam.loadModel == 1)
-                        TryExecute(s => zNbWrYowfP.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
+                        TryExecute(s => pipettor.LoadTipsMove(mparam.armId, mparam.channelId), "精调枪头");
                 }
             });
         }
@@ -97,7 +97,7 @@ namespace DriverTest.UIView
                    // order.
                    mparam.objectDividePointXVal = new float[] { (float)txObjectDividePointX_ul_1WH.Value, (float)txObjectDividePointX_ul_2WH.Value };
                    mparam.objectDividePointYVal = new float[] { (float)txObjectDividePointY_ul_1WH.Value, (float)txObjectDividePointY_ul_2WH.Value };
-                   TryExecute(s => zNbWrYowfP.UltrasonicMove(mparam), "超声定位");
+                   TryExecute(s => pipettor.UltrasonicMove(mparam), "超声定位");
                }
                else
                {            
@@ -114,7 +114,7 @@ namespace DriverTest.UIView
                    mparam.objectDividePointA1ToWideVal = (float)txObjectDividePointA1ToWide_ul.Value;
                    mparam.objectDividePointXVal = new float[] { (float)txObjectDividePointX_ul_1.Value, (float)txObjectDividePointX_ul_2.Value };
                    mparam.objectDividePointYVal = new float[] { (float)txObjectDividePointY_ul_1.Value, (float)txObjectDividePointY_ul_2.Value };
-                   TryExecute(s => zNbWrYowfP.UltrasonicMove(mparam), "超声定位");
+                   TryExecute(s => pipettor.UltrasonicMove(mparam), "超声定位");
                }
            });
         }
@@ -149,7 +149,7 @@ namespace DriverTest.UIView
                     // choiceAfterDelay is set only in the version-2 branch. The plain parameter
                     // type does not receive it.
                     mparam.choiceAfterDelay = ckCalibrationCalculateShortestWH.IsChecked == true ? 1 : 0;
-                    TryExecute(s => zNbWrYowfP.ChoiceMParam(mparam), "设置取枪头范围参数");
+                    TryExecute(s => pipettor.ChoiceMParam(mparam), "设置取枪头范围参数");
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace DriverTest.UIView
                     mparam.centerPointVal = cbChoiceChoiceLatticeRefPoint.SelectedValue as string;
                     mparam.enableSupersonic = ckUseUltrasonic.IsChecked == true;
                     mparam.choiceMode = ckUseUltrasonic.IsChecked == true ? 1 : 0;
-                    TryExecute(s => zNbWrYowfP.ChoiceMParam(mparam), "设置取枪头范围参数");
+                    TryExecute(s => pipettor.ChoiceMParam(mparam), "设置取枪头范围参数");
                 }
             });
         }
@@ -193,7 +193,7 @@ namespace DriverTest.UIView
                     // The base z value is read from the loading field txLoadTipsMaxZ_z, so loading
                     // and unloading share one base height.
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
-                    TryExecute(s => zNbWrYowfP.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
+                    TryExecute(s => pipettor.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
                 }
                 else
                 {
@@ -206,7 +206,7 @@ namespace DriverTest.UIView
                     mparam.zAxisVal = (float)txUnloadTipsMoveOffSet_z.Value;
                     // Same shared base z field as the version-2 branch.
                     mparam.basezAxisVal = (float)txLoadTipsMaxZ_z.Value;
-                    TryExecute(s => zNbWrYowfP.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
+                    TryExecute(s => pipettor.UnloadTipsMParam(mparam), "设置弃枪头范围参数");
                 }
             });
         }

@@ -128,7 +128,7 @@ namespace DriverTest.UIView
                             // The check runs on the UI thread before any move is queued; isSafe,
                             // canConfirm and message are filled in through the ref arguments, and
                             // checkResult is passed on when the move needs confirmation.
-                            var checkResult = MjVWdabiCj.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
+                            var checkResult = engine.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
                             // When the check reports neither safe nor confirmable, the press does
                             // nothing and no message is shown.
                             if (isSafe)
@@ -202,7 +202,7 @@ namespace DriverTest.UIView
                             bool canConfirm = false;
                             string message = null;
                             // Same safety check as Z+, run with the clamped downward target.
-                            var checkResult = MjVWdabiCj.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
+                            var checkResult = engine.CheckSafeMoveZ(new string[] { axisSet.AxisZNames[channel.SelectedIndex] }, new float[] { targetZ }, ref isSafe, ref conflictChannels, ref canConfirm, ref message);
                             if (isSafe)
                             {
                                 int index = channel.SelectedIndex;

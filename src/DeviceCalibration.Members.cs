@@ -38,6 +38,15 @@ namespace DriverTest.UIView
         int WarehousePos;
         string recordFileName;
 
+        /// <summary>The pipetting channels the tip-range jobs set up: the tips component.</summary>
+        TipsComp pipettor => zNbWrYowfP;
+
+        /// <summary>The other names the pieces give the same components: the axes (engine, mainDriver)
+        /// and the grippers (gripperDriver).</summary>
+        AxesComp engine => MjVWdabiCj;
+        AxesComp mainDriver => MjVWdabiCj;
+        GrippersComp gripperDriver => kvCWc13kJU;
+
         UiLogger logger = new UiLogger();
 
         /// <summary>The plate chosen in the plate list: its slot number is its place in the
