@@ -295,7 +295,7 @@ namespace DriverTest.UIView
 
             // Head combo indices are 0-based and head numbers are 1-based, so index 0 selects axis
             // set 1. The same +1 is applied to the head passed to CalGrabPosition below.
-            var axes = MjVWdabiCj.GetAxisSet(this.head.SelectedIndex + 1);
+            var axes = Axes.GetAxisSet(this.head.SelectedIndex + 1);
             if (axes == null)
             {
                 MessageBox.Show("未找到轴配置");

@@ -105,7 +105,7 @@ namespace DriverTest.UIView
 
             // The head list is zero-based while GetAxisSet takes a one-based index, so the first
             // entry maps to axis set 1.
-            moveContext.Axis = MjVWdabiCj.GetAxisSet(head.SelectedIndex + 1);
+            moveContext.Axis = axesComp.GetAxisSet(head.SelectedIndex + 1);
             if (moveContext.Axis == null)
             {
                 MessageBox.Show("访问坐标轴类失败！");

@@ -41,9 +41,11 @@ namespace DriverTest.UIView
         /// <summary>The pipetting channels the tip-range jobs set up: the tips component.</summary>
         TipsComp pipettor => zNbWrYowfP;
 
-        /// <summary>The other names the pieces give the same components: the axes (engine, mainDriver)
-        /// and the grippers (gripperDriver).</summary>
+        /// <summary>The other names the pieces give the same components: the axes (engine, mainDriver,
+        /// axesComp, Axes) and the grippers (gripperDriver).</summary>
         AxesComp engine => MjVWdabiCj;
+        AxesComp axesComp => MjVWdabiCj;
+        AxesComp Axes => MjVWdabiCj;
         AxesComp mainDriver => MjVWdabiCj;
         GrippersComp gripperDriver => kvCWc13kJU;
 
