@@ -44,7 +44,7 @@ namespace DriverTest.UIView
                              case string n when n == ConfigurationName.AxisX:
                                  AxisPosX = e.Position;
                                  // Any nonzero IsMove counts as moving; only 0x00 means stopped.
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveX = false;
                                  else
                                      AxisIsMoveX = true;
@@ -57,7 +57,7 @@ namespace DriverTest.UIView
                              // Y1
                              case string n when n == ConfigurationName.AxisY1_2:
                                  AxisPosY1 = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveY1 = false;
                                  else
                                      AxisIsMoveY1 = true;
@@ -65,7 +65,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisY2_2:
                                  AxisPosY2 = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveY2 = false;
                                  else
                                      AxisIsMoveY2 = true;
@@ -73,7 +73,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisZ2_2:
                                  AxisPosZ2 = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveZ2 = false;
                                  else
                                      AxisIsMoveZ2 = true;
@@ -81,7 +81,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisS1_2:
                                  AxisPosS1 = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveS1 = false;
                                  else
                                      AxisIsMoveS1 = true;
@@ -89,7 +89,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisS2_2:
                                  AxisPosS2 = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveS2 = false;
                                  else
                                      AxisIsMoveS2 = true;
@@ -99,7 +99,7 @@ namespace DriverTest.UIView
                              #region 抓料伸头伸缩
                              case string n when n == ConfigurationName.AxisGrabUD_2:
                                  AxisPosGrabUD = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveGrabUD = false;
                                  else
                                      AxisIsMoveGrabUD = true;
@@ -107,7 +107,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisGrabFB_2:
                                  AxisPosGrabFB = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveGrabFB = false;
                                  else
                                      AxisIsMoveGrabFB = true;
@@ -145,7 +145,7 @@ namespace DriverTest.UIView
                                      // allows channels 0 to 9, and Convert.ToInt32 throws if that
                                      // character is not a digit.
                                      AxisPosZ1 = e.Position;
-                                     if (!e.IsMove) 
+                                     if (e.IsMove == 0x00) 
                                          AxisIsMoveZ1 = false;
                                      else
                                          AxisIsMoveZ1 = true;
@@ -168,7 +168,7 @@ namespace DriverTest.UIView
                                      // report, the tip value is what the panel shows for this
                                      // pass.
                                      AxisPosY1 = e.Position;
-                                     if (!e.IsMove) 
+                                     if (e.IsMove == 0x00) 
                                          AxisIsMoveY1 = false;
                                      else 
                                          AxisIsMoveY1 = true;
@@ -192,7 +192,7 @@ namespace DriverTest.UIView
                              #region 抓料伸头伸缩
                              case string n when n == ConfigurationName.AxisGrab_2:
                                  AxisPosGrab = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveGrab = false;
                                  else 
                                      AxisIsMoveGrab = true;
@@ -200,7 +200,7 @@ namespace DriverTest.UIView
 
                              case string n when n == ConfigurationName.AxisGrabRotate_2:
                                  AxisPosGrabRotate = e.Position;
-                                 if (!e.IsMove) 
+                                 if (e.IsMove == 0x00) 
                                      AxisIsMoveGrabRotate = false;
                                  else
                                     AxisIsMoveGrabRotate = true;

@@ -16,6 +16,16 @@ namespace DriverLibrary
         Speed,
     }
 
+    /// <summary>An axis's moving state: read as a flag, or as the driver's number (0 = stopped).</summary>
+    public readonly struct MoveState
+    {
+        private readonly bool moving;
+        private MoveState(bool moving) => this.moving = moving;
+        public static implicit operator MoveState(bool moving) => new MoveState(moving);
+        public static implicit operator bool(MoveState state) => state.moving;
+        public static implicit operator int(MoveState state) => state.moving ? 1 : 0;
+    }
+
     public class HXAxis
     {
         public string Name { get; set; }
@@ -32,7 +42,7 @@ namespace DriverLibrary
         public float pos => CurPos;
 
         /// <summary>Moves end at once, so the axis is never seen moving.</summary>
-        public bool IsMove { get; set; }
+        public MoveState IsMove { get; set; }
 
         public float SafePos { get; set; }
         public float SafePos2 { get; set; }
