@@ -5,8 +5,8 @@ namespace DriverLibrary
     public enum AxisType
     {
         // The numbers the screens cast: 0 the gantry X, 2 and 3 the heads' Y, 4 and 5 their Z, 21
-        // the gripper; the other names follow from 100.
-        X = 0, Y1 = 2, Y2 = 3, Z1 = 4, Z2 = 5, Grab = 21,
+        // the gripper, 18 the second head's Z (as Lite200 homes it); the other names follow from 100.
+        X = 0, Y1 = 2, Y2 = 3, Z1 = 4, Z2 = 5, ZAxis2 = 18, Grab = 21,
         A = 100, ASTACK_PIPET, ASTACK_PIPET_PUMP, ASTACK_PIPET_TIP, ASTACK_Z1, AX8, AXIS_GrabRotate, AXIS_R, AXIS_X,
         AXIS_XiJiaFB, AXIS_Y, AXIS_Z, AX_Z, ArmRAxis4X, ArmXAxis1Y, ArmYAxis2Z, ArmZAxis3R, AxisCup1R, AxisCup1Z,
         AxisGrab, AxisGrabFB, AxisGrabRotate, AxisGrabUD, AxisGripper1R, AxisGripper1Z, AxisS1, AxisS2, AxisX, AxisY1,
@@ -25,7 +25,7 @@ namespace DriverLibrary
         VfLidLiftYAxis, VfPickRAxis, VfPickYAxis, VfPickZAxis, WZ, Wormgear, X1, X2, X3, X3_GrabR, X3_GrabRpyM,
         X3_GrabY, X3_GrabZ, X4, XArmA, XArmB, XAxis, XAxis_117, XAxis_120, XAxis_Linear1, X_Axis17, X_Axis18,
         X_Axis19, X_Axis20, Xaxis, Y, Y3, YAxis, YaxisLeft, YaxisRight, Z, Z3, Z4, Z5, Z6, Z7, Z8, ZAxis, ZAxis1,
-        ZAxis2, ZChannel1, ZChannel2, ZChannel3, ZChannel4, ZChannel5, ZChannel6, ZChannel7, ZChannel8, ZGantry,
+        ZChannel1, ZChannel2, ZChannel3, ZChannel4, ZChannel5, ZChannel6, ZChannel7, ZChannel8, ZGantry,
         ZTrayY, ZX, ZZ, ZaxisDown, ZaxisUp, Z下_R, Z上_R,
     }
 }

@@ -26,7 +26,7 @@ namespace DriverManager
             { "Z", "Z1" }, { "ZAxis", "Z1" }, { "AxisZ1", "Z1" }, { "AXIS_Z", "Z1" },
             { "R", "R1" }, { "RAxis", "R1" }, { "AXIS_R", "R1" },
             { "S", "S1" }, { "AxisS1", "S1" },
-            { "AxisY2", "Y2" }, { "AxisZ2", "Z2" }, { "AxisS2", "S2" },
+            { "AxisY2", "Y2" }, { "AxisZ2", "Z2" }, { "ZAxis2", "Z2" }, { "AxisS2", "S2" },
             { "AxisGrab", "Grab" }, { "AxisGrabUD", "GrabUD" }, { "AxisGrabFB", "GrabFB" },
             { "AxisGrabRotate", "GrabRotate" }, { "GripperRotate", "GrabRotate" },
             { "Axis_Gripper", "Grab" }, { "Axis_GrabZ", "GrabUD" }, { "Axis_GrabY", "GrabFB" }, { "Axis_GrabR", "GrabRotate" },
