@@ -116,11 +116,12 @@ namespace DriverTest.UIView
             return Task.Run(() => rBY2Jbotao.SimpleMove(((AxisType)axis).ToString(), direction));
         }
 
-        // Pipetting jobs of the selected head, run by the tips component.
-        private bool tIJ2V8bJFe() => ODG2fXrhhl.RunPipettingJob("一次吸");
-        private bool mvm2ET2PBq() => ODG2fXrhhl.RunPipettingJob("一次吸清洗泵");
-        private bool Egl2CbsHrT() => ODG2fXrhhl.RunPipettingJob("二次吸零点");
-        private bool esQ2bx2tBZ() => ODG2fXrhhl.RunPipettingJob("二次吸光电");
+        // The pipetting jobs AxisButton_MouseDown names (一次吸, 一次吸清洗泵, 二次吸零点, 二次吸光电):
+        // no piece says what they do, so none runs and the view has no button for them.
+        private bool tIJ2V8bJFe() => false;
+        private bool mvm2ET2PBq() => false;
+        private bool Egl2CbsHrT() => false;
+        private bool esQ2bx2tBZ() => false;
 
         /// <summary>
         /// Prepares an axis for liquid detection: opens its Z sensor.
