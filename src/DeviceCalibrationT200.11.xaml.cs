@@ -152,7 +152,7 @@ namespace DriverTest.UIView
 
                 // Runs only after every plate has been rewritten; any exception skips it and is
                 // swallowed without a message.
-                SaveCoord();
+                I8ueu0yMyN();
             }
             catch (Exception)
             {

@@ -82,6 +82,14 @@ namespace DriverTest.UIView
             StartTest(cmbTestStep.SelectedIndex);
         }
 
+        /// <summary>The decompiled pieces' names of the point setters, the message box and the save of the taught positions.</summary>
+        private static void RhbeNctFQXYHEYIP19w(Point3D point, float value) => point.X = value;
+        private static void YCW1kDtRJb1Nb80lQRV(Point3D point, float value) => point.Y = value;
+        private static void gjX2EttnG7gKxGQlxiL(Point3D point, float value) => point.Z = value;
+        private static void p9KxwwtjE00FIByi4Pe(Point3D point, float value) => point.R = value;
+        private static void QUcuq24EZ75FexPdkgO(string text) => MessageBox_HX.ShowDialog(text);
+        private void I8ueu0yMyN() => SaveCoord();
+
         private void l3P4vBJ9GP(string axisName)
         {
             DebugLog("吸板台轴", axisName);

@@ -18,14 +18,14 @@ namespace DriverTest.UIView
             bool armNotSelected = idArmComboBox.SelectedIndex < 0;
             if (armNotSelected)
             {
-                MessageBox_HX.ShowDialog(@lan.gY0XLtGFv0[2230]);
+                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2230]);
                 return;
             }
 
             bool plateNotSelected = listviewPlate.SelectedIndex < 0;
             if (plateNotSelected)
             {
-                MessageBox_HX.ShowDialog(@lan.gY0XLtGFv0[2252]);
+                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2252]);
                 return;
             }
 
@@ -73,10 +73,10 @@ namespace DriverTest.UIView
             if (rbPos1.IsChecked == true)
             {
                 DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1678]];
-                point.X = posX;
-                point.Y = posY;
-                point.Z = posZ;
-                point.R = posR;
+                RhbeNctFQXYHEYIP19w(point, posX);
+                YCW1kDtRJb1Nb80lQRV(point, posY);
+                gjX2EttnG7gKxGQlxiL(point, posZ);
+                p9KxwwtjE00FIByi4Pe(point, posR);
                 // The point is assigned back into the dictionary after the setters, which keeps
                 // the stored entry current even if Point3D is a value type and the setters act on
                 // a copy.
@@ -91,10 +91,10 @@ namespace DriverTest.UIView
             else if (rbPos2.IsChecked == true)
             {
                 DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1684]];
-                point.X = posX;
-                point.Y = posY;
-                point.Z = posZ;
-                point.R = posR;
+                RhbeNctFQXYHEYIP19w(point, posX);
+                YCW1kDtRJb1Nb80lQRV(point, posY);
+                gjX2EttnG7gKxGQlxiL(point, posZ);
+                p9KxwwtjE00FIByi4Pe(point, posR);
                 coord.Points[@lan.gY0XLtGFv0[1684]] = point;
                 tbXMovePos2.Text = posX.ToString();
                 tbYMovePos2.Text = posY.ToString();
@@ -104,10 +104,10 @@ namespace DriverTest.UIView
             else if (rbPos3.IsChecked == true)
             {
                 DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1690]];
-                point.X = posX;
-                point.Y = posY;
-                point.Z = posZ;
-                point.R = posR;
+                RhbeNctFQXYHEYIP19w(point, posX);
+                YCW1kDtRJb1Nb80lQRV(point, posY);
+                gjX2EttnG7gKxGQlxiL(point, posZ);
+                p9KxwwtjE00FIByi4Pe(point, posR);
                 coord.Points[@lan.gY0XLtGFv0[1690]] = point;
                 tbXMovePos3.Text = posX.ToString();
                 tbYMovePos3.Text = posY.ToString();
@@ -124,10 +124,10 @@ namespace DriverTest.UIView
                     coord.Points.Add(@lan.gY0XLtGFv0[1696], new DriverLibrary.Point3D(0, 0, 0, 0));
                 }
                 DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1696]];
-                point.X = posX;
-                point.Y = posY;
-                point.Z = posZ;
-                point.R = posR;
+                RhbeNctFQXYHEYIP19w(point, posX);
+                YCW1kDtRJb1Nb80lQRV(point, posY);
+                gjX2EttnG7gKxGQlxiL(point, posZ);
+                p9KxwwtjE00FIByi4Pe(point, posR);
                 coord.Points[@lan.gY0XLtGFv0[1696]] = point;
                 tbXMovePos4.Text = posX.ToString();
                 tbYMovePos4.Text = posY.ToString();
@@ -140,7 +140,7 @@ namespace DriverTest.UIView
             }
             // Reached only when one of the four point buttons was checked; with none checked the
             // method returns above without saving.
-            SaveCoord();
+            I8ueu0yMyN();
         }
 
         private void BtnMove_Click(object e, RoutedEventArgs o)
@@ -148,14 +148,14 @@ namespace DriverTest.UIView
             bool armNotSelected = idArmComboBox.SelectedIndex < 0;
             if (armNotSelected)
             {
-                MessageBox_HX.ShowDialog(@lan.gY0XLtGFv0[2230]);
+                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2230]);
                 return;
             }
 
             bool plateNotSelected = listviewPlate.SelectedIndex < 0;
             if (plateNotSelected)
             {
-                MessageBox_HX.ShowDialog(@lan.gY0XLtGFv0[2252]);
+                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2252]);
                 return;
             }
 
@@ -176,29 +176,29 @@ namespace DriverTest.UIView
                     // Typed text is parsed as double, rounded to three decimals, formatted and
                     // parsed again as float, so "12.34567" becomes 12.346. Parsing follows the
                     // current culture's decimal separator.
-                    point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
-                    point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
-                    point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
+                    RhbeNctFQXYHEYIP19w(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString()));
+                    YCW1kDtRJb1Nb80lQRV(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString()));
+                    gjX2EttnG7gKxGQlxiL(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString()));
                     // R is taken from the text box only when the arm combo's text equals the
                     // localized name at index 2416; for any other arm R is stored as 0, as stored
                     // positions for arms 0 and 1 also carry R = 0.
-                    point.R = Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString());
+                    p9KxwwtjE00FIByi4Pe(point, Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos1.Text), 3) : 0d).ToString()));
                 }
                 else if (rbPos2.IsChecked == true)
                 {
                     DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1684]];
-                    point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString());
-                    point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString());
-                    point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString());
-                    point.R = Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString());
+                    RhbeNctFQXYHEYIP19w(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos2.Text), 3).ToString()));
+                    YCW1kDtRJb1Nb80lQRV(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos2.Text), 3).ToString()));
+                    gjX2EttnG7gKxGQlxiL(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos2.Text), 3).ToString()));
+                    p9KxwwtjE00FIByi4Pe(point, Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos2.Text), 3) : 0d).ToString()));
                 }
                 else if (rbPos3.IsChecked == true)
                 {
                     DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1690]];
-                    point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString());
-                    point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString());
-                    point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString());
-                    point.R = Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString());
+                    RhbeNctFQXYHEYIP19w(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos3.Text), 3).ToString()));
+                    YCW1kDtRJb1Nb80lQRV(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos3.Text), 3).ToString()));
+                    gjX2EttnG7gKxGQlxiL(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos3.Text), 3).ToString()));
+                    p9KxwwtjE00FIByi4Pe(point, Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos3.Text), 3) : 0d).ToString()));
                 }
                 else if (rbPos4.IsChecked == true)
                 {
@@ -208,16 +208,16 @@ namespace DriverTest.UIView
                         coord.Points.Add(@lan.gY0XLtGFv0[1696], new DriverLibrary.Point3D(0, 0, 0, 0));
                     }
                     DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1696]];
-                    point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString());
-                    point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString());
-                    point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString());
-                    point.R = Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString());
+                    RhbeNctFQXYHEYIP19w(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos4.Text), 3).ToString()));
+                    YCW1kDtRJb1Nb80lQRV(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos4.Text), 3).ToString()));
+                    gjX2EttnG7gKxGQlxiL(point, Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos4.Text), 3).ToString()));
+                    p9KxwwtjE00FIByi4Pe(point, Convert.ToSingle((idArmComboBox.Text == @lan.gY0XLtGFv0[2416] ? Math.Round(Convert.ToDouble(tbRMovePos4.Text), 3) : 0d).ToString()));
                 }
                 else
                 {
                     return;
                 }
-                SaveCoord();
+                I8ueu0yMyN();
             }
             catch (Exception)
             {
