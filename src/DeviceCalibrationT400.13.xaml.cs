@@ -184,7 +184,7 @@ namespace DriverTest.UIView
 
             // Throws on non-numeric text; only empty input is caught above.
             float position = Convert.ToSingle(tbGrabDestPos.Text);
-            HXAxis hxAxis = (HXAxis)I21rOOogjK.GetAxis(AxisType.Gripper.ToString());
+            HXAxis hxAxis = (HXAxis)mGripperComp.GetAxis(AxisType.Gripper.ToString());
 
             float speed;
             // Closing toward a smaller width moves at 30, opening at 100, chosen against the axis
@@ -198,7 +198,7 @@ namespace DriverTest.UIView
                 speed = 100;
             }
 
-            bool result = I21rOOogjK.CicrulsHorizontal("Gripper", position, 100, speed, 10);
+            bool result = mGripperComp.CicrulsHorizontal("Gripper", position, 100, speed, 10);
 
             MessageBoxExt.Info("设置" + (result ? "成功" : "失败"));
         }

@@ -103,28 +103,28 @@ namespace DriverTest.UIView
                 // Busy is set only after input checks pass. Every later return, and any exception,
                 // still reaches the finally block, so the flag is always cleared.
                 Busy = true;
-                // Index 0 takes this branch and uses set dkurBmwqcS[1]. An unselected combo (-1)
-                // also lands here and uses dkurBmwqcS[0].
+                // Index 0 takes this branch and uses set _optList[1]. An unselected combo (-1)
+                // also lands here and uses _optList[0].
                 if (idArmComboBox.SelectedIndex < 1)
                 {
                     #region 机械手1送出或者接收样品
-                    AxisSet cz_dx = dkurBmwqcS[idArmComboBox.SelectedIndex + 1] as AxisSet;
+                    AxisSet cz_dx = _optList[idArmComboBox.SelectedIndex + 1] as AxisSet;
                     if (null == cz_dx)
                     {
                         Logger("找不到对应的CZ轴组！");
                         return;
                     }
 
-                    HXAxis crossAxis = I21rOOogjK.Axes.First(d => d.Name == cz_dx.CrossAxis);
+                    HXAxis crossAxis = _bjList.Axes.First(d => d.Name == cz_dx.CrossAxis);
                     // These readings are taken before any homing below, so the later comparisons
                     // use positions from before this command moved anything.
                     float r_cz = crossAxis.CurrentPos;
-                    float gripperPos = dkurBmwqcS.Axes.First(d => d.Name == cz_dx.GripperAxis).CurrentPos;
+                    float gripperPos = _optList.Axes.First(d => d.Name == cz_dx.GripperAxis).CurrentPos;
                     // This is effectively gripperPos > 0.01. A gripper at or below zero, or within
                     // 0.01 of it, is not re-homed.
                     if (gripperPos > 0 && Math.Abs(gripperPos) > 0.01)
                     {
-                        success = dkurBmwqcS.GripperHomeAndWait(cz_dx.GripperAxis, 0f, 100, true, 60);
+                        success = _optList.GripperHomeAndWait(cz_dx.GripperAxis, 0f, 100, true, 60);
                         if (!success)
                         {
                             Logger("机械手1夹手回零失败！");
@@ -132,8 +132,8 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    float r_z = dkurBmwqcS.Axes.First(d => d.Name == cz_dx.ZAxis).CurrentPos;
-                    HXGripper gripper = I21rOOogjK.GetGripper(cz_dx.Name);
+                    float r_z = _optList.Axes.First(d => d.Name == cz_dx.ZAxis).CurrentPos;
+                    HXGripper gripper = _bjList.GetGripper(cz_dx.Name);
                     // Only targets beyond the gripper's SafeX get the full clearance. That means
                     // dropping a held item from the vacuum, raising Z to Z1, then crossing to Cz1
                     // before the main move.
@@ -142,13 +142,13 @@ namespace DriverTest.UIView
                         bool haveobjinhand = false;
                         // The vacuum move runs only when the check itself succeeded and reported
                         // an item. A failed check skips straight to the Z step.
-                        success = I21rOOogjK.CheckObjectInHand(cz_dx.Name, false, out haveobjinhand, true);
+                        success = _bjList.CheckObjectInHand(cz_dx.Name, false, out haveobjinhand, true);
                         if(success && haveobjinhand)
                         {
-                            HXAxis vacuumAxis = I21rOOogjK.Axes.First(d => d.Name == cz_dx.VacuumAxis);
+                            HXAxis vacuumAxis = _bjList.Axes.First(d => d.Name == cz_dx.VacuumAxis);
                             if (Math.Abs(vacuumAxis.CurrentPos) > 0.1)
                             {
-                                success =I21rOOogjK.Axismove(cz_dx.Name, 0f, 100,30f,10);
+                                success =_bjList.Axismove(cz_dx.Name, 0f, 100,30f,10);
                                 if (!success)
                                 {
                                     Logger("机械手1真空手向下平移失败！");
@@ -161,7 +161,7 @@ namespace DriverTest.UIView
                         // that is already in place.
                         if (Math.Abs(r_z - gripper.Z1) > 0.01)
                         {
-                            success = dkurBmwqcS.GripperHomeAndWait(cz_dx.ZAxis, gripper.Z1, 100, true, 60);
+                            success = _optList.GripperHomeAndWait(cz_dx.ZAxis, gripper.Z1, 100, true, 60);
                             if (!success)
                             {
                                 Logger("机械手1手臂回零失败！");
@@ -171,7 +171,7 @@ namespace DriverTest.UIView
 
                         if (Math.Abs(r_cz - gripper.Cz1) > 0.1)
                         {
-                            success = I21rOOogjK.CrossingZoneGripperAndWait(cz_dx.Name, gripper.Cz1, 100, 0f, 60);
+                            success = _bjList.CrossingZoneGripperAndWait(cz_dx.Name, gripper.Cz1, 100, 0f, 60);
                             if (!success)
                             {
                                 Logger("机械手1横移失败！");
@@ -180,7 +180,7 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    var cz_dxXAxis = cz_dx.Axes.Select(name => I21rOOogjK.Axes.First(d => d.Name == name)).ToList();
+                    var cz_dxXAxis = cz_dx.Axes.Select(name => _bjList.Axes.First(d => d.Name == name)).ToList();
                     // Type-6 axes in the set force a gripper home before crossing. The same call
                     // may already have run at 119, so it can run twice.
                     var cz_dxBJdx = cz_dxXAxis.FindAll(d => d.AxisType == 6);
@@ -188,7 +188,7 @@ namespace DriverTest.UIView
                     {
                         // Long blocking driver calls go to the thread pool so the UI stays
                         // responsive while awaiting.
-                        success = await Task.Factory.StartNew(() => dkurBmwqcS.GripperHomeAndWait(cz_dx.GripperAxis, 0f, 100, true, 60));
+                        success = await Task.Factory.StartNew(() => _optList.GripperHomeAndWait(cz_dx.GripperAxis, 0f, 100, true, 60));
                         if (!success)
                         {
                             Logger("升降夹爪回零失败！");
@@ -196,7 +196,7 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    success = await Task.Factory.StartNew(() => I21rOOogjK.CrossingZoneGripperAndWait(cz_dx.Name, y, 100, 0f, 60));
+                    success = await Task.Factory.StartNew(() => _bjList.CrossingZoneGripperAndWait(cz_dx.Name, y, 100, 0f, 60));
                     if (!success)
                     {
                         // success is always false here, so this logs the failure text.
@@ -204,7 +204,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    success = await Task.Factory.StartNew(() => I21rOOogjK.MoveTo(x, y, z, w));
+                    success = await Task.Factory.StartNew(() => _bjList.MoveTo(x, y, z, w));
                     if (!success)
                     {
                         Logger("机械手移动结果：" + (success ? "成功" : "失败"));
@@ -214,7 +214,7 @@ namespace DriverTest.UIView
                     // channel.SelectedIndex must be a valid index into Channels, otherwise the
                     // indexer throws.
                     string channelName = cz_dx.Channels[channel.SelectedIndex];
-                    success = await Task.Factory.StartNew(() => I21rOOogjK.GripperClampAndWait(channelName, 100, 0f, 0f, 0f));
+                    success = await Task.Factory.StartNew(() => _bjList.GripperClampAndWait(channelName, 100, 0f, 0f, 0f));
                     if (!success)
                     {
                         Logger("机械手夹爪夹紧结果：" + (success ? "成功" : "失败"));
@@ -226,25 +226,25 @@ namespace DriverTest.UIView
                 else
                 {
                     #region 机械手2送出或者接收样品
-                    AxisSet cz_cz = dkurBmwqcS[1] as AxisSet;
+                    AxisSet cz_cz = _optList[1] as AxisSet;
                     if (null == cz_cz)
                     {
                         Logger("找不到对应的CZ轴组！");
                         return;
                     }
 
-                    AxisSet cz_top = dkurBmwqcS[2] as AxisSet;
+                    AxisSet cz_top = _optList[2] as AxisSet;
                     if (null == cz_top)
                     {
                         Logger("找不到对应的CZ轴组！");
                         return;
                     }
 
-                    var cz_czXAxis = cz_cz.Axes.Select(name => dkurBmwqcS.Axes.First(d => d.Name == name)).ToList();
+                    var cz_czXAxis = cz_cz.Axes.Select(name => _optList.Axes.First(d => d.Name == name)).ToList();
                     var cz_czBJdx = cz_czXAxis.FindAll(d => d.AxisType == 6);
                     if (0 < cz_czBJdx.Count)
                     {
-                        success = await Task.Factory.StartNew(() => dkurBmwqcS.GripperHomeAndWait(cz_cz.GripperAxis, 0f, 100, true, 60));
+                        success = await Task.Factory.StartNew(() => _optList.GripperHomeAndWait(cz_cz.GripperAxis, 0f, 100, true, 60));
                         if (!success)
                         {
                             Logger("升降夹爪回零失败！");
@@ -252,14 +252,14 @@ namespace DriverTest.UIView
                         }
                     }
 
-                    HXAxis gripperAxis = dkurBmwqcS.Axes.First(d => d.Name == cz_cz.GripperAxis);
+                    HXAxis gripperAxis = _optList.Axes.First(d => d.Name == cz_cz.GripperAxis);
                     float gripperPos = gripperAxis.CurrentPos;
                     float gripperTarget = gripperAxis.TargetPos;
                     // Here the gripper is homed toward its TargetPos, not to 0, and only when it
                     // sits above that target by more than 0.01.
                     if (gripperPos > gripperTarget && Math.Abs(gripperPos - gripperTarget) > 0.01)
                     {
-                        success = await Task.Factory.StartNew(() => dkurBmwqcS.GripperHomeAndWait(cz_cz.GripperAxis, gripperTarget, 100, true, 60));
+                        success = await Task.Factory.StartNew(() => _optList.GripperHomeAndWait(cz_cz.GripperAxis, gripperTarget, 100, true, 60));
                         if (!success)
                         {
                             Logger("机械手2夹手回零失败！");
@@ -271,14 +271,14 @@ namespace DriverTest.UIView
                     // moved vertically.
                     if (chkIsGrabHold.IsChecked != true)
                     {
-                        HXAxis cz_dxXAxis = I21rOOogjK.Axes.First(d => d.Name == cz_cz.ZAxis);
+                        HXAxis cz_dxXAxis = _bjList.Axes.First(d => d.Name == cz_cz.ZAxis);
                         float cz_dxXAxisCurrentPos = cz_dxXAxis.CurrentPos;
                         // Levels 1 and 2 drive Z to TargetPos. Levels 3 and 4 go to HomePos. For
                         // example, level 3 with HomePos 0 and current 12.5 moves Z down to 0.
                         float zTarget = (targetLevel == 1 || targetLevel == 2) ? cz_dxXAxis.TargetPos : cz_dxXAxis.HomePos;
                         if (Math.Abs(cz_dxXAxisCurrentPos - zTarget) > 0.01)
                         {
-                            success = await Task.Factory.StartNew(() => I21rOOogjK.Axismove(cz_cz.Name, zTarget, 100, 30f, 10));
+                            success = await Task.Factory.StartNew(() => _bjList.Axismove(cz_cz.Name, zTarget, 100, 30f, 10));
                             if (!success)
                             {
                                 Logger("机械手2真空手上下移失败！");
@@ -291,14 +291,14 @@ namespace DriverTest.UIView
                     // other slot grips first and then runs fixed-find.
                     if (listviewPlate.SelectedIndex == 36)
                     {
-                        success = await Task.Factory.StartNew(() => I21rOOogjK.GripperFixedFindInit(cz_cz.Name, 60f, 20));
+                        success = await Task.Factory.StartNew(() => _bjList.GripperFixedFindInit(cz_cz.Name, 60f, 20));
                         if (!success)
                         {
                             Logger("机械手2真空手向上平移失败！");
                             return;
                         }
 
-                        success = await Task.Factory.StartNew(() => I21rOOogjK.AbsoluteGripperClampAndWait(cz_cz.Name, 60f, 100, 0f));
+                        success = await Task.Factory.StartNew(() => _bjList.AbsoluteGripperClampAndWait(cz_cz.Name, 60f, 100, 0f));
                         if (!success)
                         {
                             Logger("机械手2真空手向下平移失败！");
@@ -307,14 +307,14 @@ namespace DriverTest.UIView
                     }
                     else
                     {
-                        success = await Task.Factory.StartNew(() => I21rOOogjK.GripperAndWait(cz_cz.Name, 100, 0f, 60));
+                        success = await Task.Factory.StartNew(() => _bjList.GripperAndWait(cz_cz.Name, 100, 0f, 60));
                         if (!success)
                         {
                             Logger("机械手2真空手向下平移失败！");
                             return;
                         }
 
-                        success = await Task.Factory.StartNew(() => I21rOOogjK.GripperFixedFindInit(cz_cz.Name, 60f, 20));
+                        success = await Task.Factory.StartNew(() => _bjList.GripperFixedFindInit(cz_cz.Name, 60f, 20));
                         if (!success)
                         {
                             Logger("机械手2真空手向上平移失败！");
@@ -324,7 +324,7 @@ namespace DriverTest.UIView
 
                     // The final cross move to y uses a 30 offset, while arm 1's cross moves pass
                     // 0.
-                    success = await Task.Factory.StartNew(() => I21rOOogjK.CrossingZoneGripperAndWait(cz_cz.Name, y, 100, 30f, 60));
+                    success = await Task.Factory.StartNew(() => _bjList.CrossingZoneGripperAndWait(cz_cz.Name, y, 100, 30f, 60));
                     if (!success)
                     {
                         Logger("机械手2横移失败！");

@@ -23,6 +23,10 @@ namespace DriverTest.UIView
         private TipsComp eAcr8jBqpV { get => tipsComp; set => tipsComp = value; }
         private GrippersComp I21rOOogjK { get => grippersComp; set => grippersComp = value; }
         private List<PositionCoord> BGdrXPKZG2 { get => positionCoordinates; set => positionCoordinates = value; }
+        /// <summary>The arms' and gripper's components under the names the move-to-position and gripper pieces use.</summary>
+        private AxesComp _optList => axesComp;
+        private GrippersComp _bjList => grippersComp;
+        private GrippersComp mGripperComp => grippersComp;
 
         /// <summary>Teach file of the machine model (BaseDirectory\Teach&lt;ModelType&gt;.json).</summary>
         private string PCtrAKUJug;
