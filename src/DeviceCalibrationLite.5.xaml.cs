@@ -68,7 +68,7 @@ namespace DriverTest.UIView
                 // order.
                 case "BackHome":
                     rBY2Jbotao.AxisBackToOrigin(AxisType.X.ToString());
-                    rBY2Jbotao.AxisBackToOrigin(AxisType.Z1.ToString());
+                    rBY2Jbotao.AxisBackToOrigin(AxisType.Z.ToString());
                     break;
 
             }
