@@ -89,7 +89,7 @@ namespace DriverTest.UIView
 			}
 			// The head combo index is zero-based while axis groups are numbered from 1, so index 0
 			// selects group 1.
-			moveContext.axisSet = this.rBY2Jbotao.GetAxisSet(this.head.SelectedIndex + 1);
+			moveContext.axisSet = this.axesComp.GetAxisSet(this.head.SelectedIndex + 1);
 			if (moveContext.axisSet == null)
 			{
 				MessageBox.Show("轴组不存在！");

@@ -116,7 +116,7 @@ public partial class DeviceCalibrationLite : UserControl
             if (idArmComboBox.SelectedIndex < 1)
             {
 
-                var commDL = rBY2Jbotao;
+                var commDL = _armAxesComp;
                 AxisSet XYR_Axes = commDL.GetAxisSet(idArmComboBox.SelectedIndex + 1); //获取机械手轴套定义
 
                 if (XYR_Axes == null)
@@ -124,7 +124,9 @@ public partial class DeviceCalibrationLite : UserControl
                     MessageBox.Show("检查当前机械手轴套定义无此轴套实例，检查轴套定义之后再重启软件！");
                     return;
                 }
-                float curZ = commDL.GetPosition(XYR_Axes.AxisZ);
+                // First throws when no axis has that name; the exception lands in the empty catch
+                // and no message is shown.
+                float curZ = commDL.Axes.First(h => h.AxisName == XYR_Axes.AxisZ).CurPos;
 
                 //如果Zaxis大于0.01的位置就要执行安全移动
                 if ((curZ > 0) && (Math.Abs(curZ) > 0.01))
@@ -143,7 +145,7 @@ public partial class DeviceCalibrationLite : UserControl
 
                 _bForceMoveSafe = AxisXMoveDLResult;
                 MessageBox.Show("机械手运动到安全位置结果" + (_bForceMoveSafe ? "成功" : "失败"));
-                float curXpos = commDL.GetPosition(XYR_Axes.AxisX);
+                float curXpos = commDL.Axes.First(h => h.AxisName == XYR_Axes.AxisX).CurPos;
                 HXAxis axisX = (HXAxis)commDL.GetAxisByType(XYR_Axes.AxisX);
                 //如果当前X位置大于安全位置那么执行X的DL运动
                 if ((curXpos > axisX.SafePos) && (Math.Abs(curXpos - axisX.SafePos) > 0.01))
@@ -162,7 +164,7 @@ public partial class DeviceCalibrationLite : UserControl
             else
             {
                 /////xyroz四轴机械手运动
-                var commDL = rBY2Jbotao;
+                var commDL = _armAxesComp;
                 // The four-axis arm needs both the base set (1) and the side set (2); the sequence
                 // stops if either is missing.
                 AxisSet Rbase_Axes = commDL.GetAxisSet(1);            //获取机械手机架基座轴套定义
@@ -178,7 +180,7 @@ public partial class DeviceCalibrationLite : UserControl
                     return;
                 }
                 //先xy轮换移动到安全位置
-                float curXpos = commDL.GetPosition(Rbase_Axes.AxisX);
+                float curXpos = commDL.Axes.First(h => h.AxisName == Rbase_Axes.AxisX).CurPos;
                 // The 0.01 tolerance skips moves for readings near zero, e.g. X at 0.005 is left
                 // alone, while X at 0.02 moves.
                 if ((curXpos > 0) && (Math.Abs(curXpos) > 0.01))
@@ -192,7 +194,7 @@ public partial class DeviceCalibrationLite : UserControl
                         return;
                     }
                 }
-                HXAxis axisY = commDL.GetAxisByType(Rbase_Axes.Y);
+                HXAxis axisY = commDL.Axes.First(h => h.AxisName == Rbase_Axes.AxisY);
                 float curYpos = axisY.CurPos;
                 float safeYpos = axisY.SafePos;
                 if ((curYpos > safeYpos) && (Math.Abs(curYpos - safeYpos) > 0.01))
@@ -212,10 +214,11 @@ public partial class DeviceCalibrationLite : UserControl
                 if ((chkIsGrabHold.IsChecked == null) || (chkIsGrabHold.IsChecked == false))
                 {
 
-                    // The Z axis is read from the axes component, the one used for X and Y.
-                    var commDLMoveToW = rBY2Jbotao;
+                    // The Z axis is read from the lift component, not from the arm component used
+                    // for X and Y.
+                    var commDLMoveToW = _liftAxesComp;
 
-                    HXAxis Zaxis2 = commDLMoveToW.GetAxisByType(Rbase_Axes.AxisZ);
+                    HXAxis Zaxis2 = commDLMoveToW.Axes.First(h => h.AxisName == Rbase_Axes.AxisZ);
                     float Pos = Zaxis2.CurPos;
                     // Stations 1 and 2 use SafePos; stations 3 and 4 use SafePos2.
                     float safePos = (movePosIndex == 1) || (movePosIndex == 2) ? Zaxis2.SafePos : Zaxis2.SafePos2;

@@ -109,7 +109,7 @@ namespace DriverTest.UIView
             float.TryParse(tbDDestPos.Text, out dPos);
 
             // Board numbering starts at 1, so combo index 0 maps to axis set 1.
-            AxisSet axisSet = rBY2Jbotao.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("Axis set not found!");

@@ -29,6 +29,10 @@ namespace DriverTest.UIView
         TipsComp ODG2fXrhhl { get => tips; set => tips = value; }
         GrippersComp fOa2XGCMOl { get => gripper; set => gripper = value; }
         AxesComp rBY2Jbotao { get => Axes; set => Axes = value; }
+        /// <summary>The arm, lift and move pieces' names of the same axes component.</summary>
+        AxesComp axesComp => Axes;
+        AxesComp _armAxesComp => Axes;
+        AxesComp _liftAxesComp => Axes;
         List<PositionCoord> nAM2oamfLn { get => plate; set => plate = value; }
         int DsEwDNKdqV { get => channelNum; set => channelNum = value; }
         /// <summary>Set to end the status poll loop.</summary>
