@@ -116,7 +116,7 @@ namespace DriverTest.UIView
                 // and 2.
                 if (idArmComboBox.SelectedIndex < 1)
                 {
-                    var axisSet = JQE4tDlXet.GetAxisSet(idArmComboBox.SelectedIndex + 1);
+                    var axisSet = axesComp.GetAxisSet(idArmComboBox.SelectedIndex + 1);
                     if (axisSet == null)
                     {
                         MessageBox.Show("手臂未配置");
@@ -129,7 +129,7 @@ namespace DriverTest.UIView
                     // its failure is reported but does not stop the sequence.
                     if (currentUD > 0 && Math.Abs(currentUD) > 0.01)
                     {
-                        ret = JQE4tDlXet.MoveAbsSingleSync(axisSet.AxisGrabUD, 0f, 100, true, 60);
+                        ret = axesComp.MoveAbsSingleSync(axisSet.AxisGrabUD, 0f, 100, true, 60);
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");
@@ -159,14 +159,14 @@ namespace DriverTest.UIView
                 {
                     // Set 1 supplies every axis in this path. Set 2 is only checked for existence
                     // and is never used afterwards.
-                    var arm = JQE4tDlXet.GetAxisSet(1);
+                    var arm = axesComp.GetAxisSet(1);
                     if (arm == null)
                     {
                         MessageBox.Show("手臂未配置");
                         return;
                     }
 
-                    var axes = JQE4tDlXet.GetAxisSet(2);
+                    var axes = axesComp.GetAxisSet(2);
                     if (axes == null)
                     {
                         MessageBox.Show("手臂未配置");
@@ -179,7 +179,7 @@ namespace DriverTest.UIView
                     var curX = JQE4tDlXet.Axes.First(p => p.Name == arm.AxisGrabX).CurPos;
                     if (curX > 0 && Math.Abs(curX) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabX, 0f, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(arm.AxisGrabX, 0f, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("X轴退回运动失败");
@@ -192,7 +192,7 @@ namespace DriverTest.UIView
                     var udSafePos = axisUD.SafePos;
                     if (curUD > udSafePos && Math.Abs(curUD - udSafePos) > 0.01)
                     {
-                        ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabUD, udSafePos, 100, true, 60));
+                        ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(arm.AxisGrabUD, udSafePos, 100, true, 60));
                         if (!ret)
                         {
                             MessageBox.Show("上下运动失败");
@@ -210,7 +210,7 @@ namespace DriverTest.UIView
                         var movYVal = moveType == 1 || moveType == 2 ? axisYy.SafePos : axisYy.SafePos2;
                         if (Math.Abs(cid - movYVal) > 0.01)
                         {
-                            ret = await Task.Factory.StartNew(() => xpI4xAduvj.MoveAbsSingleSync(arm.AxisGripMP, movYVal, 100, true, 60));
+                            ret = await Task.Factory.StartNew(() => gripAxesComp.MoveAbsSingleSync(arm.AxisGripMP, movYVal, 100, true, 60));
                             if (!ret)
                             {
                                 MessageBox.Show("夹爪伸缩运动失败");
@@ -221,14 +221,14 @@ namespace DriverTest.UIView
 
                     // The target moves run as X, then Y on the gripper extension axis, then Z.
                     // Each step aborts on failure.
-                    ret = await Task.Factory.StartNew(() => JQE4tDlXet.MoveAbsSingleSync(arm.AxisGrabX, pX, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => axesComp.MoveAbsSingleSync(arm.AxisGrabX, pX, 100, true, 60));
                     if (!ret)
                     {
                         MessageBox.Show("X轴运动失败");
                         return;
                     }
 
-                    ret = await Task.Factory.StartNew(() => xpI4xAduvj.MoveAbsSingleSync(arm.AxisGripMP, pY, 100, true, 60));
+                    ret = await Task.Factory.StartNew(() => gripAxesComp.MoveAbsSingleSync(arm.AxisGripMP, pY, 100, true, 60));
                     if (!ret)
                     {
                         MessageBox.Show("Y轴运动失败");

@@ -93,7 +93,7 @@ namespace DriverTest.UIView
 
             // Head selection is zero-based in the list but axis sets are looked up from 1, so the
             // first entry maps to axis set 1.
-            AxisSet axisSet = JQE4tDlXet.GetAxisSet(head.SelectedIndex + 1);
+            AxisSet axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
             {
                 MessageBox.Show("未找到对应的轴组！");

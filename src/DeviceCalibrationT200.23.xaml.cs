@@ -24,6 +24,9 @@ namespace DriverTest.UIView
         private TipsComp blo4WA2jpp { get => Tips; set => Tips = value; }
         private GrippersComp xpI4xAduvj { get => Grippers; set => Grippers = value; }
         private bool D3I4VaS7fa { get => _stopFlag; set => _stopFlag = value; }
+        /// <summary>The calibration-move pieces' names of the arms' and gripper's components.</summary>
+        private AxesComp axesComp => Axes;
+        private GrippersComp gripAxesComp => Grippers;
 
         /// <summary>The taught positions, read from and written to the calibration file kcE4PVTYgm.</summary>
         private List<PositionCoord> Qxv4MArAFt;
