@@ -29,6 +29,10 @@ namespace DriverTest.UIView
         TipsComp ODG2fXrhhl { get => tips; set => tips = value; }
         GrippersComp fOa2XGCMOl { get => gripper; set => gripper = value; }
         AxesComp rBY2Jbotao { get => Axes; set => Axes = value; }
+        /// <summary>The arm, lift and move pieces' names of the same axes component.</summary>
+        AxesComp axesComp => Axes;
+        AxesComp _armAxesComp => Axes;
+        AxesComp _liftAxesComp => Axes;
         List<PositionCoord> nAM2oamfLn { get => plate; set => plate = value; }
         int DsEwDNKdqV { get => channelNum; set => channelNum = value; }
         /// <summary>Set to end the status poll loop.</summary>
@@ -116,11 +120,12 @@ namespace DriverTest.UIView
             return Task.Run(() => rBY2Jbotao.SimpleMove(((AxisType)axis).ToString(), direction));
         }
 
-        // Pipetting jobs of the selected head, run by the tips component.
-        private bool tIJ2V8bJFe() => ODG2fXrhhl.RunPipettingJob("一次吸");
-        private bool mvm2ET2PBq() => ODG2fXrhhl.RunPipettingJob("一次吸清洗泵");
-        private bool Egl2CbsHrT() => ODG2fXrhhl.RunPipettingJob("二次吸零点");
-        private bool esQ2bx2tBZ() => ODG2fXrhhl.RunPipettingJob("二次吸光电");
+        // The pipetting jobs AxisButton_MouseDown names (一次吸, 一次吸清洗泵, 二次吸零点, 二次吸光电):
+        // no piece says what they do, so none runs and the view has no button for them.
+        private bool tIJ2V8bJFe() => false;
+        private bool mvm2ET2PBq() => false;
+        private bool Egl2CbsHrT() => false;
+        private bool esQ2bx2tBZ() => false;
 
         /// <summary>
         /// Prepares an axis for liquid detection: opens its Z sensor.
