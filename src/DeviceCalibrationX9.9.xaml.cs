@@ -252,7 +252,7 @@ namespace DriverTest.UIView
                                 // Detection runs on the first two NameOf5 axes at speed 100 with
                                 // parameter 10, and the alarms it finds are returned in
                                 // messageList.
-                                flag &= tipsComp.SOPALiqDet(ref messageList, axis2, 100, 10, false, listFuncHandle);
+                                flag &= mpwGdTa32Q.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, listFuncHandle);
                                 result.Result = (flag ? ResultType.Succ : ResultType.Fail);
                             }
                         }
@@ -427,7 +427,7 @@ namespace DriverTest.UIView
                                     }
                                 };
                                         AlarmCodeType[] messageList = null;
-                                        result3 = tipsComp.SOPALiqDet(ref messageList, axis2, 100, 10, false, new List<Func<object>>(listFuncHandle));
+                                        result3 = mpwGdTa32Q.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, new List<Func<object>>(listFuncHandle));
                                         result.Result = (result3 ? ResultType.Succ : ResultType.Fail);
                                     }
                                 }

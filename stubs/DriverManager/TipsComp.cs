@@ -150,6 +150,10 @@ namespace DriverManager
             return moves.All(move => !(move() is bool done) || done);
         }
 
+        /// <summary>The same detection as called with the flag named isStillarm.</summary>
+        public bool SOPALiqDet(ref AlarmCodeType[] alarms, string[] names, int speed, int timeout, bool isStillarm, IEnumerable<Func<object>> moves)
+            => SOPALiqDet(ref alarms, names, speed, timeout, isGoHome: isStillarm, moves.ToList());
+
         public bool StageInitAsync_1(string[] IOAxesCode, int speed, int timeout, bool wait)
         {
             foreach (string name in IOAxesCode)
