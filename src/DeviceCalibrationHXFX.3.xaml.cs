@@ -143,8 +143,8 @@ namespace DriverTest.UIView
             // The handler is removed before it is added. A repeated Loaded event, such as the
             // control being re-shown, then leaves exactly one subscription instead of stacking
             // duplicates.
-            MethodAction.Instance.SignalChanged -= HandleDriverSignalByMethaction;
-            MethodAction.Instance.SignalChanged += HandleDriverSignalByMethaction;
+            MethodAction.Instance.SignalChange -= HandleDriverSignalByMethaction;
+            MethodAction.Instance.SignalChange += HandleDriverSignalByMethaction;
         }
 
         // 搜索相同 type 的子对象

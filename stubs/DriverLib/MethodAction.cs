@@ -231,6 +231,7 @@ namespace DriverLib.Engine
         public SignalObject SignalObj { get; } = new SignalObject();
 
         public event SignalChangedEventHandler SignalChanged;
+        public event SignalChangedEventHandler SignalChange { add => SignalChanged += value; remove => SignalChanged -= value; }
 
         /// <summary>Loads the instrument configuration; the simulated one is already loaded.</summary>
         public HxResult OfflineLoad() => HxResult.Passed();
