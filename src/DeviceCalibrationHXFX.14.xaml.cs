@@ -74,7 +74,7 @@ namespace DriverTest.UIView
                 () => MethodAction.Instance.Transfer(AGripParam1));
             // Only the first transfer runs on a worker thread; the second is called synchronously
             // here, back on the interface thread after the await, and its result is not checked.
-            if (hr.Result == HxResult.OK.Result)
+            if (hr == HxResult.OK)
                 MethodAction.Instance.Transfer(AGripParam2);
             else
                 MessageBox.Show("第一个夹爪调整角度失败");
@@ -92,7 +92,7 @@ namespace DriverTest.UIView
 
             // The unload step runs only after a successful load, and on the interface thread, so
             // the screen stays unresponsive until it returns.
-            if (hr.Result == HxResult.OK.Result)
+            if (hr == HxResult.OK)
                 MethodAction.Instance.UnloadTip(Rot2_2Param);
             else
                 MessageBox.Show("装针失败,请检查端口配置和爪子是否吸住");
@@ -109,7 +109,7 @@ namespace DriverTest.UIView
                 () => MethodAction.Instance.Transfer(AGripParam3));
             // Same pattern as the first gripper pair: the second transfer runs on the interface
             // thread and its result is discarded.
-            if (hr.Result == HxResult.OK.Result)
+            if (hr == HxResult.OK)
                 MethodAction.Instance.Transfer(AGripParam4);
             else
                 MessageBox.Show("第二个夹爪调整角度失败");
@@ -126,7 +126,7 @@ namespace DriverTest.UIView
                 () => MethodAction.Instance.LoadTip(Rot3_1Param));
 
             // Unload runs only if load returned OK; it blocks the interface thread while it runs.
-            if (hr.Result == HxResult.OK.Result)
+            if (hr == HxResult.OK)
                 MethodAction.Instance.UnloadTip(Rot3_2Param);
             else
                 MessageBox.Show("装针失败,请检查端口配置和爪子是否吸住");
@@ -204,22 +204,22 @@ namespace DriverTest.UIView
                 () => templateHelper.ExcuteAgingLogic("夹爪老化", () =>
                 {
                     //夹爪取前位置
-                    if (hr.Result == HxResult.OK.Result)
+                    if (hr == HxResult.OK)
                         hr = MethodAction.Instance.Transfer(SafePose);
                     //XY安全位置
-                    if (hr.Result == HxResult.OK.Result)
+                    if (hr == HxResult.OK)
                         idAxis.MoveToXY(DevService.ActiveAxis.AxisX?.Name, DevService.ActiveAxis.AxisGrabFB?.Name, 20, 10, 30, true);
                     //夹起
-                    if (hr.Result == HxResult.OK.Result)
+                    if (hr == HxResult.OK)
                         MethodAction.Instance.Transfer(GripTransportMParam);
                     //下探
-                    if (hr.Result == HxResult.OK.Result)
+                    if (hr == HxResult.OK)
                         idAxis.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, 55, 20, true);
                     //放下
-                    if (hr.Result == HxResult.OK.Result)
+                    if (hr == HxResult.OK)
                         MethodAction.Instance.Transfer(GripArgsParam);
                     //回安全位置
-                    if (hr.Result == HxResult.OK.Result)
+                    if (hr == HxResult.OK)
                         MethodAction.Instance.Transfer(SafePose);
 
                 })

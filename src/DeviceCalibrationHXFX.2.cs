@@ -101,21 +101,21 @@ namespace DriverTest.UIView
                     HxResult result = HxResult.OK;
                     //开始滴液
                     result = DriverFactory.methodAction.GripperZDown(3, 30);
-                    if (result.Result != HxResult.OK.Result)
+                    if (result != HxResult.OK)
                     {
                         UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;
                     }
 
                     result = DriverFactory.methodAction.GripperOpen(3, 30);
-                    if (result.Result != HxResult.OK.Result)
+                    if (result != HxResult.OK)
                     {
                         UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;
                     }
 
                     result = DriverFactory.methodAction.GripperYMoveForward(3, 30);
-                    if (result.Result != HxResult.OK.Result)
+                    if (result != HxResult.OK)
                     {
                         UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;
@@ -216,21 +216,21 @@ namespace DriverTest.UIView
                 HxResult result = HxResult.OK;
                 //开始滴液
                 result = DriverFactory.methodAction.GripperZDown(3, 30);
-                if (result.Result != HxResult.OK.Result)
+                if (result != HxResult.OK)
                 {
                     UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                     return;
                 }
 
                 result = DriverFactory.methodAction.GripperOpen(3, 30);
-                if (result.Result != HxResult.OK.Result)
+                if (result != HxResult.OK)
                 {
                     UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                     return;
                 }
 
                 result = DriverFactory.methodAction.GripperYMoveForward(3, 30);
-                if (result.Result != HxResult.OK.Result)
+                if (result != HxResult.OK)
                 {
                     UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                     return;
@@ -311,7 +311,7 @@ namespace DriverTest.UIView
                     HxResult result = HxResult.OK;
 
                     result = DriverFactory.methodAction.GripperOpen(3, 30);
-                    if (result.Result != HxResult.OK.Result)
+                    if (result != HxResult.OK)
                     {
                         UIHelper.ShowToastMsg(DriverFactory.currentDevice.GetGetDeviceAlarm());
                         return;

@@ -87,5 +87,9 @@ namespace DriverLib.Engine
 
         /// <summary>A passed result, as callers name it.</summary>
         public static HxResult OK => Passed();
+
+        /// <summary>Two results compare equal when they have the same outcome (HXFX compares with OK so).</summary>
+        public static bool operator ==(HxResult a, HxResult b) => ReferenceEquals(a, b) || (a is object && b is object && a.Result == b.Result);
+        public static bool operator !=(HxResult a, HxResult b) => !(a == b);
     }
 }
