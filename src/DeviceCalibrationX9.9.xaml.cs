@@ -1,3 +1,4 @@
+using DriverLib.BLL;
 using DriverManager;
 using DriverLib.Engine;
 using DriverLibrary;
@@ -387,7 +388,7 @@ namespace DriverTest.UIView
                             {
                                 string[] axis = new string[2];
                                 Array.Copy(ax.NameOf3, 0, axis, 0, 2);
-                                AxesComp axesComp = wkfGRk1wBP;
+                                String_2DGroup_String_Driver axesComp = wkfGRk1wBP;
                                 // This is the only awaited step. The UI thread stays responsive
                                 // while NameOf3 moves to 10.
                                 result3 = await eH5Zruhnjg9yKbtJSSa(axesComp, axis, Enumerable.Repeat(10f, axis.Length).ToArray());

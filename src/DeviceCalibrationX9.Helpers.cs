@@ -300,7 +300,7 @@ namespace DriverTest.UIView
             return axes.MoveAbsSingleSync(axesA.Concat(axesB).ToArray(), axesA.Select(a => positionA).Concat(axesB.Select(b => positionB)).ToArray(), speed, wait, 60);
         }
 
-        private static Task<bool> eH5Zruhnjg9yKbtJSSa(AxesComp axes, string[] names, float[] positions)
+        private static Task<bool> eH5Zruhnjg9yKbtJSSa(DriverLib.BLL.String_2DGroup_String_Driver axes, string[] names, float[] positions)
         {
             return Task.Run(() => axes.SyncAxisSetMoveAbsSingle(names, positions, 100));
         }

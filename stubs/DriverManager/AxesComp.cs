@@ -11,7 +11,7 @@ using Alvator.HXStandard;
 
 namespace DriverManager
 {
-    public class AxesComp
+    public class AxesComp : DriverLib.BLL.String_2DGroup_String_Driver
     {
         public float GetPosition(string axis)
         {
@@ -439,7 +439,7 @@ namespace DriverManager
 
         public bool AsyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, false, 0);
 
-        public bool SyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, true, 60);
+        public override bool SyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, true, 60);
 
         public bool SyncAxisSetMoveAbsSingle(string axis, float target, int speed) => MoveTo(axis, target, speed, true);
 
