@@ -17,7 +17,7 @@ namespace DriverTest.UIView
         {
             bool result = true;
             // Head list is zero based while axis set numbers start at 1.
-            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.GetAxisSet(this.head.SelectedIndex + 1);
+            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
             // The button caption doubles as the pause state: one caption pauses both axis groups
             // of the head, the other resumes them, and the caption is swapped before the calls
             // run.
@@ -80,7 +80,7 @@ namespace DriverTest.UIView
 
         private void j6n912A6l1(object e, RoutedEventArgs o)
         {
-            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.GetAxisSet(this.head.SelectedIndex + 1);
+            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
             bool flag = false;
             bool isMounted = false;
             // Channel index selects the tip name from the head's array, so it must not exceed that
@@ -138,7 +138,7 @@ namespace DriverTest.UIView
 
         private void JA3LzfFDqt(object e, RoutedEventArgs o)
         {
-            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.GetAxisSet(this.head.SelectedIndex + 1);
+            AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
             bool flag = false;
             bool isMounted = false;
 
@@ -169,7 +169,7 @@ namespace DriverTest.UIView
                 // Only the first two entries of the band and tip name arrays are used, so the axis
                 // set must expose at least two of each or Array.Copy throws.
                 int count = 2;
-                var axis = (AxisSet)this.YFD9Q36vou.GetAxisSet(this.head.SelectedIndex + 1);
+                var axis = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
                 if (axis == null)
                 {
                     thY0oxxt0Q8Tiaew63d("不存在该头!!!");

@@ -632,6 +632,7 @@ namespace DriverManager
         public List<SiteArea> seleAreaHost { get; } = Enumerable.Range(1, 6).Select(i => new SiteArea { eID = i.ToString() }).ToList();
 
         public AxisSet GetAxisSetByHeadIndex(int headIndex) => GetAxisSet(headIndex);
+        public AxisSet TryGetAxisSet(int armNo) => GetAxisSet(armNo);
 
         public bool MoveAbsSingleSync(string axis, float pos, bool isAddStats) => MoveTo(axis, pos, 100, true);
 
