@@ -17,7 +17,7 @@ namespace DriverTest.UIView
             this.InitializeComponent();
             this.ConnectEventHandlers();
 
-            HxResult hxRetVal = DriverLib.Engine.MethodAction.Instance.Initialize();
+            HxResult hxRetVal = DriverLib.Engine.MethodAction.Instance.Init();
 
             // The handler is hooked to dispatcher shutdown so cleanup runs when the application's
             // UI thread ends.

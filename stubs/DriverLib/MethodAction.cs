@@ -590,10 +590,7 @@ namespace DriverLib.Engine
         public int GroupHead { get; set; }
         public CommonAction CommonInstance { get; } = new CommonAction();
 
-        public void Init()
-        {
-            Initialize();
-        }
+        public HxResult Init() => Initialize();
 
         public int GetMaxNumber() => RowCount;
         public int GetSubPoolVert() => ColumnCount;
