@@ -18,7 +18,7 @@ namespace DriverTest.UIView
             bool ret;
             AxisSet a = tipsComp.AxisChoiceChannelS[0];
             float pos = tipsComp.AxisChoiceChannelS[btsAxisCalibLeftRPos].Data;
-            int speed = (int)channelComp.AxisChannelS[btsAxisCalibLeftRSpeed].Data;
+            int speed = channelComp.AxisChannelS[btsAxisCalibLeftRSpeed].Data;
             ret = tipsComp.MoveAbsZ(a.Name, pos, speed);
         }
         private void btnAxisCalibGet_Click(object sender, RoutedEventArgs e)
@@ -59,7 +59,7 @@ namespace DriverTest.UIView
             // Repeats the lookup from the line above to read the stored target; both lines must
             // use the same match rule.
             float pos = tipsComp.AxisChoiceChannelS.Find(x => x.ArmId == id && x.Region == TxtChoiceCombBox1.Text + TxtYhPosition.Text).Data;
-            int speed = (int)channelComp.AxisChannelS[btsTipsCalibHeight].Data;
+            int speed = channelComp.AxisChannelS[btsTipsCalibHeight].Data;
             // Same lift rule as the set-up button: 8 below the soft limit, or 8 above the current
             // position if that is higher.
             float height = tipsComp.AxisChoiceChannelS[3].FsLimit - 8;
@@ -120,7 +120,7 @@ namespace DriverTest.UIView
             // Axes at indexes 9, 10 and 11 are used as the X, Y and Z of the block move below.
             AxisSet[] axes = new AxisSet[4] { tipsComp.AxisChoiceChannelS[btnGrabCalib1APos], tipsComp.AxisChoiceChannelS[9], tipsComp.AxisChoiceChannelS[10], tipsComp.AxisChoiceChannelS[11] };
             float pos = channelComp.AxisChannelS[btcGrabCalib1A].Data;
-            int speed = (int)selChannelAxisByEditId(btcGrabCalib1VAxle).Data;
+            int speed = selChannelAxisByEditId(btcGrabCalib1VAxle).Data;
             // Grips first, then moves in XY, then in Z; the result of each step is kept but none
             // of them stops the sequence.
             ret1 = tipsComp.Grip(axes[0].Name, pos, 100, speed);
@@ -230,7 +230,7 @@ namespace DriverTest.UIView
             float pitch1 = selChannelAxisByEditId(btnGrabCalibB12Pitch).Data;
             float speed1 = selChannelAxisByEditId(btnGrabCalibB1Speed).Data;
             float speed2 = selChannelAxisByEditId(btnGrabCalibB2Speed).Data;
-            int count = (int)selChannelAxisByEditId(btnGrabCalibIterationTimes).Data;
+            int count = selChannelAxisByEditId(btnGrabCalibIterationTimes).Data;
             if (pickUp)
             {
                 tipsComp.MoveAbsSingleSync(tipsComp.AxisGrabChannelS[0].Name, tipsComp.AxisGrabChannelS[0].Data, 100, true);

@@ -5,6 +5,16 @@ using System.Linq;
 
 namespace DriverLibrary
 {
+    /// <summary>A channel's stored value, read as a position (float) or as a speed or count (int).</summary>
+    public readonly struct ChannelValue
+    {
+        private readonly float value;
+        private ChannelValue(float value) => this.value = value;
+        public static implicit operator ChannelValue(float value) => new ChannelValue(value);
+        public static implicit operator float(ChannelValue data) => data.value;
+        public static implicit operator int(ChannelValue data) => (int)data.value;
+    }
+
     public class AxisSet
     {
         /// <summary>The first arm's set: a set made by the screens is filled like the machine's.</summary>
@@ -233,7 +243,7 @@ namespace DriverLibrary
 
         /// <summary>One channel axis: its region, stored value, position and forward limit.</summary>
         public string Region { get; set; }
-        public float Data { get; set; }
+        public ChannelValue Data { get; set; }
         public float CurPos { get => global::DriverManager.SimulatedAxes.Find(Name).CurPos; set => global::DriverManager.SimulatedAxes.Find(Name).CurPos = value; }
         public float FsLimit { get; set; } = 200f;
 
