@@ -29,7 +29,7 @@ namespace DriverTest.UIView
                 // Home runs on a thread-pool thread so the UI thread stays responsive while the
                 // instrument moves. The result is read only after the await, so the assignment is
                 // visible by then.
-                result =  MethodAction.Instance.Home(new HomeMParam());
+                result =  MethodAction.Instance.Home();
             });
 
             // Only NotSafe, CanceledByUser and Timeout are reported. Any other result ends the

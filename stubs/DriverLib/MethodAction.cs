@@ -240,10 +240,11 @@ namespace DriverLib.Engine
         /// arms are the two ArmIds.</summary>
         public int JudgeCPU() => 2;
 
-        public bool Home()
+        /// <summary>Starts the engine and homes the first arm (see Home(HomeMParam)).</summary>
+        public HxResult Home()
         {
             Initialize();
-            return true;
+            return Home(new HomeMParam());
         }
 
         public void Start() => IsRunning = true;
