@@ -7,6 +7,7 @@ using System.Linq.Expressions;
 using DriverLibrary;
 using System.Windows.Threading;
 using DriverManager;
+using DriverLibrary.Config;
 
 namespace DriverTest.UIView
 {
@@ -250,8 +251,8 @@ namespace DriverTest.UIView
             }
             else
             {
-                HXAxis axis = qncGrQKhHi.GetAxisByType("GRAB_FB");
-                axis.FsLimit = 220;
+                AxisSet axis = map_Gripper.GetAxisByType("GRAB_FB");
+                ((HXAxis)(axis.Axis)).FsLimit = 220;
                 tipsComp.MoveAbsSingleSync(axis.Name, 220, 100, true);
                 tipsComp.Rotate(tipsComp.AxisGrabChannelS[1].Name, 0, 100, 100, 60);
                 tipsComp.Grip(tipsComp.AxisGrabChannelS[4].Name, 0, 100, 100, 60);

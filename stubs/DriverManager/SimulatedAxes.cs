@@ -27,7 +27,7 @@ namespace DriverManager
             { "R", "R1" }, { "RAxis", "R1" }, { "AXIS_R", "R1" },
             { "S", "S1" }, { "AxisS1", "S1" },
             { "AxisY2", "Y2" }, { "AxisZ2", "Z2" }, { "ZAxis2", "Z2" }, { "AxisS2", "S2" },
-            { "AxisGrab", "Grab" }, { "AxisGrabUD", "GrabUD" }, { "AxisGrabFB", "GrabFB" },
+            { "AxisGrab", "Grab" }, { "AxisGrabUD", "GrabUD" }, { "AxisGrabFB", "GrabFB" }, { "GRAB_FB", "GrabFB" },
             { "AxisGrabRotate", "GrabRotate" }, { "GripperRotate", "GrabRotate" },
             { "Axis_Gripper", "Grab" }, { "Axis_GrabZ", "GrabUD" }, { "Axis_GrabY", "GrabFB" }, { "Axis_GrabR", "GrabRotate" },
             { "X3_GrabZ", "GrabUD" }, { "X3_GrabY", "GrabFB" }, { "X3_GrabR", "GrabRotate" }, { "GA", "Grab" }, { "GrabRotateR", "GrabRotate" },
