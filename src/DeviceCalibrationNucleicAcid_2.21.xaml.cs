@@ -94,7 +94,7 @@ namespace DriverTest.UIView
                 pipetteloadNucleicAcidParam.xAxisVal = 600.7f - columnIndex * 9f;
                 pipetteloadNucleicAcidParam.yAxisVal = 419.5f + rowIndex * 9f;
                 pipetteloadNucleicAcidParam.zAxisVal = Enumerable.Repeat(80f, pipetteloadNucleicAcidParam.channelCount).ToArray();
-                pipetteloadNucleicAcidParam.channelId = new int[] { 1 };
+                pipetteloadNucleicAcidParam.channelIds = new int[] { 1 };
                 pipetteloadNucleicAcidParam.basezAxisVal = 0;
                 result = new HxResult();
                 await Task.Factory.StartNew(() =>

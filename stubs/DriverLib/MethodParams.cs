@@ -1244,6 +1244,7 @@ namespace DriverLib.Engine
         public int ArmId { get => armId; set => armId = value; }
         public int Count { get => channelCount; set => channelCount = value; }
         public int[] Channels { get => channelId; set => channelId = value; }
+        public int[] channelIds { get => channelId; set => channelId = value; }
         public float X { get => xAxisVal; set => xAxisVal = value; }
         public float Y { get => yAxisVal; set => yAxisVal = value; }
         public float[] Heights { get => zAxisVal; set => zAxisVal = value; }
