@@ -583,7 +583,7 @@ namespace DriverTest.UIView
 
             DsidDebug.Singleton.Save($"已完成移至取Tip坐标:({axesGrab.AxisName},{axesGrabUD.AxisName})");
             // Always reports success. The result of the moves is not checked.
-            return HxResult.Passed();
+            return new HxResult(0);
         }
         // 升起来
         private HxResult hxMovePos(DriverLibrary.HXAxis axesGrabUD, PositionCoord op_pos, out DriverLibrary.HXAxis axesGrab,
@@ -615,7 +615,7 @@ namespace DriverTest.UIView
             }
 
             DsidDebug.Singleton.Save($"已完成抬起至指定坐标:({axesGrab.AxisName},{axesGrabUD.AxisName})");
-            return HxResult.Passed();
+            return new HxResult(0);
         }
 
 

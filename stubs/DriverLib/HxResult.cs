@@ -74,6 +74,9 @@ namespace DriverLib.Engine
 
         public HxResult() { }
 
+        /// <summary>A result by the driver's code: 0 is success.</summary>
+        public HxResult(int code) => Result = code == 0 ? ResultType.Pass : ResultType.Fail;
+
         public HxResult(HxErrorEnum error, string message)
         {
             HxError = error;
