@@ -407,7 +407,7 @@ namespace DriverTest.UIView
                     if (CurrentConfig.AppSetting.Speedup.IsCalibOnlyUseLocIndex && CurrentConfig.AppSetting.Process.TipArmType == 0 /*定枪*/)
                     {
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         // Both lookups in the rack-region table are keyed by arm id, so these arm
                         // ids must exist in UintArmToRackRegionIds.
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
@@ -416,7 +416,7 @@ namespace DriverTest.UIView
                         gripTransportMParam.RuleBack = GripRuleBack.LocalTransport;
 
                         unloadTransportMParam = new GripTransportMParam();
-                        unloadTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        unloadTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         unloadTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         unloadTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         unloadTransportMParam.CalibrateCoord = false;
@@ -425,14 +425,14 @@ namespace DriverTest.UIView
                     else if (CurrentConfig.AppSetting.Process.TipArmType == 0 /*定枪*/)
                     {
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         gripTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         gripTransportMParam.CalibrateCoord = false;
                         gripTransportMParam.RuleBack = GripRuleBack.Transport;
 
                         unloadTransportMParam = new GripTransportMParam();
-                        unloadTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        unloadTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         unloadTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         unloadTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         unloadTransportMParam.CalibrateCoord = false;
@@ -444,7 +444,7 @@ namespace DriverTest.UIView
                         // A moving gun (type 1) takes its source region from TipPointToRegion1
                         // instead of the rack table. It sets no return transport.
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(CurrentConfig.AppSetting.Process.TipPointToRegion1) };
                         gripTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         gripTransportMParam.CalibrateCoord = false;                                         

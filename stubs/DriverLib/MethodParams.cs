@@ -747,7 +747,8 @@ namespace DriverLib.Engine
         public MachineBase Machine { get; set; }
         public string Name { get; set; }
         public long[] StationIds { get; set; } = new long[0];
-        public long[] ArmIds { get; set; } = new long[0];
+        /// <summary>The arms' ids, as the screens give them (long or byte numbers).</summary>
+        public System.Array ArmIds { get; set; } = new long[0];
         public string SelectedIdType { get; set; }
         public string SelectedId { get; set; }
         public long[] ManualTeachingIds { get; set; } = new long[0];
