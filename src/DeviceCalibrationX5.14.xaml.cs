@@ -197,7 +197,7 @@ namespace DriverTest.UIView
                 LoadTipsMParamWH loadTipsMParam = new LoadTipsMParamWH()
                 {
                     ArmId = op_Site.ArmId,
-                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                    Region = op_Site.Region,
                     Hole = op_Site.Hole
                 };
                 hxResult = DriverLib.Engine.MethodAction.Instance.LoadTip(loadTipsMParam);
@@ -345,7 +345,7 @@ namespace DriverTest.UIView
                 LoadTipsMParamWH loadTipsMParam = new LoadTipsMParamWH()
                 {
                     ArmId = CurrentConfig.AppSetting.Process.TipArmId,
-                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                    Region = op_Site.Region,
                     Hole = op_Site.Hole
                 };
 
@@ -367,7 +367,7 @@ namespace DriverTest.UIView
                     {
                         ArmId = CurrentConfig.AppSetting.Process.TipArmId,
                         Channels = FixedUtils.TrueValues(),
-                        Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                        Region = op_Site.Region,
                         Hole = op_Site.Hole,
                     };
                     // Channel 0 is always switched on, whatever TrueValues returned.
@@ -383,7 +383,7 @@ namespace DriverTest.UIView
                     {
                         ArmId = CurrentConfig.AppSetting.Process.TipArmId,
                         Channels = FixedUtils.TrueValues(),
-                        Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                        Region = op_Site.Region,
                         Hole = op_Site.Hole,
                         SpeedUL_s = 1000
 
@@ -465,7 +465,7 @@ namespace DriverTest.UIView
                 UnloadTipsMParamWH unloadTipsMParam = new UnloadTipsMParamWH()
                 {
                     ArmId = CurrentConfig.AppSetting.Process.TipArmId,
-                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                    Region = op_Site.Region,
                     Hole = op_Site.Hole
                 };
                 await Blockdo(new Func<HxResult>(() =>

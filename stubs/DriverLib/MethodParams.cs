@@ -179,7 +179,8 @@ namespace DriverLib.Engine
     
         /// <summary>The point of the run aspirated from, the volume and the air restored after it.</summary>
         public int Area_Id { get; set; }
-        public ShareWareHouse.Region Region { get; set; }
+        /// <summary>The region as the screen gives it: a region's text or a ShareWareHouse.Region.</summary>
+        public object Region { get; set; }
         public int Row { get; set; }
         public float Vol { get; set; }
         public ShareWareHouse.Offset SourceAOffset { get; set; }
@@ -347,7 +348,8 @@ namespace DriverLib.Engine
         public string ChoiceInfo { get; set; }
         public Method Method { get; set; }
         /// <summary>The hand-over point of the choice: region, point, open height and the module.</summary>
-        public ShareWareHouse.Region Region { get; set; }
+        /// <summary>The region as the screen gives it: a region's text or a ShareWareHouse.Region.</summary>
+        public object Region { get; set; }
         public float Ph_X { get; set; }
         public float Ph_Y { get; set; }
         public float Ph_Z { get; set; }
@@ -923,7 +925,8 @@ namespace DriverLib.Engine
         public string[] TipMountModes { get; set; } = new string[0];
         /// <summary>The point of the run the tips are loaded from.</summary>
         public int Area_Id { get; set; }
-        public ShareWareHouse.Region Region { get; set; }
+        /// <summary>The region as the screen gives it: a region's text or a ShareWareHouse.Region.</summary>
+        public object Region { get; set; }
         public int Row { get; set; }
         public TipTypes Tip_Types { get; set; }
         public TipPipetorCount pipettor { get; set; }
@@ -1324,7 +1327,8 @@ namespace DriverLib.Engine
         public int[] TubeSet = new int[0];
         public object ArmCoordinate;
         /// <summary>The region and hole the tips go back to.</summary>
-        public ShareWareHouse.Region Region { get; set; }
+        /// <summary>The region as the screen gives it: a region's text or a ShareWareHouse.Region.</summary>
+        public object Region { get; set; }
         public int Hole { get; set; }
 
         // Members the HXFX screen's tip unload sets: push heights, culture and rinse positions,
