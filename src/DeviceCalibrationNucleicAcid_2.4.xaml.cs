@@ -73,10 +73,10 @@ namespace DriverTest.UIView
                         // Jog direction depends on MethodAction.Instance.IsReverse: +1 when it is true, -1
                         // otherwise; the "抬升上升" case below uses the opposite sign on the same X
                         // axis.
-                        YFD9Q36vou.JogMove(AxisType.X.ToString(), MethodAction.Instance.IsReverse ? 1 : -1);
+                        YFD9Q36vou.JogMove(AxisType.X.ToString(), MethodAction.Instance ? 1 : -1);
                         break;
                     case "抬升上升":
-                        YFD9Q36vou.JogMove(AxisType.X.ToString(), MethodAction.Instance.IsReverse ? -1 : 1);
+                        YFD9Q36vou.JogMove(AxisType.X.ToString(), MethodAction.Instance ? -1 : 1);
                         break;
                 }
             }

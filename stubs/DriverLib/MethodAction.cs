@@ -326,6 +326,9 @@ namespace DriverLib.Engine
             return 0;
         }
 
+        /// <summary>The engine read as a flag (NucleicAcid_2's X jog): whether its X is reversed.</summary>
+        public static implicit operator bool(MethodAction action) => action.IsReverse;
+
         public HxResult Reset()
         {
             return Home(new HomeMParam());
