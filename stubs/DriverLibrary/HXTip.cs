@@ -19,8 +19,8 @@ namespace DriverLibrary
         public string HoldCode { get; set; }
         public HXPump Pump { get; }
 
-        /// <summary>The channel's name: its hold code.</summary>
-        public string Name { get => HoldCode; set => HoldCode = value; }
+        /// <summary>The channel's name as the mRNA screen looks it up: "TCOMB" and the channel's number (the hold code's "TIP-n").</summary>
+        public string Name => "TCOMB" + HoldCode?.Substring(HoldCode.LastIndexOf('-') + 1);
         public HXLiquid Liquid { get; } = new HXLiquid();
         public float MaxVolume => Pump.MaxVolume;
 
