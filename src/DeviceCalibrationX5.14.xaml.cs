@@ -535,8 +535,8 @@ namespace DriverTest.UIView
             set.AxisX = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisX).ToString();
             set.AxisGrab = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrab).ToString();
             set.AxisGrabRotate = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabRotate).ToString();
-            set.AxisGrabUD = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabUD).ToString());
-            set.AxisGrabFB = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabFB).ToString());
+            set.AxisGrabUD.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabUD);
+            set.AxisGrabFB.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabFB);
             set.AxisGrabCurrent = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabCurrent).ToString();
 
             return set;
@@ -683,8 +683,8 @@ namespace DriverTest.UIView
             set.AxisX = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisX).ToString();
             set.AxisGrab = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrab).ToString();
             set.AxisGrabRotate = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabRotate).ToString();
-            set.AxisGrabUD = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabUD).ToString());
-            set.AxisGrabFB = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabFB).ToString());
+            set.AxisGrabUD.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabUD);
+            set.AxisGrabFB.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabFB);
             set.AxisGrabCurrent = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabCurrent).ToString();
 
             return set;

@@ -88,6 +88,8 @@ namespace DriverLibrary
 
         public string AxisName { get; set; }
         public int AxisId { get; set; }
+        /// <summary>The id of the drive module the axis is on.</summary>
+        public byte ModuleID { get; set; }
         public int AxisType { get; set; }
         public float NegativeLimit { get; set; } = -1000f;
         public float PositiveLimit { get; set; } = 1000f;
