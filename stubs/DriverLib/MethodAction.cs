@@ -739,8 +739,9 @@ namespace DriverLib.Engine
         public HxResult ChoiceMWH(ChoiceMParamWH param) => Choice(param);
 
         public HxResult UnloadTipsMWH(UnloadTipsMParamWH param) => UnloadTip(param);
-        /// <summary>Whether the X axis of the DNA head runs reversed; the simulated one does not.</summary>
-        public bool QnLR4KJ33c { get; set; }
+        /// <summary>Whether the DNA head's X jog runs in the X axis's own direction (NucleicAcid_1's X+ moves +1, as
+        /// its other head's does); on the simulated machine it does.</summary>
+        public bool QnLR4KJ33c { get; set; } = true;
         /// <summary>Switches the wash trough's pump; the simulated trough needs nothing more.</summary>
         public void Wash(bool isOn) { }
         /// <summary>The plate deck: rows and columns of plates.</summary>
