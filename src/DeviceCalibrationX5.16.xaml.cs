@@ -149,7 +149,7 @@ namespace DriverTest.UIView
 #pragma warning restore CS8605 // 取消装箱可能为 null。
                             var ordVelY = (HXAxis)HXAxCore._axesComp.GetAxisSet(1).AxisGrabFB;
                             var ordVelZ = (HXAxis)HXAxCore._axesComp.GetAxisSet(1).AxisChoiceChannelZ;
-                            var ordVelS = HXAxCore._axesComp.GetAxis(HXAxCore._axesComp.GetAxisSet(1).AxisChoiceChannelS[0]);
+                            var ordVelS = (HXAxis)HXAxCore._axesComp.GetAxisSet(1).AxisChoiceChannelS;
 
                             var oldVelx = ordVelX.SafePos;
                             var oldVelY = ordVelY.SafePos;

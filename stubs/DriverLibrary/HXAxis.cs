@@ -76,7 +76,7 @@ namespace DriverLibrary
         /// <summary>Callers that take the axis as an axis name get its name.</summary>
         public static implicit operator string(HXAxis axis) => axis?.Name;
 
-        /// <summary>A set's axis list (AxisSet.Axis) taken as an axis is its first axis.</summary>
+        /// <summary>A set's axis list (AxisSet.Axis, AxisChoiceChannelS) taken as an axis is its first axis.</summary>
         public static explicit operator HXAxis(string[] axes) => global::DriverManager.SimulatedAxes.Find(axes[0]);
 
         public HXAxis(string name)
