@@ -378,8 +378,6 @@ namespace DriverManager
         }
 
         public System.Threading.Tasks.Task<bool> F_BeamNoCovered() => System.Threading.Tasks.Task.FromResult(true);
-        /// <summary>A pipetting job of the head, named as the screen names it, ends at once.</summary>
-        public bool RunPipettingJob(string job) => true;
         // Members that the Lite200 screen calls: the tray check, tip types and the tip pickup.
         public bool CheckMaterialTray(string channel) => true;
 
