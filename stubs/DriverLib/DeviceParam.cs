@@ -10,6 +10,7 @@ namespace DriverLib.Engine
 
         public object ConnectCAN() => HxResult.Passed();
 
-        public HxResult Invoke(MethodAction action, HomeMParam param) => HxResult.Passed();
+        /// <summary>Runs the home on the engine given and answers its result.</summary>
+        public HxResult Invoke(MethodAction action, HomeMParam param) => action.Home(param);
     }
 }
