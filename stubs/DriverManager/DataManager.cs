@@ -8,13 +8,14 @@ using DriverLib.Engine;
 
 namespace DriverManager
 {
-    /// <summary>A taught point: X, Y, Z, the angle, and the same values as an array.</summary>
+    /// <summary>A taught point: X, Y, Z and the angle, read from and written to its value array (HXFX teaches
+    /// value[i] and loads tips at X, Y, Z).</summary>
     public class DCOriginXyz
     {
-        public double X { get; set; }
-        public double Y { get; set; }
-        public double Z { get; set; }
-        public double theta { get; set; }
+        public double X { get => this.value[0]; set => this.value[0] = value; }
+        public double Y { get => this.value[1]; set => this.value[1] = value; }
+        public double Z { get => this.value[2]; set => this.value[2] = value; }
+        public double theta { get => this.value[3]; set => this.value[3] = value; }
         public double[] value { get; set; } = new double[4];
     }
 
