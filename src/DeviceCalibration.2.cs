@@ -29,13 +29,13 @@ namespace DriverTest.UIView
             HomeMParam param = new HomeMParam();
             // Any result other than OK logs its enum description alongside the failure text.
             HxResult excuteRes = (HxResult)instance.Home(param);
-            if (excuteRes.Result == ResultType.OK)
+            if (excuteRes == HxResult.OK)
             {
                 controlNetwork.PromptInfo.AddMessage("轴复位成功", Common.LogLevel.Infoprompt);
             }
             else
             {
-                controlNetwork.PromptInfo.AddMessage("轴复位失败" + excuteRes.AlarmInfo, Common.LogLevel.Other);
+                controlNetwork.PromptInfo.AddMessage("轴复位失败" + excuteRes.GetEnumDescription(), Common.LogLevel.Other);
             }
         }
 
@@ -52,7 +52,7 @@ namespace DriverTest.UIView
                     int excuteRes;
                     // The result is compared as a raw int, so 0 counts as success and any other
                     // code as failure.
-                    excuteRes = instance.Home(param).Result == ResultType.OK ? 0 : 1;
+                    excuteRes = (int)instance.Home(param);
                     if (excuteRes == 0)
                     {
                         controlNetwork.PromptInfo.AddMessage("一键回零成功", Common.LogLevel.Infoprompt);
@@ -196,7 +196,7 @@ namespace DriverTest.UIView
                                         param.sourceRegion = 12;
                                         param.targetRegion = 13;
                                         HxResult excuteResult = (HxResult)instance.Transfer(param);
-                                        if (excuteResult.Result == ResultType.OK)
+                                        if (excuteResult == HxResult.OK)
                                         {
                                             controlNetwork.PromptInfo.AddMessage("\r 标定T轴成功! \r", Common.LogLevel.Other);
                                         }
@@ -226,7 +226,7 @@ namespace DriverTest.UIView
                                         param.sourceRegion = 12;
                                         param.targetRegion = 13;
                                         HxResult excuteResult = (HxResult)instance.Transfer(param);
-                                        if (excuteResult.Result == ResultType.OK)
+                                        if (excuteResult == HxResult.OK)
                                         {
                                             break;
                                         }
@@ -246,11 +246,11 @@ namespace DriverTest.UIView
                                 // message is logged and the next pass starts.
                                 HxResult excuteResult = (HxResult)instance.ADPAmp(254, true, ref refloats);
                                 HxResult excuteResult5 = (HxResult)instance.ADPAmp(253, true, ref refloats);
-                                if (excuteResult.Result == ResultType.OK && excuteResult5.Result == ResultType.OK)
+                                if (excuteResult == HxResult.OK && excuteResult5 == HxResult.OK)
                                 {
                                     excuteResult = (HxResult)instance.ADPAmp(254, false, ref refloats);
                                     excuteResult5 = (HxResult)instance.ADPAmp(253, false, ref refloats);
-                                    if (excuteResult.Result == ResultType.OK && excuteResult5.Result == ResultType.OK)
+                                    if (excuteResult == HxResult.OK && excuteResult5 == HxResult.OK)
                                     {
                                         controlNetwork.PromptInfo.AddMessage("ADP复位成功", Common.LogLevel.Other);
                                         break;

@@ -83,6 +83,10 @@ namespace DriverLib.Engine
             HxMessage = message;
         }
 
+        /// <summary>A result read as the driver's code: 0 is success.</summary>
+        public static explicit operator int(HxResult hxResult) => hxResult.Result == ResultType.Pass ? 0 : (int)hxResult.Result;
+        /// <summary>The name of the outcome.</summary>
+        public string GetEnumDescription() => Result.ToString();
         /// <summary>A result tested as a condition: true when the command succeeded.</summary>
         public static implicit operator bool(HxResult hxResult) => hxResult != null && hxResult.Result == ResultType.Pass;
         /// <summary>The state a probe reports (2: blocked).</summary>
