@@ -86,7 +86,7 @@ namespace DriverTest.UIView
                             AxisSet axisSet = DriverLibraryStorage.axesSet[DriverLibraryStorage.ArmIdIndex[armId]];
                             // Convert.ToSingle narrows the control value to float. The speed
                             // argument is fixed at 100.
-                            if (!DriverLibraryStorage.tipsComp.MoveAbsZ(axisSet.AxisChoiceChannelS[0], Convert.ToSingle(tb_absPos.Value), 100))
+                            if (!DriverLibraryStorage.tipsComp.MoveAbsZ(axisSet.AxisChoiceChannelS, Convert.ToSingle(tb_absPos.Value), 100))
                             {
                                 controlNetwork.PromptInfo.AddMessage("Z轴复位失败", Common.LogLevel.System);
                             }
@@ -175,7 +175,7 @@ namespace DriverTest.UIView
                                     // Any other content, such as a string or a double, throws
                                     // InvalidCastException here.
                                     float posz = (float)this.zhight_mic_cal.Content;
-                                    if (!DriverLibraryStorage.axesComp.MoveAbsSingleSync(axisSet.AxisChoiceChannelS[0], posz, Convert.ToInt32(tb_zspeed.Value), false, Convert.ToInt32(tb_jspeed.Value)))
+                                    if (!DriverLibraryStorage.axesComp.MoveAbsSingleSync(axisSet.AxisChoiceChannelS, posz, Convert.ToInt32(tb_zspeed.Value), false, Convert.ToInt32(tb_jspeed.Value)))
                                     {
                                         controlNetwork.PromptInfo.AddMessage("移动Z轴失败", Common.LogLevel.Other);
                                     }

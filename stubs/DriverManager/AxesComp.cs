@@ -203,6 +203,10 @@ namespace DriverManager
             return true;
         }
 
+        /// <summary>Moves every axis given to the one target.</summary>
+        public bool MoveAbsSingleSync(string[] axes, float target, int speed, bool wait, int timeout)
+            => MoveAbsSingleSync(axes, axes.Select(a => target).ToArray(), speed, wait, timeout);
+
         public bool MoveAbsSingleSync(string axis, float target)
         {
             return MoveTo(axis, target, 100, true);

@@ -278,6 +278,9 @@ namespace DriverManager
         /// <summary>The Z axis of a channel by its 1-based id.</summary>
         public HXAxis GetZAxis(int id) => ZAxisOf("Z" + id);
 
+        /// <summary>Moves every channel given to the one height.</summary>
+        public bool MoveAbsZ(string[] axes, float height, int speed) => MoveAbsZ(axes, axes.Select(a => height).ToArray(), speed);
+
         public bool MoveAbsZ(string[] axes, float[] heights, int speed)
         {
             for (int i = 0; i < axes.Length; i++)
