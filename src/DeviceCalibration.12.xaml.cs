@@ -170,10 +170,10 @@ namespace DriverTest.UIView
         private Point3D CreatePoint(PositionCoord coord, string key)
         {
             Point3D pos = new Point3D();
-            pos.X = coord.Points[key].X;
-            pos.Y = coord.Points[key].Y;
-            pos.P = coord.Points[key].Z;
-            pos.S = coord.Points[key].R;
+            pos.X = coord.Points[key].Item1;
+            pos.Y = coord.Points[key].Item2;
+            pos.P = coord.Points[key].Item3;
+            pos.S = coord.Points[key].Item4;
             return pos;
         }
 

@@ -21,6 +21,12 @@ namespace DriverLibrary
         [JsonIgnore]
         public float Rotate { get => R; set => R = value; }
 
+        /// <summary>The coordinates as the tuple items some callers read: X, Y, Z, R.</summary>
+        [JsonIgnore] public float Item1 => X;
+        [JsonIgnore] public float Item2 => Y;
+        [JsonIgnore] public float Item3 => Z;
+        [JsonIgnore] public float Item4 => R;
+
         public Point3D Clone()
         {
             return new Point3D(X, Y, Z, R);
