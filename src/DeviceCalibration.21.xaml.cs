@@ -26,12 +26,12 @@ namespace DriverTest.UIView
                 MessageBox.Show("请输入库位");
                 return;
             }
-            var axis = _DriverManager.AxesCompHandle;
+            var axis = _DriverManager.AxesCompHandle.GetAxisByType("X轴");
 
             // First() throws InvalidOperationException when the slot number has no entry in Dic,
             // so only recorded slots can be used.
             var pos = Dic.Where(a => a.Key == Convert.ToInt32(txtSlot.Text)).First().Value;
-            if (!axis.MoveAbsSingleSync(axis.GetAxisSet(0).AxisGrabUD, pos.X))
+            if (!axis.MoveAbsSingleSync(axis.GetAxisSet(0).AxisGrabUD.Name, pos.X))
             {
                 MessageBox.Show("X平台移动失败");
                 return;

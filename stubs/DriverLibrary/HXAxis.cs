@@ -76,6 +76,10 @@ namespace DriverLibrary
         /// <summary>Callers that take the axis as an axis name get its name.</summary>
         public static implicit operator string(HXAxis axis) => axis?.Name;
 
+        /// <summary>A platform axis (DeviceCalibration's "X轴") gives the machine's axis sets and moves its axes.</summary>
+        public AxisSet GetAxisSet(int armNo) => global::DriverManager.AxesComp.Instance.GetAxisSet(armNo);
+        public bool MoveAbsSingleSync(string axis, float target) => global::DriverManager.AxesComp.Instance.MoveAbsSingleSync(axis, target);
+
         /// <summary>A set's axis list (AxisSet.Axis, AxisChoiceChannelS) taken as an axis is its first axis.</summary>
         public static explicit operator HXAxis(string[] axes) => global::DriverManager.SimulatedAxes.Find(axes[0]);
 
