@@ -1,5 +1,5 @@
-// Stand-in for the carrier-calibration engine (HY.Pipelines.Device.Model): the simulated carrier
-// stands at the origin, so every channel measures its first move point there; the engine keeps
+// Stand-in for the carrier-calibration engine (HY.Pipelines.Device.Model): every channel measures
+// its first move point where its gripper stands on the simulated machine; the engine keeps
 // the XY offsets it is given (a carrier or channel not yet calibrated has a zero offset) and saves
 // the machine configuration to a file beside the program.
 using System;
@@ -47,15 +47,16 @@ namespace HY.Pipelines.Device.Model
         public XYROffsets CarrierCalibratePosOffset { get; set; } = new XYROffsets();
 
         /// <summary>
-        /// Moves each of the nine channels to the carrier position, corrected by the channel's
-        /// stored offset, and measures its first move point: where it lands from the carrier
-        /// position, which is that offset.
+        /// Measures each of the nine channels' first move point: where the channel's gripper stands,
+        /// the X and gripper forward/back axes of its axis set on the simulated machine.
         /// </summary>
         public Task<bool> MeaureFirstMoveWithPosName(int channelId, string posName, Dictionary<int, Point3D> points)
         {
+            var axes = DriverManager.DriverLibraryStorage.axesComp;
             for (int channel = 1; channel <= 9; channel++)
             {
-                points[channel] = new Point3D(CarrierPosXYOffset[channel].X, CarrierPosXYOffset[channel].Y, 0f, 0f);
+                AxisSet set = axes.GetAxisSet(channel);
+                points[channel] = new Point3D(axes.GetPosition(set.X), set.AxisGrabFB.CurPos, 0f, 0f);
             }
             return Task.FromResult(true);
         }
