@@ -197,7 +197,7 @@ namespace DriverTest.UIView
                 LoadTipsMParamWH loadTipsMParam = new LoadTipsMParamWH()
                 {
                     ArmId = op_Site.ArmId,
-                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                    Region = op_Site.Region,
                     Hole = op_Site.Hole
                 };
                 hxResult = DriverLib.Engine.MethodAction.Instance.LoadTip(loadTipsMParam);
@@ -345,7 +345,7 @@ namespace DriverTest.UIView
                 LoadTipsMParamWH loadTipsMParam = new LoadTipsMParamWH()
                 {
                     ArmId = CurrentConfig.AppSetting.Process.TipArmId,
-                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                    Region = op_Site.Region,
                     Hole = op_Site.Hole
                 };
 
@@ -367,7 +367,7 @@ namespace DriverTest.UIView
                     {
                         ArmId = CurrentConfig.AppSetting.Process.TipArmId,
                         Channels = FixedUtils.TrueValues(),
-                        Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                        Region = op_Site.Region,
                         Hole = op_Site.Hole,
                     };
                     // Channel 0 is always switched on, whatever TrueValues returned.
@@ -383,7 +383,7 @@ namespace DriverTest.UIView
                     {
                         ArmId = CurrentConfig.AppSetting.Process.TipArmId,
                         Channels = FixedUtils.TrueValues(),
-                        Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                        Region = op_Site.Region,
                         Hole = op_Site.Hole,
                         SpeedUL_s = 1000
 
@@ -407,7 +407,7 @@ namespace DriverTest.UIView
                     if (CurrentConfig.AppSetting.Speedup.IsCalibOnlyUseLocIndex && CurrentConfig.AppSetting.Process.TipArmType == 0 /*定枪*/)
                     {
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         // Both lookups in the rack-region table are keyed by arm id, so these arm
                         // ids must exist in UintArmToRackRegionIds.
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
@@ -416,7 +416,7 @@ namespace DriverTest.UIView
                         gripTransportMParam.RuleBack = GripRuleBack.LocalTransport;
 
                         unloadTransportMParam = new GripTransportMParam();
-                        unloadTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        unloadTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         unloadTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         unloadTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         unloadTransportMParam.CalibrateCoord = false;
@@ -425,14 +425,14 @@ namespace DriverTest.UIView
                     else if (CurrentConfig.AppSetting.Process.TipArmType == 0 /*定枪*/)
                     {
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         gripTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         gripTransportMParam.CalibrateCoord = false;
                         gripTransportMParam.RuleBack = GripRuleBack.Transport;
 
                         unloadTransportMParam = new GripTransportMParam();
-                        unloadTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        unloadTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         unloadTransportMParam.SrcRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         unloadTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Process.TipArmId)][0]) };
                         unloadTransportMParam.CalibrateCoord = false;
@@ -444,7 +444,7 @@ namespace DriverTest.UIView
                         // A moving gun (type 1) takes its source region from TipPointToRegion1
                         // instead of the rack table. It sets no return transport.
                         gripTransportMParam = new GripTransportMParam();
-                        gripTransportMParam.ArmIds = new long[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
+                        gripTransportMParam.ArmIds = new byte[] { Convert.ToByte(CurrentConfig.AppSetting.Process.TipArmId) };
                         gripTransportMParam.SrcRegions = new short[] { Convert.ToInt16(CurrentConfig.AppSetting.Process.TipPointToRegion1) };
                         gripTransportMParam.DestRegions = new short[] { Convert.ToInt16(AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)][AppUtils.UintArmToRackRegionIds[Convert.ToInt32(CurrentConfig.AppSetting.Speedup.RecycleArmId1)].Length - 1]) };
                         gripTransportMParam.CalibrateCoord = false;                                         
@@ -465,7 +465,7 @@ namespace DriverTest.UIView
                 UnloadTipsMParamWH unloadTipsMParam = new UnloadTipsMParamWH()
                 {
                     ArmId = CurrentConfig.AppSetting.Process.TipArmId,
-                    Region = (ShareWareHouse.Region)Convert.ToInt32(op_Site.Region),
+                    Region = op_Site.Region,
                     Hole = op_Site.Hole
                 };
                 await Blockdo(new Func<HxResult>(() =>
@@ -535,8 +535,8 @@ namespace DriverTest.UIView
             set.AxisX = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisX).ToString();
             set.AxisGrab = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrab).ToString();
             set.AxisGrabRotate = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabRotate).ToString();
-            set.AxisGrabUD = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabUD).ToString());
-            set.AxisGrabFB = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabFB).ToString());
+            set.AxisGrabUD.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabUD);
+            set.AxisGrabFB.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabFB);
             set.AxisGrabCurrent = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId - Convert.ToByte(1)].AxisGrabCurrent).ToString();
 
             return set;
@@ -583,7 +583,7 @@ namespace DriverTest.UIView
 
             DsidDebug.Singleton.Save($"已完成移至取Tip坐标:({axesGrab.AxisName},{axesGrabUD.AxisName})");
             // Always reports success. The result of the moves is not checked.
-            return HxResult.Passed();
+            return new HxResult(0);
         }
         // 升起来
         private HxResult hxMovePos(DriverLibrary.HXAxis axesGrabUD, PositionCoord op_pos, out DriverLibrary.HXAxis axesGrab,
@@ -615,7 +615,7 @@ namespace DriverTest.UIView
             }
 
             DsidDebug.Singleton.Save($"已完成抬起至指定坐标:({axesGrab.AxisName},{axesGrabUD.AxisName})");
-            return HxResult.Passed();
+            return new HxResult(0);
         }
 
 
@@ -683,8 +683,8 @@ namespace DriverTest.UIView
             set.AxisX = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisX).ToString();
             set.AxisGrab = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrab).ToString();
             set.AxisGrabRotate = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabRotate).ToString();
-            set.AxisGrabUD = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabUD).ToString());
-            set.AxisGrabFB = new DriverLibrary.HXAxis(Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabFB).ToString());
+            set.AxisGrabUD.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabUD);
+            set.AxisGrabFB.ModuleID = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabFB);
             set.AxisGrabCurrent = Convert.ToByte(CurrentConfig.AppSetting.Arm[armId].AxisGrabCurrent).ToString();
 
             return set;

@@ -1,3 +1,4 @@
+using DriverLib.BLL;
 using DriverManager;
 using DriverLib.Engine;
 using DriverLibrary;
@@ -252,7 +253,7 @@ namespace DriverTest.UIView
                                 // Detection runs on the first two NameOf5 axes at speed 100 with
                                 // parameter 10, and the alarms it finds are returned in
                                 // messageList.
-                                flag &= tipsComp.SOPALiqDet(ref messageList, axis2, 100, 10, false, listFuncHandle);
+                                flag &= mpwGdTa32Q.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, listFuncHandle);
                                 result.Result = (flag ? ResultType.Succ : ResultType.Fail);
                             }
                         }
@@ -387,7 +388,7 @@ namespace DriverTest.UIView
                             {
                                 string[] axis = new string[2];
                                 Array.Copy(ax.NameOf3, 0, axis, 0, 2);
-                                AxesComp axesComp = wkfGRk1wBP;
+                                String_2DGroup_String_Driver axesComp = wkfGRk1wBP;
                                 // This is the only awaited step. The UI thread stays responsive
                                 // while NameOf3 moves to 10.
                                 result3 = await eH5Zruhnjg9yKbtJSSa(axesComp, axis, Enumerable.Repeat(10f, axis.Length).ToArray());
@@ -427,7 +428,7 @@ namespace DriverTest.UIView
                                     }
                                 };
                                         AlarmCodeType[] messageList = null;
-                                        result3 = tipsComp.SOPALiqDet(ref messageList, axis2, 100, 10, false, new List<Func<object>>(listFuncHandle));
+                                        result3 = mpwGdTa32Q.SOPALiqDet(ref messageList, axis2, 100, 10, isStillarm: false, new List<Func<object>>(listFuncHandle));
                                         result.Result = (result3 ? ResultType.Succ : ResultType.Fail);
                                     }
                                 }

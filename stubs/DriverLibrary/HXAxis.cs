@@ -16,6 +16,16 @@ namespace DriverLibrary
         Speed,
     }
 
+    /// <summary>An axis's moving state: read as a flag, or as the driver's number (0 = stopped).</summary>
+    public readonly struct MoveState
+    {
+        private readonly bool moving;
+        private MoveState(bool moving) => this.moving = moving;
+        public static implicit operator MoveState(bool moving) => new MoveState(moving);
+        public static implicit operator bool(MoveState state) => state.moving;
+        public static implicit operator int(MoveState state) => state.moving ? 1 : 0;
+    }
+
     public class HXAxis
     {
         public string Name { get; set; }
@@ -32,7 +42,7 @@ namespace DriverLibrary
         public float pos => CurPos;
 
         /// <summary>Moves end at once, so the axis is never seen moving.</summary>
-        public bool IsMove { get; set; }
+        public MoveState IsMove { get; set; }
 
         public float SafePos { get; set; }
         public float SafePos2 { get; set; }
@@ -66,6 +76,9 @@ namespace DriverLibrary
         /// <summary>Callers that take the axis as an axis name get its name.</summary>
         public static implicit operator string(HXAxis axis) => axis?.Name;
 
+        /// <summary>A set's axis list (AxisSet.Axis, AxisChoiceChannelS) taken as an axis is its first axis.</summary>
+        public static explicit operator HXAxis(string[] axes) => global::DriverManager.SimulatedAxes.Find(axes[0]);
+
         public HXAxis(string name)
         {
             Name = name;
@@ -75,6 +88,8 @@ namespace DriverLibrary
 
         public string AxisName { get; set; }
         public int AxisId { get; set; }
+        /// <summary>The id of the drive module the axis is on.</summary>
+        public byte ModuleID { get; set; }
         public int AxisType { get; set; }
         public float NegativeLimit { get; set; } = -1000f;
         public float PositiveLimit { get; set; } = 1000f;

@@ -11,7 +11,7 @@ using Alvator.HXStandard;
 
 namespace DriverManager
 {
-    public class AxesComp
+    public class AxesComp : DriverLib.BLL.String_2DGroup_String_Driver
     {
         public float GetPosition(string axis)
         {
@@ -202,6 +202,10 @@ namespace DriverManager
             }
             return true;
         }
+
+        /// <summary>Moves every axis given to the one target.</summary>
+        public bool MoveAbsSingleSync(string[] axes, float target, int speed, bool wait, int timeout)
+            => MoveAbsSingleSync(axes, axes.Select(a => target).ToArray(), speed, wait, timeout);
 
         public bool MoveAbsSingleSync(string axis, float target)
         {
@@ -434,12 +438,12 @@ namespace DriverManager
         /// <summary>The axis set named by its number.</summary>
         public object GetAxisSetByName(string name) => GetAxisSet(int.Parse(name));
 
-        /// <summary>The simulated axes raise no alarm.</summary>
-        public object HasAlarm(string axis) => false;
+        /// <summary>The simulated axes raise no alarm: null says none, so liquid detection's probes pass.</summary>
+        public object HasAlarm(string axis) => null;
 
         public bool AsyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, false, 0);
 
-        public bool SyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, true, 60);
+        public override bool SyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, true, 60);
 
         public bool SyncAxisSetMoveAbsSingle(string axis, float target, int speed) => MoveTo(axis, target, speed, true);
 

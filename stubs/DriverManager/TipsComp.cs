@@ -150,6 +150,10 @@ namespace DriverManager
             return moves.All(move => !(move() is bool done) || done);
         }
 
+        /// <summary>The same detection as called with the flag named isStillarm.</summary>
+        public bool SOPALiqDet(ref AlarmCodeType[] alarms, string[] names, int speed, int timeout, bool isStillarm, IEnumerable<Func<object>> moves)
+            => SOPALiqDet(ref alarms, names, speed, timeout, isGoHome: isStillarm, moves.ToList());
+
         public bool StageInitAsync_1(string[] IOAxesCode, int speed, int timeout, bool wait)
         {
             foreach (string name in IOAxesCode)
@@ -273,6 +277,9 @@ namespace DriverManager
 
         /// <summary>The Z axis of a channel by its 1-based id.</summary>
         public HXAxis GetZAxis(int id) => ZAxisOf("Z" + id);
+
+        /// <summary>Moves every channel given to the one height.</summary>
+        public bool MoveAbsZ(string[] axes, float height, int speed) => MoveAbsZ(axes, axes.Select(a => height).ToArray(), speed);
 
         public bool MoveAbsZ(string[] axes, float[] heights, int speed)
         {
