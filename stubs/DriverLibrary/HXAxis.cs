@@ -33,7 +33,7 @@ namespace DriverLibrary
         public HXAxisType Type { get; set; }
 
         /// <summary>The axis position; Current, CurrentPosition and Position read it too.</summary>
-        public float CurPos { get; set; }
+        public virtual float CurPos { get; set; }
         public float Current => CurPos;
         public float CurrentPosition { get => CurPos; set => CurPos = value; }
         public float CurrentPos => CurPos;

@@ -41,7 +41,17 @@ namespace DriverManager
 
         /// <summary>The motion card of the simulated machine.</summary>
         public AxisCard card { get; } = new AxisCard();
-        private readonly List<HXAxis> axes = SimulatedAxes.Store;
+        private readonly List<HXAxis> axes;
+
+        public AxesComp() : this(SimulatedAxes.Store)
+        {
+        }
+
+        /// <summary>A component that lists the given axes (views of the store's) as its own.</summary>
+        protected AxesComp(List<HXAxis> axes)
+        {
+            this.axes = axes;
+        }
         private static readonly Dictionary<int, AxisSet> axisSets = new Dictionary<int, AxisSet>();
         private static readonly Dictionary<ulong, object[]> axesCodes = new Dictionary<ulong, object[]>();
 

@@ -7,7 +7,7 @@ namespace DriverManager
 {
     public class GripperMotorComp
     {
-        public List<HXAxis> AxisCollect { get; } = new List<HXAxis> { SimulatedAxes.Find("Load", "Axis1"), SimulatedAxes.Find("Transfer", "Axis2") };
+        public List<HXAxis> AxisCollect { get; } = new List<HXAxis> { SimulatedAxes.Find("Load"), SimulatedAxes.Find("Transfer") };
 
         public bool RunResetScrewByFro(HXAxis axis, float force)
         {

@@ -23,6 +23,11 @@ namespace DriverManager
             AddAxis(new global::DriverLibrary.Axis { Name = "GrabRotate", Origin = "GrabRotate", Tag = "GrabRotate", Type = HXAxisType.RAxis });
         }
 
+        /// <summary>A gripper component that lists the given axes (views of the store's) as its own.</summary>
+        internal GrippersComp(List<HXAxis> axes) : base(axes)
+        {
+        }
+
         public bool AxisMoveAbs(string name, float position, int speed, float acceleration, int timeout)
         {
             GetAxis(name).CurPos = position;

@@ -57,16 +57,16 @@ namespace DriverManager
                     .GroupBy(p => p.Key).ToDictionary(g => g.Key, g => g.First().Value)
             },
             { "MITAFEN", new Dictionary<string, string> { { "S2", "Pw-S2-T处" }, { "Grab", "T-P处" }, { "GrabRotate", "T-R处" } } },
+            // X5: the arm has no R axis; the gripper's R (jogged on the gripper component) is its rotation.
+            { "X5", new Dictionary<string, string> { { "R1", "GrabRotate" } } },
         };
 
-        private static readonly Dictionary<string, string> deviceNames = DeviceNames();
+        /// <summary>The device number of SoftwareInformation.json; null without the file.</summary>
+        public static string Device { get; } = File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DBAccessor.SettingsFile))
+            ? ((SoftwareInformation)DBAccessor.GetAvailableSoftwareInformation()).software_device_number : null;
 
-        private static Dictionary<string, string> DeviceNames()
-        {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DBAccessor.SettingsFile);
-            string device = File.Exists(file) ? ((SoftwareInformation)DBAccessor.GetAvailableSoftwareInformation()).software_device_number : null;
-            return device != null && devices.TryGetValue(device, out Dictionary<string, string> names) ? names : new Dictionary<string, string>();
-        }
+        private static readonly Dictionary<string, string> deviceNames =
+            Device != null && devices.TryGetValue(Device, out Dictionary<string, string> names) ? names : new Dictionary<string, string>();
 
         /// <summary>The tags (the X5 screen's axis numbers) and platform names (the HXFX screen's) of the axes; the
         /// channels 1 and 2's Z axes are the heads' Z axes, so only channels 3 to 8 carry a tip name.</summary>
@@ -126,12 +126,22 @@ namespace DriverManager
             public int GetHashCode(string name) => NameOf(name)?.GetHashCode() ?? 0;
         }
 
-        /// <summary>The axis of that name, carrying the tag given.</summary>
-        public static HXAxis Find(string name, string tag)
+        /// <summary>Views of the named axes carrying the tag given (a component's own list, as the X5 screen reads it).</summary>
+        public static IEnumerable<HXAxis> Views(string tag, params string[] names) => names.Select(name => new TaggedAxis(Find(name), tag));
+
+        /// <summary>A store axis seen under another tag: its position is the store axis's.</summary>
+        private class TaggedAxis : XYAxis
         {
-            HXAxis axis = Find(name);
-            axis.AxisTag = tag;
-            return axis;
+            private readonly HXAxis axis;
+
+            public TaggedAxis(HXAxis axis, string tag)
+            {
+                this.axis = axis;
+                Name = Tag = Origin = AxisName = axis.Name;
+                AxisTag = tag;
+            }
+
+            public override float CurPos { get => axis.CurPos; set => axis.CurPos = value; }
         }
     }
 

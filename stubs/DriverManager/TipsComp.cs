@@ -27,7 +27,17 @@ namespace DriverManager
         internal static TipCollection Channels { get; } = new TipCollection(Enumerable.Range(1, 8).Select(i => new HXTip { HoldCode = "TIP-" + i }));
 
         public TipCollection TipsAll => Channels;
-        private readonly List<HXAxis> axes = SimulatedAxes.Store;
+        private readonly List<HXAxis> axes;
+
+        public TipsComp() : this(SimulatedAxes.Store)
+        {
+        }
+
+        /// <summary>A tips component that lists the given axes (views of the store's) as its own.</summary>
+        internal TipsComp(List<HXAxis> axes)
+        {
+            this.axes = axes;
+        }
 
         /// <summary>
         /// The channels a name stands for. A name of an arm's own axes or of the head ("X", "Y1",
@@ -63,7 +73,8 @@ namespace DriverManager
 
         /// <summary>
         /// Draws (a positive volume) or gives out liquid on the channels named, down to empty; a
-        /// head's pump axis (S) goes to the volume drawn.
+        /// head's pump axis (S) goes to the volume drawn, and so does the first head's S1 for a
+        /// channel's tip ("Tip3", "TIP-3").
         /// </summary>
         internal static float Draw(string name, float volume)
         {
@@ -75,9 +86,9 @@ namespace DriverManager
                     tip.Liquid.Volume = drawn = Math.Max(0f, tip.Liquid.Volume + volume);
                 }
             }
-            if (name != null && name.StartsWith("S"))
+            if (name != null && (name.StartsWith("S") || Regex.IsMatch(name, @"^(Tip|TIP-)\d+$")))
             {
-                Machine.MoveTo(name, drawn, 100, true);
+                Machine.MoveTo(name.StartsWith("S") ? name : "S1", drawn, 100, true);
             }
             return drawn;
         }

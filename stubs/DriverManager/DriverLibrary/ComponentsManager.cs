@@ -1,7 +1,9 @@
 // Stand-in for the robot driver's component registry (DriverManager.DriverLibrary.ComponentsManager):
 // the simulated machine's components, by every key the program looks them up with: one component
-// of the machine's axes and grippers, one of its tips, its channels and its two motor buses.
+// of the machine's axes and grippers, one of its tips, its channels and its two motor buses (on the
+// X5, a gripper and a tips component that list views of the machine's axes, as its screen reads them).
 using System.Collections.Generic;
+using System.Linq;
 using DataRWDalDrive;
 using DriverLib;
 using DriverLibrary;
@@ -40,6 +42,15 @@ namespace DriverManager.DriverLibrary
             })
             {
                 ComponentDic[key] = DriverLibraryStorage.tipsComp;
+            }
+            // The X5 screen reads the gripper component's axes as the gripper's own (Axis1 to Axis4) and the tips
+            // component's as each channel's Z (Tip1) and its head's Y (Tip2): on that device, views of the store's.
+            if (SimulatedAxes.Device == "X5")
+            {
+                ComponentDic["Grippers"] = new GrippersComp(new[] { "Grab", "GrabUD", "GrabFB", "GrabRotate" }
+                    .SelectMany((name, i) => SimulatedAxes.Views("Axis" + (i + 1), name)).ToList());
+                ComponentDic["Tips"] = new TipsComp(SimulatedAxes.Views("Tip1", Enumerable.Range(1, 8).Select(c => "Z" + c).ToArray())
+                    .Concat(SimulatedAxes.Views("Tip2", "Y1", "Y2")).ToList());
             }
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
