@@ -101,16 +101,15 @@ namespace DriverTest.UIView
 
             if (CurrentConfig.AppSetting.Speedup.IsCalibOnlyUseLocIndex)
             {
-                // The format string has no placeholder, so regionIndex does not change the result.
-                // Only the "1524" entry can pass, and only when its arm id equals the combo box
-                // index plus one (the combo box is 0-based, arm ids are 1-based).
+                // Only the entry of region regionIndex can pass, and only when its arm id equals
+                // the combo box index plus one (the combo box is 0-based, arm ids are 1-based).
                 return rets.Where(e =>e.ArmId== idArmComboBox.SelectedIndex + 1 && 
-                e.Region == string.Format("1524", regionIndex)).ToList();
+                e.Region == string.Format("{0}", regionIndex)).ToList();
             }
             // This filter is the same as in the branch above, so the setting does not change the
             // returned list.
             return rets.Where(e => e.ArmId == idArmComboBox.SelectedIndex + 1 && 
-                e.Region == string.Format("1524", regionIndex)).ToList();
+                e.Region == string.Format("{0}", regionIndex)).ToList();
         }
         public void InitData()
         {
@@ -495,8 +494,7 @@ namespace DriverTest.UIView
             if (CurrentConfig.AppSetting.Speedup.IsCalibOnlyUseLocIndex)
             {
                 // With IsCalibOnlyUseLocIndex set, the arm comes from configuration. Otherwise it
-                // comes from the combo box. Both cases return null when no region "1" point exists
-                // in the list.
+                // comes from the combo box.
                 return listCalibrateCoord.FirstOrDefault(e => e.ArmId == CurrentConfig.AppSetting.Process.TipArmId &&
                 e.Region == "1");
             }
