@@ -61,14 +61,16 @@ namespace DriverTest.UIView
             return axisDriver.AxisMove(locatorAxis, calibrationTarget.Z, 100, true);
         }
 
+        /// <summary>Moves the second arm (the gripper) over the typed point: X and the gripper's Y (GrabFB), as Teach reads them.</summary>
         private bool Calibration_SpitArmYMove(AxisSet set, int step)
         {
-            return axisDriver.AxisMove(set.YAxis, calibrationTarget.Y, 100, true);
+            return axisDriver.MoveXYAbsSync(set.XAxis, set.AxisGrabFB.Name, calibrationTarget.X, calibrationTarget.Y, 100, true);
         }
 
+        /// <summary>Puts the gripper's Z (GrabUD), which Teach reads as the second arm's Z, at the typed height.</summary>
         private bool Calibration_SpitArmZMove(AxisSet set, int step)
         {
-            return axisDriver.AxisMove(set.ZAxis, calibrationTarget.Z, 100, true);
+            return axisDriver.AxisMove(set.AxisGrabUD.Name, calibrationTarget.Z, 100, true);
         }
 
         /// <summary>Turns the arm's R axis to the typed angle.</summary>
