@@ -125,7 +125,8 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// The tip box's cells, which teaching spreads a taught point over: one entry per cell of
-        /// the tip grid, named as the teach finds them, each with the points Pos1 to Pos4.
+        /// the tip grid, named as the teach finds them, each with the points Pos1 to Pos4. Their
+        /// row and column (-1) are no plate's, so the plate and area lookup never meets them.
         /// </summary>
         private void AddTipCells()
         {
@@ -134,7 +135,7 @@ namespace DriverTest.UIView
                 string name = string.Format("tipADEmRNAColumn12_{0}", index);
                 if (!ACdUZCE9Eq.Any(p => p.Name == name))
                 {
-                    var cell = new PositionCoord { Name = name };
+                    var cell = new PositionCoord { Name = name, 行 = -1, 列 = -1 };
                     for (int pos = 1; pos <= 4; pos++)
                     {
                         cell.Points.Add("Pos" + pos, new Point3D(0f, 0f, 0f, 0f));
