@@ -105,10 +105,25 @@ namespace DriverTest.UIView
             _axes.MoveTo(axis, target, 100, false);
         }
 
-        /// <summary>Reads the pitch list (a JSON list of positions) and, when asked, saves it as the taught positions.</summary>
+        /// <summary>
+        /// Reads the pitch list (a JSON list of positions): each entry's points replace those of the
+        /// taught entry of its plate (Name) and area, an entry with none is added, the rest stay;
+        /// when asked, the taught positions are saved.
+        /// </summary>
         private void LoadJsonList_pitch(string json, bool save)
         {
-            ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
+            foreach (PositionCoord entry in JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>())
+            {
+                PositionCoord taught = ACdUZCE9Eq.FirstOrDefault(p => p.Name == entry.Name && p.AreaName == entry.AreaName);
+                if (taught == null)
+                {
+                    ACdUZCE9Eq.Add(entry);
+                }
+                else
+                {
+                    taught.Points = entry.Points;
+                }
+            }
             AddTipCells();
             if (save)
             {
