@@ -46,7 +46,7 @@ namespace DriverTest.UIView
                     aYti701ZTf.MoveHome(AxisType.X.ToString());
                     break;
                 case "HomeZ":
-                    aYti701ZTf.MoveHome(AxisType.X.ToString());
+                    aYti701ZTf.MoveHome(AxisType.Z1.ToString());
                     break;
                 default:
                     break;
