@@ -109,6 +109,11 @@ namespace DriverTest.UIView
                 }
                 plateCollection.Add(plate);
             }
+            // The storage page's region setup clears and fills its own lists (the clamp box its
+            // Gripper Rotate and Grip read); it also fills the plate list and the arm box for
+            // itself, which the teach lists set below take back.
+            this.InitViewComboBox();
+            this.InitRegion();
             listviewPlate.ItemsSource = plateCollection;
 
             // Each module is looked up by key and assigned only if present; a missing key leaves
