@@ -149,6 +149,9 @@ namespace DriverTest.UIView
         private async void Button_Click_9(object sender, RoutedEventArgs e)
         {
             bool bRet = false;
+            // The gripper's X and Y targets are its destination boxes, read before the task.
+            float.TryParse(tbGrabDestPos.Text, out XMoveDistance);
+            float.TryParse(tbGrabYDestPos.Text, out YMoveDistance);
             // The axis names are read from DevService on the worker thread; if AxisX or AxisGrabFB
             // is null, a null name is passed to MoveToXY. The speed is 30.
             bRet = await Task<bool>.Factory.StartNew(
@@ -161,6 +164,7 @@ namespace DriverTest.UIView
         private async void Button_Click_10(object sender, RoutedEventArgs e)
         {
             bool bRet = false;
+            float.TryParse(tbGrabZDestPos.Text, out ZMoveDistance);
             // Z moves on AxisGrabUD at speed 30; a null axis passes a null name through.
             bRet = await Task<bool>.Factory.StartNew(
                 () => idAxis.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, ZMoveDistance, 30, true));

@@ -106,9 +106,9 @@ namespace DriverTest.UIView
         /// <summary>The common-function panel, under the name the machine pages give it.</summary>
         private CommonFunctionPanel PnlCommonFunction_HX => PnlCommonFunction;
 
-        public float XMoveDistance { get; set; }
-        public float YMoveDistance { get; set; }
-        public float ZMoveDistance { get; set; }
+        private float XMoveDistance;
+        private float YMoveDistance;
+        private float ZMoveDistance;
 
         /// <summary>Set while the gripper timer cycle runs.</summary>
         private bool isGripperTesting;
@@ -237,9 +237,10 @@ namespace DriverTest.UIView
 
         private string GetXAxisName(AxisSet axisSet) => axisSet.XAxis;
 
-        private string GetYAxisType(AxisSet axisSet) => axisSet.YAxis;
+        /// <summary>The gripper's Y (front-back) and Z (up-down) axes, which its step jog moves and its read-out shows.</summary>
+        private string GetYAxisType(AxisSet axisSet) => axisSet.AxisGrabFB.Name;
 
-        private string GetZAxisType(AxisSet axisSet) => axisSet.ZAxis;
+        private string GetZAxisType(AxisSet axisSet) => axisSet.AxisGrabUD.Name;
 
         private string GetGrabAxisType(AxisSet axisSet) => axisSet.GripAxis;
 
