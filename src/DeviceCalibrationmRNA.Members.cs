@@ -105,10 +105,25 @@ namespace DriverTest.UIView
             _axes.MoveTo(axis, target, 100, false);
         }
 
-        /// <summary>Reads the pitch list (a JSON list of positions) and, when asked, saves it as the taught positions.</summary>
+        /// <summary>
+        /// Reads the pitch list (a JSON list of positions): each entry's points replace those of the
+        /// taught entry of its plate (Name) and area, an entry with none is added, the rest stay;
+        /// when asked, the taught positions are saved.
+        /// </summary>
         private void LoadJsonList_pitch(string json, bool save)
         {
-            ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
+            foreach (PositionCoord entry in JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>())
+            {
+                PositionCoord taught = ACdUZCE9Eq.FirstOrDefault(p => p.Name == entry.Name && p.AreaName == entry.AreaName);
+                if (taught == null)
+                {
+                    ACdUZCE9Eq.Add(entry);
+                }
+                else
+                {
+                    taught.Points = entry.Points;
+                }
+            }
             AddTipCells();
             if (save)
             {
@@ -125,7 +140,8 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// The tip box's cells, which teaching spreads a taught point over: one entry per cell of
-        /// the tip grid, named as the teach finds them, each with the points Pos1 to Pos4.
+        /// the tip grid, named as the teach finds them, each with the points Pos1 to Pos4. Their
+        /// row and column (-1) are no plate's, so the plate and area lookup never meets them.
         /// </summary>
         private void AddTipCells()
         {
@@ -134,7 +150,7 @@ namespace DriverTest.UIView
                 string name = string.Format("tipADEmRNAColumn12_{0}", index);
                 if (!ACdUZCE9Eq.Any(p => p.Name == name))
                 {
-                    var cell = new PositionCoord { Name = name };
+                    var cell = new PositionCoord { Name = name, 行 = -1, 列 = -1 };
                     for (int pos = 1; pos <= 4; pos++)
                     {
                         cell.Points.Add("Pos" + pos, new Point3D(0f, 0f, 0f, 0f));
