@@ -212,7 +212,7 @@ namespace DriverTest.UIView
 
         private string Res(string key)
         {
-            return (string)Application.Current.FindResource(key);
+            return DriverTest.Common.Utils.GetResString(key);
         }
 
         #endregion
