@@ -153,11 +153,6 @@ namespace DriverTest.UIView
                     break;
             }
 
-            foreach (ComboBox lattice in new[] { cbLatticeNameUl, cbLatticeNameUlWH, cbChoiceChoiceLattice, cbChoiceChoiceLatticeWH })
-            {
-                lattice.ItemsSource = UsCWeIhwTk;
-                lattice.SelectedIndex = 0;
-            }
             idArmComboBox.ItemsSource = UsCWeIhwTk;
             if (UsCWeIhwTk.Count > 0)
             {
