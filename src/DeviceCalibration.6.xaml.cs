@@ -578,6 +578,7 @@ namespace DriverTest.UIView
                     window.Closing += Window_Closing;
                 }
             };
+            btnClose.Click += btnClose_Click;
             idBtnMethodTest.Click += Cartridge_MouseDown;
             btnSetGlobalSpeed.Click += ButtonBase_OnClick1;
             btnConnect.Click += btnConnect_Click;

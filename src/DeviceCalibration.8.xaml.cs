@@ -70,6 +70,11 @@ namespace DriverTest.UIView
             tbConnectStatus.Text = ConnectedInterfaces.GetInstance.SerializeObjectToJson(DriverLib.EngineStatus.GetInstance());
         }
 
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            closeEvent?.Invoke(this, EventArgs.Empty);
+        }
+
         /// <summary>
         /// Connects and initialises the engine again and shows its status, as the constructor
         /// does.
