@@ -160,7 +160,7 @@ namespace DriverTest.UIView
 
             var root = new WrapPanel();
 
-            btnClose = AddButton(root, "btnClose", null);
+            btnClose = AddButton(root, "btnClose", btnClose_Click);
             idBtnMethodTest = AddButton(root, "idBtnMethodTest", OpenMethodWindow_Click);
             chkDebugMode = AddCheckBox(root, "chkDebugMode", null, null);
             tbGlobalSpeed = AddElement<TextBox>(root, "tbGlobalSpeed");

@@ -145,6 +145,11 @@ namespace DriverTest.UIView
             timer.Start();
         }
 
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            closeEvent?.Invoke(this, EventArgs.Empty);
+        }
+
         /// <summary>Loads the teach file once the page has set its path.</summary>
         private async Task<bool> sawiWVnXWOO7yjtBOCe()
         {
