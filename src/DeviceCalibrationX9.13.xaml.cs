@@ -165,7 +165,7 @@ namespace DriverTest.UIView
             chkDebugMode = AddCheckBox(root, "chkDebugMode", null, null);
             tbGlobalSpeed = AddElement<TextBox>(root, "tbGlobalSpeed");
             btnSetGlobalSpeed = AddButton(root, "btnSetGlobalSpeed", Button_Click_14);
-            btnConnect = AddButton(root, "btnConnect", null);
+            btnConnect = AddButton(root, "btnConnect", btnConnect_Click);
             tbConnectStatus = AddElement<TextBox>(root, "tbConnectStatus");
             listviewPlate = AddSelector<ListView>(root, "listviewPlate", idArmComboBox_SelectionChanged);
             idArmComboBox = AddSelector<ComboBox>(root, "idArmComboBox", IdArmComboBox_SelectionChanged);

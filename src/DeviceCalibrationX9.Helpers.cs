@@ -150,6 +150,12 @@ namespace DriverTest.UIView
             closeEvent?.Invoke(this, EventArgs.Empty);
         }
 
+        private void btnConnect_Click(object sender, RoutedEventArgs e)
+        {
+            MethodAction.Instance.Initialize();
+            tbConnectStatus.Text = MethodAction.Instance.ConnectStatus;
+        }
+
         /// <summary>Loads the teach file once the page has set its path.</summary>
         private async Task<bool> sawiWVnXWOO7yjtBOCe()
         {
