@@ -165,8 +165,6 @@ namespace DriverTest.UIView
             idBtnMethodTest = AddElement<Button>(root, nameof(idBtnMethodTest));
             idBtnMethodTest.Click += btnElisaSetting_Click;
             chkDebugMode = AddElement<CheckBox>(root, nameof(chkDebugMode));
-            chkDebugMode.Checked += TipsCom_IntervalHandle;
-            chkDebugMode.Unchecked += AxisCom_IntervalHandle;
             tbGlobalSpeed = AddElement<TextBox>(root, nameof(tbGlobalSpeed));
             btnSetGlobalSpeed = AddElement<Button>(root, nameof(btnSetGlobalSpeed));
             btnSetGlobalSpeed.Click += ApplyGlobalParam_Click;
