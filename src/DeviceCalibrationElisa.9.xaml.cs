@@ -169,6 +169,7 @@ namespace DriverTest.UIView
             btnSetGlobalSpeed = AddElement<Button>(root, nameof(btnSetGlobalSpeed));
             btnSetGlobalSpeed.Click += ApplyGlobalParam_Click;
             btnConnect = AddElement<Button>(root, nameof(btnConnect));
+            btnConnect.Click += btnConnect_Click;
             tbConnectStatus = AddElement<TextBox>(root, nameof(tbConnectStatus));
             listviewPlate = AddElement<ListView>(root, nameof(listviewPlate));
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;

@@ -97,6 +97,12 @@ namespace DriverTest.UIView
             closeEvent?.Invoke(this, EventArgs.Empty);
         }
 
+        private void btnConnect_Click(object sender, RoutedEventArgs e)
+        {
+            MethodAction.Instance.Initialize();
+            tbConnectStatus.Text = MethodAction.Instance.ToString();
+        }
+
         /// <summary>Set while the poll loop runs.</summary>
         private int pollRunning;
 
