@@ -241,6 +241,12 @@ namespace DriverTest.UIView
             }
         }
 
+        private void btnConnect_Click(object sender, RoutedEventArgs e)
+        {
+            MethodAction.Instance.Initialize();
+            tbConnectStatus.Text = MethodAction.Instance.ToString();
+        }
+
         private void OnInitAxisClick(object e, RoutedEventArgs o)
         {
             try
