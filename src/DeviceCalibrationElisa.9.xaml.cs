@@ -165,12 +165,11 @@ namespace DriverTest.UIView
             idBtnMethodTest = AddElement<Button>(root, nameof(idBtnMethodTest));
             idBtnMethodTest.Click += btnElisaSetting_Click;
             chkDebugMode = AddElement<CheckBox>(root, nameof(chkDebugMode));
-            chkDebugMode.Checked += TipsCom_IntervalHandle;
-            chkDebugMode.Unchecked += AxisCom_IntervalHandle;
             tbGlobalSpeed = AddElement<TextBox>(root, nameof(tbGlobalSpeed));
             btnSetGlobalSpeed = AddElement<Button>(root, nameof(btnSetGlobalSpeed));
             btnSetGlobalSpeed.Click += ApplyGlobalParam_Click;
             btnConnect = AddElement<Button>(root, nameof(btnConnect));
+            btnConnect.Click += btnConnect_Click;
             tbConnectStatus = AddElement<TextBox>(root, nameof(tbConnectStatus));
             listviewPlate = AddElement<ListView>(root, nameof(listviewPlate));
             listviewPlate.SelectionChanged += listviewPlate_SelectionChanged;

@@ -160,12 +160,12 @@ namespace DriverTest.UIView
 
             var root = new WrapPanel();
 
-            btnClose = AddButton(root, "btnClose", null);
+            btnClose = AddButton(root, "btnClose", btnClose_Click);
             idBtnMethodTest = AddButton(root, "idBtnMethodTest", OpenMethodWindow_Click);
             chkDebugMode = AddCheckBox(root, "chkDebugMode", null, null);
             tbGlobalSpeed = AddElement<TextBox>(root, "tbGlobalSpeed");
             btnSetGlobalSpeed = AddButton(root, "btnSetGlobalSpeed", Button_Click_14);
-            btnConnect = AddButton(root, "btnConnect", null);
+            btnConnect = AddButton(root, "btnConnect", btnConnect_Click);
             tbConnectStatus = AddElement<TextBox>(root, "tbConnectStatus");
             listviewPlate = AddSelector<ListView>(root, "listviewPlate", idArmComboBox_SelectionChanged);
             idArmComboBox = AddSelector<ComboBox>(root, "idArmComboBox", IdArmComboBox_SelectionChanged);

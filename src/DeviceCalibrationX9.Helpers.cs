@@ -145,6 +145,17 @@ namespace DriverTest.UIView
             timer.Start();
         }
 
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            closeEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void btnConnect_Click(object sender, RoutedEventArgs e)
+        {
+            MethodAction.Instance.Initialize();
+            tbConnectStatus.Text = MethodAction.Instance.ConnectStatus;
+        }
+
         /// <summary>Loads the teach file once the page has set its path.</summary>
         private async Task<bool> sawiWVnXWOO7yjtBOCe()
         {
@@ -212,7 +223,7 @@ namespace DriverTest.UIView
 
         private string Res(string key)
         {
-            return (string)Application.Current.FindResource(key);
+            return DriverTest.Common.Utils.GetResString(key);
         }
 
         #endregion
