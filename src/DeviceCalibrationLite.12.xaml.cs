@@ -66,47 +66,46 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Axes are known by the names the screen moves them by: X, the heads' Y, Z and pipette
-        /// (P) axes, and the arm's grab axes; others are ignored.
+        /// Axis types not listed are ignored. Positions are narrowed to float for display.
         /// </summary>
         private void AxisAction(HXAxis _coord)
         {                
-                switch (Enum.TryParse(_coord.Name, out AxisType axisType) ? axisType : (AxisType?)null)
+                switch (_coord.AxisType)
                 {
-                    case AxisType.X:
-                        AxisPosX = _coord.Posission;
+                    case AxisType.AxisX:
+                        AxisPosX = (float)_coord.AxisPos;
                         AxisIsMoveX = _coord.IsMove;
                         break;
-                    case AxisType.Y1:
-                        AxisPosY1 = _coord.Posission;
+                    case AxisType.AxisY1:
+                        AxisPosY1 = (float)_coord.AxisPos;
                         AxisIsMoveY1 = _coord.IsMove;
                         break;
-                    case AxisType.Z1:
-                        AxisPosZ1 = _coord.Posission;
+                    case AxisType.AxisZ1:
+                        AxisPosZ1 = (float)_coord.AxisPos;
                         AxisIsMoveZ1 = _coord.IsMove;
                         break;
-                    case AxisType.P1:
-                        AxisPosS1 = _coord.Posission;
+                    case AxisType.AxisS1:
+                        AxisPosS1 = (float)_coord.AxisPos;
                         AxisIsMoveS1 = _coord.IsMove;
                         break;
-                    case AxisType.Y2:
-                        AxisPosY2 = _coord.Posission;
+                    case AxisType.AxisY2:
+                        AxisPosY2 = (float)_coord.AxisPos;
                         AxisIsMoveY2 = _coord.IsMove;
                         break;
-                    case AxisType.Z2:
-                        AxisPosZ2 = _coord.Posission;
+                    case AxisType.AxisZ2:
+                        AxisPosZ2 = (float)_coord.AxisPos;
                         AxisIsMoveZ2 = _coord.IsMove;
                         break;
-                    case AxisType.P2:
-                        AxisPosS2 = _coord.Posission;
+                    case AxisType.AxisS2:
+                        AxisPosS2 = (float)_coord.AxisPos;
                         AxisIsMoveS2 = _coord.IsMove;
                         break;
-                    case AxisType.GrabUD:
-                        AxisPosGrabUD = _coord.Posission;
+                    case AxisType.AxisGrabUD:
+                        AxisPosGrabUD = (float)_coord.AxisPos;
                         AxisIsMoveGrabUD = _coord.IsMove;
                         break;
-                    case AxisType.GrabFB:
-                        AxisPosGrabFB = _coord.Posission;
+                    case AxisType.AxisGrabFB:
+                        AxisPosGrabFB = (float)_coord.AxisPos;
                         AxisIsMoveGrabFB = _coord.IsMove;
                         break;
                 }            
@@ -118,14 +117,14 @@ namespace DriverTest.UIView
         /// </summary>
         private void GripperAction(HXAxis _coord)
         {
-            switch (Enum.TryParse(_coord.Name, out AxisType axisType) ? axisType : (AxisType?)null)
+            switch (_coord.AxisType)
             {
                 case AxisType.AxisGrab:
-                    AxisPosGrab = _coord.Posission;
+                    AxisPosGrab = (float)_coord.AxisPos;
                     AxisIsMoveGrab = _coord.IsMove;
                     break;
                 case AxisType.AxisGrabRotate:
-                    AxisPosGrabRotate = _coord.Posission;
+                    AxisPosGrabRotate = (float)_coord.AxisPos;
                     AxisIsMoveGrabRotate = _coord.IsMove;
                     break;
             }
@@ -137,7 +136,7 @@ namespace DriverTest.UIView
             tbConnectStatus.Text = MethodAction.Instance.ToString();
             tbXCurPos.Text = AxisPosX.ToString(defaultFormat);
 
-            // The first head (index 0) shows its Y1/Z1/P1; any other index shows the Y2/Z2/P2
+            // The first head (index 0) shows its Y1/Z1/S1; any other index shows the Y2/Z2/S2
             // set. X is shared by both heads.
             if (head.SelectedIndex == 0) {
                 tbZCurPos.Text = AxisPosZ1.ToString(defaultFormat);

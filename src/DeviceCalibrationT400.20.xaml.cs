@@ -183,7 +183,7 @@ namespace DriverTest.UIView
                     var cz_dxXAxis = cz_dx.Axes.Select(name => _bjList.Axes.First(d => d.Name == name)).ToList();
                     // Type-6 axes in the set force a gripper home before crossing. The same call
                     // may already have run at 119, so it can run twice.
-                    var cz_dxBJdx = cz_dxXAxis.FindAll(d => d.AxisType == 6);
+                    var cz_dxBJdx = cz_dxXAxis.FindAll(d => (int)d.AxisType == 6);
                     if (0 < cz_dxBJdx.Count)
                     {
                         // Long blocking driver calls go to the thread pool so the UI stays
@@ -241,7 +241,7 @@ namespace DriverTest.UIView
                     }
 
                     var cz_czXAxis = cz_cz.Axes.Select(name => _optList.Axes.First(d => d.Name == name)).ToList();
-                    var cz_czBJdx = cz_czXAxis.FindAll(d => d.AxisType == 6);
+                    var cz_czBJdx = cz_czXAxis.FindAll(d => (int)d.AxisType == 6);
                     if (0 < cz_czBJdx.Count)
                     {
                         success = await Task.Factory.StartNew(() => _optList.GripperHomeAndWait(cz_cz.GripperAxis, 0f, 100, true, 60));

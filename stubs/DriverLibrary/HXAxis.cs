@@ -94,7 +94,8 @@ namespace DriverLibrary
         public int AxisId { get; set; }
         /// <summary>The id of the drive module the axis is on.</summary>
         public byte ModuleID { get; set; }
-        public int AxisType { get; set; }
+        /// <summary>The axis's type (AxisX, AxisY1, AxisS1, AxisGrab...), as the Lite screen's status loop reads it.</summary>
+        public AxisType AxisType { get; set; }
         public float NegativeLimit { get; set; } = -1000f;
         public float PositiveLimit { get; set; } = 1000f;
         public float TargetPos { get; set; }

@@ -110,6 +110,7 @@ namespace DriverManager
                     axis = new XYAxis { Name = name, Tag = name, Origin = name, AxisName = name };
                     axis.AxisTag = common != null && tags.TryGetValue(common, out string tag) ? tag : null;
                     axis.Property = common != null && properties.TryGetValue(common, out string property) ? property : null;
+                    if (Enum.TryParse("Axis" + common, out AxisType type)) axis.AxisType = type;
                     Store.Add(axis);
                 }
                 return axis;
