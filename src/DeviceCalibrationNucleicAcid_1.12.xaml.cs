@@ -72,50 +72,51 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessAux(HXAxis obj)
         {
-            // Axes are matched by the names the screen moves them by: X, the arms' Y, Z and
-            // pipette (P) axes, and the grab axes; an axis of another name is not shown.
-            string condition = obj.Name;
+            // Matching is done on the enum name as text, so renaming an AxisType member silently
+            // drops that axis into the default branch and its display stops updating.
+            string condition = obj.Type.ToString();
 
             switch(condition)
             {
-                case "X":
+                case "EMotor_X":
                     AxisPosX = obj.Mpos;
                     AxisIsMoveX = obj.IsMoving;
                     break;
-                case "Y1":
+                case "EMotor_Y":
                     AxisPosY1 = obj.Mpos;
                     AxisIsMoveY1 = obj.IsMoving;
                     break;
-                case "Z1":
+                case "EMotor_Z":
                     AxisPosZ1 = obj.Mpos;
                     AxisIsMoveZ1 = obj.IsMoving;
                     break;
 
-                case "P1":
+                case "EMotor_S":
                     AxisPosS1 = obj.Mpos;
                     AxisIsMoveS1 = obj.IsMoving;
                     break;
 
-                // The second arm's Y, Z and P axes feed the second head's Y, Z and S fields.
-                case "Y2":
+                // Motors A, B and C feed the second head's Y, Z and S fields, not a separate axis
+                // group.
+                case "EMotor_A":
                     AxisPosY2 = obj.Mpos;
                     AxisIsMoveY2 = obj.IsMoving;
                     break;
-                case "Z2":
+                case "EMotor_B":
                     AxisPosZ2 = obj.Mpos;
                     AxisIsMoveZ2 = obj.IsMoving;
                     break;
 
-                case "P2":
+                case "EMotor_C":
                     AxisPosS2 = obj.Mpos;
                     AxisIsMoveS2 = obj.IsMoving;
                     break;
 
-                case "GrabUD":
+                case "EMotor_D3":
                     AxisPosGrabUD = obj.Mpos;
                     AxisIsMoveGrabUD = obj.IsMoving;
                     break;
-                case "GrabFB":
+                case "EMotor_D4":
                     AxisPosGrabFB = obj.Mpos;
                     AxisIsMoveGrabFB = obj.IsMoving;
                     break;
@@ -134,11 +135,11 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessAuxGripper(HXAxis obj)
         {
-            string condition = obj.Name;
+            string condition = obj.Type.ToString();
 
             switch (condition)
             {
-                case "GA8":
+                case "EMotor_D2":
                     AxisPosGrab = obj.Mpos;
                     AxisIsMoveGrab = obj.IsMoving;
                     break;

@@ -22,42 +22,6 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
         /// <summary>
-        /// Runs the full gripper calibration sequence on a background task and returns false at the
-        /// first step that fails, so later axes are not moved after a failure. When isGrip is true
-        /// the gripper first closes on whatever it holds before rotating.
-        /// </summary>
-        public async Task<bool> CalibrationJZMove(bool isGrip, AxisSet AS, float rotatePos, float posX, float posFB, float posUD, float gripPos)
-        {
-            bool hr = false;
-            await Task.Run(() =>
-            {
-                if (isGrip)
-                {
-                    var axis = (HXAxis)GL.GetAxisByType(AS.AxisGrab);
-                    // Closes the grip 8 past its current position to take hold, clamped to the
-                    // axis FsLimit. For example, CurPos 40 with FsLimit 45 gives 45, not 48.
-                    var y = (float)(axis.CurPos + 8);
-                    if (y > axis.FsLimit) y = axis.FsLimit;
-                    hr = GL.Grip(AS.Gripper, y, 100, 100f, 60);
-                    if (!hr) return;
-                }
-                var rotateAxis = (HXAxis)GL.GetAxisByType(AS.AxisGrabRotate);
-                // The order is rotate, then XY, then UD, then grip. Lowering before the XY move
-                // ends would bring the arm down away from the target point.
-                hr = GL.Rotate(AS.Gripper, rotatePos, 100, 0f, 60);
-                if (!hr) return;
-                hr = AC.MoveToXY(AS.AxisX, AS.AxisGrabFB, posX, posFB, 100, true);
-                if (!hr) return;
-                hr = AC.MoveAbsSingleSync(AS.AxisGrabUD, posUD, 100, true, 60);
-                if (!hr) return;
-                // The final grip uses 30 where the first grip uses 100, so the target grip
-                // position is reached with the gentler setting.
-                hr = GL.Grip(AS.Gripper, gripPos, 100, 30f, 60);
-            });
-            return hr;
-            
-        }
-        /// <summary>
         /// Loads a tip, aspirates and unloads it in that order, each on its own background task. It
         /// stops at the first failed result, so no aspirate is attempted without a tip.
         /// </summary>

@@ -267,23 +267,6 @@ namespace DriverTest.UIView
         private bool TlQ5FYNqoo() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper2.ToString() }, true);
         private bool uO65SWn64B() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper2.ToString() }, false);
 
-        /// <summary>
-        /// Moves the gripper to the destination: X, then front-back, up-down and rotation, and
-        /// grips; with loosen first the gripper opens before it moves.
-        /// </summary>
-        private bool GrabDestTest(AxisSet axisSet, float x, float y, float z, float r, float grab, bool isLoosen)
-        {
-            if (isLoosen && !gaS53Q8PkS.Grip(axisSet.AxisGrab, 0f, 100, 30f, 60))
-            {
-                return false;
-            }
-            return axesComp.MoveAbsSingleSync(axisSet.AxisX, x, 100, true, 60)
-                && axesComp.MoveAbsSingleSync(axisSet.AxisGrabFB, y, 100, true, 60)
-                && axesComp.MoveAbsSingleSync(axisSet.AxisGrabUD, z, 100, true, 60)
-                && gaS53Q8PkS.Rotate(axisSet.AxisGrabRotate, r, 100, 0f, 60)
-                && gaS53Q8PkS.Grip(axisSet.AxisGrab, grab, 100, 30f, 60);
-        }
-
         #endregion
 
         #region 信息

@@ -9,6 +9,8 @@ namespace DriverLibrary
         Linear,
         RAxis,
         Absolute,
+        // The motor types the NucleicAcid_1 screen reads its axes by (SimulatedAxes gives them on that device).
+        EMotor_X, EMotor_Y, EMotor_Z, EMotor_S, EMotor_A, EMotor_B, EMotor_C, EMotor_D1, EMotor_D2, EMotor_D3, EMotor_D4,
     }
 
     public enum SetMoveParam
@@ -30,7 +32,9 @@ namespace DriverLibrary
     {
         public string Name { get; set; }
         public string Tag { get; set; }
-        public HXAxisType Type { get; set; }
+        /// <summary>The axis's kind; on a device whose screen reads its motors by type, the motor's type.</summary>
+        public HXAxisType Type { get => global::DriverManager.SimulatedAxes.MotorType(Name) ?? type; set => type = value; }
+        private HXAxisType type;
 
         /// <summary>The axis position; Current, CurrentPosition and Position read it too.</summary>
         public virtual float CurPos { get; set; }

@@ -21,6 +21,8 @@ namespace DriverManager
         /// the first arm's gripper Gripper1 with its rotation Gripper1R; the gripper's X, Y and Z homes).</summary>
         private static readonly Dictionary<string, string> aliases = new Dictionary<string, string>
         {
+            // NucleicAcid_1's gripper: its grip GA8 and its rotation motor EMotor_D1.
+            { "GA8", "Grab" }, { "EMotor_D1", "GrabRotate" },
             { "XAxis", "X" }, { "AxisX", "X" }, { "AXIS_X", "X" }, { "Xaxis", "X" },
             { "Y", "Y1" }, { "YAxis", "Y1" }, { "AxisY1", "Y1" }, { "AXIS_Y", "Y1" },
             { "Z", "Z1" }, { "ZAxis", "Z1" }, { "AxisZ1", "Z1" }, { "AXIS_Z", "Z1" },
@@ -67,6 +69,17 @@ namespace DriverManager
 
         private static readonly Dictionary<string, string> deviceNames =
             Device != null && devices.TryGetValue(Device, out Dictionary<string, string> names) ? names : new Dictionary<string, string>();
+
+        /// <summary>The motor types the NucleicAcid_1 screen reads the arms' and gripper's axes by (HXAxis.Type).</summary>
+        private static readonly Dictionary<string, HXAxisType> motorTypes = Device == "NucleicAcid_1" ? new Dictionary<string, HXAxisType>
+        {
+            { "X", HXAxisType.EMotor_X }, { "Y1", HXAxisType.EMotor_Y }, { "Z1", HXAxisType.EMotor_Z }, { "S1", HXAxisType.EMotor_S },
+            { "Y2", HXAxisType.EMotor_A }, { "Z2", HXAxisType.EMotor_B }, { "S2", HXAxisType.EMotor_C },
+            { "GrabRotate", HXAxisType.EMotor_D1 }, { "Grab", HXAxisType.EMotor_D2 }, { "GrabUD", HXAxisType.EMotor_D3 }, { "GrabFB", HXAxisType.EMotor_D4 },
+        } : new Dictionary<string, HXAxisType>();
+
+        /// <summary>The motor type of the axis of that name on this device; null where the device reads none.</summary>
+        public static HXAxisType? MotorType(string name) => name != null && motorTypes.TryGetValue(name, out HXAxisType type) ? type : (HXAxisType?)null;
 
         /// <summary>The tags (the X5 screen's axis numbers) and platform names (the HXFX screen's) of the axes; the
         /// channels 1 and 2's Z axes are the heads' Z axes, so only channels 3 to 8 carry a tip name.</summary>
