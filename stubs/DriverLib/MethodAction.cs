@@ -581,7 +581,8 @@ namespace DriverLib.Engine
         // Members of the engine that the X5 screen calls. The simulated machine stores what is
         // set and carries out every command at once.
         public ModelType MachineType { get; set; } = ModelType.Simulate;
-        public int PositionCount { get; set; } = 1;
+        /// <summary>The positions of a plate (X5); on the NucleicAcid_1 device the plates its list shows, one a row of its grid (RowCount).</summary>
+        public int PositionCount { get; set; } = global::DriverManager.SimulatedAxes.Device == "NucleicAcid_1" ? 2 : 1;
         public int ArmAxisIndex1 { get; set; } = 4;
         public float[] CreateTipsTouchPlatePos { get; set; } = new float[16];
         public float TipsTouchSpeed { get; set; } = 100f;
@@ -744,10 +745,10 @@ namespace DriverLib.Engine
         public bool QnLR4KJ33c { get; set; } = true;
         /// <summary>Switches the wash trough's pump; the simulated trough needs nothing more.</summary>
         public void Wash(bool isOn) { }
-        /// <summary>The plate deck: rows and columns of plates.</summary>
+        /// <summary>The plate deck: rows and columns of plates (the NucleicAcid_1 screen's two plates, one a row).</summary>
         public int PlateRows { get; set; } = 2;
-        public int PlateColumns { get; set; } = 3;
-        public int PlateColumnCount { get; set; } = 3;
+        public int PlateColumns { get; set; } = 1;
+        public int PlateColumnCount { get; set; } = 1;
         /// <summary>Releases the machine: it stops.</summary>
         public void Dispose() => Stop();
 

@@ -21,6 +21,8 @@ namespace DriverManager
         /// the first arm's gripper Gripper1 with its rotation Gripper1R; the gripper's X, Y and Z homes).</summary>
         private static readonly Dictionary<string, string> aliases = new Dictionary<string, string>
         {
+            // NucleicAcid_1's round trips on the first arm (ArmX, ArmY1, ArmZ1).
+            { "ArmX", "X" }, { "ArmY1", "Y1" }, { "ArmZ1", "Z1" },
             // NucleicAcid_1's gripper: its grip GA8 and its rotation motor EMotor_D1.
             { "GA8", "Grab" }, { "EMotor_D1", "GrabRotate" },
             { "XAxis", "X" }, { "AxisX", "X" }, { "AXIS_X", "X" }, { "Xaxis", "X" },
