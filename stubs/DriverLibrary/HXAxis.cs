@@ -9,6 +9,8 @@ namespace DriverLibrary
         Linear,
         RAxis,
         Absolute,
+        // The motor types the NucleicAcid_1 screen reads its axes by (SimulatedAxes gives them on that device).
+        EMotor_X, EMotor_Y, EMotor_Z, EMotor_S, EMotor_A, EMotor_B, EMotor_C, EMotor_D1, EMotor_D2, EMotor_D3, EMotor_D4,
     }
 
     public enum SetMoveParam
@@ -30,7 +32,9 @@ namespace DriverLibrary
     {
         public string Name { get; set; }
         public string Tag { get; set; }
-        public HXAxisType Type { get; set; }
+        /// <summary>The axis's kind; on a device whose screen reads its motors by type, the motor's type.</summary>
+        public HXAxisType Type { get => global::DriverManager.SimulatedAxes.MotorType(Name) ?? type; set => type = value; }
+        private HXAxisType type;
 
         /// <summary>The axis position; Current, CurrentPosition and Position read it too.</summary>
         public virtual float CurPos { get; set; }
@@ -94,7 +98,8 @@ namespace DriverLibrary
         public int AxisId { get; set; }
         /// <summary>The id of the drive module the axis is on.</summary>
         public byte ModuleID { get; set; }
-        public int AxisType { get; set; }
+        /// <summary>The axis's type (AxisX, AxisY1, AxisS1, AxisGrab...), as the Lite screen's status loop reads it.</summary>
+        public AxisType AxisType { get; set; }
         public float NegativeLimit { get; set; } = -1000f;
         public float PositiveLimit { get; set; } = 1000f;
         public float TargetPos { get; set; }
