@@ -243,11 +243,11 @@ namespace DriverManager
             return true;
         }
 
-        /// <summary>Whether the axis's vacuum has closed on an empty nozzle; the simulated nozzle
-        /// carries no tip, so it has.</summary>
+        /// <summary>Whether the axis's vacuum has closed on an empty nozzle: it has when the tip record
+        /// shows no tip on the channels the axis names (a gripper axis names no channel, so all).</summary>
         public bool isClamped(HXAxis axis)
         {
-            return true;
+            return !TipsComp.IsMounted(axis.Name);
         }
 
         public EcatBus Ecat400 { get; } = new EcatBus();
