@@ -448,7 +448,7 @@ namespace DriverManager
         /// <summary>The axis set named by its number.</summary>
         public object GetAxisSetByName(string name) => GetAxisSet(int.Parse(name));
 
-        /// <summary>The simulated axes raise no alarm: null says none, so liquid detection's probes pass.</summary>
+        /// <summary>The simulated axes raise no alarm: null says none, so no probe stops a liquid detection (the channels' Z decides it).</summary>
         public object HasAlarm(string axis) => null;
 
         public bool AsyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, false, 0);

@@ -154,11 +154,21 @@ namespace DriverManager
             return CheckTipMound(tip, ref mounted);
         }
 
-        /// <summary>Runs the given moves, then the liquid detection, which succeeds.</summary>
+        /// <summary>Runs the given moves, then the liquid detection: it finds the liquid when the Z of every
+        /// channel named stands at or below the liquid height, as the engine's liquid sensor does.</summary>
         public bool SOPALiqDet(ref AlarmCodeType[] alarms, string[] names, int speed, int timeout, bool isGoHome, List<Func<object>> moves)
         {
             alarms = names.Select(n => AlarmCodeType.None).ToArray();
-            return moves.All(move => !(move() is bool done) || done);
+            return moves.All(move => !(move() is bool done) || done)
+                && names.All(name => ZAxesOf(name).All(z => z.CurPos >= MethodAction.LiquidHeight));
+        }
+
+        /// <summary>The Z axes of the channels a name stands for: a channel's Z (as the device spells it) itself,
+        /// else the Z of each channel the name names (a tip, a pump, or a head's all).</summary>
+        private IEnumerable<HXAxis> ZAxesOf(string name)
+        {
+            int channel = Enumerable.Range(1, Channels.Count).FirstOrDefault(c => SimulatedAxes.Spellings.Equals(name, "Z" + c));
+            return channel > 0 ? new[] { GetZAxis(channel) } : ChannelsOf(name).Select(tip => GetZAxis(Channels.IndexOf(tip) + 1));
         }
 
         /// <summary>The same detection as called with the flag named isStillarm.</summary>
