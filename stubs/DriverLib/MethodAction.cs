@@ -135,9 +135,10 @@ namespace DriverLib.Engine
 
         private static T[] Listed<T>(params T[][] values) => values.FirstOrDefault(value => value?.Length > 0) ?? new T[0];
 
-        /// <summary>The channels a tip command names: those listed, else the first count of them, else all the head's.</summary>
+        /// <summary>The channels a tip command names: those listed (numbered from 1; a 0 is a slot left unset), else the first
+        /// count of them, else all the head's.</summary>
         private static IEnumerable<string> TipsOf(int[] channelIds, int count) =>
-            (channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
+            (channelIds?.Any(id => id > 0) == true ? channelIds.Where(id => id > 0) : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
 
         /// <summary>Marks the channels as holding a tip or not.</summary>
         internal static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
