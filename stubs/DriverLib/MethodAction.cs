@@ -472,7 +472,6 @@ namespace DriverLib.Engine
         public GrippersComp Grippers { get; } = new GrippersComp();
         public List<PositionCoordInfo> CalibPoints { get; } = new List<PositionCoordInfo>();
         public SensorReading ReadSensor { get; } = new SensorReading();
-        public bool Enabled { get; private set; }
 
         public event EventHandler<SignalChangedEventArgs> SignalReceived;
 
@@ -489,7 +488,8 @@ namespace DriverLib.Engine
         {
         }
 
-        public void SetEnable(bool enable) => Enabled = enable;
+        /// <summary>Enables (connects) or disables the engine: the one connection state its ToString shows.</summary>
+        public void SetEnable(bool enable) => IsInitialized = enable;
         public void SetGlobalSpeed(float speed) => GlobalSpeed = speed;
         public float GlobalSpeedGet() => GlobalSpeed;
         public void Directive(bool on) { }
