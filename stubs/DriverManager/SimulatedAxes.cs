@@ -32,6 +32,7 @@ namespace DriverManager
             { "Axis_Gripper", "Grab" }, { "Axis_GrabZ", "GrabUD" }, { "Axis_GrabY", "GrabFB" }, { "Axis_GrabR", "GrabRotate" },
             { "X3_GrabZ", "GrabUD" }, { "X3_GrabY", "GrabFB" }, { "X3_GrabR", "GrabRotate" }, { "GA", "Grab" }, { "GrabRotateR", "GrabRotate" },
             { "Gripper1", "Grab" }, { "Gripper1R", "GrabRotate" }, { "GripperX", "X" }, { "GripperY", "GrabFB" }, { "GripperZ", "GrabUD" },
+            { "GrabZ", "GrabUD" }, { "GrabY", "GrabFB" }, { "GrabR", "GrabRotate" },
         };
 
         /// <summary>The names some devices' screens read these axes by (the device number of
