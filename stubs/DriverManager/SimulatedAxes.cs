@@ -69,6 +69,18 @@ namespace DriverManager
         private static readonly Dictionary<string, string> deviceNames =
             Device != null && devices.TryGetValue(Device, out Dictionary<string, string> names) ? names : new Dictionary<string, string>();
 
+        /// <summary>Spellings that name an axis on some devices only: the Lite screen jogs and reads its heads'
+        /// pumps as P1 and P2, the heads' S1 and S2 that its aspirate and dispense move; the T400's move by
+        /// distance moves the first channel's pump P1, the first head's S1 that its D box shows.</summary>
+        private static readonly Dictionary<string, Dictionary<string, string>> deviceAliases = new Dictionary<string, Dictionary<string, string>>
+        {
+            { "Lite", new Dictionary<string, string> { { "P1", "S1" }, { "P2", "S2" } } },
+            { "T400", new Dictionary<string, string> { { "P1", "S1" } } },
+        };
+
+        private static readonly Dictionary<string, string> deviceSpellings =
+            Device != null && deviceAliases.TryGetValue(Device, out Dictionary<string, string> spellings) ? spellings : new Dictionary<string, string>();
+
         /// <summary>The tags (the X5 screen's axis numbers) and platform names (the HXFX screen's) of the axes; the
         /// channels 1 and 2's Z axes are the heads' Z axes, so only channels 3 to 8 carry a tip name.</summary>
         private static readonly Dictionary<string, string> tags = new Dictionary<string, string>
@@ -92,7 +104,7 @@ namespace DriverManager
         public static string NameOf(string name)
         {
             if (name == null || commonNames.ContainsKey(name)) return name;
-            if (aliases.TryGetValue(name, out string kept)) name = kept;
+            if (aliases.TryGetValue(name, out string kept) || deviceSpellings.TryGetValue(name, out kept)) name = kept;
             return deviceNames.TryGetValue(name, out string named) ? named : name;
         }
 

@@ -35,12 +35,12 @@ namespace DriverLib.Engine
         internal static global::DriverManager.AxesComp Axes =>
             Singleton<global::DriverManager.DriverLibrary.ComponentsManager>.Instance.ComponentDic["Axes"] as global::DriverManager.AxesComp;
 
-        /// <summary>Moves the group's X, Y, Z and R axes to the point.</summary>
+        /// <summary>Moves the group's X, Y and Z axes to the point, and its pump to the point's D.</summary>
         public static HxResult PointMove(AxisSet axisSet, HxPoint point, bool safeMove, bool wait)
         {
             Axes.MoveXYAbsSync(axisSet.XAxis, axisSet.YAxis, point.X, point.Y, 100, wait);
             Axes.AxisMove(axisSet.ZAxis, point.Z, 100, wait);
-            Axes.AxisMove(axisSet.RAxis, point.D, 100, wait);
+            Axes.AxisMove(axisSet.PumpAxis, point.D, 100, wait);
             return HxResult.Passed();
         }
     }
