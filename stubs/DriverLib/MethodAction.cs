@@ -41,8 +41,9 @@ namespace DriverLib.Engine
         {
             CurPowder = new List<string>(new string[PlateCount]);
         }
-        /// <summary>The simulated machine has two arms.</summary>
-        public List<int> ArmIds { get; } = new List<int> { 1, 2 };
+        /// <summary>The simulated machine's arms: its two heads, and on the T400 device the grab arm numbered
+        /// after them (3), as the T400's arm list ends with it.</summary>
+        public List<int> ArmIds { get; } = SimulatedAxes.Device == "T400" ? new List<int> { 1, 2, 3 } : new List<int> { 1, 2 };
 
         public string Language { get; set; }
         public bool FFUStatus { get; private set; }
@@ -238,7 +239,7 @@ namespace DriverLib.Engine
         public HxResult OfflineLoad() => HxResult.Passed();
 
         /// <summary>The kind of controller board; the simulated machine has board 2, whose two
-        /// arms are the two ArmIds.</summary>
+        /// arms are the heads, the first two ArmIds.</summary>
         public int JudgeCPU() => 2;
 
         /// <summary>Starts the engine and homes the first arm (see Home(HomeMParam)).</summary>
