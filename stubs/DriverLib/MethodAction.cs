@@ -41,8 +41,9 @@ namespace DriverLib.Engine
         {
             CurPowder = new List<string>(new string[PlateCount]);
         }
-        /// <summary>The simulated machine has two arms.</summary>
-        public List<int> ArmIds { get; } = new List<int> { 1, 2 };
+        /// <summary>The simulated machine's arms: its two heads, and on the T400 device the grab arm numbered
+        /// after them (3), as the T400's arm list ends with it.</summary>
+        public List<int> ArmIds { get; } = SimulatedAxes.Device == "T400" ? new List<int> { 1, 2, 3 } : new List<int> { 1, 2 };
 
         public string Language { get; set; }
         public bool FFUStatus { get; private set; }
@@ -135,9 +136,10 @@ namespace DriverLib.Engine
 
         private static T[] Listed<T>(params T[][] values) => values.FirstOrDefault(value => value?.Length > 0) ?? new T[0];
 
-        /// <summary>The channels a tip command names: those listed, else the first count of them, else all the head's.</summary>
+        /// <summary>The channels a tip command names: those listed (numbered from 1; a 0 is a slot left unset), else the first
+        /// count of them, else all the head's.</summary>
         private static IEnumerable<string> TipsOf(int[] channelIds, int count) =>
-            (channelIds?.Length > 0 ? channelIds : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
+            (channelIds?.Any(id => id > 0) == true ? channelIds.Where(id => id > 0) : Enumerable.Range(1, count > 0 ? count : TipsComp.Channels.Count)).Select(id => "Tip" + id);
 
         /// <summary>Marks the channels as holding a tip or not.</summary>
         internal static HxResult MountTips(int[] channelIds, int count, bool mounted, HxResult result)
@@ -237,7 +239,7 @@ namespace DriverLib.Engine
         public HxResult OfflineLoad() => HxResult.Passed();
 
         /// <summary>The kind of controller board; the simulated machine has board 2, whose two
-        /// arms are the two ArmIds.</summary>
+        /// arms are the heads, the first two ArmIds.</summary>
         public int JudgeCPU() => 2;
 
         /// <summary>Starts the engine and homes the first arm (see Home(HomeMParam)).</summary>
@@ -471,7 +473,6 @@ namespace DriverLib.Engine
         public GrippersComp Grippers { get; } = new GrippersComp();
         public List<PositionCoordInfo> CalibPoints { get; } = new List<PositionCoordInfo>();
         public SensorReading ReadSensor { get; } = new SensorReading();
-        public bool Enabled { get; private set; }
 
         public event EventHandler<SignalChangedEventArgs> SignalReceived;
 
@@ -488,7 +489,8 @@ namespace DriverLib.Engine
         {
         }
 
-        public void SetEnable(bool enable) => Enabled = enable;
+        /// <summary>Enables (connects) or disables the engine: the one connection state its ToString shows.</summary>
+        public void SetEnable(bool enable) => IsInitialized = enable;
         public void SetGlobalSpeed(float speed) => GlobalSpeed = speed;
         public float GlobalSpeedGet() => GlobalSpeed;
         public void Directive(bool on) { }

@@ -243,11 +243,11 @@ namespace DriverManager
             return true;
         }
 
-        /// <summary>Whether the axis's vacuum has closed on an empty nozzle; the simulated nozzle
-        /// carries no tip, so it has.</summary>
+        /// <summary>Whether the axis's vacuum has closed on an empty nozzle: it has when the tip record
+        /// shows no tip on the channels the axis names (a gripper axis names no channel, so all).</summary>
         public bool isClamped(HXAxis axis)
         {
-            return true;
+            return !TipsComp.IsMounted(axis.Name);
         }
 
         public EcatBus Ecat400 { get; } = new EcatBus();
@@ -448,7 +448,7 @@ namespace DriverManager
         /// <summary>The axis set named by its number.</summary>
         public object GetAxisSetByName(string name) => GetAxisSet(int.Parse(name));
 
-        /// <summary>The simulated axes raise no alarm: null says none, so liquid detection's probes pass.</summary>
+        /// <summary>The simulated axes raise no alarm: null says none, so no probe stops a liquid detection (the channels' Z decides it).</summary>
         public object HasAlarm(string axis) => null;
 
         public bool AsyncAxisSetMoveAbsSingle(string[] axes, float[] targets, int speed) => MoveAbsSingleSync(axes, targets, speed, false, 0);
