@@ -23,12 +23,12 @@ namespace DriverLibrary
         }
 
         /// <summary>The axis set of arm armId, filled from the arm's own axes: the gantry X, the arm's Y, Z, R and
-        /// pump S, the gripper's axes, and one entry a channel (8) in every per-channel array. Arm 0 (the
-        /// screens that count arms from 0) has the first arm's axes.</summary>
+        /// pump S, the gripper's axes, and one entry a channel (8) in every per-channel array (a channel's
+        /// axis is its tip's Z). Arm 0 (the screens that count arms from 0) has the first arm's axes.</summary>
         internal AxisSet(int armId)
         {
             string N(string name) => global::DriverManager.SimulatedAxes.DeviceName(name);
-            string[] channels = Enumerable.Range(1, 8).Select(c => N("Z" + c)).ToArray();
+            string[] channels = Enumerable.Range(1, 8).Select(c => global::DriverManager.SimulatedAxes.NameOf("Tip" + c)).ToArray();
             string[] tips = Enumerable.Range(1, 8).Select(c => "Tip" + c).ToArray();
             string[] pumps = Enumerable.Range(1, 8).Select(c => "P" + c).ToArray();
             ArmId = armId;

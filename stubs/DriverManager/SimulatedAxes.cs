@@ -18,7 +18,8 @@ namespace DriverManager
         /// <summary>Other spellings of an axis: the gantry X and the first arm's Y, Z, R and S axes by their
         /// type names, the second arm's by theirs, and the gripper axes with or without "Axis" and
         /// by the names of the gripper's own moves (Axis_Gripper, Axis_GrabZ/Y/R, X3_GrabZ/Y/R, GA, and
-        /// the first arm's gripper Gripper1 with its rotation Gripper1R; the gripper's X, Y and Z homes).</summary>
+        /// the first arm's gripper Gripper1 with its rotation Gripper1R; the gripper's X, Y and Z homes); a tip
+        /// (Tip1 to Tip8) given as an axis is its channel's Z.</summary>
         private static readonly Dictionary<string, string> aliases = new Dictionary<string, string>
         {
             { "XAxis", "X" }, { "AxisX", "X" }, { "AXIS_X", "X" }, { "Xaxis", "X" },
@@ -32,14 +33,15 @@ namespace DriverManager
             { "Axis_Gripper", "Grab" }, { "Axis_GrabZ", "GrabUD" }, { "Axis_GrabY", "GrabFB" }, { "Axis_GrabR", "GrabRotate" },
             { "X3_GrabZ", "GrabUD" }, { "X3_GrabY", "GrabFB" }, { "X3_GrabR", "GrabRotate" }, { "GA", "Grab" }, { "GrabRotateR", "GrabRotate" },
             { "Gripper1", "Grab" }, { "Gripper1R", "GrabRotate" }, { "GripperX", "X" }, { "GripperY", "GrabFB" }, { "GripperZ", "GrabUD" },
+            { "Tip1", "Z1" }, { "Tip2", "Z2" }, { "Tip3", "Z3" }, { "Tip4", "Z4" }, { "Tip5", "Z5" }, { "Tip6", "Z6" }, { "Tip7", "Z7" }, { "Tip8", "Z8" },
         };
 
         /// <summary>The names some devices' screens read these axes by (the device number of
         /// SoftwareInformation.json picks them): the DeviceCalibration devices call the gantry X "S1",
         /// the heads' pumps "XR1" and "SER1" and so on (the jaw its gripper jog moves as U2 is WH);
-        /// NucleicAcid_2 reads "Axis" and the arm's name, its channels' Z axes as AxisChoiceChannelZ1
-        /// to Z8, and its gripper's axes by their long names; MITAFEN reads the second pump and its
-        /// gripper by their place names.</summary>
+        /// NucleicAcid_2 reads "Axis" and the arm's name, its channels' Z axes (by their tips' names) as
+        /// AxisChoiceChannelZ1 to Z8, apart from the second arm's AxisZ2, and its gripper's axes by their
+        /// long names; MITAFEN reads the second pump and its gripper by their place names.</summary>
         private static readonly Dictionary<string, string> deviceCalibrationNames = new Dictionary<string, string>
         {
             { "X", "S1" }, { "Y2", "X1F" }, { "Z1", "CRZ" }, { "Z2", "XPR" }, { "S1", "XR1" }, { "S2", "SER1" },
@@ -53,6 +55,7 @@ namespace DriverManager
             {
                 "NucleicAcid_2", new[] { "X", "Y1", "Y2", "S1", "Z2", "S2", "GrabUD", "GrabFB" }.ToDictionary(n => n, n => "Axis" + n)
                     .Concat(Enumerable.Range(1, 8).Select(c => new KeyValuePair<string, string>("Z" + c, "AxisChoiceChannelZ" + c)))
+                    .Concat(Enumerable.Range(1, 8).Select(c => new KeyValuePair<string, string>("Tip" + c, "AxisChoiceChannelZ" + c)))
                     .Concat(new Dictionary<string, string> { { "Grab", "DeviceCalibration_Grab_LR" }, { "GrabRotate", "DeviceCalibration_Grab_Rotate" } })
                     .GroupBy(p => p.Key).ToDictionary(g => g.Key, g => g.First().Value)
             },
@@ -87,11 +90,12 @@ namespace DriverManager
         /// <summary>The common name of each device name (where two share one, the first).</summary>
         private static readonly Dictionary<string, string> commonNames = deviceNames.GroupBy(p => p.Value).ToDictionary(g => g.Key, g => g.First().Key);
 
-        /// <summary>The name the store keeps the axis under; a device's own name stays as it is.</summary>
+        /// <summary>The name the store keeps the axis under; a device's own name stays as it is, and a
+        /// spelling the device names itself is not taken for its other spelling.</summary>
         public static string NameOf(string name)
         {
             if (name == null || commonNames.ContainsKey(name)) return name;
-            if (aliases.TryGetValue(name, out string kept)) name = kept;
+            if (!deviceNames.ContainsKey(name) && aliases.TryGetValue(name, out string kept)) name = kept;
             return deviceNames.TryGetValue(name, out string named) ? named : name;
         }
 
