@@ -22,7 +22,11 @@ namespace DriverManager
 
         public bool MoveTo(string axis, float position, int speed, bool wait)
         {
-            AxisSafeFind(axis).CurPos = position;
+            HXAxis moved = AxisSafeFind(axis);
+            // The gripper's jaw closes as it moves up and opens as it moves down: closing grips, opening lets go.
+            if (moved == AxisSafeFind("Grab") && position != moved.CurPos)
+                GrippersComp.Holding = position > moved.CurPos;
+            moved.CurPos = position;
             return true;
         }
 
