@@ -50,6 +50,9 @@ namespace DriverLibrary
             AxisOf6 = CrossAxis = ClampPitch = N("GrabFB");
             EffectorName = GripperAxis = GripAxis = AxisGrab = N("Grab");
             RZAxisName = AxisGrabRotate = N("GrabRotate");
+            LX = X;
+            ZX = CommonZAxisName;
+            RX = RZAxisName;
             AxisGrabUD = AxisGripZ = global::DriverManager.SimulatedAxes.Find(CommonZAxisName);
             AxisGrabFB = global::DriverManager.SimulatedAxes.Find(CrossAxis);
             AxisChoiceChannelZ = global::DriverManager.SimulatedAxes.Find("ChoiceChannelZ" + armId);
@@ -321,9 +324,10 @@ namespace DriverLibrary
         public string AxisGrabCurrent { get; set; }
         public string PumpAxis { get; set; }
         public string GripAxis { get; set; }
-        public string LX { get; set; } = "LX";
-        public string RX { get; set; } = "RX";
-        public string ZX { get; set; } = "ZX";
+        /// <summary>The gripper head's X, Z (up-down) and rotation axes, as its press-and-hold jog moves them.</summary>
+        public string LX { get; set; }
+        public string RX { get; set; }
+        public string ZX { get; set; }
         /// <summary>The step jog's repeat count and the delay between steps, in ms.</summary>
         public int JogCycle { get; set; } = 1;
         public int JogCycleDelay { get; set; } = 100;

@@ -63,8 +63,8 @@ namespace DriverManager
             return true;
         }
 
-        /// <summary>Grips with every gripper axis at the speed given.</summary>
-        public Task<bool> SC_GripAsync(AxesComp axes, float speed) => Task.FromResult(true);
+        /// <summary>Grips with every gripper axis at the speed given: the gripper holds from then on.</summary>
+        public Task<bool> SC_GripAsync(AxesComp axes, float speed) => Task.FromResult(GrippersComp.Instance.Close());
 
         /// <summary>Sets the signal to the state given; true when it holds it.</summary>
         public bool SignalWithIntention(ESignalName signal, bool state)
