@@ -1,7 +1,8 @@
 // Stand-in for the robot driver's component registry (DriverManager.DriverLibrary.ComponentsManager):
 // the simulated machine's components, by every key the program looks them up with: one component
-// of the machine's axes and grippers, one of its tips, its channels and its two motor buses (on the
-// X5, a gripper and a tips component that list views of the machine's axes, as its screen reads them).
+// of the machine's axes and grippers, one of its tips, its channels and its two motor buses; a gripper
+// component that lists the gripper's axes (HXFX, MITAFEN) and, on the X5, a gripper and a tips component
+// that list views of the machine's axes, as its screen reads them.
 using System.Collections.Generic;
 using System.Linq;
 using DataRWDalDrive;
@@ -19,14 +20,14 @@ namespace DriverManager.DriverLibrary
 
         public ComponentsManager()
         {
-            // One machine: every axes and gripper key names the one component of its axes and grippers,
-            // every tips key the one tips component.
+            // One machine: every axes and gripper key names the one component of its axes and grippers
+            // (but the two gripper keys below), every tips key the one tips component.
             GrippersComp machine = DriverLibraryStorage.gripperComp;
             foreach (string key in new[]
             {
                 HXConstant.Component_Axes, "AxesComp", DriverType.AxesCard.ToString(), CNCLabel.Axis1.ToString(),
                 ComponentCatalog.ComponentName.Main.Axes_1, "RootComp_0/Axes0", "机械手1", "Gantry1_FanucCRX_CY5", "",
-                "IGESAirHandle", "IGESMan", "IGESPU", "WELDERIO_LVPCI_AXIS", "WELDERIO_LVPCI_GRIPPERS", "AxesPositions", "Gripper",
+                "IGESAirHandle", "WELDERIO_LVPCI_AXIS", "WELDERIO_LVPCI_GRIPPERS", "AxesPositions", "Gripper",
                 DeviceIpComponetFactoryAssemly.DeviceIp + "AXNS", DeviceIpComponetFactoryAssemly.DeviceIp + "Grippers_1",
                 FlowConst.AXES_COMP, FlowConst.GRIPPERS_COMP, "Message 1566", "Message 1596", "Grippers", "grippers", "AXES",
                 "GRIPPERS", "axesGantryComp", "grippers1", "text_1566", "text_1596", DeviceDriverInstance.DeviceDriver.Xy_Axis,
@@ -52,6 +53,8 @@ namespace DriverManager.DriverLibrary
                 ComponentDic["Tips"] = new TipsComp(SimulatedAxes.Views("Tip1", Enumerable.Range(1, 8).Select(c => "Z" + c).ToArray())
                     .Concat(SimulatedAxes.Views("Tip2", "Y1", "Y2")).ToList());
             }
+            // The HXFX and MITAFEN screens read their grippers' components as the gripper's own axes.
+            ComponentDic["IGESMan"] = ComponentDic["IGESPU"] = new GrippersComp(new[] { "Grab", "GrabUD", "GrabFB", "GrabRotate" }.Select(SimulatedAxes.Find).ToList());
             ComponentDic["Channels"] = new ChannelsComp();
             ComponentDic["Gripper_HC"] = new HXGripper_HC.HCMotorDriverBus();
             ComponentDic["GripperMotor"] = new GripperMotorComp();
