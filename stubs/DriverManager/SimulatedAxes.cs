@@ -19,7 +19,8 @@ namespace DriverManager
         /// type names, the second arm's by theirs, and the gripper axes with or without "Axis" and
         /// by the names of the gripper's own moves (Axis_Gripper, Axis_GrabZ/Y/R, X3_GrabZ/Y/R, GA, and
         /// the first arm's gripper Gripper1 with its rotation Gripper1R; the gripper's X, Y and Z homes); a tip
-        /// (Tip1 to Tip8) given as an axis is its channel's Z; the first head's pump S1 is also its D.</summary>
+        /// (Tip1 to Tip8) given as an axis is its channel's Z; the first head's pump S1 is also its D and
+        /// ASTACK_PIPET, and its Z ASTACK_Z1.</summary>
         private static readonly Dictionary<string, string> aliases = new Dictionary<string, string>
         {
             { "XAxis", "X" }, { "AxisX", "X" }, { "AXIS_X", "X" }, { "Xaxis", "X" },
@@ -35,6 +36,7 @@ namespace DriverManager
             { "Gripper1", "Grab" }, { "Gripper1R", "GrabRotate" }, { "GripperX", "X" }, { "GripperY", "GrabFB" }, { "GripperZ", "GrabUD" },
             { "Tip1", "Z1" }, { "Tip2", "Z2" }, { "Tip3", "Z3" }, { "Tip4", "Z4" }, { "Tip5", "Z5" }, { "Tip6", "Z6" }, { "Tip7", "Z7" }, { "Tip8", "Z8" },
             { "D", "S1" },
+            { "ASTACK_Z1", "Z1" }, { "ASTACK_PIPET", "S1" },
         };
 
         /// <summary>The names some devices' screens read these axes by (the device number of
