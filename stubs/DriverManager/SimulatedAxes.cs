@@ -65,6 +65,8 @@ namespace DriverManager
             { "MITAFEN", new Dictionary<string, string> { { "S2", "Pw-S2-T处" }, { "Grab", "T-P处" }, { "GrabRotate", "T-R处" } } },
             // X5: the arm has no R axis; the gripper's R (jogged on the gripper component) is its rotation.
             { "X5", new Dictionary<string, string> { { "R1", "GrabRotate" } } },
+            // X3: the gripper's front-back axis is the nozzle axis "A".
+            { "X3", new Dictionary<string, string> { { "GrabFB", "A" } } },
         };
 
         /// <summary>The device number of SoftwareInformation.json; null without the file.</summary>
