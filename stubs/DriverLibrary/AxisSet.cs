@@ -23,12 +23,12 @@ namespace DriverLibrary
         }
 
         /// <summary>The axis set of arm armId, filled from the arm's own axes: the gantry X, the arm's Y, Z, R and
-        /// pump S, the gripper's axes, and one entry a channel (8) in every per-channel array. Arm 0 (the
-        /// screens that count arms from 0) has the first arm's axes.</summary>
+        /// pump S, the gripper's axes, and one entry a channel (8) in every per-channel array (a channel's
+        /// axis is its tip's Z). Arm 0 (the screens that count arms from 0) has the first arm's axes.</summary>
         internal AxisSet(int armId)
         {
             string N(string name) => global::DriverManager.SimulatedAxes.DeviceName(name);
-            string[] channels = Enumerable.Range(1, 8).Select(c => N("Z" + c)).ToArray();
+            string[] channels = Enumerable.Range(1, 8).Select(c => global::DriverManager.SimulatedAxes.NameOf("Tip" + c)).ToArray();
             string[] tips = Enumerable.Range(1, 8).Select(c => "Tip" + c).ToArray();
             string[] pumps = Enumerable.Range(1, 8).Select(c => "P" + c).ToArray();
             ArmId = armId;
@@ -50,6 +50,9 @@ namespace DriverLibrary
             AxisOf6 = CrossAxis = ClampPitch = N("GrabFB");
             EffectorName = GripperAxis = GripAxis = AxisGrab = N("Grab");
             RZAxisName = AxisGrabRotate = N("GrabRotate");
+            LX = X;
+            ZX = CommonZAxisName;
+            RX = RZAxisName;
             AxisGrabUD = AxisGripZ = global::DriverManager.SimulatedAxes.Find(CommonZAxisName);
             AxisGrabFB = global::DriverManager.SimulatedAxes.Find(CrossAxis);
             AxisChoiceChannelZ = global::DriverManager.SimulatedAxes.Find("ChoiceChannelZ" + armId);
@@ -321,9 +324,10 @@ namespace DriverLibrary
         public string AxisGrabCurrent { get; set; }
         public string PumpAxis { get; set; }
         public string GripAxis { get; set; }
-        public string LX { get; set; } = "LX";
-        public string RX { get; set; } = "RX";
-        public string ZX { get; set; } = "ZX";
+        /// <summary>The gripper head's X, Z (up-down) and rotation axes, as its press-and-hold jog moves them.</summary>
+        public string LX { get; set; }
+        public string RX { get; set; }
+        public string ZX { get; set; }
         /// <summary>The step jog's repeat count and the delay between steps, in ms.</summary>
         public int JogCycle { get; set; } = 1;
         public int JogCycleDelay { get; set; } = 100;
