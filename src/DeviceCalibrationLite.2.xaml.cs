@@ -241,6 +241,11 @@ namespace DriverTest.UIView
             }
         }
 
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            closeEvent?.Invoke(this, EventArgs.Empty);
+        }
+
         private void btnConnect_Click(object sender, RoutedEventArgs e)
         {
             MethodAction.Instance.Initialize();

@@ -143,6 +143,7 @@ namespace DriverTest.UIView
             Loaded += new RoutedEventHandler(UserControl_Loaded);
             Unloaded += new RoutedEventHandler(jjFUbKuWQb);
 
+            btnClose.Click += new RoutedEventHandler(BtnClose_Click);
             idBtnMethodTest.Click += new RoutedEventHandler(StrengthtensionConfig_Button_Click);
             // SelectionChanged also fires when the selection is cleared, so its handlers can see
             // an empty selection as well as a new item.
