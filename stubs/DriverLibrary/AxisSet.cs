@@ -38,6 +38,16 @@ namespace DriverLibrary
             YIndex = XIndex + 1;
             ZIndex = XIndex + 2;
             RIndex = XIndex + 3;
+            // On the HXFX the third arm moves the first head's X, Y1 and Z1 (numbers 0 to 2: its action debugging
+            // homes 2 and 1, its teach reads them), and arms 4 and 5, the gripper head, the X, front-back (5),
+            // up-down (4) and rotation (15) axes that its step jog and read-out show.
+            if (global::DriverManager.SimulatedAxes.Device == "HXFX" && armId >= 3)
+            {
+                XIndex = 0;
+                YIndex = armId == 3 ? 1 : 5;
+                ZIndex = armId == 3 ? 2 : 4;
+                RIndex = armId == 3 ? 3 : 15;
+            }
             AxCoordinateNum = armId;
             Name = "Head" + armId;
             X = XAxis = AxisX = UX = FirstAxis = Axis1 = AxisOf1 = N("X");

@@ -887,8 +887,9 @@ namespace DriverManager
             return true;
         }
 
-        /// <summary>The machine's axes by their numbers on the device (the IDAxis constants below); others are "Axis" and the number.</summary>
-        private static readonly string[] numberedAxes = { "X", "Y1", "Z1", "S1", "GrabUD", "GrabFB", "X2", "Y2", "Z2", "S2", "GrabUD2", "GrabFB2", "ChannelRotate", "Grab" };
+        /// <summary>The machine's axes by their numbers on the device (the IDAxis constants below, and 15 the gripper's
+        /// rotation, DriverAxisNameHXFX.Axis_GrabRotate); others are "Axis" and the number.</summary>
+        private static readonly string[] numberedAxes = { "X", "Y1", "Z1", "S1", "GrabUD", "GrabFB", "X2", "Y2", "Z2", "S2", "GrabUD2", "GrabFB2", "ChannelRotate", "Grab", "Axis14", "GrabRotate" };
 
         public static AxesComp Instance { get; } = WithNumberedAxes(new AxesComp());
 
