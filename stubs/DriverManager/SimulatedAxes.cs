@@ -56,6 +56,8 @@ namespace DriverManager
             { "GrabUD", "CUD" }, { "GrabFB", "XG1" }, { "Grab", "WH" }, { "GrabRotate", "WS" }, { "U2", "WH" },
         };
 
+        private static readonly Dictionary<string, string> deviceCalibrationPumps = new Dictionary<string, string> { { "P", "S1" }, { "P1", "S1" }, { "P2", "S2" } };
+
         private static readonly Dictionary<string, Dictionary<string, string>> devices = new Dictionary<string, Dictionary<string, string>>
         {
             { "DC", deviceCalibrationNames }, { "RL", deviceCalibrationNames }, { "SC", deviceCalibrationNames },
@@ -93,11 +95,14 @@ namespace DriverManager
         public static HXAxisType? MotorType(string name) => name != null && motorTypes.TryGetValue(name, out HXAxisType type) ? type : (HXAxisType?)null;
 
         /// <summary>Spellings that name an axis on some devices only: the Lite screen jogs and reads its heads'
-        /// pumps as P1 and P2, the heads' S1 and S2 that its aspirate and dispense move; the T400's move by
-        /// distance moves the first channel's pump P1, the first head's S1 that its D box shows.</summary>
+        /// pumps as P1 and P2, the heads' S1 and S2 that its aspirate and dispense move; the DeviceCalibration
+        /// devices jog them as P (the first head's, Head1), P1 and P2, the S1 and S2 their D box shows (XR1, SER1);
+        /// the T400's move by distance moves the first channel's pump P1, the first head's S1 that its D box shows.</summary>
         private static readonly Dictionary<string, Dictionary<string, string>> deviceAliases = new Dictionary<string, Dictionary<string, string>>
         {
             { "Lite", new Dictionary<string, string> { { "P1", "S1" }, { "P2", "S2" } } },
+            { "DC", deviceCalibrationPumps }, { "RL", deviceCalibrationPumps }, { "SC", deviceCalibrationPumps },
+            { "PCR", deviceCalibrationPumps }, { "EN", deviceCalibrationPumps },
             { "T400", new Dictionary<string, string> { { "P1", "S1" } } },
         };
 
