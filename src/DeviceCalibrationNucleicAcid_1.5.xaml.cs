@@ -91,8 +91,8 @@ namespace DriverTest.UIView
             M4oL6s1s78 = false;
         }
         /// <summary>
-        /// Jog buttons always act on the grab's front-back (A) and up-down (Z) axes and ignore the
-        /// head selector, unlike the Head buttons. The sign passed to JogMove sets the direction.
+        /// Jog buttons always act on Head_1's A and Z axes and ignore the head selector, unlike the
+        /// Head buttons. The sign passed to JogMove sets the direction: -1 or 1.
         /// </summary>
         private void Jog_Mouse_Down(object sender, MouseButtonEventArgs e)
         {
@@ -100,16 +100,16 @@ namespace DriverTest.UIView
             switch (location)
             {
                 case "Jog_A_Negative":
-                    BGj5Yhub6n.JogMove(AxisType.GrabFB.ToString(), -1);
+                    BGj5Yhub6n.JogMove(AxisType.H1A.ToString(), -1);
                     break;
                 case "Jog_A_Positive":
-                    BGj5Yhub6n.JogMove(AxisType.GrabFB.ToString(), 1);
+                    BGj5Yhub6n.JogMove(AxisType.H1A.ToString(), 1);
                     break;
                 case "Jog_Z_Positive":
-                    BGj5Yhub6n.JogMove(AxisType.GrabUD.ToString(), 1);
+                    BGj5Yhub6n.JogMove(AxisType.H1Z.ToString(), 1);
                     break;
                 case "Jog_Z_Negative":
-                    BGj5Yhub6n.JogMove(AxisType.GrabUD.ToString(), -1);
+                    BGj5Yhub6n.JogMove(AxisType.H1Z.ToString(), -1);
                     break;
                 // Gripper moves are started on separate tasks so the UI thread is not blocked;
                 // their bool results are never observed, so a failure here is not reported on this
@@ -142,16 +142,16 @@ namespace DriverTest.UIView
             switch (location)
             {
                 case "Jog_A_Negative":
-                    BGj5Yhub6n.StopMove(AxisType.GrabFB.ToString());
+                    BGj5Yhub6n.StopMove(AxisType.H1A.ToString());
                     break;
                 case "Jog_A_Positive":
-                    BGj5Yhub6n.StopMove(AxisType.GrabFB.ToString());
+                    BGj5Yhub6n.StopMove(AxisType.H1A.ToString());
                     break;
                 case "Jog_Z_Positive":
-                    BGj5Yhub6n.StopMove(AxisType.GrabUD.ToString());
+                    BGj5Yhub6n.StopMove(AxisType.H1Z.ToString());
                     break;
                 case "Jog_Z_Negative":
-                    BGj5Yhub6n.StopMove(AxisType.GrabUD.ToString());
+                    BGj5Yhub6n.StopMove(AxisType.H1Z.ToString());
                     break;
                 // Grippers are stopped through gaS53Q8PkS, which takes an array of axis names, not
                 // through BGj5Yhub6n.

@@ -25,8 +25,8 @@ namespace DriverManager
         {
             // NucleicAcid_1's round trips on the first arm (ArmX, ArmY1, ArmZ1).
             { "ArmX", "X" }, { "ArmY1", "Y1" }, { "ArmZ1", "Z1" },
-            // NucleicAcid_1's gripper: its grip GA8 and its rotation motor EMotor_D1.
-            { "GA8", "Grab" }, { "EMotor_D1", "GrabRotate" },
+            // NucleicAcid_1's gripper: its grip GA8 and its rotation motor EMotor_D1; its grab jog's front-back H1A and up-down H1Z.
+            { "GA8", "Grab" }, { "EMotor_D1", "GrabRotate" }, { "H1A", "GrabFB" }, { "H1Z", "GrabUD" },
             { "XAxis", "X" }, { "AxisX", "X" }, { "AXIS_X", "X" }, { "Xaxis", "X" },
             { "Y", "Y1" }, { "YAxis", "Y1" }, { "AxisY1", "Y1" }, { "AXIS_Y", "Y1" },
             { "Z", "Z1" }, { "ZAxis", "Z1" }, { "AxisZ1", "Z1" }, { "AXIS_Z", "Z1" },
