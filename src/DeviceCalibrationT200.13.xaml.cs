@@ -58,35 +58,36 @@ namespace DriverTest.UIView
 
         private void UpdateAxisState(HXAxis e)
         {
-            // Matching is done on the axis name, which is the one each display property names
-            // (X, Y1, Z1, ... as the arms' axis sets name them); axes not listed are ignored.
-            switch (e.Name)
+            // Matching is done on the enum member's name, and axis types not listed are ignored.
+            switch (e.Type.ToString())
             {
-                case "Z1":
+                case nameof(AxisType.ZaxisUp):
                     AxisPosZ1 = e.PosCur;
                     AxisIsMoveZ1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case "Z2":
+                case nameof(AxisType.ZaxisDown):
                     AxisPosZ2 = e.PosCur;
                     AxisIsMoveZ2 = e.MotiCard.State != AxisState.Done;
                     break;
-                case "X":
+                case nameof(AxisType.Xaxis):
                     AxisPosX = e.PosCur;
                     AxisIsMoveX = e.MotiCard.State != AxisState.Done;
                     break;
-                case "Y1":
+                case nameof(AxisType.YaxisLeft):
                     AxisPosY1 = e.PosCur;
                     AxisIsMoveY1 = e.MotiCard.State != AxisState.Done;
+                    AxisPosGrabFB = e.PosCur;
+                    AxisIsMoveGrabFB = e.MotiCard.State != AxisState.Done;
                     break;
-                case "Y2":
+                case nameof(AxisType.YaxisRight):
                     AxisPosY2 = e.PosCur;
                     AxisIsMoveY2 = e.MotiCard.State != AxisState.Done;
                     break;
-                case "S1":
+                case nameof(AxisType.Pmove):
                     AxisPosS1 = e.PosCur;
                     AxisIsMoveS1 = e.MotiCard.State != AxisState.Done;
                     break;
-                case "S2":
+                case nameof(DriverLibrary.AxisType.Smove):
                     AxisPosS2 = e.PosCur;
                     AxisIsMoveS2 = e.MotiCard.State != AxisState.Done;
                     break;
@@ -109,7 +110,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void UpdateGripperState(HXAxis e)
         {
-            switch (e.Name)
+            switch (e.Type.ToString())
             {
                 case nameof(AxisType.Grab):
                     AxisPosGrab = e.PosCur;

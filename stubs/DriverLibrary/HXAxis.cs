@@ -11,6 +11,8 @@ namespace DriverLibrary
         Absolute,
         // The motor types the NucleicAcid_1 screen reads its axes by (SimulatedAxes gives them on that device).
         EMotor_X, EMotor_Y, EMotor_Z, EMotor_S, EMotor_A, EMotor_B, EMotor_C, EMotor_D1, EMotor_D2, EMotor_D3, EMotor_D4,
+        // The types the T200 screen reads its axes by (SimulatedAxes gives them on that device).
+        Xaxis, YaxisLeft, YaxisRight, ZaxisUp, ZaxisDown, Pmove, Smove, GrabUD, Grab, GrabRotate,
     }
 
     public enum SetMoveParam

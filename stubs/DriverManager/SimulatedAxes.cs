@@ -83,12 +83,17 @@ namespace DriverManager
         private static readonly Dictionary<string, string> deviceNames =
             Device != null && devices.TryGetValue(Device, out Dictionary<string, string> names) ? names : new Dictionary<string, string>();
 
-        /// <summary>The motor types the NucleicAcid_1 screen reads the arms' and gripper's axes by (HXAxis.Type).</summary>
+        /// <summary>The motor types the NucleicAcid_1 and T200 screens read the arms' and gripper's axes by (HXAxis.Type).</summary>
         private static readonly Dictionary<string, HXAxisType> motorTypes = Device == "NucleicAcid_1" ? new Dictionary<string, HXAxisType>
         {
             { "X", HXAxisType.EMotor_X }, { "Y1", HXAxisType.EMotor_Y }, { "Z1", HXAxisType.EMotor_Z }, { "S1", HXAxisType.EMotor_S },
             { "Y2", HXAxisType.EMotor_A }, { "Z2", HXAxisType.EMotor_B }, { "S2", HXAxisType.EMotor_C },
             { "GrabRotate", HXAxisType.EMotor_D1 }, { "Grab", HXAxisType.EMotor_D2 }, { "GrabUD", HXAxisType.EMotor_D3 }, { "GrabFB", HXAxisType.EMotor_D4 },
+        } : Device == "T200" ? new Dictionary<string, HXAxisType>
+        {
+            { "X", HXAxisType.Xaxis }, { "Y1", HXAxisType.YaxisLeft }, { "Y2", HXAxisType.YaxisRight }, { "Z1", HXAxisType.ZaxisUp },
+            { "Z2", HXAxisType.ZaxisDown }, { "S1", HXAxisType.Pmove }, { "S2", HXAxisType.Smove },
+            { "GrabUD", HXAxisType.GrabUD }, { "Grab", HXAxisType.Grab }, { "GrabRotate", HXAxisType.GrabRotate },
         } : new Dictionary<string, HXAxisType>();
 
         /// <summary>The motor type of the axis of that name on this device; null where the device reads none.</summary>
@@ -97,13 +102,15 @@ namespace DriverManager
         /// <summary>Spellings that name an axis on some devices only: the Lite screen jogs and reads its heads'
         /// pumps as P1 and P2, the heads' S1 and S2 that its aspirate and dispense move; the DeviceCalibration
         /// devices jog them as P (the first head's, Head1), P1 and P2, the S1 and S2 their D box shows (XR1, SER1);
-        /// the T400's move by distance moves the first channel's pump P1, the first head's S1 that its D box shows.</summary>
+        /// the T400's move by distance moves the first channel's pump P1, the first head's S1 that its D box shows;
+        /// the T200's gripper moves front-back on the first arm's Y (Y1), which its read-out shows in both boxes.</summary>
         private static readonly Dictionary<string, Dictionary<string, string>> deviceAliases = new Dictionary<string, Dictionary<string, string>>
         {
             { "Lite", new Dictionary<string, string> { { "P1", "S1" }, { "P2", "S2" } } },
             { "DC", deviceCalibrationPumps }, { "RL", deviceCalibrationPumps }, { "SC", deviceCalibrationPumps },
             { "PCR", deviceCalibrationPumps }, { "EN", deviceCalibrationPumps },
             { "T400", new Dictionary<string, string> { { "P1", "S1" } } },
+            { "T200", new Dictionary<string, string> { { "GrabFB", "Y1" } } },
         };
 
         private static readonly Dictionary<string, string> deviceSpellings =
@@ -128,12 +135,14 @@ namespace DriverManager
         /// <summary>The common name of each device name (where two share one, the first).</summary>
         private static readonly Dictionary<string, string> commonNames = deviceNames.GroupBy(p => p.Value).ToDictionary(g => g.Key, g => g.First().Key);
 
-        /// <summary>The name the store keeps the axis under; a device's own name stays as it is, and a
-        /// spelling the device names itself is not taken for its other spelling.</summary>
+        /// <summary>The name the store keeps the axis under; a device's own name stays as it is, a spelling
+        /// the device names itself is not taken for its other spelling, and the device's spellings apply to
+        /// the name a spelling stands for too (on the T200, GripperY is GrabFB, which is Y1).</summary>
         public static string NameOf(string name)
         {
             if (name == null || commonNames.ContainsKey(name)) return name;
-            if (!deviceNames.ContainsKey(name) && (aliases.TryGetValue(name, out string kept) || deviceSpellings.TryGetValue(name, out kept))) name = kept;
+            if (!deviceNames.ContainsKey(name) && aliases.TryGetValue(name, out string kept)) name = kept;
+            if (!deviceNames.ContainsKey(name) && deviceSpellings.TryGetValue(name, out kept)) name = kept;
             return deviceNames.TryGetValue(name, out string named) ? named : name;
         }
 
