@@ -149,8 +149,8 @@ namespace DriverTest.UIView
         private async void Button_Click_9(object sender, RoutedEventArgs e)
         {
             bool bRet = false;
-            // The gripper's X and Y targets are its destination boxes, read before the task.
-            float.TryParse(tbGrabDestPos.Text, out XMoveDistance);
+            // The gripper head's X and Y targets are its destination boxes, read before the task.
+            float.TryParse(tbXDestPos.Text, out XMoveDistance);
             float.TryParse(tbGrabYDestPos.Text, out YMoveDistance);
             // The axis names are read from DevService on the worker thread; if AxisX or AxisGrabFB
             // is null, a null name is passed to MoveToXY. The speed is 30.

@@ -145,6 +145,7 @@ namespace DriverTest.UIView
 
             btnClose.Click += new RoutedEventHandler(BtnClose_Click);
             idBtnMethodTest.Click += new RoutedEventHandler(StrengthtensionConfig_Button_Click);
+            btnConnect.Click += new RoutedEventHandler(BtnConnect_Click);
             // SelectionChanged also fires when the selection is cleared, so its handlers can see
             // an empty selection as well as a new item.
             listviewPlate.SelectionChanged += new SelectionChangedEventHandler(listviewPlate_SelectionChanged);

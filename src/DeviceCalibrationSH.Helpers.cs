@@ -89,6 +89,12 @@ namespace DriverTest.UIView
         {
             closeEvent?.Invoke(this, EventArgs.Empty);
         }
+
+        private void BtnConnect_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            MethodAction.Instance.Initialize();
+            tbConnectStatus.Text = MethodAction.Instance.ConnectStatus;
+        }
         #endregion
 
         #region 轴组

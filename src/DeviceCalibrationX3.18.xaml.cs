@@ -244,7 +244,7 @@ namespace DriverTest.UIView
             }
             // The nozzle's position is where the gripper axes now stand: X, A (as Y) and Z.
             var axisSet = DriverComponents.AxesComp.GetAxisSet(0);
-            nozzlePositionDict[nozzleId] = new Point3D(axisSet.AxisGrabUD.CurPos, axisSet.AxisGrabFB.CurPos, axisSet.AxisGripZ.CurPos, 0f);
+            nozzlePositionDict[nozzleId] = new Point3D(DriverComponents.AxesComp.GetPosition(axisSet.XAxis), axisSet.AxisGrabFB.CurPos, axisSet.AxisGripZ.CurPos, 0f);
             Dictionary<int, string> codeidDict = new Dictionary<int, string>();
 
             // The code is filed under this nozzle, and only this nozzle's record is written.

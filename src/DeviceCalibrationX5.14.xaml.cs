@@ -494,7 +494,8 @@ namespace DriverTest.UIView
             if (CurrentConfig.AppSetting.Speedup.IsCalibOnlyUseLocIndex)
             {
                 // With IsCalibOnlyUseLocIndex set, the arm comes from configuration. Otherwise it
-                // comes from the combo box.
+                // comes from the combo box. Both cases return null when no region "1" point exists
+                // in the list.
                 return listCalibrateCoord.FirstOrDefault(e => e.ArmId == CurrentConfig.AppSetting.Process.TipArmId &&
                 e.Region == "1");
             }
