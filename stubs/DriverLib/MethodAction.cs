@@ -208,7 +208,8 @@ namespace DriverLib.Engine
         public HxResult GripperGrabAlarmReset(int armId) => HxResult.Passed();
         /// <summary>The layout of the simulated machine's deck and arms.</summary>
         public int RowCount { get; set; } = 2;
-        public int ColumnCount { get; set; } = 3;
+        /// <summary>The machine's columns; on the NucleicAcid_1 one an arm, its two.</summary>
+        public int ColumnCount { get; set; } = global::DriverManager.SimulatedAxes.Device == "NucleicAcid_1" ? 2 : 3;
         public int PlateRowCount { get; set; } = 2;
         public int PlateColCount { get; set; } = 3;
         public int SimplifiedMode { get; set; } = 1;

@@ -50,10 +50,13 @@ namespace DriverLibrary
             }
             AxCoordinateNum = armId;
             Name = "Head" + armId;
+            // On the T400 the third arm is the grab arm: its Y, Z and R are the gripper's front-back, up-down and
+            // rotation axes, which its teach stores and its read-out shows.
+            bool grabArm = global::DriverManager.SimulatedAxes.Device == "T400" && armId == 3;
             X = XAxis = AxisX = UX = FirstAxis = Axis1 = AxisOf1 = N("X");
-            Y = YAxis = AxisY = UW = SecondAxis = Axis3 = AxisOf2 = N("Y" + armId);
-            Z = ZAxis = AxisZ = UY = ZAxisName = AxisOf3 = N("Z" + armId);
-            R = RAxis = Rotate = UU = RAxisName = AxisR = AxisOf4 = N("R" + armId);
+            Y = YAxis = AxisY = UW = SecondAxis = Axis3 = AxisOf2 = N(grabArm ? "GrabFB" : "Y" + armId);
+            Z = ZAxis = AxisZ = UY = ZAxisName = AxisOf3 = N(grabArm ? "GrabUD" : "Z" + armId);
+            R = RAxis = Rotate = UU = RAxisName = AxisR = AxisOf4 = N(grabArm ? "GrabRotate" : "R" + armId);
             S = P = PumpAxis = N("S" + armId);
             PAxisNames = new[] { S };
             AxisOf5 = CommonZAxisName = VacuumAxis = UploadStab = N("GrabUD");
@@ -171,10 +174,10 @@ namespace DriverLibrary
         public string Name { get; set; }
 
         /// <summary>Moves a channel (numbered from 0) by the given distances: the X, the arm's Y, the channel's Z and
-        /// its pump (D); the simulated move ends at once.</summary>
+        /// the head's own pump S (D); the simulated move ends at once.</summary>
         public void MoveChannelDistance(int channel, float step, float x, float y, float z, float d, int mode, bool wait, M50_ReachedEventHandel reached)
         {
-            foreach (var (axis, distance) in new[] { (X, x), (Y, y), (ZAxisNames[channel], z), (Plunger[channel], d) })
+            foreach (var (axis, distance) in new[] { (X, x), (Y, y), (ZAxisNames[channel], z), (S, d) })
             {
                 global::DriverManager.SimulatedAxes.Find(axis).CurPos += distance;
             }

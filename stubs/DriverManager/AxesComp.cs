@@ -247,11 +247,11 @@ namespace DriverManager
             return true;
         }
 
-        /// <summary>Whether the axis's vacuum has closed on an empty nozzle: it has when the tip record
-        /// shows no tip on the channels the axis names (a gripper axis names no channel, so all).</summary>
+        /// <summary>Whether the gripper the axis belongs to is clamped: the gripper's hold record, which its
+        /// close and open set.</summary>
         public bool isClamped(HXAxis axis)
         {
-            return !TipsComp.IsMounted(axis.Name);
+            return GrippersComp.Holding;
         }
 
         public EcatBus Ecat400 { get; } = new EcatBus();

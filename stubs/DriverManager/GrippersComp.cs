@@ -30,8 +30,7 @@ namespace DriverManager
 
         public bool AxisMoveAbs(string name, float position, int speed, float acceleration, int timeout)
         {
-            GetAxis(name).CurPos = position;
-            return true;
+            return MoveTo(name, position, speed, true);
         }
 
         public void StopMove(IEnumerable<string> names)
@@ -111,10 +110,13 @@ namespace DriverManager
             return true;
         }
 
+        /// <summary>Grips at the target; a grip given to the gripper's up-down, front-back or rotation axis
+        /// only moves that axis, and the jaw holds what it held.</summary>
         public bool Grip(string gripper, float target, int speed)
         {
-            GetAxisByType(gripper).Position = target;
-            return Hold(true);
+            HXAxis axis = GetAxisByType(gripper);
+            axis.Position = target;
+            return Hold(Holding || !new[] { "GrabUD", "GrabFB", "GrabRotate" }.Any(name => AxisSafeFind(name) == axis));
         }
 
         public bool Grip(string gripper, int target, int speed, float force, int timeout)
@@ -252,12 +254,12 @@ namespace DriverManager
         // Members that the X5 screen calls: the simulated gripper motors by name.
         public bool MoveAbs(string axis, float position, int speed, float acc, int timeout) => MoveTo(axis, position, speed, true);
 
-        /// <summary>The jaws of the simulated gripper: 0 closed, 1 open.</summary>
+        /// <summary>The jaws of the simulated gripper: 0 open, 1 closed (a jaw closes as it moves up).</summary>
         public bool OpenAndClose(string[] axes, bool open = true)
         {
             foreach (string axis in axes)
             {
-                MoveTo(axis, open ? 1f : 0f, 0, true);
+                MoveTo(axis, open ? 0f : 1f, 0, true);
             }
             return Hold(!open);
         }

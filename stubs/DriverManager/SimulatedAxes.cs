@@ -102,15 +102,14 @@ namespace DriverManager
         /// <summary>Spellings that name an axis on some devices only: the Lite screen jogs and reads its heads'
         /// pumps as P1 and P2, the heads' S1 and S2 that its aspirate and dispense move; the DeviceCalibration
         /// devices jog them as P (the first head's, Head1), P1 and P2, the S1 and S2 their D box shows (XR1, SER1);
-        /// the T400's move by distance moves the first channel's pump P1, the first head's S1 that its D box shows;
-        /// the T200's gripper moves front-back on the first arm's Y (Y1), which its read-out shows in both boxes.</summary>
+        /// the T200's gripper moves front-back on the first arm's Y (Y1), which its read-out shows in both boxes, and
+        /// its jaw "Gripper" is Grab, which its read-out shows.</summary>
         private static readonly Dictionary<string, Dictionary<string, string>> deviceAliases = new Dictionary<string, Dictionary<string, string>>
         {
             { "Lite", new Dictionary<string, string> { { "P1", "S1" }, { "P2", "S2" } } },
             { "DC", deviceCalibrationPumps }, { "RL", deviceCalibrationPumps }, { "SC", deviceCalibrationPumps },
             { "PCR", deviceCalibrationPumps }, { "EN", deviceCalibrationPumps },
-            { "T400", new Dictionary<string, string> { { "P1", "S1" } } },
-            { "T200", new Dictionary<string, string> { { "GrabFB", "Y1" } } },
+            { "T200", new Dictionary<string, string> { { "GrabFB", "Y1" }, { "Gripper", "Grab" } } },
         };
 
         private static readonly Dictionary<string, string> deviceSpellings =

@@ -72,9 +72,9 @@ namespace DriverManager
         }
 
         /// <summary>
-        /// Draws (a positive volume) or gives out liquid on the channels named, down to empty; a
-        /// head's pump axis (S) goes to the volume drawn, and so does the first head's S1 for a
-        /// channel's tip ("Tip3", "TIP-3").
+        /// Draws (a positive volume) or gives out liquid on the channels named, down to empty; the
+        /// pump of the arm whose axis is named (its Y, Z, R or pump S, as the device spells them) goes
+        /// to the volume drawn, and so does the first head's for a channel's tip ("Tip3", "TIP-3").
         /// </summary>
         internal static float Draw(string name, float volume)
         {
@@ -86,9 +86,11 @@ namespace DriverManager
                     tip.Liquid.Volume = drawn = Math.Max(0f, tip.Liquid.Volume + volume);
                 }
             }
-            if (name != null && (name.StartsWith("S") || Regex.IsMatch(name, @"^(Tip|TIP-)\d+$")))
+            int arm = name == null ? 0 : Regex.IsMatch(name, @"^(Tip|TIP-)\d+$") ? 1
+                : Enumerable.Range(1, 2).FirstOrDefault(a => new[] { "Y", "Z", "R", "S" }.Any(axis => SimulatedAxes.Spellings.Equals(name, SimulatedAxes.DeviceName(axis + a))));
+            if (arm > 0)
             {
-                Machine.MoveTo(name.StartsWith("S") ? name : "S1", drawn, 100, true);
+                Machine.MoveTo(SimulatedAxes.DeviceName("S" + arm), drawn, 100, true);
             }
             return drawn;
         }
@@ -154,20 +156,29 @@ namespace DriverManager
             return CheckTipMound(tip, ref mounted);
         }
 
-        /// <summary>Runs the given moves, then the liquid detection: it finds the liquid when the Z of every
-        /// channel named stands at or below the liquid height, as the engine's liquid sensor does.</summary>
+        /// <summary>Runs the given moves, then the liquid detection: each channel named searches down from where
+        /// its Z stands to the liquid height and stops there, having found it; a channel already in the liquid
+        /// finds it where it stands, and one whose travel ends above the liquid finds nothing.</summary>
         public bool SOPALiqDet(ref AlarmCodeType[] alarms, string[] names, int speed, int timeout, bool isGoHome, List<Func<object>> moves)
         {
             alarms = names.Select(n => AlarmCodeType.None).ToArray();
-            return moves.All(move => !(move() is bool done) || done)
-                && names.All(name => ZAxesOf(name).All(z => z.CurPos >= MethodAction.LiquidHeight));
+            if (!moves.All(move => !(move() is bool done) || done))
+            {
+                return false;
+            }
+            List<HXAxis> zAxes = names.SelectMany(ZAxesOf).Distinct().ToList();
+            foreach (HXAxis z in zAxes.Where(z => z.CurPos < MethodAction.LiquidHeight && z.SoftLimitPositive >= MethodAction.LiquidHeight))
+            {
+                z.CurPos = MethodAction.LiquidHeight;
+            }
+            return zAxes.All(z => z.CurPos >= MethodAction.LiquidHeight);
         }
 
         /// <summary>The Z axes of the channels a name stands for: a channel's Z (as the device spells it) itself,
         /// else the Z of each channel the name names (a tip, a pump, or a head's all).</summary>
         private IEnumerable<HXAxis> ZAxesOf(string name)
         {
-            int channel = Enumerable.Range(1, Channels.Count).FirstOrDefault(c => SimulatedAxes.Spellings.Equals(name, "Z" + c));
+            int channel = Enumerable.Range(1, Channels.Count).FirstOrDefault(c => SimulatedAxes.Spellings.Equals(name, "Tip" + c));
             return channel > 0 ? new[] { GetZAxis(channel) } : ChannelsOf(name).Select(tip => GetZAxis(Channels.IndexOf(tip) + 1));
         }
 
@@ -296,8 +307,8 @@ namespace DriverManager
 
         private HXAxis ZAxisOf(string axis) => AxisSafeFind(axis);
 
-        /// <summary>The Z axis of a channel by its 1-based id.</summary>
-        public HXAxis GetZAxis(int id) => ZAxisOf("Z" + id);
+        /// <summary>The Z axis of a channel by its 1-based id: the Z its tip names.</summary>
+        public HXAxis GetZAxis(int id) => ZAxisOf("Tip" + id);
 
         /// <summary>Moves every channel given to the one height.</summary>
         public bool MoveAbsZ(string[] axes, float height, int speed) => MoveAbsZ(axes, axes.Select(a => height).ToArray(), speed);
