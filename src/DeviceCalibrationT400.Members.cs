@@ -99,13 +99,15 @@ namespace DriverTest.UIView
         private void sk0rIA1h34()
         {
             tbXCurPos.Text = AxisPosX.ToString("0.00");
-            tbYCurPos.Text = AxisPosY1.ToString("0.00");
+            // The Y and D boxes show the chosen head's Y and pump.
+            bool head2 = head.SelectedIndex == 1;
+            tbYCurPos.Text = (head2 ? AxisPosY2 : AxisPosY1).ToString("0.00");
             tbZCurPos.Text = AxisPosZ1.ToString("0.00");
-            tbDCurPos.Text = AxisPosS1.ToString("0.00");
+            tbDCurPos.Text = (head2 ? AxisPosS2 : AxisPosS1).ToString("0.00");
             tbXMoveStatus.Text = AxisIsMoveX ? "正在运动" : "静止";
-            tbYMoveStatus.Text = AxisIsMoveY1 ? "正在运动" : "静止";
+            tbYMoveStatus.Text = (head2 ? AxisIsMoveY2 : AxisIsMoveY1) ? "正在运动" : "静止";
             tbZMoveStatus.Text = AxisIsMoveZ1 ? "正在运动" : "静止";
-            tbDMoveStatus.Text = AxisIsMoveS1 ? "正在运动" : "静止";
+            tbDMoveStatus.Text = (head2 ? AxisIsMoveS2 : AxisIsMoveS1) ? "正在运动" : "静止";
             tbGrabCurPos.Text = AxisPosGrab.ToString("0.00");
             tbGrabZCurPos.Text = AxisPosGrabUD.ToString("0.00");
             tbGrabYCurPos.Text = AxisPosGrabFB.ToString("0.00");

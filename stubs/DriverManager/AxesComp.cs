@@ -231,10 +231,11 @@ namespace DriverManager
             return MoveTo(axis, target, speed, wait);
         }
 
+        /// <summary>Moves the gripper head: X on the axis given, Y on the gripper's front-back axis.</summary>
         public bool MoveToXY(string gripper, string xAxis, double x, double y, double speed, int acceleration, bool wait)
         {
             MoveTo(xAxis, (float)x, acceleration, wait);
-            return MoveTo(gripper, (float)y, acceleration, wait);
+            return MoveTo("GrabFB", (float)y, acceleration, wait);
         }
 
         /// <summary>A Z move is safe on the simulated machine: nothing stands in the way.</summary>
@@ -1005,6 +1006,7 @@ namespace DriverManager
                 pump.CurPos = 0f;
             }
             TipsComp.Draw("S" + (head + 1), -float.MaxValue);
+            MoveTo("S" + (head + 1), 0f, 100, true);
         }
 
         public void SetPumpLimitParams(PumpGroup pumps, float startAndStopVel, float minVel, float maxVel, float upAcc, float downAcc) { }

@@ -199,7 +199,7 @@ namespace DriverManager
         {
             foreach (AxisType name in names)
             {
-                GetAxis(name.ToString()).CurPos = 0f;
+                MoveTo(name.ToString(), 0f, 100, true);
             }
         }
 

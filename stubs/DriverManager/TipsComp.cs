@@ -73,24 +73,29 @@ namespace DriverManager
 
         /// <summary>
         /// Draws (a positive volume) or gives out liquid on the channels named, down to empty; the
-        /// pump of the arm whose axis is named (its Y, Z, R or pump S, as the device spells them) goes
-        /// to the volume drawn, and so does the first head's for a channel's tip ("Tip3", "TIP-3").
+        /// pump of the arm whose axis is named (its Y, R or pump S, as the device spells them) moves
+        /// by the volume the tips took or gave, and so does the first head's for a channel's tip
+        /// ("Tip3", "TIP-3").
         /// </summary>
         internal static float Draw(string name, float volume)
         {
             float drawn = 0f;
+            float change = 0f;
             lock (Channels)
             {
                 foreach (HXTip tip in ChannelsOf(name))
                 {
-                    tip.Liquid.Volume = drawn = Math.Max(0f, tip.Liquid.Volume + volume);
+                    float before = tip.Liquid.Volume;
+                    tip.Liquid.Volume = drawn = Math.Max(0f, before + volume);
+                    change = drawn - before;
                 }
             }
             int arm = name == null ? 0 : Regex.IsMatch(name, @"^(Tip|TIP-)\d+$") ? 1
-                : Enumerable.Range(1, 2).FirstOrDefault(a => new[] { "Y", "Z", "R", "S" }.Any(axis => SimulatedAxes.Spellings.Equals(name, SimulatedAxes.DeviceName(axis + a))));
+                : Enumerable.Range(1, 2).FirstOrDefault(a => new[] { "Y", "R", "S" }.Any(axis => SimulatedAxes.Spellings.Equals(name, SimulatedAxes.DeviceName(axis + a))));
             if (arm > 0)
             {
-                Machine.MoveTo(SimulatedAxes.DeviceName("S" + arm), drawn, 100, true);
+                string pump = SimulatedAxes.DeviceName("S" + arm);
+                Machine.MoveTo(pump, Math.Max(0f, Machine.GetPosition(pump) + change), 100, true);
             }
             return drawn;
         }
