@@ -174,8 +174,7 @@ namespace DriverTest.UIView
 
                 // Only a true result from SOPALiqDet marks success. A false result leaves Failure
                 // with an empty AlarmInfo, and the alarmCodes are not shown to the user.
-                AlarmCodeType[] alarmCodes = null;
-                if (this.YIRvVobfIP.SOPALiqDet(ref alarmCodes, axesOnlyXYZ, 100, 10, false, actions_Move))
+                if (this.YIRvVobfIP.SOPALiqDet(out AlarmCodeType[] alarmCodes, axesOnlyXYZ, 100, 10, false, actions_Move))
                 {
                     hxResult.Result = ResultType.Success;
                 }

@@ -108,7 +108,7 @@ namespace DriverTest.UIView
                 }
                 // The move waits for completion so the Z moves below start only once Y is in
                 // position in front of the inner-disc laser.
-                var moveTogetherFlag = rBY2Jbotao.MoveY(axis.ChId, axis.Y, 447.2f, 423.5f, 100, wait: true);
+                var moveTogetherFlag = rBY2Jbotao.MoveY(axis.ChId, axis.AxisY, 447.2f, 423.5f, 100, wait: true);
 
                 if (!moveTogetherFlag)
                 {
@@ -226,7 +226,7 @@ namespace DriverTest.UIView
 
                 // R is rotated first, and started asynchronously; Y then moves synchronously by
                 // the pulse offset from the spare laser to the inner-disc laser.
-                var rMoveOk = rBY2Jbotao.MoveIncSingleAsync(new[] { axisSeq.R }, Helper.EditJsonNumeric(rStep1rFormulaPara),
+                var rMoveOk = rBY2Jbotao.MoveIncSingleAsync(new[] { axisSeq.AxisR }, Helper.EditJsonNumeric(rStep1rFormulaPara),
                     100);
                 if (!rMoveOk)
                 {
@@ -234,7 +234,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                var yMoveOk = rBY2Jbotao.MoveIncSingleSync(new[] { axisSeq.Y }, spotOffsetDis,
+                var yMoveOk = rBY2Jbotao.MoveIncSingleSync(new[] { axisSeq.AxisY }, spotOffsetDis,
                   100);
                 if (!yMoveOk)
                 {

@@ -91,11 +91,11 @@ namespace DriverTest.UIView
                 }
 
                 // 移动到公差液面
-                AlarmCodeType[] errorcodes = null;
+                AlarmCodeType[] errorcodes;
                 // Each probe action resets the axis taken from the same index of DynamicDeepAxids,
                 // so DynamicDeepAxids must hold at least as many entries as Peek, or this loop
                 // throws IndexOutOfRangeException.
-                ret = DKrNUjYUDO.SOPALiqDet(ref errorcodes, peekaxids, 100, 10, false, methodactions);
+                ret = DKrNUjYUDO.SOPALiqDet(out errorcodes, peekaxids, 100, 10, false, methodactions);
                 res.Result = ret ? DriverLib.Engine.ResultType.OK : DriverLib.Engine.ResultType.NG;
             }
             catch (Exception)

@@ -358,11 +358,12 @@ namespace DriverTest.UIView
         {
             tbXCurPos.Text = AxisPosX.ToString();
             tbYCurPos.Text = (head.SelectedIndex == 1 ? AxisPosY2 : AxisPosY1).ToString();
-            tbZCurPos.Text = (head.SelectedIndex == 1 ? AxisPosZ2 : AxisPosZ1).ToString();
+            // The channels are the heads' shared tips: the Z box shows the chosen channel's Z, which Teach stores.
+            tbZCurPos.Text = AxisPosZ1.ToString();
             tbDCurPos.Text = (head.SelectedIndex == 1 ? AxisPosS2 : AxisPosS1).ToString();
             tbXMoveStatus.Text = AxisIsMoveX.ToString();
             tbYMoveStatus.Text = (head.SelectedIndex == 1 ? AxisIsMoveY2 : AxisIsMoveY1).ToString();
-            tbZMoveStatus.Text = (head.SelectedIndex == 1 ? AxisIsMoveZ2 : AxisIsMoveZ1).ToString();
+            tbZMoveStatus.Text = AxisIsMoveZ1.ToString();
             tbDMoveStatus.Text = (head.SelectedIndex == 1 ? AxisIsMoveS2 : AxisIsMoveS1).ToString();
             tbGrabYCurPos.Text = AxisPosGrabFB.ToString();
             tbGrabZCurPos.Text = AxisPosGrabUD.ToString();

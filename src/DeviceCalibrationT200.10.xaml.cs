@@ -150,7 +150,7 @@ namespace DriverTest.UIView
                     AlarmCodeType[] alramcodes = null;
                     // With stop_when_failed set to false the liquid check keeps going after an
                     // individual failure, and only the combined bool decides the result.
-                    ret3 = this.blo4WA2jpp.SOPALiqDet(ref alramcodes, items2, 100, 10, false, yoffsets);
+                    ret3 = this.blo4WA2jpp.SOPALiqDet(ref alramcodes, items2.AsEnumerable(), speed: 100, heigthFilterCycle: 10, stop_when_failed: false, yoffset: yoffsets);
 
                     result.Result = ret3 ? ResultType.Successful : ResultType.Fail;
                     break;

@@ -191,6 +191,17 @@ namespace DriverManager
         public bool SOPALiqDet(ref AlarmCodeType[] alarms, string[] names, int speed, int timeout, bool isStillarm, IEnumerable<Func<object>> moves)
             => SOPALiqDet(ref alarms, names, speed, timeout, isGoHome: isStillarm, moves.ToList());
 
+        /// <summary>The same detection as called with its filter cycle, stop flag and offset scans named.</summary>
+        public bool SOPALiqDet(ref AlarmCodeType[] alarms, IEnumerable<string> names, int speed, int heigthFilterCycle, bool stop_when_failed, List<Func<object>> yoffset)
+            => SOPALiqDet(ref alarms, names.ToArray(), speed, heigthFilterCycle, stop_when_failed, yoffset);
+
+        /// <summary>The same detection, handing its alarms out.</summary>
+        public bool SOPALiqDet(out AlarmCodeType[] alarms, IEnumerable<string> names, int speed, int timeout, bool isGoHome, IEnumerable<Func<object>> moves)
+        {
+            alarms = null;
+            return SOPALiqDet(ref alarms, names.ToArray(), speed, timeout, isGoHome, moves.ToList());
+        }
+
         public bool StageInitAsync_1(string[] IOAxesCode, int speed, int timeout, bool wait)
         {
             foreach (string name in IOAxesCode)
