@@ -151,25 +151,25 @@ namespace DriverLib.Engine
             return result;
         }
 
-        /// <summary>Draws the volume into (a negative one out of) each channel's tip.</summary>
-        private static HxResult DrawTips(int[] channelIds, int count, float volume, HxResult result)
+        /// <summary>Draws the volume into (a negative one out of) each channel's tip; the arm's pump moves once, by the volume each took or gave.</summary>
+        private static HxResult DrawTips(int armId, int[] channelIds, int count, float volume, HxResult result)
         {
-            foreach (string tip in TipsOf(channelIds, count))
-            {
-                TipsComp.Draw(tip, volume);
-            }
+            TipsComp.Draw(TipsOf(channelIds, count).SelectMany(TipsComp.ChannelsOf).ToList(), volume, armId == 0 ? 1 : armId);
             return result;
         }
+
+        /// <summary>The arm a liquid command names: its armId, else the arm its axis set was chosen for (ArmIdU).</summary>
+        private int ArmOf(int armId, AxisSet axes) => Given(armId, axes?.ArmIdU ?? 0, FirstArm);
         public HxResult Choice(ChoiceMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);
         public HxResult Choice(ChoiceMParamWH param) { if (param == null) return HxResult.Passed(); ReadTipType(param.Axes); return MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal); }
         public HxResult Choice(ChoiceMParamSH param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault());
         public HxResult MultiChoice(ChoiceByArrayMParamSH param) => MoveArm(param.armId, param.xAxisVal.FirstOrDefault(), param.yAxisVal.FirstOrDefault(), param.zAxisVal.FirstOrDefault());
         /// <summary>Aspirates (dispenses) at the point: the channels' tips gain (lose) the volume, the plunger's travel where no volume is given.</summary>
-        public HxResult Aspirate(AspirateMParam param) => DrawTips(null, 0, param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
-        public HxResult Aspirate(AspirateMParamWH param) => DrawTips(param.channelId, param.channelCount, Given(param.Vol, param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
+        public HxResult Aspirate(AspirateMParam param) => DrawTips(param.armId, null, 0, param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult Aspirate(AspirateMParamWH param) => DrawTips(ArmOf(param.armId, param.Axes), param.channelId, param.channelCount, Given(param.Vol, param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(ArmOf(param.armId, param.Axes), param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
         public HxResult Aspirate(AspirateMParamSH param) => Aspirate((AspirateMParamWH)param);
-        public HxResult Dispense(DispenseMParam param) => DrawTips(null, 0, -param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
-        public HxResult Dispense(DispenseMParamWH param) => DrawTips(param.channelId, param.channelCount, -Given(param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
+        public HxResult Dispense(DispenseMParam param) => DrawTips(param.armId, null, 0, -param.pAxisVal, MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal));
+        public HxResult Dispense(DispenseMParamWH param) => DrawTips(ArmOf(param.armId, param.Axes), param.channelId, param.channelCount, -Given(param.Volume, param.pAxisVal.FirstOrDefault()), MoveArm(ArmOf(param.armId, param.Axes), param.xAxisVal, param.yAxisVal, param.zAxisVal.FirstOrDefault()));
         public HxResult Dispense(DispenseMParamSH param) => Dispense((DispenseMParamWH)param);
         public HxResult AddLiquid(AddLiquidMParamSH param) => MoveArm(FirstArm, param?.xAxisVal.FirstOrDefault(), param?.yAxisVal.FirstOrDefault(), null);
         public HxResult Coating(CoatingMParam param) => MoveArm(param.armId, param.xAxisVal, param.yAxisVal, param.zAxisVal);

@@ -103,13 +103,14 @@ namespace DriverManager
         /// pumps as P1 and P2, the heads' S1 and S2 that its aspirate and dispense move; the DeviceCalibration
         /// devices jog them as P (the first head's, Head1), P1 and P2, the S1 and S2 their D box shows (XR1, SER1);
         /// the T200's gripper moves front-back on the first arm's Y (Y1), which its read-out shows in both boxes, and
-        /// its jaw "Gripper" is Grab, which its read-out shows.</summary>
+        /// its jaw "Gripper" is Grab, which its read-out shows, as on the T400.</summary>
         private static readonly Dictionary<string, Dictionary<string, string>> deviceAliases = new Dictionary<string, Dictionary<string, string>>
         {
             { "Lite", new Dictionary<string, string> { { "P1", "S1" }, { "P2", "S2" } } },
             { "DC", deviceCalibrationPumps }, { "RL", deviceCalibrationPumps }, { "SC", deviceCalibrationPumps },
             { "PCR", deviceCalibrationPumps }, { "EN", deviceCalibrationPumps },
             { "T200", new Dictionary<string, string> { { "GrabFB", "Y1" }, { "Gripper", "Grab" } } },
+            { "T400", new Dictionary<string, string> { { "Gripper", "Grab" } } },
         };
 
         private static readonly Dictionary<string, string> deviceSpellings =

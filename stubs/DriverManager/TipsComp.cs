@@ -72,26 +72,34 @@ namespace DriverManager
         }
 
         /// <summary>
-        /// Draws (a positive volume) or gives out liquid on the channels named, down to empty; the
-        /// pump of the arm whose axis is named (its Y, R or pump S, as the device spells them) moves
-        /// by the volume the tips took or gave, and so does the first head's for a channel's tip
-        /// ("Tip3", "TIP-3").
+        /// Draws (a positive volume) or gives out liquid on the channels named, down to empty, and moves
+        /// the pump of the head drawn on: the arm whose axis is named (its Y, R or pump S, as the device
+        /// spells them), else the head of the one channel named (its tip "Tip3", "TIP-3", or its Z).
         /// </summary>
         internal static float Draw(string name, float volume)
+        {
+            int arm = Enumerable.Range(1, 2).FirstOrDefault(a => new[] { "Y", "R", "S" }.Any(axis => SimulatedAxes.Spellings.Equals(name, SimulatedAxes.DeviceName(axis + a))));
+            List<HXTip> tips = ChannelsOf(name).ToList();
+            return Draw(tips, volume, arm == 0 && name != null && tips.Count == 1 ? HeadOf(tips[0]) : arm);
+        }
+
+        /// <summary>
+        /// Draws or gives out the volume on each tip given, down to empty, and moves the pump of the arm
+        /// given (none for 0) once, by the volume each channel took or gave.
+        /// </summary>
+        internal static float Draw(IEnumerable<HXTip> tips, float volume, int arm)
         {
             float drawn = 0f;
             float change = 0f;
             lock (Channels)
             {
-                foreach (HXTip tip in ChannelsOf(name))
+                foreach (HXTip tip in tips)
                 {
                     float before = tip.Liquid.Volume;
                     tip.Liquid.Volume = drawn = Math.Max(0f, before + volume);
                     change = drawn - before;
                 }
             }
-            int arm = name == null ? 0 : Regex.IsMatch(name, @"^(Tip|TIP-)\d+$") ? 1
-                : Enumerable.Range(1, 2).FirstOrDefault(a => new[] { "Y", "R", "S" }.Any(axis => SimulatedAxes.Spellings.Equals(name, SimulatedAxes.DeviceName(axis + a))));
             if (arm > 0)
             {
                 string pump = SimulatedAxes.DeviceName("S" + arm);
@@ -99,6 +107,10 @@ namespace DriverManager
             }
             return drawn;
         }
+
+        /// <summary>The head a channel belongs to: on the NucleicAcid_1 each arm's Z is its own channel (channel 2
+        /// is the second head's); elsewhere the first head carries the channels.</summary>
+        private static int HeadOf(HXTip tip) => SimulatedAxes.Device == "NucleicAcid_1" ? Channels.IndexOf(tip) + 1 : 1;
 
 
         /// <summary>The channels' Z axes shown so far; a copy, so pollers may walk it.</summary>
