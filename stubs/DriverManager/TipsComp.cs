@@ -73,19 +73,19 @@ namespace DriverManager
 
         /// <summary>
         /// Draws (a positive volume) or gives out liquid on the channels named, down to empty, and moves
-        /// the pump of the head drawn on: the arm whose axis is named (its Y, R or pump S, as the device
-        /// spells them), else the head of the one channel named (its tip "Tip3", "TIP-3", or its Z).
+        /// the pump of the head drawn on: the head named, or the arm whose axis is named (its Y, R or pump S,
+        /// as the device spells them), else the head of the one channel named (its tip "Tip3", "TIP-3", or its Z).
         /// </summary>
         internal static float Draw(string name, float volume)
         {
-            int arm = Enumerable.Range(1, 2).FirstOrDefault(a => new[] { "Y", "R", "S" }.Any(axis => SimulatedAxes.Spellings.Equals(name, SimulatedAxes.DeviceName(axis + a))));
+            int arm = Enumerable.Range(1, 2).FirstOrDefault(a => name == "Head" + a || new[] { "Y", "R", "S" }.Any(axis => SimulatedAxes.Spellings.Equals(name, SimulatedAxes.DeviceName(axis + a))));
             List<HXTip> tips = ChannelsOf(name).ToList();
             return Draw(tips, volume, arm == 0 && name != null && tips.Count == 1 ? HeadOf(tips[0]) : arm);
         }
 
         /// <summary>
         /// Draws or gives out the volume on each tip given, down to empty, and moves the pump of the arm
-        /// given (none for 0) once, by the volume each channel took or gave.
+        /// given (none for 0) once, by the most any channel took or gave.
         /// </summary>
         internal static float Draw(IEnumerable<HXTip> tips, float volume, int arm)
         {
@@ -97,7 +97,7 @@ namespace DriverManager
                 {
                     float before = tip.Liquid.Volume;
                     tip.Liquid.Volume = drawn = Math.Max(0f, before + volume);
-                    change = drawn - before;
+                    if (Math.Abs(drawn - before) > Math.Abs(change)) change = drawn - before;
                 }
             }
             if (arm > 0)
