@@ -181,8 +181,8 @@ namespace DriverTest.UIView
                 }
                 var coord = AxgWxlLniA.Single(RYKWDV9F4V);
 
-                // A parse failure or a missing key jumps to the empty catch. Nothing is saved and
-                // no message is shown.
+                // A parse failure or a missing key jumps to the catch. Nothing is saved and the
+                // exception message is shown.
                 try
                 {
                     if (rbPos1.IsChecked == true)
@@ -236,8 +236,9 @@ namespace DriverTest.UIView
                     }
                     SavePlateConfig();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
