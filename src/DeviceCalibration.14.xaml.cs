@@ -77,9 +77,13 @@ namespace DriverTest.UIView
                 return;
             }
             AxisSet axis = (AxisSet)MjVWdabiCj.GetAxisSet(this.head.SelectedIndex + 1);
-            // Convert.ToSingle throws FormatException on non-numeric text, since only emptiness is
-            // checked above.
-            float num = Convert.ToSingle(txtLiquidVolume.Text);
+            // Non-numeric text is rejected here, since only emptiness is checked above.
+            float num;
+            if (!float.TryParse(txtLiquidVolume.Text, out num))
+            {
+                MessageBox.Show("");
+                return;
+            }
             flag = false;
             if (MethodAction.Instance.ModelType == ModelType.PCRWeldeVio)
             {
@@ -116,7 +120,12 @@ namespace DriverTest.UIView
                 return;
             }
             AxisSet axis = (AxisSet)MjVWdabiCj.GetAxisSet(this.head.SelectedIndex + 1);
-            float num = Convert.ToSingle(txtLiquidVolume.Text);
+            float num;
+            if (!float.TryParse(txtLiquidVolume.Text, out num))
+            {
+                MessageBox.Show("");
+                return;
+            }
             flag = false;
             if (MethodAction.Instance.ModelType == ModelType.PCRWeldeVio)
             {
