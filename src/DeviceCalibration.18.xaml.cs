@@ -84,7 +84,7 @@ namespace DriverTest.UIView
                         // and shows only when htPWoaew5I is 2.
                         if (MethodAction.Instance.ModelType == ModelType.一代多台)
                         {
-                            bool on = htPWoaew5I == Convert.ToInt32(Name.Substring(Name.Length - 1));
+                            bool on = int.TryParse(Name.Substring(Name.Length - 1), out int suffix) && htPWoaew5I == suffix;
                             if (on)
                             {
                                 AxisPosZ1 = e.pos;
@@ -187,7 +187,7 @@ namespace DriverTest.UIView
                         // name-suffix match as shutdown.
                         if (MethodAction.Instance.ModelType == ModelType.测试)
                         {
-                            bool on = htPWoaew5I == Convert.ToInt32(Name.Substring(Name.Length - 1));
+                            bool on = int.TryParse(Name.Substring(Name.Length - 1), out int suffix) && htPWoaew5I == suffix;
                             if (on)
                             {
                                 AxisPosZ1 = e.pos;
