@@ -103,12 +103,14 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                // Text that does not parse leaves the out value at 0, so a non-numeric entry is
-                // treated as position 0.
-                float.TryParse(tbX, out mX);
-                float.TryParse(tby, out mY);
-                float.TryParse(tbZ, out mZ);
-                float.TryParse(tbZR, out mR);
+                // Text that does not parse is rejected before any move; an R left empty (allowed
+                // above for arms other than 2) stays 0.
+                if (!float.TryParse(tbX, out mX) || !float.TryParse(tby, out mY) || !float.TryParse(tbZ, out mZ)
+                    || (!tbZR.IsEmpty() && !float.TryParse(tbZR, out mR)))
+                {
+                    ShowMessageBoxs("位置数值格式错误");
+                    return;
+                }
 
                 bool result = false;
                 // Set only after the input checks pass. The returns above do not start any motion.
@@ -472,7 +474,9 @@ namespace DriverTest.UIView
                 }
             }
             catch (Exception err)
-            { }
+            {
+                ShowMessageBoxs($"校准失败!{err.Message}");
+            }
             finally
             {
                 BtnMoveClick = false;
