@@ -11,11 +11,16 @@ namespace DriverTest.UIView
     {
         private async void btnGrabRMove_Click(object sender, RoutedEventArgs e)
         {
-            // Only empty text is rejected here; float.Parse throws on non-numeric text.
+            // Empty text is rejected here; non-numeric text is rejected before the move.
             if (tbGrabRDestPos.Text.Length > 0)
             {
                 bool result = false;
-                float destPos = float.Parse(tbGrabRDestPos.Text);
+                float destPos;
+                if (!float.TryParse(tbGrabRDestPos.Text, out destPos))
+                {
+                    MessageBox.Show("");
+                    return;
+                }
                 // The move runs on a pool thread so the UI stays responsive; the await resumes on
                 // the UI thread, where the message box can be shown.
                 await Task.Factory.StartNew(() => result = GrabRMoveTo(destPos));
