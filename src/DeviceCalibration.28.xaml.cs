@@ -96,12 +96,16 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // The empty checks only catch blank boxes; text that does not parse leaves that
-            // coordinate at 0, so the axes are sent to 0 there.
-            float.TryParse(tbXDestPos.Text, out moveContext.X);
-            float.TryParse(tbYDestPos.Text, out moveContext.Y);
-            float.TryParse(tbZDestPos.Text, out moveContext.Z);
-            float.TryParse(tbDDestPos.Text, out moveContext.D);
+            // The empty checks only catch blank boxes; text that does not parse is rejected
+            // here before any move starts.
+            if (!float.TryParse(tbXDestPos.Text, out moveContext.X)
+                || !float.TryParse(tbYDestPos.Text, out moveContext.Y)
+                || !float.TryParse(tbZDestPos.Text, out moveContext.Z)
+                || !float.TryParse(tbDDestPos.Text, out moveContext.D))
+            {
+                MessageBox.Show("绝对座标格式错误！");
+                return;
+            }
 
             // The head list is zero-based while GetAxisSet takes a one-based index, so the first
             // entry maps to axis set 1.
