@@ -56,8 +56,8 @@ namespace DriverTest.UIView
 
         /// <summary>
         /// Moves the selected arm to a point of plate plateNo (1-based). Returns false when no
-        /// position radio button is chosen on arms other than index 0, or when the move call
-        /// reports failure.
+        /// position radio button is chosen on arms other than index 0, when the fourth position is
+        /// chosen for a plate with no CalibratePosition, or when the move call reports failure.
         /// </summary>
         private bool MoveToPoint(int plateNo)
         {
@@ -131,6 +131,7 @@ namespace DriverTest.UIView
             else if (rbPos4.IsChecked == true)
             {
                 index = 4;
+                if (!listp.Points.ContainsKey("CalibratePosition")) return false;
                 var mveptinfo = listp.Points["CalibratePosition"];
                 bb = new DriverLibrary.Point3D();
                 bb.X = mveptinfo.X;
