@@ -30,8 +30,12 @@ namespace DriverTest.UIView
             bool baseMove = tbGrabRDestPos.Text.Length > 0;
             if (baseMove) {
                 bool visibleCh = false;
-                // Parse uses the current culture and throws if the text is not a valid float.
-                float pos = float.Parse(tbGrabRDestPos.Text);
+                // TryParse uses the current culture and fails if the text is not a valid float.
+                float pos;
+                if (!float.TryParse(tbGrabRDestPos.Text, out pos)) {
+                    MessageBox.Show("未收到清洗位置参数");
+                    return;
+                }
                 // The mapping runs on a pool thread to keep the UI responsive; await resumes on
                 // the UI thread, so MessageBox is shown from it.
                 var ret = await Task.Factory.StartNew<bool>(new Func<bool>(() => {
