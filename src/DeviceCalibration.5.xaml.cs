@@ -12,12 +12,16 @@ namespace DriverTest.UIView
     {
         private async void findPosButton_Click(object sender, RoutedEventArgs e)
         {
-            // This only checks for empty text; float.Parse still needs a number in the current
+            // This only checks for empty text; float.TryParse still needs a number in the current
             // culture's format.
             if (tbGrabRDestPos.Text.Length > 0)
             {
                 bool findPos = false;
-                float pos = float.Parse(tbGrabRDestPos.Text);
+                if (!float.TryParse(tbGrabRDestPos.Text, out float pos))
+                {
+                    MessageBox.Show("Please input the position.");
+                    return;
+                }
                 // findGripperDest blocks until the move ends, so it runs on a worker task to keep
                 // the window responsive; findPos is read only after the await.
                 await Task.Factory.StartNew(() => findPos = EngineClass.instance.findGripperDest(pos));
@@ -31,15 +35,15 @@ namespace DriverTest.UIView
 
         private async void loadChargeButton_Click(object sender, RoutedEventArgs e)
         {
-            // Zero as the target means nothing is done; the text must also parse as a whole number
+            // Zero as the target means nothing is done; the text must also parse as a number
             // to pass this check.
-            if (int.Parse(tbGrabRDestPos.Text) == 0)
+            if (!float.TryParse(tbGrabRDestPos.Text, out float destPos) || destPos == 0)
             {
                 return;
             }
             bool findPos = false;
-            // The text is read again inside the task, after the zero check, and parsed as a float.
-            await Task.Factory.StartNew(() => { findPos = EngineClass.instance.findGripperDest(float.Parse(tbGrabRDestPos.Text)); });
+            // The value parsed by the zero check is passed into the task.
+            await Task.Factory.StartNew(() => { findPos = EngineClass.instance.findGripperDest(destPos); });
             if (findPos)
             {
                 // This dialog blocks until the operator confirms, so the sample move starts only
@@ -67,12 +71,12 @@ namespace DriverTest.UIView
 
         private async void unloadChargeButton_Click(object sender, RoutedEventArgs e)
         {
-            if (int.Parse(tbGrabRDestPos.Text) == 0)
+            if (!float.TryParse(tbGrabRDestPos.Text, out float destPos) || destPos == 0)
             {
                 return;
             }
             bool findPos = false;
-            await Task.Factory.StartNew(() => { findPos = EngineClass.instance.findGripperDest(float.Parse(tbGrabRDestPos.Text)); });
+            await Task.Factory.StartNew(() => { findPos = EngineClass.instance.findGripperDest(destPos); });
             if (findPos)
             {
                 MessageBox.Show(Application.Current.Resources["CheckYourSampleBeforeContinuing"] as string);
@@ -94,7 +98,7 @@ namespace DriverTest.UIView
 
         private async void graspButton_Click(object sender, RoutedEventArgs e)
         {
-            if (int.Parse(tbGrabRDestPos.Text) == 0)
+            if (!int.TryParse(tbGrabRDestPos.Text, out int checkPos) || checkPos == 0)
             {
                 return;
             }
