@@ -27,6 +27,7 @@ namespace DriverTest.UIView
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
             // 读取可选压板，创建压板名称
+            plateCollection.Clear();
             for (int i = 1; i <= MethodAction.Instance.PlateNum; i++)
             {
                 string platename = "静止板：" + (i);
@@ -103,9 +104,9 @@ namespace DriverTest.UIView
                 kvCWc13kJU = ComponentsManager.Instance.ComponentDic["Gripper"] as GrippersComp;
             }
 
-            // Only items already generated into the visual tree are found; if the list view has
-            // not built its containers yet, this returns an empty list and the disabling below
-            // touches nothing.
+            // Only items already generated into the visual tree are found, so the list view is
+            // laid out first to build the containers of the items just bound.
+            listviewPlate.UpdateLayout();
             List<ListViewItem> listViewItemCollection = GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));
             switch (MethodAction.Instance.ModelType)
             {
