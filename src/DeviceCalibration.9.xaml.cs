@@ -110,10 +110,14 @@ namespace DriverTest.UIView
                             AxisSet axisSet = MoveControl.GetAxisSet(1);
                             HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZNames[channel.SelectedIndex]);
                             // The step is parsed from the text box on every press; text that
-                            // float.Parse cannot read throws here before any move starts. Example:
+                            // cannot be read as a float ends the press here before any move starts. Example:
                             // position 10.0, step 2.5, MaxPosition 11.0 gives 12.5, clamped to
                             // 11.0.
-                            float targetZ = axis.Position + float.Parse(JogMoveStep.Text);
+                            if (!float.TryParse(JogMoveStep.Text, out float step))
+                            {
+                                break;
+                            }
+                            float targetZ = axis.Position + step;
                             // Only the upper limit is clamped for Z+, so a negative step could
                             // still produce a target below MinPosition.
                             if (targetZ > axis.MaxPosition)
@@ -191,7 +195,11 @@ namespace DriverTest.UIView
                             HXAxis axis = MjVWdabiCj.GetAxis(axisSet.AxisZNames[channel.SelectedIndex]);
                             // Mirror of Z+: example position 3.0, step 5.0, MinPosition 0.0 gives
                             // -2.0, clamped to 0.0. Only the lower limit is clamped here.
-                            float targetZ = axis.Position - float.Parse(JogMoveStep.Text);
+                            if (!float.TryParse(JogMoveStep.Text, out float step))
+                            {
+                                break;
+                            }
+                            float targetZ = axis.Position - step;
                             if (targetZ < axis.MinPosition)
                             {
                                 targetZ = axis.MinPosition;
