@@ -78,13 +78,33 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // TryParse results are ignored, so non-numeric text leaves the target at 0 and the
-            // head moves toward 0.
-            float.TryParse(tbGrabDestPos.Text, out grabPos);
-            float.TryParse(tbXDestPos.Text, out xPos);
-            float.TryParse(tbGrabYDestPos.Text, out yPos);
-            float.TryParse(tbGrabZDestPos.Text, out zPos);
-            float.TryParse(tbGrabRDestPos.Text, out rPos);
+            // Non-numeric text is rejected with the same prompt as an empty field, so no axis
+            // is driven toward an unintended 0.
+            if (!float.TryParse(tbGrabDestPos.Text, out grabPos))
+            {
+                MessageBox.Show("Message 14500");
+                return;
+            }
+            if (!float.TryParse(tbXDestPos.Text, out xPos))
+            {
+                MessageBox.Show("Message 14410");
+                return;
+            }
+            if (!float.TryParse(tbGrabYDestPos.Text, out yPos))
+            {
+                MessageBox.Show("Message 14432");
+                return;
+            }
+            if (!float.TryParse(tbGrabZDestPos.Text, out zPos))
+            {
+                MessageBox.Show("Message 14454");
+                return;
+            }
+            if (!float.TryParse(tbGrabRDestPos.Text, out rPos))
+            {
+                MessageBox.Show("Message 14476");
+                return;
+            }
 
             if (MessageBox.Show("Message 14526", "Message 14588", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
