@@ -61,13 +61,16 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // TryParse results are ignored: non-numeric text passes the emptiness checks and moves
-            // that axis to 0.
-            float.TryParse((tbGrabDestPos.Text), out grabPos);
-            float.TryParse((tbXDestPos.Text), out xPos);
-            float.TryParse((tbGrabYDestPos.Text), out yPos);
-            float.TryParse((tbGrabZDestPos.Text), out zPos);
-            float.TryParse((tbGrabRDestPos.Text), out rPos);
+            // Non-numeric text passes the emptiness checks, so every parse result is checked.
+            if (!float.TryParse((tbGrabDestPos.Text), out grabPos)
+                || !float.TryParse((tbXDestPos.Text), out xPos)
+                || !float.TryParse((tbGrabYDestPos.Text), out yPos)
+                || !float.TryParse((tbGrabZDestPos.Text), out zPos)
+                || !float.TryParse((tbGrabRDestPos.Text), out rPos))
+            {
+                MessageBox.Show("请输入有效的数字");
+                return;
+            }
 
             if (MessageBox.Show("确定执行抓取？", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
@@ -87,13 +90,22 @@ namespace DriverTest.UIView
             // controls.
             bool isLoosenFirst = this.chkIsLoosenFirst.IsChecked == true;
             this.isGrabbing = true;
-            await Task.Factory.StartNew(() =>
+            try
             {
-                isSuccess = this.GripperGrab(axisSet, xPos, yPos, zPos, rPos, grabPos, isLoosenFirst);
-            });
-            // Cleared only after the task completes; an exception in GripperGrab would skip this
-            // and leave the screen blocked.
-            this.isGrabbing = false;
+                await Task.Factory.StartNew(() =>
+                {
+                    isSuccess = this.GripperGrab(axisSet, xPos, yPos, zPos, rPos, grabPos, isLoosenFirst);
+                });
+            }
+            catch (Exception)
+            {
+                isSuccess = false;
+            }
+            finally
+            {
+                // Cleared once the task completes, whether or not GripperGrab threw.
+                this.isGrabbing = false;
+            }
             MessageBox.Show("电动抓手抓夹" + (isSuccess ? "成功" : "失败"));
         }
     }
