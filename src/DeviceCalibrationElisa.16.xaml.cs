@@ -92,12 +92,14 @@ namespace DriverTest.UIView
                     UcMessageBox.Show("移动R轴数值不可为空！");
                     return;
                 }
-                // TryParse results are ignored. Text that is not blank but is not a number becomes
-                // 0 and is sent as a real target, so "abc" in the X box moves X to 0.
-                float.TryParse(xMove, out xPos);
-                float.TryParse(yMove, out yPos);
-                float.TryParse(zMove, out zPos);
-                float.TryParse(rMove, out rPos);
+                // Text that is not blank but is not a number stops the move with a message. An
+                // empty R stays 0.
+                if (!float.TryParse(xMove, out xPos) || !float.TryParse(yMove, out yPos) || !float.TryParse(zMove, out zPos)
+                    || (!string.IsNullOrWhiteSpace(rMove) && !float.TryParse(rMove, out rPos)))
+                {
+                    UcMessageBox.Show("移动数值格式不正确！");
+                    return;
+                }
                 moveTarget = new Point3D(xPos, yPos, zPos, rPos);
                 bool bSuccess = false;
                 // From here on, every return passes through the finally block, which resets
@@ -173,9 +175,8 @@ namespace DriverTest.UIView
                             }
                         }
 
-                        // This uses the gripper-driver X coordinate read before the homing step at
-                        // the top. It is not re-read after that move.
-                        if (Math.Abs(x_axis_xCPArm - gripper.RateDiameter) > 0.10f)
+                        // This uses the gripper's current opening.
+                        if (Math.Abs(gripper.GetCurrentCoordinate() - gripper.RateDiameter) > 0.10f)
                         {
                             bSuccess = gripperDriver.MoveOneAxisWait((string)axis_set["gripper"].ToString(), gripper.RateDiameter, 100, 0.0f, 60);
                             if (!bSuccess)
@@ -210,8 +211,8 @@ namespace DriverTest.UIView
                     }
 
                     // The Z axis is chosen by the channel index, with one target at zPos. If the
-                    // move is neither safe nor liftable, no Z move happens and bSuccess keeps the
-                    // XY result, so the message below reports success.
+                    // move is neither safe nor liftable, no Z move happens and the message below
+                    // reports failure.
                     YIRvVobfIP.CheckSafeMoveZ(new string[] { (string)axis_set.ZAxisNames[channel.SelectedIndex] }, new float[] { zPos }, out bool bSafe, out var unsafeAxes, out bool bNeedLift, out float safeZ);
                     if (bSafe)
                     {
@@ -223,6 +224,10 @@ namespace DriverTest.UIView
                     else if (bNeedLift)
                     {
                         bSuccess = await Task<bool>.Factory.StartNew(() => MoveAxisSetZSafe(safeZ));
+                    }
+                    else
+                    {
+                        bSuccess = false;
                     }
 
                     UcMessageBox.Show("夹爪执行结束" + (bSuccess ? "成功" : "失败"));
@@ -347,12 +352,12 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                // Exceptions are swallowed, so the user gets no message for them. The finally
-                // block still clears IsMove.
+                // Exceptions are reported to the user. The finally block still clears IsMove.
                 UcMessageBox.Show("夹爪执行结束" + (bSuccess ? "成功" : "失败"));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                UcMessageBox.Show("执行动作异常：" + ex.Message);
             }
             finally
             {
