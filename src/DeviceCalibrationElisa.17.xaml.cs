@@ -19,8 +19,14 @@ namespace DriverTest.UIView
             if (tbGrabRDestPos.Text.Length > 0)
             {
                 var trans = new asRNwioe0wHfgr5KpG7();
-                // Non-numeric text throws FormatException here.
-                trans.F75Z5w0vHfZ = float.Parse(tbGrabRDestPos.Text);
+                // Non-numeric text is rejected here.
+                float pos;
+                if (!float.TryParse(tbGrabRDestPos.Text, out pos))
+                {
+                    MessageBox.Show("请先设置工装夹手天滚动位置！");
+                    return;
+                }
+                trans.F75Z5w0vHfZ = pos;
                 trans.oRxZ5uS1oLN = this;
                 // Reset to false so the message reports failure unless the background call sets
                 // this field.
