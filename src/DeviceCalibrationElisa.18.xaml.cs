@@ -14,6 +14,8 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationElisa : UserControl
     {
+        private object gripperRunToken;
+
         /// <summary>
         /// The same button starts and stops the test. A second click while a test is running only
         /// clears the flag.
@@ -30,11 +32,16 @@ namespace DriverTest.UIView
             else
             {
                 IsGripperCycling = true;
+                // Each test owns a token: a loop still in a move when stop and start are clicked
+                // sees a newer token after its await and returns, so only one loop drives the
+                // gripper.
+                object runToken = new object();
+                gripperRunToken = runToken;
                 HxResult hxResult = new HxResult();
                 GripTransportMParam gripParam = null;
                 for (int i = 0; i < 100; i++)
                 {
-                    if (!IsGripperCycling)
+                    if (!IsGripperCycling || runToken != gripperRunToken)
                     {
                         return;
                     }
@@ -57,14 +64,19 @@ namespace DriverTest.UIView
                         hxResult = GripTransportM(gripParam);
                     });
                     // A device error ends the test, and the count keeps showing the last full
-                    // cycle.
+                    // cycle. The flag is cleared, unless a newer test owns it, so the next click
+                    // starts a test again.
                     if (hxResult.Result != ResultType.Success)
                     {
+                        if (runToken == gripperRunToken)
+                        {
+                            IsGripperCycling = false;
+                        }
                         return;
                     }
                     // This is checked again after the await, because stop may be clicked during
                     // the first move.
-                    if (!IsGripperCycling)
+                    if (!IsGripperCycling || runToken != gripperRunToken)
                     {
                         return;
                     }
@@ -84,8 +96,13 @@ namespace DriverTest.UIView
                     {
                         hxResult = GripTransportM(gripParam);
                     });
+                    if (runToken != gripperRunToken)
+                    {
+                        return;
+                    }
                     if (hxResult.Result != ResultType.Success)
                     {
+                        IsGripperCycling = false;
                         return;
                     }
                     // The count is updated only after both moves, so pass i=0 shows "Count: 1", up
