@@ -14,6 +14,8 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationElisa : UserControl
     {
+        private int tipTestRunId;
+
         public async Task Test20()
         {
             HxResult hxResult;
@@ -35,6 +37,9 @@ namespace DriverTest.UIView
                 return;
             }
             IsTesting = true;
+            // Numbers this run: a run stopped and started again while its step runs ends in
+            // CanContinue instead of going on beside the new one.
+            int runId = ++tipTestRunId;
 
             switch (tipTestType)
             {
@@ -45,7 +50,7 @@ namespace DriverTest.UIView
                         // hxResult is assigned inside the worker lambda and read only after the
                         // await, so the UI thread sees the value from the finished step.
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.LoadTips(loadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -56,7 +61,7 @@ namespace DriverTest.UIView
                         UltrasonicMParam ultrasonic = CreateUltrasonicParam();
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Ultrasonic(ultrasonic); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -64,7 +69,7 @@ namespace DriverTest.UIView
                         LoadTipsMParamWH loadTips = CreateLoadTipsParam(1, 595.3f, 106.6f, 101.3f, 1);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.LoadTips(loadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -73,7 +78,7 @@ namespace DriverTest.UIView
                         FillChoiceParam(choice, 1, 30f);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -84,7 +89,7 @@ namespace DriverTest.UIView
                         UltrasonicMParam ultrasonic = CreateUltrasonicParam();
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Ultrasonic(ultrasonic); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -96,7 +101,7 @@ namespace DriverTest.UIView
                             LoadTipsMParamWH loadTips = CreateLoadTipsParam(1, 595.3f - i * 9f, 106.6f, 101.3f, 1);
                             hxResult = new HxResult();
                             await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.LoadTips(loadTips); });
-                            if (!CanContinue(hxResult))
+                            if (!CanContinue(hxResult, runId))
                             {
                                 return;
                             }
@@ -105,7 +110,7 @@ namespace DriverTest.UIView
                             FillChoiceParam(choice, 1, 30f);
                             hxResult = new HxResult();
                             await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                            if (!CanContinue(hxResult))
+                            if (!CanContinue(hxResult, runId))
                             {
                                 return;
                             }
@@ -115,7 +120,7 @@ namespace DriverTest.UIView
                             UnloadTipsMParamWH unloadTips = CreateUnloadTipsParam(1, 75.5f, 240f, 100f, new int[] { 1 });
                             hxResult = new HxResult();
                             await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.UnloadTips(unloadTips); });
-                            if (!CanContinue(hxResult))
+                            if (!CanContinue(hxResult, runId))
                             {
                                 return;
                             }
@@ -127,7 +132,7 @@ namespace DriverTest.UIView
                         UltrasonicMParam ultrasonic = CreateUltrasonicParam();
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Ultrasonic(ultrasonic); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -135,7 +140,7 @@ namespace DriverTest.UIView
                         LoadTipsMParamWH loadTips = CreateLoadTipsParam(1, 595.3f, 106.6f, 101.3f, 1);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.LoadTips(loadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -146,7 +151,7 @@ namespace DriverTest.UIView
                         {
                             hxResult = new HxResult();
                             await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Ultrasonic(ultrasonic); });
-                            if (!CanContinue(hxResult))
+                            if (!CanContinue(hxResult, runId))
                             {
                                 return;
                             }
@@ -155,7 +160,7 @@ namespace DriverTest.UIView
                             FillChoiceParam(choice, 1, 35f);
                             hxResult = new HxResult();
                             await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                            if (!CanContinue(hxResult))
+                            if (!CanContinue(hxResult, runId))
                             {
                                 return;
                             }
@@ -167,7 +172,7 @@ namespace DriverTest.UIView
                         UltrasonicMParam ultrasonic = CreateUltrasonicParam();
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Ultrasonic(ultrasonic); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -175,7 +180,7 @@ namespace DriverTest.UIView
                         LoadTipsMParamWH loadTips = CreateLoadTipsParam(6, 595.3f, 106.6f, 101.3f, 1);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.LoadTips(loadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -189,7 +194,7 @@ namespace DriverTest.UIView
                             FillChoiceParam(choice, loadTips.TubeSet[i], 30f + i * 2f);
                             hxResult = new HxResult();
                             await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                            if (!CanContinue(hxResult))
+                            if (!CanContinue(hxResult, runId))
                             {
                                 return;
                             }
@@ -201,7 +206,7 @@ namespace DriverTest.UIView
                         FillChoiceParam(choice, loadTips.TubeSet[0], 30f + loadTips.TipCount * 2f);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -211,7 +216,7 @@ namespace DriverTest.UIView
                         UnloadTipsMParamWH unloadTips = CreateUnloadTipsParam(loadTips.TipCount, 75.5f, 240f, 90f, loadTips.TubeSet);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.UnloadTips(unloadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -222,7 +227,7 @@ namespace DriverTest.UIView
                         UltrasonicMParam ultrasonic = CreateUltrasonicParam();
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Ultrasonic(ultrasonic); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -232,7 +237,7 @@ namespace DriverTest.UIView
                         LoadTipsMParamWH loadTips = CreateLoadTipsParam(6, 595.3f, 106.6f, 101.3f, 3);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.LoadTips(loadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -243,7 +248,7 @@ namespace DriverTest.UIView
                             FillChoiceParam(choice, loadTips.TubeSet[i], 30f + i * 2f);
                             hxResult = new HxResult();
                             await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                            if (!CanContinue(hxResult))
+                            if (!CanContinue(hxResult, runId))
                             {
                                 return;
                             }
@@ -253,7 +258,7 @@ namespace DriverTest.UIView
                         FillChoiceParam(choice, loadTips.TubeSet[0], 30f + loadTips.TipCount * 2f);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -261,7 +266,7 @@ namespace DriverTest.UIView
                         UnloadTipsMParamWH unloadTips = CreateUnloadTipsParam(loadTips.TipCount, 75.5f, 240f, 90f, loadTips.TubeSet);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.UnloadTips(unloadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -277,7 +282,7 @@ namespace DriverTest.UIView
                         LoadTipsMParamWH loadTips = CreateLoadTipsParam(1, 600.7f - column * 9f, 419.5f + row * 9f, 99.3f, 1);
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.LoadTips(loadTips); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -294,7 +299,7 @@ namespace DriverTest.UIView
                         choice.Timeout = 5000;
                         hxResult = new HxResult();
                         await Task.Factory.StartNew(() => { hxResult = DriverLib.MethodColleciton.StepA.Choice(choice); });
-                        if (!CanContinue(hxResult))
+                        if (!CanContinue(hxResult, runId))
                         {
                             return;
                         }
@@ -312,16 +317,29 @@ namespace DriverTest.UIView
             }
 
             // Reached only when every checked step succeeded and the user did not stop the run.
-            // Each early return skips this line.
-            IsTesting = false;
+            // Each early return skips this line: a stop has cleared the flag already, and a device
+            // failure clears it in CanContinue. A newer run keeps its flag.
+            if (runId == tipTestRunId)
+            {
+                IsTesting = false;
+            }
         }
 
         /// <summary>
-        /// Returns false on a device failure or on a user stop. Every caller returns straight away,
-        /// so no later arm step is sent.
+        /// Returns false on a device failure, on a user stop or once a newer run has started. Every
+        /// caller returns straight away, so no later arm step is sent. A device failure also clears
+        /// IsTesting, so the next press starts a run again.
         /// </summary>
-        private bool CanContinue(HxResult result)
+        private bool CanContinue(HxResult result, int runId)
         {
+            if (runId != tipTestRunId)
+            {
+                return false;
+            }
+            if (result.Result != ResultType.Success)
+            {
+                IsTesting = false;
+            }
             return result.Result == ResultType.Success && IsTesting;
         }
 
