@@ -218,12 +218,12 @@ namespace DriverTest.UIView
                 // The result starts as a new instance so it can be read after the await without a
                 // definite-assignment error.
                 HxResult result = new HxResult();
+                int index = head.SelectedIndex;
                 await Task.Factory.StartNew(() =>
                 {
-                    // Device index 0 is always passed here instead of the selected index. The
-                    // selection check above only gates whether the call runs at all.
+                    // The selected index is captured on the UI thread and passed here.
                     result = InstrumentControlManager.Engine.ExecuteFunctionAsync<object>(
-                        0,
+                        index,
                          DeviceType.Loader_Tip,
                          "XYZHome",
                          null);
