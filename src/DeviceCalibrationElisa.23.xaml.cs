@@ -46,12 +46,15 @@ namespace DriverTest.UIView
 				MessageBox.Show("请输入位置D");
 				return;
 			}
-			// A non-numeric entry is not rejected: TryParse leaves the value at 0, so calibration
-			// runs toward 0 on that axis.
-			float.TryParse(this.tbXDestPos.Text, out x);
-			float.TryParse(this.tbYDestPos.Text, out y);
-			float.TryParse(this.tbZDestPos.Text, out z);
-			float.TryParse(this.tbDDestPos.Text, out d);
+			// A non-numeric entry is rejected before calibration starts.
+			if (!float.TryParse(this.tbXDestPos.Text, out x)
+				|| !float.TryParse(this.tbYDestPos.Text, out y)
+				|| !float.TryParse(this.tbZDestPos.Text, out z)
+				|| !float.TryParse(this.tbDDestPos.Text, out d))
+			{
+				MessageBox.Show("请输入有效的位置数值");
+				return;
+			}
 			// The combo box index is zero-based while axis groups are requested from 1.
 			DriverLibrary.AxisSet axisSet = (DriverLibrary.AxisSet)this.nqvvPl6rFe.GetAxisSet(this.head.SelectedIndex + 1);
 			if (axisSet == null)
