@@ -246,8 +246,9 @@ namespace DriverTest.UIView
 
                 SaveData();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("坐标保存失败，请输入有效数字：" + ex.Message);
             }
         }
     }
