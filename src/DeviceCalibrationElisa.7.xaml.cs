@@ -133,10 +133,10 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                // These back-and-forth moves run on fire-and-forget tasks that are never awaited.
-                // The synchronous move below starts while they may still be running. Any exception
+                // These back-and-forth moves run on background tasks, one per axis. They are waited
+                // for before the synchronous move below starts. Any exception
                 // inside them is swallowed, so a failure there never reaches hxResult.
-                axis.ToList().ForEach(de => System.Threading.Tasks.Task.Factory.StartNew(() =>
+                System.Threading.Tasks.Task[] loops = axis.Select(de => System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     try
                     {
@@ -150,7 +150,8 @@ namespace DriverTest.UIView
                     }
                     catch
                     { }
-                }));
+                })).ToArray();
+                System.Threading.Tasks.Task.WaitAll(loops);
 
                 if (!this.nqvvPl6rFe.MoveAbsSingleAsync(axis, Enumerable.Repeat(50f, axis.Length).ToArray()))
                 {
