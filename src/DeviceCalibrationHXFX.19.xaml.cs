@@ -42,6 +42,13 @@ namespace DriverTest.UIView
             Dictionary<int, Point3D> P1 = new Dictionary<int, Point3D>();
             int Spreadcount0 = idAxis.GetAxisSet(0).Spreadcount;
             int Spreadcount1 = idAxis.GetAxisSet(1).Spreadcount;
+            // The single-needle load below reads Spreadcount0 entries of arm 0's spread list even
+            // when capture is off, so a shorter list stops the run before anything is sent.
+            if (idAxis.GetAxisSet(0).CurSpreadList.Length < Spreadcount0)
+            {
+                MessageBox.Show("1#的针距解析长度与采集点标记不一致！请检查解析齿形格式");
+                return;
+            }
             // Positions for arm 1# are sent only when capture is enabled; otherwise P0 stays empty
             // and goes out as "{}".
             if (idAxis.GetAxisSet(0).PosEnable)
@@ -153,7 +160,7 @@ namespace DriverTest.UIView
             LoadTipsMParamWH load = new LoadTipsMParamWH();
             load.armId = armId;
             // The channel count follows arm 0's marked spread count, not the length of the spread
-            // list, so the list must hold at least that many entries.
+            // list; the check at the start makes sure the list holds that many entries.
             load.channelCount = Spreadcount0;
 
             int count = load.channelCount;
@@ -202,6 +209,8 @@ namespace DriverTest.UIView
 
         private async void test_19_Click(object sender, RoutedEventArgs e)
         {
+            try
+            {
             int loadModel = loadModelcomboBox.SelectedIndex;
             int armId = TcpSetting.GetSetting().ArmIdList[loadModel];
 
@@ -294,6 +303,12 @@ namespace DriverTest.UIView
                 {
                     idAxis.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
                 });
+            }
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
             }
         }
 
@@ -525,6 +540,8 @@ namespace DriverTest.UIView
             //发送6Lua代码结束
 
 
+            try
+            {
             int armId = TcpSetting.GetSetting().ArmIdList[loadModelcomboBox.SelectedIndex];
             //移液防拉尖
             //吸液防拉尖
@@ -605,6 +622,12 @@ namespace DriverTest.UIView
                     // tip-loading test.
                     idAxis.PipettorRobot1.loadTips(string.Format("sponlooptest_{0}round", 100), 0, aspm, true);
                 });
+            }
+            }
+            catch (FormatException ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
             }
 
            
