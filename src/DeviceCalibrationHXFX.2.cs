@@ -35,9 +35,15 @@ namespace DriverTest.UIView
             // idnew takes precedence over id unless it is -1. The result keys both the MAC lookup
             // and the "ADP" device name.
             string ID = (idnew == -1) ? id.ToString() : idnew.ToString();
-            // FirstOrDefault returns null when no entry has this Id, and reading DeviceMac then
-            // throws on the UI thread before any motion starts.
-            string macAddres = ListCoord_Mac.Where(b => b.Id == ID).FirstOrDefault().DeviceMac;
+            // FirstOrDefault returns null when no entry has this Id, and the handler then reports
+            // it before any motion starts.
+            var macEntry = ListCoord_Mac.Where(b => b.Id == ID).FirstOrDefault();
+            if (macEntry == null)
+            {
+                UIHelper.ShowToastMsg("未找到设备MAC地址!");
+                return;
+            }
+            string macAddres = macEntry.DeviceMac;
 
             // The first attempt matches the ADP device by name and MAC. If that fails, it retries
             // by name alone. The method stops only when both attempts fail.
@@ -123,15 +129,25 @@ namespace DriverTest.UIView
                     mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis3);
                     // Retract target is Axis3's current coordinate plus 8, but never below its
                     // safety coordinate. For example, with coordinate 5 and safety 20, the target
-                    // is 20. The results of this move and the next are not checked before the
-                    // final move.
+                    // is 20. The results of this move and the next are checked before the final
+                    // move.
                     float MAXX = mHXAxis.Coordinate + 8;
                     float MINX = mHXAxis.SafetyCoordinate;
                     status = DriverFactory.machineBase.M_DeviceService.AxisMove(mHXAxis.Name, MAXX > mHXAxis.SafetyCoordinate ? MAXX : MINX, true, 100, 100, 60);
+                    if (status == false)
+                    {
+                        UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                        return;
+                    }
                     if (EnableTMotor)
                     {
                         mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis2);
                         status = DriverFactory.machineBase.M_DeviceService.AxisMove(DriverFactory.axis.XYZAxisName, mHXAxis.Coordinate, true, 100, mHXAxis.SafetyCoordinate + 8, 80);
+                        if (status == false)
+                        {
+                            UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                            return;
+                        }
                     }
                     mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis1);
                     // Repeats the first move so the arm ends back at the calibration coordinate
@@ -239,10 +255,20 @@ namespace DriverTest.UIView
                 float MAXX = mHXAxis.Coordinate + 8;
                 float MINX = mHXAxis.SafetyCoordinate;
                 status = DriverFactory.machineBase.M_DeviceService.AxisMove(mHXAxis.Name, MAXX > mHXAxis.SafetyCoordinate ? MAXX : MINX, true, 100, 100, 60);
+                if (status == false)
+                {
+                    UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                    return;
+                }
                 if (EnableTMotor)
                 {
                     mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis2);
                     status = DriverFactory.machineBase.M_DeviceService.AxisMove(DriverFactory.axis.XYZAxisName, mHXAxis.Coordinate, true, 100, mHXAxis.SafetyCoordinate + 8, 80);
+                    if (status == false)
+                    {
+                        UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                        return;
+                    }
                 }
                 mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis1);
                 status = DriverFactory.currentDevice.M_DeviceService.AxisPosMoveToSafeZ(
@@ -320,10 +346,20 @@ namespace DriverTest.UIView
                     float MAXX = mHXAxis.Coordinate + 8;
                     float MINX = mHXAxis.SafetyCoordinate;
                     status = DriverFactory.machineBase.M_DeviceService.AxisMove(mHXAxis.Name, MAXX > mHXAxis.SafetyCoordinate ? MAXX : MINX, true, 100, 100, 60);
+                    if (status == false)
+                    {
+                        UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                        return;
+                    }
                     if (EnableTMotor)
                     {
                         mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis2);
                         status = DriverFactory.machineBase.M_DeviceService.AxisMove(DriverFactory.axis.XYZAxisName, mHXAxis.Coordinate, true, 100, mHXAxis.SafetyCoordinate + 8, 80);
+                        if (status == false)
+                        {
+                            UIHelper.ShowToastMsg(DriverFactory.machineBase.M_DeviceService.ErrorStatus.Remarks);
+                            return;
+                        }
                     }
                     mHXAxis = (HXAxis)DriverFactory.axis.GetAxis(axisSet1.Axis1);
                     status = DriverFactory.currentDevice.M_DeviceService.AxisPosMoveToSafeZ(
