@@ -73,9 +73,10 @@ namespace DriverTest.UIView
             bool IserrorTip = !((tbGrabRDestPos.Text.Length > 0));
             int headid = int.Parse(head.SelectedItem.ToString());
             int tiptray = 3;
-            // int.Parse throws on empty or non-numeric text, so the length check above does not
-            // protect this parse. A value of zero or less selects channel 1 of tray 3.
-            bool s = int.Parse(tbGrabRDestPos.Text) > 0;
+            // Empty or non-numeric text leaves the handler without changes. A value of zero or
+            // less selects channel 1 of tray 3.
+            if (!int.TryParse(tbGrabRDestPos.Text, out int pos)) return;
+            bool s = pos > 0;
             ChannelInTrayDataModel ctr = new ChannelInTrayDataModel();
 
             if (s==false)
@@ -135,7 +136,7 @@ namespace DriverTest.UIView
             {
                 // For tip numbers 1 to 95 this gives the zero-based channel 0 to 94 within a tray.
                 // For example, 100 gives 3.
-                int idx = int.Parse(tbGrabRDestPos.Text) % 96 - 1;
+                int idx = s ? (pos - 1) % 96 : 0;
                 for (int i = 0; i < 3; i++) { ctr.refPoint.value[i] = 0; oA[i] = 0; }
                 cL = DriverLib.NozzleTeachCoList.getNozzleCo(ctr);
                 oA[0] = cL.NewCo[0];
@@ -235,7 +236,8 @@ namespace DriverTest.UIView
             bool IserrorTip = !(tbGrabRDestPos.Text.Length > 0);
             int x = int.Parse(head.SelectedItem.ToString());
             int tiptray = 3;
-            bool s = int.Parse(tbGrabRDestPos.Text) > 0;
+            if (!int.TryParse(tbGrabRDestPos.Text, out int pos)) return;
+            bool s = pos > 0;
             ChannelInTrayDataModel ctr = new ChannelInTrayDataModel();
 
             if (s == false)
@@ -289,7 +291,7 @@ namespace DriverTest.UIView
             if (using0)
             {
                 // For tip numbers 1 to 95 this gives the zero-based index 0 to 94.
-                int idx = int.Parse(tbGrabRDestPos.Text) % 96 - 1;
+                int idx = s ? (pos - 1) % 96 : 0;
 
                 for (int i = 0; i < 3; i++) { ctr.refPoint.value[i] = 0; oA[i] = 0; }
                 cL = DriverLib.NozzleTeachCoList.getNozzleCo(ctr);
@@ -586,9 +588,9 @@ namespace DriverTest.UIView
                 if (headId == 4)
                 {
                     bool result = false;
-                    // float.Parse throws if the text is not a number; the check above only ensures
+                    // Text that is not a number gets only a message; the check above only ensures
                     // it is not empty.
-                    float value = float.Parse(tbGrabRDestPos.Text);
+                    if (!float.TryParse(tbGrabRDestPos.Text, out float value)) { MessageBox.Show(""); return; }
                     // The result is assigned inside the lambda, so it is valid once the awaited
                     // task completes and before the message box is shown.
                     await Task.Factory.StartNew<bool>(() => result = SetHeadValue(value));
