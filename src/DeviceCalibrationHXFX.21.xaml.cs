@@ -11,6 +11,8 @@ namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationHXFX : UserControl
     {
+        private int gripperTestRunId;
+
         private async void Timers(bool _isDispatcherPorcess)
         {
             // A second call while a run is active only clears the flag; the running loop sees it
@@ -23,17 +25,20 @@ namespace DriverTest.UIView
             else
             {
                 isGripperTesting = true;
+                int runId = ++gripperTestRunId;
                 HxResult result = new HxResult();
                 GripTransportMParam gripTransportMParam = null;
 
                 // Counts completed cycles; 100 cycles of four moves gives at most 400 moves per
                 // run.
                 int riack = 0;
+                try
+                {
                 while (riack < 100)
                 {
                     // The stop flag is read only between moves, so a stop request takes effect
                     // after the current move finishes, never in the middle of one.
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperTestRunId)
                     {
                         return;
                     }
@@ -66,7 +71,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperTestRunId)
                     {
                         return;
                     }
@@ -89,7 +94,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperTestRunId)
                     {
                         return;
                     }
@@ -112,7 +117,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperTestRunId)
                     {
                         return;
                     }
@@ -139,6 +144,16 @@ namespace DriverTest.UIView
                     tbGripperCount.Text = $"夹爪第{riack + 1}个循环完成";
                     // The text shows riack + 1, so after the first full cycle it reads cycle 1.
                     riack++;
+                }
+                }
+                finally
+                {
+                    // A failed move ends the run too, so the next click starts a new one; a run
+                    // replaced by a newer one leaves the flag to that run.
+                    if (runId == gripperTestRunId)
+                    {
+                        isGripperTesting = false;
+                    }
                 }
             }
             // Reached after 100 cycles, or at once when the call only stopped a run.
