@@ -8,6 +8,8 @@ namespace DriverTest.UIView
 
     public partial class DeviceCalibrationHXFX : System.Windows.Controls.UserControl
     {
+        private bool runInProgress;
+
         /// <summary>
         /// Starts the calibration run chosen by TipTestType, or stops one already running. Each
         /// step runs on a worker thread and is awaited, so the UI stays responsive. After every
@@ -37,9 +39,18 @@ namespace DriverTest.UIView
                 return;
             }
 
+            // A run that was stopped but whose current step has not finished yet blocks a new start.
+            if (runInProgress)
+            {
+                return;
+            }
+
             // The flag is set before the first await so that a call made during the run takes the
             // stop branch above.
             isRunning = true;
+            runInProgress = true;
+            try
+            {
             // Values with no case, such as 6 to 9, fall to default. They do no arm work and clear
             // the flag at the end.
             switch (tipType)
@@ -682,10 +693,14 @@ namespace DriverTest.UIView
                 default:
                     break;
             }
-
-            // This line is reached only when a case runs to its break, or when the test type has
-            // no case.
-            isRunning = false;
+            }
+            finally
+            {
+                // Every way out of the run, including a failed step or a thrown error, clears the
+                // flags.
+                isRunning = false;
+                runInProgress = false;
+            }
         }
     }
 }
