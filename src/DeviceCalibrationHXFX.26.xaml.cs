@@ -77,12 +77,15 @@ namespace DriverTest.UIView
                 MessageBox.Show("请输入D目标位置");
                 return;
             }
-            // Text that does not parse leaves the axis at 0, so non-numeric input moves that axis
-            // to zero instead of being rejected.
-            float.TryParse((string)tbXDestPos.Text, out x);
-            float.TryParse((string)tbYDestPos.Text, out y);
-            float.TryParse((string)tbZDestPos.Text, out z);
-            float.TryParse((string)tbDDestPos.Text, out d);
+            // Text that does not parse is rejected before any axis is commanded to move.
+            if (!float.TryParse((string)tbXDestPos.Text, out x) ||
+                !float.TryParse((string)tbYDestPos.Text, out y) ||
+                !float.TryParse((string)tbZDestPos.Text, out z) ||
+                !float.TryParse((string)tbDDestPos.Text, out d))
+            {
+                MessageBox.Show("目标位置格式错误");
+                return;
+            }
             // axisSets is keyed by the 1-based head number, so index 0 in the list maps to key 1,
             // matching the value passed to InitXYZHeadHomePosition.
             AxisSet axisSet = axisSets[head.SelectedIndex + 1];
