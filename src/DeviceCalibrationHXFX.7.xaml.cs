@@ -34,6 +34,8 @@ namespace DriverTest.UIView
 
             // The clicked control's Tag picks the axis and direction. An unknown or null Tag falls
             // through to the default branch and nothing moves.
+            try
+            {
             switch ((string)((FrameworkElement)sender).Tag)
             {
                 case "XStepA":
@@ -224,6 +226,11 @@ namespace DriverTest.UIView
                     }
                 default:
                     break;
+            }
+            }
+            catch (System.FormatException)
+            {
+                // Empty or non-numeric step text: the click is ignored and nothing moves.
             }
         }
     }
