@@ -64,15 +64,16 @@ namespace DriverTest.UIView
             if (DataAccess.LoadCalibrationData())
             {
                 // These assignments replace the twelve-row list built in InitPage. The list view
-                // stays bound to the list that InitPage created.
+                // is then bound to the loaded list.
                 ListPlateResult = DataAccess.calibrationInfo.verificationInfo.ListPlateResult;
                 ResearchReport = DataAccess.calibrationInfo.verificationInfo.ResearchReport;
                 ListBebelish = DataAccess.calibrationInfo.verificationInfo.ListBebelish;
                 ResultByTen = DataAccess.calibrationInfo.verificationInfo.ResultByTen;
+                listviewPlate.ItemsSource = ListPlateResult;
             }
             else
             {
-                if (CheckRawStorager(out string missingParts))
+                if (CheckRawStorager(out string missingParts) || !LoadRawStorager())
                 {
                     var result = NewMessageBox.ShowOkCancel($"获取原始件信息出错！\r\n{missingParts}\r\n\r\n是否重试?","自动加载原始工件失败");
                     if (result == MessageBoxResult.OK)
@@ -231,7 +232,8 @@ namespace DriverTest.UIView
             // empty the text is "* 枪头类型\r\n* 用于校准的输液板". It stays empty when nothing is missing.
             missingParts = MissingRawStorager.Count > 0 ? "* " + string.Join("\r\n* ", MissingRawStorager) : string.Empty;
             // Returns true when something is missing, which is the opposite of a success flag; the
-            // constructor only offers a retry in that case.
+            // constructor loads the raw parts only when nothing is missing, and offers a retry when
+            // something is missing or that load fails.
             return MissingRawStorager.Count > 0;
         }
 
@@ -510,7 +512,12 @@ namespace DriverTest.UIView
             axis = Math.Abs(axis) - 1;
             // Axes 3 and above share the S step box.
             TextBox stepBox = axis == 0 ? tbXJogMoveStep : (axis == 1 ? tbYJogMoveStep : (axis == 2 ? tbZJogMoveStep : tbSJogMoveStep));
-            double step = dir * Convert.ToDouble(stepBox.Text.Trim());
+            // Empty or non-numeric step text starts no move.
+            if (!double.TryParse(stepBox.Text.Trim(), out double stepValue))
+            {
+                return;
+            }
+            double step = dir * stepValue;
             double pos = double.MinValue;
             switch (axis)
             {
@@ -578,6 +585,8 @@ namespace DriverTest.UIView
             else if (rbPos2.IsChecked == true) poscode = 0x1012;
             else if (rbPos3.IsChecked == true) poscode = 0x1013;
             else poscode = 0x1014;
+            try
+            {
             switch (name)
             {
                 case "other":
@@ -623,6 +632,11 @@ namespace DriverTest.UIView
                         0 };
                     Ctrl.MoveAxisMulti(HXFXInterface.UseArmName.左采液臂, point4, (byte)poscode, out int dir4);
                     break;
+            }
+            }
+            catch
+            {
+                NewMessageBox.Show(name + "点位无法生成，请检查！");
             }
         }
 
