@@ -76,13 +76,16 @@ namespace DriverTest.UIView
 				MessageBox.Show("夹爪位置没有输入数值！");
 				return;
 			}
-			// TryParse results are ignored: text that is not a number leaves that position at 0
-			// and the move still runs with 0 as its target.
-			float.TryParse(this.tbGrabDestPos.Text, out moveContext.grabPos);
-			float.TryParse(this.tbXDestPos.Text, out moveContext.xPos);
-			float.TryParse(this.tbGrabYDestPos.Text, out moveContext.grabYPos);
-			float.TryParse(this.tbGrabZDestPos.Text, out moveContext.grabZPos);
-			float.TryParse(this.tbGrabRDestPos.Text, out moveContext.grabRPos);
+			// Text that is not a number is refused and the move does not run.
+			if (!float.TryParse(this.tbGrabDestPos.Text, out moveContext.grabPos)
+				|| !float.TryParse(this.tbXDestPos.Text, out moveContext.xPos)
+				|| !float.TryParse(this.tbGrabYDestPos.Text, out moveContext.grabYPos)
+				|| !float.TryParse(this.tbGrabZDestPos.Text, out moveContext.grabZPos)
+				|| !float.TryParse(this.tbGrabRDestPos.Text, out moveContext.grabRPos))
+			{
+				MessageBox.Show("位置输入不是有效数值！");
+				return;
+			}
 			if (MessageBox.Show("请确保操作轴无干涉危险，是否开始移动？", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
 			{
 				return;
@@ -99,9 +102,15 @@ namespace DriverTest.UIView
 			this.isMoving = true;
 			// Move runs off the UI thread so the screen stays responsive; isSuccess is read only
 			// after the await.
-			await Task.Factory.StartNew(new Action(moveContext.Move));
-			// isMoving is only cleared when Move returns; an exception from Move skips this line
-			// and blocks every later move.
+			try
+			{
+				await Task.Factory.StartNew(new Action(moveContext.Move));
+			}
+			catch (Exception)
+			{
+				moveContext.isSuccess = false;
+			}
+			// isMoving is cleared whether Move returns or throws; a throw counts as a failed move.
 			this.isMoving = false;
 			MessageBox.Show("移动结果：" + (moveContext.isSuccess ? "成功" : "失败"));
 		}
