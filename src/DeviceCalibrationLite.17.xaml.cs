@@ -10,6 +10,8 @@ namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationLite : UserControl
     {
+        private int gripperLoopGeneration;
+
         /// <summary>
         /// Clicking while the loop runs only clears the flag. The running loop checks it before
         /// each move, so a move already under way finishes and the loop stops before the next one.
@@ -18,6 +20,7 @@ namespace DriverTest.UIView
         {
             // The flag is checked and set on the UI thread, so a click is handled only between
             // awaits. It cannot interleave with the loop body.
+            int generation = gripperLoopGeneration;
             if (isGripperLoopRunning)
             {
                 isGripperLoopRunning = false;
@@ -25,6 +28,7 @@ namespace DriverTest.UIView
             else
             {
                 isGripperLoopRunning = true;
+                generation = ++gripperLoopGeneration;
                 HxResult result = new HxResult();
                 GripTransportMParam parameter = null;
                 // This is a constant false, so only the else branch runs. The first branch keeps
@@ -37,7 +41,7 @@ namespace DriverTest.UIView
                     // where it started, and cycles can repeat.
                     for (int i = 0; i < 100; i++)
                     {
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         parameter = new GripTransportMParam();
                         parameter.MoveType = 1f;
@@ -60,7 +64,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         parameter = new GripTransportMParam();
                         parameter.MoveType = 2f;
@@ -78,7 +82,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         parameter = new GripTransportMParam();
                         parameter.MoveType = 1f;
@@ -96,7 +100,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         parameter = new GripTransportMParam();
                         parameter.MoveType = 2f;
@@ -128,7 +132,7 @@ namespace DriverTest.UIView
                     {
                         // This stop check, repeated before each move, lets a second click take
                         // effect between moves, not only between cycles.
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         // A new parameter object is built for each move, so the worker-thread call
                         // never sees one that is being changed. The lambda captures the variable,
@@ -153,7 +157,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         parameter = new GripTransportMParam();
                         parameter.MoveType = 2f;
@@ -171,7 +175,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         parameter = new GripTransportMParam();
                         parameter.MoveType = 1f;
@@ -189,7 +193,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!isGripperLoopRunning)
+                        if (!isGripperLoopRunning || generation != gripperLoopGeneration)
                             return;
                         parameter = new GripTransportMParam();
                         parameter.MoveType = 2f;
@@ -215,7 +219,8 @@ namespace DriverTest.UIView
             }
             // This is reached when the button stops a running loop, or when all 100 cycles
             // complete. It leaves the button ready to start a new run.
-            isGripperLoopRunning = false;
+            if (generation == gripperLoopGeneration)
+                isGripperLoopRunning = false;
         }
     }
 }
