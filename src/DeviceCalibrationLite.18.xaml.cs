@@ -16,6 +16,8 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationLite : UserControl
     {
+        private bool isCalRunning;
+
         /// <summary>
         /// Button handler for a one-tip run: load tip, move to probe, eject tip. isCalStop doubles
         /// as the "run in progress" flag, so a press during a run cancels it.
@@ -23,6 +25,7 @@ namespace DriverTest.UIView
         private async void StartCalibration(object sender, RoutedEventArgs e)
         {
             var result = new HxResult();
+            var startsRun = false;
             try
             {
                 // A press while a run is active only clears the flag; the running sequence sees it
@@ -32,8 +35,15 @@ namespace DriverTest.UIView
                     isCalStop = false;
                     return;
                 }
+                // A press after a cancel, while the cancelled run still finishes its step, is
+                // refused, so two runs never drive the arm together.
+                if (isCalRunning)
+                {
+                    return;
+                }
 
                 isCalStop = true;
+                isCalRunning = startsRun = true;
                 // row and column are always 0 here, so tip pick-up and eject use the same
                 // position: x 600.7, y 419.5. Each step shifts 9 units.
                 int row = 0;
@@ -112,6 +122,14 @@ namespace DriverTest.UIView
             catch (Exception exception)
             {
                 throw;
+            }
+            finally
+            {
+                // Only the press that started the run frees it; a cancelling press leaves it set.
+                if (startsRun)
+                {
+                    isCalRunning = false;
+                }
             }
         }
     }
