@@ -27,7 +27,7 @@ public partial class DeviceCalibrationLite : UserControl
             // and the error is only logged.
             CalibDeviceLiteUP_D CalibDeviceLiteUP_D = Deserialize.CSV2Class<CalibDeviceLiteUP_D>(calibpath);
             MessageBoxResult result;
-            result = MessageBox.Show("开始校准");
+            result = MessageBox.Show("开始校准", "", MessageBoxButton.OKCancel);
             if (result == MessageBoxResult.OK)
             {
                 // float.Parse and int.Parse throw on non-numeric input. The exception is logged
@@ -176,7 +176,7 @@ public partial class DeviceCalibrationLite : UserControl
             string calibpath = uplocalInput.Text;
             CalibDeviceLiteUP_D CalibDeviceLiteUP_D = Deserialize.CSV2Class<CalibDeviceLiteUP_D>(calibpath);
             MessageBoxResult result;
-            result = MessageBox.Show("开始校准");
+            result = MessageBox.Show("开始校准", "", MessageBoxButton.OKCancel);
             if (result == MessageBoxResult.OK)
             {
                 float zxisval = float.Parse(axis_z2_input2.Text);
