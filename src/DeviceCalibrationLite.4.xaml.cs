@@ -34,6 +34,10 @@ namespace DriverTest.UIView
                 case "C轴-":
                     rBY2Jbotao.Stop((isLeft ? AxisType.Click_C : AxisType.One_C).ToString());
                     break;
+                case "调试轴+":
+                case "调试轴-":
+                    rBY2Jbotao.Stop(AxisType.Debug_Intval.ToString());
+                    break;
                 case "X+":
                 case "X-":
                     rBY2Jbotao.Stop(AxisType.X.ToString());
@@ -64,12 +68,12 @@ namespace DriverTest.UIView
                     break;
                 //C轴
                 case "C轴+":
-                    // The press always jogs Click_C whatever head is selected, while release stops
-                    // One_C when the right head is chosen.
-                    rBY2Jbotao.Motion((AxisType.Click_C).ToString(), 1);
+                    // The press jogs the C axis of the selected head, the same axis that release
+                    // stops.
+                    rBY2Jbotao.Motion((head.SelectedIndex == 0 ? AxisType.Click_C : AxisType.One_C).ToString(), 1);
                     break;
                 case "C轴-":
-                    rBY2Jbotao.Motion((AxisType.Click_C).ToString(), -1);
+                    rBY2Jbotao.Motion((head.SelectedIndex == 0 ? AxisType.Click_C : AxisType.One_C).ToString(), -1);
                     break;
                 case "一次吸":
                     // Pipetting routines run on a background task so the UI thread stays
