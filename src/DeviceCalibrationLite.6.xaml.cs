@@ -176,33 +176,27 @@ namespace DriverTest.UIView
 
             var info = nAM2oamfLn.Single(t => t.PosName == "Grab");
 
-            // A text box that does not parse as a number throws inside this block, so the save at
-            // the end is skipped for that attempt.
+            // A text box that does not parse as a number throws inside this block before the point
+            // is changed, so the save at the end is skipped and the error is shown.
             try
             {
                 if (rbPos1.IsChecked == true)
                 {
                     var point3d = info.Points[(string)bd6yp5K5g6nyqXBMMjS(1678)];
-                    point3d.X = ReadMovePos(tbXMovePos1);
-                    point3d.Y = ReadMovePos(tbYMovePos1);
-                    point3d.Z = ReadMovePos(tbZMovePos1);
-                    point3d.R = ReadRotatePos(tbRMovePos1);
+                    (point3d.X, point3d.Y, point3d.Z, point3d.R) = (ReadMovePos(tbXMovePos1),
+                        ReadMovePos(tbYMovePos1), ReadMovePos(tbZMovePos1), ReadRotatePos(tbRMovePos1));
                 }
                 else if (rbPos2.IsChecked == true)
                 {
                     var point3d = info.Points[(string)bd6yp5K5g6nyqXBMMjS(1684)];
-                    point3d.X = ReadMovePos(tbXMovePos2);
-                    point3d.Y = ReadMovePos(tbYMovePos2);
-                    point3d.Z = ReadMovePos(tbZMovePos2);
-                    point3d.R = ReadRotatePos(tbRMovePos2);
+                    (point3d.X, point3d.Y, point3d.Z, point3d.R) = (ReadMovePos(tbXMovePos2),
+                        ReadMovePos(tbYMovePos2), ReadMovePos(tbZMovePos2), ReadRotatePos(tbRMovePos2));
                 }
                 else if (rbPos3.IsChecked == true)
                 {
                     var point3d = info.Points[(string)bd6yp5K5g6nyqXBMMjS(1690)];
-                    point3d.X = ReadMovePos(tbXMovePos3);
-                    point3d.Y = ReadMovePos(tbYMovePos3);
-                    point3d.Z = ReadMovePos(tbZMovePos3);
-                    point3d.R = ReadRotatePos(tbRMovePos3);
+                    (point3d.X, point3d.Y, point3d.Z, point3d.R) = (ReadMovePos(tbXMovePos3),
+                        ReadMovePos(tbYMovePos3), ReadMovePos(tbZMovePos3), ReadRotatePos(tbRMovePos3));
                 }
                 else if (rbPos4.IsChecked == true)
                 {
@@ -214,10 +208,8 @@ namespace DriverTest.UIView
                     }
 
                     var point3d = info.Points[(string)bd6yp5K5g6nyqXBMMjS(1696)];
-                    point3d.X = ReadMovePos(tbXMovePos4);
-                    point3d.Y = ReadMovePos(tbYMovePos4);
-                    point3d.Z = ReadMovePos(tbZMovePos4);
-                    point3d.R = ReadRotatePos(tbRMovePos4);
+                    (point3d.X, point3d.Y, point3d.Z, point3d.R) = (ReadMovePos(tbXMovePos4),
+                        ReadMovePos(tbYMovePos4), ReadMovePos(tbZMovePos4), ReadRotatePos(tbRMovePos4));
                 }
                 else
                 {
@@ -228,6 +220,7 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
+                PopBoxView.PopMessageBox(ex.Message, (string)bd6yp5K5g6nyqXBMMjS(2364), System.Windows.MessageBoxButton.OK);
             }
         }
 
