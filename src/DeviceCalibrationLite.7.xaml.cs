@@ -55,20 +55,20 @@ using DataRWDalDrive;
         {
             var success = true;
             var axisSet = (AxisSet)rBY2Jbotao[this.head.SelectedIndex + 1];
-            var isStart = this.idBtnXYZPause.Content.ToString() == "启动";
+            var isStart = ((ContentControl)sender).Content.ToString() == "启动";
             if (isStart)
             {
-                this.idBtnXYZPause.Content = "暂停";
+                ((ContentControl)sender).Content = "暂停";
                 success &= rBY2Jbotao.Resume(axisSet.P2);
                 success &= rBY2Jbotao.Resume(axisSet.Z2);
                 // Returning here keeps the pause branch below from matching the caption that was
                 // just set.
                 return;
             }
-            var isValid = this.idBtnXYZPause.Content.ToString() == "暂停";
+            var isValid = ((ContentControl)sender).Content.ToString() == "暂停";
             if (isValid)
             {
-                this.idBtnXYZPause.Content = "启动";
+                ((ContentControl)sender).Content = "启动";
                 success &= rBY2Jbotao.Pause(axisSet.P2);
                 success &= rBY2Jbotao.Pause(axisSet.Z2);
             }
