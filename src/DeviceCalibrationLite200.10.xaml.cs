@@ -52,13 +52,13 @@ namespace DriverTest.UIView
                 // directly.
                 await Task.Factory.StartNew(() => result = GlobalVarWH.m_iDevice.LiquidToLoadTipsMWH(param));
             }
-            catch (AggregateException ex)
+            catch (Exception ex)
             {
                 // The home button is re-enabled on every path that does not end in Ok.
                 idBtnXYZHome.IsEnabled = true;
                 // For this exception no further dialog is shown here; the method just returns with
                 // the home button enabled.
-                if ( ex.InnerException is HxMessageBoxException)
+                if ( ex is HxMessageBoxException)
                 {
                     return;
                 }
@@ -116,10 +116,10 @@ namespace DriverTest.UIView
                 // UI thread.
                 await Task.Factory.StartNew(() => result = GlobalVarWH.m_iDevice.LiquidToUnloadTipsMWH(liquidParam));
             }
-            catch (AggregateException ex)
+            catch (Exception ex)
             {
                 idBtnXYZHome.IsEnabled = true;
-                if (ex.InnerException is HxMessageBoxException)
+                if (ex is HxMessageBoxException)
                 {
                     return;
                 }
@@ -174,10 +174,10 @@ namespace DriverTest.UIView
                 // responsive.
                 await Task.Factory.StartNew(() => result = GlobalVarWH.m_iDevice.LiquidToUltrasonicMWH(ocerate));
             }
-            catch (AggregateException ex)
+            catch (Exception ex)
             {
                 idBtnXYZHome.IsEnabled = true;
-                if (ex.InnerException is HxMessageBoxException)
+                if (ex is HxMessageBoxException)
                 {
                     return;
                 }
@@ -239,10 +239,10 @@ namespace DriverTest.UIView
                 // returns.
                 await Task.Factory.StartNew(() => result = GlobalVarWH.m_iDevice.LiquidToChoiceMWH(detectBD));
             }
-            catch (AggregateException ex)
+            catch (Exception ex)
             {
                 idBtnXYZHome.IsEnabled = true;
-                if (ex.InnerException is HxMessageBoxException)
+                if (ex is HxMessageBoxException)
                 {
                     return;
                 }
