@@ -55,11 +55,15 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // The parse results are not checked, so text that fails to parse becomes 0.
-            float.TryParse(this.tbXDestPos.Text, out XPos);
-            float.TryParse(this.tbYDestPos.Text, out YPos);
-            float.TryParse(this.tbZDestPos.Text, out ZPos);
-            float.TryParse(this.tbDDestPos.Text, out DPos);
+            // Text that fails to parse stops the run before any motion.
+            if (!(float.TryParse(this.tbXDestPos.Text, out XPos)
+                && float.TryParse(this.tbYDestPos.Text, out YPos)
+                && float.TryParse(this.tbZDestPos.Text, out ZPos)
+                && float.TryParse(this.tbDDestPos.Text, out DPos)))
+            {
+                MessageBox.Show("未指定目标点");
+                return;
+            }
 
             // The combo index is 0-based and axis set numbers start at 1, so index 0 selects set
             // 1.
@@ -85,6 +89,8 @@ namespace DriverTest.UIView
 
             // The calibration runs on a pool thread so the UI stays responsive. The positions are
             // captured before it starts.
+            try
+            {
             await Task.Factory.StartNew(() =>
             {
                 Bfc cali = new Bfc();
@@ -97,6 +103,13 @@ namespace DriverTest.UIView
                 cali.LlcE01cC87 = isSetParams;
                 cali.TEimODTev9bprAhclZo();
             });
+            }
+            catch (Exception ex)
+            {
+                grINDXsJlX = false;
+                MessageBox.Show(ex.Message);
+                return;
+            }
 
             grINDXsJlX = false;
 
