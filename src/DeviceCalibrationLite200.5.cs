@@ -31,9 +31,14 @@ namespace DriverTest.UIView
             if (isfinddir)
             {
                 bool isSuccess = false;
-                // Only emptiness is checked above, so any non-numeric text throws here on the UI
+                // Only emptiness is checked above, so non-numeric text is rejected here on the UI
                 // thread.
-                float calibrationValue = float.Parse(tbGrabRDestPos.Text);
+                float calibrationValue;
+                if (!float.TryParse(tbGrabRDestPos.Text, out calibrationValue))
+                {
+                    MessageBox.Show("请输入参数");
+                    return;
+                }
                 // The task's return value is discarded; the message below reads the captured
                 // isSuccess, which the lambda sets before the await completes.
                 await Task.Factory.StartNew(() =>
