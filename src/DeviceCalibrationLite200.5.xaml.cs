@@ -182,16 +182,20 @@ namespace DriverTest.UIView
 
         private void GrabDest(object sender, RoutedEventArgs o)
         {
-            // The text is parsed as double here and as float below. Text that is not numeric
-            // throws FormatException, and so does a non-integer grab force.
-            if (double.Parse(tbGrabDestPos.Text.ToString()) > 0)
+            // The text is parsed as double here and converted to float below. Text that is not
+            // numeric, or a non-integer grab force, is reported without moving.
+            if (double.TryParse(tbGrabDestPos.Text.ToString(), out var destpos) && destpos > 0)
             {
-                var pos = float.Parse(tbGrabDestPos.Text.ToString());
+                var pos = (float)destpos;
 
                 // 获取usb夹爪
                 var axis = (HXAxis)eMwNpgoZe0[AxisType.USBGrabUSBGrabYpos.ToString()];
                 var ret = false;
-                var grabforce = int.Parse(tbGrabForce.Text.ToString());
+                if (!int.TryParse(tbGrabForce.Text.ToString(), out var grabforce))
+                {
+                    TipBox("夹取力度不正确!");
+                    return;
+                }
                 // Grab force is clamped to the range 20–100, so an entry of 150 is sent as 100 and
                 // an entry of 5 is sent as 20.
                 if (grabforce > 100)
@@ -237,7 +241,7 @@ namespace DriverTest.UIView
 
                 var pumpaxes = new[] { AxisType.USBGrabUSBGrabYpos.ToString() };
                 //移动y上升
-                ret = BRvNiLc1aE.MoveAbsSingleSync(pumpaxes, Enumerable.Repeat(35.0f, pumpaxes.Length).ToArray());
+                ret = BRvNiLc1aE.MoveAbsSingleSync(pumpaxes, Enumerable.Repeat(90.0f, pumpaxes.Length).ToArray());
                 if (ret == false)
                 {
                     res.AlarmInfo = "机械手夹爪y轴移动上升Z90移动失败!";
