@@ -61,20 +61,29 @@ namespace DriverTest.UIView {
                     return;
                 }
                 SaveCoords();
-            } catch (Exception) {
+            } catch (Exception ex) {
+                MessageBox.Show(ex.Message);
             }
         }
         
         private void FillPoint(Point3D point, TextBox x, TextBox y, TextBox z, TextBox r,
             TextBox offsetX, TextBox offsetY, TextBox offsetZ, TextBox offsetR) {
-            point.X = RoundedValue(x);
-            point.Y = RoundedValue(y);
-            point.Z = RoundedValue(z);
-            point.R = float.Parse((idArmComboBox.Text == "" ? Math.Round(double.Parse(r.Text), 3) : 0d).ToString());
-            point.OffsetX = RoundedValue(offsetX);
-            point.OffsetY = RoundedValue(offsetY);
-            point.OffsetZ = RoundedValue(offsetZ);
-            point.OffsetR = RoundedValue(offsetR);
+            float newX = RoundedValue(x);
+            float newY = RoundedValue(y);
+            float newZ = RoundedValue(z);
+            float newR = float.Parse((idArmComboBox.Text == "" ? Math.Round(double.Parse(r.Text), 3) : 0d).ToString());
+            float newOffsetX = RoundedValue(offsetX);
+            float newOffsetY = RoundedValue(offsetY);
+            float newOffsetZ = RoundedValue(offsetZ);
+            float newOffsetR = RoundedValue(offsetR);
+            point.X = newX;
+            point.Y = newY;
+            point.Z = newZ;
+            point.R = newR;
+            point.OffsetX = newOffsetX;
+            point.OffsetY = newOffsetY;
+            point.OffsetZ = newOffsetZ;
+            point.OffsetR = newOffsetR;
         }
         
         private static float RoundedValue(TextBox box) {
