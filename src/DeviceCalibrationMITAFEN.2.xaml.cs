@@ -28,10 +28,12 @@ namespace DriverTest.UIView
                 case "Pw-S1-T处":
                 case "T2-P处":
                 case "T2-R处":
-                    // The last character of the axis name is parsed as an integer and compared
-                    // with IUFhMjXDlL. Names ending in "处" (for example "X处") are not digits, so
-                    // Convert.ToInt32 throws a FormatException for them.
-                    bool isMoving = IUFhMjXDlL == Convert.ToInt32(e.Name.Substring(e.Name.Length - 1));
+                    // The last character of the axis name, ignoring the trailing "处", is parsed as
+                    // an integer and compared with IUFhMjXDlL. Names without a digit there (for
+                    // example "X处") do not match.
+                    string axisName = e.Name.TrimEnd('处');
+                    int axisNo;
+                    bool isMoving = int.TryParse(axisName.Substring(axisName.Length - 1), out axisNo) && IUFhMjXDlL == axisNo;
                     if (isMoving)
                     {
                         // Every listed axis that passes the check writes into the Z1 fields,
