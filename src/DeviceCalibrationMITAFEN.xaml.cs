@@ -40,6 +40,7 @@ namespace DriverTest.UIView
             // Single throws unless exactly one coordinate entry is selected; that throw happens
             // before the try block, so it is not swallowed.
             PositionCoord dto = k7Nusd1kmd.Single(c => c.IsSelect);
+            bool add = false;
             try
             {
                 // target is written through in place, so the stored point changes only if Point3D
@@ -50,7 +51,7 @@ namespace DriverTest.UIView
                     target = dto.Points[LocalizationConfig.Inside];
                     // Text is parsed with the current culture, rounded to three decimals, then
                     // converted to string and back to float; "12.34567" is stored as 12.346f. A
-                    // blank or non-numeric box throws here and the catch drops the save silently.
+                    // blank or non-numeric box throws here and the catch reports the failed save.
                     target.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     target.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
                     target.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
@@ -78,11 +79,10 @@ namespace DriverTest.UIView
                     // The fourth point may be absent from the dictionary, so it is created as all
                     // zeros before being filled; the other three keys are assumed present and
                     // throw KeyNotFoundException if missing.
-                    bool add = !dto.Points.ContainsKey(LocalizationConfig.InsideNotStain);
+                    add = !dto.Points.ContainsKey(LocalizationConfig.InsideNotStain);
                     if (add)
                     {
-                        // If parsing below fails, this zero point stays added even though the save
-                        // aborted.
+                        // If parsing below fails, the catch removes this zero point again.
                         dto.Points.Add(LocalizationConfig.InsideNotStain, new Point3D(0f, 0f, 0f, 0f));
                     }
 
@@ -104,6 +104,12 @@ namespace DriverTest.UIView
             }
             catch (Exception)
             {
+                if (add)
+                {
+                    dto.Points.Remove(LocalizationConfig.InsideNotStain);
+                }
+
+                MessageBox.Show(LocalizationConfig.SaveFailed);
             }
         }
 
