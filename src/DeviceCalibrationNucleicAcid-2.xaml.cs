@@ -62,13 +62,16 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // TryParse results are ignored, so non-numeric text passes the empty checks and drives
-            // that axis to 0.
-            float.TryParse(tbGrabDestPos.Text, out grabPos);
-            float.TryParse(tbXDestPos.Text, out xPos);
-            float.TryParse(tbGrabYDestPos.Text, out yPos);
-            float.TryParse(tbGrabZDestPos.Text, out zPos);
-            float.TryParse(tbGrabRDestPos.Text, out rPos);
+            // Non-numeric text passes the empty checks and is refused here.
+            if (!float.TryParse(tbGrabDestPos.Text, out grabPos)
+                || !float.TryParse(tbXDestPos.Text, out xPos)
+                || !float.TryParse(tbGrabYDestPos.Text, out yPos)
+                || !float.TryParse(tbGrabZDestPos.Text, out zPos)
+                || !float.TryParse(tbGrabRDestPos.Text, out rPos))
+            {
+                MessageBox.Show("");
+                return;
+            }
 
             if (MessageBox.Show("", "", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
