@@ -50,10 +50,14 @@ namespace DriverTest.UIView
                 MessageBox.Show("D position is empty!");
                 return;
             }
-            float.TryParse(tbXDestPos.Text, out targetX);
-            float.TryParse(tbYDestPos.Text, out targetY);
-            float.TryParse(tbZDestPos.Text, out targetZ);
-            float.TryParse(tbDDestPos.Text, out targetD);
+            if (!float.TryParse(tbXDestPos.Text, out targetX)
+                || !float.TryParse(tbYDestPos.Text, out targetY)
+                || !float.TryParse(tbZDestPos.Text, out targetZ)
+                || !float.TryParse(tbDDestPos.Text, out targetD))
+            {
+                MessageBox.Show("Position is not a valid number!");
+                return;
+            }
             // The selector index is zero-based while axis sets are numbered from one, so index 0
             // selects set 1.
             var leaderArmAxes = (DriverLibrary.AxisSet)axesComp.GetAxisSet(head.SelectedIndex + 1);
