@@ -123,11 +123,21 @@ namespace DriverTest.UIView
         {
             if (tbGrabDestPos.Text.Length > 0)
             {
-                float destPos = float.Parse(tbGrabDestPos.Text);
+                float destPos;
+                if (!float.TryParse(tbGrabDestPos.Text, out destPos))
+                {
+                    LogRecord.AddLog("目标位置格式错误！");
+                    return;
+                }
                 HXAxis axis = gaS53Q8PkS.GetAxis(AxisType.AX8.ToString());
                 bool flag = false;
                 // Force is clamped to 20..100, e.g. 150 becomes 100 and 5 becomes 20.
-                int force = Convert.ToInt32(tbGrabForce.Text);
+                int force;
+                if (!int.TryParse(tbGrabForce.Text, out force))
+                {
+                    LogRecord.AddLog("夹爪力度格式错误！");
+                    return;
+                }
                 if (force > 100)
                 {
                     force = 100;
