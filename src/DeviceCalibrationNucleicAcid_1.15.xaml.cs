@@ -56,13 +56,16 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Only emptiness is checked above, so text that fails to parse leaves that position at
-            // 0 rather than stopping the test.
-            float.TryParse(tbGrabDestPos.Text, out fGrabPos);
-            float.TryParse(tbXDestPos.Text, out fXPos);
-            float.TryParse(tbGrabYDestPos.Text, out fYPos);
-            float.TryParse(tbGrabZDestPos.Text, out fZPos);
-            float.TryParse(tbGrabRDestPos.Text, out fRPos);
+            // Text that fails to parse as a number stops the test.
+            if (!float.TryParse(tbGrabDestPos.Text, out fGrabPos)
+                || !float.TryParse(tbXDestPos.Text, out fXPos)
+                || !float.TryParse(tbGrabYDestPos.Text, out fYPos)
+                || !float.TryParse(tbGrabZDestPos.Text, out fZPos)
+                || !float.TryParse(tbGrabRDestPos.Text, out fRPos))
+            {
+                MessageBox.Show("");
+                return;
+            }
 
             if (MessageBox.Show("", "", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
