@@ -105,8 +105,10 @@ namespace DriverTest.UIView
                 // R is only checked when the third arm entry (index 2) is selected.
                 if ((idArmComboBox.SelectedIndex == 2) && IsPosMinus(strRpos)) { ErrorExist(LanguageTransform.GetValue(10240)); return; }
                 float xpos = 0, ypos = 0, zpos = 0, rpos = 0, xoffsetpos = 0, yoffsetpos = 0, zoffsetpos = 0, roffsetpos = 0;
-                // A string that fails to parse leaves its value at 0. For example, "abc" or an
-                // empty field becomes 0, and the arm moves to 0 on that axis.
+                // An empty field leaves its value at 0, and the arm moves to 0 on that axis. Text
+                // that is not a number, for example "abc", refuses the run.
+                string[] posTexts = { strXpos, strYpos, strZpos, strRpos, strXoffsetpos, strYoffsetpos, strZoffsetpos, strRoffsetpos };
+                if (posTexts.Any(s => s.Length > 0 && !float.TryParse(s, out _))) { ErrorExist(string.Format(LanguageTransform.GetValue(10245), LanguageTransform.GetValue(10120))); return; }
                 float.TryParse(strXpos, out xpos);
                 float.TryParse(strYpos, out ypos);
                 float.TryParse(strZpos, out zpos);
@@ -219,7 +221,7 @@ namespace DriverTest.UIView
                         {
                             isRet = await Task.Factory.StartNew(() =>
                             {
-                                return selbeTixSystem.MoveAbsoluteWait(aSet1, ZAxis.AxisName, posHomeZ, 60, true, 60);
+                                return grabSystem.MoveAbsoluteWait(ZAxis.AxisName, posHomeZ, 60, false, true, 60);
                             });
                             if (!isRet) { ErrorExist(LanguageTransform.GetValue(10116)); return; }
                         }
@@ -262,7 +264,7 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
-
+                ErrorExist(ex.Message);
             }
             finally
             {
