@@ -255,9 +255,9 @@ namespace DriverTest.UIView
                     MessageBox.Show($"执行1号移动成功？{rrr}");
 
 
-                    // The X and Z positions are read right after aspirating and written back into
-                    // CurPos after the unload. Only the stored values change here; no motor is
-                    // commanded to move.
+                    // The X and Z positions are read right after aspirating, read again after the
+                    // unload and written back into CurPos, so CurPos keeps where the unload left
+                    // the axes. No motor is commanded to move.
                     float xPos2 = axes.GetAxisByType("X").CurPos;
                     float zPos2 = axes.GetAxisByType("Z").CurPos;
 
@@ -294,6 +294,8 @@ namespace DriverTest.UIView
                         pppp.basezAxisVal = (float)pipetteManager.TcLowPosition.Z;
                         rrr = axes.UnloadTips(pppp);
                         MessageBox.Show($"执行1Unload tips 成功？{rrr}");
+                        xPos2 = axes.GetAxisByType("X").CurPos;
+                        zPos2 = axes.GetAxisByType("Z").CurPos;
 
 
                         axes.GetAxisByType("X").CurPos = xPos2;
