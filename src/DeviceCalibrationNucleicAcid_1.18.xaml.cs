@@ -16,6 +16,8 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
+        private int gripperRunId;
+
         /// <summary>
         /// 机构到水平轨道零位偏移
         /// </summary>
@@ -31,13 +33,14 @@ namespace DriverTest.UIView
                 return;
             }
             isGripperTesting = true;
+            int run = ++gripperRunId;
             HxResult result = new HxResult();
             GripTransportMParam Param = null;
             for (int i = 0; i < 100; i++)
             {
                 // The flag is checked before every move, so a stop takes effect between moves,
                 // never partway through one.
-                if (!isGripperTesting)
+                if (!isGripperTesting || run != gripperRunId)
                     return;
                 Param = new GripTransportMParam();
                 Param.ActionType = 1f;
@@ -57,9 +60,9 @@ namespace DriverTest.UIView
                 // Any non-success result ends the run, so later moves are never issued after a
                 // failed one.
                 if (result.Result != ResultType.Success)
-                    return;
+                    break;
 
-                if (!isGripperTesting)
+                if (!isGripperTesting || run != gripperRunId)
                     return;
                 // The same action type 2 with PosX 31 and PosR 178.5 is applied at the second
                 // station.
@@ -77,9 +80,9 @@ namespace DriverTest.UIView
                 result = new HxResult();
                 await Task.Factory.StartNew(() => result = GripTransportM.Execute(Param));
                 if (result.Result != ResultType.Success)
-                    return;
+                    break;
 
-                if (!isGripperTesting)
+                if (!isGripperTesting || run != gripperRunId)
                     return;
                 // From here the first two moves are mirrored: action 1 at X 31, then action 2 back
                 // at X 563, so the part ends where it started.
@@ -97,9 +100,9 @@ namespace DriverTest.UIView
                 result = new HxResult();
                 await Task.Factory.StartNew(() => result = GripTransportM.Execute(Param));
                 if (result.Result != ResultType.Success)
-                    return;
+                    break;
 
-                if (!isGripperTesting)
+                if (!isGripperTesting || run != gripperRunId)
                     return;
                 Param = new GripTransportMParam();
                 Param.ActionType = 2f;
@@ -115,14 +118,16 @@ namespace DriverTest.UIView
                 result = new HxResult();
                 await Task.Factory.StartNew(() => result = GripTransportM.Execute(Param));
                 if (result.Result != ResultType.Success)
-                    return;
+                    break;
 
                 // The count only advances after all four moves succeed, so it shows completed
                 // round trips, for example 1 to 100.
                 tbGripperCount.Text = $@"机构到水平轨道零位偏移执行第{i + 1}次";
             }
-            // This is reached only when all 100 cycles finish.
-            isGripperTesting = false;
+            // This is reached when all 100 cycles finish or a move fails. A run that a newer
+            // start replaced leaves the flag to that run.
+            if (run == gripperRunId)
+                isGripperTesting = false;
         }
     }
 }
