@@ -15,6 +15,8 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
+        private int runGeneration;
+
         /// <summary>
         /// A second click while a run is in progress only clears isRunning, and the run stops
         /// before its next step rather than partway through a command.
@@ -29,6 +31,7 @@ namespace DriverTest.UIView
             else
             {
                 isRunning = true;
+                int run = ++runGeneration;
                 // x and y select a tip slot on a 9 mm pitch. With both at 0 the tip is taken at X
                 // 600.7, Y 419.5. With y = 1, X would be 591.7.
                 int x = 0;
@@ -50,10 +53,10 @@ namespace DriverTest.UIView
                 {
                     result = Instance.AiDevice.SendCommand(lp1);
                 });
-                if (result.Result != ResultType.SUCCESS) return;
+                if (result.Result != ResultType.SUCCESS) { if (run == runGeneration) isRunning = false; return; }
                 // The check comes after the await because a stop request can only arrive while a
                 // command is running.
-                if (!isRunning) return;
+                if (!isRunning || run != runGeneration) return;
 
                 ChoiceMParamWH choiceMParamWH = new ChoiceMParamWH();
                 choiceMParamWH.armId = MethodAction.Instance.ArmIds[0];
@@ -68,8 +71,8 @@ namespace DriverTest.UIView
                 {
                     result = Instance.AiDevice.SendCommand(choiceMParamWH);
                 });
-                if (result.Result != ResultType.SUCCESS) return;
-                if (!isRunning) return;
+                if (result.Result != ResultType.SUCCESS) { if (run == runGeneration) isRunning = false; return; }
+                if (!isRunning || run != runGeneration) return;
 
                 UnloadTipsMParamWH unloadTipsMParamWH = new UnloadTipsMParamWH();
                 unloadTipsMParamWH.armId = MethodAction.Instance.ArmIds[0];
@@ -88,7 +91,7 @@ namespace DriverTest.UIView
                     result = Instance.AiDevice.SendCommand(mParam);
                 });
 
-                isRunning = false;
+                if (run == runGeneration) isRunning = false;
             }
         }
     }
