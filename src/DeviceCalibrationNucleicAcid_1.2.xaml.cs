@@ -50,6 +50,7 @@ namespace DriverTest.UIView
             // Positions run from 1 to PositionCount, and a count of 0 or less leaves the list
             // empty. Positions 4, 5 and 10 share one format, 19 and 20 share another, and anything
             // above 21 falls to the default.
+            plateCollection.Clear();
             for (int i = 1; i <= MethodAction.Instance.PositionCount; i++)
             {
                 string text;
@@ -119,6 +120,7 @@ namespace DriverTest.UIView
                 plateCollection.Add(text);
             }
             listviewPlate.ItemsSource = plateCollection;
+            listviewPlate.UpdateLayout();
 
             // A missing key leaves the field as it was. A key holding another component type sets
             // the field to null through "as".
