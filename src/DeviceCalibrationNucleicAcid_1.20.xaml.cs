@@ -12,6 +12,9 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
+        // True from the start of a run until that run has fully returned.
+        private bool calibrationRunInProgress;
+
         private async void Button_Click_4(object sender, RoutedEventArgs e)
         {
             // A tip type of -1 shows a message and returns before the flag is touched, so no run
@@ -26,6 +29,7 @@ namespace DriverTest.UIView
             // above.
             int tipType = GetTipType(TipTestType);
             HxResult result = new HxResult();
+            bool started = false;
 
             try
             {
@@ -37,7 +41,12 @@ namespace DriverTest.UIView
                     isRunning = false;
                     return;
                 }
+                // A cancelled run may still be finishing its current step. A click in that time
+                // starts nothing.
+                if (calibrationRunInProgress) { return; }
                 isRunning = true;
+                calibrationRunInProgress = true;
+                started = true;
 
                 switch (tipType)
                 {
@@ -552,6 +561,14 @@ namespace DriverTest.UIView
                 // A bare throw keeps the original stack trace. Because the handler is async void,
                 // the exception is raised on the dispatcher.
                 throw;
+            }
+            finally
+            {
+                if (started)
+                {
+                    isRunning = false;
+                    calibrationRunInProgress = false;
+                }
             }
         }
     }
