@@ -39,12 +39,13 @@ namespace DriverTest.UIView
         {
             try
             {
-                // No call is made when BGj5Yhub6n is null. Any exception is swallowed, so a failed
-                // stop leaves the screen running.
+                // No call is made when BGj5Yhub6n is null. A failed stop is reported to the
+                // operator.
                 BGj5Yhub6n?.U39SpNJanq();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
