@@ -41,9 +41,10 @@ namespace DriverTest.UIView
             // The entry of the selected arm, plate and area, as the teach button takes it. Single
             // runs outside the try block, so its exception is not swallowed below.
             var checkPointInfo = DyG5yHhBmX.Single(StepRunningGriped);
+            bool added = false;
 
-            // Any parse failure (empty or non-numeric text) lands in the empty catch and returns
-            // without a message. Fields assigned before the failing line keep their new values in
+            // Any parse failure (empty or non-numeric text) lands in the catch, which tells the
+            // user the save failed. Fields assigned before the failing line keep their new values in
             // memory but are not saved.
             try
             {
@@ -90,8 +91,10 @@ namespace DriverTest.UIView
                 {
                     // Older point sets may lack a pressure point, so it is created with zeros
                     // before its fields are assigned. The other three point names are indexed
-                    // directly and throw KeyNotFoundException if absent, which the catch swallows.
-                    if (!checkPointInfo.Points.ContainsKey(PointName.Pressure_Point))
+                    // directly and throw KeyNotFoundException if absent, which the catch reports.
+                    // If parsing below fails, the catch removes this zero point again.
+                    added = !checkPointInfo.Points.ContainsKey(PointName.Pressure_Point);
+                    if (added)
                     {
                         checkPointInfo.Points.Add(PointName.Pressure_Point, new Point3D(0, 0, 0, 0));
                     }
@@ -115,8 +118,13 @@ namespace DriverTest.UIView
                 // CheckJsonIsRight.
                 CheckJsonIsRight();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (added)
+                {
+                    checkPointInfo.Points.Remove(PointName.Pressure_Point);
+                }
+                MessageBox.Show("Save failed: " + ex.Message);
                 return;
             }
         }
