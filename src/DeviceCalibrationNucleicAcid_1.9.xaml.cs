@@ -184,14 +184,13 @@ namespace DriverTest.UIView
             // is attempted.
             if (!(chkLiquidVolume.IsChecked ?? false))
                 return;
-            if (string.IsNullOrEmpty(txtLiquidVolume.Text))
+            if (string.IsNullOrEmpty(txtLiquidVolume.Text) || !float.TryParse(txtLiquidVolume.Text, out _))
             {
                 Message.Set("");
                 return;
             }
             AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
-            // float.Parse throws on non-numeric text, so only emptiness is pre-checked; a value
-            // like "abc" raises an exception here rather than showing a message.
+            // Empty and non-numeric text are rejected above, so the parse below succeeds.
             float liquidVolumeUl = float.Parse(txtLiquidVolume.Text);
             AlarmCodeType alarmCode = default;
             if (hL65K0siQe.Aspirate(ref alarmCode, axisSet.Z, liquidVolumeUl, false, true))
@@ -204,7 +203,7 @@ namespace DriverTest.UIView
         {
             if (!(chkLiquidVolume.IsChecked ?? false))
                 return;
-            if (string.IsNullOrEmpty(txtLiquidVolume.Text))
+            if (string.IsNullOrEmpty(txtLiquidVolume.Text) || !float.TryParse(txtLiquidVolume.Text, out _))
             {
                 Message.Set("");
                 return;
