@@ -31,24 +31,25 @@ namespace DriverTest.UIView
 
             if (idBtnXYZPause.Content.ToString() == DGBqYYs6S5e230bjijZ(2540))
             {
-                // The caption is switched before the driver calls. If a pause or resume fails, the
-                // button still shows the new state, and the combined result in res is not reported
-                // anywhere.
-                idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2548);
+                // The caption is switched only after the driver calls, and only when all of them
+                // succeed, so a failed pause or resume leaves the button showing the old state.
                 // Axes are paused in the order X, Y, Z, R. Because of the &= chaining, every axis
                 // is still called after an earlier one fails.
                 res &= _driver.AxisPause(axis.AxisX);
                 res &= _driver.AxisPause(axis.AxisY);
                 res &= _driver.AxisPause(axis.AxisZ);
                 res &= _driver.AxisPause(axis.AxisR);
+                if (res)
+                    idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2548);
             }
             else if (idBtnXYZPause.Content.ToString() == DGBqYYs6S5e230bjijZ(2548))
             {
-                idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2540);
                 res &= _driver.AxisResume(axis.AxisX);
                 res &= _driver.AxisResume(axis.AxisY);
                 res &= _driver.AxisResume(axis.AxisZ);
                 res &= _driver.AxisResume(axis.AxisR);
+                if (res)
+                    idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2540);
             }
         }
 
