@@ -83,6 +83,11 @@ namespace DriverTest.UIView
             AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
             bool flag = false;
             bool isMounted = false;
+            if (axisSet == null)
+            {
+                thY0oxxt0Q8Tiaew63d("不存在该头!!!");
+                return;
+            }
             // Channel index selects the tip name from the head's array, so it must not exceed that
             // array's length.
             int channel = this.channel.SelectedIndex;
@@ -141,6 +146,11 @@ namespace DriverTest.UIView
             AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
             bool flag = false;
             bool isMounted = false;
+            if (axisSet == null)
+            {
+                thY0oxxt0Q8Tiaew63d("不存在该头!!!");
+                return;
+            }
 
             if (this.channel.SelectedIndex < 0)
             {
