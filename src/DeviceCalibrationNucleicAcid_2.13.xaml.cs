@@ -42,11 +42,21 @@ namespace DriverTest.UIView
         {
             if (tbGrabDestPos.Text.Length > 0)
             {
-                // Convert.ToSingle throws on non-numeric text; only an empty box is caught above.
-                float destPos = Convert.ToSingle(tbGrabDestPos.Text);
+                // Non-numeric text is rejected here, as an empty box is above.
+                float destPos;
+                if (!float.TryParse(tbGrabDestPos.Text, out destPos))
+                {
+                    ShowInfo(DecodeText(2954));
+                    return;
+                }
                 HXAxis axis = (HXAxis)GetGripperAxis(Rrl9HMbCNQ, ((AxisType)21).ToString());
                 bool ok;
-                int force = Convert.ToInt32(tbGrabForce.Text);
+                int force;
+                if (!int.TryParse(tbGrabForce.Text, out force))
+                {
+                    ShowInfo("力度值不合理，请重新设置");
+                    return;
+                }
                 // Force is clamped to 20..100, so typing 150 sends 100 and typing 5 sends 20.
                 if (force > 100)
                 {
