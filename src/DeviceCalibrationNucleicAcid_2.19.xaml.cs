@@ -230,7 +230,7 @@ namespace DriverTest.UIView
                         }
 
                         // Throws if channel.SelectedIndex is outside ChannelNames. That exception
-                        // is caught silently below, so the operator sees no message.
+                        // is caught below and its message is printed for the operator.
                         string strAxis = axis.ChannelNames[channel.SelectedIndex];
 
                         result = await Task.Factory.StartNew(() => MoveChannel(axis, strAxis));
@@ -413,7 +413,7 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
-
+                ViewPrint($"机构狗运行异常，已中止：{ex.Message}");
             }
             finally
             {
