@@ -7,12 +7,15 @@ namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
+        private int m_GripCircleRunId;
+
         /// <summary>
         /// A single button drives this method. A press while a run is active only clears the flag,
         /// and the running loop notices it at its next check. A press while idle starts a new run.
         /// </summary>
         private async Task Gripcircle()
         {
+            int runId = ++m_GripCircleRunId;
             if (m_IsGripCircleRunning)
             {
                 // Clearing the flag does not abort a move already in progress. The loop stops only
@@ -32,7 +35,7 @@ namespace DriverTest.UIView
                     {
                         // The flag is checked before every one of the four moves. After a stop
                         // press, at most one more move completes.
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         // A new parameter object is built for each move. Each background call then
                         // gets its own instance instead of one that is being changed while the
@@ -59,7 +62,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         // Mode 2 at the far Y position follows the mode 1 move at the near one.
                         // Together they carry the item from Y 101.5 to Y 197.5, a travel of 96
@@ -80,7 +83,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         // The second half repeats the pattern in reverse, from Y 197.5 back to Y
                         // 101.5. Each cycle therefore ends with the item at its starting position,
@@ -101,7 +104,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         param = new GripTransportMParam();
                         param.Mode = 2f;
@@ -129,7 +132,7 @@ namespace DriverTest.UIView
                 {
                     for (int j = 0; j < 100; j++)
                     {
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         param = new GripTransportMParam();
                         param.Mode = 1f;
@@ -147,7 +150,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         param = new GripTransportMParam();
                         param.Mode = 2f;
@@ -165,7 +168,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         param = new GripTransportMParam();
                         param.Mode = 1f;
@@ -183,7 +186,7 @@ namespace DriverTest.UIView
                         if (result.Result != ResultType.Success)
                             return;
 
-                        if (!m_IsGripCircleRunning)
+                        if (!m_IsGripCircleRunning || runId != m_GripCircleRunId)
                             return;
                         param = new GripTransportMParam();
                         param.Mode = 2f;
@@ -205,9 +208,10 @@ namespace DriverTest.UIView
                     }
                 }
             }
-            // This line is reached only after all 100 cycles complete. It resets the flag so the
-            // next press starts a new run.
-            m_IsGripCircleRunning = false;
+            // This line is reached only after all 100 cycles complete. Unless a newer press has
+            // taken over, it resets the flag so the next press starts a new run.
+            if (runId == m_GripCircleRunId)
+                m_IsGripCircleRunning = false;
         }
     }
 }
