@@ -11,6 +11,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
+        private int calibrationRunId;
         /// <summary>
         /// 矫正收放枪
         /// </summary>
@@ -28,6 +29,7 @@ namespace DriverTest.UIView
             else
             {
                 annDtPQyMH = true;
+                int runId = ++calibrationRunId;
                 int rowIndex = 0;
                 int columnIndex = 0;
 
@@ -56,7 +58,7 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                if (annDtPQyMH == false)
+                if (annDtPQyMH == false || runId != calibrationRunId)
                 {
                     return;
                 }
@@ -80,7 +82,7 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                if (annDtPQyMH == false)
+                if (annDtPQyMH == false || runId != calibrationRunId)
                 {
                     return;
                 }
@@ -102,7 +104,10 @@ namespace DriverTest.UIView
                     result = MethodAction.Instance.Arms[pipetteloadNucleicAcidParam.armId].UnLoadTips(pipetteloadNucleicAcidParam);
                 });
                 // Cleared only after a full run, so the next click starts a new routine.
-                annDtPQyMH = false;
+                if (runId == calibrationRunId)
+                {
+                    annDtPQyMH = false;
+                }
             }
         }
     }
