@@ -29,7 +29,7 @@ namespace DriverTest.UIView
                 cbPlatformType.SelectedIndex = 0;
 
                 // OpenOrCreate creates an empty file on first run. DeserializeObject of empty text
-                // returns null, and the later LocationNucleicAcid accesses would fail.
+                // returns null, in which case the list is not loaded.
                 FileStream fs = new FileStream(dataPath, FileMode.OpenOrCreate, FileAccess.Read);
                 // Encoding.Default is the system ANSI code page on .NET Framework. The file must
                 // be saved in that code page for non-ASCII text to read back correctly.
@@ -48,7 +48,10 @@ namespace DriverTest.UIView
                 cbPlateMode.ItemsSource = EntityConfigRun.GetC(888).Datas;
                 cbPlateMode.SelectedIndex = 0;
 
-                LocationDataLoad();
+                if (LocationNucleicAcid != null)
+                {
+                    LocationDataLoad();
+                }
             }
         }
 
