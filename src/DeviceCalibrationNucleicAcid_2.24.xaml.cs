@@ -81,12 +81,27 @@ namespace DriverTest.UIView
                 MessageBox.Show(StringTable.Instance.Get(15124));
                 return;
             }
-            // Text that is not a number leaves the position at 0, because the parse result is not
-            // checked.
-            float.TryParse(tbXDestPos.Text, out xPos);
-            float.TryParse(tbYDestPos.Text, out yPos);
-            float.TryParse(tbZDestPos.Text, out zPos);
-            float.TryParse(tbDDestPos.Text, out dPos);
+            // Text that is not a number is rejected with the same prompt as an empty box.
+            if (!float.TryParse(tbXDestPos.Text, out xPos))
+            {
+                MessageBox.Show(StringTable.Instance.Get(14410));
+                return;
+            }
+            if (!float.TryParse(tbYDestPos.Text, out yPos))
+            {
+                MessageBox.Show(StringTable.Instance.Get(14432));
+                return;
+            }
+            if (!float.TryParse(tbZDestPos.Text, out zPos))
+            {
+                MessageBox.Show(StringTable.Instance.Get(14454));
+                return;
+            }
+            if (!float.TryParse(tbDDestPos.Text, out dPos))
+            {
+                MessageBox.Show(StringTable.Instance.Get(15124));
+                return;
+            }
             // The head list is zero-based while axis sets are numbered from 1, so selecting the
             // first head (index 0) asks for axis set 1.
             axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
