@@ -52,8 +52,10 @@ namespace DriverTest.UIView
 
         private async void btnSave_Click(object sender, RoutedEventArgs e)
         {
-           // Runs on a worker thread to keep the UI responsive; the bool result is discarded.
-           await Task.Run(() => Save());
+           // Runs on a worker thread to keep the UI responsive; a false result is reported to the user.
+           bool saved = await Task.Run(() => Save());
+           if (!saved)
+               MessageBox.Show("保存失败");
         }
 
         private void Grid_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
