@@ -34,10 +34,15 @@ namespace DriverTest.UIView
                 case "YU_2136":
                     {
                         HXAxis grabRAxis = (HXAxis)Rrl9HMbCNQ.GetAxis(AxisType.Axis_GrabR.ToString());
-                        // Convert.ToSingle throws on an empty or non-numeric step, and a negative
-                        // step reverses the direction, so the clamp then guards the other end.
+                        // An empty or non-numeric step moves nothing, and a negative step reverses
+                        // the direction, so the clamp then guards the other end.
                         // Example: current 95, step 10, Max 100 gives 105, which is held at 100.
-                        float position = grabRAxis.GetCurrentPos() + Convert.ToSingle(tbGrabRJogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(tbGrabRJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
+                        float position = grabRAxis.GetCurrentPos() + step;
                         if (position > grabRAxis.MaxPosition)
                         {
                             position = grabRAxis.MaxPosition;
@@ -50,7 +55,12 @@ namespace DriverTest.UIView
                 case "YU_2098":
                     {
                         HXAxis grabRAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_GrabR.ToString());
-                        float position = grabRAxis.GetCurrentPos() - Convert.ToSingle(tbGrabRJogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(tbGrabRJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
+                        float position = grabRAxis.GetCurrentPos() - step;
                         if (position < grabRAxis.MinPosition)
                         {
                             position = grabRAxis.MinPosition;
@@ -61,7 +71,12 @@ namespace DriverTest.UIView
                 case "YU_1940":
                     {
                         HXAxis grabZAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_GrabZ.ToString());
-                        float position = grabZAxis.GetCurrentPos() + Convert.ToSingle(tbGrabZJogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(tbGrabZJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
+                        float position = grabZAxis.GetCurrentPos() + step;
                         if (position > grabZAxis.MaxPosition)
                         {
                             position = grabZAxis.MaxPosition;
@@ -72,7 +87,12 @@ namespace DriverTest.UIView
                 case "YU_1914":
                     {
                         HXAxis grabZAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_GrabZ.ToString());
-                        float position = grabZAxis.GetCurrentPos() - Convert.ToSingle(tbGrabZJogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(tbGrabZJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
+                        float position = grabZAxis.GetCurrentPos() - step;
                         if (position < grabZAxis.MinPosition)
                         {
                             position = grabZAxis.MinPosition;
@@ -83,13 +103,18 @@ namespace DriverTest.UIView
                 case "YU_2006":
                     {
                         HXAxis grabYAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_GrabY.ToString());
+                        float step;
+                        if (!float.TryParse(tbGrabYJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
                         float position;
                         // On the Y axis, the direction this button moves in depends on whether a
                         // method action is running: it adds the step while an action runs and
                         // subtracts it otherwise.
                         if (MethodAction.Instance.IsActionRuning())
                         {
-                            position = grabYAxis.GetCurrentPos() + Convert.ToSingle(tbGrabYJogMoveStep.Text);
+                            position = grabYAxis.GetCurrentPos() + step;
                             if (position > grabYAxis.MaxPosition)
                             {
                                 position = grabYAxis.MaxPosition;
@@ -97,7 +122,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            position = grabYAxis.GetCurrentPos() - Convert.ToSingle(tbGrabYJogMoveStep.Text);
+                            position = grabYAxis.GetCurrentPos() - step;
                             if (position < grabYAxis.MinPosition)
                             {
                                 position = grabYAxis.MinPosition;
@@ -109,12 +134,17 @@ namespace DriverTest.UIView
                 case "YD_1970":
                     {
                         HXAxis grabYAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_GrabY.ToString());
+                        float step;
+                        if (!float.TryParse(tbGrabYJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
                         float position;
                         // This is the mirror of the other Y button, so together the two buttons
                         // always move in opposite directions whatever the action state.
                         if (MethodAction.Instance.IsActionRuning())
                         {
-                            position = grabYAxis.GetCurrentPos() - Convert.ToSingle(tbGrabYJogMoveStep.Text);
+                            position = grabYAxis.GetCurrentPos() - step;
                             if (position < grabYAxis.MinPosition)
                             {
                                 position = grabYAxis.MinPosition;
@@ -122,7 +152,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            position = grabYAxis.GetCurrentPos() + Convert.ToSingle(tbGrabYJogMoveStep.Text);
+                            position = grabYAxis.GetCurrentPos() + step;
                             if (position > grabYAxis.MaxPosition)
                             {
                                 position = grabYAxis.MaxPosition;
@@ -134,7 +164,12 @@ namespace DriverTest.UIView
                 case "YU_2036":
                     {
                         HXAxis gripperAxis = (HXAxis)YFD9Q36vou.GetAxis(AxisType.Axis_Gripper.ToString());
-                        float position = gripperAxis.GetCurrentPos() - Convert.ToSingle(tbGrabJogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(tbGrabJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
+                        float position = gripperAxis.GetCurrentPos() - step;
                         if (position < gripperAxis.MinPosition)
                         {
                             position = gripperAxis.MinPosition;
@@ -145,7 +180,12 @@ namespace DriverTest.UIView
                 case "YU_2068":
                     {
                         HXAxis gripperAxis = (HXAxis)Rrl9HMbCNQ.GetAxis(AxisType.Axis_Gripper.ToString());
-                        float position = gripperAxis.GetCurrentPos() + Convert.ToSingle(tbGrabJogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(tbGrabJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
+                        float position = gripperAxis.GetCurrentPos() + step;
                         if (position > gripperAxis.MaxPosition)
                         {
                             position = gripperAxis.MaxPosition;
@@ -171,9 +211,11 @@ namespace DriverTest.UIView
         /// </summary>
         private void BtnTestAll_Click(object sender, RoutedEventArgs e)
         {
+            // The loop, the moves and Thread.Sleep run on a pool thread, so the window stays
+            // responsive while the 200 cycles run.
+            Task.Run(() =>
+            {
             int num = 0;
-            // The loop, the moves and Thread.Sleep all run on the UI thread, so the window stays
-            // unresponsive until all 200 cycles finish.
             while (num < 200)
             {
                 if (num % 2 == 0)
@@ -188,6 +230,7 @@ namespace DriverTest.UIView
                 }
                 num++;
             }
+            });
         }
     }
 }
