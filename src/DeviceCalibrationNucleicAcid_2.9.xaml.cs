@@ -118,6 +118,7 @@ namespace DriverTest.UIView
             }
             catch (Exception exers)
             {
+                this.ShowMessageBox(PromptText.DebugPrompt.user_title1, exers.Message);
             }
         }
 
