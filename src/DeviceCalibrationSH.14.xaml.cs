@@ -35,9 +35,13 @@ namespace DriverTest.UIView
             MessageBoxResult messageBoxResult = MessageBox.Show(CarrierCalibratePosName.Text + "," + "正在下载确定吗？", "提示", MessageBoxButton.OKCancel);
             if (messageBoxResult == MessageBoxResult.OK)
             {
-                // Convert.ToInt32 throws on an empty or non-numeric id, so the id box must hold a
-                // whole number before the run starts.
-                int carrierTypeId = Convert.ToInt32(CarrierCalibratePosId.Text.Trim());
+                // The id box must hold a whole number; otherwise the run does not start.
+                int carrierTypeId;
+                if (!int.TryParse(CarrierCalibratePosId.Text.Trim(), out carrierTypeId))
+                {
+                    MessageBox.Show("载具ID无效");
+                    return;
+                }
                 string carrierPosName = CarrierCalibratePosName.Text.Trim();
                 string channelText = ChannelChoicePos.Text.ToString();
                 if (!string.IsNullOrEmpty(channelText))
@@ -308,7 +312,7 @@ namespace DriverTest.UIView
                                 // Once, X then steps back by 2 and Y moves to the origin plus 10.
                                 // After that, X rises in 0.1 steps with Y fixed at the origin
                                 // until X is more than 2 past the origin, and the search ends.
-                                if (decreaseY < maxYoffset / step && Xy.X - refXy.X <= maxXoffset)
+                                if (decreaseY < maxYoffset / step && stepX == 0 && Xy.X - refXy.X <= maxXoffset)
                                 {
                                     Xy.X = refXy.X;
 
