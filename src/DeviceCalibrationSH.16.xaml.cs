@@ -14,6 +14,8 @@ namespace DriverTest.UIView
     /// 
     public partial class DeviceCalibrationSH : UserControl
     {
+        private int m_runId;
+
         #region 主方法
         /// <summary>
         /// Toggles the wear test: a call while running only clears IsEnable, and the running loop
@@ -28,6 +30,7 @@ namespace DriverTest.UIView
             else
             {
                 IsEnable = true;
+                int runId = ++m_runId;
                 HxResult result = new HxResult();
                 GripTransportMParam parameter = null;
 
@@ -37,7 +40,7 @@ namespace DriverTest.UIView
                 {
                     // Stop is honoured only between moves, so a move already sent to the gripper
                     // always runs to its end.
-                    if (!IsEnable)
+                    if (!IsEnable || runId != m_runId)
                     {
                         return;
                     }
@@ -66,7 +69,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    if (!IsEnable)
+                    if (!IsEnable || runId != m_runId)
                     {
                         return;
                     }
@@ -91,7 +94,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    if (!IsEnable)
+                    if (!IsEnable || runId != m_runId)
                     {
                         return;
                     }
@@ -114,7 +117,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    if (!IsEnable)
+                    if (!IsEnable || runId != m_runId)
                     {
                         return;
                     }
