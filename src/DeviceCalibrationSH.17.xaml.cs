@@ -10,6 +10,8 @@ namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationSH : UserControl
     {
+        private bool isCycleActive;
+
         /// <summary>
         /// A second click while a cycle runs only clears the flag, and the running cycle sees it at
         /// its next check between steps.
@@ -24,6 +26,9 @@ namespace DriverTest.UIView
                 this.isTestRunning = false;
                 return;
             }
+            // A start click is ignored until the stopped cycle's current step has returned.
+            if (this.isCycleActive) return;
+            this.isCycleActive = true;
             this.isTestRunning = true;
             int columnIndex = 0;
             int rowIndex = 0;
@@ -50,8 +55,8 @@ namespace DriverTest.UIView
             task = Task.Factory.StartNew(() => DriverHelper.MethodAction.m_MethodExecutorWH.LoadTips(loadTipsParam, hxResult));
             await task;
             // The next step starts only if this one reports EXECUTEOVER.
-            if (hxResult.Result != DriverLib.Engine.ResultType.EXECUTEOVER) return;
-            if (this.isTestRunning == false) return;
+            if (hxResult.Result != DriverLib.Engine.ResultType.EXECUTEOVER) { this.isCycleActive = false; return; }
+            if (this.isTestRunning == false) { this.isCycleActive = false; return; }
 
             ChoiceMParamWH choiceMParamWH = new ChoiceMParamWH();
             choiceMParamWH.armId = MethodAction.Instance.ArmIds[0];
@@ -64,8 +69,8 @@ namespace DriverTest.UIView
             hxResult = new DriverLib.Engine.HxResult();
             task = Task.Factory.StartNew(() => DriverHelper.MethodAction.m_MethodExecutorWH.Choice(choiceMParamWH, hxResult));
             await task;
-            if (hxResult.Result != DriverLib.Engine.ResultType.EXECUTEOVER) return;
-            if (this.isTestRunning == false) return;
+            if (hxResult.Result != DriverLib.Engine.ResultType.EXECUTEOVER) { this.isCycleActive = false; return; }
+            if (this.isTestRunning == false) { this.isCycleActive = false; return; }
 
             UnloadTipsMParamWH unloadTipsParam = new UnloadTipsMParamWH();
             unloadTipsParam.armId = MethodAction.Instance.ArmIds[0];
@@ -80,6 +85,7 @@ namespace DriverTest.UIView
             task = Task.Factory.StartNew(() => DriverHelper.MethodAction.m_MethodExecutorWH.UnloadTips(unloadTipsParam, hxResult));
             await task;
             this.isTestRunning = false;
+            this.isCycleActive = false;
         }
     }
 }
