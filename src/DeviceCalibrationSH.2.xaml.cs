@@ -139,9 +139,11 @@ namespace DriverTest.UIView
             }
 
             // Channel numbers run from 1 to the tip count, e.g. TipsAll of 8 gives "1" to "8".
-            // This line needs the tips component, because it reads OqcpK8h2XZ without a null
-            // check.
-            JcapaFwN2p = Enumerable.Range(1, Convert.ToInt32(OqcpK8h2XZ.TipsAll)).Select(u => u.ToString()).ToList();
+            // Without the tips component the constructor default list is kept.
+            if (OqcpK8h2XZ != null)
+            {
+                JcapaFwN2p = Enumerable.Range(1, Convert.ToInt32(OqcpK8h2XZ.TipsAll)).Select(u => u.ToString()).ToList();
+            }
 
             head.ItemsSource = yvmpn7xNB4;
             if (yvmpn7xNB4.Count > 0)
