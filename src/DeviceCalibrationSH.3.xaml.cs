@@ -44,7 +44,7 @@ namespace DriverTest.UIView
 
         private void wq2UO4ee9f(object sender, RoutedEventArgs e) {
             bool judge = head.SelectedItem?.ToString() == AxesConfig.COAXIAL_CAMERA;
-            if (!judge) return;
+            if (!judge || aoGpYJuEsY == null || OqcpK8h2XZ == null) return;
             // The position is read before stopping, and its axis points decide which Z axes are
             // stopped.
             var axis = (AxisSet)aoGpYJuEsY.GetNowAxesPosition(1);
