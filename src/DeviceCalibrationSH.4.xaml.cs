@@ -32,10 +32,12 @@ namespace DriverTest.UIView
                     {
                         var axisSet = aoGpYJuEsY.GetAxisSet(1);
                         var axis = OqcpK8h2XZ.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
-                        // A step that is not a number makes float.Parse throw here, before any
+                        // A step that is not a number returns here, before any
                         // motion. Moving up is clamped to MaxLimit, e.g. 95 + 10 with a limit of
                         // 100 gives 100.
-                        var target = axis.Position + float.Parse(JogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(JogMoveStep.Text, out step)) return;
+                        var target = axis.Position + step;
                         if (target > axis.MaxLimit) target = axis.MaxLimit;
                         bool isSafe = false, needLift = false;
                         List<int> conflicts = null;
@@ -67,7 +69,9 @@ namespace DriverTest.UIView
                         var axis = OqcpK8h2XZ.GetAxis(axisSet.AxisIds[channel.SelectedIndex]);
                         // Moving down is clamped to MinLimit the same way, e.g. 3 - 5 with a limit
                         // of 0 gives 0.
-                        var target = axis.Position - float.Parse(JogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(JogMoveStep.Text, out step)) return;
+                        var target = axis.Position - step;
                         if (target < axis.MinLimit) target = axis.MinLimit;
                         bool isSafe = false, needLift = false;
                         List<int> conflicts = null;
