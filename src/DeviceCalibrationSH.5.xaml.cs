@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -76,7 +77,7 @@ namespace DriverTest.UIView
             }
         }
 
-        private void Single_Axis_Left_Click(object sender, RoutedEventArgs e)
+        private async void Single_Axis_Left_Click(object sender, RoutedEventArgs e)
         {
             for (int i = 0; i < 200; ++i)
             {
@@ -84,17 +85,17 @@ namespace DriverTest.UIView
                 aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                 if (single)
                 {
-                    Thread.Sleep(1000);
+                    await Task.Delay(1000);
                 }
                 else
                 {
                     //延时3s
-                    Thread.Sleep(3000);
+                    await Task.Delay(3000);
                 }
             }
         }
 
-        private void CalibrationTest_Click(object sender, RoutedEventArgs e)
+        private async void CalibrationTest_Click(object sender, RoutedEventArgs e)
         {
             for(int i = 0; i < 200; ++i)
             {
@@ -102,19 +103,19 @@ namespace DriverTest.UIView
                 if(isSingle)
                 {
                     aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
-                    Thread.Sleep(1000);
+                    await Task.Delay(1000);
                 }
                 else
                 {
                     //吸真空60KPa
                     aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 60f, 100, true);
                     //延时3s
-                    Thread.Sleep(3000);
+                    await Task.Delay(3000);
                 }
             }
         }
 
-        private void Opera_Left_Click(object sender, RoutedEventArgs e)
+        private async void Opera_Left_Click(object sender, RoutedEventArgs e)
         {
             for (int i = 0; i < 200; ++i)
             {
@@ -122,12 +123,12 @@ namespace DriverTest.UIView
                 aoGpYJuEsY.JogMove(StaticConfig.XY_LARGE_SUCK, 0f, 100, true);
                 if (isSingle)
                 {
-                    Thread.Sleep(1000);
+                    await Task.Delay(1000);
                 }
                 else
                 {
                     //延时3s
-                    Thread.Sleep(3000);
+                    await Task.Delay(3000);
                 }
             }
         }
