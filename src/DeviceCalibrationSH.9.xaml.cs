@@ -108,8 +108,9 @@ namespace DriverTest.UIView
 
                 SaveData();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("校准失败：" + ex.Message);
             }
         }
 
@@ -124,7 +125,12 @@ namespace DriverTest.UIView
         {
             if (tbGrabDestPos.Text.Length > 0)
             {
-                float target = Convert.ToSingle(tbGrabDestPos.Text);
+                float target;
+                if (!float.TryParse(tbGrabDestPos.Text, out target))
+                {
+                    MessageBox.Show("请输入有效的目标位置！");
+                    return;
+                }
                 HXAxis axis = qWip3wMEKt.GetAxis(AxisType.AX_Z.ToString());
                 bool result;
                 // Moving down uses the lower speed argument of 30 instead of 100.
