@@ -17,7 +17,7 @@ namespace DriverTest.UIView
     {
         /// <summary>
         /// Handles the calibration move click. It is async void, so it must never throw. The catch
-        /// below swallows every exception, and the finally always clears isBUSY, whatever path ends
+        /// below shows every exception, and the finally always clears isBUSY, whatever path ends
         /// the move.
         /// </summary>
         private async void CalibrationMove(object sender, RoutedEventArgs e)
@@ -103,12 +103,28 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                // A failed parse leaves the value at 0, so text that is not a number moves the
-                // axis to 0.
-                float.TryParse(X, out pX);
-                float.TryParse(Y, out pY);
-                float.TryParse(Z, out pZ);
-                float.TryParse(R, out pR);
+                // Text that is not a number is refused before any axis moves. R is refused only
+                // when it is required.
+                if (!float.TryParse(X, out pX))
+                {
+                    MessageBox.Show("请输入X值");
+                    return;
+                }
+                if (!float.TryParse(Y, out pY))
+                {
+                    MessageBox.Show("请输入Y值");
+                    return;
+                }
+                if (!float.TryParse(Z, out pZ))
+                {
+                    MessageBox.Show("请输入Z值");
+                    return;
+                }
+                if (!float.TryParse(R, out pR) && idArmComboBox.SelectedIndex == 2)
+                {
+                    MessageBox.Show("请输入R值");
+                    return;
+                }
                 var ret = false;
 
                 // Index 0 (or -1 with nothing selected) drives a single arm by axis set
@@ -246,8 +262,9 @@ namespace DriverTest.UIView
                     MessageBox.Show("执行" + (ret ? "成功" : "失败"));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("执行失败：" + ex.Message);
             }
             finally
             {
