@@ -219,8 +219,9 @@ namespace DriverTest.UIView
                 }
                 I8ueu0yMyN();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                QUcuq24EZ75FexPdkgO(ex.Message);
             }
         }
     }
