@@ -112,8 +112,8 @@ namespace DriverTest.UIView
         private void OnControllerHome(object sender, RoutedEventArgs e)
         {
             int err = 0;
-            // These test handlers drive a fixed entry in AxisCollect (index 1), while stop uses
-            // index 0, so stop does not address the same axis.
+            // These test handlers drive a fixed entry in AxisCollect (index 1), and stop uses the
+            // same index, so stop addresses the same axis.
             DriverLibrary.HXAxis hXAxis = tjbcuDUCMn.AxisCollect[1];
             // The returned error code is stored but never checked or shown.
             err = tjbcuDUCMn.HomeSingle(hXAxis, 60);
@@ -138,7 +138,7 @@ namespace DriverTest.UIView
         private void OnControllerStop(object sender, RoutedEventArgs e)
         {
             int err = 0;
-            DriverLibrary.HXAxis hXAxis = tjbcuDUCMn.AxisCollect[0];
+            DriverLibrary.HXAxis hXAxis = tjbcuDUCMn.AxisCollect[1];
             err = tjbcuDUCMn.StopMove(hXAxis);
         }
 
