@@ -70,13 +70,17 @@ namespace DriverTest.UIView
                 MessageBox.Show("");
                 return;
             }
-            // TryParse results are ignored, so non-numeric text yields 0 for that coordinate; the
+            // Non-numeric text in any coordinate field rejects the input; the
             // empty checks above only reject blank fields.
-            float.TryParse(tbGrabDestPos.Text, out grabPos);
-            float.TryParse(tbXDestPos.Text, out destX);
-            float.TryParse(tbGrabYDestPos.Text, out destY);
-            float.TryParse(tbGrabZDestPos.Text, out destZ);
-            float.TryParse(tbGrabRDestPos.Text, out destR);
+            if (!float.TryParse(tbGrabDestPos.Text, out grabPos)
+                || !float.TryParse(tbXDestPos.Text, out destX)
+                || !float.TryParse(tbGrabYDestPos.Text, out destY)
+                || !float.TryParse(tbGrabZDestPos.Text, out destZ)
+                || !float.TryParse(tbGrabRDestPos.Text, out destR))
+            {
+                MessageBox.Show("");
+                return;
+            }
             if (MessageBox.Show("", "", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
                 return;
