@@ -94,11 +94,13 @@ namespace DriverTest.UIView
                 }
 
                 // TryParse leaves the out value at 0 when the text is not a number. Non-empty but
-                // unparsable text therefore moves toward coordinate 0 rather than stopping here.
-                float.TryParse(TxText, out x);
-                float.TryParse(TyText, out y);
-                float.TryParse(TzText, out z);
-                float.TryParse(TwText, out w);
+                // unparsable text therefore stops the command here; an empty W still means 0.
+                if (!float.TryParse(TxText, out x) || !float.TryParse(TyText, out y) || !float.TryParse(TzText, out z)
+                    || (!float.TryParse(TwText, out w) && !string.IsNullOrEmpty(TwText)))
+                {
+                    Logger($"坐标格式错误！");
+                    return;
+                }
                 success = false;
                 // Busy is set only after input checks pass. Every later return, and any exception,
                 // still reaches the finally block, so the flag is always cleared.
@@ -334,8 +336,9 @@ namespace DriverTest.UIView
                     #endregion
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger("机械手调试异常：" + ex.Message);
             }
             finally
             {
