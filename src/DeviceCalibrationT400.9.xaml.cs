@@ -40,7 +40,7 @@ namespace DriverTest.UIView
 
                     // Each value is rounded to 3 decimals and parsed through the current culture's
                     // string form, so "12.34567" is stored as 12.346; non-numeric text throws and
-                    // is swallowed by the catch, leaving earlier fields of this point already
+                    // is reported by the catch, leaving earlier fields of this point already
                     // changed.
                     p.X = float.Parse(Math.Round(double.Parse(tbXMovePos1.Text), 3).ToString());
                     p.Y = float.Parse(Math.Round(double.Parse(tbYMovePos1.Text), 3).ToString());
@@ -91,8 +91,9 @@ namespace DriverTest.UIView
                 // The file is written only after a point was written without an exception.
                 WriteCalibrationFile();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
                 return;
             }
         }
