@@ -12,6 +12,9 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationT400 : UserControl
     {
+        // Identifies the current gripper test run, so a loop from an earlier run can tell it is stale.
+        private int gripperRunId;
+
         public async Task RunCalibrationAsync()
         {
             // Each press toggles the test. A press during a run only clears the flag and returns,
@@ -23,6 +26,7 @@ namespace DriverTest.UIView
             else
             {
                 isGripperTesting = true;
+                int runId = ++gripperRunId;
 
                 HxResult result = new HxResult();
                 GripTransportMParam param1 = null;
@@ -34,7 +38,7 @@ namespace DriverTest.UIView
                     // A second press only clears this flag while a move is awaited, so the test
                     // stops before the next move. The move already in progress always runs to its
                     // end.
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperRunId)
                         return;
 
                     // 夹紧
@@ -59,7 +63,7 @@ namespace DriverTest.UIView
                     if (result.Result != ResultType.Ok)
                         return;
 
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperRunId)
                         return;
 
                     // 松开
@@ -79,7 +83,7 @@ namespace DriverTest.UIView
                     if (result.Result != ResultType.Ok)
                         return;
 
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperRunId)
                         return;
 
                     // 夹紧
@@ -99,7 +103,7 @@ namespace DriverTest.UIView
                     if (result.Result != ResultType.Ok)
                         return;
 
-                    if (!isGripperTesting)
+                    if (!isGripperTesting || runId != gripperRunId)
                         return;
 
                     // 松开
