@@ -246,7 +246,7 @@ namespace DriverTest.UIView
 
         private void Element_MouseMove(object sender, MouseEventArgs e)
         {
-            if (sender is FrameworkElement element && !moveEnabled)
+            if (sender is FrameworkElement element && moveEnabled)
             {
                 // The margin is measured against the nearest Canvas ancestor. If there is none,
                 // GetPosition gets null and measures relative to the element's root.
@@ -308,7 +308,7 @@ namespace DriverTest.UIView
 
             DependencyObject currentObj = window;
             DependencyObject parent = null;
-            while (parent == null && currentObj != null)
+            while (currentObj != null)
             {
                 DependencyObject logicalParent = LogicalTreeHelper.GetParent(currentObj);
                 DependencyObject visualParent = VisualTreeHelper.GetParent(currentObj);
