@@ -32,11 +32,14 @@ namespace DriverTest.UIView
             });
         }
 
-        private void ToggleSwitch_Click_5(object sender, RoutedEventArgs e)
+        private async void ToggleSwitch_Click_5(object sender, RoutedEventArgs e)
         {
-            // Called synchronously, so the UI thread waits until WaitHelp returns, bounded by the
+            // Runs on a background task, which waits until WaitHelp returns, bounded by the
             // limit of 60, for the dispensing sequence to end on e12RXTCCE3.
-            bool b1 = WaitHelp(e12RXTCCE3, "加药序列结束", 60);
+            bool b1 = false;
+            await ThreadHX.RunOnTask(() => {
+                b1 = WaitHelp(e12RXTCCE3, "加药序列结束", 60);
+            });
             // A false result means the joint did not get back to its last position and the
             // operator must check it by hand.
             MessageBox_HX.ShowDialog("万向节回到" + (b1 ? "上次位置" : "失败，需要手动检查"));
