@@ -20,7 +20,7 @@ namespace DriverTest.UIView
             internal void MoveAndAspirate()
             {
                 // Only the selected channel goes in this list. The safe-height branch below moves
-                // every channel in AxisChoiceChannelS, not just this one.
+                // only this channel as well.
                 IEnumerable<string> channels = new List<string>() { AVhZ1oZ4LO1.AxisChoiceChannelS[P01Z1YdIJoB] };
                 // Each step stores its result in JKfZ1K4d2J3 and returns early on false, so the
                 // tips are never lowered unless the XY move succeeded.
@@ -47,9 +47,9 @@ namespace DriverTest.UIView
                 }
                 else if (canMoveToSafeHeights)
                 {
-                    // The tips stop at the heights from CheckSafeMoveZ, not at IoaZ1aggxgB, and
+                    // The tip stops at the height from CheckSafeMoveZ, not at IoaZ1aggxgB, and
                     // the sequence then goes on to aspirate from there.
-                    JKfZ1K4d2J3 = r6iZ13P05Gf.jfpRfmfIu0.MoveAbsZ(AVhZ1oZ4LO1.AxisChoiceChannelS, safeHeights, 100);
+                    JKfZ1K4d2J3 = r6iZ13P05Gf.jfpRfmfIu0.MoveAbsZ(channels, safeHeights, 100);
                 }
                 else
                 {
