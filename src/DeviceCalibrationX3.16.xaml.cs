@@ -60,13 +60,17 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // TryParse writes straight into the config fields, and non-numeric text leaves the
-            // field at 0.
-            float.TryParse(tbGrabDestPos.Text, out config.GripperDest);
-            float.TryParse(tbXDestPos.Text, out config.XDest);
-            float.TryParse(tbGrabYDestPos.Text, out config.YDest);
-            float.TryParse(tbGrabZDestPos.Text, out config.ZDest);
-            float.TryParse(tbGrabRDestPos.Text, out config.RDest);
+            // TryParse writes straight into the config fields, and non-numeric text in any
+            // field stops the transfer.
+            if (!float.TryParse(tbGrabDestPos.Text, out config.GripperDest) ||
+                !float.TryParse(tbXDestPos.Text, out config.XDest) ||
+                !float.TryParse(tbGrabYDestPos.Text, out config.YDest) ||
+                !float.TryParse(tbGrabZDestPos.Text, out config.ZDest) ||
+                !float.TryParse(tbGrabRDestPos.Text, out config.RDest))
+            {
+                MessageBox.Show("数据格式错误");
+                return;
+            }
 
             var ret = MessageBox.Show("此过程会卸载治具安装夹具，请确认一侧已经松开治具且另一侧未被拆下，取机距离和校正距离均不设为0。",
                 "请确认！", MessageBoxButton.OKCancel);
