@@ -2,6 +2,7 @@ using DriverLibrary;
 using DriverTest.Common;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
@@ -90,13 +91,28 @@ namespace DriverTest.UIView
                         MessageBoxExt.Show(("Cảnh Báo"), ("Nhập vị trí R dịch chuyển"));
                         return;
                     }
-                    // TryParse sets the value to 0 when parsing fails, so text that is not a
-                    // number moves that axis to 0. Parsing uses the current culture's decimal
-                    // separator.
-                    float.TryParse(strMovePosX, out x);
-                    float.TryParse(strMovePosY, out y);
-                    float.TryParse(strMovePosZ, out z);
-                    float.TryParse(strMovePosR, out r);
+                    // Text that is not a number stops the move. An empty R is taken as 0.
+                    // Parsing uses the current culture's decimal separator.
+                    if (!float.TryParse(strMovePosX, NumberStyles.Float, CultureInfo.CurrentCulture, out x))
+                    {
+                        MessageBoxExt.Show(("Cảnh Báo"), ("Nhập vị trí X dịch chuyển"));
+                        return;
+                    }
+                    if (!float.TryParse(strMovePosY, NumberStyles.Float, CultureInfo.CurrentCulture, out y))
+                    {
+                        MessageBoxExt.Show(("Cảnh Báo"), ("Nhập vị trí Y dịch chuyển"));
+                        return;
+                    }
+                    if (!float.TryParse(strMovePosZ, NumberStyles.Float, CultureInfo.CurrentCulture, out z))
+                    {
+                        MessageBoxExt.Show(("Cảnh Báo"), ("Nhập vị trí Z dịch chuyển"));
+                        return;
+                    }
+                    if (!float.TryParse(strMovePosR, NumberStyles.Float, CultureInfo.CurrentCulture, out r) && !string.IsNullOrEmpty(strMovePosR))
+                    {
+                        MessageBoxExt.Show(("Cảnh Báo"), ("Nhập vị trí R dịch chuyển"));
+                        return;
+                    }
                     bool ret = false;
                     // The busy flag is set only after input validation, so the early returns above
                     // never leave it set. The finally block clears it on every later exit,
@@ -333,8 +349,9 @@ namespace DriverTest.UIView
                         MessageBoxExt.Show(("Cảnh Báo"), string.Format(("Di chuyển tới điểm {0}"), _Module.Language.TranslateData(ret ? "OK" : "NG")));
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBoxExt.Show(("Cảnh Báo"), ex.Message);
                 }
             }
             finally
