@@ -16,9 +16,13 @@ namespace DriverTest.UIView
             if (tbGrabRDestPos.Text.Length > 0)
             {
                 var moveResult = false;
-                // float.Parse throws on non-numeric text, and the exception escapes this async
-                // void handler.
-                var destPos = float.Parse(tbGrabRDestPos.Text);
+                // Non-numeric text is rejected before any move is attempted.
+                float destPos;
+                if (!float.TryParse(tbGrabRDestPos.Text, out destPos))
+                {
+                    MessageBox.Show("请输入坐标位置");
+                    return;
+                }
 
                 // The move runs on a pool thread so the UI stays responsive; moveResult is read
                 // only after the await returns to the UI thread.
