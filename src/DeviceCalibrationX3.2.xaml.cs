@@ -109,7 +109,10 @@ namespace DriverTest.UIView
             rroRAMP4L3 = new List<string>() { "全部" };
             this.knKRlpoMeL = new List<string>() { "移载X轴", "升降旋转Z轴" };
             // One channel entry per tip, numbered from "1". For example, 8 tips give "1" to "8".
-            a91RQRmsCr = Enumerable.Range(1, EZHZh6yitUnCohOlwhj(jfpRfmfIu0.TipsAll)).Select(x => x.ToString()).ToList();
+            if (jfpRfmfIu0 != null)
+            {
+                a91RQRmsCr = Enumerable.Range(1, EZHZh6yitUnCohOlwhj(jfpRfmfIu0.TipsAll)).Select(x => x.ToString()).ToList();
+            }
             s.ForEach(x => this.listviewPlate.Items.Remove(x));
 
             this.head.ItemsSource = rroRAMP4L3;
