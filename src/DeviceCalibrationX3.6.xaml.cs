@@ -12,11 +12,13 @@ namespace DriverTest.UIView
     {
         private void idMoveCenterOne_Btn(object sender, System.Windows.RoutedEventArgs e)
         {
-            // Runs on the UI thread, so the screen stops responding until all 200 moves finish,
+            // Runs on a pool thread, so the screen stays responsive while all 200 moves finish,
             // which is about 100 × 1 s + 100 × 3 s = 400 s of sleep alone.
             var index = 0;
             bool isSleep = false;
             bool isLoop = false;
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
             while (true)
             {
                 isLoop = index < 200;
@@ -37,6 +39,7 @@ namespace DriverTest.UIView
                 }
                 index++;
             }
+            });
         }
 
         //--MethodAction--移动到选定位置
