@@ -100,10 +100,10 @@ namespace DriverTest.UIView
                 }
 
                 // This runs only if every parse succeeded. A bad number or a missing key jumps to
-                // the empty catch, so nothing is saved and no message is shown.
+                // the catch, so nothing is saved and the error message is shown.
                 TgsDIu1cP3();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { MsgView.execute_Message("Save failed: " + ex.Message); }
         }
 
         private void btnCalculate_Click(object e, RoutedEventArgs o)
