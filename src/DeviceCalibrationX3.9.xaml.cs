@@ -18,9 +18,9 @@ namespace DriverTest.UIView
                 int set = 1;
                 await KcndR89Ww2.SetMotorParamAsync(set);    //设置电机参数
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-               
+                MessageBox_HX.ShowDialog($"设置电机参数失败\r\n{ex.Message}", "异常", EMessageBoxButton_HX.OK);
             }
         }
 
