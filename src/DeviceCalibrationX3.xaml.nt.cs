@@ -47,12 +47,15 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // The TryParse results are not checked, so text that is not a number leaves that
-            // coordinate at 0 and calibration goes ahead with it.
-            float.TryParse(this.tbXDestPos.Text, out x);
-            float.TryParse(this.tbYDestPos.Text, out y);
-            float.TryParse(this.tbZDestPos.Text, out z);
-            float.TryParse(this.tbDDestPos.Text, out d);
+            // Text that is not a number stops here before calibration starts.
+            if (!float.TryParse(this.tbXDestPos.Text, out x) ||
+                !float.TryParse(this.tbYDestPos.Text, out y) ||
+                !float.TryParse(this.tbZDestPos.Text, out z) ||
+                !float.TryParse(this.tbDDestPos.Text, out d))
+            {
+                MessageBox.Show("坐标输入无效");
+                return;
+            }
 
             // The head list is zero-based while GetAxisSet is called with one added, so the first
             // head maps to 1 and no selection maps to 0.
