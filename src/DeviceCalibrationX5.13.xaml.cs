@@ -484,9 +484,6 @@ namespace DriverTest.UIView
 
         private void HardInit_Click(object sender, RoutedEventArgs e)
         {
-            // Read here on the UI thread, because the worker below must not touch PropertyGrid1
-            // itself.
-            object selectedObject = PropertyGrid1.SelectedObject;
             // Runs on a thread-pool thread, so every change to Loading goes through
             // Dispatcher.Invoke. The overlay is hidden on each exit path, including both failure
             // returns.
@@ -495,7 +492,7 @@ namespace DriverTest.UIView
                 Dispatcher.Invoke(() => Loading.Visibility = Visibility.Visible);
                 DriverLib.Engine.HxResult result = null;
                 // Homing is attempted only after the CAN connection reports success.
-                result = (DriverLib.Engine.HxResult)((DriverLib.Engine.DeviceParam)selectedObject).ConnectCAN();
+                result = (DriverLib.Engine.HxResult)((DriverLib.Engine.DeviceParam)HXDevice.EmDevice).ConnectCAN();
                 if (result.Rt)
                 {
                     // Homing is invoked three times in a row, and result holds only the last
