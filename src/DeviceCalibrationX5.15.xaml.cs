@@ -88,31 +88,56 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Non-empty text that does not parse as a float leaves the position at 0, and that 0
-            // is passed to the calibration.
+            // Non-empty text that does not parse as a float is rejected before the calibration
+            // starts.
             if (float.TryParse(tbGrabRDestPos.Text, out var v1OFsetA))
             {
                 grabRDestPos = v1OFsetA;
+            }
+            else
+            {
+                MessageBox.Show("Please input a valid grab R destination position.");
+                return;
             }
 
             if (float.TryParse(tbGrabDestPos.Text, out var v2OFsetA))
             {
                 grabDestPos = v2OFsetA;
             }
+            else
+            {
+                MessageBox.Show("Please input a valid grab destination position.");
+                return;
+            }
 
             if (float.TryParse(tbGrabZDestPos.Text, out var v3OFsetA))
             {
                 grabZDestPos = v3OFsetA;
+            }
+            else
+            {
+                MessageBox.Show("Please input a valid grab Z destination position.");
+                return;
             }
 
             if (float.TryParse(tbXDestPos.Text, out var v2XDestPos))
             {
                 xDestPos = v2XDestPos;
             }
+            else
+            {
+                MessageBox.Show("Please input a valid X destination position.");
+                return;
+            }
 
             if (float.TryParse(tbGrabYDestPos.Text, out var v3YDestPos))
             {
                 grabYDestPos = v3YDestPos;
+            }
+            else
+            {
+                MessageBox.Show("Please input a valid grab Y destination position.");
+                return;
             }
 
             // Positions are validated before the confirmation, so the operator is asked only once
@@ -147,7 +172,16 @@ namespace DriverTest.UIView
                     grabYDestPos,
                     isLoosenFirst);
             });
-            await task;
+            try
+            {
+                await task;
+            }
+            catch (Exception ex)
+            {
+                IsBusy = false;
+                MessageBox.Show(ex.Message);
+                return;
+            }
 
             // Reached only after the await, back on the UI thread, so the button accepts a new
             // run.
