@@ -426,20 +426,18 @@ namespace DriverTest.UIView
                 HXAxCore._config.CurrentAxisSet.Gripper.TransVel = 50;
                 var startTime = TimeTools.GetTimeMilliSeconds();
                 WMPVoiceHelper.PlayVoiceTips($"开始贴枪尖之间的高度");
-                // TipType.Count() counts characters, not the comma-separated entries, so index can
-                // exceed the number of tip types and Split(',')[index] can throw.
-                for (int index = 0; index < HXAxCore._config.CurrentAxisSet.TipType.Count(); index++)
+                var previousZ = 0.0f; //上一个Tip的Z值
+                // The loop runs once per comma-separated entry of TipType.
+                for (int index = 0; index < HXAxCore._config.CurrentAxisSet.TipType.Split(',').Length; index++)
                 {
+                    startTime = TimeTools.GetTimeMilliSeconds();
                     Thread.Sleep(500);
-                    // The 3000 ms budget starts before the loop, and there are 500 ms sleeps each
-                    // iteration, so the loop breaks after a few iterations — before index ever
-                    // reaches 17.
+                    // The 3000 ms budget restarts at the top of each iteration.
                     if ((TimeTools.GetTimeMilliSeconds() - startTime) > 3000)
                         break; ;
                     previousIndexTips = 0; //重新找Tip
 
                     //2024-04-29   这里作用是计算tip头之间Z轴的取枪安全距离
-                    var previousZ = 0.0f; //上一个Tip的Z值
                     float curZ = 0.0f;    //当前Tip的Z值
                     if (index < 17)
                         continue;  //跳过
@@ -488,6 +486,7 @@ namespace DriverTest.UIView
                     {
                         curZ = HXAxCore._axesComp.GetAxisSet(1).AxisChoiceChannelZ.CurPos;
                         WMPVoiceHelper.PlayVoiceTips($"{tipType}与上一个间隔{previousZ - curZ}毫米");
+                        previousZ = curZ;
                     }
 
                     //取走
