@@ -93,9 +93,10 @@ namespace DriverTest.UIView
                         // it holds the RowCount of the last wash glo that had a mapped position.
                         // It stays 0 when none do.
                         WashnumOfCol = glo.RowCount;
-                        // Keys are the 1-based map indexes, so a second wash glo mapping the same
-                        // index makes Add throw ArgumentException.
-                        listWashBoarPos.Add(i, new Point3D(pos.X, pos.Y - y_offsetDis, pos.Z));
+                        // Keys are the 1-based map indexes, so only the first wash glo mapping an
+                        // index is kept.
+                        if (!listWashBoarPos.ContainsKey(i))
+                            listWashBoarPos.Add(i, new Point3D(pos.X, pos.Y - y_offsetDis, pos.Z));
                     }
                 }
             }
@@ -156,7 +157,7 @@ namespace DriverTest.UIView
             for (int i = 0; i < index; i++)
             {
                 // Take returns fewer than ChannelNum items on the last partial group. RemoveRange
-                // below then throws ArgumentException once fewer than ChannelNum items remain.
+                // below removes only the items taken.
                 var numb = inoperationitPostion.Take(ChannelNum).ToList();
                 var channelstar = numb[0].armId;
                 numb = numb.OrderBy(x => x.armId).ToList();
@@ -177,10 +178,10 @@ namespace DriverTest.UIView
                         }
                     }
                 test.Add(numb);
-                inoperationitPostion.RemoveRange(0, ChannelNum);
+                inoperationitPostion.RemoveRange(0, numb.Count);
             }
-            // Each group runs strictly one after another on the UI thread, since the waits below
-            // block.
+            // Each group runs strictly one after another on the UI thread, since each group awaits
+            // its coating before the next starts.
             for (var i = 0; i < test.Count; i++)
             {
                 if (Device.GetUState() != RUN_STATE.Idle)
@@ -232,10 +233,10 @@ namespace DriverTest.UIView
                     return Device.TrayCoating(choiceMParamWH);
                 }));
 
-                // There is only one task, so WhenAll then Wait blocks the UI thread until
-                // TrayCoating returns. Its bool result is discarded.
+                // There is only one task, so awaiting WhenAll resumes once TrayCoating
+                // returns. Its bool result is discarded.
                 var S0 = System.Threading.Tasks.Task.WhenAll(tasks);
-                S0.Wait();
+                await S0;
                 //进行滑环
                 Device.UpdateSensiFailNum(0);
                 // The reference height is read from position 1 of the first glo at washglos[9].
@@ -276,8 +277,8 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // This body runs off the UI thread. MessageBox calls work there, but registerRes
-            // touches WPF elements and may need the dispatcher.
+            // This body runs off the UI thread. MessageBox calls work there, and registerRes
+            // touches WPF elements so it runs on the dispatcher.
             await Task.Factory.StartNew(() =>
             {
                 // The handler is added on every Load, so repeated loads stack duplicate
@@ -292,7 +293,7 @@ namespace DriverTest.UIView
                 else
                 {
                     this.TmsmgrInfo = tmsmgrInfo;
-                    registerRes();
+                    Dispatcher.Invoke(new Action(registerRes));
                     foreach (var sfinfo in tmsmgrInfo.Sdfinfo)
                     {
                         // This copies the created state and physical number back onto the matching
@@ -438,7 +439,7 @@ namespace DriverTest.UIView
             }));
 
             var S0 = System.Threading.Tasks.Task.WhenAll(tasks);
-            S0.Wait();
+            await S0;
             // The reference Z comes from glo9 position 1. The coating result goes unused.
             bool result2 = SenCoating((float)glo9.GetActualPositionManager().GetActualPosMao(1).Z, Z, X, Y);
 
