@@ -11,6 +11,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationX5 : UserControl
     {
+        private int runGeneration;
         /// <summary>
         /// Each press toggles the run. A second press only clears the flag, and the running loop
         /// sees it at its next check, so the move in progress finishes first.
@@ -24,6 +25,7 @@ namespace DriverTest.UIView
             else
             {
                 isRunning = true;
+                int generation = ++runGeneration;
                 HxResult result = new HxResult();
                 GripTransportMParam param = null;
 
@@ -32,7 +34,7 @@ namespace DriverTest.UIView
                 for (int i = 0; i < 100; i++)
                 {
                     // Stop is checked only between moves, never during one.
-                    if (!isRunning)
+                    if (!isRunning || generation != runGeneration)
                         return;
 
                     param = new GripTransportMParam();
@@ -54,9 +56,9 @@ namespace DriverTest.UIView
                     // Any result other than OK ends the whole run, and the count is not updated
                     // for that cycle.
                     if (result.Result != ResultType.OK)
-                        return;
+                        break;
 
-                    if (!isRunning)
+                    if (!isRunning || generation != runGeneration)
                         return;
 
                     param = new GripTransportMParam();
@@ -73,9 +75,9 @@ namespace DriverTest.UIView
                     result = new HxResult();
                     await Task.Factory.StartNew(() => result = MainWindow.motion_transport.GripTransportMove(param));
                     if (result.Result != ResultType.OK)
-                        return;
+                        break;
 
-                    if (!isRunning)
+                    if (!isRunning || generation != runGeneration)
                         return;
 
                     param = new GripTransportMParam();
@@ -92,9 +94,9 @@ namespace DriverTest.UIView
                     result = new HxResult();
                     await Task.Factory.StartNew(() => result = MainWindow.motion_transport.GripTransportMove(param));
                     if (result.Result != ResultType.OK)
-                        return;
+                        break;
 
-                    if (!isRunning)
+                    if (!isRunning || generation != runGeneration)
                         return;
 
                     param = new GripTransportMParam();
@@ -111,14 +113,16 @@ namespace DriverTest.UIView
                     result = new HxResult();
                     await Task.Factory.StartNew(() => result = MainWindow.motion_transport.GripTransportMove(param));
                     if (result.Result != ResultType.OK)
-                        return;
+                        break;
 
                     // The count is shown only after all four moves of a cycle succeed. For
                     // example, it reads 3 once the third cycle completes.
                     tbGripperCount.Text = "grip count ---> " + (i + 1);
                 }
+                if (generation != runGeneration)
+                    return;
             }
-            // Reached when a stop press is handled or when all 100 cycles complete.
+            // Reached when a stop press is handled, a move fails, or all 100 cycles complete.
             isRunning = false;
         }
     }
