@@ -90,12 +90,14 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                // TryParse results are ignored, so non-numeric text is read as 0 and the run goes
-                // on with that value.
-                float.TryParse(xStr, out x);
-                float.TryParse(yStr, out y);
-                float.TryParse(zStr, out z);
-                float.TryParse(rStr, out r);
+                // Non-numeric text stops the run. An empty R is allowed where R is not required
+                // and is read as 0.
+                if (!float.TryParse(xStr, out x) || !float.TryParse(yStr, out y) || !float.TryParse(zStr, out z)
+                    || (!float.TryParse(rStr, out r) && !string.IsNullOrEmpty(rStr)))
+                {
+                    ShowMsgBox("移动位置不是有效数字,停止标定");
+                    return;
+                }
                 calibrationTarget = new Point3D(x, y, z, r);
 
                 bool ret = false;
@@ -332,8 +334,9 @@ namespace DriverTest.UIView
                     #endregion
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ShowMsgBox("标定异常,停止标定：" + ex.Message);
             }
             finally
             {
