@@ -86,9 +86,11 @@ namespace DriverTest.UIView
             headItems = new List<string> { "Head1" };
             armItems = new List<string> { "Arm1", "Arm2" };
             // tipsComp stays null if no "Tips" component is registered or it is of another type,
-            // and this line then throws. TipsAll sets the channel count, so 8 gives the channels
-            // "1" to "8".
-            channelItems = Enumerable.Range(1, Convert.ToInt32(tipsComp.TipsAll)).Select(x => x.ToString()).ToList();
+            // and the channel list is then empty. TipsAll sets the channel count, so 8 gives the
+            // channels "1" to "8".
+            channelItems = tipsComp == null
+                ? new List<string>()
+                : Enumerable.Range(1, Convert.ToInt32(tipsComp.TipsAll)).Select(x => x.ToString()).ToList();
 
             plateItems.ForEach(item => item.IsSelected = false);
             this.head.ItemsSource = headItems;
