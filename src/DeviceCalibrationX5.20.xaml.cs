@@ -12,12 +12,22 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationX5 : UserControl
     {
+        private bool leftMoveRunning;
+        private bool rightMoveRunning;
+
         /// <summary>
-        /// Click handler run as async void: the UI thread is released during each await, so the
-        /// operator can click again before the previous move ends.
+        /// Click handler run as async void: the UI thread is released during each await, and a
+        /// click before the previous move ends is ignored.
         /// </summary>
         async void LeftMove1(object sender,RoutedEventArgs e)
         {
+            if (leftMoveRunning)
+            {
+                return;
+            }
+            leftMoveRunning = true;
+            try
+            {
             LeftMoveState leftMoveState = new LeftMoveState();
             leftMoveState.Owner = this;
             leftMoveState.Speed = 100f;
@@ -53,10 +63,22 @@ namespace DriverTest.UIView
             {
                 MessageBox_HX.ShowDialog("操作失败,请检查!",  ("提示"), EMessageBoxButton_HX.OK);
             }
+            }
+            finally
+            {
+                leftMoveRunning = false;
+            }
         }
 
         async void RightMove(object sender,RoutedEventArgs e)
         {
+            if (rightMoveRunning)
+            {
+                return;
+            }
+            rightMoveRunning = true;
+            try
+            {
             RightMoveState rightMoveState = new RightMoveState();
             rightMoveState.Speed = 100f;
             rightMoveState.IsUnload = false;
@@ -85,6 +107,11 @@ namespace DriverTest.UIView
             else
             {
                 MessageBox.Show("操作失败,请检查!",  ("提示"));
+            }
+            }
+            finally
+            {
+                rightMoveRunning = false;
             }
         }
     }
