@@ -105,12 +105,15 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // If parsing fails, TryParse leaves the value at 0, so text that is not a number
-            // becomes a target of 0.
-            float.TryParse(tbXDestPos.Text, out xDestPos);
-            float.TryParse(tbYDestPos.Text, out yDestPos);
-            float.TryParse(tbZDestPos.Text, out zDestPos);
-            float.TryParse(tbDDestPos.Text, out dDestPos);
+            // If any value cannot be parsed as a number, the move is rejected.
+            if (!float.TryParse(tbXDestPos.Text, out xDestPos) ||
+                !float.TryParse(tbYDestPos.Text, out yDestPos) ||
+                !float.TryParse(tbZDestPos.Text, out zDestPos) ||
+                !float.TryParse(tbDDestPos.Text, out dDestPos))
+            {
+                MessageBox.Show("请输入有效的数值！");
+                return;
+            }
             AxisSet axisSet = null;
             axisSet = axesComp.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
