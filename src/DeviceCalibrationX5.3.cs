@@ -12,6 +12,8 @@ namespace DriverTest.UIView
 
     public partial class DeviceCalibrationX5 : UserControl, System.Windows.Markup.IComponentConnector
     {
+        private int tipTestRunId;
+
         /// <summary>
         /// Runs the selected tip test program one robot step at a time. After each step, it stops
         /// if that step failed or the user cancelled. Each step runs on a pool thread through
@@ -44,7 +46,12 @@ namespace DriverTest.UIView
                 return;
             }
             this.isTipTestRunning = true;
+            // Numbers this run: a run stopped and started again while its step runs ends at its
+            // next check instead of going on beside the new one.
+            int runId = ++this.tipTestRunId;
 
+            try
+            {
             switch (tipIndex)
             {
                 case 0:
@@ -67,7 +74,7 @@ namespace DriverTest.UIView
                         // cancel flag. A failed step ends the program without running the later
                         // moves.
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                     }
                     break;
 
@@ -92,7 +99,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Ultrasonic(ultrasonicParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         // The ultrasonic step comes before tip pickup in cases 1 to 5. Case 0 only
                         // picks up a tip.
@@ -108,7 +115,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTips(loadTipsParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         ChoiceMParamWH choiceParam = new ChoiceMParamWH();
                         choiceParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -129,7 +136,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                     }
                     break;
 
@@ -151,7 +158,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Ultrasonic(ultrasonicParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         // Ten pickup, pierce and eject rounds, each with a fresh tip from the next
                         // rack position.
@@ -171,7 +178,7 @@ namespace DriverTest.UIView
                             result = new HxResult();
                             await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTips(loadTipsParam); });
                             if (result.Result != ResultType.Success) return;
-                            if (!this.isTipTestRunning) return;
+                            if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                             ChoiceMParamWH choiceParam = new ChoiceMParamWH();
                             choiceParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -190,7 +197,7 @@ namespace DriverTest.UIView
                             result = new HxResult();
                             await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                             if (result.Result != ResultType.Success) return;
-                            if (!this.isTipTestRunning) return;
+                            if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                             UnloadTipsMParamWH unloadTipsParam = new UnloadTipsMParamWH();
                             unloadTipsParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -205,7 +212,7 @@ namespace DriverTest.UIView
                             result = new HxResult();
                             await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTips(unloadTipsParam); });
                             if (result.Result != ResultType.Success) return;
-                            if (!this.isTipTestRunning) return;
+                            if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                         }
                     }
                     break;
@@ -228,7 +235,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Ultrasonic(ultrasonicParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         LoadTipsMParamWH loadTipsParam = new LoadTipsMParamWH();
                         loadTipsParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -242,7 +249,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTips(loadTipsParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         // One tip is picked up once and then reused for ten pierces. A Reset runs
                         // before every pierce, including the first.
@@ -253,7 +260,7 @@ namespace DriverTest.UIView
                             // moves. A failed reset ends the loop before the pierce.
                             await Task.Factory.StartNew(() => { result = MethodAction.Instance.Reset(); });
                             if (result.Result != ResultType.Success) return;
-                            if (!this.isTipTestRunning) return;
+                            if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                             ChoiceMParamWH choiceParam = new ChoiceMParamWH();
                             choiceParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -273,7 +280,7 @@ namespace DriverTest.UIView
                             result = new HxResult();
                             await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                             if (result.Result != ResultType.Success) return;
-                            if (!this.isTipTestRunning) return;
+                            if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                         }
                     }
                     break;
@@ -296,7 +303,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Ultrasonic(ultrasonicParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         LoadTipsMParamWH loadTipsParam = new LoadTipsMParamWH();
                         loadTipsParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -314,7 +321,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTips(loadTipsParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         // One parameter object is reused across the loop, and every field is
                         // reassigned on each pass before the call.
@@ -339,7 +346,7 @@ namespace DriverTest.UIView
                             result = new HxResult();
                             await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                             if (result.Result != ResultType.Success) return;
-                            if (!this.isTipTestRunning) return;
+                            if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                         }
 
                         // One more pierce with the first tip, at the next 2-unit slot after the
@@ -362,7 +369,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         UnloadTipsMParamWH unloadTipsParam = new UnloadTipsMParamWH();
                         unloadTipsParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -380,7 +387,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTips(unloadTipsParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                     }
                     break;
 
@@ -403,7 +410,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Ultrasonic(ultrasonicParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         LoadTipsMParamWH loadTipsParam = new LoadTipsMParamWH();
                         loadTipsParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -419,7 +426,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTips(loadTipsParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         ChoiceMParamWH choiceParam = new ChoiceMParamWH();
                         for (int i = 0; i < loadTipsParam.TipCount; i++)
@@ -442,7 +449,7 @@ namespace DriverTest.UIView
                             result = new HxResult();
                             await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                             if (result.Result != ResultType.Success) return;
-                            if (!this.isTipTestRunning) return;
+                            if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                         }
 
                         choiceParam = new ChoiceMParamWH();
@@ -462,7 +469,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         UnloadTipsMParamWH unloadTipsParam = new UnloadTipsMParamWH();
                         unloadTipsParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -475,7 +482,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.UnloadTips(unloadTipsParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
                     }
                     break;
 
@@ -501,7 +508,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.LoadTips(loadTipsParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         // Only the position, speed and timeout are set on this move. The remaining
                         // fields keep the defaults the parameter class assigns.
@@ -518,7 +525,7 @@ namespace DriverTest.UIView
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = MethodAction.Instance.Choice(choiceParam); });
                         if (result.Result != ResultType.Success) return;
-                        if (!this.isTipTestRunning) return;
+                        if (!this.isTipTestRunning || runId != this.tipTestRunId) return;
 
                         UnloadTipsMParamWH unloadTipsParam = new UnloadTipsMParamWH();
                         unloadTipsParam.ArmId = MethodAction.Instance.ArmIds[0];
@@ -538,10 +545,15 @@ namespace DriverTest.UIView
                 default:
                     break;
             }
-
-            // This point is reached only when the selected program ran to the end, or when the
-            // type matched no case. Clearing the flag lets the next click start a new run.
-            this.isTipTestRunning = false;
+            }
+            finally
+            {
+                // This point is reached when the selected program ran to the end, stopped on a
+                // failed step or a cancel, or when the type matched no case. Clearing the flag
+                // lets the next click start a new run. A newer run keeps its flag.
+                if (runId == this.tipTestRunId)
+                    this.isTipTestRunning = false;
+            }
         }
     }
 }
