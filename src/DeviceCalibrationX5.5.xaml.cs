@@ -180,11 +180,13 @@ namespace DriverTest.UIView
 
         #region 抖动一下
         /// <summary>
-        /// Runs 200 blocking moves on the UI thread with sleeps that alternate 1 s and 3 s, about
-        /// 400 s in total, so the window does not respond until the loop ends.
+        /// Runs 200 blocking moves on a pool thread with sleeps that alternate 1 s and 3 s, about
+        /// 400 s in total, so the window stays responsive while the loop runs.
         /// </summary>
         private void SimpleStartOscillateOscillationGripButtonClick(object e, RoutedEventArgs o)
         {
+            _ = Task.Run(() =>
+            {
             for (var i = 0; i < 200; i++)
             {
                 // Every pass sends X to the same absolute target 0 with the same arguments; only
@@ -197,6 +199,7 @@ namespace DriverTest.UIView
                 else
                     Thread.Sleep(3000);
             }
+            });
         }
         #endregion
     }
