@@ -95,8 +95,9 @@ namespace DriverTest.UIView
 
                 SaveData();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
