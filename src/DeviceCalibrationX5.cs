@@ -9,16 +9,20 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationX5 : UserControl,IComponentConnector
     {
         /// <summary>
-        /// Tags the newly selected position with the key of the selected region entry. This throws
-        /// if AddedItems is empty, such as when the selection is cleared.
+        /// Tags the newly selected position with the key of the selected region entry. A cleared
+        /// selection changes nothing.
         /// </summary>
         public void RegionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.AddedItems.Count == 0)
+                return;
             ((PositionCoord)e.AddedItems[0]).Region = ((KeyValuePair<string, ObservableCollection<PositionCoord>>)((ComboBox)sender).SelectedItem).Key;
         }
 
         public void PositionComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.AddedItems.Count == 0)
+                return;
             // Region names must match exactly. Any other region draws no image. Sizes are the base
             // size times a factor: 900x700 here.
             if ((string)((PositionCoord)e.AddedItems[0]).Region == "32格120孔板")
