@@ -86,13 +86,16 @@ namespace DriverTest.UIView
                 MessageBox.Show("目的坐标不能为空");
                 return;
             }
-            // TryParse results are ignored, so non-numeric text becomes 0 and the head is sent
-            // toward 0 on that axis.
-            float.TryParse(tbGrabDestPos.Text, out grabPos);
-            float.TryParse(tbXDestPos.Text, out xDestPos);
-            float.TryParse(tbGrabYDestPos.Text, out yDestPos);
-            float.TryParse(tbGrabZDestPos.Text, out zDestPos);
-            float.TryParse(tbGrabRDestPos.Text, out rDestPos);
+            // Every coordinate must parse as a number; otherwise nothing moves.
+            if (!float.TryParse(tbGrabDestPos.Text, out grabPos)
+                || !float.TryParse(tbXDestPos.Text, out xDestPos)
+                || !float.TryParse(tbGrabYDestPos.Text, out yDestPos)
+                || !float.TryParse(tbGrabZDestPos.Text, out zDestPos)
+                || !float.TryParse(tbGrabRDestPos.Text, out rDestPos))
+            {
+                MessageBox.Show("目的坐标必须为数字");
+                return;
+            }
             // The move proceeds only if the operator confirms the part sits on the fixture cover;
             // Cancel aborts before any axis moves.
             MessageBoxResult result = MessageBox.Show("不松开Z轴是否已放在治具盖板上?", "确认已放在治具盖板上", MessageBoxButton.OKCancel);
