@@ -233,9 +233,10 @@ namespace DriverTest.UIView
                 {
                     if (SelecDeviceName == "ALUX3L")
                     {
-                        // The returned task is not awaited. Its status is read right away, so any
-                        // task that has not already finished counts as an error here.
+                        // The returned task is awaited before its status is read; a faulted task
+                        // throws at the await and ends in the catch below.
                         var task = ExecAutoCalibrationSwitchX3L();
+                        await task;
 
                         if (task.IsFaulted || task.Status != TaskStatus.RanToCompletion)
                         {
@@ -247,6 +248,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "ALUX9S")
                     {
                         var task = ExecAutoCalibrationSwitchX9S();
+                        await task;
 
                         if (task.IsFaulted || task.Status != TaskStatus.RanToCompletion)
                         {
@@ -258,6 +260,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "StartButton")
                     {
                         var task = ExecAutoCalibrationStart();
+                        await task;
 
                         if (task.IsFaulted || task.Status != TaskStatus.RanToCompletion)
                         {
@@ -269,8 +272,9 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "BeginButton")
                     {
                         var task = ExecAutoCalibrationBegin();
-                        // This check uses only the task status. A faulted task also fails it,
-                        // because its status is Faulted, not RanToCompletion.
+                        await task;
+                        // This check uses only the task status. A faulted task never reaches it,
+                        // because it throws at the await above.
                         if (task.Status != TaskStatus.RanToCompletion)
                         {
                             MessageBox.Show("BeginButton Exec Auto Calibration error");
@@ -282,6 +286,7 @@ namespace DriverTest.UIView
 
                     {
                         var task = ExecAutoCalibrationFBrotate();
+                        await task;
 
                         if (task.IsFaulted || task.Status != TaskStatus.RanToCompletion)
                         {
@@ -293,6 +298,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "FBpress")
                     {
                         var task = ExecAutoCalibrationFBPress();
+                        await task;
 
                         if (task.IsFaulted || task.Status != TaskStatus.RanToCompletion)
                         {
@@ -304,6 +310,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "FBgetwaste")
                     {
                         var task = ExecAutoCalibrationFBGetWaste();
+                        await task;
 
                         if (task.IsFaulted || task.Status != TaskStatus.RanToCompletion)
                         {
@@ -315,6 +322,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "TransportControlX9")
                     {
                         var task = ExecAutoCalibrationTransportControlX9();
+                        await task;
 
                         if (task.IsFaulted || task.Status != TaskStatus.RanToCompletion)
                         {
@@ -326,6 +334,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "LoadTipsWH")
                     {
                         var task = ExecAutoCalibrationLoadTipsWH();
+                        await task;
 
                         if (!task.IsFaulted && task.Status == TaskStatus.RanToCompletion)
                         {
@@ -351,6 +360,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "ChoicHotWellWH")
                     {
                         var task = ExecAutoCalibrationChoicHotWellWH();
+                        await task;
 
                         if (!task.IsFaulted && task.Status == TaskStatus.RanToCompletion)
                         {
@@ -375,6 +385,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "AspirateWH")
                     {
                         var task = ExecAutoCalibrationAspirateeWH();
+                        await task;
 
                         // The channel count comes from idSelect, and zAxisVal, channelId and
                         // pAxisVal are all sized to that count. A count below zero would throw
@@ -426,6 +437,7 @@ namespace DriverTest.UIView
                     if (SelecDeviceName == "UnloadTipsWH")
                     {
                         var task = ExecAutoCalibrationUnloadTipsWH();
+                        await task;
 
                         if (!task.IsFaulted && task.Status == TaskStatus.RanToCompletion)
                         {
