@@ -100,13 +100,14 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                // TryParse results are ignored, so text that does not parse gives 0 for that
-                // coordinate instead of stopping. The parse uses the current culture's decimal
-                // separator.
-                float.TryParse(xText, out x);
-                float.TryParse(yText, out y);
-                float.TryParse(zText, out z);
-                float.TryParse(rText, out r);
+                // Text that does not parse ends the click; an empty R text gives 0. The parse
+                // uses the current culture's decimal separator.
+                if (!float.TryParse(xText, out x) || !float.TryParse(yText, out y) || !float.TryParse(zText, out z)
+                    || (!string.IsNullOrEmpty(rText) && !float.TryParse(rText, out r)))
+                {
+                    DriverLogTool.Log("Position is not a valid number");
+                    return;
+                }
 
                 bool result = false;
                 // Set only after input validation, so validation failures never leave the screen
@@ -196,7 +197,7 @@ namespace DriverTest.UIView
 
                     }
                     // First() throws if an operation item has no matching driver axis. The catch
-                    // below swallows that and no message is logged.
+                    // below logs that and ends the click.
                     var axesList = ArmAxisSet.OperationItems.Select(a => qncGrQKhHi.Axes.First(d => d.Name == a)).ToList();
 
                     var axes = axesList.FindAll(d => (d.AxisCategory == AxisCategory.Move) || (d.AxisCategory == AxisCategory.Init));
@@ -235,7 +236,12 @@ namespace DriverTest.UIView
                     }
                     // Channels are indexed in reverse of the combo order. With 4 channels and
                     // SelectedIndex 0, moveIndex is 3, the last channel. A SelectedIndex of -1
-                    // gives Channels.Length, which is out of range.
+                    // ends the click, as it would give Channels.Length, which is out of range.
+                    if (channel.SelectedIndex < 0)
+                    {
+                        DriverLogTool.Log("No channel selected");
+                        return;
+                    }
                     var moveIndex = ArmAxisSet.Channels.Length - channel.SelectedIndex - 1;
                     var moveChannel = (string)ArmAxisSet.Channels[moveIndex];
                     var alignPosVarTask = Task<bool>.Factory.StartNew(() => { return qncGrQKhHi.MoveArmSpecialAxisToTeachPos(moveChannel); });
@@ -369,8 +375,9 @@ namespace DriverTest.UIView
                     DriverLogTool.Log("教导-" + (result ? Application.Current.FindResource("Success_Hint") : Application.Current.FindResource("Error_Hint")));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DriverLogTool.Log(ex.Message);
             }
             finally
             {
