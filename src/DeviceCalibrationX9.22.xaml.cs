@@ -101,12 +101,15 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Non-numeric text leaves the coordinate at 0 instead of rejecting it, so "abc" moves
-            // that axis to 0.
-            float.TryParse(tbXDestPos.Text, out xPos);
-            float.TryParse(tbYDestPos.Text, out yPos);
-            float.TryParse(tbZDestPos.Text, out zPos);
-            float.TryParse(tbDDestPos.Text, out dPos);
+            // Non-numeric text is rejected before any axis is commanded.
+            if (!float.TryParse(tbXDestPos.Text, out xPos) ||
+                !float.TryParse(tbYDestPos.Text, out yPos) ||
+                !float.TryParse(tbZDestPos.Text, out zPos) ||
+                !float.TryParse(tbDDestPos.Text, out dPos))
+            {
+                MessageBox.Show("");
+                return;
+            }
 
             //move point
             var axisSet = (AxisSet)axesComp.GetAxisSet(head.SelectedIndex + 1);
