@@ -7,6 +7,8 @@ using DriverManager;
 
 using System.Threading;
 
+using System.Threading.Tasks;
+
 using System.Windows;
 
 using System.Windows.Controls;
@@ -18,12 +20,12 @@ namespace DriverTest.UIView
 
     {
 
-        private void StepTest_Click(object e, RoutedEventArgs o)
+        private async void StepTest_Click(object e, RoutedEventArgs o)
 
         {
 
-            // Runs 200 steps on the UI thread with 1 s and 3 s pauses alternating, so the window
-            // stays frozen for about 200 × 2 s = 400 s until the loop ends.
+            // Runs 200 steps on the UI thread with 1 s and 3 s pauses alternating; the pauses are
+            // awaited, so the window stays responsive for about 200 × 2 s = 400 s until the loop ends.
             for (int i = 0; i < 200; i++)
 
             {
@@ -34,7 +36,7 @@ namespace DriverTest.UIView
 
                     wkfGRk1wBP.Step("30", 0f, 100, true);
 
-                    Thread.Sleep(1000);
+                    await Task.Delay(1000);
 
                 }
 
@@ -43,7 +45,7 @@ namespace DriverTest.UIView
                 {
                     wkfGRk1wBP.Step("30", 0f, 100, true);
 
-                    Thread.Sleep(3000);
+                    await Task.Delay(3000);
 
                 }
 
