@@ -42,7 +42,7 @@ namespace DriverTest.UIView
                     return;
                 }
                 // Single throws unless exactly one entry has PlateType "Plate51". The catch below
-                // then ends the handler with no message.
+                // then shows the exception message and ends the handler.
                 PositionCoord platePoints = this.v8aGWtmx0N.Single(x => x.PlateType == "Plate51");
                 DriverLibrary.Point3D thr;
 
@@ -96,8 +96,9 @@ namespace DriverTest.UIView
                 // Runs only after one of the four points was filled in.
                 SaveContactSettings();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
                 
             }
 
