@@ -54,9 +54,13 @@ namespace DriverTest.UIView
         private void btnTipCalibSetUp_Click(object sender, RoutedEventArgs e)
         {
             int id = idArmComboBox.SelectedIndex + 1;
-            // Find returns null when no entry matches the arm id and region text, so a.Name would
-            // then throw.
+            // Find returns null when no entry matches the arm id and region text; nothing then
+            // moves.
             AxisSet a = tipsComp.AxisChoiceChannelS.Find(x => x.ArmId == id && x.Region == TxtChoiceCombBox1.Text + TxtYhPosition.Text); ;
+            if (a == null)
+            {
+                return;
+            }
             // Repeats the lookup from the line above to read the stored target; both lines must
             // use the same match rule.
             float pos = tipsComp.AxisChoiceChannelS.Find(x => x.ArmId == id && x.Region == TxtChoiceCombBox1.Text + TxtYhPosition.Text).Data;
@@ -258,11 +262,11 @@ namespace DriverTest.UIView
                 tipsComp.Grip(tipsComp.AxisGrabChannelS[4].Name, 0, 100, 100, 60);
                 float h = tipsComp.AxisChoiceChannelS[0].Data;
                 float v = tipsComp.AxisChoiceChannelS[0].CurPos;
-                // When Z is within 4 of height2, waits until the wait is cancelled. v is a copy
-                // taken once, so the condition never changes while waiting.
+                // When Z is within 4 of height2, waits until Z is above height2. The condition
+                // reads the current position each time it is checked.
                 if (v + 4 > height2)
                 {
-                    TaskWaitToCancel(() => { return v > height2; });
+                    TaskWaitToCancel(() => { return tipsComp.AxisChoiceChannelS[0].CurPos > height2; });
                 }
                 // Lowers Z to 4 below the first height before moving grab axis 3 to its stored
                 // value.
