@@ -74,6 +74,7 @@ namespace DriverTest.UIView
             a0WGxHBoaB = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat("TeachConfig_", MethodAction.Instance.MachineIDNum.ToString(), string.IsNullOrEmpty(info.TraySize) ? string.Empty : string.Concat("_", info.TraySize), ".json"));
             InitTimer();
             this.tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
+            plateCollection.Clear();
 
             for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
             {
@@ -86,6 +87,7 @@ namespace DriverTest.UIView
                 plateCollection.Add(name);
             }
             this.listviewPlate.ItemsSource = plateCollection;
+            this.listviewPlate.UpdateLayout();
 
             if (Singleton<ComponentsManager>.Instance.ComponentDic.ContainsKey("Axes"))
                 wkfGRk1wBP = Singleton<ComponentsManager>.Instance.ComponentDic["Axes"] as AxesComp;
@@ -98,16 +100,16 @@ namespace DriverTest.UIView
 
             this.tbTeachLabwareName.Text = string.Concat("LabwareBlock-", MethodAction.Instance.LabwareName);
 
-            // The list items are gathered from the visual tree, so this finds only containers
-            // already generated when the page loads.
+            // The list items are gathered from the visual tree; the layout update above has
+            // generated their containers.
             var x = GetChildObjects<ListViewItem>(this.listviewPlate, typeof(ListViewItem));
             // These lists replace the ones set in the constructor before any combo box is bound to
             // them. The step jogs act on the head DecodeString(792), the X jog and the stop on "X".
             aYyGcROQmu = new List<string>() { "IDA", DecodeString(792), "X" };
             jSOGvtdANq = new List<string>() { "PLATE1", "PLATE2" };
-            // This needs the Tips component; if no "Tips" entry was registered, mpwGdTa32Q is
-            // still null here. With TipsAll of 8 the channel list is "1" to "8".
-            lavGek5Tcj = Enumerable.Range(1, Convert.ToInt32(mpwGdTa32Q.TipsAll)).Select(item => item.ToString()).ToList();
+            // If no "Tips" entry was registered, mpwGdTa32Q is still null here and the channel
+            // list is empty. With TipsAll of 8 the channel list is "1" to "8".
+            lavGek5Tcj = mpwGdTa32Q == null ? new List<string>() : Enumerable.Range(1, Convert.ToInt32(mpwGdTa32Q.TipsAll)).Select(item => item.ToString()).ToList();
             x.ForEach(item =>
             {
                 var border = Common.UIHelper.GetChild<Border>(item);
