@@ -28,6 +28,8 @@ namespace DriverTest.UIView
             // The button's Tag selects the axis and direction. An unknown Tag reaches the default
             // case and moves nothing.
             var tag = (sender as FrameworkElement).Tag as string;
+            try
+            {
             switch (tag)
             {
                 case "JogGrabGrabZSub":
@@ -168,6 +170,11 @@ namespace DriverTest.UIView
                 default:
                     break;
             }
+            }
+            catch (System.FormatException)
+            {
+                // Empty or non-numeric step text: the click is ignored and nothing moves.
+            }
         }
 
         private void OpenMethodWindow_Click(object sender, RoutedEventArgs o)
@@ -177,12 +184,15 @@ namespace DriverTest.UIView
             methodWindow.Show();
         }
 
-        private void RepeatMoveTest_Click(object e, RoutedEventArgs o)
+        private async void RepeatMoveTest_Click(object e, RoutedEventArgs o)
         {
             const int length = 200;
             // The loop alternates 100 moves with a 1 s pause and 100 with a 3 s pause, about 400 s
-            // of sleeping in total. It runs on the thread that raised the click, with no way to
-            // stop it partway.
+            // of sleeping in total. It runs on a worker task, so the window stays responsive, with
+            // no way to stop it partway; the button stays disabled until it ends.
+            btnRepeatMoveTest.IsEnabled = false;
+            await Task.Run(() =>
+            {
             for (int i = 0; i < length; i++)
             {
                 if (i % 2 == 0)
@@ -196,13 +206,19 @@ namespace DriverTest.UIView
                     Thread.Sleep(3000);
                 }
             }
+            });
+            btnRepeatMoveTest.IsEnabled = true;
         }
 
-        private void UpDownMoveTest_Click(object e, RoutedEventArgs o)
+        private async void UpDownMoveTest_Click(object e, RoutedEventArgs o)
         {
             const int length = 200;
             // Even iterations move BlankModuleZ to 0 and odd iterations to 60, giving 100 up-down
-            // cycles with 1 s and 3 s pauses, about 400 s in total on the calling thread.
+            // cycles with 1 s and 3 s pauses, about 400 s in total on a worker task; the button
+            // stays disabled until it ends.
+            btnUpDownMoveTest.IsEnabled = false;
+            await Task.Run(() =>
+            {
             for (int i = 0; i < length; i++)
             {
                 if (i % 2 == 0)
@@ -216,6 +232,8 @@ namespace DriverTest.UIView
                     Thread.Sleep(3000);
                 }
             }
+            });
+            btnUpDownMoveTest.IsEnabled = true;
         }
     }
 }
