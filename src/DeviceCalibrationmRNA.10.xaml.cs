@@ -118,6 +118,11 @@ namespace DriverTest.UIView
         private void TipGetAllClk(object e, RoutedEventArgs o)
         {
             AxisSet axisSet = (AxisSet)aYti701ZTf.HeadBaseSets[head.SelectedIndex + 1];
+            if (axisSet == null)
+            {
+                WriteLog("待自检轴不存在或未配置！！！.");
+                return;
+            }
             bool rs = false;
             if (channel.SelectedIndex < 0)
             {
