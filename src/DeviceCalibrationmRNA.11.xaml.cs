@@ -47,8 +47,8 @@ namespace DriverTest.UIView
                 {
                     point = curWinPoints.Points["Pos1"];
                     // The value is rounded to 3 decimals, turned into text and parsed back to
-                    // float; input that does not parse as a number throws and is swallowed by the
-                    // empty catch.
+                    // float; input that does not parse as a number throws, and the catch shows the
+                    // error.
                     point.X = Convert.ToSingle(Math.Round(Convert.ToDouble(tbXMovePos1.Text), 3).ToString());
                     point.Y = Convert.ToSingle(Math.Round(Convert.ToDouble(tbYMovePos1.Text), 3).ToString());
                     point.Z = Convert.ToSingle(Math.Round(Convert.ToDouble(tbZMovePos1.Text), 3).ToString());
@@ -184,7 +184,9 @@ namespace DriverTest.UIView
                 RxUNXvgjvh();
             }
             catch (Exception ex)
-            { }
+            {
+                MessageBox.Show("Teaching the hit points failed: " + ex.Message);
+            }
         }
 
         private void btnTouchMove_Click(object sender, RoutedEventArgs e)
@@ -195,13 +197,23 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Both fields are parsed with the current culture; non-numeric text throws, and this
-            // handler has no catch.
-            var pos = Convert.ToSingle(tbGrabDestPos.Text);
+            // Both fields are parsed with the current culture; non-numeric text is refused with a
+            // message.
+            float pos;
+            if (!float.TryParse(tbGrabDestPos.Text, out pos))
+            {
+                MessageBox.Show("Please enter a valid destination position. ");
+                return;
+            }
             var hXAxis = (HXAxis)vumigx4lkE.GetAxis(AxisType.Z6.ToString());
 
             bool suc = false;
-            int force = Convert.ToInt32(tbGrabForce.Text);
+            int force;
+            if (!int.TryParse(tbGrabForce.Text, out force))
+            {
+                MessageBox.Show("Please enter a valid grab force. ");
+                return;
+            }
             // The grab force is clamped to 20..100 before use.
             if (force > 100)
             {
