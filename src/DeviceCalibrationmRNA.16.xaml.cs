@@ -59,13 +59,16 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // A value that fails to parse leaves its variable at 0, so non-numeric text is sent on
-            // as position 0 rather than being rejected.
-            float.TryParse(tbGrabDestPos.Text, out grabX);
-            float.TryParse(tbXDestPos.Text, out posX);
-            float.TryParse(tbGrabYDestPos.Text, out posY);
-            float.TryParse(tbGrabZDestPos.Text, out posZ);
-            float.TryParse(tbGrabRDestPos.Text, out posR);
+            // A value that fails to parse is rejected before any motion is started.
+            if (!float.TryParse(tbGrabDestPos.Text, out grabX) ||
+                !float.TryParse(tbXDestPos.Text, out posX) ||
+                !float.TryParse(tbGrabYDestPos.Text, out posY) ||
+                !float.TryParse(tbGrabZDestPos.Text, out posZ) ||
+                !float.TryParse(tbGrabRDestPos.Text, out posR))
+            {
+                MessageBox.Show("位置格式不正确！");
+                return;
+            }
 
             //弹窗确认
             if(MessageBox.Show("是否进行在取料位置取料操作！", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
