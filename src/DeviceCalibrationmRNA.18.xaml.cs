@@ -20,8 +20,13 @@ namespace DriverTest.UIView
             if (IsTextAllowed)
             {
             bool flag = false;
-            // Non-numeric text throws here, before any move starts.
-            float destPos = float.Parse(tbGrabRDestPos.Text);
+            // Non-numeric text shows the not-set warning here, before any move starts.
+            float destPos;
+            if (!float.TryParse(tbGrabRDestPos.Text, out destPos))
+            {
+                MessageBox.Show("枪头取放程序参数" + "未设置！");
+                return;
+            }
             Task<bool> ret =Task.Factory.StartNew(() =>
             {
 
