@@ -50,6 +50,7 @@ namespace DriverTest.UIView
                 await res;
                 if (itemResult.Result != ResultType.Warning)
                 {
+                    isLoadTips = false;
                     return;
                 }
 
@@ -87,6 +88,7 @@ namespace DriverTest.UIView
                     //根据是否存在相关报警判断下一步操作
                     if (itemResult.Result != ResultType.Warning && !itemResult.AlarmInfo.Contains("光电传感器异常，无法取Tip"))
                     {
+                        isLoadTips = false;
                         return;
                     }
 
@@ -111,6 +113,7 @@ namespace DriverTest.UIView
 
                     if (itemResult.Result != ResultType.Warning && !itemResult.AlarmInfo.Contains("光电传感器异常，无法取Tip"))
                     {
+                        isLoadTips = false;
                         return;
                     }
 
