@@ -127,13 +127,28 @@ namespace DriverTest.UIView
                     ShowMessageAsyncOK(Traction.Core.Message.msgPositionWisEmpty);
                     return;
                 }
-                // A failed parse leaves the value at 0, so non-numeric text moves the axis to 0
-                // rather than being rejected. Parsing uses the current culture, so the decimal
-                // separator follows the system locale.
-                float.TryParse(text_Positionx, out thedegreex);
-                float.TryParse(text_Positiony, out thedegreey);
-                float.TryParse(text_Positionz, out thedegreez);
-                float.TryParse(text_Positionw, out thedegreew);
+                // Non-numeric position text is rejected. Parsing uses the current culture, so the
+                // decimal separator follows the system locale.
+                if (!float.TryParse(text_Positionx, out thedegreex))
+                {
+                    ShowMessageAsyncOK(Traction.Core.Message.msgPositionXisEmpty);
+                    return;
+                }
+                if (!float.TryParse(text_Positiony, out thedegreey))
+                {
+                    ShowMessageAsyncOK(Traction.Core.Message.msgPositionYisEmpty);
+                    return;
+                }
+                if (!float.TryParse(text_Positionz, out thedegreez))
+                {
+                    ShowMessageAsyncOK(Traction.Core.Message.msgPositionZisEmpty);
+                    return;
+                }
+                if (!float.TryParse(text_Positionw, out thedegreew) && !string.IsNullOrEmpty(text_Positionw))
+                {
+                    ShowMessageAsyncOK(Traction.Core.Message.msgPositionWisEmpty);
+                    return;
+                }
                 // An empty or invalid offset text becomes 0, which counts as no offset in the
                 // dual-arm offset check.
                 float.TryParse(text_OffsetPositionx, out theOffsetxpos);
@@ -258,6 +273,24 @@ namespace DriverTest.UIView
                     if (!bmovepos)
                     {
                         ShowMessageAsyncOK(Traction.Core.Message.msgExecuteConfigErr + (bmovepos ? Traction.Core.Message.msgSUCESS : Traction.Core.Message.msgFAIL));
+                        return;
+                    }
+                    bmovepos = await Task<bool>.Factory.StartNew(() => MoveAxisPos(armDriver, DeviceCalibration.GetXDeviceSet(armSet), thedegreex, 100, IsWait: true, Waittimeout: 60));
+                    if (!bmovepos)
+                    {
+                        ShowMessageAsyncOK(Traction.Core.Message.msgMoveXErr);
+                        return;
+                    }
+                    bmovepos = await Task<bool>.Factory.StartNew(() => MoveAxisPos(armDriver, DeviceCalibration.GetYDeviceSet(armSet), thedegreey, 100, IsWait: true, Waittimeout: 60));
+                    if (!bmovepos)
+                    {
+                        ShowMessageAsyncOK(Traction.Core.Message.msgMoveYErr);
+                        return;
+                    }
+                    bmovepos = await Task<bool>.Factory.StartNew(() => MoveAxisPos(armDriver, DeviceCalibration.GetZDeviceSet(armSet), thedegreez, 100, IsWait: true, Waittimeout: 60));
+                    if (!bmovepos)
+                    {
+                        ShowMessageAsyncOK(Traction.Core.Message.msgMoveZErr);
                         return;
                     }
                     ShowMessageAsyncOK(Traction.Core.Message.msgSetSDOSearchStatus + (bmovepos ? Traction.Core.Message.msgSUCESS : Traction.Core.Message.msgFAIL));
@@ -400,8 +433,9 @@ namespace DriverTest.UIView
                 return;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ShowMessageAsyncOK(ex.Message);
             }
             finally
             {
