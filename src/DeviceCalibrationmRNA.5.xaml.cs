@@ -37,6 +37,11 @@ namespace DriverTest.UIView
                     #region Z-
                     {
                         AxisSet axisSet = axesComp.GetAxisSet(1);
+                        if (channel.SelectedIndex < 0)
+                        {
+                            MessageBox.Show("Please select a channel.");
+                            return;
+                        }
                         // Channels are listed in reverse of the axis set's order: with 8 axis
                         // names, channel 0 maps to index 7 and channel 7 to index 0.
                         int axisIndex = axisSet.AxisNames.Length - channel.SelectedIndex - 1;
@@ -62,6 +67,11 @@ namespace DriverTest.UIView
                     #region Z+
                     {
                         AxisSet axisSet = axesComp.GetAxisSet(1);
+                        if (channel.SelectedIndex < 0)
+                        {
+                            MessageBox.Show("Please select a channel.");
+                            return;
+                        }
                         int axisIndex = axisSet.AxisNames.Length - channel.SelectedIndex - 1;
                         HXAxis axisZ = tipsComp.Axis[axisSet.AxisNames[axisIndex]];
                         float target = axisZ.PublicPos + float.Parse(tbZJogMoveStep.Text);
