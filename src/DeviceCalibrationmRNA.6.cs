@@ -57,12 +57,28 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // The results of TryParse are ignored, so text that does not parse as a float leaves
-            // that axis at 0 and the move still goes ahead.
-            float.TryParse(tbXDestPos.Text, out xPos);
-            float.TryParse(tbYDestPos.Text, out yPos);
-            float.TryParse(tbZDestPos.Text, out zPos);
-            float.TryParse(tbDDestPos.Text, out dPos);
+            // Text that does not parse as a float is rejected with the same prompt as an empty
+            // field.
+            if (!float.TryParse(tbXDestPos.Text, out xPos))
+            {
+                MessageBox.Show(GetString(14410));
+                return;
+            }
+            if (!float.TryParse(tbYDestPos.Text, out yPos))
+            {
+                MessageBox.Show(GetString(14432));
+                return;
+            }
+            if (!float.TryParse(tbZDestPos.Text, out zPos))
+            {
+                MessageBox.Show(GetString(14454));
+                return;
+            }
+            if (!float.TryParse(tbDDestPos.Text, out dPos))
+            {
+                MessageBox.Show(GetString(15124));
+                return;
+            }
 
             // Head entries in the list are zero-based while axis sets are looked up one-based, so
             // list index 0 asks for set 1.
