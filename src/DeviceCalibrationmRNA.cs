@@ -123,9 +123,9 @@ namespace DriverTest.UIView
                 // single bad field skips the save for the whole position.
                 SavePositionCoords();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // ignored
+                MessageBox.Show("保存失败: " + ex.Message);
             }
         }
         /// <summary>
