@@ -46,7 +46,7 @@ namespace DriverTest.UIView
                 {
                     plate1Pos = posCoord.Points["Pos1"];
                     // Input is rounded to three decimals before storage; a non-numeric field
-                    // throws and the catch ends the save silently.
+                    // throws and the catch ends the save with the exception message.
                     plate1Pos.X = float.Parse(Math.Round(double.Parse(tbXMovePos1.Text), 3).ToString());
                     plate1Pos.Y = float.Parse(Math.Round(double.Parse(tbYMovePos1.Text), 3).ToString());
                     plate1Pos.Z = float.Parse(Math.Round(double.Parse(tbZMovePos1.Text), 3).ToString());
@@ -137,7 +137,10 @@ namespace DriverTest.UIView
                 // 将列表中的数据保存
                 SavePlateConfig();
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
         /// <summary>
         /// 移动天车到抓板位置
@@ -152,7 +155,11 @@ namespace DriverTest.UIView
 
             if (tbGrabDestPos.Text.Length > 0)
             {
-                grabDestPos = float.Parse(tbGrabDestPos.Text);
+                if (!float.TryParse(tbGrabDestPos.Text, out grabDestPos))
+                {
+                    MessageBox.Show("抓板位置格式错误！");
+                    return;
+                }
                 HXAxis xAxis = (HXAxis)kvCWc13kJU.Axs[DriverLibrary.AxisType.XAxis.ToString()];
                 b = false;
                 // Targets below the X axis maximum move with the 30f argument; targets at or
