@@ -280,13 +280,17 @@ namespace DriverTest.UIView
                 MessageBox.Show(Properties.Resources.Instance.取料参数有空值 + " : R1R2Z");
                 return;
             }
-            // The empty checks above guarantee text is present, but non-numeric text still parses
-            // to 0 here and is sent as a 0 coordinate.
-            float.TryParse(this.tbGrabDestPos.Text, out destXR1R2);
-            float.TryParse(this.tbXDestPos.Text, out destXR2);
-            float.TryParse(this.tbGrabYDestPos.Text, out destY);
-            float.TryParse(this.tbGrabZDestPos.Text, out destZ);
-            float.TryParse(this.tbGrabRDestPos.Text, out destR);
+            // The empty checks above guarantee text is present; non-numeric text is rejected here
+            // before any move starts.
+            if (!float.TryParse(this.tbGrabDestPos.Text, out destXR1R2)
+                || !float.TryParse(this.tbXDestPos.Text, out destXR2)
+                || !float.TryParse(this.tbGrabYDestPos.Text, out destY)
+                || !float.TryParse(this.tbGrabZDestPos.Text, out destZ)
+                || !float.TryParse(this.tbGrabRDestPos.Text, out destR))
+            {
+                MessageBox.Show("取料参数格式错误！");
+                return;
+            }
 
             if (MessageBox.Show("是否确认校准取料位置?", Properties.Resources.Instance.提示, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
