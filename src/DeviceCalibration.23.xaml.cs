@@ -12,6 +12,8 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibration : UserControl
     {
+        private int gripperTestRunId;
+
         /// <summary>
         /// 器件搬送（夹爪搬送）
         /// </summary>
@@ -26,13 +28,16 @@ namespace DriverTest.UIView
             }
 
             isRunning = true;
+            int runId = ++gripperTestRunId;
             HxResult result = new HxResult();
             GripTransportMParam param = null;
 
+            try
+            {
             for (int devicecount = 0; devicecount < 100; devicecount++)
             {
                 // Stop is checked before each of the four moves, never during a move.
-                if (!isRunning)
+                if (!isRunning || runId != gripperTestRunId)
                 {
                     return;
                 }
@@ -62,7 +67,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                if (!isRunning)
+                if (!isRunning || runId != gripperTestRunId)
                 {
                     return;
                 }
@@ -85,7 +90,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                if (!isRunning)
+                if (!isRunning || runId != gripperTestRunId)
                 {
                     return;
                 }
@@ -108,7 +113,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                if (!isRunning)
+                if (!isRunning || runId != gripperTestRunId)
                 {
                     return;
                 }
@@ -135,9 +140,16 @@ namespace DriverTest.UIView
                 // 1.
                 tbGripperCount.Text = "夹爪器件搬运次数:" + (devicecount + 1).ToString();
             }
-
-            // This is reached only after all 100 rounds complete.
-            isRunning = false;
+            }
+            finally
+            {
+                // Every way out of the run, a failed move included, clears the flag, so the next
+                // click starts a new test; a run replaced by a newer one leaves it to that run.
+                if (runId == gripperTestRunId)
+                {
+                    isRunning = false;
+                }
+            }
         }
     }
 }
