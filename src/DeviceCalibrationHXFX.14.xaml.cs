@@ -149,9 +149,13 @@ namespace DriverTest.UIView
         private async void Button_Click_9(object sender, RoutedEventArgs e)
         {
             bool bRet = false;
-            // The gripper head's X and Y targets are its destination boxes, read before the task.
-            float.TryParse(tbXDestPos.Text, out XMoveDistance);
-            float.TryParse(tbGrabYDestPos.Text, out YMoveDistance);
+            // The gripper head's X and Y targets are its destination boxes, read before the task;
+            // text that is not a number moves nothing.
+            if (!float.TryParse(tbXDestPos.Text, out XMoveDistance) || !float.TryParse(tbGrabYDestPos.Text, out YMoveDistance))
+            {
+                MessageBox.Show("目标位置格式错误");
+                return;
+            }
             // The axis names are read from DevService on the worker thread; if AxisX or AxisGrabFB
             // is null, a null name is passed to MoveToXY. The speed is 30.
             bRet = await Task<bool>.Factory.StartNew(
@@ -164,7 +168,11 @@ namespace DriverTest.UIView
         private async void Button_Click_10(object sender, RoutedEventArgs e)
         {
             bool bRet = false;
-            float.TryParse(tbGrabZDestPos.Text, out ZMoveDistance);
+            if (!float.TryParse(tbGrabZDestPos.Text, out ZMoveDistance))
+            {
+                MessageBox.Show("目标位置格式错误");
+                return;
+            }
             // Z moves on AxisGrabUD at speed 30; a null axis passes a null name through.
             bRet = await Task<bool>.Factory.StartNew(
                 () => idAxis.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, ZMoveDistance, 30, true));
