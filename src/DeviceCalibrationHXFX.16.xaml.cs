@@ -32,6 +32,8 @@ namespace DriverTest.UIView
                 return;
 
             string name = (string)((FrameworkElement)sender).Tag;
+            try
+            {
             switch (name)
             {
                 //Y轴正向
@@ -378,6 +380,11 @@ namespace DriverTest.UIView
                             MessageBox.Show("STR_15470");
                     }
                     break;
+            }
+            }
+            catch (FormatException)
+            {
+                // Empty or non-numeric step text: the click is ignored and nothing moves.
             }
         }
     }
