@@ -68,13 +68,33 @@ namespace DriverTest.UIView
                 MessageBox.Show("Message 14500");
                 return;
             }
-            // TryParse results are ignored, so non-numeric text leaves that position at zero
-            // rather than stopping the run.
-            float.TryParse(tbGrabDestPos.Text, out grabJob.GrabPos);
-            float.TryParse(tbXDestPos.Text, out grabJob.XPos);
-            float.TryParse(tbGrabYDestPos.Text, out grabJob.GrabYPos);
-            float.TryParse(tbGrabZDestPos.Text, out grabJob.GrabZPos);
-            float.TryParse(tbGrabRDestPos.Text, out grabJob.GrabRPos);
+            // Non-numeric text is rejected with the same prompt as an empty field, so no axis
+            // is driven toward an unintended 0.
+            if (!float.TryParse(tbGrabDestPos.Text, out grabJob.GrabPos))
+            {
+                MessageBox.Show("Message 14500");
+                return;
+            }
+            if (!float.TryParse(tbXDestPos.Text, out grabJob.XPos))
+            {
+                MessageBox.Show("Message 14410");
+                return;
+            }
+            if (!float.TryParse(tbGrabYDestPos.Text, out grabJob.GrabYPos))
+            {
+                MessageBox.Show("Message 14432");
+                return;
+            }
+            if (!float.TryParse(tbGrabZDestPos.Text, out grabJob.GrabZPos))
+            {
+                MessageBox.Show("Message 14454");
+                return;
+            }
+            if (!float.TryParse(tbGrabRDestPos.Text, out grabJob.GrabRPos))
+            {
+                MessageBox.Show("Message 14476");
+                return;
+            }
             if (MessageBox.Show("Message 14526", "Message 14588", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
                 return;
