@@ -100,12 +100,13 @@ namespace DriverTest.UIView
                     MessageBoxWindow.ShowMessageBoxWithWaitSeconds("R轴移动位姿未设置，请设置后再执行动作调试！"); return;
                 }
 
-                // TryParse results are ignored. Text that is present but not a number becomes 0,
-                // so the arm moves to coordinate 0 on that axis.
-                float.TryParse(x, out X);
-                float.TryParse(y, out Y);
-                float.TryParse(z, out Z);
-                float.TryParse(r, out R);
+                // Text that is present but not a number is rejected before the arm moves; R is
+                // checked only for index 4, the one arm that uses it, and stays 0 otherwise.
+                if (!float.TryParse(x, out X) || !float.TryParse(y, out Y) || !float.TryParse(z, out Z)
+                    || (!float.TryParse(r, out R) && idArmComboBox.SelectedIndex == 4))
+                {
+                    MessageBoxWindow.ShowMessageBoxWithWaitSeconds("移动位姿格式错误，请检查后再执行动作调试！"); return;
+                }
 
                 bool ret = false;
 
