@@ -285,20 +285,23 @@ namespace DriverTest.UIView
         private void move(short axisNo, int direction)
         {
             TextBox stepBox = axisNo == AxesComp.IDAxisHead1S || axisNo == AxesComp.IDAxisHead2S ? tbSJogMoveStep : tbXJogMoveStep;
-            idAxis.JogMove(axisNo, direction > 0 ? 1 : 0, Convert.ToSingle(stepBox.Text), 0, ActivityConst.MovementSpeedLeftRightTranslation);
+            if (!float.TryParse(stepBox.Text, out float step)) return;
+            idAxis.JogMove(axisNo, direction > 0 ? 1 : 0, step, 0, ActivityConst.MovementSpeedLeftRightTranslation);
         }
 
         /// <summary>Jogs the gripper X axis by the gripper step in the direction given (1 or -1).</summary>
         private void moveX(short axisNo, int direction)
         {
-            idAxis.JogMove(axisNo, direction > 0 ? 1 : 0, Convert.ToSingle(tbGrabJogMoveStep.Text), 0, ActivityConst.MovementSpeedGripperHorizontal);
+            if (!float.TryParse(tbGrabJogMoveStep.Text, out float step)) return;
+            idAxis.JogMove(axisNo, direction > 0 ? 1 : 0, step, 0, ActivityConst.MovementSpeedGripperHorizontal);
             AxisPosGrab = idAxis.GetPos(axisNo);
         }
 
         /// <summary>Turns the channel rotation axis by the rotation step in the direction given (1 or -1).</summary>
         private void moveXRotate(short axisNo, int direction)
         {
-            idAxis.JogMove(axisNo, direction > 0 ? 1 : 0, Convert.ToSingle(tbGrabRJogMoveStep.Text), 0, ActivityConst.MovementSpeedGripperHorizontal);
+            if (!float.TryParse(tbGrabRJogMoveStep.Text, out float step)) return;
+            idAxis.JogMove(axisNo, direction > 0 ? 1 : 0, step, 0, ActivityConst.MovementSpeedGripperHorizontal);
             AxisPosGrabRotate = idAxis.GetPos(axisNo);
         }
 
