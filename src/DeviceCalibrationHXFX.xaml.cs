@@ -169,6 +169,8 @@ namespace DriverTest.UIView
             // Head 1 fills the head-1 X/Y/Z/S slots of the movement and leaves the head-2 slots at
             // zero. Head 2 shares the X slot but fills the later Y/Z/S slots. Keep the argument
             // positions in step with the selected route.
+            try
+            {
             if (idArmComboBox.SelectedIndex == SYSConst.MANIPULATOR_HEAD1)
             {
                 float x = Convert.ToSingle(tbXMovePos1.Text);
@@ -184,6 +186,11 @@ namespace DriverTest.UIView
                 float z = Convert.ToSingle(tbZMovePos2.Text);
                 float s = Convert.ToSingle(tbRMovePos2.Text);
                 await run(new XYZSMovement(SingleRoute.HEAD2_ONLY, x, 0, 0, 0, y, z, s, 0, GridChannelType.COLUMN, 1));
+            }
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("点位无法生成，请检查！");
             }
             UIHelper.Controls_Enable(UIValue);
         }
@@ -295,7 +302,11 @@ namespace DriverTest.UIView
         {
             var UIValue = UIHelper.Controls_Disable(sender);
             short recvIsOrg = 0;
-            float delta = Convert.ToSingle(tbZJogMoveStep.Text);
+            if (!float.TryParse(tbZJogMoveStep.Text, out float delta))
+            {
+                UIHelper.Controls_Enable(UIValue);
+                return;
+            }
             if (head.SelectedIndex == 0)
             {
                 // DogAndStop reports through recvIsOrg whether upward travel is still allowed.
@@ -335,7 +346,11 @@ namespace DriverTest.UIView
         private void idBtnDown_Click(object sender, RoutedEventArgs e)
         {
             var UIValue = UIHelper.Controls_Disable(sender);
-            float delta = Convert.ToSingle(tbZJogMoveStep.Text);
+            if (!float.TryParse(tbZJogMoveStep.Text, out float delta))
+            {
+                UIHelper.Controls_Enable(UIValue);
+                return;
+            }
             if (head.SelectedIndex == 0)
             {
                 AxisPosZ1 = idAxis.GetPos(AxesComp.IDAxisHead1Z);
