@@ -156,15 +156,16 @@ namespace DriverTest.UIView
                 }
                 SaveData();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Calibration not applied: " + ex.Message);
             }
         }
 
         private static float ReadRounded(TextBox textBox)
         {
             // Rounds to 3 decimals; text that does not parse throws FormatException, which the
-            // outer catch swallows, so nothing is applied.
+            // outer catch reports, so nothing is applied.
             return Convert.ToSingle(Math.Round(Convert.ToDouble(textBox.Text), 3).ToString());
         }
 
@@ -181,14 +182,19 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private void btnGripGrabRunClick(object sender, RoutedEventArgs e)
         {
-            // Only an empty entry is rejected here; the text is converted directly below.
+            // An empty or non-numeric entry is rejected here.
             if (tbGrabDestPos.Text.Length <= 0)
             {
                 MessageBox.Show("Please enter a target position!");
                 return;
             }
 
-            float grabDestPos = Convert.ToSingle(tbGrabDestPos.Text);
+            float grabDestPos;
+            if (!float.TryParse(tbGrabDestPos.Text, out grabDestPos))
+            {
+                MessageBox.Show("Please enter a target position!");
+                return;
+            }
             HXAxis axis = (HXAxis)this.xUIvEg9qcb.GetAxis(AxisType.Wormgear.ToString());
             bool moved;
             // Moving to a lower position than the current one uses 30 instead of 100 for the
