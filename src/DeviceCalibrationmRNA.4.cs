@@ -60,6 +60,7 @@ namespace DriverTest.UIView
                     // Any failed move ends the whole test at once, and no further moves are sent.
                     if (gripResult.Result != ResultType.Success)
                     {
+                        isGripperTesting = false;
                         return;
                     }
                     if (!isGripperTesting)
@@ -84,6 +85,7 @@ namespace DriverTest.UIView
                     });
                     if (gripResult.Result != ResultType.Success)
                     {
+                        isGripperTesting = false;
                         return;
                     }
                     if (!isGripperTesting)
@@ -108,6 +110,7 @@ namespace DriverTest.UIView
                     });
                     if (gripResult.Result != ResultType.Success)
                     {
+                        isGripperTesting = false;
                         return;
                     }
                     if (!isGripperTesting)
@@ -132,6 +135,7 @@ namespace DriverTest.UIView
                     });
                     if (gripResult.Result != ResultType.Success)
                     {
+                        isGripperTesting = false;
                         return;
                     }
                     // The display is 1-based. After the first full round trip it shows 1, and it
@@ -139,8 +143,8 @@ namespace DriverTest.UIView
                     tbGripperCount.Text = string.Format("{0}", cycle + 1);
                 }
             }
-            // The flag is only cleared here after all 100 cycles finish. The early returns above
-            // leave it as it was when they exit.
+            // The flag is cleared here after all 100 cycles finish, and by a failed move above; a
+            // stop has cleared it already.
             isGripperTesting = false;
         }
     }
