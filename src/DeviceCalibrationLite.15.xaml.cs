@@ -102,12 +102,14 @@ public partial class DeviceCalibrationLite : UserControl
                 return;
             }
 
-            // A failed parse leaves 0 with no message, so "abc" moves to 0. Parsing follows the
-            // current culture's decimal separator.
-            float.TryParse(xStr, out x);
-            float.TryParse(yStr, out y);
-            float.TryParse(zStr, out z);
-            float.TryParse(rStr, out r);
+            // Text that does not parse is refused before any move; only an empty R (allowed above)
+            // stays 0. Parsing follows the current culture's decimal separator.
+            if (!float.TryParse(xStr, out x) || !float.TryParse(yStr, out y) || !float.TryParse(zStr, out z)
+                || (!float.TryParse(rStr, out r) && !string.IsNullOrEmpty(rStr)))
+            {
+                MessageBox.Show("待调教工位位置不是有效数值！");
+                return;
+            }
 
             _bForceMoveSafe = false;
             _isCalibrating = true;
