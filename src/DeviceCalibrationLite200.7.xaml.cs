@@ -126,17 +126,19 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                // TryParse results are ignored, so unparsable text silently becomes 0 rather than
-                // being rejected. Parsing uses the current culture.
-                float.TryParse(tarPosX, out targetX);
-                float.TryParse(tarPosY, out targetY);
-                float.TryParse(tarPosZ, out targetZ);
-                float.TryParse(tarPosR, out targetR);
-
-                float.TryParse(moveOffsetX, out offsetX);
-                float.TryParse(moveOffsetY, out offsetY);
-                float.TryParse(moveOffsetZ, out offsetZ);
-                float.TryParse(moveOffsetR, out offsetR);
+                // Unparsable text is refused before any move; only an empty R or offset (allowed
+                // above) stays 0. Parsing uses the current culture.
+                if (!float.TryParse(tarPosX, out targetX) || !float.TryParse(tarPosY, out targetY)
+                    || !float.TryParse(tarPosZ, out targetZ)
+                    || (!float.TryParse(tarPosR, out targetR) && !string.IsNullOrWhiteSpace(tarPosR))
+                    || (!float.TryParse(moveOffsetX, out offsetX) && !string.IsNullOrWhiteSpace(moveOffsetX))
+                    || (!float.TryParse(moveOffsetY, out offsetY) && !string.IsNullOrWhiteSpace(moveOffsetY))
+                    || (!float.TryParse(moveOffsetZ, out offsetZ) && !string.IsNullOrWhiteSpace(moveOffsetZ))
+                    || (!float.TryParse(moveOffsetR, out offsetR) && !string.IsNullOrWhiteSpace(moveOffsetR)))
+                {
+                    MessageBox.Show("坐标或偏移量不是有效数值");
+                    return;
+                }
 
                 var isSuccess = false;
                 // Set only after validation, so the early returns above never leave the flag
