@@ -7,8 +7,13 @@ namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
+        private int tipTestRunId;
+
         private async void RunLoadTipsTest()
         {
+            // Numbers each press: a run stopped and started again while its step runs ends at its
+            // next check instead of going on beside the new one.
+            int runId = ++tipTestRunId;
             // A second press only clears the flag. The running loop sees it at its next check, and
             // the hardware call already in progress is never interrupted.
             if (isTipTestRunning)
@@ -39,7 +44,7 @@ namespace DriverTest.UIView
 
                 for (int n = 0; n < 100; ++n)
                 {
-                    if (!isTipTestRunning)
+                    if (!isTipTestRunning || runId != tipTestRunId)
                     {
                         return;
                     }
@@ -71,7 +76,7 @@ namespace DriverTest.UIView
                         return;
                     }
 
-                    if (!isTipTestRunning)
+                    if (!isTipTestRunning || runId != tipTestRunId)
                     {
                         return;
                     }
@@ -104,8 +109,10 @@ namespace DriverTest.UIView
                 }
             }
 
-            // Reached after 100 cycles or after a press that stops the test.
-            isTipTestRunning = false;
+            // Reached after 100 cycles or after a press that stops the test. A newer run keeps
+            // its flag.
+            if (runId == tipTestRunId)
+                isTipTestRunning = false;
         }
     }
 }
