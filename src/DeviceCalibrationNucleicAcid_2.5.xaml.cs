@@ -50,9 +50,14 @@ namespace DriverTest.UIView
                         // names.
                         task.AxisSet = (AxisSet)GetAxisSet(axesComp, 1);
                         HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, ((object[])GetAxisNames(task.AxisSet))[channel.SelectedIndex]);
+                        float step;
+                        if (!float.TryParse(tbZJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
                         // Down is a decrease in position, clamped to the axis minimum, e.g.
                         // current 5, step 8, min 0 gives a target of 0 instead of -3.
-                        task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbZJogMoveStep.Text);
+                        task.TargetPosition = GetCurrentPosition(axis) - step;
                         if (task.TargetPosition < GetMinPosition(axis))
                         {
                             task.TargetPosition = GetMinPosition(axis);
@@ -71,7 +76,12 @@ namespace DriverTest.UIView
                         task.Owner = this;
                         task.AxisSet = (AxisSet)GetAxisSet(axesComp, 1);
                         HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, ((object[])GetAxisNames(task.AxisSet))[channel.SelectedIndex]);
-                        task.TargetPosition = GetCurrentPosition(axis) + Convert.ToSingle(tbZJogMoveStep.Text);
+                        float step;
+                        if (!float.TryParse(tbZJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
+                        task.TargetPosition = GetCurrentPosition(axis) + step;
                         if (task.TargetPosition > GetMaxPosition(axis))
                         {
                             task.TargetPosition = GetMaxPosition(axis);
@@ -88,11 +98,16 @@ namespace DriverTest.UIView
                         task.Owner = this;
                         task.TargetPosition = 0f;
                         HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, AxisType.Y.ToString());
+                        float step;
+                        if (!float.TryParse(tbYJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
                         // When Y is inverted, forward means increasing position; otherwise it
                         // means decreasing, and each direction clamps against its own limit.
                         if (IsYAxisInverted(MethodAction.Instance))
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) + Convert.ToSingle(tbYJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) + step;
                             if (task.TargetPosition > GetMaxPosition(axis))
                             {
                                 task.TargetPosition = GetMaxPosition(axis);
@@ -100,7 +115,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbYJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) - step;
                             if (task.TargetPosition < GetMinPosition(axis))
                             {
                                 task.TargetPosition = GetMinPosition(axis);
@@ -118,9 +133,14 @@ namespace DriverTest.UIView
                         task.Owner = this;
                         task.TargetPosition = 0f;
                         HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, AxisType.Y.ToString());
+                        float step;
+                        if (!float.TryParse(tbYJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
                         if (IsYAxisInverted(MethodAction.Instance))
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbYJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) - step;
                             if (task.TargetPosition < GetMinPosition(axis))
                             {
                                 task.TargetPosition = GetMinPosition(axis);
@@ -128,7 +148,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) + Convert.ToSingle(tbYJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) + step;
                             if (task.TargetPosition > GetMaxPosition(axis))
                             {
                                 task.TargetPosition = GetMaxPosition(axis);
@@ -145,10 +165,15 @@ namespace DriverTest.UIView
                         task.Owner = this;
                         task.TargetPosition = 0f;
                         HXAxis axis = (HXAxis)GetAxesAxis(axesComp, AxisType.X.ToString());
+                        float step;
+                        if (!float.TryParse(tbXJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
                         // As for Y, inversion swaps which travel limit the step is added toward.
                         if (IsXAxisInverted(MethodAction.Instance))
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) + Convert.ToSingle(tbXJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) + step;
                             if (task.TargetPosition > GetMaxPosition(axis))
                             {
                                 task.TargetPosition = GetMaxPosition(axis);
@@ -156,7 +181,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbXJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) - step;
                             if (task.TargetPosition < GetMinPosition(axis))
                             {
                                 task.TargetPosition = GetMinPosition(axis);
@@ -171,9 +196,14 @@ namespace DriverTest.UIView
                         task.Owner = this;
                         task.TargetPosition = 0f;
                         HXAxis axis = (HXAxis)GetAxesAxis(axesComp, AxisType.X.ToString());
+                        float step;
+                        if (!float.TryParse(tbXJogMoveStep.Text, out step))
+                        {
+                            return;
+                        }
                         if (IsXAxisInverted(MethodAction.Instance))
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) - Convert.ToSingle(tbXJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) - step;
                             if (task.TargetPosition < GetMinPosition(axis))
                             {
                                 task.TargetPosition = GetMinPosition(axis);
@@ -181,7 +211,7 @@ namespace DriverTest.UIView
                         }
                         else
                         {
-                            task.TargetPosition = GetCurrentPosition(axis) + Convert.ToSingle(tbXJogMoveStep.Text);
+                            task.TargetPosition = GetCurrentPosition(axis) + step;
                             if (task.TargetPosition > GetMaxPosition(axis))
                             {
                                 task.TargetPosition = GetMaxPosition(axis);
@@ -192,9 +222,9 @@ namespace DriverTest.UIView
                     }
                 case nameof(EmptyAspirateZ):
                     {
-                        // Only an empty entry is caught here; text that is not a number throws at
-                        // float.Parse.
-                        if (string.IsNullOrEmpty(tbSJogMoveStep.Text))
+                        // An empty entry or text that is not a number is refused here.
+                        float volume;
+                        if (!float.TryParse(tbSJogMoveStep.Text, out volume))
                         {
                             MessageBox.Show("Please enter a volume.");
                             return;
@@ -202,7 +232,6 @@ namespace DriverTest.UIView
                         // Unlike the jogs, aspirate picks the axis set from the selected head,
                         // index 0 giving set 1.
                         AxisSet axisSet = (AxisSet)GetAxisSet(axesComp, head.SelectedIndex + 1);
-                        float volume = float.Parse(tbSJogMoveStep.Text);
                         // The channel check must come before the tip-name lookup, because an index
                         // of -1 would fail when indexing the name array.
                         if (channel.SelectedIndex < 0)
@@ -234,13 +263,13 @@ namespace DriverTest.UIView
                     }
                 case nameof(EmptyDispenseZ):
                     {
-                        if (string.IsNullOrEmpty(tbSJogMoveStep.Text))
+                        float volume;
+                        if (!float.TryParse(tbSJogMoveStep.Text, out volume))
                         {
                             MessageBox.Show("Please enter a volume.");
                             return;
                         }
                         AxisSet axisSet = (AxisSet)GetAxisSet(axesComp, head.SelectedIndex + 1);
-                        float volume = float.Parse(tbSJogMoveStep.Text);
                         if (channel.SelectedIndex < 0)
                         {
                             MessageBox.Show("Please select a channel.");
