@@ -424,11 +424,15 @@ namespace DriverTest.UIView
             return coord.PlateType == (string)listviewPlate.SelectedItem;
         }
 
-        /// <summary>Saves the edited points; the rows keep what was entered.</summary>
-        private void ApplySelectedPoint() => Save();
+        /// <summary>Saves the edited points; the rows keep what was entered. A failed save is reported.</summary>
+        private void ApplySelectedPoint()
+        {
+            if (!Save())
+                thY0oxxt0Q8Tiaew63d("保存失败");
+        }
 
-        /// <summary>After teaching: the taught points are saved; the rows keep what was taught.</summary>
-        private void nlLLMnbMfX() => Save();
+        /// <summary>After teaching: the taught points are saved; the rows keep what was taught. A failed save is reported.</summary>
+        private void nlLLMnbMfX() => ApplySelectedPoint();
 
         /// <summary>
         /// Whether every entry of the plate numbered plateNo (from 1) has a taught (not zero)
