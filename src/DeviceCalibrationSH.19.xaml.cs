@@ -13,6 +13,8 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationSH : System.Windows.Controls.UserControl
     {
+        private int m_tipTestRunId;
+
         //按所选测试类型执行测试，运行中再次点击则停止
         private async void Btn_TipTest_Click(object sender, RoutedEventArgs e)
         {
@@ -36,6 +38,9 @@ namespace DriverTest.UIView
                 return;
             }
             isRunning = true;
+            // Numbers this run: a run stopped and started again while its step runs ends at its
+            // next check instead of going on beside the new one.
+            int runId = ++m_tipTestRunId;
             switch (wtype)
             {
                 case 0:
@@ -62,7 +67,7 @@ namespace DriverTest.UIView
                         // This check follows every step and makes the test stop at the first
                         // failure or after a stop click. It returns before the final isRunning =
                         // false is reached.
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         break;
                     }
                 case 1:
@@ -84,7 +89,7 @@ namespace DriverTest.UIView
                         ultrasonic.OffsetsY = new float[] { -15f, 0f, 15f };
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         LoadTipsMParamWH loadTips = new LoadTipsMParamWH();
                         loadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -97,7 +102,7 @@ namespace DriverTest.UIView
                         loadTips.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(loadTips, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         ChoiceMParamWH choice = new ChoiceMParamWH();
                         choice.ArmId = MethodAction.Instance.ArmIds[0];
@@ -115,7 +120,7 @@ namespace DriverTest.UIView
                         choice.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         break;
                     }
                 case 2:
@@ -135,7 +140,7 @@ namespace DriverTest.UIView
                         ultrasonic.OffsetsY = new float[] { -15f, 0f, 15f };
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         for (int i = 0; i < 10; i++)
                         {
@@ -152,7 +157,7 @@ namespace DriverTest.UIView
                             loadTips.Mode = 1;
                             result = new HxResult();
                             await Task.Factory.StartNew(() => MethodAction.Instance.Run(loadTips, result));
-                            if (result.Result != ResultType.Success || !isRunning) return;
+                            if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                             ChoiceMParamWH choice = new ChoiceMParamWH();
                             choice.ArmId = MethodAction.Instance.ArmIds[0];
@@ -170,7 +175,7 @@ namespace DriverTest.UIView
                             choice.Mode = 1;
                             result = new HxResult();
                             await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                            if (result.Result != ResultType.Success || !isRunning) return;
+                            if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                             UnloadTipsMParamWH unloadTips = new UnloadTipsMParamWH();
                             unloadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -184,7 +189,7 @@ namespace DriverTest.UIView
                             unloadTips.ZOffset = 0f;
                             result = new HxResult();
                             await Task.Factory.StartNew(() => MethodAction.Instance.Run(unloadTips, result));
-                            if (result.Result != ResultType.Success || !isRunning) return;
+                            if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         }
                         break;
                     }
@@ -205,7 +210,7 @@ namespace DriverTest.UIView
                         ultrasonic.OffsetsY = new float[] { -15f, 0f, 15f };
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         LoadTipsMParamWH loadTips = new LoadTipsMParamWH();
                         loadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -218,7 +223,7 @@ namespace DriverTest.UIView
                         loadTips.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(loadTips, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         for (int i = 0; i < 10; i++)
                         {
@@ -227,7 +232,7 @@ namespace DriverTest.UIView
                             // before every one of the ten choice steps, while the single tip
                             // loaded above stays on the arm.
                             await Task.Factory.StartNew(() => MethodAction.Instance.Run(result));
-                            if (result.Result != ResultType.Success || !isRunning) return;
+                            if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                             ChoiceMParamWH choice = new ChoiceMParamWH();
                             choice.ArmId = MethodAction.Instance.ArmIds[0];
@@ -247,7 +252,7 @@ namespace DriverTest.UIView
                             choice.Mode = 1;
                             result = new HxResult();
                             await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                            if (result.Result != ResultType.Success || !isRunning) return;
+                            if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         }
                         break;
                     }
@@ -268,7 +273,7 @@ namespace DriverTest.UIView
                         ultrasonic.OffsetsY = new float[] { -15f, 0f, 15f };
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         LoadTipsMParamWH loadTips = new LoadTipsMParamWH();
                         loadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -283,7 +288,7 @@ namespace DriverTest.UIView
                         loadTips.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(loadTips, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         ChoiceMParamWH choice = new ChoiceMParamWH();
                         // One ChoiceMParamWH instance is reused, and every field is set again on
@@ -308,7 +313,7 @@ namespace DriverTest.UIView
                             choice.Mode = 1;
                             result = new HxResult();
                             await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                            if (result.Result != ResultType.Success || !isRunning) return;
+                            if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         }
 
                         // This extra step uses a new instance with the first channel at Y = 30 + 6
@@ -329,7 +334,7 @@ namespace DriverTest.UIView
                         choice.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         UnloadTipsMParamWH unloadTips = new UnloadTipsMParamWH();
                         unloadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -343,7 +348,7 @@ namespace DriverTest.UIView
                         unloadTips.ZOffset = 0f;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(unloadTips, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         break;
                     }
                 case 5:
@@ -363,7 +368,7 @@ namespace DriverTest.UIView
                         ultrasonic.OffsetsY = new float[] { -15f, 0f, 15f };
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         LoadTipsMParamWH loadTips = new LoadTipsMParamWH();
                         loadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -379,7 +384,7 @@ namespace DriverTest.UIView
                         loadTips.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(loadTips, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         ChoiceMParamWH choice = new ChoiceMParamWH();
                         for (int i = 0; i < loadTips.Count; i++)
@@ -399,7 +404,7 @@ namespace DriverTest.UIView
                             choice.Mode = 1;
                             result = new HxResult();
                             await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                            if (result.Result != ResultType.Success || !isRunning) return;
+                            if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         }
 
                         choice = new ChoiceMParamWH();
@@ -419,7 +424,7 @@ namespace DriverTest.UIView
                         choice.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         UnloadTipsMParamWH unloadTips = new UnloadTipsMParamWH();
                         unloadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -431,7 +436,7 @@ namespace DriverTest.UIView
                         unloadTips.ZOffset = 0f;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(unloadTips, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
                         break;
                     }
                 case 10:
@@ -452,7 +457,7 @@ namespace DriverTest.UIView
                         loadTips.Mode = 1;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(loadTips, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         // Only the position and a Timeout are set here. The other fields set in
                         // the earlier cases (volume, mode, confirm and the rest) are left at their
@@ -467,7 +472,7 @@ namespace DriverTest.UIView
                         choice.Timeout = 5000;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => MethodAction.Instance.Run(choice, result));
-                        if (result.Result != ResultType.Success || !isRunning) return;
+                        if (result.Result != ResultType.Success || !isRunning || runId != m_tipTestRunId) return;
 
                         UnloadTipsMParamWH unloadTips = new UnloadTipsMParamWH();
                         unloadTips.ArmId = MethodAction.Instance.ArmIds[0];
@@ -484,8 +489,9 @@ namespace DriverTest.UIView
                     }
             }
             // This is reached only when the selected case finishes all of its steps, or when the
-            // index matches no case.
-            isRunning = false;
+            // index matches no case. A newer run keeps its flag.
+            if (runId == m_tipTestRunId)
+                isRunning = false;
         }
     }
 }
