@@ -78,12 +78,15 @@ namespace DriverTest.UIView
                 MessageBox.Show("请输入D目标位置");
                 return;
             }
-            // If parsing fails, the value becomes 0, so non-numeric text is treated as a target of
-            // 0.
-            float.TryParse(tbXDestPos.Text, out x);
-            float.TryParse(tbYDestPos.Text, out y);
-            float.TryParse(tbZDestPos.Text, out z);
-            float.TryParse(tbDDestPos.Text, out d);
+            // Non-numeric text in any box is refused, rather than taken as a target of 0.
+            if (!float.TryParse(tbXDestPos.Text, out x)
+                || !float.TryParse(tbYDestPos.Text, out y)
+                || !float.TryParse(tbZDestPos.Text, out z)
+                || !float.TryParse(tbDDestPos.Text, out d))
+            {
+                MessageBox.Show("请输入有效的目标位置！");
+                return;
+            }
             // Axis sets are numbered from 1, so the first head (index 0) maps to set 1.
             AxisSet axisSet = aoGpYJuEsY.GetAxisSet(head.SelectedIndex + 1);
             if (axisSet == null)
