@@ -198,13 +198,14 @@ namespace DriverTest.UIView
                     return;
                 }
                 // The points are saved to the .cfg and the list refreshed only when every field
-                // parsed. A bad number or a missing key is swallowed by the empty catch below,
-                // with no message to the operator.
+                // parsed. A bad number or a missing key jumps to the catch below, which shows the
+                // error to the operator.
                 SaveData();
                 ShowPlatePositions();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("保存失败：" + ex.Message);
             }
         }
     }
