@@ -151,12 +151,12 @@ namespace DriverTest.UIView
                 }
 
                 // Runs only after every plate has been rewritten; any exception skips it and is
-                // swallowed without a message.
+                // shown by the catch.
                 I8ueu0yMyN();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox_HX.ShowDialog(ex.Message);
             }
 
 
