@@ -23,7 +23,12 @@ namespace DriverTest.UIView
             GrabJob i = new GrabJob();
             i.Owner = this;
             i.PositionFailed = false;
-            i.DestPos = float.Parse(tbGrabRDestPos.Text);
+            if (!float.TryParse(tbGrabRDestPos.Text, out float destPos))
+            {
+                MessageBox.Show("请在表格中填入目标行");
+                return;
+            }
+            i.DestPos = destPos;
 
             // The job runs on a worker thread, so the UI stays responsive while Execute runs. Only
             // a failed job reports the driver error.
@@ -45,10 +50,12 @@ namespace DriverTest.UIView
             float fAdspPos_X;
             float fAdspPos_Y;
 
-            // float.Parse uses the current culture and throws FormatException if the text is not a
-            // number.
-            fAdspPos_X = float.Parse(tbAdspPos_X.Text);
-            fAdspPos_Y = float.Parse(tbAdspPos_Y.Text);
+            // Parsing uses the current culture; text that is not a number stops here.
+            if (!float.TryParse(tbAdspPos_X.Text, out fAdspPos_X) || !float.TryParse(tbAdspPos_Y.Text, out fAdspPos_Y))
+            {
+                MessageBox.Show("请在表格中填入目标行");
+                return;
+            }
 
 
 
@@ -139,8 +146,11 @@ namespace DriverTest.UIView
             float fAdspPos_X;
             float fAdspPos_Y;
 
-            fAdspPos_X = float.Parse(tbUnloadTipsPos_X.Text);
-            fAdspPos_Y = float.Parse(tbUnloadTipsPos_Y.Text);
+            if (!float.TryParse(tbUnloadTipsPos_X.Text, out fAdspPos_X) || !float.TryParse(tbUnloadTipsPos_Y.Text, out fAdspPos_Y))
+            {
+                MessageBox.Show("请在表格中填入目标行");
+                return;
+            }
 
             DispatcherTimer _timer_seedtxtBox;
             //启动定时器
