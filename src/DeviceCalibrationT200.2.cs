@@ -78,13 +78,16 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // TryParse results are ignored, so non-numeric text passes the empty checks and is
-            // sent as 0 for that coordinate.
-            float.TryParse(tbGrabDestPos.Text, out grabX);
-            float.TryParse(tbXDestPos.Text, out destX);
-            float.TryParse(tbGrabYDestPos.Text, out grabY);
-            float.TryParse(tbGrabZDestPos.Text, out grabZ);
-            float.TryParse(tbGrabRDestPos.Text, out grabR);
+            // Non-numeric text that passes the empty checks stops here before anything moves.
+            if (!float.TryParse(tbGrabDestPos.Text, out grabX)
+                || !float.TryParse(tbXDestPos.Text, out destX)
+                || !float.TryParse(tbGrabYDestPos.Text, out grabY)
+                || !float.TryParse(tbGrabZDestPos.Text, out grabZ)
+                || !float.TryParse(tbGrabRDestPos.Text, out grabR))
+            {
+                MessageBox.Show("坐标格式错误！");
+                return;
+            }
 
             if (MessageBox.Show("请确认取放带位置已确定，确认是否继续移动？", "气垫点胶机", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
             {
