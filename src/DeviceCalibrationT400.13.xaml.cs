@@ -162,9 +162,9 @@ namespace DriverTest.UIView
                 // lookup jumps past it.
                 WriteCalibrationFile();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBoxExt.Info(ex.Message);
             }
         }
 
@@ -182,8 +182,12 @@ namespace DriverTest.UIView
                 return;
             }
 
-            // Throws on non-numeric text; only empty input is caught above.
-            float position = Convert.ToSingle(tbGrabDestPos.Text);
+            // Text that is not a number is refused like empty input.
+            if (!float.TryParse(tbGrabDestPos.Text, out float position))
+            {
+                MessageBoxExt.Info("请输入夹爪目标位置");
+                return;
+            }
             HXAxis hxAxis = (HXAxis)mGripperComp.GetAxis(AxisType.Gripper.ToString());
 
             float speed;
