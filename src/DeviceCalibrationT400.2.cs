@@ -55,10 +55,14 @@ namespace DriverTest.UIView
                 return;
             }
 
-            float.TryParse(this.tbXDestPos.Text, out xDistance);
-            float.TryParse(this.tbYDestPos.Text, out yDistance);
-            float.TryParse(this.tbZDestPos.Text, out zDistance);
-            float.TryParse(this.tbDDestPos.Text, out dDistance);
+            if (!float.TryParse(this.tbXDestPos.Text, out xDistance)
+                || !float.TryParse(this.tbYDestPos.Text, out yDistance)
+                || !float.TryParse(this.tbZDestPos.Text, out zDistance)
+                || !float.TryParse(this.tbDDestPos.Text, out dDistance))
+            {
+                MessageBox.Show("移动距离格式错误！");
+                return;
+            }
 
             // The head list is zero-based but axis sets are numbered from 1, so the first entry
             // maps to axis set 1.
