@@ -72,9 +72,9 @@ namespace DriverTest.UIView
             vpWrkRNnLC = new List<string> { "1" };
             uWCrFA9S3W = new List<string> { "Arm1", "Arm2" };
             // Builds the channel labels "1".."TipsAll" from the tips component; for example,
-            // TipsAll = 8 gives "1" to "8". This dereferences eAcr8jBqpV, so the tips component
-            // must have been found above.
-            U0MrSOkidW = Enumerable.Range(1, Convert.ToInt32(eAcr8jBqpV.TipsAll)).Select(p => p.ToString()).ToList();
+            // TipsAll = 8 gives "1" to "8". Without a tips component found above the list is
+            // empty.
+            U0MrSOkidW = eAcr8jBqpV == null ? new List<string>() : Enumerable.Range(1, Convert.ToInt32(eAcr8jBqpV.TipsAll)).Select(p => p.ToString()).ToList();
 
             head.ItemsSource = vpWrkRNnLC;
             if (vpWrkRNnLC.Count > 0)
