@@ -10,6 +10,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationX3 : UserControl
     {
+        private int gripRunId;
 
         /// <summary>
         /// A second call while a run is active only clears isRunning. The loop sees this at its
@@ -25,12 +26,17 @@ namespace DriverTest.UIView
             else
             {
                 isRunning = true;
+                // Numbers this run: a run stopped and started again while its grip runs ends at
+                // its next check instead of going on beside the new one.
+                int runId = ++gripRunId;
                 HxResult result = new HxResult();
                 GripTransportMParam mParam = null;
                 // This flag chooses between two fixed sets of four grip settings. As written, the
                 // else set is the one that runs.
                 bool ISTest = false;
 
+                try
+                {
                 if (ISTest)
                 {
                     // Each pass is one cycle of four grips. It ends early on the first failed grip
@@ -39,7 +45,7 @@ namespace DriverTest.UIView
                     {
                         // isRunning is checked before every grip except the first after a
                         // completed cycle. That check is done here, at the top of the loop.
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         mParam = new GripTransportMParam();
@@ -62,7 +68,7 @@ namespace DriverTest.UIView
                         // update are skipped.
                         if (result.Result != ResultType.Success)
                             return;
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         mParam = new GripTransportMParam();
@@ -80,7 +86,7 @@ namespace DriverTest.UIView
                         await Task.Factory.StartNew(() => { result = ExecuteGrip(mParam); });
                         if (result.Result != ResultType.Success)
                             return;
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         mParam = new GripTransportMParam();
@@ -98,7 +104,7 @@ namespace DriverTest.UIView
                         await Task.Factory.StartNew(() => { result = ExecuteGrip(mParam); });
                         if (result.Result != ResultType.Success)
                             return;
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         // This grip repeats the positions of the first one at AxisSpeed 2. Grips
@@ -128,7 +134,7 @@ namespace DriverTest.UIView
                 {
                     for (int i = 0; i < 100; i++)
                     {
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         // Each grip gets a fresh parameter object. The lambda captures mParam by
@@ -151,7 +157,7 @@ namespace DriverTest.UIView
                         await Task.Factory.StartNew(() => { result = ExecuteGrip(mParam); });
                         if (result.Result != ResultType.Success)
                             return;
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         mParam = new GripTransportMParam();
@@ -169,7 +175,7 @@ namespace DriverTest.UIView
                         await Task.Factory.StartNew(() => { result = ExecuteGrip(mParam); });
                         if (result.Result != ResultType.Success)
                             return;
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         mParam = new GripTransportMParam();
@@ -187,7 +193,7 @@ namespace DriverTest.UIView
                         await Task.Factory.StartNew(() => { result = ExecuteGrip(mParam); });
                         if (result.Result != ResultType.Success)
                             return;
-                        if (!isRunning)
+                        if (!isRunning || runId != gripRunId)
                             return;
 
                         mParam = new GripTransportMParam();
@@ -203,8 +209,7 @@ namespace DriverTest.UIView
                         mParam.SpeedTotalTime = 30f;
                         result = new HxResult();
                         await Task.Factory.StartNew(() => { result = ExecuteGrip(mParam); });
-                        // A failure returns before line 202 is reached, so isRunning is not
-                        // cleared on this path.
+                        // A failure returns here, and the finally below clears isRunning.
                         if (result.Result != ResultType.Success)
                             return;
 
@@ -213,10 +218,16 @@ namespace DriverTest.UIView
                         tbGripperCount.Text = "" + (i + 1);
                     }
                 }
+                }
+                finally
+                {
+                    // Reached after all 100 cycles, a failed grip or a stop. The run is then marked
+                    // as stopped, so the next call starts a new run instead of stopping one. A
+                    // newer run keeps its flag.
+                    if (runId == gripRunId)
+                        isRunning = false;
+                }
             }
-            // This is reached only after all 100 cycles complete. The run is then marked as
-            // stopped, so the next call starts a new run instead of stopping one.
-            isRunning = false;
         }
     }
 }
