@@ -10,6 +10,8 @@ namespace DriverTest.UIView
     /// </summary> 
     public partial class DeviceCalibrationX3 : UserControl
     {
+        private int tipTestRunId;
+
         /// <summary>
         /// 吸头测试，测试运行中再次调用则停止
         /// </summary>
@@ -36,7 +38,12 @@ namespace DriverTest.UIView
             // Set before the first await, so any click handled while a step is running sees the
             // test as running and takes the cancel path.
             isTipTestRunning = true;
+            // Numbers this run: a run stopped and started again while its step runs ends at its
+            // next check instead of going on beside the new one.
+            int runId = ++tipTestRunId;
 
+            try
+            {
             switch (testType)
             {
                 case 0:
@@ -62,7 +69,7 @@ namespace DriverTest.UIView
                         // Every step is followed by this check. Both a failed step and a cancel
                         // request end the test here, and the later steps in the sequence are
                         // skipped.
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         break;
                     }
                 case 1:
@@ -83,7 +90,7 @@ namespace DriverTest.UIView
                         SetUltrasonicYOffsets(ultrasonic, new float[] { -15f, 0f, 15f });
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteUltrasonic(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //加载Tip
                         var loadTips = new LoadTipsMParamWH();
@@ -97,7 +104,7 @@ namespace DriverTest.UIView
                         SetLoadMode(loadTips, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteLoadTips(loadTips, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //选择吸头
                         var choice = new ChoiceMParamWH();
@@ -116,7 +123,7 @@ namespace DriverTest.UIView
                         SetChoiceMode(choice, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         break;
                     }
                 case 2:
@@ -137,7 +144,7 @@ namespace DriverTest.UIView
                         SetUltrasonicYOffsets(ultrasonic, new float[] { -15f, 0f, 15f });
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteUltrasonic(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         // Ten load, choose and unload cycles, each taking the next position along
                         // X.
@@ -157,7 +164,7 @@ namespace DriverTest.UIView
                             SetLoadMode(loadTips, 1);
                             result = new HxResult();
                             await Task.Factory.StartNew(() => ExecuteLoadTips(loadTips, result));
-                            if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                            if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                             //选择吸头
                             var choice = new ChoiceMParamWH();
@@ -176,7 +183,7 @@ namespace DriverTest.UIView
                             SetChoiceMode(choice, 1);
                             result = new HxResult();
                             await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                            if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                            if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                             //卸载Tip
                             var unloadTips = new UnloadTipsMParamWH();
@@ -191,7 +198,7 @@ namespace DriverTest.UIView
                             SetUnloadOffset(unloadTips, 0f);
                             result = new HxResult();
                             await Task.Factory.StartNew(() => ExecuteUnloadTips(unloadTips, result));
-                            if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                            if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         }
                         break;
                     }
@@ -213,7 +220,7 @@ namespace DriverTest.UIView
                         SetUltrasonicYOffsets(ultrasonic, new float[] { -15f, 0f, 15f });
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteUltrasonic(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //加载Tip
                         var loadTips = new LoadTipsMParamWH();
@@ -227,7 +234,7 @@ namespace DriverTest.UIView
                         SetLoadMode(loadTips, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteLoadTips(loadTips, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         // Ten default steps, each followed by a choose step at the same position.
                         // Tips are loaded once before the loop, and this case never unloads them.
@@ -236,7 +243,7 @@ namespace DriverTest.UIView
                             result = new HxResult();
                             // Runs before each choose. Its result is checked like any other step.
                             await Task.Factory.StartNew(() => ExecuteDefault(result));
-                            if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                            if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                             //选择吸头
                             var choice = new ChoiceMParamWH();
@@ -256,7 +263,7 @@ namespace DriverTest.UIView
                             SetChoiceMode(choice, 1);
                             result = new HxResult();
                             await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                            if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                            if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         }
                         break;
                     }
@@ -278,7 +285,7 @@ namespace DriverTest.UIView
                         SetUltrasonicYOffsets(ultrasonic, new float[] { -15f, 0f, 15f });
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteUltrasonic(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //加载全部Tip
                         var loadTips = new LoadTipsMParamWH();
@@ -294,7 +301,7 @@ namespace DriverTest.UIView
                         SetLoadMode(loadTips, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteLoadTips(loadTips, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //逐个选择吸头
                         var choice = new ChoiceMParamWH();
@@ -319,7 +326,7 @@ namespace DriverTest.UIView
                             SetChoiceMode(choice, 1);
                             result = new HxResult();
                             await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                            if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                            if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         }
 
                         // One extra choose with the first tip at the next Y slot: 30 + 6 * 2 = 42,
@@ -340,7 +347,7 @@ namespace DriverTest.UIView
                         SetChoiceMode(choice, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //卸载Tip
                         var unloadTips = new UnloadTipsMParamWH();
@@ -357,7 +364,7 @@ namespace DriverTest.UIView
                         SetUnloadOffset(unloadTips, 0f);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteUnloadTips(unloadTips, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         break;
                     }
                 case 5:
@@ -378,7 +385,7 @@ namespace DriverTest.UIView
                         SetUltrasonicYOffsets(ultrasonic, new float[] { -15f, 0f, 15f });
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteUltrasonic(ultrasonic, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //加载Tip
                         var loadTips = new LoadTipsMParamWH();
@@ -394,7 +401,7 @@ namespace DriverTest.UIView
                         SetLoadMode(loadTips, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteLoadTips(loadTips, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //逐个选择吸头
                         var choice = new ChoiceMParamWH();
@@ -417,7 +424,7 @@ namespace DriverTest.UIView
                             SetChoiceMode(choice, 1);
                             result = new HxResult();
                             await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                            if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                            if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         }
 
                         choice = new ChoiceMParamWH();
@@ -438,7 +445,7 @@ namespace DriverTest.UIView
                         SetChoiceMode(choice, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //卸载Tip
                         var unloadTips = new UnloadTipsMParamWH();
@@ -452,7 +459,7 @@ namespace DriverTest.UIView
                         SetUnloadOffset(unloadTips, 0f);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteUnloadTips(unloadTips, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
                         break;
                     }
                 // Selection index 10 uses a different rack position. Indexes with no case here
@@ -478,7 +485,7 @@ namespace DriverTest.UIView
                         SetLoadMode(loadTips, 1);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteLoadTips(loadTips, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //选择吸头
                         var choice = new ChoiceMParamWH();
@@ -494,7 +501,7 @@ namespace DriverTest.UIView
                         SetChoiceDelay(choice, 5000);
                         result = new HxResult();
                         await Task.Factory.StartNew(() => ExecuteChoice(choice, result));
-                        if (result.Result != ResultType.Success || !isTipTestRunning) return;
+                        if (result.Result != ResultType.Success || !isTipTestRunning || runId != tipTestRunId) return;
 
                         //卸载Tip
                         var unloadTips = new UnloadTipsMParamWH();
@@ -515,10 +522,15 @@ namespace DriverTest.UIView
                         break;
                     }
             }
-
-            // Reached when a case runs to its end or when the index matches no case. The early
-            // returns above leave the method before this line.
-            isTipTestRunning = false;
+            }
+            finally
+            {
+                // Reached when a case runs to its end, stops on a failed step or a cancel, or when
+                // the index matches no case, so the next call starts a new test. A newer run keeps
+                // its flag.
+                if (runId == tipTestRunId)
+                    isTipTestRunning = false;
+            }
         }
     }
 }
