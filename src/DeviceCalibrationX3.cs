@@ -168,8 +168,9 @@ namespace DriverTest.UIView
                 // skips it.
                 TgsDIu1cP3();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -182,8 +183,12 @@ namespace DriverTest.UIView
                 MessageBox.Show($"请先放好水杯，然后再回原点!");
                 return;
             }
-            // Convert.ToSingle throws on non-numeric text, and this handler has no catch.
-            float grabDestPos = Convert.ToSingle(tbGrabDestPos.Text);
+            // Text that is not a number is refused before anything moves.
+            if (!float.TryParse(tbGrabDestPos.Text, out float grabDestPos))
+            {
+                MessageBox.Show("请输入坐标位置");
+                return;
+            }
             HXAxis hx = (HXAxis)this.e12RXTCCE3.GetAxis(AxisType.Head.ToString());
             bool backHOk1 = false;
             // Targets below the head axis's Seq value use 30 for the fourth argument instead of
