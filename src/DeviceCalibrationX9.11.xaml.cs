@@ -148,7 +148,7 @@ namespace DriverTest.UIView
                 }
                 catch (Exception err)
                 {
-
+                    MessageBox.Show(err.Message);
                 }
             }
         }
