@@ -125,9 +125,9 @@ namespace DriverTest.UIView
                         // Cell numbers run from 1 in row-major order, the same numbering the
                         // selected cell's offsets were built from.
                         string calibrationNum = string.Format("{0}", i * MethodAction.Instance.XKWZCount + j + 1);
-                        // Single throws if a cell number is missing or duplicated, and the empty
-                        // catch below swallows it. Cells already written in this loop then stay
-                        // changed and the save step is skipped.
+                        // Single throws if a cell number is missing or duplicated, and the catch
+                        // below shows it. Cells already written in this loop then stay changed and
+                        // the save step is skipped.
                         PositionCoord plateNext = FXrRo5NhQH.Single(x => x.PositionIndex.ToString() == calibrationNum);
 
                         Point3D ptNext;
