@@ -32,8 +32,9 @@ namespace DriverTest.UIView
                     HXAxis axis = enRWY263v6.AxisCollect[0];
                     int res = MotorDriverBus.epc_adc_encoder_set_int8((Int32)MethodAction.Instance, axis.AxCoordinateInfo.AxCoordinateNum, 1);
                 }
-                catch (Exception)
+                catch (Exception err)
                 {
+                    ShowMessageBoxs(err.Message);
                 }
             });
         }
