@@ -181,7 +181,7 @@ namespace DriverTest.UIView
         [DebuggerStepThrough]
         async void GripperAngleCalibrationButton_Click(object e, RoutedEventArgs o)
         {
-            // Failures here are swallowed, so a partial calibration gives no message.
+            // A failure here shows its message.
             try
             {
                 //初始化夹手角度
@@ -222,8 +222,9 @@ namespace DriverTest.UIView
                 }
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
