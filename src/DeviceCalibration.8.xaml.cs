@@ -224,13 +224,13 @@ namespace DriverTest.UIView
             //回原点
             try
             {
-                // Homing is skipped without notice when MjVWdabiCj is null, and any exception from
-                // the driver is swallowed.
+                // Homing is skipped without notice when MjVWdabiCj is null; an exception from the
+                // driver shows its message.
                 if (MjVWdabiCj != null) MjVWdabiCj.GoHome();
             }
-            catch (Exception)
+            catch (Exception err)
             {
-
+                ShowMessageBoxs(err.Message);
             }
         }
 
@@ -242,10 +242,10 @@ namespace DriverTest.UIView
             try
             {
                 // The gripper always closes with the "Microplate" plate name, whatever plate is
-                // selected; errors are swallowed so the async void handler cannot crash the UI.
+                // selected; an error shows its message instead of crashing the async void handler.
                 await CloseGripperAsync(plateName: "Microplate");
             }
-            catch (Exception) { }
+            catch (Exception err) { ShowMessageBoxs(err.Message); }
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace DriverTest.UIView
             {
                 await OpenGripperAsync(plateName: "Microplate");
             }
-            catch (Exception) { }
+            catch (Exception err) { ShowMessageBoxs(err.Message); }
         }
 
         /// <summary>
