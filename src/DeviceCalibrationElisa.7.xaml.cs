@@ -134,8 +134,8 @@ namespace DriverTest.UIView
                 }
 
                 // These back-and-forth moves run on background tasks, one per axis. They are waited
-                // for before the synchronous move below starts. Any exception
-                // inside them is swallowed, so a failure there never reaches hxResult.
+                // for before the synchronous move below starts. An exception inside them is
+                // written to hxResult and ends the task.
                 System.Threading.Tasks.Task[] loops = axis.Select(de => System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     try
@@ -148,10 +148,12 @@ namespace DriverTest.UIView
                             this.nqvvPl6rFe.MoveAbsSingle(de, 50, 100, true, 60);
                         }
                     }
-                    catch
-                    { }
+                    catch (Exception ex)
+                    { hxResult.AlarmInfo = ex.Message; }
                 })).ToArray();
                 System.Threading.Tasks.Task.WaitAll(loops);
+                if (!string.IsNullOrEmpty(hxResult.AlarmInfo))
+                    return;
 
                 if (!this.nqvvPl6rFe.MoveAbsSingleAsync(axis, Enumerable.Repeat(50f, axis.Length).ToArray()))
                 {
