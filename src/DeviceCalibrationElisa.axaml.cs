@@ -133,13 +133,14 @@ namespace DriverTest.UIView
             {
                 if (nqvvPl6rFe != null)
                 {
-                    // Homing is skipped when no controller is set, and any error from it is
-                    // swallowed.
+                    // Homing is skipped when no controller is set; an error from it shows its
+                    // message.
                     nqvvPl6rFe.GoHome();
                 }
             }
             catch (Exception ex)
             {
+                MessageBoxInvoke(ex.Message);
             }
         }
 
