@@ -397,12 +397,12 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
-
+                MessageBoxWindow.ShowMessageBoxWithWaitSeconds(ex.Message);
             }
             finally
             {
-                // Runs after the empty catch too, so an exception anywhere, including First() not
-                // finding an axis, silently ends the run and re-enables the button.
+                // Runs after the catch too, so an exception anywhere, including First() not
+                // finding an axis, ends the run with its message and re-enables the button.
                 this.isActionDebugging = false;
             }
         }
