@@ -319,7 +319,7 @@ namespace DriverTest.UIView
             },
                 Valve_Action_Closed = false
             };
-            // Exceptions from either engine path are discarded, so no message is shown.
+            // An exception from either engine path shows its message.
             try
             {
                 DataContext dataContext = base.DataContext as DataContext;
@@ -336,8 +336,9 @@ namespace DriverTest.UIView
                     this.UpUC_IsRealStart(errorCode_obj2);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
