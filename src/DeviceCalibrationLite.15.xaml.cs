@@ -126,8 +126,8 @@ public partial class DeviceCalibrationLite : UserControl
                     MessageBox.Show("检查当前机械手轴套定义无此轴套实例，检查轴套定义之后再重启软件！");
                     return;
                 }
-                // First throws when no axis has that name; the exception lands in the empty catch
-                // and no message is shown.
+                // First throws when no axis has that name; the catch shows the exception's
+                // message.
                 float curZ = commDL.Axes.First(h => h.AxisName == XYR_Axes.AxisZ).CurPos;
 
                 //如果Zaxis大于0.01的位置就要执行安全移动
@@ -263,8 +263,9 @@ public partial class DeviceCalibrationLite : UserControl
                 MessageBox.Show("机械手运动到安全位置结果" + (_bForceMoveSafe ? "成功" : "失败"));
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            MessageBox.Show(ex.Message);
         }
         finally
         {
