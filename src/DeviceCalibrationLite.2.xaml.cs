@@ -259,8 +259,9 @@ namespace DriverTest.UIView
                 // Does nothing when no axes component was found during load.
                 Axes?.InitAxisAsync();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
     }
