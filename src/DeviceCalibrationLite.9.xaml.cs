@@ -118,9 +118,9 @@ namespace DriverTest.UIView
 					for (int i = 0; i < MethodAction.Instance.XPlateNum; i++)
 					{
 						string plateName = "Plate" + (j * MethodAction.Instance.XPlateNum + i + 1);
-						// Any plate without a matching entry or point throws, and the empty catch
-						// drops the whole update silently, leaving plates before it already
-						// changed.
+						// Any plate without a matching entry or point throws, and the catch shows
+						// its message, leaving plates before it already changed and nothing
+						// saved.
 						positionCoord1 = nAM2oamfLn.Single<PositionCoord>(position => (position.selectName == plateName));
 						if (rbPos1.IsChecked.HasValue && (bool)rbPos1.IsChecked)
 						{
@@ -151,8 +151,9 @@ namespace DriverTest.UIView
 				// Runs only after every plate has been written.
 				SaveCalibrationData();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 
