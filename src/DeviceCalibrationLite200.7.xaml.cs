@@ -354,13 +354,14 @@ namespace DriverTest.UIView
                     MessageBox.Show("校准" + (isSuccess ? "完成" : "失败"));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             finally
             {
-                // Runs on every exit path, including the early returns and exceptions swallowed by
-                // the empty catch, so the screen never stays locked.
+                // Runs on every exit path, including the early returns and exceptions shown by
+                // the catch, so the screen never stays locked.
                 isExecuting = false;
             }
         }
