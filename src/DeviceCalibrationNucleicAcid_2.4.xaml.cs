@@ -45,8 +45,9 @@ namespace DriverTest.UIView
                 tmpAxesComp.Reset();
                 isOffsetMoved = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
