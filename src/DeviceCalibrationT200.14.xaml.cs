@@ -140,7 +140,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// Homes and checks tips on arm 0 only. Home and the first tip check run on a worker thread
         /// so the UI stays live, but the XYZ move, the 2 s sleep and the second tip check run on
-        /// the UI thread and block it. Any exception is swallowed.
+        /// the UI thread and block it. Any exception is shown in a message box.
         /// </summary>
         private async void btnCheckTip_Click(object sender, RoutedEventArgs e)
         {
@@ -200,7 +200,7 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
     }
