@@ -47,8 +47,9 @@ namespace DriverTest.UIView
             {
                 e7ZRJCK0qg?.MoveXYZ();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
