@@ -49,8 +49,8 @@ namespace DriverTest.UIView
                 {
                     point = posCoord.Points["1号孔"];
                     // Entered values are rounded to three decimals before conversion to float; a
-                    // non-numeric entry throws and the catch below drops the whole update
-                    // silently.
+                    // non-numeric entry throws and the catch below drops the whole update and
+                    // shows the error.
                     point.X = float.Parse(Math.Round(double.Parse(tbXMovePos1.Text), 3).ToString());
                     point.Y = float.Parse(Math.Round(double.Parse(tbYMovePos1.Text), 3).ToString());
                     point.Z = float.Parse(Math.Round(double.Parse(tbZMovePos1.Text), 3).ToString());
@@ -149,11 +149,13 @@ namespace DriverTest.UIView
                 }
 
                 // Called only after all slots are recalculated; any exception earlier skips it, so
-                // nothing is saved.
+                // nothing is saved and the error is shown.
                 SaveData();
             }
             catch (Exception ex)
-            { }
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         private void btnHXHome_Click(object sender, RoutedEventArgs e)
