@@ -159,14 +159,15 @@ namespace DriverTest.UIView
         /// 复位三轴接取精度。
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void Reset_Click(object e, RoutedEventArgs o)
+        private async void Reset_Click(object e, RoutedEventArgs o)
         {
             try
             {
-                aYti701ZTf?.ResetStepAsync();
+                await (aYti701ZTf?.ResetStepAsync() ?? System.Threading.Tasks.Task.CompletedTask);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
