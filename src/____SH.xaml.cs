@@ -104,12 +104,13 @@ namespace DriverTest.UIView
                     }
                 }
 
-                // Return values are ignored, so text that fails to parse moves the axis to 0
-                // rather than aborting; only empty fields are rejected above.
-                float.TryParse(x, out posX);
-                float.TryParse(y, out posY);
-                float.TryParse(z, out posZ);
-                float.TryParse(r, out posR);
+                // Text that fails to parse stops the move; an empty R leaves posR at 0.
+                if (!float.TryParse(x, out posX) || !float.TryParse(y, out posY) || !float.TryParse(z, out posZ)
+                    || (!float.TryParse(r, out posR) && !string.IsNullOrEmpty(r)))
+                {
+                    DandDMessage("移动坐标格式错误!");
+                    return;
+                }
 
                 bool isOk = false;
                 // Set after validation so the early returns above do not hold the flag; every
@@ -391,12 +392,12 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
-
+                DandDMessage("标定失败!" + ex.Message);
             }
             finally
             {
                 // Clears the busy flag on every exit path, including the early returns and any
-                // swallowed exception.
+                // exception.
                 IsRun = false;
             }
         }
