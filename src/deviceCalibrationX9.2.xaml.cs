@@ -106,6 +106,7 @@ namespace DriverTest.UIView
       }
       catch (Exception ex)
       {
+        MessageBox.Show(ex.Message);
       }
     }
 
