@@ -79,6 +79,9 @@ namespace DriverTest.UIView
 
         private async void Single_Axis_Left_Click(object sender, RoutedEventArgs e)
         {
+            // The button stays disabled until the 200 cycles end, so a second run cannot start
+            // beside this one.
+            ((UIElement)sender).IsEnabled = false;
             for (int i = 0; i < 200; ++i)
             {
                 bool single = (i % 2 == 0) ? true : false;
@@ -93,10 +96,12 @@ namespace DriverTest.UIView
                     await Task.Delay(3000);
                 }
             }
+            ((UIElement)sender).IsEnabled = true;
         }
 
         private async void CalibrationTest_Click(object sender, RoutedEventArgs e)
         {
+            ((UIElement)sender).IsEnabled = false;
             for(int i = 0; i < 200; ++i)
             {
                 bool isSingle = (i % 2 == 0) ? true : false;
@@ -113,6 +118,7 @@ namespace DriverTest.UIView
                     await Task.Delay(3000);
                 }
             }
+            ((UIElement)sender).IsEnabled = true;
         }
 
         private async void Opera_Left_Click(object sender, RoutedEventArgs e)

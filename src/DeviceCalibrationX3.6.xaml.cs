@@ -10,14 +10,16 @@ namespace DriverTest.UIView
 {
     public partial class DeviceCalibrationX3 : UserControl
     {
-        private void idMoveCenterOne_Btn(object sender, System.Windows.RoutedEventArgs e)
+        private async void idMoveCenterOne_Btn(object sender, System.Windows.RoutedEventArgs e)
         {
             // Runs on a pool thread, so the screen stays responsive while all 200 moves finish,
-            // which is about 100 × 1 s + 100 × 3 s = 400 s of sleep alone.
+            // which is about 100 × 1 s + 100 × 3 s = 400 s of sleep alone; the button stays
+            // disabled until they end.
             var index = 0;
             bool isSleep = false;
             bool isLoop = false;
-            ThreadPool.QueueUserWorkItem(_ =>
+            ((UIElement)sender).IsEnabled = false;
+            await System.Threading.Tasks.Task.Run(() =>
             {
             while (true)
             {
@@ -40,6 +42,7 @@ namespace DriverTest.UIView
                 index++;
             }
             });
+            ((UIElement)sender).IsEnabled = true;
         }
 
         //--MethodAction--移动到选定位置

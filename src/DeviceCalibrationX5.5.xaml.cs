@@ -181,11 +181,13 @@ namespace DriverTest.UIView
         #region 抖动一下
         /// <summary>
         /// Runs 200 blocking moves on a pool thread with sleeps that alternate 1 s and 3 s, about
-        /// 400 s in total, so the window stays responsive while the loop runs.
+        /// 400 s in total, so the window stays responsive while the loop runs; the button stays
+        /// disabled until it ends.
         /// </summary>
-        private void SimpleStartOscillateOscillationGripButtonClick(object e, RoutedEventArgs o)
+        private async void SimpleStartOscillateOscillationGripButtonClick(object e, RoutedEventArgs o)
         {
-            _ = Task.Run(() =>
+            ((UIElement)e).IsEnabled = false;
+            await Task.Run(() =>
             {
             for (var i = 0; i < 200; i++)
             {
@@ -200,6 +202,7 @@ namespace DriverTest.UIView
                     Thread.Sleep(3000);
             }
             });
+            ((UIElement)e).IsEnabled = true;
         }
         #endregion
     }

@@ -25,7 +25,9 @@ namespace DriverTest.UIView
         {
 
             // Runs 200 steps on the UI thread with 1 s and 3 s pauses alternating; the pauses are
-            // awaited, so the window stays responsive for about 200 × 2 s = 400 s until the loop ends.
+            // awaited, so the window stays responsive for about 200 × 2 s = 400 s until the loop ends;
+            // the button stays disabled until then.
+            ((UIElement)e).IsEnabled = false;
             for (int i = 0; i < 200; i++)
 
             {
@@ -50,6 +52,8 @@ namespace DriverTest.UIView
                 }
 
             }
+
+            ((UIElement)e).IsEnabled = true;
 
         }
 
