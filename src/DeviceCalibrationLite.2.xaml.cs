@@ -252,12 +252,13 @@ namespace DriverTest.UIView
             tbConnectStatus.Text = MethodAction.Instance.ToString();
         }
 
-        private void OnInitAxisClick(object e, RoutedEventArgs o)
+        private async void OnInitAxisClick(object e, RoutedEventArgs o)
         {
             try
             {
-                // Does nothing when no axes component was found during load.
-                Axes?.InitAxisAsync();
+                // Does nothing when no axes component was found during load. The init is awaited,
+                // so a failure inside it is shown too.
+                await (Axes?.InitAxisAsync() ?? System.Threading.Tasks.Task.CompletedTask);
             }
             catch (Exception ex)
             {
