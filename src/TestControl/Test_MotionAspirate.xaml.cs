@@ -255,8 +255,8 @@ public partial class Test_MotionAspirate
         this.AspirateParamSH.aspirateFoamThreshhold = new int[AspirateParamSH.channelCount];
 
         // The machine layout decides which parameter set is shown and edited. The same three-way
-        // choice is repeated in AspirateBtn_Click and ParseBtn_Click, and they have to stay in
-        // step.
+        // choice is repeated in RepeatAspirateBtn_Click, AspirateBtn_Click and ParseBtn_Click,
+        // and they have to stay in step.
         if (MethodAction.Instance.ADPStructure == ADPStructureType.AHoleMachine)
         {
             PropertyGrdid_AspirateParam.SelectedObject = AspirateParamWH;
@@ -286,8 +286,19 @@ public partial class Test_MotionAspirate
             HxResult result = new HxResult();
             while (!IsStop)
             {
-                // This loop always aspirates with AspirateParam, whatever the machine layout is.
-                result = MethodAction.Instance.Aspirate(AspirateParam);
+                // This loop aspirates with the parameter set that matches the machine layout.
+                if (MethodAction.Instance.ADPStructure == ADPStructureType.AHoleMachine)
+                {
+                    result = MethodAction.Instance.Aspirate(AspirateParamWH);
+                }
+                else if (MethodAction.Instance.ADPStructure == ADPStructureType.CAGRMachine || MethodAction.Instance.ADPStructure == ADPStructureType.SmallCarMachine)
+                {
+                    result = MethodAction.Instance.Aspirate(AspirateParamSH);
+                }
+                else
+                {
+                    result = MethodAction.Instance.Aspirate(AspirateParam);
+                }
                 // Any result other than success ends the loop, including a stop or alarm result
                 // from the pause and stop buttons.
                 if (result.Result != ResultType.ReturnSuccess)
