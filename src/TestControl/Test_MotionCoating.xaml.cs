@@ -258,6 +258,8 @@ namespace DriverTest.UIView.TestControl
                       this.CoatingParamSH.zAxisVal.Length > 0 ? this.CoatingParamSH.zAxisVal[0] : 0, this.CoatingParamSH.channelCount).ToArray();
                     this.CoatingParamSH.zChAxisVal = Enumerable.Repeat(
                      this.CoatingParamSH.zChAxisVal.Length > 0 ? this.CoatingParamSH.zChAxisVal[0] : 0, this.CoatingParamSH.channelCount).ToArray();
+                    this.CoatingParamSH.yChannelUnequalGapVal = Enumerable.Repeat(
+                     this.CoatingParamSH.yChannelUnequalGapVal.Length > 0 ? this.CoatingParamSH.yChannelUnequalGapVal[0] : (float)this.CoatingParamSH.yChannelGapVal, Math.Max(0, this.CoatingParamSH.channelCount - 1)).ToArray();
                     PropertyGrdid_CoatingParam.SelectedObject = null;
                     PropertyGrdid_CoatingParam.SelectedObject = this.CoatingParamSH;
 
