@@ -183,7 +183,7 @@ namespace DriverTest.UIView.TestControl
             DispenseParamSH.dispenseBlockThreshhold = Enumerable.Repeat(350, DispenseParamSH.channelCount).ToArray();
 
             // The ADPStructure decides which parameter set is shown and edited. The same three-way
-            // choice is repeated in the dispense and parse handlers, and all three must stay in
+            // choice is repeated in the dispense, loop and parse handlers, and all four must stay in
             // step.
             if (MethodAction.Instance.ADPStructure == ADPStructureType.WH_Basic)
             {
@@ -295,7 +295,18 @@ namespace DriverTest.UIView.TestControl
             {
                 while (!IsStop)
                 {
-                    result = MethodAction.Instance.Dispense(DispenseParam);
+                    if (MethodAction.Instance.ADPStructure == ADPStructureType.WH_Basic)
+                    {
+                        result = MethodAction.Instance.Dispense(DispenseParamWH);
+                    }
+                    else if (MethodAction.Instance.ADPStructure == ADPStructureType.SH96wellAxis || MethodAction.Instance.ADPStructure == ADPStructureType.SH_Basic)
+                    {
+                        result = MethodAction.Instance.Dispense(DispenseParamSH);
+                    }
+                    else
+                    {
+                        result = MethodAction.Instance.Dispense(DispenseParam);
+                    }
                     // The first failed step ends the loop, and IsStop stays false until the loop
                     // is started again.
                     if (result.Result != ResultType.Success)
