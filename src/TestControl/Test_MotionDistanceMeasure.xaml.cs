@@ -19,6 +19,7 @@ namespace DriverTest.UIView.TestControl
 		private float maxValue = 0f;
 		private float minValue = 0f;
 		private float ppValue = 0f;
+		private Task repeatTask;
 
 		public List<string> measureType = new List<string>
 		{
@@ -110,12 +111,16 @@ namespace DriverTest.UIView.TestControl
 				MessageBox_HX.ShowDialog("重复测距仅支持双目测距", "异常", EMessageBoxButton_HX.OK);
 				return;
 			}
+			if (repeatTask != null && !repeatTask.IsCompleted)
+			{
+				return;
+			}
 			IsStop = false;
 			HxResult hxResult = new HxResult();
 			maxValue = 0f;
 			minValue = 0f;
 			ppValue = 0f;
-			Task.Factory.StartNew(new Action(() =>
+			repeatTask = Task.Factory.StartNew(new Action(() =>
 			{
 				// Runs until the Stop button or a failed or empty result sets IsStop.
 				while (!IsStop)
