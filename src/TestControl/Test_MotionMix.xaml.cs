@@ -221,7 +221,16 @@ namespace DriverTest.UIView.TestControl {
             Task.Factory.StartNew(() =>
             {
                 while (!IsStop) {
-                    result = DriverLib.Engine.MethodAction.Instance.Mix(MixParam);
+                    DriverLib.Engine.MachineBase machine = DriverLib.Engine.MethodAction.Instance;
+                    if (machine.ADPStructure == DriverLib.Engine.ADPStructureType.WH) {
+                        result = machine.Mix(MixParamWH);
+                    }
+                    else if (machine.ADPStructure == DriverLib.Engine.ADPStructureType.SH || machine.ADPStructure == DriverLib.Engine.ADPStructureType.SHDual) {
+                        result = machine.Mix(MixParamSH);
+                    }
+                    else {
+                        result = machine.Mix(MixParam);
+                    }
                     if (result.Result != DriverLib.Engine.ResultType.OK) {
                         MessageBox_HX.ShowDialog(RepeatMixFailedMessage, MessageTitle, EMessageBoxButton_HX.OK);
                         return;
@@ -299,7 +308,7 @@ namespace DriverTest.UIView.TestControl {
                     PropertyGrdid_MixParam.SelectedObject = null;
                     PropertyGrdid_MixParam.SelectedObject = MixParamWH;
                 }
-                else if (machine.ADPStructure == DriverLib.Engine.ADPStructureType.SH) {
+                else if (machine.ADPStructure == DriverLib.Engine.ADPStructureType.SH || machine.ADPStructure == DriverLib.Engine.ADPStructureType.SHDual) {
                     MixParamSH.channelId = Enumerable.Range(1, MixParamSH.channelCount).ToArray();
                     MixParamSH.zAxisVal = Enumerable.Repeat(MixParamSH.zAxisVal.Length != 0 ? MixParamSH.zAxisVal[0] : 0f, MixParamSH.channelCount).ToArray();
                     MixParamSH.channelId = Enumerable.Range(1, MixParamSH.channelCount).ToArray();
