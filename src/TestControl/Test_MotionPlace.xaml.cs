@@ -23,6 +23,11 @@ namespace DriverTest.UIView.TestControl
         /// </summary>
         private AxesComp mMovementBase = ComponentsManager.Instance.ComponentDic["机械手1"] as AxesComp;
 
+        /// <summary>
+        /// 当前重复放货任务
+        /// </summary>
+        private Task mRepeatTask;
+
         public Test_MotionPlace()
         {
             InitializeComponent();
@@ -89,12 +94,16 @@ namespace DriverTest.UIView.TestControl
         /// </summary>
         private void RepeatPlaceBtn_Click(object e, RoutedEventArgs o)
         {
+            if (mRepeatTask != null && !mRepeatTask.IsCompleted)
+            {
+                return;
+            }
             IsStop = false;
             HxResult result = new HxResult();
             // The loop runs on a pool thread so the UI stays responsive; IsStop is only checked
             // between cycles, so stopping takes effect after the current place and home calls
             // return.
-            Task.Factory.StartNew(() =>
+            mRepeatTask = Task.Factory.StartNew(() =>
             {
                 while (!IsStop)
                 {
