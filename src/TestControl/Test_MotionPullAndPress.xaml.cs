@@ -221,6 +221,8 @@ namespace DriverTest.UIView.TestControl
 					// 8 to 4 with Z values [155, 160, ...] gives [155, 155, 155, 155].
 					float zAxisFirst = PullAndPressParamSH.zAxisVal.Length != 0 ? PullAndPressParamSH.zAxisVal[0] : 0f;
 					PullAndPressParamSH.zAxisVal = Enumerable.Repeat(zAxisFirst, PullAndPressParamSH.channelCount).ToArray();
+					float gapFirst = PullAndPressParamSH.yChannelUnequalGapVal.Length != 0 ? PullAndPressParamSH.yChannelUnequalGapVal[0] : PullAndPressParamSH.yChannelGapVal;
+					PullAndPressParamSH.yChannelUnequalGapVal = Enumerable.Repeat(gapFirst, Math.Max(0, PullAndPressParamSH.channelCount - 1)).ToArray();
 					// Clearing the selection first forces the grid to rebuild its rows, so the
 					// resized channelId and zAxisVal arrays show with their new lengths. Assigning
 					// the same object again would not refresh it.
