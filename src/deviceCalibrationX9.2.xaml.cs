@@ -30,7 +30,7 @@ namespace DriverTest.UIView
         {
           string json = File.ReadAllText(a0WGxHBoaB);
 
-          v8aGWtmx0N = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+          v8aGWtmx0N = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
         }
 
         // An empty list gets one entry per row and column, plate N named pickN (plate 1 of type
