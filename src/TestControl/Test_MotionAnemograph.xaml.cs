@@ -48,14 +48,19 @@ namespace DriverTest.UIView.TestControl
         }
 
         public bool IsStop { get; set; }
+        private Task repeatTask;
 
         //获取风速
         private void RepeadReat_Click(object sender, RoutedEventArgs e)
         {
+            if (repeatTask != null && !repeatTask.IsCompleted)
+            {
+                return;
+            }
             // Reset first so a previous Stop does not end the new loop at once.
             IsStop = false;
             var result = new HxResult();
-            Task.Factory.StartNew(() =>
+            repeatTask = Task.Factory.StartNew(() =>
             {
                 // IsStop is the only exit: StopRepeadBtn_Click sets it, and the loop also sets it
                 // itself after a null Details or a non-OK result.
