@@ -271,9 +271,15 @@ public partial class Test_MotionAspirate
         }
     }
 
+    private Task repeatTask;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void RepeatAspirateBtn_Click(object sender, RoutedEventArgs e)
     {
+        if (repeatTask != null && !repeatTask.IsCompleted)
+        {
+            return;
+        }
         // IsStop is cleared on each start, so a stop from an earlier run does not end this one at
         // once.
         IsStop = false;
@@ -281,7 +287,7 @@ public partial class Test_MotionAspirate
         // The cycle runs on a worker task so the UI thread stays free for the stop button. The
         // loop checks IsStop only before each aspirate, so a stop request lets the current
         // aspirate and home finish.
-        Task.Factory.StartNew(() =>
+        repeatTask = Task.Factory.StartNew(() =>
         {
             HxResult result = new HxResult();
             while (!IsStop)
