@@ -283,15 +283,21 @@ namespace DriverTest.UIView.TestControl
             }
         }
 
+        private Task repeatTask;
+
         private void btnLoop_Click(object sender, RoutedEventArgs o)
         {
+            if (repeatTask != null && !repeatTask.IsCompleted)
+            {
+                return;
+            }
             HxResult result;
             IsStop = false;
             result = new HxResult();
             // The loop runs in the background and checks IsStop only at the top of each pass. A
             // stop request takes effect only after the current dispense and home have both
             // finished.
-            Task.Factory.StartNew(() =>
+            repeatTask = Task.Factory.StartNew(() =>
             {
                 while (!IsStop)
                 {
