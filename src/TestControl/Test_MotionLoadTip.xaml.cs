@@ -120,8 +120,14 @@ namespace DriverTest.UIView.TestControl
             }
         }
 
+        private Task repeatTask;
+
         private void RepeatStart_Btn_Click(object sender, RoutedEventArgs e)
         {
+            if (repeatTask != null && !repeatTask.IsCompleted)
+            {
+                return;
+            }
             // IsStop is reset so that a new run can start after an earlier Stop Repeat.
             IsStop = false;
             HxResult hx = new HxResult();
@@ -136,7 +142,7 @@ namespace DriverTest.UIView.TestControl
             UnloadTipParam.zAxisVal = LoadTipParam.zAxisVal - 10f;
             UnloadTipParam.basezAxisVal = LoadTipParam.basezAxisVal;
 
-            Task.Factory.StartNew(() =>
+            repeatTask = Task.Factory.StartNew(() =>
             {
                 // IsStop is checked only between cycles, so Stop Repeat takes effect after the
                 // current pick-and-drop pair finishes. A failed pick or drop ends the loop by
