@@ -208,17 +208,21 @@ namespace DriverTest.UIView.TestControl {
             }
         }
 
+        private Task repeatTask;
+
         /// <summary>
         /// Repeats mix then home until Stop Repeat sets IsStop. The flag is only checked at the top
         /// of each cycle, so a cycle already started finishes both moves before the loop ends. A
         /// failed mix or home shows a message and ends the loop without resetting IsStop.
         /// </summary>
         private void RepeatBtn_Click(object sender, RoutedEventArgs e) {
+            if (repeatTask != null && !repeatTask.IsCompleted) {
+                return;
+            }
             IsStop = false;
             DriverLib.Engine.HxResult result = new DriverLib.Engine.HxResult();
-            // The task is not awaited, so this handler returns at once and a second press starts a
-            // second loop running alongside the first.
-            Task.Factory.StartNew(() =>
+            // The task is not awaited, so this handler returns at once.
+            repeatTask = Task.Factory.StartNew(() =>
             {
                 while (!IsStop) {
                     DriverLib.Engine.MachineBase machine = DriverLib.Engine.MethodAction.Instance;
