@@ -106,15 +106,21 @@ namespace DriverTest.UIView.TestControl
             IsStop = true;
         }
 
+        private Task repeatTask;
+
         private void RepeatBtn_Click(object sender, RoutedEventArgs e)
         {
+            if (repeatTask != null && !repeatTask.IsCompleted)
+            {
+                return;
+            }
             // Resetting here lets a previous "stop repeat" press not end a new loop before its
             // first cycle.
             IsStop = false;
 
             HxResult remark = new HxResult();
 
-            Task.Factory.StartNew(() =>
+            repeatTask = Task.Factory.StartNew(() =>
             {
                 // IsStop is read only between cycles, so stopping the loop lets the current pick
                 // and home run to completion; use the stop button to halt motion at once.
