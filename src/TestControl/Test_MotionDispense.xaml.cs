@@ -403,6 +403,7 @@ namespace DriverTest.UIView.TestControl
                     // other per-channel edits are dropped.
                     DispenseParamSH.zAxisVal = Enumerable.Repeat(DispenseParamSH.zAxisVal.Length > 0 ? DispenseParamSH.zAxisVal[0] : 0f, DispenseParamSH.channelCount).ToArray();
                     DispenseParamSH.pAxisVal = Enumerable.Repeat(DispenseParamSH.pAxisVal.Length > 0 ? DispenseParamSH.pAxisVal[0] : 0f, DispenseParamSH.channelCount).ToArray();
+                    DispenseParamSH.yChannelUnequalGapVal = Enumerable.Repeat(DispenseParamSH.yChannelUnequalGapVal.Length > 0 ? DispenseParamSH.yChannelUnequalGapVal[0] : DispenseParamSH.yChannelGapVal, Math.Max(0, DispenseParamSH.channelCount - 1)).ToArray();
                     // The per-channel thresholds go back to the defaults of 5 and 350 whenever the
                     // channel count changes, so any edited thresholds are lost.
                     DispenseParamSH.dispenseEmptyThreshhold = Enumerable.Repeat(5, DispenseParamSH.channelCount).ToArray();
