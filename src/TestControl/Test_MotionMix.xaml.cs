@@ -315,6 +315,7 @@ namespace DriverTest.UIView.TestControl {
                 else if (machine.ADPStructure == DriverLib.Engine.ADPStructureType.SH || machine.ADPStructure == DriverLib.Engine.ADPStructureType.SHDual) {
                     MixParamSH.channelId = Enumerable.Range(1, MixParamSH.channelCount).ToArray();
                     MixParamSH.zAxisVal = Enumerable.Repeat(MixParamSH.zAxisVal.Length != 0 ? MixParamSH.zAxisVal[0] : 0f, MixParamSH.channelCount).ToArray();
+                    MixParamSH.yChannelUnequalGapVal = Enumerable.Repeat(MixParamSH.yChannelUnequalGapVal.Length != 0 ? MixParamSH.yChannelUnequalGapVal[0] : MixParamSH.yChannelGapVal, System.Math.Max(0, MixParamSH.channelCount - 1)).ToArray();
                     MixParamSH.channelId = Enumerable.Range(1, MixParamSH.channelCount).ToArray();
                     PropertyGrdid_MixParam.SelectedObject = null;
                     PropertyGrdid_MixParam.SelectedObject = MixParamSH;
