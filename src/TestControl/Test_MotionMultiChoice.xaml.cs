@@ -131,6 +131,7 @@ namespace DriverTest.UIView.TestControl
                     ChoiceParamSH.zAxisVal = Enumerable.Repeat(ChoiceParamSH.zAxisVal.Length != 0 ? ChoiceParamSH.zAxisVal[0] : 0f, ChoiceParamSH.channelCount).ToArray();
                     ChoiceParamSH.xAxisVal = Enumerable.Repeat(ChoiceParamSH.xAxisVal.Length != 0 ? ChoiceParamSH.xAxisVal[0] : 0f, ChoiceParamSH.channelCount).ToArray();
                     ChoiceParamSH.yAxisVal = Enumerable.Repeat(ChoiceParamSH.yAxisVal.Length != 0 ? ChoiceParamSH.yAxisVal[0] : 0f, ChoiceParamSH.channelCount).ToArray();
+                    ChoiceParamSH.yChannelUnequalGapVal = Enumerable.Repeat(ChoiceParamSH.yChannelUnequalGapVal.Length != 0 ? ChoiceParamSH.yChannelUnequalGapVal[0] : ChoiceParamSH.yChannelGapVal, Math.Max(0, ChoiceParamSH.channelCount - 1)).ToArray();
 
                     // Clearing the selection first makes the grid rebuild its rows, so the resized
                     // arrays show up even though the same instance is selected again.
