@@ -66,8 +66,8 @@ namespace DriverTest.UIView.TestControl
             // example, 8 tips give 7 gaps of 9.
             LoadTipParamSH.yChannelUnequalGapVal = Enumerable.Repeat(9f, axes.card.TipNum - 1).ToArray();
 
-            // The grid shows the parameter set for the current ADP structure. Start and Parse
-            // branch on the same values and must stay aligned with this choice.
+            // The grid shows the parameter set for the current ADP structure. Start, Repeat and
+            // Parse branch on the same values and must stay aligned with this choice.
             if (MethodAction.Instance.ADPStructure == ADPStructureType.Normal)
             {
                 PropertyGrdid_LoadTipParam.SelectedObject = LoadTipParamWH;
@@ -141,6 +141,32 @@ namespace DriverTest.UIView.TestControl
             // values are copied once, when the run starts.
             UnloadTipParam.zAxisVal = LoadTipParam.zAxisVal - 10f;
             UnloadTipParam.basezAxisVal = LoadTipParam.basezAxisVal;
+            // On the layouts whose grid shows the WH or SH set, the run picks with that set and
+            // drops on the same channels, each 10 below its pick height.
+            bool isWH = MethodAction.Instance.ADPStructure == ADPStructureType.Normal;
+            bool isSH = MethodAction.Instance.ADPStructure == ADPStructureType.TestSH || MethodAction.Instance.ADPStructure == ADPStructureType.SH;
+            UnloadTipsMParamWH UnloadTipParamWH = new UnloadTipsMParamWH
+            {
+                armId = LoadTipParamWH.armId,
+                xAxisVal = LoadTipParamWH.xAxisVal,
+                yAxisVal = LoadTipParamWH.yAxisVal,
+                channelCount = LoadTipParamWH.channelCount,
+                channelId = LoadTipParamWH.channelId,
+                zAxisVal = LoadTipParamWH.zAxisVal.Select(z => z - 10f).ToArray(),
+                basezAxisVal = LoadTipParamWH.basezAxisVal
+            };
+            UnloadTipsMParamSH UnloadTipParamSH = new UnloadTipsMParamSH
+            {
+                armId = LoadTipParamSH.armId,
+                xAxisVal = LoadTipParamSH.xAxisVal,
+                yAxisVal = LoadTipParamSH.yAxisVal,
+                channelCount = LoadTipParamSH.channelCount,
+                channelId = LoadTipParamSH.channelId,
+                zAxisVal = LoadTipParamSH.zAxisVal.Select(z => z - 10f).ToArray(),
+                basezAxisVal = LoadTipParamSH.basezAxisVal,
+                yChannelGapVal = LoadTipParamSH.yChannelGapVal,
+                yChannelUnequalGapVal = LoadTipParamSH.yChannelUnequalGapVal
+            };
 
             repeatTask = Task.Factory.StartNew(() =>
             {
@@ -149,13 +175,13 @@ namespace DriverTest.UIView.TestControl
                 // itself.
                 while (!IsStop)
                 {
-                    hx = MethodAction.Instance.LoadTip(LoadTipParam);
+                    hx = isWH ? MethodAction.Instance.LoadTip(LoadTipParamWH) : isSH ? MethodAction.Instance.LoadTip(LoadTipParamSH) : MethodAction.Instance.LoadTip(LoadTipParam);
                     if (hx.Result != ResultType.OK)
                     {
                         MessageBox_HX.ShowDialog(SysRes.LX_PickTipFail, SysRes.HX_Title, EMessageBoxButton_HX.OK);
                         return;
                     }
-                    hx = MethodAction.Instance.UnloadTip(UnloadTipParam);
+                    hx = isWH ? MethodAction.Instance.UnloadTip(UnloadTipParamWH) : isSH ? MethodAction.Instance.UnloadTip(UnloadTipParamSH) : MethodAction.Instance.UnloadTip(UnloadTipParam);
                     if (hx.Result != ResultType.OK)
                     {
                         MessageBox_HX.ShowDialog(SysRes.LX_DropTipFail, SysRes.HX_Title, EMessageBoxButton_HX.OK);
