@@ -24,9 +24,9 @@ namespace DriverTest.UIView
                 {
                     string st = DriverTest.DataOpClass.IOFile.LoadFile(yZxvFpof3r);
 
-                    // If the file holds "null", the list becomes null. The Count check below then
-                    // throws, and InitData returns false through the catch.
-                    hBQvkww0Rf = JsonConvert.DeserializeObject<List<UIView.Common.PositionCoord>>(st);
+                    // A file holding "null", or nothing, gives an empty list, so the points below
+                    // are built afresh.
+                    hBQvkww0Rf = JsonConvert.DeserializeObject<List<UIView.Common.PositionCoord>>(st) ?? new List<UIView.Common.PositionCoord>();
                 }
 
                 if (hBQvkww0Rf.Count == 0)
