@@ -175,12 +175,12 @@ namespace DriverTest.UIView
             bool result;
             try
             {
-                // When the file is missing, listPositionCoord keeps whatever value it already had. Any
-                // exception, including a null list, makes the method return false.
+                // When the file is missing, listPositionCoord keeps whatever value it already had; an
+                // empty file gives an empty list. Any exception makes the method return false.
                 if (File.Exists(DKcuHwCl2W))
                 {
                     string json = File.ReadAllText(DKcuHwCl2W);
-                    listPositionCoord = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                    listPositionCoord = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
 
                 // An empty list seeds one entry per site and plate, each with four zeroed points
