@@ -153,7 +153,7 @@ namespace DriverTest.UIView
                 if (System.IO.File.Exists(this.ST))
                 {
                     string json = System.IO.File.ReadAllText(this.ST);
-                    this.plate = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                    this.plate = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
                 // Reached both when the file is missing and when it holds an empty list, so either
                 // case builds a full default set and writes it back.
