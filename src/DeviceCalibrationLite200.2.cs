@@ -22,9 +22,9 @@ namespace DriverTest.UIView
                 if (File.Exists(NruNLxghap))
                 {
                     string json = File.ReadAllText(NruNLxghap);
-                    // When the file exists its contents replace the list held in this field; the
-                    // later count check relies on the result not being null.
-                    tO3N5eoUiD = JsonConvert.DeserializeObject<List<Common.PositionCoord>>(json);
+                    // When the file exists its contents replace the list held in this field; an
+                    // empty file gives an empty list.
+                    tO3N5eoUiD = JsonConvert.DeserializeObject<List<Common.PositionCoord>>(json) ?? new List<Common.PositionCoord>();
                 }
 
                 // An empty list, whether from a missing file or a file holding no entries, means a
