@@ -155,15 +155,18 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Reads the taught points; a missing file gives every arm and slot zero points, and is
-        /// written.
+        /// Reads the taught points; a missing or empty file gives every arm and slot zero points,
+        /// and is written.
         /// </summary>
         private bool LoadPositionConfig()
         {
             if (File.Exists(positionConfigPath))
             {
                 k7Nusd1kmd = JsonConvert.DeserializeObject<List<PositionCoord>>(File.ReadAllText(positionConfigPath));
-                return true;
+                if (k7Nusd1kmd != null)
+                {
+                    return true;
+                }
             }
 
             k7Nusd1kmd = new List<PositionCoord>();
