@@ -35,12 +35,11 @@ namespace DriverTest.UIView
                 if (File.Exists(positionCoordFilePath))
                 {
                     string json = File.ReadAllText(positionCoordFilePath);
-                    PositionCoords = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                    PositionCoords = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
 
                 // If the file is absent, PositionCoords keeps its current contents. A file holding
-                // "null" deserializes to null, and Count then throws, which the catch turns into
-                // false.
+                // "null", or nothing, gives an empty list.
                 if (PositionCoords.Count == 0)
                 {
                     for (int x = 1; x <= MethodAction.Instance.ColumnCount; x++)
