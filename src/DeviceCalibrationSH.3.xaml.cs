@@ -104,12 +104,11 @@ namespace DriverTest.UIView
                 if (isRoute)
                 {
                     var datas = File.ReadAllText(Cbep0awCY9);
-                    LbopyHulU3 = JsonConvert.DeserializeObject<List<PositionCoord>>(datas);
+                    LbopyHulU3 = JsonConvert.DeserializeObject<List<PositionCoord>>(datas) ?? new List<PositionCoord>();
                 }
 
                 // If the file is absent, the previously held list is used. A file whose content
-                // deserializes to null makes Count throw, and the catch returns false without
-                // saving.
+                // deserializes to null gives an empty list.
                 bool tpty = LbopyHulU3.Count == 0;
                 if (tpty)
                 {
