@@ -29,7 +29,7 @@ namespace DriverTest.UIView
                     var strData = File.ReadAllText(kcE4PVTYgm);
                     // Replaces the list with the file's contents. If the file is missing, the
                     // existing list is kept as it is.
-                    Qxv4MArAFt = JsonConvert.DeserializeObject<List<PositionCoord>>(strData);
+                    Qxv4MArAFt = JsonConvert.DeserializeObject<List<PositionCoord>>(strData) ?? new List<PositionCoord>();
                 }
 
                 // An empty grid gets one entry per row and column. For example, 3 rows by 4
