@@ -33,7 +33,7 @@ namespace DriverTest.UIView
                     string posCoordsContext = File.ReadAllText(PCtrAKUJug);
                     // Replaces the whole list with the file contents; a read or parse exception
                     // makes the method return false.
-                    BGdrXPKZG2 = JsonConvert.DeserializeObject<List<PositionCoord>>(posCoordsContext);
+                    BGdrXPKZG2 = JsonConvert.DeserializeObject<List<PositionCoord>>(posCoordsContext) ?? new List<PositionCoord>();
                 }
 
                 // An empty list, or a missing file with the list at its initial value, gets a full
