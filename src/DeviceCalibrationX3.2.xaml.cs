@@ -182,7 +182,7 @@ namespace DriverTest.UIView
                 if (exists)
                 {
                     string list = (string)OeuvQyy94TsA9vo8U74(jVKRYWr75l);
-                    FXrRo5NhQH = JsonConvert.DeserializeObject<List<DriverTest.UIView.Common.PositionCoord>>(list);
+                    FXrRo5NhQH = JsonConvert.DeserializeObject<List<DriverTest.UIView.Common.PositionCoord>>(list) ?? new List<DriverTest.UIView.Common.PositionCoord>();
                 }
 
                 // No file, or a file holding an empty array, leaves the list empty. In that case
