@@ -156,12 +156,11 @@ namespace DriverTest.UIView
                 if (File.Exists(positionFilePath))
                 {
                     string json = File.ReadAllText(positionFilePath);
-                    positionCoords = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                    positionCoords = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
 
                 // If the file is missing, positionCoords keeps whatever it held before this call.
-                // If the file holds the JSON literal null, the deserializer returns null and this
-                // check throws, which the catch turns into false.
+                // If the file holds the JSON literal null, or nothing, the list is empty.
                 if (positionCoords.Count == 0)
                 {
                     // Seeds every position and plate pair with four zeroed points, for example 2
