@@ -36,13 +36,12 @@ namespace DriverTest.UIView
                 if (isExisted)
                 {
                     string json = File.ReadAllText(IAaUNSTJuv);
-                    // Deserializing an empty file yields null, and the count check below then
-                    // throws, which the catch turns into a false return.
-                    ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json);
+                    // Deserializing an empty file yields null, which gives an empty list.
+                    ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
 
-                // If the file is absent or empty, the list keeps whatever it held before this
-                // call; when that is empty, a full grid of axes times positions is built.
+                // If the file is absent, the list keeps whatever it held before this call; when
+                // that is empty, a full grid of axes times positions is built.
                 if (ACdUZCE9Eq.Count == 0)
                 {
                     for (int axisNumber = 1; axisNumber <= MethodAction.Instance.CheckDeviceAxesCount(); axisNumber++)
