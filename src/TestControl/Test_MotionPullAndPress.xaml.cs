@@ -224,8 +224,8 @@ namespace DriverTest.UIView.TestControl
 					float gapFirst = PullAndPressParamSH.yChannelUnequalGapVal.Length != 0 ? PullAndPressParamSH.yChannelUnequalGapVal[0] : PullAndPressParamSH.yChannelGapVal;
 					PullAndPressParamSH.yChannelUnequalGapVal = Enumerable.Repeat(gapFirst, Math.Max(0, PullAndPressParamSH.channelCount - 1)).ToArray();
 					// Clearing the selection first forces the grid to rebuild its rows, so the
-					// resized channelId and zAxisVal arrays show with their new lengths. Assigning
-					// the same object again would not refresh it.
+					// resized channelId, zAxisVal and gap arrays show with their new lengths.
+					// Assigning the same object again would not refresh it.
 					PropertyGrdid_PullAndPress.SelectedObject = null;
 					PropertyGrdid_PullAndPress.SelectedObject = PullAndPressParamSH;
 				}
