@@ -97,15 +97,15 @@ namespace DriverTest.UIView
         {
             // The arguments 0, 100, true, 60 are passed unchanged to DeviceBasic. This returns
             // whatever result DeviceBasic reports.
-            return DeviceBasic.AxisSMoveToIdle(rRVuO6q31A, DriverLibrary.AxisType.Ps2.ToString(), 0, 100, true, 60);
+            return DeviceBasic.AxisSMoveToIdle(airHandleAxes, DriverLibrary.AxisType.Ps2.ToString(), 0, 100, true, 60);
         }
         private bool MoveToIdleS1()
         {
-            return DeviceBasic.AxisSMoveToIdle(rRVuO6q31A, DriverLibrary.AxisType.Ps1.ToString(), 0, 100, true, 60);
+            return DeviceBasic.AxisSMoveToIdle(airHandleAxes, DriverLibrary.AxisType.Ps1.ToString(), 0, 100, true, 60);
         }
         private void ResetAxisZ(string axisName)
         {
-            DeviceBasic.AxisSMoveZ(rRVuO6q31A, axisName, 20, 0, 0);
+            DeviceBasic.AxisSMoveZ(airHandleAxes, axisName, 20, 0, 0);
         }
 
         /// <summary>
@@ -145,14 +145,14 @@ namespace DriverTest.UIView
         {
             HXTip match = null;
             tbConnectStatus.Text = MethodAction.Instance.ConnectStatus;
-            if (XR8ukrphg3 != null)
+            if (tipsComp != null)
             {
-                if (XR8ukrphg3.TipsAll != null)
+                if (tipsComp.TipsAll != null)
                 {
                     if(channel.SelectedIndex >= 0) { 
                         // The tip is found by its hold code "TIP-" plus the channel value. If no
                         // tip matches, the S1 values keep their previous contents.
-                        match= XR8ukrphg3.TipsAll.FirstOrDefault(e => e.HoldCode == "TIP-" + channel.SelectedValue.ToString());
+                        match= tipsComp.TipsAll.FirstOrDefault(e => e.HoldCode == "TIP-" + channel.SelectedValue.ToString());
                         if (match != null)
                         {
                             AxisPosS1 = match.Pump.Position;

@@ -31,8 +31,8 @@ namespace DriverTest.UIView
         List<PositionCoord> k7Nusd1kmd = new List<PositionCoord>();
         readonly string positionConfigPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceCalibrationMITAFEN.json");
 
-        AxesComp rRVuO6q31A;
-        TipsComp XR8ukrphg3;
+        AxesComp airHandleAxes;
+        TipsComp tipsComp;
         GrippersComp gripper1;
         GrippersComp gripper2;
 
@@ -73,15 +73,15 @@ namespace DriverTest.UIView
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             var components = ComponentsManager.Instance.ComponentDic;
-            rRVuO6q31A = components["IGESAirHandle"] as AxesComp;
-            XR8ukrphg3 = components["IGESTips"] as TipsComp;
+            airHandleAxes = components["IGESAirHandle"] as AxesComp;
+            tipsComp = components["IGESTips"] as TipsComp;
             gripper1 = components["IGESMan"] as GrippersComp;
             gripper2 = components["IGESPU"] as GrippersComp;
 
             LoadPositionConfig();
             idArmComboBox.ItemsSource = MethodAction.Instance.ArmIds;
             listviewPlate.ItemsSource = Enumerable.Range(1, MethodAction.Instance.CurPowder.Count).Select(i => "HXS" + i).ToList();
-            channel.ItemsSource = XR8ukrphg3.TipsAll.Select(t => t.HoldCode.Substring("TIP-".Length)).ToList();
+            channel.ItemsSource = tipsComp.TipsAll.Select(t => t.HoldCode.Substring("TIP-".Length)).ToList();
             channel.SelectedIndex = 0;
 
             stopRefresh = false;
@@ -101,7 +101,7 @@ namespace DriverTest.UIView
         {
             while (!stopRefresh)
             {
-                foreach (HXAxis axis in rRVuO6q31A.Axes)
+                foreach (HXAxis axis in airHandleAxes.Axes)
                 {
                     DriveManager_OnMotionAxisChanged(axis);
                 }
