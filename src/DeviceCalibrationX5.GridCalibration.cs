@@ -200,7 +200,7 @@ namespace DriverTest.UIView
             // Releasing the button runs this handler with null arguments, sets the flag and stops
             // motion.
             UserControl_Unloaded(null, null);
-            k7H6MPrHhD = true;
+            statusLoopStopped = true;
             MethodAction.Instance.Stop();
         }
     }

@@ -28,9 +28,9 @@ namespace DriverTest.UIView
         private int currentChannel;
         private int ChannelCount;
         /// <summary>The 0-based channel whose tip axes the status loop shows: the channel selected.</summary>
-        private int IX46n5sOeO => ChannelCount - 1;
+        private int SelectedChannelIndex => ChannelCount - 1;
         /// <summary>Set when the screen unloads; ends the status loop.</summary>
-        private bool k7H6MPrHhD;
+        private bool statusLoopStopped;
         private bool _bLoaded;
         private bool isRunning;
         private bool isMoving;
@@ -46,7 +46,7 @@ namespace DriverTest.UIView
         private AxesComp axisDriver => axesComp;
         private AxesComp deviceDriver => axesComp;
         private AxesComp _CRDequipment { get => axesComp; set => axesComp = value; }
-        private TipsComp HZJ64JE60C => tipsComp;
+        private TipsComp tipDriver => tipsComp;
         private TipsComp _EThidProbes { get => tipsComp; set => tipsComp = value; }
         private GrippersComp o136tpaI7f => grippersComp;
         private GrippersComp _GXIgrippers { get => grippersComp; set => grippersComp = value; }
@@ -57,7 +57,7 @@ namespace DriverTest.UIView
 
         /// <summary>The stored entry of the plate selected in the list.</summary>
         private Func<PositionCoord, bool> IsSelectedPlate => p => p.Name == string.Concat("Plate", (listviewPlate.SelectedIndex + 1).ToString());
-        private Func<PositionCoord, bool> znO6dv47bE => IsSelectedPlate;
+        private Func<PositionCoord, bool> SelectedPlateFilter => IsSelectedPlate;
 
         private SoftwareInformation GetSoftwareInformation()
         {
@@ -66,7 +66,7 @@ namespace DriverTest.UIView
 
         private void UserControl_Unloaded(object sender, EventArgs e)
         {
-            k7H6MPrHhD = true;
+            statusLoopStopped = true;
             MethodAction.Instance.SignalChanged -= AlarmSignalTr;
         }
 

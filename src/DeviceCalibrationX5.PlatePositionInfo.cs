@@ -181,7 +181,7 @@ namespace DriverTest.UIView
                 rbPos4.Content = "-";
             }
 
-            var item = Kr96TBdqwL.Single(znO6dv47bE);
+            var item = Kr96TBdqwL.Single(SelectedPlateFilter);
 
             var point = item.Points["1号孔"];
             tbXMovePos1.Text = Math.Round(point.X, 3).ToString();

@@ -18,7 +18,7 @@ namespace DriverTest.UIView
             {
                 // Every pass checks the controllers for null again, so the loop keeps running
                 // until they are assigned.
-                while (!k7H6MPrHhD)
+                while (!statusLoopStopped)
                 {
                     if (Kir6exkpOl != null && Kir6exkpOl.Axes != null)
                     {
@@ -66,9 +66,9 @@ namespace DriverTest.UIView
                     // This block runs after the previous Parallel.ForEach has finished, so on each
                     // pass the Tip1 and Tip2 values overwrite the Z1 and Y1 values set by Axis3
                     // and Axis2 above.
-                    if (HZJ64JE60C != null && HZJ64JE60C.Axes != null)
+                    if (tipDriver != null && tipDriver.Axes != null)
                     {
-                        Parallel.ForEach(HZJ64JE60C.Axes, (e) =>
+                        Parallel.ForEach(tipDriver.Axes, (e) =>
                         {
                             string name = e.GetAxisName();
                             switch (e.AxisTag)
@@ -76,10 +76,10 @@ namespace DriverTest.UIView
                                 case "Tip1":
                                     // The last character of the axis name is passed to
                                     // TipChangeDIndex and the result minus one is compared with
-                                    // IX46n5sOeO, so only the tip matching that value updates the
+                                    // SelectedChannelIndex, so only the tip matching that value updates the
                                     // display. An empty name makes Substring throw, which reaches
                                     // the outer catch and ends the loop.
-                                    if (IX46n5sOeO == e.TipChangeDIndex(name.Substring(name.Length - 1, 1)) - 1)
+                                    if (SelectedChannelIndex == e.TipChangeDIndex(name.Substring(name.Length - 1, 1)) - 1)
                                     {
                                         AxisPosZ1 = (float)e.AxisPos;
                                         AxisIsMoveZ1 = (bool)e.AxisIsMove;
@@ -87,7 +87,7 @@ namespace DriverTest.UIView
 
                                     break;
                                 case "Tip2":
-                                    if (IX46n5sOeO == e.TipChangeDIndex(name.Substring(name.Length - 1, 1)) - 1)
+                                    if (SelectedChannelIndex == e.TipChangeDIndex(name.Substring(name.Length - 1, 1)) - 1)
                                     {
                                         AxisPosY1 = (float)e.AxisPos;
                                         AxisIsMoveY1 = (bool)e.AxisIsMove;

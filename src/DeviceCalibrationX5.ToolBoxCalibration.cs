@@ -71,7 +71,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            bool calIsSuccessful = HZJ64JE60C.Calibrate(axisSet.Axes[channel.SelectedIndex]);
+            bool calIsSuccessful = tipDriver.Calibrate(axisSet.Axes[channel.SelectedIndex]);
             if (calIsSuccessful)
             {
                 Log("Calibration succeeded");
