@@ -40,7 +40,7 @@ namespace DriverTest.UIView
 
             // Single throws if no coordinate, or more than one, is stored for the selected slot;
             // this lookup is outside the try block.
-            PositionCoord posCoord = Kr96TBdqwL.Single(IsSelectedPlate);
+            PositionCoord posCoord = platePositions.Single(IsSelectedPlate);
 
             try
             {
@@ -116,7 +116,7 @@ namespace DriverTest.UIView
                         // Slot numbers run 1-based in row-major order, matching the plate picked in
                         // the list, so the slot entered maps back to itself.
                         string id = string.Format("{0}", i * MethodAction.Instance.getStationRow() + j + 1);
-                        posCoord = Kr96TBdqwL.Single((p) => p.Name == string.Concat("Plate", id));
+                        posCoord = platePositions.Single((p) => p.Name == string.Concat("Plate", id));
 
                         if (rbPos1.IsChecked == true)
                         {
@@ -164,16 +164,16 @@ namespace DriverTest.UIView
             {
                 // float.Parse throws on non-numeric text; only empty text is checked above.
                 float destPos = float.Parse(tbGrabDestPos.Text);
-                HXAxis axis = (HXAxis)o136tpaI7f.GetAxis(AxisType.Grab.ToString());
+                HXAxis axis = (HXAxis)gripperDriver.GetAxis(AxisType.Grab.ToString());
                 bool result = false;
                 // Moving toward a lower position uses speed 30 instead of 100.
                 if (destPos < axis.CurrentPosition)
                 {
-                    result = o136tpaI7f.MoveAbs("Grab", destPos, 100, 30f, 10);
+                    result = gripperDriver.MoveAbs("Grab", destPos, 100, 30f, 10);
                 }
                 else
                 {
-                    result = o136tpaI7f.MoveAbs("Grab", destPos, 100, 100f, 10);
+                    result = gripperDriver.MoveAbs("Grab", destPos, 100, 100f, 10);
                 }
                 MessageBox.Show("[DeviceCalibration]机头回Home" + (result ? "成功" : "失败"));
             }

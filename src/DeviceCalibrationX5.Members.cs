@@ -48,10 +48,10 @@ namespace DriverTest.UIView
         private AxesComp _CRDequipment { get => axesComp; set => axesComp = value; }
         private TipsComp tipDriver => tipsComp;
         private TipsComp _EThidProbes { get => tipsComp; set => tipsComp = value; }
-        private GrippersComp o136tpaI7f => grippersComp;
+        private GrippersComp gripperDriver => grippersComp;
         private GrippersComp _GXIgrippers { get => grippersComp; set => grippersComp = value; }
         private GripperMotorComp _CalibrationMotors;
-        private List<PositionCoord> Kr96TBdqwL => positionCoords;
+        private List<PositionCoord> platePositions => positionCoords;
         private AxesComp Axes => axesComp;
         private TipsComp Tops => tipsComp;
 

@@ -160,7 +160,7 @@ namespace DriverTest.UIView
             }
 
             // Single throws if no record, or more than one, is stored for the selected plate.
-            PositionCoord mPos = Kr96TBdqwL.Single(IsSelectedPlate);
+            PositionCoord mPos = platePositions.Single(IsSelectedPlate);
 
             if (rbPos1.IsChecked == true)
             {

@@ -29,7 +29,7 @@ namespace DriverTest.UIView
                 var name = string.Format("Plate{0}", plateNo);
                 // Single throws if no entry or more than one entry is named "Plate{plateNo}", so
                 // every plate number passed in must have exactly one stored entry.
-                var platepos = Kr96TBdqwL.Single(x => x.Name == string.Format("Plate{0}", plateNo));
+                var platepos = platePositions.Single(x => x.Name == string.Format("Plate{0}", plateNo));
 
                 // Z is the arm's touch height minus the per-plate offset. For example, with a
                 // touch height of 120 and an offset of 5 for this plate, Z = 115. plateNo indexes
@@ -76,7 +76,7 @@ namespace DriverTest.UIView
                 plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
             }
 
-            var item = Kr96TBdqwL.Single(x => x.Name == string.Format("Plate{0}", plateNo));
+            var item = platePositions.Single(x => x.Name == string.Format("Plate{0}", plateNo));
 
             int hole;
             Point3D source;
@@ -181,7 +181,7 @@ namespace DriverTest.UIView
                 rbPos4.Content = "-";
             }
 
-            var item = Kr96TBdqwL.Single(SelectedPlateFilter);
+            var item = platePositions.Single(SelectedPlateFilter);
 
             var point = item.Points["1号孔"];
             tbXMovePos1.Text = Math.Round(point.X, 3).ToString();

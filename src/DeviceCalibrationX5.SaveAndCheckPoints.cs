@@ -37,7 +37,7 @@ namespace DriverTest.UIView
 
             // Single throws when no stored plate matches IsSelectedPlate, or when more than one
             // does. This call sits outside the try block, so that exception is not caught here.
-            var PositionCoord = Kr96TBdqwL.Single(IsSelectedPlate);
+            var PositionCoord = platePositions.Single(IsSelectedPlate);
 
             try
             {

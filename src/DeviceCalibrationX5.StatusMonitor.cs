@@ -100,9 +100,9 @@ namespace DriverTest.UIView
 
                     // This block runs last on each pass, so its Axis1 value replaces the
                     // AxisPosGrab value set by Axis8 in the first block.
-                    if (o136tpaI7f != null && o136tpaI7f.Axes != null)
+                    if (gripperDriver != null && gripperDriver.Axes != null)
                     {
-                        Parallel.ForEach(o136tpaI7f.Axes, (e) =>
+                        Parallel.ForEach(gripperDriver.Axes, (e) =>
                         {
                             switch (e.AxisTag)
                             {

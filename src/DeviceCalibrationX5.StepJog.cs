@@ -153,7 +153,7 @@ namespace DriverTest.UIView
                 // The gripper is jogged as the R axis, with the same clamping as the linear axes.
                 case "btnRPlus":
                     {
-                        var gripperObj = (HXAxis)o136tpaI7f.GetAxis(DriverLibrary.AxisType.R.ToString());
+                        var gripperObj = (HXAxis)gripperDriver.GetAxis(DriverLibrary.AxisType.R.ToString());
                         float targetRPos = gripperObj.AbsolutionPosition + Convert.ToSingle(tbGrabRJogMoveStep.Text);
                         if (targetRPos > gripperObj.PositiveLimit)
                         {
@@ -164,7 +164,7 @@ namespace DriverTest.UIView
                     }
                 case "btnRSub":
                     {
-                        var gripperObj = (HXAxis)o136tpaI7f.GetAxis(DriverLibrary.AxisType.R.ToString());
+                        var gripperObj = (HXAxis)gripperDriver.GetAxis(DriverLibrary.AxisType.R.ToString());
                         float targetRPos = gripperObj.AbsolutionPosition - Convert.ToSingle(tbGrabRJogMoveStep.Text);
                         if (targetRPos < gripperObj.NegativeLimit)
                         {

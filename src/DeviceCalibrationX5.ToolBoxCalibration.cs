@@ -36,7 +36,7 @@ namespace DriverTest.UIView
         {
             // The final argument is 60; a false result is logged as a timeout rather than a sensor
             // hit.
-            bool reachSensor = CalHelper.TipDeviceHome(o136tpaI7f, "gripper", 60);
+            bool reachSensor = CalHelper.TipDeviceHome(gripperDriver, "gripper", 60);
             Log($"Head tip device go home {(reachSensor ? "sensor reached" : "timeout")}");
         }
 
