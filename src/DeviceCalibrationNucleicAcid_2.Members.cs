@@ -120,7 +120,7 @@ namespace DriverTest.UIView
             return StringTable.Instance.Get(id);
         }
 
-        /// <summary>The same hidden texts under the name .24 looks them up by.</summary>
+        /// <summary>The same hidden texts under the name .HomingLiquidCalibration looks them up by.</summary>
         private sealed class StringTable
         {
             public static readonly StringTable Instance = new StringTable();

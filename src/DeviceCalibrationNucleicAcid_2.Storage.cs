@@ -8,7 +8,7 @@ using static DriverTest.UIView.ViewBuilder;
 namespace DriverTest.UIView
 {
     /// <summary>
-    /// The storage page (.16): its elements, the members its code calls, and the buttons that run
+    /// The storage page (.StorageGripper): its elements, the members its code calls, and the buttons that run
     /// its moves, scans, box settings and operation-log entries.
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl

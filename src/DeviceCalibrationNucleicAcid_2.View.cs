@@ -6,14 +6,14 @@ namespace DriverTest.UIView
     using static DriverTest.UIView.ViewBuilder;
 
     /// <summary>
-    /// The view of the screen, built in code: the elements the pieces declare (.14) and those
+    /// The view of the screen, built in code: the elements the pieces declare (.ControlsAndWiring) and those
     /// they use beyond them, the tags the jog handlers switch on, and the wiring of every handler.
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
         internal TextBox tbGrabLDestPos;
 
-        // The unload-tip parameter editor (.22).
+        // The unload-tip parameter editor (.UnloadTipParameters).
         internal ComboBox cbPlatformType;
         internal ComboBox cbStartMode;
         internal ComboBox cbEndMode;
@@ -23,7 +23,7 @@ namespace DriverTest.UIView
         internal ListBox pltSourceList;
         internal DataGrid UnloadParamWHDataGrid;
 
-        // Loading tips by a parameter list (.23).
+        // Loading tips by a parameter list (.LoadTipsParamList).
         internal ComboBox cBoxArmIDMH;
         internal TextBox TbLoadTipsMHParam;
         internal TextBox TbLoadXMH;
@@ -226,7 +226,7 @@ namespace DriverTest.UIView
             lift.PreviewMouseLeftButtonDown += Grid_MouseLeftButtonDown;
             lift.PreviewMouseLeftButtonUp += Grid_MouseLeftButtonUp;
 
-            // The wiring (.14) gives these gripper buttons only a press and a release; they step
+            // The wiring (.ControlsAndWiring) gives these gripper buttons only a press and a release; they step
             // on a click as the other gripper jog buttons do.
             idBtnGrabClose.Click += GrabJogButton_Click;
             idBtnGrabOpen.Click += GrabJogButton_Click;
