@@ -26,24 +26,24 @@ namespace DriverTest.UIView
                 this.idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2548);
                 // The combined result is collected but never shown, so a failed pause or resume
                 // leaves the caption already switched.
-                result &= tH7N6L1JO1RAkADUy2W(this.YFD9Q36vou, cHQ59e1yBd1JJTm4yfW(axisSet));
-                result &= tH7N6L1JO1RAkADUy2W(this.YFD9Q36vou, AgUCQL1hEqkh6YlwD6U(axisSet));
+                result &= PauseAxes(this.YFD9Q36vou, GetGantryAxes(axisSet));
+                result &= PauseAxes(this.YFD9Q36vou, GetChannelAxes(axisSet));
             }
             else if (this.idBtnXYZPause.Content.ToString() == (string)DGBqYYs6S5e230bjijZ(2548))
             {
                 this.idBtnXYZPause.Content = DGBqYYs6S5e230bjijZ(2540);
-                result &= YqcwIE11Us780iC8YAR(this.YFD9Q36vou, cHQ59e1yBd1JJTm4yfW(axisSet));
-                result &= YqcwIE11Us780iC8YAR(this.YFD9Q36vou, AgUCQL1hEqkh6YlwD6U(axisSet));
+                result &= ContinueAxes(this.YFD9Q36vou, GetGantryAxes(axisSet));
+                result &= ContinueAxes(this.YFD9Q36vou, GetChannelAxes(axisSet));
             }
         }
 
-        private void ToY99uSAv8(object e, RoutedEventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, false);
+        private void btnAlarmSearchOff_Click(object e, RoutedEventArgs o) => SetAlarmCodeSearch(MethodAction.Instance, false);
 
-        private void QDI9LKh8Xu(object e, RoutedEventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, true);
+        private void btnAlarmSearchOn_Click(object e, RoutedEventArgs o) => SetAlarmCodeSearch(MethodAction.Instance, true);
 
-        private void RwJ9wioZDT(object e, EventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, true);
+        private void OnAlarmSearchEnabled(object e, EventArgs o) => SetAlarmCodeSearch(MethodAction.Instance, true);
 
-        private void Faa9uxgJAR(object e, EventArgs o) => rmQ4Db14R7wi93B4xqr(MethodAction.Instance, false);
+        private void OnAlarmSearchDisabled(object e, EventArgs o) => SetAlarmCodeSearch(MethodAction.Instance, false);
 
         private void y5X9DuOjWE(object e, RoutedEventArgs o)
         {

@@ -285,7 +285,7 @@ namespace DriverTest.UIView
 
         private void idBtnGrabPause_Click(object sender, RoutedEventArgs e)
         {
-            tH7N6L1JO1RAkADUy2W(Rrl9HMbCNQ, Rrl9HMbCNQ.Axes.Select(a => a.Name).ToArray());
+            PauseAxes(Rrl9HMbCNQ, Rrl9HMbCNQ.Axes.Select(a => a.Name).ToArray());
         }
 
         private void idBtnGrabStop_Click(object sender, RoutedEventArgs e)
@@ -465,12 +465,12 @@ namespace DriverTest.UIView
         }
 
         /// <summary>The head's gantry axes (X, Y); and, below, its channel axes.</summary>
-        private static object cHQ59e1yBd1JJTm4yfW(AxisSet axisSet)
+        private static object GetGantryAxes(AxisSet axisSet)
         {
             return new[] { axisSet.X, axisSet.Y };
         }
 
-        private static object AgUCQL1hEqkh6YlwD6U(AxisSet axisSet)
+        private static object GetChannelAxes(AxisSet axisSet)
         {
             return axisSet.AxisNames;
         }
@@ -479,12 +479,12 @@ namespace DriverTest.UIView
 
         private static string ARyVPF1gUtsZLKibFax(AxisSet axisSet) => axisSet.FinalLimitSensor;
 
-        private static bool tH7N6L1JO1RAkADUy2W(AxesComp comp, object names)
+        private static bool PauseAxes(AxesComp comp, object names)
         {
             return comp.PauseMove((string[])names);
         }
 
-        private static bool YqcwIE11Us780iC8YAR(AxesComp comp, object names)
+        private static bool ContinueAxes(AxesComp comp, object names)
         {
             return comp.ContinueMove((string[])names);
         }
@@ -494,7 +494,7 @@ namespace DriverTest.UIView
             return comp.SearchToLimitSyncSafe(originalSensor, finalSensor, originalPosition, finalPosition, speed, wait);
         }
 
-        private static void rmQ4Db14R7wi93B4xqr(MethodAction action, bool on)
+        private static void SetAlarmCodeSearch(MethodAction action, bool on)
         {
             action.AlarmCodeSearch(on);
         }

@@ -244,8 +244,8 @@ namespace DriverTest.UIView
             AddElement<Button>(tools, "btnReset").Click += Resset_Click;
             AddElement<Button>(tools, "btnSave").Click += btnSave_Click;
             AddElement<Button>(tools, "btnStopXZ").Click += ParseActionScript_Click;
-            AddElement<Button>(tools, "btnAlarmSearchOff").Click += ToY99uSAv8;
-            AddElement<Button>(tools, "btnAlarmSearchOn").Click += QDI9LKh8Xu;
+            AddElement<Button>(tools, "btnAlarmSearchOff").Click += btnAlarmSearchOff_Click;
+            AddElement<Button>(tools, "btnAlarmSearchOn").Click += btnAlarmSearchOn_Click;
             AddElement<Button>(tools, "btnRunTipsAxis").Click += JA3LzfFDqt;
             AddElement<Button>(tools, "btnGrabHome").Click += GrabHome_Click;
             AddElement<Button>(tools, "btnRefreshView").Click += ForwardToHandler;
