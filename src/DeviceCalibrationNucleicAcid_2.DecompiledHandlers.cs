@@ -45,18 +45,18 @@ namespace DriverTest.UIView
 
         private void OnAlarmSearchDisabled(object e, EventArgs o) => SetAlarmCodeSearch(MethodAction.Instance, false);
 
-        private void y5X9DuOjWE(object e, RoutedEventArgs o)
+        private void ApplyGlobalSpeed(object e, RoutedEventArgs o)
         {
             // Speed is accepted only in the range (0, 100]; zero, negatives and unparsable text
             // show a warning and nothing is sent.
             if (!(float.TryParse(this.tbGlobalSpeed.Text, out float speedValue) && speedValue > 0f && speedValue <= 100f))
                 MessageBox_HX.ShowDialog("速度值不合理，请重新设置", "提示", EMessageBoxButton_HX.OK);
             else
-                M1h73c1VTUDkMafmd4S(MethodAction.Instance, speedValue);
+                SetGlobalSpeed(MethodAction.Instance, speedValue);
         }
 
         ////确定操作头
-        private void RHN9hv9L6a(object e, SelectionChangedEventArgs o)
+        private void OnChannelSelected(object e, SelectionChangedEventArgs o)
         {
             if (!(this.channel.SelectedIndex >= 0))
                 return;
@@ -65,13 +65,13 @@ namespace DriverTest.UIView
             this.q8ODvVn8Qe = this.channel.SelectedIndex + 1;
         }
 
-        private void AOK95kcovk(object e, System.ComponentModel.CancelEventArgs o)
+        private void Window_Closing(object e, System.ComponentModel.CancelEventArgs o)
         {
             // On closing, the stop handler runs first so no axis keeps moving, then the flag is
             // set and the method action is released.
-            kQcLPGApJA(null, null);
+            StopAllAxes(null, null);
             this.UuT9gKqpZS = true;
-            TBEmJ01tlyceKGsdjcP(MethodAction.Instance);
+            UnregisterSignalHandler(MethodAction.Instance);
         }
 
         private void sLS92ZQCsy(object e, SignalChangedEventArgs o)

@@ -46,8 +46,8 @@ namespace DriverTest.UIView
         private object GetTipNames(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
         private object GetAxisNames(AxisSet set) => qaNCEWxxVLosxGLjVnr(set);
         private static object GetAxisSet(AxesComp comp, int armNo) => comp.GetAxisSet(armNo);
-        private void StopAll_Click(object sender, RoutedEventArgs e) => kQcLPGApJA(sender, e);
-        private void ReleaseMethodAction(MethodAction action) => TBEmJ01tlyceKGsdjcP(action);
+        private void StopAll_Click(object sender, RoutedEventArgs e) => StopAllAxes(sender, e);
+        private void ReleaseMethodAction(MethodAction action) => UnregisterSignalHandler(action);
         private void RefreshStatusLoop() => ThreadCb();
         private void OnSignalChanged(object sender, SignalChangedEventArgs e) => sLS92ZQCsy(sender, e);
         private void RefreshPosition() => RefreshPlatePositions();
@@ -164,9 +164,9 @@ namespace DriverTest.UIView
             _isDebugMode = false;
         }
 
-        private void btnSetGlobalSpeed_Click(object sender, RoutedEventArgs e) => y5X9DuOjWE(sender, e);
+        private void btnSetGlobalSpeed_Click(object sender, RoutedEventArgs e) => ApplyGlobalSpeed(sender, e);
 
-        private void channel_SelectionChanged(object sender, SelectionChangedEventArgs e) => RHN9hv9L6a(sender, e);
+        private void channel_SelectionChanged(object sender, SelectionChangedEventArgs e) => OnChannelSelected(sender, e);
 
         /// <summary>The head is read when a job runs; a change needs nothing more.</summary>
         private void head_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -207,7 +207,7 @@ namespace DriverTest.UIView
                 thY0oxxt0Q8Tiaew63d(DGBqYYs6S5e230bjijZ(2230));
                 return;
             }
-            PositionCoord taught = cok97VL9Xn.FirstOrDefault(BOj9FNDZjA);
+            PositionCoord taught = cok97VL9Xn.FirstOrDefault(IsPositionOfSelectedPlate);
             bool ok = taught != null;
             for (int plateNo = 1; ok && plateNo <= plateCollection.Count; plateNo++)
             {
@@ -312,7 +312,7 @@ namespace DriverTest.UIView
 
         private void idBtnRepeatMove_Click(object sender, RoutedEventArgs e) => BtnTestAll_Click(sender, e);
 
-        private void idBtnTestChoice_Click(object sender, RoutedEventArgs e) => aRvvfFHuDa(sender, e);
+        private void idBtnTestChoice_Click(object sender, RoutedEventArgs e) => CalibratePipetteLoad(sender, e);
 
         private void idBtnTestLiqDet_Click(object sender, RoutedEventArgs e) => XEg9dLPZS2(sender, e);
 
@@ -325,7 +325,7 @@ namespace DriverTest.UIView
         private void idBtnTestGrabGripMove_Click(object sender, RoutedEventArgs e) => GrabMove_Click(sender, e);
 
         /// <summary>Stops every axis of the head, the tips and the gripper.</summary>
-        private void kQcLPGApJA(object sender, RoutedEventArgs e)
+        private void StopAllAxes(object sender, RoutedEventArgs e)
         {
             YFD9Q36vou?.StopMove(YFD9Q36vou.Axes.Select(a => a.Name).ToArray());
             gFt9smQaQn?.StopMoveZ(gFt9smQaQn.Axes.Select(a => a.Name).ToArray());
@@ -344,8 +344,8 @@ namespace DriverTest.UIView
             Window window = Window.GetWindow(this);
             if (window != null)
             {
-                window.Closing -= AOK95kcovk;
-                window.Closing += AOK95kcovk;
+                window.Closing -= Window_Closing;
+                window.Closing += Window_Closing;
             }
         }
 
@@ -354,7 +354,7 @@ namespace DriverTest.UIView
         #region Status display
 
         /// <summary>Shows the positions and moving states that the status loop gathered.</summary>
-        private void jDQ9BcQqp3()
+        private void ShowAxisStatus()
         {
             tbXCurPos.Text = AxisPosX.ToString();
             tbYCurPos.Text = (head.SelectedIndex == 1 ? AxisPosY2 : AxisPosY1).ToString();
@@ -377,7 +377,7 @@ namespace DriverTest.UIView
 
         private void MTt9G6TWrI(object sender, object e)
         {
-            jDQ9BcQqp3();
+            ShowAxisStatus();
         }
 
         #endregion
@@ -419,7 +419,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>The positions taught for the selected plate.</summary>
-        private bool BOj9FNDZjA(PositionCoord coord)
+        private bool IsPositionOfSelectedPlate(PositionCoord coord)
         {
             return coord.PlateType == (string)listviewPlate.SelectedItem;
         }
@@ -499,13 +499,13 @@ namespace DriverTest.UIView
             action.AlarmCodeSearch(on);
         }
 
-        private static void M1h73c1VTUDkMafmd4S(MethodAction action, float speed)
+        private static void SetGlobalSpeed(MethodAction action, float speed)
         {
             action.SetGlobalSpeed(speed);
         }
 
         /// <summary>Lets go of the machine's signals.</summary>
-        private void TBEmJ01tlyceKGsdjcP(MethodAction action)
+        private void UnregisterSignalHandler(MethodAction action)
         {
             action.UnRegisteSignalUpdateHandler(OnSignalChanged);
         }

@@ -17,7 +17,7 @@ namespace DriverTest.UIView
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private async void aRvvfFHuDa(object sender, RoutedEventArgs e)
+        private async void CalibratePipetteLoad(object sender, RoutedEventArgs e)
         {
             // Acts as a toggle: a click while the routine is running only clears the flag, and the
             // running call stops at its next check, after the current arm step has finished.

@@ -94,7 +94,7 @@ namespace DriverTest.UIView
             // The plate text is shown only after the buttons are set, and for every item that
             // passed the index check.
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
-            cmbArea.ItemsSource = cok97VL9Xn.FindAll(BOj9FNDZjA).Select(x => x.LabwareName);
+            cmbArea.ItemsSource = cok97VL9Xn.FindAll(IsPositionOfSelectedPlate).Select(x => x.LabwareName);
             // The first sub-board is preselected so a capture can proceed without another pick. An
             // empty result leaves the selection at -1, which btnGetData_Click rejects.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)

@@ -43,7 +43,7 @@ namespace DriverTest.UIView
                     {
                         // Invoke blocks this thread until the UI update finishes, so passes never
                         // overlap; a failure here is logged and the loop goes on.
-                        Dispatcher.Invoke(new Action(jDQ9BcQqp3));
+                        Dispatcher.Invoke(new Action(ShowAxisStatus));
                     }
                     catch (Exception e)
                     {

@@ -239,7 +239,7 @@ namespace DriverTest.UIView
 
             var tools = new WrapPanel();
             root.Children.Add(tools);
-            AddElement<Button>(tools, "btnStopAll").Click += kQcLPGApJA;
+            AddElement<Button>(tools, "btnStopAll").Click += StopAllAxes;
             AddElement<Button>(tools, "btnNucleicLoss2Position").Click += btnNucleicLoss2Position_Click;
             AddElement<Button>(tools, "btnReset").Click += Resset_Click;
             AddElement<Button>(tools, "btnSave").Click += btnSave_Click;
