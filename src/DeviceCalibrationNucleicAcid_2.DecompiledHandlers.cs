@@ -78,7 +78,7 @@ namespace DriverTest.UIView
         {
         }
 
-        private void j6n912A6l1(object e, RoutedEventArgs o)
+        private void CheckTipMounted(object e, RoutedEventArgs o)
         {
             AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
             bool flag = false;
@@ -103,7 +103,7 @@ namespace DriverTest.UIView
                 thY0oxxt0Q8Tiaew63d((string)DGBqYYs6S5e230bjijZ(2682));
         }
 
-        private void ijwL0R2YWg(object e, RoutedEventArgs o)
+        private void StopFixedAxes(object e, RoutedEventArgs o)
         {
             // Stops a fixed set of axes by name on two controllers, regardless of which head is
             // selected.
@@ -119,29 +119,29 @@ namespace DriverTest.UIView
             });
         }
 
-        private void vEy9N7se25(object e, RoutedEventArgs o)
+        private void BusStepForward(object e, RoutedEventArgs o)
         {
             HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
             naG7yd1P3iD8jVTpUl0(this.uJKDeKQeG4, index, 60);
         }
 
-        private void pqw9ik61Vw(object e, RoutedEventArgs o)
+        private void BusMoveAbs(object e, RoutedEventArgs o)
         {
             float distance = 90f;
             HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
             O8OoBU1iLUnoHyP7agY(this.uJKDeKQeG4, index, distance);
         }
 
-        private void uJH9U1KaPx(object e, RoutedEventArgs o)
+        private void BusLimitedHome(object e, RoutedEventArgs o)
         {
             float retractDistance = 10f;
             HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
             mwiWW71o443uGN8v8Wi(this.uJKDeKQeG4, index, retractDistance, 100);
         }
 
-        private void QnK9pqj2VF(object e, RoutedEventArgs o) => dGC9cI1Ll5ifXmLwlbG(this.uJKDeKQeG4, this.uJKDeKQeG4.AxisCollect[0]);
+        private void BusReturnHome(object e, RoutedEventArgs o) => ReturnHome(this.uJKDeKQeG4, this.uJKDeKQeG4.AxisCollect[0]);
 
-        private void JA3LzfFDqt(object e, RoutedEventArgs o)
+        private void btnRunTipsAxis_Click(object e, RoutedEventArgs o)
         {
             AxisSet axisSet = (AxisSet)this.YFD9Q36vou.TryGetAxisSet(this.head.SelectedIndex + 1);
             bool flag = false;
@@ -157,7 +157,7 @@ namespace DriverTest.UIView
                 thY0oxxt0Q8Tiaew63d("请选择操作通道!!!");
                 return;
             }
-            flag = k7GiCJ1mdBv9Sog71wQ(this.gFt9smQaQn, ((string[])vbvHitxvfwJmFCjLIxd(axisSet))[this.channel.SelectedIndex]);
+            flag = RunTipAxisToStart(this.gFt9smQaQn, ((string[])vbvHitxvfwJmFCjLIxd(axisSet))[this.channel.SelectedIndex]);
             // Mount state only counts if the preceding call also succeeded; all three conditions
             // must hold for the success message.
             flag &= this.gFt9smQaQn.CheckTipMound(((string[])vbvHitxvfwJmFCjLIxd(axisSet))[this.channel.SelectedIndex], false, ref isMounted);

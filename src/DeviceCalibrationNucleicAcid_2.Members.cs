@@ -41,7 +41,7 @@ namespace DriverTest.UIView
         private void ShowInfo(string message) => thY0oxxt0Q8Tiaew63d(message);
         private void ViewPrint(string message) => thY0oxxt0Q8Tiaew63d(message);
         private string DecodeText(int id) => DGBqYYs6S5e230bjijZ(id);
-        private static bool RunTipsAxis(TipsComp tips, object tipName) => k7GiCJ1mdBv9Sog71wQ(tips, tipName);
+        private static bool RunTipsAxis(TipsComp tips, object tipName) => RunTipAxisToStart(tips, tipName);
         private object GetAxisItems(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
         private object GetTipNames(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
         private object GetAxisNames(AxisSet set) => qaNCEWxxVLosxGLjVnr(set);
@@ -271,7 +271,7 @@ namespace DriverTest.UIView
 
         private void idBtnXYZMove_Click(object sender, RoutedEventArgs e) => Btn_LiquidCalibrate_Blood_Click(sender, e);
 
-        private void idBtnXYZStop_Click(object sender, RoutedEventArgs e) => ijwL0R2YWg(sender, e);
+        private void idBtnXYZStop_Click(object sender, RoutedEventArgs e) => StopFixedAxes(sender, e);
 
         private void idBtnXYZHome_Click(object sender, RoutedEventArgs e) => XYZHome();
 
@@ -293,7 +293,7 @@ namespace DriverTest.UIView
             Rrl9HMbCNQ.StopMove(Rrl9HMbCNQ.Axes.Select(a => a.Name).ToArray());
         }
 
-        private void idBtnTest_Home_Click(object sender, RoutedEventArgs e) => QnK9pqj2VF(sender, e);
+        private void idBtnTest_Home_Click(object sender, RoutedEventArgs e) => BusReturnHome(sender, e);
 
         /// <summary>Sets the speed of the bus axis that the bus tests move to the global speed.</summary>
         private void idBtnTest_SetSpeed_Click(object sender, RoutedEventArgs e)
@@ -301,7 +301,7 @@ namespace DriverTest.UIView
             uJKDeKQeG4.DriverSetMaxSpeed(true, uJKDeKQeG4.AxisCollect[1], (int)MethodAction.Instance.GlobalSpeed);
         }
 
-        private void idBtnTest_Move_Click(object sender, RoutedEventArgs e) => pqw9ik61Vw(sender, e);
+        private void idBtnTest_Move_Click(object sender, RoutedEventArgs e) => BusMoveAbs(sender, e);
 
         private void idBtnTest_Stop_Click(object sender, RoutedEventArgs e)
         {
@@ -316,11 +316,11 @@ namespace DriverTest.UIView
 
         private void idBtnTestLiqDet_Click(object sender, RoutedEventArgs e) => XEg9dLPZS2(sender, e);
 
-        private void idBtnTestTip_Click(object sender, RoutedEventArgs e) => j6n912A6l1(sender, e);
+        private void idBtnTestTip_Click(object sender, RoutedEventArgs e) => CheckTipMounted(sender, e);
 
-        private void idBtnTestGrabRotateHome_Click(object sender, RoutedEventArgs e) => uJH9U1KaPx(sender, e);
+        private void idBtnTestGrabRotateHome_Click(object sender, RoutedEventArgs e) => BusLimitedHome(sender, e);
 
-        private void idBtnTestGrabRotateMove_Click(object sender, RoutedEventArgs e) => vEy9N7se25(sender, e);
+        private void idBtnTestGrabRotateMove_Click(object sender, RoutedEventArgs e) => BusStepForward(sender, e);
 
         private void idBtnTestGrabGripMove_Click(object sender, RoutedEventArgs e) => GrabMove_Click(sender, e);
 
@@ -511,7 +511,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Runs the tip's axis to its start and back; true when it got there.</summary>
-        private static bool k7GiCJ1mdBv9Sog71wQ(TipsComp tips, object tipName)
+        private static bool RunTipAxisToStart(TipsComp tips, object tipName)
         {
             return tips.RunToCoordAxis(tips.GetAxis((string)tipName), 0f, true).Result == ResultType.Pass;
         }
@@ -527,7 +527,7 @@ namespace DriverTest.UIView
 
         private static int mwiWW71o443uGN8v8Wi(HCMotorDriverBus bus, HXAxis axis, float position, int speed) => bus.MoveLimitedHome(axis, position, speed);
 
-        private static int dGC9cI1Ll5ifXmLwlbG(HCMotorDriverBus bus, HXAxis axis) => bus.ReturnHome(axis);
+        private static int ReturnHome(HCMotorDriverBus bus, HXAxis axis) => bus.ReturnHome(axis);
 
         /// <summary>Sets a band axis's present place as its zero, when the liquid detection runs.</summary>
         private sealed class I2oCoexJbnJGMmRqOuy

@@ -246,7 +246,7 @@ namespace DriverTest.UIView
             AddElement<Button>(tools, "btnStopXZ").Click += ParseActionScript_Click;
             AddElement<Button>(tools, "btnAlarmSearchOff").Click += btnAlarmSearchOff_Click;
             AddElement<Button>(tools, "btnAlarmSearchOn").Click += btnAlarmSearchOn_Click;
-            AddElement<Button>(tools, "btnRunTipsAxis").Click += JA3LzfFDqt;
+            AddElement<Button>(tools, "btnRunTipsAxis").Click += btnRunTipsAxis_Click;
             AddElement<Button>(tools, "btnGrabHome").Click += GrabHome_Click;
             AddElement<Button>(tools, "btnRefreshView").Click += ForwardToHandler;
             AddElement<Button>(tools, "btnClampCollapse").Click += btnClampCollapse_Click;
