@@ -168,7 +168,7 @@ namespace DriverTest.UIView
                 thY0oxxt0Q8Tiaew63d((string)DGBqYYs6S5e230bjijZ(2650));
         }
 
-        private void XEg9dLPZS2(object e, RoutedEventArgs o)
+        private void TestLiquidDetection(object e, RoutedEventArgs o)
         {
             // Starts as Fail so that every early return inside the try is reported as a failure by
             // the finally block; only a successful final routine sets Success.
@@ -188,7 +188,7 @@ namespace DriverTest.UIView
 
                 // Clamp step runs first; if it fails, the method returns before any axis moves,
                 // and the finally block reports a failure with the alarm text.
-                var result1 = H4GdOY16SsK0wwk2EfD(this.YFD9Q36vou, jqlN1K1qeT6Dn4ESJ1P(axis), ARyVPF1gUtsZLKibFax(axis), 447.2f, 423.5f, 100, true);
+                var result1 = SearchToLimit(this.YFD9Q36vou, GetOriginalLimitSensor(axis), GetFinalLimitSensor(axis), 447.2f, 423.5f, 100, true);
                 if (result1 == false)
                 {
                     hxResult.AlarmInfo = "抓手夹紧管路失败!!!";
@@ -207,7 +207,7 @@ namespace DriverTest.UIView
                     return;
                 }
 
-                Band.ToList().ForEach(hUx9X3uqVe);
+                Band.ToList().ForEach(SetAxisZero);
 
                 // This move to 50 is started asynchronously and is not awaited; the tip routine
                 // below runs while these axes may still be moving.

@@ -314,7 +314,7 @@ namespace DriverTest.UIView
 
         private void idBtnTestChoice_Click(object sender, RoutedEventArgs e) => CalibratePipetteLoad(sender, e);
 
-        private void idBtnTestLiqDet_Click(object sender, RoutedEventArgs e) => XEg9dLPZS2(sender, e);
+        private void idBtnTestLiqDet_Click(object sender, RoutedEventArgs e) => TestLiquidDetection(sender, e);
 
         private void idBtnTestTip_Click(object sender, RoutedEventArgs e) => CheckTipMounted(sender, e);
 
@@ -475,9 +475,9 @@ namespace DriverTest.UIView
             return axisSet.AxisNames;
         }
 
-        private static string jqlN1K1qeT6Dn4ESJ1P(AxisSet axisSet) => axisSet.OriginalLimitSensor;
+        private static string GetOriginalLimitSensor(AxisSet axisSet) => axisSet.OriginalLimitSensor;
 
-        private static string ARyVPF1gUtsZLKibFax(AxisSet axisSet) => axisSet.FinalLimitSensor;
+        private static string GetFinalLimitSensor(AxisSet axisSet) => axisSet.FinalLimitSensor;
 
         private static bool PauseAxes(AxesComp comp, object names)
         {
@@ -489,7 +489,7 @@ namespace DriverTest.UIView
             return comp.ContinueMove((string[])names);
         }
 
-        private static bool H4GdOY16SsK0wwk2EfD(AxesComp comp, string originalSensor, string finalSensor, float originalPosition, float finalPosition, int speed, bool wait)
+        private static bool SearchToLimit(AxesComp comp, string originalSensor, string finalSensor, float originalPosition, float finalPosition, int speed, bool wait)
         {
             return comp.SearchToLimitSyncSafe(originalSensor, finalSensor, originalPosition, finalPosition, speed, wait);
         }
@@ -516,7 +516,7 @@ namespace DriverTest.UIView
             return tips.RunToCoordAxis(tips.GetAxis((string)tipName), 0f, true).Result == ResultType.Pass;
         }
 
-        private void hUx9X3uqVe(string axisName)
+        private void SetAxisZero(string axisName)
         {
             uJKDeKQeG4.SetPointDefine(axisName, 0f);
         }
