@@ -27,7 +27,7 @@ namespace DriverTest.UIView
         #region private void Selector_SelectionChanged(object sender, SelectionChangedEventArgs e)
         private void Selector_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            tati24YVqM();
+            ShowTaughtPoints();
         }
         #endregion
 

@@ -21,9 +21,9 @@ namespace DriverTest.UIView
         /// <param name="e"></param>
         private async void MoveToPos(object sender, RoutedEventArgs e)
         {
-            // eDmUUJbR0p is set while a move runs; a second click during that time is rejected so
+            // isMovingToPos is set while a move runs; a second click during that time is rejected so
             // two moves never overlap on the same head.
-            if (eDmUUJbR0p)
+            if (isMovingToPos)
             {
                 MessageBox.Show(GetString(14386));
                 return;
@@ -103,14 +103,14 @@ namespace DriverTest.UIView
             int channelNo = int.Parse(DriverLib.Engine.Machine.X5.CombinedFunction.ChannelTranslation.ChannelTransForm(channel.SelectedIndex.ToString()));
 
             // 执行
-            eDmUUJbR0p = true;
+            isMovingToPos = true;
             // The move runs on a worker thread so the UI stays responsive; success is read only
             // after the await, once the task has finished.
             await Task.Factory.StartNew(() =>
             {
                 success = MoveHeadToPosition(axisSet, xPos, yPos, zPos, dPos, channelNo);
             });
-            eDmUUJbR0p = false;
+            isMovingToPos = false;
 
             MessageBox.Show(GetString(14596) + (success ? GetString(14614) : GetString(2902)));
         }

@@ -31,11 +31,11 @@ namespace DriverTest.UIView
             {
                 bool isExisted = false;
 
-                isExisted = File.Exists(IAaUNSTJuv);
+                isExisted = File.Exists(taughtPositionsFile);
 
                 if (isExisted)
                 {
-                    string json = File.ReadAllText(IAaUNSTJuv);
+                    string json = File.ReadAllText(taughtPositionsFile);
                     // Deserializing an empty file yields null, which gives an empty list.
                     ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
@@ -145,7 +145,7 @@ namespace DriverTest.UIView
             {
                 string json = JsonConvert.SerializeObject(ACdUZCE9Eq, Newtonsoft.Json.Formatting.Indented);
                 // The whole file is overwritten with the current list each time.
-                File.WriteAllText(IAaUNSTJuv, json);
+                File.WriteAllText(taughtPositionsFile, json);
                 return true;
             }
             catch (Exception)

@@ -31,13 +31,13 @@ namespace DriverTest.UIView
         private TipsComp Bb5iaAP0AB => tipsComp;
         private List<PositionCoord> ACdUZCE9Eq { get => positionCoords; set => positionCoords = value; }
         /// <summary>The file of the taught positions.</summary>
-        private string IAaUNSTJuv => dataFilePath;
+        private string taughtPositionsFile => dataFilePath;
         private Dispatcher dispatcher => Dispatcher;
         /// <summary>The gripper's motor bus, from the component registry.</summary>
         private HCMotorDriverBus driverBus => _hc ??= ComponentsManager.Instance.ComponentDic["Gripper_HC"] as HCMotorDriverBus;
 
         /// <summary>True while a typed move (MoveToPos) runs.</summary>
-        private bool eDmUUJbR0p;
+        private bool isMovingToPos;
         /// <summary>True while an arm move sequence (HandPos_Click) runs.</summary>
         private bool isBusy;
         private bool isOffsetMove;
@@ -161,10 +161,10 @@ namespace DriverTest.UIView
         }
 
         /// <summary>The area or arm changed: its taught points are shown.</summary>
-        private void tati24YVqM() => FindPosition();
+        private void ShowTaughtPoints() => FindPosition();
 
         /// <summary>After teaching: the taught positions are saved.</summary>
-        private bool RxUNXvgjvh() => SavePositionCoords();
+        private bool SaveTaughtPoints() => SavePositionCoords();
 
         /// <summary>Marks the plates of the list that have taught positions.</summary>
         private void UpdateCalibrationView()
@@ -186,10 +186,10 @@ namespace DriverTest.UIView
         private bool IsSelectedCoord(PositionCoord coord) => IsAreaOfSelectedPlate(coord) && coord.AreaName == cmbArea.SelectedItem?.ToString();
 
         /// <summary>An area of the selected plate, listed when the arm changes.</summary>
-        private bool TSIiYAyNyg(PositionCoord coord) => IsAreaOfSelectedPlate(coord);
+        private bool IsPlateArea(PositionCoord coord) => IsAreaOfSelectedPlate(coord);
 
         /// <summary>The position of the selected plate (window) and area.</summary>
-        private bool YKgi3Nyaj4(PositionCoord coord) => IsSelectedCoord(coord);
+        private bool IsSelectedWindowCoord(PositionCoord coord) => IsSelectedCoord(coord);
 
         /// <summary>
         /// The keys the screen finds an entry of the default grid by (LoadPositionCoords builds

@@ -129,14 +129,14 @@ namespace DriverTest.UIView
                 head.SelectedIndex = idArmComboBox.SelectedIndex;
             }
 
-            cmbArea.ItemsSource = ACdUZCE9Eq.FindAll(TSIiYAyNyg).Select((PositionCoord a) => a.AreaName);
+            cmbArea.ItemsSource = ACdUZCE9Eq.FindAll(IsPlateArea).Select((PositionCoord a) => a.AreaName);
 
             // Selects the first area so the area box never stays empty after the arm changes.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)
             {
                 cmbArea.SelectedIndex = 0;
             }
-            tati24YVqM();
+            ShowTaughtPoints();
         }
     }
 }

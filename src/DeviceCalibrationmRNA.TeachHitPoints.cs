@@ -37,7 +37,7 @@ namespace DriverTest.UIView
 
             // Only the entry of the selected window (plate) and area is used; Single throws when
             // none or several match.
-            var curWinPoints = ACdUZCE9Eq.Single(YKgi3Nyaj4);
+            var curWinPoints = ACdUZCE9Eq.Single(IsSelectedWindowCoord);
 
             try
             {
@@ -181,7 +181,7 @@ namespace DriverTest.UIView
                 }
 
                 // Runs only after every cell has been written; on any exception this is skipped.
-                RxUNXvgjvh();
+                SaveTaughtPoints();
             }
             catch (Exception ex)
             {
