@@ -192,7 +192,7 @@ namespace DriverTest.UIView
             // set 1.
             aYti701ZTf.StopMove(new[] { AxisType.XAxis.ToString(), AxisType.ZAxis.ToString() });
 
-            Bb5iaAP0AB.StopMoveZ(joggingGroup.Axes);
+            tipDriver.StopMoveZ(joggingGroup.Axes);
         }
 
         /// <summary>

@@ -27,8 +27,8 @@ namespace DriverTest.UIView
         private AxesComp aYti701ZTf => axesComp;
         private AxesComp axisDriver => axesComp;
         private AxesComp axisGroup => axesComp;
-        private GrippersComp vumigx4lkE => grippersComp;
-        private TipsComp Bb5iaAP0AB => tipsComp;
+        private GrippersComp gripperGroup => grippersComp;
+        private TipsComp tipDriver => tipsComp;
         private List<PositionCoord> ACdUZCE9Eq { get => positionCoords; set => positionCoords = value; }
         /// <summary>The file of the taught positions.</summary>
         private string taughtPositionsFile => dataFilePath;

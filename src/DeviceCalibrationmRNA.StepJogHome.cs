@@ -123,14 +123,14 @@ namespace DriverTest.UIView
                     break;
                 case "btnGripperPositiveJog":
                     float gripperPlusTarget = 0f;
-                    var gripperPositve = (HXAxis)vumigx4lkE[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
+                    var gripperPositve = (HXAxis)gripperGroup[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
                     gripperPlusTarget = gripperPositve.Postion + Convert.ToSingle(tbGrabJogMoveStep.Text);
                     if (gripperPlusTarget > gripperPositve.SoftwarePosLimit)
                     {
                         gripperPlusTarget = gripperPositve.SoftwarePosLimit;
                     }
 
-                    Task.Factory.StartNew(() => vumigx4lkE.MoveTo(DriverLibrary.AxisType.MRnaRpGripVAxis.ToString(), gripperPlusTarget, 100, true));
+                    Task.Factory.StartNew(() => gripperGroup.MoveTo(DriverLibrary.AxisType.MRnaRpGripVAxis.ToString(), gripperPlusTarget, 100, true));
                     break;
                 case "btnVfPickRAxisMinusJog":
                     float rMinusTarget = 0f;
@@ -145,14 +145,14 @@ namespace DriverTest.UIView
                     break;
                 case "btnVfPickRAxisPositiveJog":
                     float rPlusTarget = 0f;
-                    var rAxisVfPickRAxis = (HXAxis)vumigx4lkE[DriverLibrary.AxisType.VfPickRAxis.ToString()];
+                    var rAxisVfPickRAxis = (HXAxis)gripperGroup[DriverLibrary.AxisType.VfPickRAxis.ToString()];
                     rPlusTarget = rAxisVfPickRAxis.Postion + Convert.ToSingle(tbGrabRJogMoveStep.Text);
                     if (rPlusTarget > rAxisVfPickRAxis.SoftwarePosLimit)
                     {
                         rPlusTarget = rAxisVfPickRAxis.SoftwarePosLimit;
                     }
 
-                    Task.Factory.StartNew(() => vumigx4lkE.MoveTo(DriverLibrary.AxisType.VfPickRAxis.ToString(), rPlusTarget, 100, true));
+                    Task.Factory.StartNew(() => gripperGroup.MoveTo(DriverLibrary.AxisType.VfPickRAxis.ToString(), rPlusTarget, 100, true));
                     break;
             }
         }
@@ -181,7 +181,7 @@ namespace DriverTest.UIView
                     await Task.Factory.StartNew(rAxis.HomeAxis);
                     break;
                 case "btnVfPickGripperHome":
-                    var gripper = vumigx4lkE[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
+                    var gripper = gripperGroup[DriverLibrary.AxisType.MRnaRpGripVAxis.ToString()];
                     await Task.Factory.StartNew(gripper.HomeAxis);
                     break;
                 case "btnVfAppLiftZAxisHome":

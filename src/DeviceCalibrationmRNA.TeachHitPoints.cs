@@ -205,7 +205,7 @@ namespace DriverTest.UIView
                 MessageBox.Show("Please enter a valid destination position. ");
                 return;
             }
-            var hXAxis = (HXAxis)vumigx4lkE.GetAxis(AxisType.Z6.ToString());
+            var hXAxis = (HXAxis)gripperGroup.GetAxis(AxisType.Z6.ToString());
 
             bool suc = false;
             int force;
@@ -229,11 +229,11 @@ namespace DriverTest.UIView
             // force 100.
             if (pos < hXAxis.Position)
             {
-                suc = vumigx4lkE.MoveTouch("ZAxis", pos, 100, force, 5);
+                suc = gripperGroup.MoveTouch("ZAxis", pos, 100, force, 5);
             }
             else
             {
-                suc = vumigx4lkE.MoveTouch("ZAxis", pos, 100, 100f, 5);
+                suc = gripperGroup.MoveTouch("ZAxis", pos, 100, 100f, 5);
             }
 
             MessageBox.Show("End of hit position adjustment. " + (suc ? "SUC" : "FAIL"));

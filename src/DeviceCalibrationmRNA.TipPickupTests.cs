@@ -57,7 +57,7 @@ namespace DriverTest.UIView
                 }
                 //3、
                 var nn = axisName.ToList();  //脱离外部对axisName的引用
-                nn.ForEach((x) => { Bb5iaAP0AB.EnableTip(x, true); });
+                nn.ForEach((x) => { tipDriver.EnableTip(x, true); });
                 //4、
                 rs = aYti701ZTf.MoveAbsSingleAsync(axisName, Enumerable.Repeat(50.0f, axisName.Length).ToArray(), 0);
                 if (!rs)
@@ -76,13 +76,13 @@ namespace DriverTest.UIView
                     string cm = (string)((object[])axisSet.XYZAxes)[i];
                     getTasks.Add(() =>
                     {
-                        return Bb5iaAP0AB.GetSingleWait(cm, 100, 10);
+                        return tipDriver.GetSingleWait(cm, 100, 10);
                     });
                 }
                 AlarmCodeType[] alarmCodes = null;
                 // Pickup runs on the holder axes, while the wait tasks poll the matching XYZ axes
                 // at the same index.
-                rs = Bb5iaAP0AB.SOPALiqDet(ref alarmCodes, axisNm, 100, 10, false, getTasks);
+                rs = tipDriver.SOPALiqDet(ref alarmCodes, axisNm, 100, 10, false, getTasks);
                 result.Result = rs ? ResultType.Success : ResultType.Failure;
             }
             catch (Exception)
@@ -131,7 +131,7 @@ namespace DriverTest.UIView
             }
             // Channel index picks a holder axis directly, so it must stay within the HolderAxes
             // length.
-            rs = Bb5iaAP0AB.GetAll(((object[])axisSet.HolderAxes)[channel.SelectedIndex]);
+            rs = tipDriver.GetAll(((object[])axisSet.HolderAxes)[channel.SelectedIndex]);
             if (rs)
             {
                 WriteLog("枪头获取成功.");
@@ -150,7 +150,7 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void TipFptrClk(object e, RoutedEventArgs o)
         {
-            bool rs = vumigx4lkE.GetGripperState("左夹爪", 60);
+            bool rs = gripperGroup.GetGripperState("左夹爪", 60);
             WriteLog($"左夹爪状态：{(rs ? "有物料" : "无物料")}.");
         }
     }
