@@ -189,7 +189,7 @@ namespace DriverTest.UIView
             idBtnDispense.PreviewMouseLeftButtonUp += Btn_OnMouseUp;
             // Tip empty, check tip and drop tip run once per click and get no press or release
             // handling, unlike the jog buttons around them.
-            idBtnTipEmpty.Click += oMdrw0WXPx;
+            idBtnTipEmpty.Click += BtnTipEmpty_Click;
             idBtnCheckTip.Click += OnCheckTipMounted;
             idBtnDropDiti.Click += BtnArmDump_Click;
             // The X jog buttons take the same three handlers as Z, so pressing, releasing and
@@ -240,7 +240,7 @@ namespace DriverTest.UIView
             idBtnTestChoice.Click += BtnChannelCorrection_Click;
             idBtnTestLiqDet.Click += OnPickPipette;
             idBtnTestTip.Click += OnConfirmTipPickup;
-            idBtnTestGrabRotateHome.Click += lb8r5qqyTb;
+            idBtnTestGrabRotateHome.Click += BtnDeviceReset_Click;
             idBtnTestGrabRotateMove.Click += GrabRotateTest_Click;
             idBtnTestGrabGripMove.Click += BtnSetGrip_OnClick;
         }

@@ -18,7 +18,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// 移动设备到校准点
         /// </summary>
-        private async void Jk9ru3IORf(object sender, System.Windows.RoutedEventArgs e)
+        private async void BtnMoveToCalibrationPoint_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             // 100 / 100 is integer division and evaluates to 1, so the second argument is always 1
             // here.
@@ -35,7 +35,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// 设备复位：回到设备准备位
         /// </summary>
-        private async void lb8r5qqyTb(object sender, System.Windows.RoutedEventArgs e)
+        private async void BtnDeviceReset_Click(object sender, System.Windows.RoutedEventArgs e)
         {
                      // No progress or message is set here, unlike the other two handlers that call
                      // GoHome.
@@ -49,7 +49,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// 设配初始位
         /// </summary>
-        private async void xElrLdwaxN(object sender, System.Windows.RoutedEventArgs e)
+        private async void BtnDeviceInitialPosition_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             ApiHelper.UpdateValue(10, 100 / 100);
             await Task.Run(() =>
@@ -61,13 +61,13 @@ namespace DriverTest.UIView
 
         }
 
-        private void KHKrhiCuj2(object sender, RoutedEventArgs e)
+        private void BtnGripperCaliming_Click(object sender, RoutedEventArgs e)
         {
             var temp = DriverLib.DriverAPI.GripperCaliming(I21rOOogjK, "DownGate", 60);
             MessageBox.Show("标配加热输出" + (temp ? "打开" : "关闭"));
         }
 
-        private void oMdrw0WXPx(object sender, RoutedEventArgs e)
+        private void BtnTipEmpty_Click(object sender, RoutedEventArgs e)
         {
             AxisSet axis;
             bool success;

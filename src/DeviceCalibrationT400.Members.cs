@@ -96,7 +96,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// Shows the polled axis positions and states (run on the UI thread by UpdateStatus).
         /// </summary>
-        private void sk0rIA1h34()
+        private void ShowAxisStatus()
         {
             tbXCurPos.Text = AxisPosX.ToString("0.00");
             // The Y and D boxes show the chosen head's Y and pump.

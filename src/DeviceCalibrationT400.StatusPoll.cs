@@ -71,7 +71,7 @@ namespace DriverTest.UIView
                     {
                         // Invoke blocks until the UI thread has run the refresh. Its exceptions
                         // are caught here, so a failed refresh is reported and polling continues.
-                        this.Dispatcher.Invoke(new Action(sk0rIA1h34));
+                        this.Dispatcher.Invoke(new Action(ShowAxisStatus));
                     }
                     catch (Exception ex)
                     {

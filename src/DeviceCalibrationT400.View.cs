@@ -343,9 +343,9 @@ namespace DriverTest.UIView
             var btnXFinedDown = ViewBuilder.AddElement<Button>(root, "btnXFinedDown");
             btnXFinedDown.Tag = "X_Fined_Down";
             btnXFinedDown.PreviewMouseLeftButtonUp += Jog_MouseUp;
-            ViewBuilder.AddElement<Button>(root, "btnMoveToCalibrationPoint").Click += Jk9ru3IORf;
-            ViewBuilder.AddElement<Button>(root, "btnDeviceInitialPosition").Click += xElrLdwaxN;
-            ViewBuilder.AddElement<Button>(root, "btnGripperCaliming").Click += KHKrhiCuj2;
+            ViewBuilder.AddElement<Button>(root, "btnMoveToCalibrationPoint").Click += BtnMoveToCalibrationPoint_Click;
+            ViewBuilder.AddElement<Button>(root, "btnDeviceInitialPosition").Click += BtnDeviceInitialPosition_Click;
+            ViewBuilder.AddElement<Button>(root, "btnGripperCaliming").Click += BtnGripperCaliming_Click;
             ViewBuilder.AddElement<Button>(root, "idBtnTest_MoveAsync").Click += OnControllerMoveAsync;
             ViewBuilder.AddElement<Button>(root, "Btn_PlateNew").Click += Btn_PlateNew_OnClick;
             ViewBuilder.AddElement<Button>(root, "CalibrationT4002").Click += CalibrationT4002_Click;
