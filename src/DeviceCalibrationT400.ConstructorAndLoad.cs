@@ -42,7 +42,7 @@ namespace DriverTest.UIView
         {
             // The teach file path depends on the model type, so each model reads its own JSON file
             // from the application folder.
-            PCtrAKUJug = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Teach" + MethodAction.Instance.ModelType.ToString() + ".json");
+            teachFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Teach" + MethodAction.Instance.ModelType.ToString() + ".json");
             BindingData();
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
@@ -69,33 +69,33 @@ namespace DriverTest.UIView
 
             List<ListViewItem> childObjects = GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));
 
-            vpWrkRNnLC = new List<string> { "1" };
-            uWCrFA9S3W = new List<string> { "Arm1", "Arm2" };
+            headItems = new List<string> { "1" };
+            armItems = new List<string> { "Arm1", "Arm2" };
             // Builds the channel labels "1".."TipsAll" from the tips component; for example,
             // TipsAll = 8 gives "1" to "8". Without a tips component found above the list is
             // empty.
-            U0MrSOkidW = eAcr8jBqpV == null ? new List<string>() : Enumerable.Range(1, Convert.ToInt32(eAcr8jBqpV.TipsAll)).Select(p => p.ToString()).ToList();
+            channelItems = eAcr8jBqpV == null ? new List<string>() : Enumerable.Range(1, Convert.ToInt32(eAcr8jBqpV.TipsAll)).Select(p => p.ToString()).ToList();
 
-            head.ItemsSource = vpWrkRNnLC;
-            if (vpWrkRNnLC.Count > 0)
+            head.ItemsSource = headItems;
+            if (headItems.Count > 0)
             {
                 head.SelectedIndex = 0;
             }
 
-            idArmComboBox.ItemsSource = uWCrFA9S3W;
-            if (uWCrFA9S3W.Count > 0)
+            idArmComboBox.ItemsSource = armItems;
+            if (armItems.Count > 0)
             {
                 idArmComboBox.SelectedIndex = 0;
             }
 
-            channel.ItemsSource = U0MrSOkidW;
-            if (U0MrSOkidW.Count > 0)
+            channel.ItemsSource = channelItems;
+            if (channelItems.Count > 0)
             {
                 channel.SelectedIndex = 0;
             }
             // Stores the selected channel as a 1-based number. If the list is empty, SelectedIndex
             // stays -1 and this gives 0.
-            fUncw8lZxE = channel.SelectedIndex + 1;
+            selectedChannel = channel.SelectedIndex + 1;
 
             TipTestType.ItemsSource = TipEmptyMethodCombboxInfo;
             // Starts with no tip-test type selected, so a selection handler does not run on load.

@@ -166,7 +166,7 @@ namespace DriverTest.UIView
             {
                 // Stored as a one-based channel number, and left unchanged when the selection is
                 // cleared.
-                fUncw8lZxE = channel.SelectedIndex + 1;
+                selectedChannel = channel.SelectedIndex + 1;
             }
         }
 
@@ -174,7 +174,7 @@ namespace DriverTest.UIView
         {
             // Stop everything before the closing flag is set and the engine-wide stop is issued.
             OnStopMove(null, null);
-            XsfrlDVOgu = true;
+            isClosing = true;
             DriverLib.Engine.MethodAction.Instance.StopMove();
         }
 

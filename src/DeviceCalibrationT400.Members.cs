@@ -29,17 +29,17 @@ namespace DriverTest.UIView
         private GrippersComp mGripperComp => grippersComp;
 
         /// <summary>Teach file of the machine model (BaseDirectory\Teach&lt;ModelType&gt;.json).</summary>
-        private string PCtrAKUJug;
+        private string teachFilePath;
         /// <summary>Items of the head, arm and channel lists, filled on load.</summary>
-        private List<string> vpWrkRNnLC;
-        private List<string> uWCrFA9S3W;
-        private List<string> U0MrSOkidW;
+        private List<string> headItems;
+        private List<string> armItems;
+        private List<string> channelItems;
         /// <summary>The selected channel, numbered from 1.</summary>
-        private int fUncw8lZxE;
+        private int selectedChannel;
         /// <summary>Set when the screen closes; ends the status poll.</summary>
-        private bool XsfrlDVOgu;
+        private bool isClosing;
         /// <summary>Set while a typed-distance move runs.</summary>
-        private bool UlErQ9UXAB;
+        private bool isMoving;
         private bool isGripperTesting;
         private bool IsCalibrating;
         private bool IsRunning;
@@ -54,7 +54,7 @@ namespace DriverTest.UIView
         private bool ric;
         /// <summary>Arm ids offered by the arm lists of the scan panel.</summary>
         private int[] rjT => MethodAction.Instance.ArmIds.ToArray();
-        private int[] xn04Ry9Jxa1naHlYzDo1 => MethodAction.Instance.ArmIds.ToArray();
+        private int[] unloadArmIds => MethodAction.Instance.ArmIds.ToArray();
         /// <summary>Channel counts offered by the channel-count lists.</summary>
         private List<int> rjs = Enumerable.Range(1, 8).ToList();
         /// <summary>X, Y and base Z of the scanned spot.</summary>
@@ -76,7 +76,7 @@ namespace DriverTest.UIView
         private class ScanSpot
         {
             /// <summary>Tip length at the spot.</summary>
-            public double Lu0N423CKQXMW2St5EFh;
+            public double TipLength;
             /// <summary>Index of the spot (8 to a column).</summary>
             public int rsk;
             /// <summary>Row direction (1 or -1).</summary>

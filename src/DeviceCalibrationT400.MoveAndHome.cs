@@ -22,7 +22,7 @@ namespace DriverTest.UIView
         {
             // This flag blocks a second move while one is still running, because the button itself
             // stays enabled during a move.
-            if (this.UlErQ9UXAB)
+            if (this.isMoving)
             {
                 MessageBox.Show("正在移动中，请稍候！");
                 return;
@@ -87,7 +87,7 @@ namespace DriverTest.UIView
             // The channel index is read here on the UI thread, because WPF controls cannot be read
             // from inside the background task.
             int channelIndex = this.channel.SelectedIndex;
-            this.UlErQ9UXAB = true;
+            this.isMoving = true;
             // The move runs on a pool thread so the screen stays responsive. moveSucceeded is set
             // only by the reached callback, so it stays false if the callback never reports
             // Normal.
@@ -101,7 +101,7 @@ namespace DriverTest.UIView
 
             // After the await, execution is back on the UI thread, so the flag is cleared and the
             // dialog is shown there.
-            this.UlErQ9UXAB = false;
+            this.isMoving = false;
             MessageBox.Show("移动" + (moveSucceeded ? "完成！" : "失败！"));
         }
 

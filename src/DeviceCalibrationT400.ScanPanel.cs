@@ -72,7 +72,7 @@ namespace DriverTest.UIView
         {
             var param = new UnloadTipsMParamWH
             {
-                armId = xn04Ry9Jxa1naHlYzDo1[Convert.ToInt32(jS1rLo7qOq106uqD0iHz.SelectedIndex)],
+                armId = unloadArmIds[Convert.ToInt32(jS1rLo7qOq106uqD0iHz.SelectedIndex)],
                 channelCount = rjs[rlq.SelectedIndex],
                 xAxisVal = Convert.ToSingle(rkk),
                 yAxisVal = Convert.ToSingle(rkz),
@@ -82,13 +82,13 @@ namespace DriverTest.UIView
             };
             ChoiceMParamWH choiceMParam = new ChoiceMParamWH
             {
-                armId = xn04Ry9Jxa1naHlYzDo1[Convert.ToInt32(jS1rLo7qOq106uqD0iHz.SelectedIndex)],
+                armId = unloadArmIds[Convert.ToInt32(jS1rLo7qOq106uqD0iHz.SelectedIndex)],
                 channelId = channelId[0],
                 xAxisVal = Convert.ToSingle(rkk),
                 yAxisVal = Convert.ToSingle(rkz),
                 zAxisVal = Convert.ToSingle(rle),
                 basezAxisVal = 0,
-                currentLengthOfTip = Convert.ToSingle(rnV.Lu0N423CKQXMW2St5EFh),
+                currentLengthOfTip = Convert.ToSingle(rnV.TipLength),
                 latticeName = Convert.ToString(riW),
                 centerPointVal = Convert.ToString(rs6),
                 enableSupersonic = false,

@@ -39,7 +39,7 @@ namespace DriverTest.UIView
             {
                 // The stop flag is checked once per cycle, so a stop request takes effect only
                 // after the current poll, dispatch and sleep have finished.
-                while (!XsfrlDVOgu)
+                while (!isClosing)
                 {
                     if (this.dkurBmwqcS != null)
                     {
@@ -137,7 +137,7 @@ namespace DriverTest.UIView
                 // The tip number is the last character of the axis name. If that character is not
                 // a digit, int.Parse throws, Parallel.ForEach rethrows it wrapped in an
                 // AggregateException, and the outer catch ends polling.
-                bool isCurrentTip = fUncw8lZxE == int.Parse(e.AxisName.Substring(e.AxisName.Length - 1));
+                bool isCurrentTip = selectedChannel == int.Parse(e.AxisName.Substring(e.AxisName.Length - 1));
                 if (isCurrentTip)
                 {
                     AxisPosZ1 = e.GetCurrentPosition();
@@ -146,7 +146,7 @@ namespace DriverTest.UIView
             }
             else if (TipYAxisSigns.Contains(axisSign))
             {
-                bool isCurrentTip = fUncw8lZxE == int.Parse(e.AxisName.Substring(e.AxisName.Length - 1));
+                bool isCurrentTip = selectedChannel == int.Parse(e.AxisName.Substring(e.AxisName.Length - 1));
                 if (isCurrentTip)
                 {
                     // Axis_Processor also writes Y1. The tip group runs after the arm group, so

@@ -28,9 +28,9 @@ namespace DriverTest.UIView
         {
             try
             {
-                if (File.Exists(PCtrAKUJug))
+                if (File.Exists(teachFilePath))
                 {
-                    string posCoordsContext = File.ReadAllText(PCtrAKUJug);
+                    string posCoordsContext = File.ReadAllText(teachFilePath);
                     // Replaces the whole list with the file contents; a read or parse exception
                     // makes the method return false.
                     BGdrXPKZG2 = JsonConvert.DeserializeObject<List<PositionCoord>>(posCoordsContext) ?? new List<PositionCoord>();
@@ -120,7 +120,7 @@ namespace DriverTest.UIView
             {
                 string posCoordsContext = JsonConvert.SerializeObject(BGdrXPKZG2, Formatting.Indented);
 
-                File.WriteAllText(PCtrAKUJug, posCoordsContext);
+                File.WriteAllText(teachFilePath, posCoordsContext);
 
                 return true;
             }

@@ -297,7 +297,7 @@ namespace DriverTest.UIView
 
             // The scan panel's lists: arms and channel counts.
             hvR.ItemsSource = rjT;
-            jS1rLo7qOq106uqD0iHz.ItemsSource = xn04Ry9Jxa1naHlYzDo1;
+            jS1rLo7qOq106uqD0iHz.ItemsSource = unloadArmIds;
             rjz.ItemsSource = rjs;
             rlq.ItemsSource = rjs;
             hvR.SelectedIndex = 0;
