@@ -243,7 +243,7 @@ namespace DriverTest.UIView
         internal TextBox tbGripperCount;
 
         // Elements the other pieces use.
-        // DC.2.cs
+        // DeviceCalibration.HomeAndTAxis.cs
         internal ControlNetwork controlNetwork;
         internal ComboBox armIndex;
         internal CheckBox absPosCb;
@@ -254,12 +254,12 @@ namespace DriverTest.UIView
         internal NumericUpDown tb_jspeed;
         internal Label zhight_mic_cal;
         internal EllipseGeometry hmic;
-        // DC.14
+        // DeviceCalibration.TipHandling.cs
         internal Button btnXYZJogPause;
-        // DC.15, DC.21
+        // DeviceCalibration.EncoderAndTests.cs, DeviceCalibration.SlotAndTransport.cs
         internal TextBlock KxMessageBox;
         internal TextBox txtSlot;
-        // DC.19
+        // DeviceCalibration.MachineActions.cs
         internal TextBox TxtUpUpPos;
         internal ComboBox cbHead;
         internal TextBox txtboxChoicePinNumber;
@@ -271,7 +271,7 @@ namespace DriverTest.UIView
         internal CheckBox chkIsUse;
         internal TextBox txtUpCols;
         internal CheckBox chkYDoSecond;
-        // DC.27
+        // DeviceCalibration.TipRanges.cs
         internal MultiSelectComboBox cbChoiceChannel;
         internal MultiSelectComboBox cbChoiceChannelWH;
         internal ComboBox cbChoiceChoiceLattice;
