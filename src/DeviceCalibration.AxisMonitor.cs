@@ -16,7 +16,7 @@ namespace DriverTest.UIView
     public partial class DeviceCalibration : UserControl
     {
         /// <summary>
-        /// Polls every axis group about ten times a second until TglWIWODIf is set. An exception
+        /// Polls every axis group about ten times a second until isClosing is set. An exception
         /// that escapes one pass ends polling for good, and only a notice is shown.
         /// </summary>
         void MonitorAxisPos()
@@ -25,7 +25,7 @@ namespace DriverTest.UIView
             {
                 // The flag is read once per pass, so stopping can take up to one full pass plus
                 // the 100 ms sleep.
-                while(!TglWIWODIf)
+                while(!isClosing)
                 {
                     if (MjVWdabiCj != null && MjVWdabiCj.Axes != null)
                         Parallel.ForEach(MjVWdabiCj.Axes, item =>

@@ -37,7 +37,7 @@ namespace DriverTest.UIView
                 return;
             }
             // 获取孔板对象
-            var posCoord = AxgWxlLniA.Single(RYKWDV9F4V);
+            var posCoord = AxgWxlLniA.Single(IsSelectedPlate);
             try
             {
                 // 获取选中孔位对应的坐标信息

@@ -66,7 +66,7 @@ namespace DriverTest.UIView
             // Window_Closed is called by hand with null arguments before the flag is set and the
             // bridge is initialized.
             Window_Closed(null, null);
-            TglWIWODIf = true;
+            isClosing = true;
             Browser_BridgeInitializeByIFM(MethodAction.Instance);
         }
 

@@ -76,19 +76,19 @@ namespace DriverTest.UIView
                     // These four actions run on a background task so the press does not block the
                     // UI. Releasing stops X3 here and X4 for the Hotel cases, which is the only
                     // stop issued from this screen.
-                    Task.Factory.StartNew<bool>(YWXWq6iBsp);
+                    Task.Factory.StartNew<bool>(JogGripperBack);
                     break;
 
                 case "SlopGripper":
-                    Task.Factory.StartNew<bool>(I9nW2uXMgg);
+                    Task.Factory.StartNew<bool>(JogGripperForward);
                     break;
 
                 case "HotelGripperAsync2":
-                    Task.Factory.StartNew<bool>(tlTWwys7OX);
+                    Task.Factory.StartNew<bool>(JogGripperCCW);
                     break;
 
                 case "HotelGripper":
-                    Task.Factory.StartNew<bool>(RsUWumebmP);
+                    Task.Factory.StartNew<bool>(JogGripperCW);
                     break;
             }
         }

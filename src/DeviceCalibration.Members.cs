@@ -19,7 +19,7 @@ namespace DriverTest.UIView
         #region 状态
 
         /// <summary>Set when the screen closes: ends the refresh loop.</summary>
-        bool TglWIWODIf;
+        bool isClosing;
 
         /// <summary>Whether the grip-transport test, the oven sequence, the tip test, the
         /// typed-position move, the taught-position move and the grab-position calibration run;
@@ -53,7 +53,7 @@ namespace DriverTest.UIView
 
         /// <summary>The plate chosen in the plate list: its slot number is its place in the
         /// list, from 1.</summary>
-        Func<PositionCoord, bool> RYKWDV9F4V => coord => coord.PositionIndex == listviewPlate.SelectedIndex + 1;
+        Func<PositionCoord, bool> IsSelectedPlate => coord => coord.PositionIndex == listviewPlate.SelectedIndex + 1;
 
         #endregion
 
@@ -198,22 +198,22 @@ namespace DriverTest.UIView
         /// <summary>The gripper's forward and backward axis and its rotation axis (the X3 and X4 of
         /// the release's stop, on the buttons the view gives those tags), one jog step each way,
         /// as the gripper read-out names them.</summary>
-        bool YWXWq6iBsp()
+        bool JogGripperBack()
         {
             return kvCWc13kJU.TimingBeltGantryMoveTo("GrabFB", kvCWc13kJU.GetAxisByType("GrabFB").Position - AxesComp.JogStep, 100, 30f, 10);
         }
 
-        bool I9nW2uXMgg()
+        bool JogGripperForward()
         {
             return kvCWc13kJU.TimingBeltGantryMoveTo("GrabFB", kvCWc13kJU.GetAxisByType("GrabFB").Position + AxesComp.JogStep, 100, 30f, 10);
         }
 
-        bool tlTWwys7OX()
+        bool JogGripperCCW()
         {
             return kvCWc13kJU.TimingBeltGantryMoveTo("GrabRotate", kvCWc13kJU.GetAxisByType("GrabRotate").Position - AxesComp.JogStep, 100, 30f, 10);
         }
 
-        bool RsUWumebmP()
+        bool JogGripperCW()
         {
             return kvCWc13kJU.TimingBeltGantryMoveTo("GrabRotate", kvCWc13kJU.GetAxisByType("GrabRotate").Position + AxesComp.JogStep, 100, 30f, 10);
         }
