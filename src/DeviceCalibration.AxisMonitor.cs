@@ -80,11 +80,11 @@ namespace DriverTest.UIView
                 case "WH1":
                     {
                         // On the 一代多台 model these axes share the Z1 slot. Only the axis whose last
-                        // name character matches htPWoaew5I is shown. For example, "Z2" gives 2
-                        // and shows only when htPWoaew5I is 2.
+                        // name character matches selectedChannel is shown. For example, "Z2" gives 2
+                        // and shows only when selectedChannel is 2.
                         if (MethodAction.Instance.ModelType == ModelType.一代多台)
                         {
-                            bool on = int.TryParse(Name.Substring(Name.Length - 1), out int suffix) && htPWoaew5I == suffix;
+                            bool on = int.TryParse(Name.Substring(Name.Length - 1), out int suffix) && selectedChannel == suffix;
                             if (on)
                             {
                                 AxisPosZ1 = e.pos;
@@ -187,7 +187,7 @@ namespace DriverTest.UIView
                         // name-suffix match as shutdown.
                         if (MethodAction.Instance.ModelType == ModelType.测试)
                         {
-                            bool on = int.TryParse(Name.Substring(Name.Length - 1), out int suffix) && htPWoaew5I == suffix;
+                            bool on = int.TryParse(Name.Substring(Name.Length - 1), out int suffix) && selectedChannel == suffix;
                             if (on)
                             {
                                 AxisPosZ1 = e.pos;

@@ -39,7 +39,7 @@ namespace DriverTest.UIView
                 "Position",
                 "TipRack"
             };
-            ij1WtGJqNZ = new List<string>()
+            jogMoveSteps = new List<string>()
             {
                 "P1Probe",
                 "P2Probe",
@@ -47,7 +47,7 @@ namespace DriverTest.UIView
                 "P1Tip",
                 "P2Tip"
             };
-            mmVWWFSqQb = new List<string>()
+            tipTestTypes = new List<string>()
                     {
                         "No1",
                         "No2",
@@ -59,8 +59,8 @@ namespace DriverTest.UIView
             AxgWxlLniA = new List<DriverTest.UIView.Common.PositionCoord>();
             // The config is a single file named MagazineConfig beside the executable, not a
             // folder.
-            X5OW6G36vs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MagazineConfig");
-            htPWoaew5I = 1;
+            plateConfigFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MagazineConfig");
+            selectedChannel = 1;
 
             InitializeComponent();//初始化导航控件，绘制到界面    
 
@@ -94,10 +94,10 @@ namespace DriverTest.UIView
             var success = false;
             try
             {
-                var fileExists = File.Exists(X5OW6G36vs);
+                var fileExists = File.Exists(plateConfigFile);
                 if (fileExists)
                 {
-                    var json = File.ReadAllText(X5OW6G36vs);
+                    var json = File.ReadAllText(plateConfigFile);
                     AxgWxlLniA = Newtonsoft.Json.JsonConvert.DeserializeObject<List<DriverTest.UIView.Common.PositionCoord>>(json)
                         ?? new List<DriverTest.UIView.Common.PositionCoord>();
                 }
@@ -204,7 +204,7 @@ namespace DriverTest.UIView
                 // Writes the whole list, overwriting the file each time; the same path is read
                 // back by LoadPlateConfig.
                 var okSaveFile = JsonConvert.SerializeObject(AxgWxlLniA, Formatting.Indented);
-                File.WriteAllText(X5OW6G36vs, okSaveFile);
+                File.WriteAllText(plateConfigFile, okSaveFile);
 
                 return true;
             }

@@ -57,7 +57,7 @@ namespace DriverTest.UIView
             if (channel.SelectedIndex >= 0)
             {
                 // The selected index is stored one-based, so the first item gives 1.
-                htPWoaew5I = channel.SelectedIndex + 1;
+                selectedChannel = channel.SelectedIndex + 1;
             }
         }
 

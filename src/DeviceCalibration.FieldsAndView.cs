@@ -56,17 +56,17 @@ namespace DriverTest.UIView
         List<string> UsCWeIhwTk = null;
         List<string> F6qWvCibdm = null;
         List<string> jDyW4HEckY = null;
-        List<string> ij1WtGJqNZ = null;
-        List<string> mmVWWFSqQb = null;
+        List<string> jogMoveSteps = null;
+        List<string> tipTestTypes = null;
         List<PositionCoord> AxgWxlLniA = null;
 
         #endregion
 
         /// <summary>The plate configuration file.</summary>
-        string X5OW6G36vs;
+        string plateConfigFile;
 
         /// <summary>The selected channel, from 1.</summary>
-        int htPWoaew5I;
+        int selectedChannel;
 
         string driverError = null;
 

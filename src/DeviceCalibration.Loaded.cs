@@ -177,7 +177,7 @@ namespace DriverTest.UIView
             }
             // Channels are numbered from 1, so index 0 maps to channel 1; with no channels the
             // selected index is -1 and this yields 0.
-            htPWoaew5I = channel.SelectedIndex + 1;
+            selectedChannel = channel.SelectedIndex + 1;
 
             // NAAT has no channel choice, gripper, rotary moves, jog step or tip-type test, so
             // those controls are disabled; the ItemsSource assignments below still run, so values
@@ -209,11 +209,11 @@ namespace DriverTest.UIView
                 JogMoveStep.IsEnabled = false;
             }
 
-            JogMoveStep.ItemsSource = ij1WtGJqNZ;
+            JogMoveStep.ItemsSource = jogMoveSteps;
             // Index 1 picks the second jog step as the default and assumes the step list has at
             // least two entries.
             JogMoveStep.SelectedIndex = 1;
-            TipTestType.ItemsSource = mmVWWFSqQb;
+            TipTestType.ItemsSource = tipTestTypes;
             // Starting at -1 leaves no tip type selected until the user picks one.
             TipTestType.SelectedIndex = -1;
 
