@@ -22,7 +22,7 @@ namespace DriverTest.UIView
         public DeviceCalibration()
         {
             plateCollection = new ObservableCollection<string>();       
-            F6qWvCibdm = new List<string>()
+            headNames = new List<string>()
             {
                 "Plate",
                 "Position"
@@ -33,7 +33,7 @@ namespace DriverTest.UIView
                 "Standard Deepwell Plate",
                 "Flip Tip Adapter Plate",
             };
-            jDyW4HEckY = new List<string>()
+            channelNames = new List<string>()
             {
                 "Plate",
                 "Position",

@@ -54,8 +54,8 @@ namespace DriverTest.UIView
         /// them must expect null.
         /// </summary>
         List<string> UsCWeIhwTk = null;
-        List<string> F6qWvCibdm = null;
-        List<string> jDyW4HEckY = null;
+        List<string> headNames = null;
+        List<string> channelNames = null;
         List<string> jogMoveSteps = null;
         List<string> tipTestTypes = null;
         List<PositionCoord> AxgWxlLniA = null;

@@ -116,38 +116,38 @@ namespace DriverTest.UIView
                 case ModelType.UltraPure1000D:
                     break;
                 case ModelType.ASSAY:
-                    F6qWvCibdm = new List<string> { "模拟器", "轴组" };
+                    headNames = new List<string> { "模拟器", "轴组" };
                     UsCWeIhwTk = new List<string> { "模拟器", "实机", "dispTip1000+" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.Pip3D:
-                    F6qWvCibdm = new List<string> { "模拟器" };
+                    headNames = new List<string> { "模拟器" };
                     UsCWeIhwTk = new List<string> { "模拟器", "实机" };
                     // Channel choices run from 1 to TipsAll; this reads TipsAll from the "Tips"
                     // component fetched above, so that component must be registered for this
                     // model.
-                    jDyW4HEckY = Enumerable.Range(1, zNbWrYowfP.TipsAll).Select(p => p.ToString()).ToList();
+                    channelNames = Enumerable.Range(1, zNbWrYowfP.TipsAll).Select(p => p.ToString()).ToList();
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.UltraPure9600:
-                    F6qWvCibdm = new List<string> { "模拟器" };
+                    headNames = new List<string> { "模拟器" };
                     UsCWeIhwTk = new List<string> { "模拟器", "实机" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.TestModule:
-                    F6qWvCibdm = new List<string> { "模拟器" };
+                    headNames = new List<string> { "模拟器" };
                     UsCWeIhwTk = new List<string> { "模拟器", "实机" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.NAAT:
-                    F6qWvCibdm = new List<string> { "模拟器" };
+                    headNames = new List<string> { "模拟器" };
                     UsCWeIhwTk = new List<string> { "模拟器" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.EquipCali:
-                    F6qWvCibdm = new List<string> { "模拟器" };
+                    headNames = new List<string> { "模拟器" };
                     UsCWeIhwTk = new List<string> { "模拟器", "实机" };
-                    jDyW4HEckY = Enumerable.Range(1, zNbWrYowfP.TipsAll).Select(p => p.ToString()).ToList();
+                    channelNames = Enumerable.Range(1, zNbWrYowfP.TipsAll).Select(p => p.ToString()).ToList();
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 default:
@@ -161,17 +161,17 @@ namespace DriverTest.UIView
             }
             // The arm is chosen before the head: head_SelectionChanged copies the arm's index into
             // the head, and with no arm chosen yet it would leave the head unselected.
-            head.ItemsSource = F6qWvCibdm;
-            cbHead.ItemsSource = F6qWvCibdm;
+            head.ItemsSource = headNames;
+            cbHead.ItemsSource = headNames;
             // Selecting index 0 only when the list has items avoids an out-of-range selection on
             // an empty source.
-            if (F6qWvCibdm.Count > 0)
+            if (headNames.Count > 0)
             {
                 head.SelectedIndex = 0;
                 cbHead.SelectedIndex = 0;
             }
-            channel.ItemsSource = jDyW4HEckY;
-            if (jDyW4HEckY.Count > 0)
+            channel.ItemsSource = channelNames;
+            if (channelNames.Count > 0)
             {
                 channel.SelectedIndex = 0;
             }
