@@ -12,7 +12,7 @@ namespace DriverTest.UIView
 {
     /// <summary>
     /// The fields and helpers of the HXFX screen's single drop, tip cleaning and tip unloading
-    /// (DeviceCalibrationHXFX.23.xaml.cs).
+    /// (DeviceCalibrationHXFX.SingleDropButtons.cs).
     /// </summary>
     public partial class DeviceCalibrationHXFX
     {
