@@ -42,14 +42,14 @@ namespace DriverTest.UIView
                     if (tips2 != null && tips2.Axes != null)
                         Parallel.ForEach<HXAxis>(tips2.Axes, updateTipAxis);
                     if (grips1 != null && grips1.Axes != null)
-                        Parallel.ForEach<HXAxis>(grips1.Axes, F65uI4waxO);
+                        Parallel.ForEach<HXAxis>(grips1.Axes, updateGrips1Axis);
                     if (grips2 != null && grips2.Axes != null)
-                        Parallel.ForEach<HXAxis>(grips2.Axes, MtAuGGqJnp);
+                        Parallel.ForEach<HXAxis>(grips2.Axes, updateGrips2Axis);
                     try
                     {
                         // Invoke blocks this background thread until the UI work finishes, so a
                         // slow refresh also delays the next poll.
-                        this.Dispatcher.Invoke(new Action(VaRuTLxo2a));
+                        this.Dispatcher.Invoke(new Action(ShowCurrentPositions));
                     }
                     catch (Exception exc)
                     {

@@ -135,7 +135,7 @@ namespace DriverTest.UIView
             // Channels are numbered from 1, so IUFhMjXDlL is the selected index plus one. With an
             // empty channel list it becomes 0.
             this.IUFhMjXDlL = this.channel.SelectedIndex + 1;
-            this.TipTestType.ItemsSource = ntduQQ7bpS;
+            this.TipTestType.ItemsSource = tipTestTypeNames;
             this.TipTestType.SelectedIndex = -1;
             this.chkIsContinuouslyJog.IsChecked = false;
 

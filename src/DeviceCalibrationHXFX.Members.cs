@@ -74,7 +74,7 @@ namespace DriverTest.UIView
         private List<string> hxWuXAdBgC = new List<string>();
 
         /// <summary>The items of the tip test list, in the order of TipTestType.</summary>
-        private List<string> ntduQQ7bpS = new List<string>(Enum.GetNames(typeof(TipTestType)));
+        private List<string> tipTestTypeNames = new List<string>(Enum.GetNames(typeof(TipTestType)));
 
         /// <summary>Set to stop the status poll.</summary>
         private bool XLxuo4yYSA;
@@ -177,7 +177,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Shows the polled positions in the position boxes.</summary>
-        private void VaRuTLxo2a()
+        private void ShowCurrentPositions()
         {
             tbXCurPos.Text = AxisPosX.ToString("F2");
             tbYCurPos.Text = AxisPosY1.ToString("F2");
@@ -190,7 +190,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Polls an axis of the first gripper: its rotation axis or its grab axis.</summary>
-        private void F65uI4waxO(HXAxis e)
+        private void updateGrips1Axis(HXAxis e)
         {
             if (e.Type == HXAxisType.RAxis)
             {
@@ -205,7 +205,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Polls an axis of the second gripper: its rotation axis or its grab axis.</summary>
-        private void MtAuGGqJnp(HXAxis e)
+        private void updateGrips2Axis(HXAxis e)
         {
             if (e.Type == HXAxisType.RAxis)
             {
@@ -222,7 +222,7 @@ namespace DriverTest.UIView
         /// <summary>A signal of the driver: the screen shows the polled positions again.</summary>
         private void HandleDriverSignalByMethaction(object sender, SignalChangedEventArgs e)
         {
-            Dispatcher.Invoke(VaRuTLxo2a);
+            Dispatcher.Invoke(ShowCurrentPositions);
         }
 
         /// <summary>A double click on a plate selects it and loads its points.</summary>
