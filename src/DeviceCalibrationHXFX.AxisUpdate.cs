@@ -32,7 +32,7 @@ namespace DriverTest.UIView
                 // Runs until the stop flag is set; each pass reads every axis group, then
                 // refreshes the screen on the UI thread, then waits 100 ms, so readings refresh
                 // about ten times a second plus the time the pass takes.
-                while (!XLxuo4yYSA)
+                while (!stopStatusPoll)
                 {
                     //轴的最新数值 
                     if (idAxis != null && idAxis.Axes != null)

@@ -24,7 +24,7 @@ namespace DriverTest.UIView
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             //工作站类型
-            this.DKcuHwCl2W = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "站类型：" + MethodAction.Instance.State.ToString() + ".json");
+            this.positionConfigPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "站类型：" + MethodAction.Instance.State.ToString() + ".json");
 
             this.tbGlobalSpeed.Text = (MethodAction.Instance).GlobalSpeed.ToString();
 
@@ -102,10 +102,10 @@ namespace DriverTest.UIView
             // by the list are not found here and get no double-click handler.
             var s = this.GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));
 
-            UH1ufjkXL3 = new List<string>{
+            headItems = new List<string>{
                 "抓头1","抓头2","探针","吸头弹出X","一次混匀"
             };
-            hxWuXAdBgC = new List<string>{
+            armItems = new List<string>{
                 "X轴","Y轴","Z轴","C轴","W轴"
             };
             // This requires the "IGESTips" component to be present. If it is missing, tips1
@@ -118,12 +118,12 @@ namespace DriverTest.UIView
                 ele.MouseDoubleClick += S_AttachProperty;
             });
 
-            if (UH1ufjkXL3.Count > 0)
+            if (headItems.Count > 0)
             {
                 this.head.SelectedIndex = 0;
             }
-            this.idArmComboBox.ItemsSource = hxWuXAdBgC;
-            if (hxWuXAdBgC.Count > 0)
+            this.idArmComboBox.ItemsSource = armItems;
+            if (armItems.Count > 0)
             {
                 this.idArmComboBox.SelectedIndex = 0;
             }
@@ -177,9 +177,9 @@ namespace DriverTest.UIView
             {
                 // When the file is missing, listPositionCoord keeps whatever value it already had; an
                 // empty file gives an empty list. Any exception makes the method return false.
-                if (File.Exists(DKcuHwCl2W))
+                if (File.Exists(positionConfigPath))
                 {
-                    string json = File.ReadAllText(DKcuHwCl2W);
+                    string json = File.ReadAllText(positionConfigPath);
                     listPositionCoord = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
 
@@ -256,7 +256,7 @@ namespace DriverTest.UIView
                 // The whole list is rewritten in indented form. Any failure writing the file is
                 // reported only through the false return value.
                 string str = JsonConvert.SerializeObject(listPositionCoord, Newtonsoft.Json.Formatting.Indented);
-                File.WriteAllText(this.DKcuHwCl2W, str);
+                File.WriteAllText(this.positionConfigPath, str);
                 return true;
             }
             catch (Exception ex)

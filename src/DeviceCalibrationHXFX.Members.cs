@@ -66,18 +66,18 @@ namespace DriverTest.UIView
         private int IUFhMjXDlL;
 
         /// <summary>The position file of the station type.</summary>
-        private string DKcuHwCl2W;
+        private string positionConfigPath;
 
         /// <summary>The items of the channel, head and arm lists.</summary>
         private List<string> p0SuAnhDxN = new List<string>();
-        private List<string> UH1ufjkXL3 = new List<string>();
-        private List<string> hxWuXAdBgC = new List<string>();
+        private List<string> headItems = new List<string>();
+        private List<string> armItems = new List<string>();
 
         /// <summary>The items of the tip test list, in the order of TipTestType.</summary>
         private List<string> tipTestTypeNames = new List<string>(Enum.GetNames(typeof(TipTestType)));
 
         /// <summary>Set to stop the status poll.</summary>
-        private bool XLxuo4yYSA;
+        private bool stopStatusPoll;
 
         /// <summary>Set while the load, choice and unload cycle runs.</summary>
         private bool fbOhV8jtiI;
@@ -172,7 +172,7 @@ namespace DriverTest.UIView
         /// <summary>The poll loop of a load: it runs until the screen is unloaded, and a later load starts it again.</summary>
         private void BackgroundWork()
         {
-            XLxuo4yYSA = false;
+            stopStatusPoll = false;
             updateMsg();
         }
 

@@ -67,7 +67,7 @@ namespace DriverTest.UIView
         {
             // The handler runs with null arguments before the flag is set and Init is called.
             btnConnectComponents_Click(null, null);
-            XLxuo4yYSA = true;
+            stopStatusPoll = true;
             MethodAction.Instance.Init();
         }
 

@@ -94,7 +94,7 @@ namespace DriverTest.UIView
             // The exit handler runs before the closing flag is set and the alarm search is
             // refreshed.
             closeConnect_Click(null, null);
-            this.XLxuo4yYSA = true;
+            this.stopStatusPoll = true;
             MethodAction.Instance.AlarmCodeSearch();
         }
         private void Button_Click_27(object sender, RoutedEventArgs e)
