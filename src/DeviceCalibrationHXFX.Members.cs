@@ -80,7 +80,7 @@ namespace DriverTest.UIView
         private bool stopStatusPoll;
 
         /// <summary>Set while the load, choice and unload cycle runs.</summary>
-        private bool fbOhV8jtiI;
+        private bool isTipCycleRunning;
 
         /// <summary>The parameter sets of the transfer, tip, coating and choice tests.</summary>
         private GripTransportMParam GripTransportMParam = new GripTransportMParam();

@@ -14,7 +14,7 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationHXFX : UserControl
     {
         /// <summary>
-        /// One button both starts and stops the cycle: the first click sets fbOhV8jtiI and runs the
+        /// One button both starts and stops the cycle: the first click sets isTipCycleRunning and runs the
         /// steps, and a click during the cycle clears it so the running click stops at its next
         /// check.
         /// </summary>
@@ -24,13 +24,13 @@ namespace DriverTest.UIView
 
             // A second click only clears the flag; it never interrupts a move in progress, and the
             // cycle stops after the current step returns.
-            if (fbOhV8jtiI)
+            if (isTipCycleRunning)
             {
-                fbOhV8jtiI = false;
+                isTipCycleRunning = false;
             }
             else
             {
-                fbOhV8jtiI = true;
+                isTipCycleRunning = true;
                 int count = 0;
                 // count and ycnt stay 0, so the tip is picked up and unloaded at the same spot, X
                 // 600.7 and Y 419.5; each step of 1 moves 9 mm.
@@ -74,7 +74,7 @@ namespace DriverTest.UIView
                     result = (DriverLib.Engine.HxResult)LoadTask.GetResult();
                 });
                 // Stop if the pickup failed or the operator pressed the button during the move.
-                if (result.Result != DriverLib.Engine.ResultType.Success || !fbOhV8jtiI)
+                if (result.Result != DriverLib.Engine.ResultType.Success || !isTipCycleRunning)
                 {
                     return;
                 }
@@ -105,7 +105,7 @@ namespace DriverTest.UIView
                     result = (DriverLib.Engine.HxResult)ChoiceTask.GetResult();
                 });
                 // On an early stop here the tip is left loaded, since the unload step is skipped.
-                if (result.Result != DriverLib.Engine.ResultType.Success || !fbOhV8jtiI)
+                if (result.Result != DriverLib.Engine.ResultType.Success || !isTipCycleRunning)
                 {
                     return;
                 }
@@ -140,7 +140,7 @@ namespace DriverTest.UIView
 
                 // Unlike the earlier steps, the unload result is not checked; the flag is reset so
                 // the next click starts a new cycle.
-                fbOhV8jtiI = false;
+                isTipCycleRunning = false;
             }
         }
     }
