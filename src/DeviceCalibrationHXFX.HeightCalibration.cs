@@ -171,23 +171,23 @@ namespace DriverTest.UIView
                 case 0:
                     // A negative TipsAll makes Enumerable.Range throw. A zero TipsAll gives an
                     // empty list.
-                    p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(tips1.TipsAll)).Select(i => i.ToString()).ToList();
+                    channelItems = Enumerable.Range(1, Convert.ToInt32(tips1.TipsAll)).Select(i => i.ToString()).ToList();
                     break;
                 case 1:
-                    p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(tips2.TipsAll)).Select(i => i.ToString()).ToList();
+                    channelItems = Enumerable.Range(1, Convert.ToInt32(tips2.TipsAll)).Select(i => i.ToString()).ToList();
                     break;
                 case 2:
                     // This head always has four channels.
-                    p0SuAnhDxN = Enumerable.Range(1, 4).Select(i => i.ToString()).ToList();
+                    channelItems = Enumerable.Range(1, 4).Select(i => i.ToString()).ToList();
                     break;
                 default:
-                    p0SuAnhDxN = new List<string>();
+                    channelItems = new List<string>();
                     break;
             }
 
-            channel.ItemsSource = p0SuAnhDxN;
+            channel.ItemsSource = channelItems;
 
-            if (p0SuAnhDxN.Count > 0)
+            if (channelItems.Count > 0)
             {
                 channel.SelectedIndex = 0;
                 // Channels are numbered from 1, so the first item maps to 1.

@@ -111,7 +111,7 @@ namespace DriverTest.UIView
             // This requires the "IGESTips" component to be present. If it is missing, tips1
             // stays unset and this line throws. With TipsAll = 8, the channel list is "1" through
             // "8".
-            p0SuAnhDxN = Enumerable.Range(1, Convert.ToInt32(tips1.TipsAll)).Select(i => i.ToString()).ToList();
+            channelItems = Enumerable.Range(1, Convert.ToInt32(tips1.TipsAll)).Select(i => i.ToString()).ToList();
 
             s.ForEach(ele =>
             {
@@ -127,8 +127,8 @@ namespace DriverTest.UIView
             {
                 this.idArmComboBox.SelectedIndex = 0;
             }
-            this.channel.ItemsSource = p0SuAnhDxN;
-            if (p0SuAnhDxN.Count > 0)
+            this.channel.ItemsSource = channelItems;
+            if (channelItems.Count > 0)
             {
                 this.channel.SelectedIndex = 0;
             }

@@ -69,7 +69,7 @@ namespace DriverTest.UIView
         private string positionConfigPath;
 
         /// <summary>The items of the channel, head and arm lists.</summary>
-        private List<string> p0SuAnhDxN = new List<string>();
+        private List<string> channelItems = new List<string>();
         private List<string> headItems = new List<string>();
         private List<string> armItems = new List<string>();
 
