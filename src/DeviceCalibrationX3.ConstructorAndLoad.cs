@@ -57,10 +57,10 @@ namespace DriverTest.UIView
 
             // Initial coordinate path. Btn_Load replaces it with a path built from the selected
             // model.
-            jVKRYWr75l = (string)jHps5ByNyCKFQl9ZgQ3(cLDKw7yCu4ZhkPOkng6(L3S7gIyMs9Yv0QqHOLu()), pmSvdsyeDyUkSQdIoyP(1410));
+            coordFilePath = (string)CombinePath(GetDirectoryName(GetAssemblyLocation()), pmSvdsyeDyUkSQdIoyP(1410));
             InitializeComponent();
-            BfjuT4yK1lMkbdX6k9o(MethodAction.Instance);
-            vvGCTgyvrEX63PPTG0V(m0cZVbywnOkfy46hA0t(this), new EventHandler(NPpRGOVOnG));
+            InitializeAction(MethodAction.Instance);
+            AddShutdownStarted(GetDispatcher(this), new EventHandler(Dispatcher_ShutdownStarted));
         }
 
         #region 私有方法
@@ -69,7 +69,7 @@ namespace DriverTest.UIView
         {
             // The path ends in "Coord.json" and includes SelectedModel, so each model keeps its
             // own coordinate file.
-            jVKRYWr75l = (string)jHps5ByNyCKFQl9ZgQ3(cLDKw7yCu4ZhkPOkng6(L3S7gIyMs9Yv0QqHOLu()), g5xQv7yqZR0umcJXkFG(pmSvdsyeDyUkSQdIoyP(1464), MethodAction.Instance.SelectedModel.ToString(), "Coord.json"));
+            coordFilePath = (string)CombinePath(GetDirectoryName(GetAssemblyLocation()), ConcatStrings(pmSvdsyeDyUkSQdIoyP(1464), MethodAction.Instance.SelectedModel.ToString(), "Coord.json"));
             InitPlateCoords();
             this.tbGlobalSpeed.Text = MethodAction.Instance.Global_JogSpeed.ToString();
 
@@ -100,7 +100,7 @@ namespace DriverTest.UIView
             {
                 e12RXTCCE3 = Singleton<ComponentsManager>.Instance.ComponentDic[(string)pmSvdsyeDyUkSQdIoyP(1596)] as GrippersComp;
             }
-            this.tbTeachLabwareName.Text = (string)pmSvdsyeDyUkSQdIoyP(1622) + dXPiliyyp4c6K5yds0V(MethodAction.Instance);
+            this.tbTeachLabwareName.Text = (string)pmSvdsyeDyUkSQdIoyP(1622) + GetLabwareName(MethodAction.Instance);
 
             // Existing ListViewItem containers are gathered before the combo lists are rebuilt and
             // are removed from Items afterwards.
@@ -111,7 +111,7 @@ namespace DriverTest.UIView
             // One channel entry per tip, numbered from "1". For example, 8 tips give "1" to "8".
             if (jfpRfmfIu0 != null)
             {
-                a91RQRmsCr = Enumerable.Range(1, EZHZh6yitUnCohOlwhj(jfpRfmfIu0.TipsAll)).Select(x => x.ToString()).ToList();
+                a91RQRmsCr = Enumerable.Range(1, GetTipCount(jfpRfmfIu0.TipsAll)).Select(x => x.ToString()).ToList();
             }
             s.ForEach(x => this.listviewPlate.Items.Remove(x));
 
@@ -141,8 +141,8 @@ namespace DriverTest.UIView
             // pool thread.
             Task.Factory.StartNew(new Action(UpdateAxisPos), TaskCreationOptions.LongRunning);
             // The handler is detached before it is attached, so loading again attaches it once.
-            mdnUBly6l952juVfJZW(MethodAction.Instance, new SignalChangedEventHandler(Instance_Error));
-            g50Oqvy2ZWT9foDWCNh(MethodAction.Instance, new SignalChangedEventHandler(Instance_Error));
+            RemoveSignalChanged(MethodAction.Instance, new SignalChangedEventHandler(Instance_Error));
+            AddSignalChanged(MethodAction.Instance, new SignalChangedEventHandler(Instance_Error));
         }
 
         #endregion
@@ -170,7 +170,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Loads the position list from the JSON file at jVKRYWr75l and makes sure every plate has
+        /// Loads the position list from the JSON file at coordFilePath and makes sure every plate has
         /// one "PosN" entry per arm. Returns TgsDIu1cP3's result when entries were added, true when
         /// nothing changed, and false on any exception.
         /// </summary>
@@ -178,10 +178,10 @@ namespace DriverTest.UIView
         {
             try
             {
-                bool exists = Tl913DyWiQ9vQ76372V(jVKRYWr75l);
+                bool exists = FileExists(coordFilePath);
                 if (exists)
                 {
-                    string list = (string)OeuvQyy94TsA9vo8U74(jVKRYWr75l);
+                    string list = (string)ReadFileText(coordFilePath);
                     FXrRo5NhQH = JsonConvert.DeserializeObject<List<DriverTest.UIView.Common.PositionCoord>>(list) ?? new List<DriverTest.UIView.Common.PositionCoord>();
                 }
 

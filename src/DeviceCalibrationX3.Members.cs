@@ -34,7 +34,7 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationX3
     {
         /// <summary>Path of the plate coordinate file.</summary>
-        private string jVKRYWr75l;
+        private string coordFilePath;
         /// <summary>Set to stop the position polling loop.</summary>
         private bool cYTRKpw4MW;
         /// <summary>Set while a MOP bar calculation runs.</summary>
@@ -77,28 +77,28 @@ namespace DriverTest.UIView
         /// <summary>Hidden texts by number; no file here holds them.</summary>
         private static string pmSvdsyeDyUkSQdIoyP(int id) => "Message " + id;
 
-        private static string jHps5ByNyCKFQl9ZgQ3(string path1, string path2) => Path.Combine(path1, path2);
+        private static string CombinePath(string path1, string path2) => Path.Combine(path1, path2);
 
-        private static string cLDKw7yCu4ZhkPOkng6(string path) => Path.GetDirectoryName(path);
+        private static string GetDirectoryName(string path) => Path.GetDirectoryName(path);
 
         /// <summary>Path of the program's assembly.</summary>
-        private static string L3S7gIyMs9Yv0QqHOLu() => Assembly.GetExecutingAssembly().Location;
+        private static string GetAssemblyLocation() => Assembly.GetExecutingAssembly().Location;
 
-        private static string g5xQv7yqZR0umcJXkFG(string str0, string str1, string str2) => string.Concat(str0, str1, str2);
+        private static string ConcatStrings(string str0, string str1, string str2) => string.Concat(str0, str1, str2);
 
-        private static bool Tl913DyWiQ9vQ76372V(string path) => File.Exists(path);
+        private static bool FileExists(string path) => File.Exists(path);
 
-        private static string OeuvQyy94TsA9vo8U74(string path) => File.ReadAllText(path);
+        private static string ReadFileText(string path) => File.ReadAllText(path);
 
-        private static void BfjuT4yK1lMkbdX6k9o(MethodAction action) => action.Initialize();
+        private static void InitializeAction(MethodAction action) => action.Initialize();
 
-        private static Dispatcher m0cZVbywnOkfy46hA0t(DispatcherObject element) => element.Dispatcher;
+        private static Dispatcher GetDispatcher(DispatcherObject element) => element.Dispatcher;
 
-        private static void vvGCTgyvrEX63PPTG0V(Dispatcher dispatcher, EventHandler handler) => dispatcher.ShutdownStarted += handler;
+        private static void AddShutdownStarted(Dispatcher dispatcher, EventHandler handler) => dispatcher.ShutdownStarted += handler;
 
-        private static void mdnUBly6l952juVfJZW(MethodAction action, SignalChangedEventHandler handler) => action.SignalChanged -= handler;
+        private static void RemoveSignalChanged(MethodAction action, SignalChangedEventHandler handler) => action.SignalChanged -= handler;
 
-        private static void g50Oqvy2ZWT9foDWCNh(MethodAction action, SignalChangedEventHandler handler) => action.SignalChanged += handler;
+        private static void AddSignalChanged(MethodAction action, SignalChangedEventHandler handler) => action.SignalChanged += handler;
 
         /// <summary>Plates in the list, each with its own entries.</summary>
         private static int EHBcFPyxIqqodWxB6NP(MethodAction action) => action.PlateCount;
@@ -106,9 +106,9 @@ namespace DriverTest.UIView
         /// <summary>Entries of each plate, one per plate magazine.</summary>
         private static int QF6t9WyZr0m8NWwfLhX(MethodAction action) => action.DeviceCount;
 
-        private static string dXPiliyyp4c6K5yds0V(MethodAction action) => action.LabwareName;
+        private static string GetLabwareName(MethodAction action) => action.LabwareName;
 
-        private static int EZHZh6yitUnCohOlwhj(TipCollection tips) => tips.Count;
+        private static int GetTipCount(TipCollection tips) => tips.Count;
 
         private static void FYV3Ely51AyMF4ZPhlT(PositionCoord coord, int index) => coord.PositionIndex = index;
 
@@ -146,7 +146,7 @@ namespace DriverTest.UIView
         {
             try
             {
-                File.WriteAllText(jVKRYWr75l, JsonConvert.SerializeObject(FXrRo5NhQH, Formatting.Indented));
+                File.WriteAllText(coordFilePath, JsonConvert.SerializeObject(FXrRo5NhQH, Formatting.Indented));
                 return true;
             }
             catch (Exception)
@@ -218,7 +218,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// On shutdown the screen closes: polling stops and the machine is stopped.
         /// </summary>
-        private void NPpRGOVOnG(object sender, EventArgs e)
+        private void Dispatcher_ShutdownStarted(object sender, EventArgs e)
         {
             Window_Closing(sender, new CancelEventArgs());
         }
