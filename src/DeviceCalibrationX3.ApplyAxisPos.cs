@@ -94,7 +94,7 @@ namespace DriverTest.UIView
                 }
 
                 tbPlate.Text = listviewPlate.SelectedValue.ToString();
-                TRbDY7mUvV();
+                RefreshPointRows();
             }
         }
 

@@ -41,7 +41,7 @@ namespace DriverTest.UIView
             YZwddexfqi = false;
             dJ6dLl271w = false;
             cYTRKpw4MW = false;
-            VUuR3jTg1v = false;
+            isMopBarCalcRunning = false;
             dDwd9bNpWp = false;
             CgLdDsYb4T = 1;
             plateCollection = new ObservableCollection<string>();

@@ -38,7 +38,7 @@ namespace DriverTest.UIView
         /// <summary>Set to stop the position polling loop.</summary>
         private bool cYTRKpw4MW;
         /// <summary>Set while a MOP bar calculation runs.</summary>
-        private bool VUuR3jTg1v;
+        private bool isMopBarCalcRunning;
         /// <summary>The selected channel, numbered from 1.</summary>
         private int CgLdDsYb4T;
         /// <summary>Choices of the head, reset, channel, arm and tip test lists.</summary>
@@ -166,7 +166,7 @@ namespace DriverTest.UIView
                 && e7ZRJCK0qg.MoveAbsSingleSync(set.AxisZ, point.Z, 100, true, 60);
             if (!moved)
             {
-                FiM5eyhRDhig03ylLOs(err);
+                ShowMessage(err);
             }
             return moved;
         }
@@ -181,7 +181,7 @@ namespace DriverTest.UIView
             return MoveArmToPoint(err, point, armId);
         }
 
-        private void FiM5eyhRDhig03ylLOs(string message)
+        private void ShowMessage(string message)
         {
             MessageBox.Show(message);
         }

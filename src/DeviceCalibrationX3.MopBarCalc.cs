@@ -11,7 +11,7 @@ namespace DriverTest.UIView
     {
         private async void butMOPBarCalc_Click(object sender, RoutedEventArgs e)
         {
-            if (this.VUuR3jTg1v)
+            if (this.isMopBarCalcRunning)
             {
                 MessageBox.Show("请先加载参数");
                 return;
@@ -85,7 +85,7 @@ namespace DriverTest.UIView
             int channelIndex = this.channel.SelectedIndex;
 
             // While this is true, another click stops at the check at the top and returns.
-            this.VUuR3jTg1v = true;
+            this.isMopBarCalcRunning = true;
 
             // The calculation runs off the UI thread so the screen stays responsive, and the
             // message below waits for it.
@@ -94,7 +94,7 @@ namespace DriverTest.UIView
                 isZHeight = this.CalcMOPBar(driver, channelIndex, x, y, z, d);
             });
 
-            this.VUuR3jTg1v = false;
+            this.isMopBarCalcRunning = false;
 
             MessageBox.Show("开始标定" + (isZHeight ? "Z高度" : "片面水平度"));
         }

@@ -120,11 +120,11 @@ namespace DriverTest.UIView
             if (autoApply)
             {
                 bool allPassed = true;
-                // Plate numbers passed to dnBDsf5ee7 are 1-based, from 1 to cols × rows. For
+                // Plate numbers passed to MoveToCalibrationTarget are 1-based, from 1 to cols × rows. For
                 // example, 3 × 4 checks plates 1 to 12.
                 for (int i = 0; i < MethodAction.Instance.GetMaxCol() * MethodAction.Instance.GetMaxRow(); i++)
                 {
-                    allPassed &= dnBDsf5ee7(i + 1);
+                    allPassed &= MoveToCalibrationTarget(i + 1);
                     // The loop stops at the first failing plate, so later plates are not
                     // inspected.
                     if (!allPassed)
@@ -144,7 +144,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            if (dnBDsf5ee7(listviewPlate.SelectedIndex + 1))
+            if (MoveToCalibrationTarget(listviewPlate.SelectedIndex + 1))
                 MsgView.execute_Message("The inspection passed.");
             else
                 MsgView.execute_Message("The inspection failed.");

@@ -18,7 +18,7 @@ namespace DriverTest.UIView
         /// Index 0 goes to a tip-touch height over the plate; any other index goes to one of the
         /// four stored points chosen by the radio buttons.
         /// </summary>
-        private bool dnBDsf5ee7(int plateNo)
+        private bool MoveToCalibrationTarget(int plateNo)
         {
             var res = false;
             if (this.idArmComboBox.SelectedIndex == 0)
@@ -82,7 +82,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    FiM5eyhRDhig03ylLOs("请选择移动位置");
+                    ShowMessage("请选择移动位置");
                     return false;
                 }
                 // The move gets its own copy of the stored point, so the Point3D in the dictionary
@@ -103,7 +103,7 @@ namespace DriverTest.UIView
         {
         }
 
-        private void JJIDo390JI(object sender, SelectionChangedEventArgs e)
+        private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Only the first two arm indices are mirrored into the head selector, so other arms
             // leave it unchanged.
@@ -111,14 +111,14 @@ namespace DriverTest.UIView
             {
                 head.SelectedIndex = idArmComboBox.SelectedIndex;
             }
-            TRbDY7mUvV();
+            RefreshPointRows();
         }
 
         /// <summary>
         /// Refreshes the four point rows for the selected arm and plate, and does nothing until
         /// both lists have a selection.
         /// </summary>
-        private void TRbDY7mUvV()
+        private void RefreshPointRows()
         {
             if (this.idArmComboBox.SelectedIndex < 0)
             {
@@ -179,7 +179,7 @@ namespace DriverTest.UIView
             tbRMovePos4.Text = this.idArmComboBox.SelectedIndex < 1 ? "" : Math.Round(p.R, 3).ToString();
         }
 
-        private void EXPDKKX05X(object sender, RoutedEventArgs e)
+        private void PauseResume_Click(object sender, RoutedEventArgs e)
         {
             var res = true;
             // The pause caption is on the clicked button, so the motor on/off button keeps its own.
