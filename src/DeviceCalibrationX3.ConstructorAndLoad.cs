@@ -30,7 +30,7 @@ namespace DriverTest.UIView
             qb6R7FS5Z5 = 0f;
             knKRlpoMeL = new List<string>() { "移载X轴", "整板模组Z轴", "升降旋转Z轴" };
             QbNR0wUjWe = 0f;
-            k4ZRHlOP2i = new List<string>() { "装枪", "取枪", "扫描", "清洗", "负压检测", "正压检测" };
+            tipTestTypeItems = new List<string>() { "装枪", "取枪", "扫描", "清洗", "负压检测", "正压检测" };
             eoYRneXLVk = 0f;
             zyTduPA4pm = false;
             n9MdhqBWrg = false;
@@ -132,7 +132,7 @@ namespace DriverTest.UIView
             }
             // CgLdDsYb4T holds a 1-based channel number, so selected index 0 maps to channel 1.
             CgLdDsYb4T = channel.SelectedIndex + 1;
-            this.TipTestType.ItemsSource = k4ZRHlOP2i;
+            this.TipTestType.ItemsSource = tipTestTypeItems;
             // No tip action is preselected, so nothing runs until the user picks one.
             this.TipTestType.SelectedIndex = -1;
             this.chkIsContinuouslyJog.IsChecked = false;

@@ -46,7 +46,7 @@ namespace DriverTest.UIView
         private List<string> Xm4Rsp2ZeZ;
         private List<string> a91RQRmsCr;
         private List<string> knKRlpoMeL;
-        private List<string> k4ZRHlOP2i;
+        private List<string> tipTestTypeItems;
         private bool qNTd5U9qca, zyTduPA4pm, n9MdhqBWrg, cbSd2ra9wP, tbCdwOg34v, YZwddexfqi, dJ6dLl271w, dDwd9bNpWp, jGgdUbViVe, xHkdp2U110, TYQditaDjW, CKvdqq5cuR;
         private float RhbRjY3Km9, C89RzgrFyd, qiZd1BNmul, Tg9RyJ7gyd, l1TRareVIR, qb6R7FS5Z5, QbNR0wUjWe, eoYRneXLVk, lBqdZrTfCo, PVddNiSXEj, ipxRgakgRo;
 
@@ -171,12 +171,12 @@ namespace DriverTest.UIView
             return moved;
         }
 
-        private bool TXsDKph2roe7HgmggYY(string err, Point3D point, object xOffsets, object yOffsets, int armId, float speed, float acceleration, float pitchX, float pitchY)
+        private bool MoveArmToPointWithPitch(string err, Point3D point, object xOffsets, object yOffsets, int armId, float speed, float acceleration, float pitchX, float pitchY)
         {
             return MoveArmToPoint(err, point, armId);
         }
 
-        private bool cpchpuhW1GNAo3kr9OE(string err, Point3D point, int armId, int posIndex, int mode, string action, bool withTip, bool detect, float offsetZ, float offsetR)
+        private bool MoveArmToPointWithAction(string err, Point3D point, int armId, int posIndex, int mode, string action, bool withTip, bool detect, float offsetZ, float offsetR)
         {
             return MoveArmToPoint(err, point, armId);
         }

@@ -15,7 +15,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// 移动到XY后安全下降并吸液 / Moves to XY, lowers safely and aspirates
         /// </summary>
-        private sealed partial class swo1kLxzvEt1113sg6G
+        private sealed partial class MoveAndAspirateContext
         {
             internal void MoveAndAspirate()
             {

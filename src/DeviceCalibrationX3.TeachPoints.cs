@@ -42,7 +42,7 @@ namespace DriverTest.UIView
                 {
                     pos2.Z += 35.5f;
                 }
-                res = TXsDKph2roe7HgmggYY(err, pos2, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex],
+                res = MoveArmToPointWithPitch(err, pos2, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex],
                     MethodAction.Instance.Axis_Z1_Speed, MethodAction.Instance.Axis_Z1_Acc, 14.4f, 11.25f);
             }
             else
@@ -94,7 +94,7 @@ namespace DriverTest.UIView
                     Z = source.Z,
                     R = source.R
                 };
-                res = cpchpuhW1GNAo3kr9OE(err, pos2, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], posIndex, 0, "校准移动", false, false, 0f, 0f);
+                res = MoveArmToPointWithAction(err, pos2, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], posIndex, 0, "校准移动", false, false, 0f, 0f);
             }
             return res;
         }
