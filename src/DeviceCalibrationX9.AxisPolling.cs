@@ -215,10 +215,10 @@ namespace DriverTest.UIView
                     );
                     try
                     {
-                        // Invoke blocks until t3ZGpfiUw8 has finished on the UI thread, so each
+                        // Invoke blocks until ShowAxisStatus has finished on the UI thread, so each
                         // pass waits for the UI update. A failure is reported and polling
                         // continues.
-                        Dispatcher.Invoke(new Action(t3ZGpfiUw8));
+                        Dispatcher.Invoke(new Action(ShowAxisStatus));
                     }
                     catch (System.Exception error)
                     {

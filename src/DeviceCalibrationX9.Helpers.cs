@@ -157,14 +157,14 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Loads the teach file once the page has set its path.</summary>
-        private async Task<bool> sawiWVnXWOO7yjtBOCe()
+        private async Task<bool> LoadContactSettingsAsync()
         {
             await Dispatcher.Yield();
             return LoadContactSettings();
         }
 
         /// <summary>Shows the positions and moving flags the status loop read.</summary>
-        private void t3ZGpfiUw8()
+        private void ShowAxisStatus()
         {
             tbXCurPos.Text = AxisPosX.ToString("F3");
             tbYCurPos.Text = AxisPosY1.ToString("F3");
@@ -290,41 +290,41 @@ namespace DriverTest.UIView
 
         private AxisSet selChannelAxisByEditId(int editId) => channelComp.AxisChannelS[editId];
 
-        private static bool u7kq97p12hVSuX1gslH(AxesComp axes, string axis) => axes.Pause(axis);
+        private static bool PauseAxis(AxesComp axes, string axis) => axes.Pause(axis);
 
-        private static bool PM8syRpPPKGQuma2Y4p(AxesComp axes, string axis) => axes.Resume(axis);
+        private static bool ResumeAxis(AxesComp axes, string axis) => axes.Resume(axis);
 
         /// <summary>Picks a tip on one channel.</summary>
-        private static bool cUEMGnpLcijuD7abQXY(TipsComp tips, string tip)
+        private static bool LoadTipOnChannel(TipsComp tips, string tip)
         {
             return MethodAction.Instance.LoadTip(new LoadTipsMParamWH { channelCount = 1, channelId = new[] { tips.TipsAll.IndexOf(tips.Tips[tip]) + 1 } }).Result == ResultType.Pass;
         }
 
         /// <summary>Moves two axes (or two groups of axes) together and waits for them.</summary>
-        private static bool BdH0l4prp5ZQCjuA2lW(AxesComp axes, string axisA, string axisB, float positionA, float positionB, int speed, bool wait = true)
+        private static bool MoveAxesTogether(AxesComp axes, string axisA, string axisB, float positionA, float positionB, int speed, bool wait = true)
         {
             return axes.MoveAbsSingleSync(new[] { axisA, axisB }, new[] { positionA, positionB }, speed, wait, 60);
         }
 
-        private static bool BdH0l4prp5ZQCjuA2lW(AxesComp axes, string[] axesA, string[] axesB, float positionA, float positionB, int speed, bool wait = true)
+        private static bool MoveAxesTogether(AxesComp axes, string[] axesA, string[] axesB, float positionA, float positionB, int speed, bool wait = true)
         {
             return axes.MoveAbsSingleSync(axesA.Concat(axesB).ToArray(), axesA.Select(a => positionA).Concat(axesB.Select(b => positionB)).ToArray(), speed, wait, 60);
         }
 
-        private static Task<bool> eH5Zruhnjg9yKbtJSSa(DriverLib.BLL.String_2DGroup_String_Driver axes, string[] names, float[] positions)
+        private static Task<bool> MoveAxesAsync(DriverLib.BLL.String_2DGroup_String_Driver axes, string[] names, float[] positions)
         {
             return Task.Run(() => axes.SyncAxisSetMoveAbsSingle(names, positions, 100));
         }
 
-        private static void hAh20Qp2XQkim6bvgHV(MethodAction engine, bool on) => engine.TriggerChanel(on);
+        private static void TriggerChannel(MethodAction engine, bool on) => engine.TriggerChanel(on);
 
-        private static void V9hPDspWUgt9XC422C7(MethodAction engine) => engine.Stop();
+        private static void StopEngine(MethodAction engine) => engine.Stop();
 
-        private static void XvSldVp9KIn0Sq4Qhet(MethodAction engine, float speed) => engine.GlobalSpeedSize(speed);
+        private static void SetGlobalSpeed(MethodAction engine, float speed) => engine.GlobalSpeedSize(speed);
 
-        private static int h8Pqei5weQPty8IYd46(object value) => Convert.ToInt32(value);
+        private static int ToInt32(object value) => Convert.ToInt32(value);
 
-        private static object sd7qCO5KI36CkhZsZne(string text) => text;
+        private static object ToObject(string text) => text;
 
         #endregion
 

@@ -26,7 +26,7 @@ namespace DriverTest.UIView
         /// </summary>
         private async void DeviceCalibrationX9_Loaded(object sender, RoutedEventArgs e)
         {
-            bool flag = await sawiWVnXWOO7yjtBOCe();
+            bool flag = await LoadContactSettingsAsync();
         }
 
         private void Imbus_SignalChangedEvent(object sender, SignalChangedEventArgs e)
@@ -65,15 +65,15 @@ namespace DriverTest.UIView
             if (idBtnXYZPause.Tag.ToString() == "Pause")
             {
                 idBtnXYZPause.Tag = "Resume";
-                flag3 &= u7kq97p12hVSuX1gslH(wkfGRk1wBP, axisSet3.AxisOf5);
-                flag3 &= u7kq97p12hVSuX1gslH(wkfGRk1wBP, axisSet3.AxisOf6);
+                flag3 &= PauseAxis(wkfGRk1wBP, axisSet3.AxisOf5);
+                flag3 &= PauseAxis(wkfGRk1wBP, axisSet3.AxisOf6);
                 return;
             }
             if (idBtnXYZPause.Tag.ToString() == "Resume")
             {
                 idBtnXYZPause.Tag = "Pause";
-                flag3 &= PM8syRpPPKGQuma2Y4p(wkfGRk1wBP, axisSet3.AxisOf5);
-                flag3 &= PM8syRpPPKGQuma2Y4p(wkfGRk1wBP, axisSet3.AxisOf6);
+                flag3 &= ResumeAxis(wkfGRk1wBP, axisSet3.AxisOf5);
+                flag3 &= ResumeAxis(wkfGRk1wBP, axisSet3.AxisOf6);
             }
         }
 
@@ -92,7 +92,7 @@ namespace DriverTest.UIView
             // Channels are numbered in the opposite order to the NameOf5 array. With 8 names,
             // channel 0 maps to index 7 and channel 7 maps to index 0.
             int index = axisSet.NameOf5.Length - channel.SelectedIndex - 1;
-            flag5 = cUEMGnpLcijuD7abQXY(mpwGdTa32Q, axisSet.NameOf5[index]);
+            flag5 = LoadTipOnChannel(mpwGdTa32Q, axisSet.NameOf5[index]);
             flag5 &= mpwGdTa32Q.CheckTipMound(axisSet.NameOf5[index], false, ref result);
             // The check passes only if the preparatory call succeeds, the driver call succeeds,
             // and the driver reports a mounted tip through result.
@@ -199,7 +199,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    bool flag = BdH0l4prp5ZQCjuA2lW(wkfGRk1wBP, axisSet.NameOf2, axisSet.NameOf6, 447.2f, 423.5f, 100, true);
+                    bool flag = MoveAxesTogether(wkfGRk1wBP, axisSet.NameOf2, axisSet.NameOf6, 447.2f, 423.5f, 100, true);
                     if (!flag)
                     {
                         result.AlarmInfo = "复位失败";
@@ -285,12 +285,12 @@ namespace DriverTest.UIView
 
         private void SegmentDisplayContol1_Loaded(object sender, EventArgs e)
         {
-            hAh20Qp2XQkim6bvgHV(DriverLib.Engine.MethodAction.Instance, true);
+            TriggerChannel(DriverLib.Engine.MethodAction.Instance, true);
         }
 
         private void SegmentDisplayContol1_SelectionChangedEvent(object sender, EventArgs e)
         {
-            hAh20Qp2XQkim6bvgHV(DriverLib.Engine.MethodAction.Instance, false);
+            TriggerChannel(DriverLib.Engine.MethodAction.Instance, false);
         }
 
         private void channel_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -301,7 +301,7 @@ namespace DriverTest.UIView
                 return;
             }
             // The selector is 1-based, so channel index 0 is looked up as "1".
-            q8yGH1UTIG = h8Pqei5weQPty8IYd46(sd7qCO5KI36CkhZsZne((channel.SelectedIndex + 1).ToString()));
+            q8yGH1UTIG = ToInt32(ToObject((channel.SelectedIndex + 1).ToString()));
         }
 
         private void DeviceCalibrationX9_Closing(object sender, CancelEventArgs e)
@@ -310,17 +310,17 @@ namespace DriverTest.UIView
             // handlers fired during shutdown see the screen as closing.
             Instance_ErrorHappenedEvent(null, null);
             nN2G6jpDkX = true;
-            V9hPDspWUgt9XC422C7(MethodAction.Instance);
+            StopEngine(MethodAction.Instance);
         }
 
         private void Button_Click_12(object sender, RoutedEventArgs e)
         {
-            hAh20Qp2XQkim6bvgHV(MethodAction.Instance, true);
+            TriggerChannel(MethodAction.Instance, true);
         }
 
         private void Button_Click_13(object sender, RoutedEventArgs e)
         {
-            hAh20Qp2XQkim6bvgHV(MethodAction.Instance, false);
+            TriggerChannel(MethodAction.Instance, false);
         }
 
         private void Button_Click_14(object sender, RoutedEventArgs e)
@@ -335,7 +335,7 @@ namespace DriverTest.UIView
             }
             else
             {
-                XvSldVp9KIn0Sq4Qhet(MethodAction.Instance, num13);
+                SetGlobalSpeed(MethodAction.Instance, num13);
             }
         }
 
@@ -361,7 +361,7 @@ namespace DriverTest.UIView
                 }
                 else
                 {
-                    bool result3 = BdH0l4prp5ZQCjuA2lW(wkfGRk1wBP, ax.NameOf1[0], ax.NameOf1[1], 447.2f, 423.5f, 100);
+                    bool result3 = MoveAxesTogether(wkfGRk1wBP, ax.NameOf1[0], ax.NameOf1[1], 447.2f, 423.5f, 100);
                     if (!result3)
                     {
                         result.AlarmInfo = "复位失败";
@@ -391,7 +391,7 @@ namespace DriverTest.UIView
                                 String_2DGroup_String_Driver axesComp = wkfGRk1wBP;
                                 // This is the only awaited step. The UI thread stays responsive
                                 // while NameOf3 moves to 10.
-                                result3 = await eH5Zruhnjg9yKbtJSSa(axesComp, axis, Enumerable.Repeat(10f, axis.Length).ToArray());
+                                result3 = await MoveAxesAsync(axesComp, axis, Enumerable.Repeat(10f, axis.Length).ToArray());
                                 if (!result3)
                                 {
                                     result.AlarmInfo = "移动到复位位置失败";
