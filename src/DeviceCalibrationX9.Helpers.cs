@@ -31,14 +31,14 @@ namespace DriverTest.UIView
         private List<string> aYyGcROQmu { get => listDriver; set => listDriver = value; }
         private List<string> jSOGvtdANq { get => listLiquidMotor; set => listLiquidMotor = value; }
         private List<string> lavGek5Tcj { get => listLoadMotor; set => listLoadMotor = value; }
-        private List<string> cxtG46eyZV { get => listHead96Motor; set => listHead96Motor = value; }
-        private List<string> PhsGtRKu3m { get => listHead8Motor; set => listHead8Motor = value; }
+        private List<string> Head96MotorList { get => listHead96Motor; set => listHead96Motor = value; }
+        private List<string> TipTestTypes { get => listHead8Motor; set => listHead8Motor = value; }
         private List<PositionCoord> v8aGWtmx0N { get => dicOriginCoordX9; set => dicOriginCoordX9 = value; }
         private string a0WGxHBoaB { get => strDataRootRelativePath; set => strDataRootRelativePath = value; }
         private bool nN2G6jpDkX { get => bIsContinuouslyJog; set => bIsContinuouslyJog = value; }
-        private bool NqaGIUYMEV { get => bIsLoosenFirst; set => bIsLoosenFirst = value; }
+        private bool IsLoosenFirst { get => bIsLoosenFirst; set => bIsLoosenFirst = value; }
         private int q8yGH1UTIG { get => armNo; set => armNo = value; }
-        private bool LNuGYRqUgh { get => _bHome; set => _bHome = value; }
+        private bool IsHomed { get => _bHome; set => _bHome = value; }
         private DriverManager.HXGripper_HC.HCMotorDriverBus DD1GoFJRRV { get => _gripper; set => _gripper = value; }
 
         /// <summary>Set while a move or test started from the screen is still running.</summary>

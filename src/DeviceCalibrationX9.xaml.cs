@@ -29,12 +29,12 @@ namespace DriverTest.UIView
             aYyGcROQmu = new List<string>() { "IDA", "IDD" };
             jSOGvtdANq = new List<string>() { "LEFT", "RIGHT", "BOTH" };
             lavGek5Tcj = new List<string>() { "Channel1", "IsPlate", "Vacuum" };
-            cxtG46eyZV = new List<string>() { "Fixed", "EveryTime", "AutoCalibration", "Gripper", "Sefety" };
-            PhsGtRKu3m = new List<string>() { "IDD1_RACK2", "IDD1_RACK3", "IDD1_RACK4", "IDD1_RACK5", "IDD1_RACK1", "IDD1_DRAG" };
+            Head96MotorList = new List<string>() { "Fixed", "EveryTime", "AutoCalibration", "Gripper", "Sefety" };
+            TipTestTypes = new List<string>() { "IDD1_RACK2", "IDD1_RACK3", "IDD1_RACK4", "IDD1_RACK5", "IDD1_RACK1", "IDD1_DRAG" };
             v8aGWtmx0N = new List<PositionCoord>();
             a0WGxHBoaB = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TeachConfig.json");
             nN2G6jpDkX = false;
-            NqaGIUYMEV = false;
+            IsLoosenFirst = false;
             AxisPosX = 0f;
             AxisPosY1 = 0f;
             AxisPosZ1 = 0f;
@@ -58,7 +58,7 @@ namespace DriverTest.UIView
             AxisIsMoveGrabFB = false;
             AxisIsMoveGrabRotate = false;
             q8yGH1UTIG = 1;
-            LNuGYRqUgh = false;
+            IsHomed = false;
 
             InitializeComponent();
             Loaded += new RoutedEventHandler(this.Page_Loaded);
@@ -128,7 +128,7 @@ namespace DriverTest.UIView
             // 0.
             q8yGH1UTIG = Convert.ToInt32((channel.SelectedIndex + 1).ToString());
 
-            TipTestType.ItemsSource = PhsGtRKu3m;
+            TipTestType.ItemsSource = TipTestTypes;
             // No tip test type is selected at first, so the user has to make a choice.
             TipTestType.SelectedIndex = -1;
 
