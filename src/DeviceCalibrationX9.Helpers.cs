@@ -34,7 +34,7 @@ namespace DriverTest.UIView
         private List<string> Head96MotorList { get => listHead96Motor; set => listHead96Motor = value; }
         private List<string> TipTestTypes { get => listHead8Motor; set => listHead8Motor = value; }
         private List<PositionCoord> v8aGWtmx0N { get => dicOriginCoordX9; set => dicOriginCoordX9 = value; }
-        private string a0WGxHBoaB { get => strDataRootRelativePath; set => strDataRootRelativePath = value; }
+        private string TeachFilePath { get => strDataRootRelativePath; set => strDataRootRelativePath = value; }
         private bool nN2G6jpDkX { get => bIsContinuouslyJog; set => bIsContinuouslyJog = value; }
         private bool IsLoosenFirst { get => bIsLoosenFirst; set => bIsLoosenFirst = value; }
         private int q8yGH1UTIG { get => armNo; set => armNo = value; }

@@ -26,9 +26,9 @@ namespace DriverTest.UIView
       {
         // If the file is absent the list keeps whatever it already holds, so the count checks
         // below still run on it.
-        if (File.Exists(a0WGxHBoaB))
+        if (File.Exists(TeachFilePath))
         {
-          string json = File.ReadAllText(a0WGxHBoaB);
+          string json = File.ReadAllText(TeachFilePath);
 
           v8aGWtmx0N = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
         }
@@ -82,7 +82,7 @@ namespace DriverTest.UIView
       {
         // The whole list is rewritten each time, so entries outside the grid are kept as loaded.
         string json = JsonConvert.SerializeObject(v8aGWtmx0N, Formatting.Indented);
-        File.WriteAllText(a0WGxHBoaB, json);
+        File.WriteAllText(TeachFilePath, json);
 
         return true;
       }

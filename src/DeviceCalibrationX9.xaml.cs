@@ -32,7 +32,7 @@ namespace DriverTest.UIView
             Head96MotorList = new List<string>() { "Fixed", "EveryTime", "AutoCalibration", "Gripper", "Sefety" };
             TipTestTypes = new List<string>() { "IDD1_RACK2", "IDD1_RACK3", "IDD1_RACK4", "IDD1_RACK5", "IDD1_RACK1", "IDD1_DRAG" };
             v8aGWtmx0N = new List<PositionCoord>();
-            a0WGxHBoaB = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TeachConfig.json");
+            TeachFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TeachConfig.json");
             nN2G6jpDkX = false;
             IsLoosenFirst = false;
             AxisPosX = 0f;
@@ -71,7 +71,7 @@ namespace DriverTest.UIView
             // The teach file name is rebuilt here because the machine ID and tray size are only
             // read once the page loads; with no tray size the name is TeachConfig_<id>.json,
             // otherwise e.g. TeachConfig_3_96.json.
-            a0WGxHBoaB = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat("TeachConfig_", MethodAction.Instance.MachineIDNum.ToString(), string.IsNullOrEmpty(info.TraySize) ? string.Empty : string.Concat("_", info.TraySize), ".json"));
+            TeachFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat("TeachConfig_", MethodAction.Instance.MachineIDNum.ToString(), string.IsNullOrEmpty(info.TraySize) ? string.Empty : string.Concat("_", info.TraySize), ".json"));
             InitTimer();
             this.tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
             plateCollection.Clear();
