@@ -154,7 +154,7 @@ namespace DriverTest.UIView
         private void BtnLevelTest_Click(object sender, RoutedEventArgs e)
         {
             // Resets first so the level test starts from a known state.
-            jjFUbKuWQb(null, null);
+            UserControl_Unloaded(null, null);
             Ja4pzQ1Bbl = true;
             MethodAction.Instance.Start();
         }

@@ -65,7 +65,7 @@ namespace DriverTest.UIView
             HxResult HR = DriverLib.Engine.MethodAction.Instance.OfflineLoad();
             // Hooked to dispatcher shutdown so the handler runs when the window's thread winds
             // down.
-            this.Dispatcher.ShutdownStarted += pP0pVHRJSd;
+            this.Dispatcher.ShutdownStarted += Dispatcher_ShutdownStarted;
         }
         
         private void openWindow(object e, RoutedEventArgs o)

@@ -141,7 +141,7 @@ namespace DriverTest.UIView
             // again later.
             Loaded += new RoutedEventHandler(openWindow);
             Loaded += new RoutedEventHandler(UserControl_Loaded);
-            Unloaded += new RoutedEventHandler(jjFUbKuWQb);
+            Unloaded += new RoutedEventHandler(UserControl_Unloaded);
 
             btnClose.Click += new RoutedEventHandler(BtnClose_Click);
             idBtnMethodTest.Click += new RoutedEventHandler(StrengthtensionConfig_Button_Click);
@@ -173,14 +173,14 @@ namespace DriverTest.UIView
             // handled.
             idBtnAspirate.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
             idBtnAspirate.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
-            idBtnAspirate.Click += new RoutedEventHandler(QgcpZXOxFN);
+            idBtnAspirate.Click += new RoutedEventHandler(BtnAspirate_Click);
             // Dispense uses the same three-event wiring as Aspirate, with the same order on each
             // press: press, release, then Click.
             idBtnDispense.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
             idBtnDispense.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
-            idBtnDispense.Click += new RoutedEventHandler(n6IpNjXxrI);
+            idBtnDispense.Click += new RoutedEventHandler(BtnDispense_Click);
             // Tip-check acts once per click and has no press-and-hold behaviour.
-            idBtnCheckTip.Click += new RoutedEventHandler(BkRpUX3DIQ);
+            idBtnCheckTip.Click += new RoutedEventHandler(BtnCheckTip_Click);
             idBtnXLeft.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
             idBtnXLeft.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(_CancelMove);
             idBtnXRight.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Run_Click);
@@ -193,8 +193,8 @@ namespace DriverTest.UIView
             // Move, pause, stop and home for the pipetting arm are single-click actions, separate
             // from the hold-to-jog buttons above.
             idBtnXYZMove.Click += new RoutedEventHandler(BtnNodeMove_Click);
-            idBtnXYZPause.Click += new RoutedEventHandler(CZiUjDItah);
-            idBtnXYZStop.Click += new RoutedEventHandler(SRxp1KrVJ0);
+            idBtnXYZPause.Click += new RoutedEventHandler(BtnXYZPause_Click);
+            idBtnXYZStop.Click += new RoutedEventHandler(BtnXYZStop_Click);
             idBtnXYZHome.Click += (sender, e) => XYZHome();
             idBtnTestTips.Click += new RoutedEventHandler(Btn_TipTest_Click);
 
@@ -204,9 +204,9 @@ namespace DriverTest.UIView
             // These test buttons each have their own click handler, and none of them uses the
             // press-and-release wiring.
             idBtnTestGripper.Click += (sender, e) => OnRunAsync();
-            idBtnTestGrabRotateHome.Click += new RoutedEventHandler(LPCpqSbQdF);
-            idBtnTestGrabRotateMove.Click += new RoutedEventHandler(fX2p2NnD4d);
-            idBtnTestGrabGripMove.Click += new RoutedEventHandler(Qhcpw63rSv);
+            idBtnTestGrabRotateHome.Click += new RoutedEventHandler(BtnTestGrabRotateHome_Click);
+            idBtnTestGrabRotateMove.Click += new RoutedEventHandler(BtnTestGrabRotateMove_Click);
+            idBtnTestGrabGripMove.Click += new RoutedEventHandler(BtnTestGrabGripMove_Click);
         }
     }
 }

@@ -82,7 +82,7 @@ namespace DriverTest.UIView
 
         #region 关闭
         /// <summary>The application shuts down: the screen closes as its window would.</summary>
-        private void pP0pVHRJSd(object sender, EventArgs e) => Window_Closing(sender, new CancelEventArgs());
+        private void Dispatcher_ShutdownStarted(object sender, EventArgs e) => Window_Closing(sender, new CancelEventArgs());
 
         /// <summary>Raises closeEvent for the host to close the screen.</summary>
         private void BtnClose_Click(object sender, System.Windows.RoutedEventArgs e)

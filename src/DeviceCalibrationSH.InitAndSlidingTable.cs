@@ -107,7 +107,7 @@ namespace DriverTest.UIView
         {
             // The handler is called with null sender and args before the flag is set and motion is
             // stopped.
-            jjFUbKuWQb(null, null);
+            UserControl_Unloaded(null, null);
             Ja4pzQ1Bbl = true;
             MethodAction.Instance.Stop();
         }

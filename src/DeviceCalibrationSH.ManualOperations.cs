@@ -23,7 +23,7 @@ public partial class DeviceCalibrationSH : UserControl
     /// <param name="sender"></param>
     /// <param name="e"></param>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void CZiUjDItah(object sender, RoutedEventArgs e)
+    private void BtnXYZPause_Click(object sender, RoutedEventArgs e)
     {
         bool flag = true;
         // DeviceEnable is indexed one above the head's list position, so the first head in the
@@ -59,7 +59,7 @@ public partial class DeviceCalibrationSH : UserControl
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void CnFUzbcc2O(object sender, RoutedEventArgs e)
+    private void BtnEnableGrabAxes_Click(object sender, RoutedEventArgs e)
     {
         bool flag = true;
         // This handler shares idBtnXYZPause with the XYZ handler, so pressing one flips the
@@ -86,7 +86,7 @@ public partial class DeviceCalibrationSH : UserControl
     /// <param name="sender"></param>
     /// <param name="e"></param>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void SRxp1KrVJ0(object sender, RoutedEventArgs e)
+    private void BtnXYZStop_Click(object sender, RoutedEventArgs e)
     {
         // Stops only the vertical axes: Z4 and Z3 on the first driver, Z6 and Z5 on the second. X
         // and Y keep running.
@@ -108,7 +108,7 @@ public partial class DeviceCalibrationSH : UserControl
     /// <param name="sender"></param>
     /// <param name="e"></param>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void QgcpZXOxFN(object sender, RoutedEventArgs e)
+    private void BtnAspirate_Click(object sender, RoutedEventArgs e)
     {
         // Nothing happens unless the volume box is ticked. A null (indeterminate) check state
         // counts as unticked.
@@ -145,7 +145,7 @@ public partial class DeviceCalibrationSH : UserControl
     /// <param name="sender"></param>
     /// <param name="e"></param>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void n6IpNjXxrI(object sender, RoutedEventArgs e)
+    private void BtnDispense_Click(object sender, RoutedEventArgs e)
     {
         if (!(this.chkLiquidVolume.IsChecked.HasValue && this.chkLiquidVolume.IsChecked.Value))
             return;
@@ -176,7 +176,7 @@ public partial class DeviceCalibrationSH : UserControl
     /// <param name="sender"></param>
     /// <param name="e"></param>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void Amypi7JirP(object sender, RoutedEventArgs e)
+    private void BtnPickTip_Click(object sender, RoutedEventArgs e)
     {
         AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         bool flag1 = false;
@@ -203,7 +203,7 @@ public partial class DeviceCalibrationSH : UserControl
     /// <param name="sender"></param>
     /// <param name="e"></param>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void BkRpUX3DIQ(object sender, RoutedEventArgs e)
+    private void BtnCheckTip_Click(object sender, RoutedEventArgs e)
     {
         AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
         bool flag1 = false;
@@ -222,7 +222,7 @@ public partial class DeviceCalibrationSH : UserControl
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void LPCpqSbQdF(object sender, RoutedEventArgs e)
+    private void BtnTestGrabRotateHome_Click(object sender, RoutedEventArgs e)
     {
         // The gripper axis handlers use AxisCollect entry 1, except the last one, which uses entry
         // 0.
@@ -232,7 +232,7 @@ public partial class DeviceCalibrationSH : UserControl
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void fX2p2NnD4d(object sender, RoutedEventArgs e)
+    private void BtnTestGrabRotateMove_Click(object sender, RoutedEventArgs e)
     {
         float angle = 90f;
         HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
@@ -240,7 +240,7 @@ public partial class DeviceCalibrationSH : UserControl
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void Qhcpw63rSv(object sender, RoutedEventArgs e)
+    private void BtnTestGrabGripMove_Click(object sender, RoutedEventArgs e)
     {
         float speed = 10f;
         HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
@@ -249,7 +249,7 @@ public partial class DeviceCalibrationSH : UserControl
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void BRypuVwQFJ(object sender, RoutedEventArgs e)
+    private void BtnPumpZReturnZero_Click(object sender, RoutedEventArgs e)
     {
         HXAxis haxis = this.oYrqxYHKQd.AxisCollect[0];
         WFLd6BY88hZVERN88Il(this.oYrqxYHKQd, haxis);

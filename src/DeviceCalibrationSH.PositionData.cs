@@ -22,7 +22,7 @@ namespace DriverTest.UIView
     {
         #region LoadDefaultData
 
-        private async void ynlUBEc1Jg(object sender, RoutedEventArgs e)
+        private async void BtnLoadDefaultData_Click(object sender, RoutedEventArgs e)
         {
             // In simulate mode the components stay unset, which is why the stop handler checks for
             // null.
@@ -42,7 +42,7 @@ namespace DriverTest.UIView
         }
 
 
-        private void wq2UO4ee9f(object sender, RoutedEventArgs e) {
+        private void CoaxialCameraStop_Click(object sender, RoutedEventArgs e) {
             bool judge = head.SelectedItem?.ToString() == AxesConfig.COAXIAL_CAMERA;
             if (!judge || aoGpYJuEsY == null || OqcpK8h2XZ == null) return;
             // The position is read before stopping, and its axis points decide which Z axes are
@@ -52,7 +52,7 @@ namespace DriverTest.UIView
             OqcpK8h2XZ.StopMoveZ(axis.AxesPoints);
         }
 
-        private void jjFUbKuWQb(object sender, RoutedEventArgs e) {
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e) {
             // Exceptions are swallowed so that closing the view never fails on a stop error.
             try {
                 if (aoGpYJuEsY != null)

@@ -172,11 +172,11 @@ namespace DriverTest.UIView
             tbPlate.TextChanged += tbPlate_TextChanged;
             listviewPlate.MouseMove += Plate_MouseMove;
 
-            AddButton(root, "btnLoadDefaultData", ynlUBEc1Jg);
+            AddButton(root, "btnLoadDefaultData", BtnLoadDefaultData_Click);
             btnSetGlobalSpeed.Click += BtnSetGlobalSpeed_Click;
             AddButton(root, "btnReadSpeed", BtnReadSpeed_Click);
             AddButton(root, "btnShowTips", BtnShowTips_Click);
-            AddButton(root, "btnEnableGrabAxes", CnFUzbcc2O);
+            AddButton(root, "btnEnableGrabAxes", BtnEnableGrabAxes_Click);
             AddButton(root, "btnChannelOn", btnChannelSwitch_Click);
             AddButton(root, "btnChannelOff", btnChannelSwitch_Click2);
             AddButton(root, "btnGoGrabDestPos", BtnGoGrabDestPos_Click);
@@ -189,8 +189,8 @@ namespace DriverTest.UIView
                 lobangButton.PreviewMouseLeftButtonDown += LobangButton_Click;
                 root.Children.Add(lobangButton);
             }
-            AddButton(root, "btnPickTip", Amypi7JirP);
-            AddButton(root, "btnPumpZReturnZero", BRypuVwQFJ);
+            AddButton(root, "btnPickTip", BtnPickTip_Click);
+            AddButton(root, "btnPumpZReturnZero", BtnPumpZReturnZero_Click);
             AddButton(root, "btnLevelTest", BtnLevelTest_Click);
             AddButton(root, "btnSlidingTableCal", BtnSlidingTableCal_Click);
             AddButton(root, "btnSlidingTableTipIO", SlidingTableTipIO_Click);
