@@ -115,23 +115,23 @@ namespace DriverTest.UIView
         private static string YGCXZGYdcEH9fxR5fQK(AxisSet axisSet) => axisSet.AxisOf6;
 
         /// <summary>The tip names of the set's channels.</summary>
-        private static string[] xnXyHJNB0nXbx695AnB(AxisSet axisSet) => axisSet.ZAxisNames;
+        private static string[] ChannelZAxes(AxisSet axisSet) => axisSet.ZAxisNames;
         #endregion
 
         #region 吸头与泵
-        private static bool d3GxHVYbKqppTbGWXRN(string text) => string.IsNullOrEmpty(text);
+        private static bool IsEmptyText(string text) => string.IsNullOrEmpty(text);
 
-        private static float Jf9xuSYA8SvgaZt1G8q(string text) => float.Parse(text);
+        private static float ParseFloat(string text) => float.Parse(text);
 
-        private static bool eDpncTYfjVMLhOCnP8e(TipsComp tips, string tip) => tips.PickTip(tip);
+        private static bool PickTip(TipsComp tips, string tip) => tips.PickTip(tip);
 
-        private static int TZTDJDYSBSlbg7Krf5B(HCMotorDriverBus bus, HXAxis axis, int speed) => bus.Z_Restore(axis, speed);
+        private static int RestoreZ(HCMotorDriverBus bus, HXAxis axis, int speed) => bus.Z_Restore(axis, speed);
 
-        private static int dJBcJ1Y0bFFPKHhtxL7(HCMotorDriverBus bus, HXAxis axis, float maxSpeed) => bus.R_Full(axis, maxSpeed);
+        private static int RotateFull(HCMotorDriverBus bus, HXAxis axis, float maxSpeed) => bus.R_Full(axis, maxSpeed);
 
-        private static int rVdtZvY3oSi2hqMFGea(HCMotorDriverBus bus, HXAxis axis, float maxSpeed, int position) => bus.R_To(axis, maxSpeed, position);
+        private static int RotateTo(HCMotorDriverBus bus, HXAxis axis, float maxSpeed, int position) => bus.R_To(axis, maxSpeed, position);
 
-        private static int WFLd6BY88hZVERN88Il(HCMotorDriverBus bus, HXAxis axis) => bus.Pump_Z_ReturnZero(axis);
+        private static int PumpZReturnZero(HCMotorDriverBus bus, HXAxis axis) => bus.Pump_Z_ReturnZero(axis);
         #endregion
 
         #region 运动

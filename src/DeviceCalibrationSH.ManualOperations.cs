@@ -116,13 +116,13 @@ public partial class DeviceCalibrationSH : UserControl
             return;
         // The volume text is checked before parsing, and the method stops with a message if the
         // check fires. Parsing therefore only runs on text that passed it.
-        if (d3GxHVYbKqppTbGWXRN(this.txtLiquidVolume.Text))
+        if (IsEmptyText(this.txtLiquidVolume.Text))
         {
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2556));
             return;
         }
         AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
-        float num = Jf9xuSYA8SvgaZt1G8q(this.txtLiquidVolume.Text);
+        float num = ParseFloat(this.txtLiquidVolume.Text);
         // A negative index means no channel is selected. It must be caught before the channel
         // array is indexed, which would otherwise throw.
         if (this.channel.SelectedIndex < 0)
@@ -132,7 +132,7 @@ public partial class DeviceCalibrationSH : UserControl
         }
         AlarmCodeType alarmCodeType = default;
         // The alarm code is discarded. Only the boolean result picks which message is shown.
-        bool flag = this.OqcpK8h2XZ.Aspirate(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, false, true);
+        bool flag = this.OqcpK8h2XZ.Aspirate(ref alarmCodeType, ChannelZAxes(axisSet)[this.channel.SelectedIndex], num, false, true);
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2578));
         else
@@ -149,13 +149,13 @@ public partial class DeviceCalibrationSH : UserControl
     {
         if (!(this.chkLiquidVolume.IsChecked.HasValue && this.chkLiquidVolume.IsChecked.Value))
             return;
-        if (d3GxHVYbKqppTbGWXRN(this.txtLiquidVolume.Text))
+        if (IsEmptyText(this.txtLiquidVolume.Text))
         {
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2556));
             return;
         }
         AxisSet axisSet = (AxisSet)this.aoGpYJuEsY.DeviceEnable[this.head.SelectedIndex + 1];
-        float num = Jf9xuSYA8SvgaZt1G8q(this.txtLiquidVolume.Text);
+        float num = ParseFloat(this.txtLiquidVolume.Text);
         if (this.channel.SelectedIndex < 0)
         {
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
@@ -163,7 +163,7 @@ public partial class DeviceCalibrationSH : UserControl
         }
         AlarmCodeType alarmCodeType = default;
         // The fourth argument is passed as zero.
-        bool flag = this.OqcpK8h2XZ.Dispense(ref alarmCodeType, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], num, 0.0f, false);
+        bool flag = this.OqcpK8h2XZ.Dispense(ref alarmCodeType, ChannelZAxes(axisSet)[this.channel.SelectedIndex], num, 0.0f, false);
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2606));
         else
@@ -185,11 +185,11 @@ public partial class DeviceCalibrationSH : UserControl
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
             return;
         }
-        bool flag = eDpncTYfjVMLhOCnP8e(this.OqcpK8h2XZ, xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex]);
+        bool flag = PickTip(this.OqcpK8h2XZ, ChannelZAxes(axisSet)[this.channel.SelectedIndex]);
         // This overload takes an extra false argument, unlike the one in the Pickup_CK handler.
         // Success needs three things: the first call succeeds, the check call succeeds, and a tip
         // is actually reported mounted.
-        flag &= this.OqcpK8h2XZ.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], false, ref flag1);
+        flag &= this.OqcpK8h2XZ.CheckTipMound(ChannelZAxes(axisSet)[this.channel.SelectedIndex], false, ref flag1);
         flag &= flag1;
         if (flag)
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(2634));
@@ -212,7 +212,7 @@ public partial class DeviceCalibrationSH : UserControl
             Adr0wbYs70bh9ICiDgX(vQ9VRRNsZ0psg8E1snv(3714));
             return;
         }
-        bool flag = this.OqcpK8h2XZ.CheckTipMound(xnXyHJNB0nXbx695AnB(axisSet)[this.channel.SelectedIndex], ref flag1);
+        bool flag = this.OqcpK8h2XZ.CheckTipMound(ChannelZAxes(axisSet)[this.channel.SelectedIndex], ref flag1);
         // The non-short-circuit & means both values are always evaluated. A successful query that
         // finds no tip still counts as failure.
         if (flag & flag1)
@@ -228,7 +228,7 @@ public partial class DeviceCalibrationSH : UserControl
         // 0.
         HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
         // The last argument, 60, is passed as given and carries no unit in this code.
-        TZTDJDYSBSlbg7Krf5B(this.oYrqxYHKQd, haxis, 60);
+        RestoreZ(this.oYrqxYHKQd, haxis, 60);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -236,7 +236,7 @@ public partial class DeviceCalibrationSH : UserControl
     {
         float angle = 90f;
         HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
-        dJBcJ1Y0bFFPKHhtxL7(this.oYrqxYHKQd, haxis, angle);
+        RotateFull(this.oYrqxYHKQd, haxis, angle);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -245,13 +245,13 @@ public partial class DeviceCalibrationSH : UserControl
         float speed = 10f;
         HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
         // Speed 10 is sent together with a second fixed value of 100.
-        rVdtZvY3oSi2hqMFGea(this.oYrqxYHKQd, haxis, speed, 100);
+        RotateTo(this.oYrqxYHKQd, haxis, speed, 100);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void BtnPumpZReturnZero_Click(object sender, RoutedEventArgs e)
     {
         HXAxis haxis = this.oYrqxYHKQd.AxisCollect[0];
-        WFLd6BY88hZVERN88Il(this.oYrqxYHKQd, haxis);
+        PumpZReturnZero(this.oYrqxYHKQd, haxis);
     }
 }
