@@ -24,11 +24,11 @@ namespace DriverTest.UIView
             aoGpYJuEsY = null;
             OqcpK8h2XZ = null;
             qWip3wMEKt = null;
-            yvmpn7xNB4 = new List<string>() { "Head1", "Head2" };
+            headNames = new List<string>() { "Head1", "Head2" };
             gUFp7t409U = new List<string> { "1", "2", "3" };
             JcapaFwN2p = new List<string>() { "1", "2", "3" };
-            QS5pgsUkRY = new List<string>() { "1", "2", "3", "4", "5" };
-            dsnpjXsqht = new List<string>() { "101", "102", "103", "104", "105", "106" };
+            jogSteps = new List<string>() { "1", "2", "3", "4", "5" };
+            tipTestTypes = new List<string>() { "101", "102", "103", "104", "105", "106" };
             LbopyHulU3 = new List<PositionCoord>();
             Cbep0awCY9 = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceCalibration.cfg");
             Ja4pzQ1Bbl = false;
@@ -129,7 +129,7 @@ namespace DriverTest.UIView
             switch (DriverLib.Engine.MethodAction.Instance.JudgeCPU())
             {
                 case 2:
-                    yvmpn7xNB4 = new List<string>() { "Head1" };
+                    headNames = new List<string>() { "Head1" };
                     gUFp7t409U = new List<string>() { "1", "2" };
                     break;
 
@@ -145,8 +145,8 @@ namespace DriverTest.UIView
                 JcapaFwN2p = Enumerable.Range(1, Convert.ToInt32(OqcpK8h2XZ.TipsAll)).Select(u => u.ToString()).ToList();
             }
 
-            head.ItemsSource = yvmpn7xNB4;
-            if (yvmpn7xNB4.Count > 0)
+            head.ItemsSource = headNames;
+            if (headNames.Count > 0)
             {
                 head.SelectedIndex = 0;
             }
@@ -164,10 +164,10 @@ namespace DriverTest.UIView
             // and this yields 0.
             qqfqWEkcG7 = channel.SelectedIndex + 1;
 
-            JogMoveStep.ItemsSource = QS5pgsUkRY;
+            JogMoveStep.ItemsSource = jogSteps;
             // Preselects the second step size, "2", from the five jog steps.
             JogMoveStep.SelectedIndex = 1;
-            TipTestType.ItemsSource = dsnpjXsqht;
+            TipTestType.ItemsSource = tipTestTypes;
             // No test type is chosen at start, so the user has to pick one.
             TipTestType.SelectedIndex = -1;
 

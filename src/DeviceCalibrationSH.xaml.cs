@@ -40,11 +40,11 @@ namespace DriverTest.UIView
         /// Each list below starts empty, not null, so it can be enumerated or cleared before
         /// anything loads it.
         /// </summary>
-        private List<string> yvmpn7xNB4 = new List<string>();//板材名称列表     
+        private List<string> headNames = new List<string>();//板材名称列表     
         private List<string> gUFp7t409U = new List<string>();       //从设计界面AssayDesign中Step截取所有步骤里的板材名称
         private List<string> JcapaFwN2p = new List<string>();		//载入架列表
-        private List<string> QS5pgsUkRY = new List<string>();        //整板列表
-        private List<string> dsnpjXsqht = new List<string>();        //散孔列表
+        private List<string> jogSteps = new List<string>();        //整板列表
+        private List<string> tipTestTypes = new List<string>();        //散孔列表
         private List<PositionCoord> LbopyHulU3 = new List<PositionCoord>();//坐标位置
         #endregion
         #region 变量:（2）轴ConNo与对应的轴X、Y1、Z1、S1、Y2、Z2、S2以及轴是否活动
