@@ -18,7 +18,7 @@ namespace DriverTest.UIView
         {
             if (tbGrabRDestPos.Text.Length > 0)
             {
-                var trans = new asRNwioe0wHfgr5KpG7();
+                var trans = new RotateGripperJob();
                 // Non-numeric text is rejected here.
                 float pos;
                 if (!float.TryParse(tbGrabRDestPos.Text, out pos))
@@ -26,15 +26,15 @@ namespace DriverTest.UIView
                     MessageBox.Show("请先设置工装夹手天滚动位置！");
                     return;
                 }
-                trans.F75Z5w0vHfZ = pos;
-                trans.oRxZ5uS1oLN = this;
+                trans.TargetRotation = pos;
+                trans.Owner = this;
                 // Reset to false so the message reports failure unless the background call sets
                 // this field.
-                trans.jiLZ52pMWgE = false;
+                trans.Succeeded = false;
                 // Runs on a worker thread to keep the UI responsive; the returned bool is ignored
                 // and the field is read instead.
-                await Task.Factory.StartNew<bool>(trans.dIIZ5qdN05m);
-                MessageBox.Show("点动掉线前位置设置" + (trans.jiLZ52pMWgE == true ? "完毕" : "失败，请重新点击！"));
+                await Task.Factory.StartNew<bool>(trans.Rotate);
+                MessageBox.Show("点动掉线前位置设置" + (trans.Succeeded == true ? "完毕" : "失败，请重新点击！"));
             }
             else
             {

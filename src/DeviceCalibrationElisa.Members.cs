@@ -27,10 +27,10 @@ namespace DriverTest.UIView
         private List<string> mAuvBr6hqf;
 
         /// <summary>Jog step lengths; each converts to a whole number.</summary>
-        private List<string> Ql6v8M6Skr = new List<string> { "1", "5", "10", "50", "100" };
+        private List<string> jogStepItems = new List<string> { "1", "5", "10", "50", "100" };
 
         /// <summary>Tip test types; the index of an entry is its type number.</summary>
-        private List<string> CMTvOnPS3o = Enumerable.Range(0, 11).Select(i => i.ToString()).ToList();
+        private List<string> tipTestTypeItems = Enumerable.Range(0, 11).Select(i => i.ToString()).ToList();
 
         private bool isGrabbing;
         private bool IsMove;
@@ -110,7 +110,7 @@ namespace DriverTest.UIView
         /// Runs the poll loop, one at a time: a reload while it runs starts no second loop, and a
         /// reload after a stop (teach stop, unload) starts it again.
         /// </summary>
-        private void KA7v9my5Ru()
+        private void RunPollLoop()
         {
             if (Interlocked.Exchange(ref pollRunning, 1) == 1)
                 return;
@@ -126,7 +126,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Stops the poll loop when the application closes.</summary>
-        private void XaDvLSBPZN(object sender, EventArgs e)
+        private void Dispatcher_ShutdownStarted(object sender, EventArgs e)
         {
             updateEnd = true;
         }
@@ -383,17 +383,17 @@ namespace DriverTest.UIView
         {
         }
 
-        /// <summary>Turns the gripper to the typed rotation; the result stays in jiLZ52pMWgE.</summary>
-        private sealed class asRNwioe0wHfgr5KpG7
+        /// <summary>Turns the gripper to the typed rotation; the result stays in Succeeded.</summary>
+        private sealed class RotateGripperJob
         {
-            public float F75Z5w0vHfZ;
-            public DeviceCalibrationElisa oRxZ5uS1oLN;
-            public bool jiLZ52pMWgE;
+            public float TargetRotation;
+            public DeviceCalibrationElisa Owner;
+            public bool Succeeded;
 
-            internal bool dIIZ5qdN05m()
+            internal bool Rotate()
             {
-                jiLZ52pMWgE = oRxZ5uS1oLN.xUIvEg9qcb.MoveAbs(oRxZ5uS1oLN.xUIvEg9qcb.GetAxisSet(1).AxisGrabRotate, F75Z5w0vHfZ, 100, 0f, 60);
-                return jiLZ52pMWgE;
+                Succeeded = Owner.xUIvEg9qcb.MoveAbs(Owner.xUIvEg9qcb.GetAxisSet(1).AxisGrabRotate, TargetRotation, 100, 0f, 60);
+                return Succeeded;
             }
         }
 

@@ -23,7 +23,7 @@ namespace DriverTest.UIView
             InitializeComponent();
             HxResult result = MethodAction.Instance.Initialize();
             // Hooks dispatcher shutdown so the handler runs when the application closes.
-            this.Dispatcher.ShutdownStarted += new EventHandler(XaDvLSBPZN);
+            this.Dispatcher.ShutdownStarted += new EventHandler(Dispatcher_ShutdownStarted);
         }
 
         private void formLoaded(object sender, System.Windows.RoutedEventArgs e)
@@ -103,18 +103,18 @@ namespace DriverTest.UIView
             // this yields 0.
             currentAxesIndex = channel.SelectedIndex + 1;
 
-            JogMoveStep.ItemsSource = Ql6v8M6Skr;
+            JogMoveStep.ItemsSource = jogStepItems;
 
             // Selects the second jog step by default, which needs at least two entries.
             JogMoveStep.SelectedIndex = 1;
 
-            TipTestType.ItemsSource = CMTvOnPS3o;
+            TipTestType.ItemsSource = tipTestTypeItems;
             // -1 leaves no tip test type selected until the user picks one.
             TipTestType.SelectedIndex = -1;
 
             // LongRunning hints that the work should get its own thread instead of holding a
             // thread-pool thread.
-            Task.Factory.StartNew(new Action(KA7v9my5Ru), TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(new Action(RunPollLoop), TaskCreationOptions.LongRunning);
 
             // Removing before adding keeps a single subscription when the control loads again.
             // Removing a handler that is not attached has no effect.
