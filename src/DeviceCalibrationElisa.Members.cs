@@ -19,12 +19,12 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationElisa : UserControl
     {
         /// <summary>The file that holds the taught positions, set when the screen loads.</summary>
-        private string yZxvFpof3r;
+        private string positionFilePath;
 
         /// <summary>Head, arm and channel choices, filled when the screen loads.</summary>
-        private List<string> g8nvCEhAyw;
-        private List<string> TQ4vbUjhC5;
-        private List<string> mAuvBr6hqf;
+        private List<string> headItems;
+        private List<string> armItems;
+        private List<string> channelItems;
 
         /// <summary>Jog step lengths; each converts to a whole number.</summary>
         private List<string> jogStepItems = new List<string> { "1", "5", "10", "50", "100" };

@@ -18,11 +18,11 @@ namespace DriverTest.UIView
         {
             try
             {
-                bool IsExist = DriverTest.DataOpClass.IOFile.IsExistsFile(yZxvFpof3r);
+                bool IsExist = DriverTest.DataOpClass.IOFile.IsExistsFile(positionFilePath);
 
                 if (IsExist)
                 {
-                    string st = DriverTest.DataOpClass.IOFile.LoadFile(yZxvFpof3r);
+                    string st = DriverTest.DataOpClass.IOFile.LoadFile(positionFilePath);
 
                     // A file holding "null", or nothing, gives an empty list, so the points below
                     // are built afresh.
@@ -117,7 +117,7 @@ namespace DriverTest.UIView
             {
                 string savestr = JsonConvert.SerializeObject(hBQvkww0Rf, Formatting.Indented);
 
-                DriverTest.DataOpClass.IOFile.SaveFile(yZxvFpof3r, savestr);
+                DriverTest.DataOpClass.IOFile.SaveFile(positionFilePath, savestr);
 
                 return true;
             }
@@ -167,7 +167,7 @@ namespace DriverTest.UIView
             {
                 string savestr = JsonConvert.SerializeObject(hBQvkww0Rf, Formatting.Indented);
 
-                int Saveg = DriverTest.DataOpClass.IOFile.SaveFile(yZxvFpof3r, savestr);
+                int Saveg = DriverTest.DataOpClass.IOFile.SaveFile(positionFilePath, savestr);
 
             }
             catch (Exception ex)

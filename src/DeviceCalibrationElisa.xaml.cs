@@ -30,7 +30,7 @@ namespace DriverTest.UIView
         {
             // The file path depends on the model type, so each instrument model reads its own file
             // under the application base directory.
-            this.yZxvFpof3r = AppDomain.CurrentDomain.BaseDirectory + ("PATH_PREFIX" + MethodAction.Instance.ModelType.ToString() + "PATH_SUFFIX");
+            this.positionFilePath = AppDomain.CurrentDomain.BaseDirectory + ("PATH_PREFIX" + MethodAction.Instance.ModelType.ToString() + "PATH_SUFFIX");
             InitData();
             tbGlobalSpeed.Text = MethodAction.Instance.GlobalSpeed.ToString();
 
@@ -69,10 +69,10 @@ namespace DriverTest.UIView
             }
             var items = GetChildObjects<System.Windows.Controls.ListViewItem>(listviewPlate, typeof(System.Windows.Controls.ListViewItem));
 
-            g8nvCEhAyw = new List<string>() { "1" };
-            TQ4vbUjhC5 = new List<string>() { "Left", "Right" };
+            headItems = new List<string>() { "1" };
+            armItems = new List<string>() { "Left", "Right" };
             // One channel choice per tip, numbered from 1. For example, 8 tips give "1" to "8".
-            mAuvBr6hqf = Enumerable.Range(1, YIRvVobfIP.TipsAll.Count).Select(i => i.ToString()).ToList();
+            channelItems = Enumerable.Range(1, YIRvVobfIP.TipsAll.Count).Select(i => i.ToString()).ToList();
 
             items.ForEach((item) =>
             {
@@ -84,18 +84,18 @@ namespace DriverTest.UIView
                 }
             });
 
-            head.ItemsSource = g8nvCEhAyw;
-            if (g8nvCEhAyw.Count > 0)
+            head.ItemsSource = headItems;
+            if (headItems.Count > 0)
             {
                 head.SelectedIndex = 0;
             }
-            idArmComboBox.ItemsSource = TQ4vbUjhC5;
-            if (TQ4vbUjhC5.Count > 0)
+            idArmComboBox.ItemsSource = armItems;
+            if (armItems.Count > 0)
             {
                 idArmComboBox.SelectedIndex = 0;
             }
-            channel.ItemsSource = mAuvBr6hqf;
-            if (mAuvBr6hqf.Count > 0)
+            channel.ItemsSource = channelItems;
+            if (channelItems.Count > 0)
             {
                 channel.SelectedIndex = 0;
             }
