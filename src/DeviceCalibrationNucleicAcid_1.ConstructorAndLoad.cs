@@ -188,9 +188,9 @@ namespace DriverTest.UIView
             // a thread-pool worker.
             Task.Factory.StartNew(new Action(HardEventInfoWatch), TaskCreationOptions.LongRunning);
             // Removing the handler before adding it keeps a repeated Loaded event from attaching
-            // it twice, which would run sR4597MTtM twice per signal.
-            MethodAction.Instance.SignalChanged -= sR4597MTtM;
-            MethodAction.Instance.SignalChanged += sR4597MTtM;
+            // it twice, which would run MethodAction_SignalChanged twice per signal.
+            MethodAction.Instance.SignalChanged -= MethodAction_SignalChanged;
+            MethodAction.Instance.SignalChanged += MethodAction_SignalChanged;
         }
 
         private void eRE57spVm8Replacement()

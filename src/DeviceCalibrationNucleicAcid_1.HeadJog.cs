@@ -115,16 +115,16 @@ namespace DriverTest.UIView
                 // their bool results are never observed, so a failure here is not reported on this
                 // screen.
                 case "Gripper2_Open":
-                    Task.Factory.StartNew<bool>(TlQ5FYNqoo);
+                    Task.Factory.StartNew<bool>(OpenGripper2);
                     break;
                 case "Gripper2_Close":
-                    Task.Factory.StartNew<bool>(uO65SWn64B);
+                    Task.Factory.StartNew<bool>(CloseGripper2);
                     break;
                 case "Gripper1_Open":
-                    Task.Factory.StartNew<bool>(A7e5JTVtUy);
+                    Task.Factory.StartNew<bool>(OpenGripper1);
                     break;
                 case "Gripper1_Close":
-                    Task.Factory.StartNew<bool>(Bvf5fPp4HU);
+                    Task.Factory.StartNew<bool>(CloseGripper1);
                     break;
                 default:
                     break;

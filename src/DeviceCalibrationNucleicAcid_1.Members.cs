@@ -181,7 +181,7 @@ namespace DriverTest.UIView
         /// <summary>On shutdown the screen closes: polling stops and the machine is released.</summary>
         private void Dispatcher_ShutdownStarted(object sender, EventArgs e)
         {
-            hW85rhEnm0(sender, new CancelEventArgs());
+            Screen_Closing(sender, new CancelEventArgs());
         }
 
         #endregion
@@ -262,10 +262,10 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Opens and closes the two grippers.</summary>
-        private bool A7e5JTVtUy() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper1.ToString() }, true);
-        private bool Bvf5fPp4HU() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper1.ToString() }, false);
-        private bool TlQ5FYNqoo() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper2.ToString() }, true);
-        private bool uO65SWn64B() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper2.ToString() }, false);
+        private bool OpenGripper1() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper1.ToString() }, true);
+        private bool CloseGripper1() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper1.ToString() }, false);
+        private bool OpenGripper2() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper2.ToString() }, true);
+        private bool CloseGripper2() => gaS53Q8PkS.OpenAndClose(new string[] { AxisType.Gripper2.ToString() }, false);
 
         #endregion
 

@@ -45,7 +45,7 @@ namespace DriverTest.UIView
             }
         }
 
-        private void wvg5NV9AIf(object sender, RoutedEventArgs e)
+        private void StopXYZ_Click(object sender, RoutedEventArgs e)
         {
             // X and Y are stopped on one controller and Z and V on the other, so both calls are
             // needed to halt every axis.
@@ -56,7 +56,7 @@ namespace DriverTest.UIView
         #endregion
 
         #region Calibration
-        private void xBa5pEahGg(object sender, RoutedEventArgs e)
+        private void LoadAndCheckTip_Click(object sender, RoutedEventArgs e)
         {
             AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
             bool tipMounted = false;
@@ -71,7 +71,7 @@ namespace DriverTest.UIView
                 Message.Set("");
         }
 
-        private void FGA5qq0oon(object sender, RoutedEventArgs e)
+        private void CheckTip_Click(object sender, RoutedEventArgs e)
         {
             AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
             bool tipMounted = false;
@@ -86,14 +86,14 @@ namespace DriverTest.UIView
         #endregion
 
         #region M2000 TowerCalibrationTest
-        private void QKP5hrZSjU(object sender, RoutedEventArgs e)
+        private void TowerMoveAbs_Click(object sender, RoutedEventArgs e)
         {
             HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
             float move_distance = 10f;
             // Moves tower axis 1 to absolute position 10 with a speed argument of 100.
             int result = YJBLxh5iTZ.R1MoveToAbsoluteCursor(axis, move_distance, 100);
         }
-        private void Efb5uhRNil(object sender, RoutedEventArgs e)
+        private void TowerMoveRel_Click(object sender, RoutedEventArgs e)
         {
             HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
             float move_distance = 90f;
@@ -102,14 +102,14 @@ namespace DriverTest.UIView
         }
 
         //频道行程复位(旧版)
-        private void Ty25wUG4CC(object sender, RoutedEventArgs e)
+        private void TowerHomeOld_Click(object sender, RoutedEventArgs e)
         {
             HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
             int result = YJBLxh5iTZ.R1GoHomeOld(axis, 60);
         }
 
         //频道行程复位
-        private void Xnf555eUOr(object sender, RoutedEventArgs e)
+        private void TowerHome_Click(object sender, RoutedEventArgs e)
         {
             HXAxis axis = YJBLxh5iTZ.AxisCollect[0];
             // The homing command acts on axis 0, while the older homing and the move commands use
@@ -117,7 +117,7 @@ namespace DriverTest.UIView
             int result = YJBLxh5iTZ.R1GoHome(axis);
         }
         #endregion
-        private void Eit5dQM58e(object sender, SelectionChangedEventArgs e)
+        private void channel_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (channel.SelectedIndex >= 0)
             {
@@ -127,7 +127,7 @@ namespace DriverTest.UIView
             }
         }
 
-        private void hW85rhEnm0(object sender, CancelEventArgs e)
+        private void Screen_Closing(object sender, CancelEventArgs e)
         {
             // The closing handler runs the other stop handler with null arguments first, then
             // raises the flag, then disposes the shared MethodAction instance; that handler must
@@ -137,7 +137,7 @@ namespace DriverTest.UIView
             MethodAction.Instance.Dispose();
         }
 
-        private void u3k5eSXmTA(object sender, RoutedEventArgs e)
+        private void SetGlobalSpeed_Click(object sender, RoutedEventArgs e)
         {
             // Only values in the range (0, 100] are accepted; 0, negatives, values above 100 and
             // unparsable text all fall through to the warning.
@@ -154,31 +154,31 @@ namespace DriverTest.UIView
         }
 
         #region 清洗槽清洗
-        private void ohE5cGys4l(object sender, RoutedEventArgs e)
+        private void WashOn_Click(object sender, RoutedEventArgs e)
         {
             MethodAction.Instance.Wash(true);
         }
 
-        private void dAO5vtEjCi(object sender, RoutedEventArgs e)
+        private void WashOff_Click(object sender, RoutedEventArgs e)
         {
             MethodAction.Instance.Wash(false);
         }
         #endregion
 
         #region M2000清洗槽清洗
-        private void YEf5DxxgrO(object sender, EventArgs e)
+        private void M2000WashOn_Click(object sender, EventArgs e)
         {
             MethodAction.Instance.Wash(true);
         }
 
-        private void lCu5R5XCdr(object sender, EventArgs e)
+        private void M2000WashOff_Click(object sender, EventArgs e)
         {
             MethodAction.Instance.Wash(false);
         }
         #endregion
 
         #region 振荡吸打
-        private void cvt5irD7SE(object sender, RoutedEventArgs e)
+        private void Aspirate_Click(object sender, RoutedEventArgs e)
         {
             // An unchecked or indeterminate (null) volume checkbox means no aspirate or dispense
             // is attempted.
@@ -199,7 +199,7 @@ namespace DriverTest.UIView
                 Message.Set("");
         }
 
-        private void yUc5UgurDS(object sender, RoutedEventArgs e)
+        private void Dispense_Click(object sender, RoutedEventArgs e)
         {
             if (!(chkLiquidVolume.IsChecked ?? false))
                 return;
@@ -218,7 +218,7 @@ namespace DriverTest.UIView
         }
         #endregion
 
-        private void sR4597MTtM(object sender, DriverLibrary.SignalChangedEventArgs o)
+        private void MethodAction_SignalChanged(object sender, DriverLibrary.SignalChangedEventArgs o)
         {
         }
     }
