@@ -27,7 +27,7 @@ namespace DriverTest.UIView
                 // Polls until the flag is set, about ten times a second because of the sleep
                 // below. This loop blocks its thread, so it has to run off the UI thread or the
                 // Dispatcher.Invoke below would deadlock.
-                while (!E2Z5zSA1fY)
+                while (!stopPolling)
                 {
                     if (BGj5Yhub6n != null)
                         if (BGj5Yhub6n.Axes != null)

@@ -19,7 +19,7 @@ namespace DriverTest.UIView
         void HxUserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             btnStop_Click(null, null);
-            E2Z5zSA1fY = true;
+            stopPolling = true;
             MethodAction.Instance.Stop();
         }
 

@@ -88,7 +88,7 @@ namespace DriverTest.UIView
                 }
             }
             // The flag is cleared on every release, including for reserved or unknown tags.
-            M4oL6s1s78 = false;
+            isJogging = false;
         }
         /// <summary>
         /// Jog buttons always act on Head_1's A and Z axes and ignore the head selector, unlike the
@@ -130,7 +130,7 @@ namespace DriverTest.UIView
                     break;
             }
             // The flag is cleared on press as well as release.
-            M4oL6s1s78 = false;
+            isJogging = false;
         }
         /// <summary>
         /// Each tag handled in Jog_Mouse_Down must have a stop here, or releasing the button leaves
@@ -170,7 +170,7 @@ namespace DriverTest.UIView
                 default:
                     break;
             }
-            M4oL6s1s78 = false;
+            isJogging = false;
         }
     }
 }

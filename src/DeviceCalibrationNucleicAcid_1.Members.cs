@@ -49,7 +49,7 @@ namespace DriverTest.UIView
 
         /// <summary>The plate coordinate file, in the program's folder.</summary>
         private readonly string positionCoordFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PositionCoords_NucleicAcid_1.json");
-        private string TAT50QBe9p => positionCoordFilePath;
+        private string coordFilePath => positionCoordFilePath;
 
         private string titleText;
         /// <summary>The current machine's code: the device number of the device information.</summary>
@@ -64,12 +64,12 @@ namespace DriverTest.UIView
 
         /// <summary>The selected channel, numbered from 1.</summary>
         private int currentChannel;
-        private int IwtLWr0w5n { get => currentChannel; set => currentChannel = value; }
+        private int SelectedChannel { get => currentChannel; set => currentChannel = value; }
 
         /// <summary>Set to stop the position polling loop.</summary>
-        private bool E2Z5zSA1fY;
+        private bool stopPolling;
         /// <summary>Set while a jog button is held.</summary>
-        private bool M4oL6s1s78;
+        private bool isJogging;
 
         /// <summary>Run flags of the tip tests, the XYZ move, the grab test and the gripper test.</summary>
         private bool isRunning;

@@ -123,7 +123,7 @@ namespace DriverTest.UIView
             {
                 // Channel numbers are one-based; a cleared selection reports -1 and leaves the
                 // last channel unchanged.
-                IwtLWr0w5n = channel.SelectedIndex + 1;
+                SelectedChannel = channel.SelectedIndex + 1;
             }
         }
 
@@ -133,7 +133,7 @@ namespace DriverTest.UIView
             // raises the flag, then disposes the shared MethodAction instance; that handler must
             // therefore not use its sender or event arguments.
             btnStop_Click(null, null);
-            E2Z5zSA1fY = true;
+            stopPolling = true;
             MethodAction.Instance.Dispose();
         }
 

@@ -24,7 +24,7 @@ namespace DriverTest.UIView
             {
                 string result = JsonConvert.SerializeObject(DyG5yHhBmX, Newtonsoft.Json.Formatting.Indented);
                 //写到文件
-                File.WriteAllText(TAT50QBe9p, result);
+                File.WriteAllText(coordFilePath, result);
 
                 return true;
             }
@@ -77,7 +77,7 @@ namespace DriverTest.UIView
             }
 
             // The button's Tag must be a string naming one of the DeviceCalibrationNucleicAcid
-            // actions. An unmatched tag moves nothing, but M4oL6s1s78 is still cleared.
+            // actions. An unmatched tag moves nothing, but isJogging is still cleared.
             var val = (string)((FrameworkElement)sender).Tag;
             switch (val)
             {
@@ -151,7 +151,7 @@ namespace DriverTest.UIView
                     break;
             }
 
-            M4oL6s1s78 = false;
+            isJogging = false;
         }
     }
 }
