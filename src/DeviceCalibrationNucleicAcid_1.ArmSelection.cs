@@ -21,7 +21,7 @@ namespace DriverTest.UIView
                 head.SelectedIndex = idArmComboBox.SelectedIndex;
             }
 
-            cmbArea.ItemsSource = DyG5yHhBmX.FindAll(IsRunStepRegisterPos).Select(p => p.Name);
+            cmbArea.ItemsSource = coordList.FindAll(IsRunStepRegisterPos).Select(p => p.Name);
 
             // An empty area list leaves the selection as it is.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)

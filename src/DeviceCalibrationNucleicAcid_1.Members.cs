@@ -45,7 +45,7 @@ namespace DriverTest.UIView
         /// <summary>The plate coordinates, under the names the pieces use for them.</summary>
         private List<PositionCoord> PositionCoords { get => positionList; set => positionList = value; }
         private List<PositionCoord> positionCoords => positionList;
-        private List<PositionCoord> DyG5yHhBmX => positionList;
+        private List<PositionCoord> coordList => positionList;
 
         /// <summary>The plate coordinate file, in the program's folder.</summary>
         private readonly string positionCoordFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PositionCoords_NucleicAcid_1.json");

@@ -126,7 +126,7 @@ namespace DriverTest.UIView
 
             // The area list is rebuilt on every plate change, and the first area is preselected so
             // the position boxes always show something.
-            cmbArea.ItemsSource = Enumerable.Select(DyG5yHhBmX.FindAll(StepRunning), coord => coord.PointName);
+            cmbArea.ItemsSource = Enumerable.Select(coordList.FindAll(StepRunning), coord => coord.PointName);
 
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)
                 cmbArea.SelectedIndex = 0;
@@ -185,7 +185,7 @@ namespace DriverTest.UIView
                 return;
 
             // Single throws unless exactly one area matches the selection.
-            PositionCoord point = DyG5yHhBmX.Single(StepRunningGriped);
+            PositionCoord point = coordList.Single(StepRunningGriped);
             Point3D pos;
 
             if (rbPos1.IsChecked == true)

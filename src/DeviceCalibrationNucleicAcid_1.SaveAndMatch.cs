@@ -40,7 +40,7 @@ namespace DriverTest.UIView
 
             // The entry of the selected arm, plate and area, as the teach button takes it. Single
             // runs outside the try block, so its exception is not swallowed below.
-            var checkPointInfo = DyG5yHhBmX.Single(StepRunningGriped);
+            var checkPointInfo = coordList.Single(StepRunningGriped);
             bool added = false;
 
             // Any parse failure (empty or non-numeric text) lands in the catch, which tells the

@@ -15,14 +15,14 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationNucleicAcid_1 : UserControl
     {
         /// <summary>
-        /// Replaces the whole file with indented JSON of DyG5yHhBmX. Any serialization or write
+        /// Replaces the whole file with indented JSON of coordList. Any serialization or write
         /// failure returns false instead of throwing.
         /// </summary>
         private Boolean CheckJsonIsRight()
         {
             try
             {
-                string result = JsonConvert.SerializeObject(DyG5yHhBmX, Newtonsoft.Json.Formatting.Indented);
+                string result = JsonConvert.SerializeObject(coordList, Newtonsoft.Json.Formatting.Indented);
                 //写到文件
                 File.WriteAllText(coordFilePath, result);
 
