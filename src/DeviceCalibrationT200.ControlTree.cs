@@ -473,7 +473,7 @@ namespace DriverTest.UIView
             {
                 var liftButton = AddElement<Button>(root, liftNames[i]);
                 liftButton.Tag = xn871n4ee9CGiylQ8oD(liftTags[i]);
-                liftButton.PreviewMouseLeftButtonDown += ynueRffa39;
+                liftButton.PreviewMouseLeftButtonDown += LiftButton_PreviewMouseLeftButtonDown;
                 liftButton.PreviewMouseLeftButtonUp += liftStops[i];
             }
 

@@ -35,12 +35,12 @@ namespace DriverTest.UIView
         /// <summary>Choices of the head, arm, channel, tip test angle and jog step selectors.</summary>
         private List<string> hiA46GckXK;
         private List<string> Vqg4I6n934;
-        private List<string> YxE4G3sGqB;
-        private List<string> rUL4mvHjqd;
-        private List<string> FAv4TWNrna;
+        private List<string> channelItems;
+        private List<string> tipTestAngles;
+        private List<string> jogStepNames;
 
         /// <summary>The selected channel, counted from 1.</summary>
-        private int UqC4aTIQuO;
+        private int selectedChannel;
 
         private bool IsMoveing;
         private bool isBUSY;
@@ -93,7 +93,7 @@ namespace DriverTest.UIView
         private static void QUcuq24EZ75FexPdkgO(string text) => MessageBox_HX.ShowDialog(text);
         private void I8ueu0yMyN() => SaveCoord();
 
-        private void l3P4vBJ9GP(string axisName)
+        private void LogPlateAxis(string axisName)
         {
             DebugLog("吸板台轴", axisName);
         }

@@ -11,7 +11,7 @@ namespace DriverTest.UIView
 		/// Handles a press on an axis button. The selected head decides which axis each button
 		/// lifts. Each axis is matched by either of two tag strings.
 		/// </summary>
-		private void ynueRffa39(object sender, MouseButtonEventArgs e)
+		private void LiftButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			// Compares the text of the selected item, so renaming that head entry changes which
 			// axis set is used.

@@ -94,13 +94,13 @@ namespace DriverTest.UIView
             {
                 idArmComboBox.SelectedIndex = 0;
             }
-            channel.ItemsSource = (YxE4G3sGqB);
-            if (YxE4G3sGqB.Count > 0)
+            channel.ItemsSource = (channelItems);
+            if (channelItems.Count > 0)
             {
                 channel.SelectedIndex = 0;
             }
             // Channel numbers are one-based, so selected index 0 gives channel 1.
-            UqC4aTIQuO = channel.SelectedIndex + 1;
+            selectedChannel = channel.SelectedIndex + 1;
 
             channel.IsEnabled = false;
             idBtnGrabCWRotate.IsEnabled = false;
@@ -110,10 +110,10 @@ namespace DriverTest.UIView
             JogMoveStep.IsEnabled = false;
             TipTestType.IsEnabled = false;
 
-            JogMoveStep.ItemsSource = (FAv4TWNrna);
+            JogMoveStep.ItemsSource = (jogStepNames);
             // Index 1 starts jogging at the "Low" step.
             JogMoveStep.SelectedIndex = 1;
-            TipTestType.ItemsSource = (rUL4mvHjqd);
+            TipTestType.ItemsSource = (tipTestAngles);
             // Minus one leaves no tip test angle selected.
             TipTestType.SelectedIndex = -1;
 

@@ -30,7 +30,7 @@ namespace DriverTest.UIView
             if (channel.SelectedIndex < 0)
                 return;
             // Channel numbers stored here start at 1, so the first list entry is 1.
-            UqC4aTIQuO = channel.SelectedIndex + 1;
+            selectedChannel = channel.SelectedIndex + 1;
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace DriverTest.UIView
                         break;
                     }
 
-                    items.ToList().ForEach(l3P4vBJ9GP);
+                    items.ToList().ForEach(LogPlateAxis);
 
                     // This asynchronous move is started without waiting for completion, so the
                     // plate-suction axes may still be moving while the front plate check runs.

@@ -96,11 +96,11 @@ namespace DriverTest.UIView
 
             Vqg4I6n934 = new List<string> { "0", "1", "2" };
 
-            YxE4G3sGqB = new List<string>() { "0", "1", "2" };
+            channelItems = new List<string>() { "0", "1", "2" };
 
-            rUL4mvHjqd = new List<string>() { "60", "0", "-60", "90", "180", "-90" };
+            tipTestAngles = new List<string>() { "60", "0", "-60", "90", "180", "-90" };
 
-            FAv4TWNrna = new List<string> { "Very Low", "Low", "Medium", "High", "Very High" };
+            jogStepNames = new List<string> { "Very Low", "Low", "Medium", "High", "Very High" };
 
             plateCollection = new ObservableCollection<string>();
 
