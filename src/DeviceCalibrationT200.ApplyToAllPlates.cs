@@ -152,7 +152,7 @@ namespace DriverTest.UIView
 
                 // Runs only after every plate has been rewritten; any exception skips it and is
                 // shown by the catch.
-                I8ueu0yMyN();
+                SaveTaughtPositions();
             }
             catch (Exception ex)
             {
@@ -201,7 +201,7 @@ namespace DriverTest.UIView
         {
             // Runs before LoadParameters, so it sees the parameters from before the reload.
             AllTestStop(null, null);
-            D3I4VaS7fa = true;
+            StopPolling = true;
             MethodAction.Instance.LoadParameters();
         }
 

@@ -23,7 +23,7 @@ namespace DriverTest.UIView
         private AxesComp JQE4tDlXet { get => Axes; set => Axes = value; }
         private TipsComp blo4WA2jpp { get => Tips; set => Tips = value; }
         private GrippersComp xpI4xAduvj { get => Grippers; set => Grippers = value; }
-        private bool D3I4VaS7fa { get => _stopFlag; set => _stopFlag = value; }
+        private bool StopPolling { get => _stopFlag; set => _stopFlag = value; }
         /// <summary>The calibration-move pieces' names of the arms' and gripper's components.</summary>
         private AxesComp axesComp => Axes;
         private GrippersComp gripAxesComp => Grippers;
@@ -33,8 +33,8 @@ namespace DriverTest.UIView
         private string kcE4PVTYgm;
 
         /// <summary>Choices of the head, arm, channel, tip test angle and jog step selectors.</summary>
-        private List<string> hiA46GckXK;
-        private List<string> Vqg4I6n934;
+        private List<string> headItems;
+        private List<string> armItems;
         private List<string> channelItems;
         private List<string> tipTestAngles;
         private List<string> jogStepNames;
@@ -91,7 +91,7 @@ namespace DriverTest.UIView
         private static void gjX2EttnG7gKxGQlxiL(Point3D point, float value) => point.Z = value;
         private static void p9KxwwtjE00FIByi4Pe(Point3D point, float value) => point.R = value;
         private static void QUcuq24EZ75FexPdkgO(string text) => MessageBox_HX.ShowDialog(text);
-        private void I8ueu0yMyN() => SaveCoord();
+        private void SaveTaughtPositions() => SaveCoord();
 
         private void LogPlateAxis(string axisName)
         {

@@ -76,21 +76,21 @@ namespace DriverTest.UIView
 
             // These lists replace the ones built in the constructor before any selector is bound,
             // so only these values are shown.
-            hiA46GckXK = new List<string>() { "0" };
-            Vqg4I6n934 = new List<string>() { "Arm 0", "Arm 1" };
+            headItems = new List<string>() { "0" };
+            armItems = new List<string>() { "Arm 0", "Arm 1" };
 
             lstTextBox?.ForEach(t =>
             {
 
             });
 
-            head.ItemsSource = (hiA46GckXK);
-            if (hiA46GckXK.Count > 0)
+            head.ItemsSource = (headItems);
+            if (headItems.Count > 0)
             {
                 head.SelectedIndex = 0;
             }
-            idArmComboBox.ItemsSource = (Vqg4I6n934);
-            if (Vqg4I6n934.Count > 0)
+            idArmComboBox.ItemsSource = (armItems);
+            if (armItems.Count > 0)
             {
                 idArmComboBox.SelectedIndex = 0;
             }

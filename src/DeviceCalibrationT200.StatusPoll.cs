@@ -19,7 +19,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Polls the axes and gripper until D3I4VaS7fa is set. Each cycle takes 100 ms plus the
+        /// Polls the axes and gripper until StopPolling is set. Each cycle takes 100 ms plus the
         /// time to read the axes and refresh the display. An exception that escapes the inner catch
         /// is logged and ends polling for good.
         /// </summary>
@@ -27,7 +27,7 @@ namespace DriverTest.UIView
         {
             try
             {
-                while (!D3I4VaS7fa)
+                while (!StopPolling)
                 {
                     // Each controller is skipped while it or its Axes list is null. The axes are
                     // read in parallel, so the update methods can run at the same time on several

@@ -140,7 +140,7 @@ namespace DriverTest.UIView
             }
             // Reached only when one of the four point buttons was checked; with none checked the
             // method returns above without saving.
-            I8ueu0yMyN();
+            SaveTaughtPositions();
         }
 
         private void BtnMove_Click(object e, RoutedEventArgs o)
@@ -217,7 +217,7 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                I8ueu0yMyN();
+                SaveTaughtPositions();
             }
             catch (Exception ex)
             {

@@ -43,7 +43,7 @@ namespace DriverTest.UIView
             // This runs before MethodAction is closed, because whatever AllTestStop does must
             // happen while the driver is still open.
             AllTestStop(null, null);
-            D3I4VaS7fa = true;
+            StopPolling = true;
             MethodAction.Instance.Close();
         }
 

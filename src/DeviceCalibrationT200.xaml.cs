@@ -92,9 +92,9 @@ namespace DriverTest.UIView
             // only after the XAML is loaded.
             InitializeComponent();
 
-            hiA46GckXK = new List<string>() { "0", "1" };
+            headItems = new List<string>() { "0", "1" };
 
-            Vqg4I6n934 = new List<string> { "0", "1", "2" };
+            armItems = new List<string> { "0", "1", "2" };
 
             channelItems = new List<string>() { "0", "1", "2" };
 
