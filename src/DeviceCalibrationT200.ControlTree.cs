@@ -353,35 +353,35 @@ namespace DriverTest.UIView
 
             idBtnGrabUp = AddElement<Button>(gripperOperatePanel, "idBtnGrabUp");
             idBtnGrabUp.Tag = xn871n4ee9CGiylQ8oD(2006);
-            idBtnGrabUp.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabUp.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabBack = AddElement<Button>(gripperOperatePanel, "idBtnGrabBack");
             idBtnGrabBack.Tag = xn871n4ee9CGiylQ8oD(2036);
-            idBtnGrabBack.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabBack.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabClose = AddElement<Button>(gripperOperatePanel, "idBtnGrabClose");
             idBtnGrabClose.Tag = xn871n4ee9CGiylQ8oD(2068);
-            idBtnGrabClose.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabClose.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabOpen = AddElement<Button>(gripperOperatePanel, "idBtnGrabOpen");
             idBtnGrabOpen.Tag = xn871n4ee9CGiylQ8oD(2098);
-            idBtnGrabOpen.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabOpen.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabCWRotate = AddElement<Button>(gripperOperatePanel, "idBtnGrabCWRotate");
             idBtnGrabCWRotate.Tag = xn871n4ee9CGiylQ8oD(1940);
-            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabCWRotate.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabCCWRotate = AddElement<Button>(gripperOperatePanel, "idBtnGrabCCWRotate");
             idBtnGrabCCWRotate.Tag = xn871n4ee9CGiylQ8oD(1914);
-            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabCCWRotate.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabForward = AddElement<Button>(gripperOperatePanel, "idBtnGrabForward");
             idBtnGrabForward.Tag = xn871n4ee9CGiylQ8oD(2136);
-            idBtnGrabForward.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabForward.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabDown = AddElement<Button>(gripperOperatePanel, "idBtnGrabDown");
             idBtnGrabDown.Tag = xn871n4ee9CGiylQ8oD(1970);
-            idBtnGrabDown.PreviewMouseLeftButtonDown += WjledYlDh2;
+            idBtnGrabDown.PreviewMouseLeftButtonDown += GrabButton_PreviewMouseLeftButtonDown;
 
             idBtnGrabMove = AddElement<Button>(gripperOperatePanel, "idBtnGrabMove");
             idBtnGrabMove.Click += BtnGrabDestPos_Click;

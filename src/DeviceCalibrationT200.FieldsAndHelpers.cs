@@ -90,7 +90,7 @@ namespace DriverTest.UIView
         private static void YCW1kDtRJb1Nb80lQRV(Point3D point, float value) => point.Y = value;
         private static void gjX2EttnG7gKxGQlxiL(Point3D point, float value) => point.Z = value;
         private static void p9KxwwtjE00FIByi4Pe(Point3D point, float value) => point.R = value;
-        private static void QUcuq24EZ75FexPdkgO(string text) => MessageBox_HX.ShowDialog(text);
+        private static void ShowMessage(string text) => MessageBox_HX.ShowDialog(text);
         private void SaveTaughtPositions() => SaveCoord();
 
         private void LogPlateAxis(string axisName)

@@ -71,7 +71,7 @@ namespace DriverTest.UIView
 		/// Homing and loading routines run on background tasks, so the UI thread is not blocked.
 		/// Their bool results are discarded. Jog buttons move one step synchronously.
 		/// </summary>
-		private void WjledYlDh2(object sender, MouseButtonEventArgs e)
+		private void GrabButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			string a = (string)((FrameworkElement)sender).Tag;
 			if (a == xn871n4ee9CGiylQ8oD(2098))

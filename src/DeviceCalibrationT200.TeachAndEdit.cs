@@ -18,14 +18,14 @@ namespace DriverTest.UIView
             bool armNotSelected = idArmComboBox.SelectedIndex < 0;
             if (armNotSelected)
             {
-                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2230]);
+                ShowMessage(@lan.gY0XLtGFv0[2230]);
                 return;
             }
 
             bool plateNotSelected = listviewPlate.SelectedIndex < 0;
             if (plateNotSelected)
             {
-                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2252]);
+                ShowMessage(@lan.gY0XLtGFv0[2252]);
                 return;
             }
 
@@ -148,14 +148,14 @@ namespace DriverTest.UIView
             bool armNotSelected = idArmComboBox.SelectedIndex < 0;
             if (armNotSelected)
             {
-                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2230]);
+                ShowMessage(@lan.gY0XLtGFv0[2230]);
                 return;
             }
 
             bool plateNotSelected = listviewPlate.SelectedIndex < 0;
             if (plateNotSelected)
             {
-                QUcuq24EZ75FexPdkgO(@lan.gY0XLtGFv0[2252]);
+                ShowMessage(@lan.gY0XLtGFv0[2252]);
                 return;
             }
 
@@ -221,7 +221,7 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
-                QUcuq24EZ75FexPdkgO(ex.Message);
+                ShowMessage(ex.Message);
             }
         }
     }
