@@ -14,11 +14,11 @@ public partial class DeviceCalibrationLite : UserControl, System.Windows.Markup.
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void InitializeComponent()
     {
-        if (XOawrENJOV)
+        if (_contentLoaded)
         {
             return;
         }
-        XOawrENJOV = true;
+        _contentLoaded = true;
         System.Uri resourceLocater = new System.Uri("/DriverTest;component/uiview/devicecalibrationlite.xaml", System.UriKind.Relative);
 
         #line 1 "..\..\..\UIView\DeviceCalibrationLite.xaml"

@@ -16,15 +16,15 @@ namespace DriverTest.UIView
         /// <summary>
         /// Always jogs Y1 by +1, whatever head is selected.
         /// </summary>
-        private async void hJxqPuYJr0(object e, RoutedEventArgs o)
+        private async void btnJogY1Forward_Click(object e, RoutedEventArgs o)
         {
-            await Mn3nM20UZF((int)AxisType.Y1, 1);
+            await JogAxis((int)AxisType.Y1, 1);
         }
         /// <summary>
         /// Stops X plus the Z, Y and P axes of the selected head, matching the axes the jog
         /// handlers drive.
         /// </summary>
-        private void eOqqEuNtf8(object e, RoutedEventArgs o)
+        private void JogButton_MouseUp(object e, RoutedEventArgs o)
         {
             // The first head (index 0) stops its own axes; any other selection falls to the
             // second head's axes.
@@ -45,9 +45,9 @@ namespace DriverTest.UIView
         /// <summary>
         /// Always jogs Y1 by -1, whatever head is selected.
         /// </summary>
-        private async void DX5qV6X0Lw(object e, RoutedEventArgs o)
+        private async void btnJogY1Backward_Click(object e, RoutedEventArgs o)
         {
-            await Mn3nM20UZF((int)AxisType.Y1, -1);
+            await JogAxis((int)AxisType.Y1, -1);
         }
 
         #endregion
@@ -56,7 +56,7 @@ namespace DriverTest.UIView
         /// Dispatches on the sender's Tag, which must be a string or the cast throws. An unknown
         /// Tag moves nothing.
         /// </summary>
-        private void pMMqCooiYD(object e, MouseButtonEventArgs o)
+        private void JogButton_MouseDown(object e, MouseButtonEventArgs o)
         {
             if (head.SelectedIndex == 0)
             {

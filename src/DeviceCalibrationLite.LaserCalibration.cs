@@ -40,8 +40,8 @@ namespace DriverTest.UIView
         {
             // Runs before the stop flag is set and background threads are stopped, so this call
             // still sees the panel as active.
-            l9UqMf5gJ1(null, null);
-            R702Knqbln = true;
+            UnsubscribeSignalChanged(null, null);
+            isStatusPollStop = true;
             MethodAction.Instance.StopAllThread_LSRMI();
         }
         #endregion
@@ -133,7 +133,7 @@ namespace DriverTest.UIView
                 }
 
                 // Applied to each axis before the asynchronous move is started.
-                axisNames.ToList().ForEach(sKR2k2Kben);
+                axisNames.ToList().ForEach(OpenAxisZSensor);
                 moveTogetherFlag = rBY2Jbotao.MoveAbsSingleAsync(axisNames, Enumerable.Repeat(50.00f, axisNames.Length).ToArray(), 0);
 
                 if (!moveTogetherFlag)
@@ -154,7 +154,7 @@ namespace DriverTest.UIView
                     // Copied into a local inside the loop so each lambda captures its own axis
                     // name rather than the loop variable.
                     var axisName = axis.AxisNames[i];
-                    detectFuncs.Add(() => WD6laM7HY2(axisName));
+                    detectFuncs.Add(() => ReadAxisPosition(axisName));
                 }
 
                 AlarmCodeType[] alarmCodes = null;

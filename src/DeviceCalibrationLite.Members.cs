@@ -36,7 +36,7 @@ namespace DriverTest.UIView
         List<PositionCoord> nAM2oamfLn { get => plate; set => plate = value; }
         int DsEwDNKdqV { get => channelNum; set => channelNum = value; }
         /// <summary>Set to end the status poll loop.</summary>
-        bool R702Knqbln;
+        bool isStatusPollStop;
         bool _isCalibrating;
         bool isMoving;
         bool isBusy;
@@ -99,7 +99,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// The application shuts down: the screen closes as when it is unloaded.
         /// </summary>
-        private void k4o2GuYjZM(object sender, EventArgs e)
+        private void Dispatcher_ShutdownStarted(object sender, EventArgs e)
         {
             wnd_Closing(null, null);
         }
@@ -107,7 +107,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// The screen closes: it stops listening to the machine's signals.
         /// </summary>
-        private void l9UqMf5gJ1(object sender, EventArgs e)
+        private void UnsubscribeSignalChanged(object sender, EventArgs e)
         {
             MethodAction.Instance.SignalChanged -= new SignalChangedEventHandler(OnSignalChanged);
         }
@@ -115,7 +115,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// Jogs one axis a step in the given direction.
         /// </summary>
-        private Task Mn3nM20UZF(int axis, int direction)
+        private Task JogAxis(int axis, int direction)
         {
             return Task.Run(() => rBY2Jbotao.SimpleMove(((AxisType)axis).ToString(), direction));
         }
@@ -130,7 +130,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// Prepares an axis for liquid detection: opens its Z sensor.
         /// </summary>
-        private void sKR2k2Kben(string axisName)
+        private void OpenAxisZSensor(string axisName)
         {
             ODG2fXrhhl.OpenZSensor(axisName);
         }
@@ -138,7 +138,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// What liquid detection reads on an axis: its position.
         /// </summary>
-        private object WD6laM7HY2(string axisName)
+        private object ReadAxisPosition(string axisName)
         {
             return rBY2Jbotao.GetPosition(axisName);
         }

@@ -240,9 +240,9 @@ namespace DriverTest.UIView
 
 		private void btnDoSaveExcel_Click(object sender, RoutedEventArgs e)
 		{
-			l9UqMf5gJ1(null, null);
+			UnsubscribeSignalChanged(null, null);
 			// Set after the call above and before the export starts.
-			R702Knqbln = true;
+			isStatusPollStop = true;
 			MethodAction.Instance.DoSaveExcel();
 		}
 	}

@@ -30,7 +30,7 @@ namespace DriverTest.UIView
         {
             InitializeComponent();
             var e = MethodAction.Instance.GetSystemINI();
-            this.Dispatcher.ShutdownStarted += new EventHandler(k4o2GuYjZM);
+            this.Dispatcher.ShutdownStarted += new EventHandler(Dispatcher_ShutdownStarted);
         }
 
 

@@ -24,14 +24,14 @@ namespace DriverTest.UIView
         }
 
         /// <summary>
-        /// Runs off the UI thread until R702Knqbln is set. Each pass takes the 100 ms wait plus
+        /// Runs off the UI thread until isStatusPollStop is set. Each pass takes the 100 ms wait plus
         /// read and UI time, so it runs slightly under ten times a second.
         /// </summary>
         private void TaskActionFb()
         {
             try
             {
-                while (!R702Knqbln)
+                while (!isStatusPollStop)
                 {
                     {
                         // Each AxisType writes its own pair of fields, so the parallel calls only
