@@ -60,16 +60,16 @@ namespace DriverTest.UIView
         #endregion
 
         #region 调用代理
-        static int VXUBAaKIyCZnOpM8Av3(Selector selector) => selector.SelectedIndex;
-        static object WJ55sTwmCId5etDNLEl(Selector selector) => selector.SelectedItem;
-        static bool SiTVhKwvVJad447Ftrj(string a, object b) => a == (string)b;
+        static int GetSelectedIndex(Selector selector) => selector.SelectedIndex;
+        static object GetSelectedItem(Selector selector) => selector.SelectedItem;
+        static bool TextEquals(string a, object b) => a == (string)b;
         static void mFQ98hKTXBn1ZFSdgAF(UIElement element, bool isEnabled) => element.IsEnabled = isEnabled;
-        static void MmJVejKbgrZDvCGAGDd(TextBox textBox, string text) => textBox.Text = text;
-        static int p9wUl3wPloagk4QRn0e(MethodAction machine) => machine.PCRPlateMax;
-        static int EEkGJSwi6ZV9QjK5hTZ(MethodAction machine) => machine.PCRPlateNumber;
-        static bool vuUSNRwyNBOAYsM8a0J(AxesComp axes, string axis, float position, int speed, bool wait) => axes.MoveTo(axis, position, speed, wait);
-        static void DJ7c1qwhN0x9gJKncPA(int milliseconds) => Thread.Sleep(milliseconds);
-        static MessageBoxResult ww1HkiwoeiF6RtYMLT9(object text) => MessageBox.Show((string)text);
+        static void SetText(TextBox textBox, string text) => textBox.Text = text;
+        static int GetPcrPlateMax(MethodAction machine) => machine.PCRPlateMax;
+        static int GetPcrPlateNumber(MethodAction machine) => machine.PCRPlateNumber;
+        static bool MoveAxisTo(AxesComp axes, string axis, float position, int speed, bool wait) => axes.MoveTo(axis, position, speed, wait);
+        static void Sleep(int milliseconds) => Thread.Sleep(milliseconds);
+        static MessageBoxResult ShowMessage(object text) => MessageBox.Show((string)text);
         /// <summary>A hidden text of the string table.</summary>
         static object bd6yp5K5g6nyqXBMMjS(int id) => "Message " + id;
         #endregion

@@ -24,13 +24,13 @@ namespace DriverTest.UIView
         {
             if (idArmComboBox.SelectedIndex < 0)
             {
-                ww1HkiwoeiF6RtYMLT9(bd6yp5K5g6nyqXBMMjS(2230));
+                ShowMessage(bd6yp5K5g6nyqXBMMjS(2230));
                 return;
             }
 
             if (listviewPlate.SelectedIndex < 0)
             {
-                ww1HkiwoeiF6RtYMLT9(bd6yp5K5g6nyqXBMMjS(2252));
+                ShowMessage(bd6yp5K5g6nyqXBMMjS(2252));
                 return;
             }
 
@@ -157,13 +157,13 @@ namespace DriverTest.UIView
         {
             if (idArmComboBox.SelectedIndex < 0)
             {
-                ww1HkiwoeiF6RtYMLT9(bd6yp5K5g6nyqXBMMjS(2230));
+                ShowMessage(bd6yp5K5g6nyqXBMMjS(2230));
                 return;
             }
 
             if (listviewPlate.SelectedIndex < 0)
             {
-                ww1HkiwoeiF6RtYMLT9(bd6yp5K5g6nyqXBMMjS(2252));
+                ShowMessage(bd6yp5K5g6nyqXBMMjS(2252));
                 return;
             }
 

@@ -92,13 +92,13 @@ namespace DriverTest.UIView
                 bool Loop = point % 2 == 0;
                 if (Loop)
                 {
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 0, 100, true);
-                    DJ7c1qwhN0x9gJKncPA(1000);
+                    MoveAxisTo(rBY2Jbotao, "GripperX", 0, 100, true);
+                    Sleep(1000);
                 }
                 else
                 {
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 60, 100, true);
-                    DJ7c1qwhN0x9gJKncPA(3000);
+                    MoveAxisTo(rBY2Jbotao, "GripperX", 60, 100, true);
+                    Sleep(3000);
                 }
             }
         }
@@ -112,15 +112,15 @@ namespace DriverTest.UIView
                 bool Loop = point % 2 == 0;
                 if (Loop)
                 {
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 0, 100, true);
-                    DJ7c1qwhN0x9gJKncPA(1000);
+                    MoveAxisTo(rBY2Jbotao, "GripperX", 0, 100, true);
+                    Sleep(1000);
                 }
                 else
                 {
                     // Odd steps pass 60 where even steps pass 0, so the two halves of each pair
                     // differ in their third argument.
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 60, 100, true);
-                    DJ7c1qwhN0x9gJKncPA(3000);
+                    MoveAxisTo(rBY2Jbotao, "GripperX", 60, 100, true);
+                    Sleep(3000);
                 }
             }
         }
@@ -134,13 +134,13 @@ namespace DriverTest.UIView
                 bool Loop = point % 2 == 0;
                 if (Loop)
                 {
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 0, 100, true);
-                    DJ7c1qwhN0x9gJKncPA(1000);
+                    MoveAxisTo(rBY2Jbotao, "GripperX", 0, 100, true);
+                    Sleep(1000);
                 }
                 else
                 {
-                    vuUSNRwyNBOAYsM8a0J(rBY2Jbotao, "GripperX", 60, 100, true);
-                    DJ7c1qwhN0x9gJKncPA(3000);
+                    MoveAxisTo(rBY2Jbotao, "GripperX", 60, 100, true);
+                    Sleep(3000);
                 }
             }
         }
@@ -158,18 +158,18 @@ namespace DriverTest.UIView
         {
             // A negative index means nothing is selected. Returning here leaves the buttons and
             // the plate box unchanged.
-            if (VXUBAaKIyCZnOpM8Av3(listviewPlate) < 0)
+            if (GetSelectedIndex(listviewPlate) < 0)
                 return;
 
             // The first match wins: move and calculate are disabled, and check-and-apply is
             // enabled.
-            if (SiTVhKwvVJad447Ftrj(WJ55sTwmCId5etDNLEl(listviewPlate).ToString(), bd6yp5K5g6nyqXBMMjS(2218)))
+            if (TextEquals(GetSelectedItem(listviewPlate).ToString(), bd6yp5K5g6nyqXBMMjS(2218)))
             {
                 mFQ98hKTXBn1ZFSdgAF(idBtnMoveTo, false);
                 mFQ98hKTXBn1ZFSdgAF(idBtnCalculate, false);
                 mFQ98hKTXBn1ZFSdgAF(idBtnCheckAndApply, true);
             }
-            else if (VXUBAaKIyCZnOpM8Av3(listviewPlate) + 1 > p9wUl3wPloagk4QRn0e(DriverLib.Engine.MethodAction.Instance) * EEkGJSwi6ZV9QjK5hTZ(DriverLib.Engine.MethodAction.Instance))
+            else if (GetSelectedIndex(listviewPlate) + 1 > GetPcrPlateMax(DriverLib.Engine.MethodAction.Instance) * GetPcrPlateNumber(DriverLib.Engine.MethodAction.Instance))
             {
                 mFQ98hKTXBn1ZFSdgAF(idBtnMoveTo, true);
                 mFQ98hKTXBn1ZFSdgAF(idBtnCalculate, false);
@@ -185,7 +185,7 @@ namespace DriverTest.UIView
 
             // For every non-negative selection, the plate box is filled after the button states
             // are set.
-            MmJVejKbgrZDvCGAGDd(tbPlate, WJ55sTwmCId5etDNLEl(listviewPlate).ToString());
+            SetText(tbPlate, GetSelectedItem(listviewPlate).ToString());
             TheEditPlate();
         }
     }
