@@ -78,16 +78,16 @@ namespace DriverTest.UIView
                 case "一次吸":
                     // Pipetting routines run on a background task so the UI thread stays
                     // responsive; the returned result is not observed here.
-                    Task.Factory.StartNew<bool>(tIJ2V8bJFe);
+                    Task.Factory.StartNew<bool>(AspirateOnce);
                     break;
                 case "一次吸清洗泵":
-                    Task.Factory.StartNew<bool>(mvm2ET2PBq);
+                    Task.Factory.StartNew<bool>(AspirateOnceWashPump);
                     break;
                 case "二次吸零点":
-                    Task.Factory.StartNew<bool>(Egl2CbsHrT);
+                    Task.Factory.StartNew<bool>(AspirateTwiceZero);
                     break;
                 case "二次吸光电":
-                    Task.Factory.StartNew<bool>(esQ2bx2tBZ);
+                    Task.Factory.StartNew<bool>(AspirateTwicePhotoelectric);
                     break;
             }
         }

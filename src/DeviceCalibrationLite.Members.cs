@@ -122,10 +122,10 @@ namespace DriverTest.UIView
 
         // The pipetting jobs AxisButton_MouseDown names (一次吸, 一次吸清洗泵, 二次吸零点, 二次吸光电):
         // no piece says what they do, so none runs and the view has no button for them.
-        private bool tIJ2V8bJFe() => false;
-        private bool mvm2ET2PBq() => false;
-        private bool Egl2CbsHrT() => false;
-        private bool esQ2bx2tBZ() => false;
+        private bool AspirateOnce() => false;
+        private bool AspirateOnceWashPump() => false;
+        private bool AspirateTwiceZero() => false;
+        private bool AspirateTwicePhotoelectric() => false;
 
         /// <summary>
         /// Prepares an axis for liquid detection: opens its Z sensor.
