@@ -297,7 +297,7 @@ namespace DriverTest.UIView
         {
             // Runs before MethodAction.Close so the cleanup happens while the engine is still
             // open.
-            lnjKEqHI9(null, null);
+            UserControl_Unloaded(null, null);
             k2xN9aosup = true;
             MethodAction.Instance.Close();
         }

@@ -50,7 +50,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>The area of the selected arm that the teach boxes show.</summary>
-        private bool YF2Z0HfYCq(PositionCoord s)
+        private bool IsSelectedArmArea(PositionCoord s)
         {
             return s.Arm == (string)idArmComboBox.SelectedItem && s.Area == (string)cmbArea.SelectedItem;
         }
@@ -59,7 +59,7 @@ namespace DriverTest.UIView
         /// Checks plate plateNo (from 1, in the order of the coordinate list) and applies its pitch:
         /// the plate's first taught point goes to the engine with the deck's rows, columns and pitch.
         /// </summary>
-        private bool mv4ZuPQ89v(int plateNo)
+        private bool ApplyPlatePitch(int plateNo)
         {
             if (plateNo < 1 || plateNo > tO3N5eoUiD.Count)
                 return false;
@@ -76,7 +76,7 @@ namespace DriverTest.UIView
             AxisType.AxisZ2, AxisType.AxisS2, AxisType.AxisGrab, AxisType.AxisGrabUD, AxisType.AxisGrabFB, AxisType.AxisGrabRotate };
 
         /// <summary>The status loop: reads the position and motion of each shown axis, by its name, until the screen is unloaded.</summary>
-        private void fEaZY4HpDc()
+        private void AxisStatusLoop()
         {
             isUnloaded = false;
             while (!isUnloaded && !Dispatcher.HasShutdownStarted)
@@ -107,14 +107,14 @@ namespace DriverTest.UIView
         }
 
         /// <summary>Unloaded: the status loop ends and the signal handler is removed.</summary>
-        private void lnjKEqHI9(object sender, RoutedEventArgs e)
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
             isUnloaded = true;
             MethodAction.Instance.SignalChanged -= EquipSetBus_SignalChanged;
         }
 
         /// <summary>The dispatcher shuts down: the screen closes as when its window closes.</summary>
-        private void DRNZo9bkIw(object sender, EventArgs e)
+        private void Dispatcher_ShutdownStarted(object sender, EventArgs e)
         {
             UserControl_Closing(sender, new CancelEventArgs());
         }

@@ -14,7 +14,7 @@ namespace DriverTest.UIView {
     /// </summary>
     public partial class DeviceCalibrationLite200 : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
         
-        private void f6IZ2gtqAi(object sender, RoutedEventArgs e) {
+        private void SaveInputValues_Click(object sender, RoutedEventArgs e) {
             if (idArmComboBox.SelectedIndex < 0) {
                 MessageBox.Show("");
                 return;
@@ -31,7 +31,7 @@ namespace DriverTest.UIView {
                 return;
             }
             
-            var plate = tO3N5eoUiD.Single(YF2Z0HfYCq);
+            var plate = tO3N5eoUiD.Single(IsSelectedArmArea);
             try {
                 Point3D point;
                 if (rbPos1.IsChecked == true) {
@@ -90,7 +90,7 @@ namespace DriverTest.UIView {
             return float.Parse(Math.Round(double.Parse(box.Text), 3).ToString());
         }
         
-        private void MWxZwltmXI(object sender, RoutedEventArgs e) {
+        private void CheckAndApply_Click(object sender, RoutedEventArgs e) {
             if (idArmComboBox.SelectedIndex < 0) {
                 MessageBox.Show("");
                 return;
@@ -99,7 +99,7 @@ namespace DriverTest.UIView {
             if (chkPitchCheckAndApply.IsChecked == true) {
                 bool allApplied = true;
                 for (int index = 0; index < MethodAction.Instance.RowCount * MethodAction.Instance.ColumnCount; index++) {
-                    allApplied &= mv4ZuPQ89v(index + 1);
+                    allApplied &= ApplyPlatePitch(index + 1);
                     if (!allApplied) {
                         break;
                     }
@@ -116,7 +116,7 @@ namespace DriverTest.UIView {
                 MessageBox.Show("");
                 return;
             }
-            if (mv4ZuPQ89v(listviewPlate.SelectedIndex + 1)) {
+            if (ApplyPlatePitch(listviewPlate.SelectedIndex + 1)) {
                 MessageBox.Show("");
             } else {
                 MessageBox.Show("");

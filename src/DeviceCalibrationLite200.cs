@@ -69,10 +69,10 @@ namespace DriverTest.UIView
             InitializeComponent();
             // The handler runs when the dispatcher shuts down, giving the screen a chance to
             // release its resources.
-            Dispatcher.ShutdownStarted += DRNZo9bkIw;
+            Dispatcher.ShutdownStarted += Dispatcher_ShutdownStarted;
         }
 
-        private void MZTHq5JlR(object sender, System.Windows.RoutedEventArgs e)
+        private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             // The step data file is chosen by the configured model type, so each model reads its
             // own XML file in MotorStepDataFile.
@@ -139,7 +139,7 @@ namespace DriverTest.UIView
 
             // The worker is started as long-running so it gets its own thread instead of holding a
             // thread-pool thread.
-            Task.Factory.StartNew(fEaZY4HpDc, TaskCreationOptions.LongRunning);
+            Task.Factory.StartNew(AxisStatusLoop, TaskCreationOptions.LongRunning);
             // Removing the handler before adding it keeps a single subscription if the Loaded
             // event fires again, so each signal is handled once.
             MethodAction.Instance.SignalChanged -= EquipSetBus_SignalChanged;
