@@ -94,14 +94,14 @@ namespace DriverTest.UIView
             await Task.Factory.StartNew(() =>
             {
                 Bfc cali = new Bfc();
-                cali.BdR5lhFtSV = this;
-                cali.zk9LIeuZlI = curSet;
-                cali.jO8CZrLB83 = XPos;
-                cali.erXCNsw333 = YPos;
-                cali.hspCiyvw73 = ZPos;
-                cali.kJgCUqGtx4 = DPos;
-                cali.LlcE01cC87 = isSetParams;
-                cali.TEimODTev9bprAhclZo();
+                cali.Screen = this;
+                cali.CurSet = curSet;
+                cali.TargetX = XPos;
+                cali.TargetY = YPos;
+                cali.TargetZ = ZPos;
+                cali.TargetD = DPos;
+                cali.IsSetParams = isSetParams;
+                cali.MoveToTarget();
             });
             }
             catch (Exception ex)

@@ -76,16 +76,16 @@ namespace DriverTest.UIView
                 case "DiscSpAdd":
                     // The reaction-disc S and Z jogs run on a worker task, so this handler returns
                     // before the move finishes and the UI thread stays free.
-                    Task.Factory.StartNew<bool>(ymnZna5Eh4);
+                    Task.Factory.StartNew<bool>(JogDiscSPositive);
                     break;
                 case "DiscSpSub":
-                    Task.Factory.StartNew<bool>(SshZ7Av1xK);
+                    Task.Factory.StartNew<bool>(JogDiscSNegative);
                     break;
                 case "DiscZAdd":
-                    Task.Factory.StartNew<bool>(aI3Zaq35ES);
+                    Task.Factory.StartNew<bool>(JogDiscZPositive);
                     break;
                 case "DiscZSub":
-                    Task.Factory.StartNew<bool>(hXDZgW0at4);
+                    Task.Factory.StartNew<bool>(JogDiscZNegative);
                     break;
             }
             // viiNkyTptw is cleared on press as well as on release.

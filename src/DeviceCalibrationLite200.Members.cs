@@ -198,25 +198,25 @@ namespace DriverTest.UIView
         }
 
         // The reaction disc's S and Z jogs, run on a worker by auxiliaryJogMoveMouseDown.
-        private bool ymnZna5Eh4()
+        private bool JogDiscSPositive()
         {
             eMwNpgoZe0.JogMove(AxisType.ReactionDisc_S.ToString(), MotorDirection.Positive);
             return true;
         }
 
-        private bool SshZ7Av1xK()
+        private bool JogDiscSNegative()
         {
             eMwNpgoZe0.JogMove(AxisType.ReactionDisc_S.ToString(), MotorDirection.Negative);
             return true;
         }
 
-        private bool aI3Zaq35ES()
+        private bool JogDiscZPositive()
         {
             eMwNpgoZe0.JogMove(AxisType.ReactionDisc_Z.ToString(), MotorDirection.Positive);
             return true;
         }
 
-        private bool hXDZgW0at4()
+        private bool JogDiscZNegative()
         {
             eMwNpgoZe0.JogMove(AxisType.ReactionDisc_Z.ToString(), MotorDirection.Negative);
             return true;
@@ -238,18 +238,18 @@ namespace DriverTest.UIView
         /// </summary>
         private class Bfc
         {
-            public DeviceCalibrationLite200 BdR5lhFtSV;
-            public AxisSet zk9LIeuZlI;
-            public float jO8CZrLB83;
-            public float erXCNsw333;
-            public float hspCiyvw73;
-            public float kJgCUqGtx4;
-            public bool LlcE01cC87;
+            public DeviceCalibrationLite200 Screen;
+            public AxisSet CurSet;
+            public float TargetX;
+            public float TargetY;
+            public float TargetZ;
+            public float TargetD;
+            public bool IsSetParams;
 
-            public bool TEimODTev9bprAhclZo()
+            public bool MoveToTarget()
             {
-                return BdR5lhFtSV.BRvNiLc1aE.MoveAbsSingleSync(new[] { zk9LIeuZlI.XAxis, zk9LIeuZlI.YAxis, zk9LIeuZlI.ZAxis, zk9LIeuZlI.RAxis },
-                    new[] { jO8CZrLB83, erXCNsw333, hspCiyvw73, kJgCUqGtx4 }, 100, true);
+                return Screen.BRvNiLc1aE.MoveAbsSingleSync(new[] { CurSet.XAxis, CurSet.YAxis, CurSet.ZAxis, CurSet.RAxis },
+                    new[] { TargetX, TargetY, TargetZ, TargetD }, 100, true);
             }
         }
     }
