@@ -35,8 +35,8 @@ namespace DriverTest.UIView
             XeSNqBtBaJ = new List<String>() { "INITIAL", "Range_5" };
             YUVN2Qs4S2 = new List<string>() { "Grab", "Tip", "Hand" };
             w0NNwLWN0N = new List<String>() { "INITIAL", "Range_5", "Range_20" };
-            VgyNuwPiR8 = new List<string>() { "Big", "Small", "INITIAL", "Small2", "Edit" };
-            LgbNhH0t95 = new List<string>() { "Only Teaching", "Only Test", "Only Heat", "Heat + Temperature", "All Test", "Auto Heat" };
+            jogStepList = new List<string>() { "Big", "Small", "INITIAL", "Small2", "Edit" };
+            tipTestTypeList = new List<string>() { "Only Teaching", "Only Test", "Only Heat", "Heat + Temperature", "All Test", "Auto Heat" };
             tO3N5eoUiD = new List<DriverTest.UIView.Common.PositionCoord>();
             NruNLxghap = Path.Combine((string)AppDomain.CurrentDomain.BaseDirectory, "MotorStepDataFile");
             k2xN9aosup = false;
@@ -132,9 +132,9 @@ namespace DriverTest.UIView
             JogMoveStep.IsEnabled = false;
             TipTestType.IsEnabled = false;
 
-            JogMoveStep.ItemsSource = VgyNuwPiR8;
+            JogMoveStep.ItemsSource = jogStepList;
             JogMoveStep.SelectedIndex = 1;
-            TipTestType.ItemsSource = LgbNhH0t95;
+            TipTestType.ItemsSource = tipTestTypeList;
             TipTestType.SelectedIndex = -1;
 
             // The worker is started as long-running so it gets its own thread instead of holding a

@@ -33,8 +33,8 @@ namespace DriverTest.UIView
         List<String> XeSNqBtBaJ = new List<string>();
         List<String> YUVN2Qs4S2 = new List<string>();
         List<String> w0NNwLWN0N = new List<string>();
-        List<String> VgyNuwPiR8 = new List<string>();
-        List<string> LgbNhH0t95 = new List<string>();
+        List<String> jogStepList = new List<string>();
+        List<string> tipTestTypeList = new List<string>();
         List<PositionCoord> tO3N5eoUiD = new List<PositionCoord>();
 
 
