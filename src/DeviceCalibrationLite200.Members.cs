@@ -39,7 +39,7 @@ namespace DriverTest.UIView
         bool isUnloaded = false;
 
         /// <summary>The start-up hook; nothing is left to set up.</summary>
-        private static void o16kTanih9NAdk9VQ25()
+        private static void StartupHook()
         {
         }
 

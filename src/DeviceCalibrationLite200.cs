@@ -26,7 +26,7 @@ namespace DriverTest.UIView
     {
         public DeviceCalibrationLite200()
         {
-            o16kTanih9NAdk9VQ25();
+            StartupHook();
             plateCollection = new ObservableCollection<string>();
             BRvNiLc1aE = null;
             DKrNUjYUDO = null;
