@@ -77,7 +77,7 @@ namespace DriverTest.UIView
                     string axisID = axisSet.ZAxisIDs[i];
                     positionReaders.Add(() => ReadAxisPosition(axisID));
                 }
-                result = hL65K0siQe.SOPALiqDet(ref alarmCodes, pipetteAxisIDs, 100, 10, false, positionReaders);
+                result = tipDriver.SOPALiqDet(ref alarmCodes, pipetteAxisIDs, 100, 10, false, positionReaders);
                 hxResult.Result = result ? ResultType.Success : ResultType.Fail;
             }
             finally
@@ -102,7 +102,7 @@ namespace DriverTest.UIView
         private void btDropTips_Click(object sender, RoutedEventArgs e)
         {
             AxisSet axisSet = (AxisSet)BGj5Yhub6n.GetAxisSet((head.SelectedIndex + 1));
-            bool result = hL65K0siQe.DropTips(axisSet.M1);
+            bool result = tipDriver.DropTips(axisSet.M1);
             if (result)
             {
                 LogRecord.AddLog("DropTips成功！");

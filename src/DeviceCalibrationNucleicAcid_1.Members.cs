@@ -35,8 +35,8 @@ namespace DriverTest.UIView
         private GrippersComp GL => grippersComp;
         private GrippersComp grabSystem => grippersComp;
 
-        private TipsComp hL65K0siQe => tipsComp;
-        private HCMotorDriverBus YJBLxh5iTZ => m_Driver;
+        private TipsComp tipDriver => tipsComp;
+        private HCMotorDriverBus driverBus => m_Driver;
 
         #endregion
 
@@ -165,12 +165,12 @@ namespace DriverTest.UIView
         /// <summary>Sets the tower axis speed to the global speed.</summary>
         private void IdBtnTest_SetSpeed_Click(object sender, RoutedEventArgs e)
         {
-            YJBLxh5iTZ.ModifyMotorSpeed(YJBLxh5iTZ.AxisCollect[1], MethodAction.Instance.GlobalSpeed, 100);
+            driverBus.ModifyMotorSpeed(driverBus.AxisCollect[1], MethodAction.Instance.GlobalSpeed, 100);
         }
 
         private void IdBtnTest_Stop_Click(object sender, RoutedEventArgs e)
         {
-            YJBLxh5iTZ.StopMove(YJBLxh5iTZ.AxisCollect[1]);
+            driverBus.StopMove(driverBus.AxisCollect[1]);
         }
 
         private void IdBtnTestGrabRotateMove_Click(object sender, RoutedEventArgs e)

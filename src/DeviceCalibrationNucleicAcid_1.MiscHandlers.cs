@@ -60,8 +60,8 @@ namespace DriverTest.UIView
         {
             AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
             bool tipMounted = false;
-            bool ret = hL65K0siQe.LoadTip(axisSet.Z);
-            ret &= hL65K0siQe.CheckTipMound(axisSet.Z, false, ref tipMounted);
+            bool ret = tipDriver.LoadTip(axisSet.Z);
+            ret &= tipDriver.CheckTipMound(axisSet.Z, false, ref tipMounted);
             // Success needs both the driver calls to succeed and the check to report a tip
             // actually mounted.
             ret &= tipMounted;
@@ -75,7 +75,7 @@ namespace DriverTest.UIView
         {
             AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
             bool tipMounted = false;
-            bool ret = hL65K0siQe.CheckTipMound(axisSet.Z, ref tipMounted);
+            bool ret = tipDriver.CheckTipMound(axisSet.Z, ref tipMounted);
             // A non-short-circuit AND is used, so both the call result and the mounted flag must
             // be true.
             if (ret & tipMounted)
@@ -88,33 +88,33 @@ namespace DriverTest.UIView
         #region M2000 TowerCalibrationTest
         private void TowerMoveAbs_Click(object sender, RoutedEventArgs e)
         {
-            HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
+            HXAxis axis = driverBus.AxisCollect[1];
             float move_distance = 10f;
             // Moves tower axis 1 to absolute position 10 with a speed argument of 100.
-            int result = YJBLxh5iTZ.R1MoveToAbsoluteCursor(axis, move_distance, 100);
+            int result = driverBus.R1MoveToAbsoluteCursor(axis, move_distance, 100);
         }
         private void TowerMoveRel_Click(object sender, RoutedEventArgs e)
         {
-            HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
+            HXAxis axis = driverBus.AxisCollect[1];
             float move_distance = 90f;
             // Moves tower axis 1 a relative distance of 90.
-            int result = YJBLxh5iTZ.R1MoveSpecificDis(axis, move_distance);
+            int result = driverBus.R1MoveSpecificDis(axis, move_distance);
         }
 
         //频道行程复位(旧版)
         private void TowerHomeOld_Click(object sender, RoutedEventArgs e)
         {
-            HXAxis axis = YJBLxh5iTZ.AxisCollect[1];
-            int result = YJBLxh5iTZ.R1GoHomeOld(axis, 60);
+            HXAxis axis = driverBus.AxisCollect[1];
+            int result = driverBus.R1GoHomeOld(axis, 60);
         }
 
         //频道行程复位
         private void TowerHome_Click(object sender, RoutedEventArgs e)
         {
-            HXAxis axis = YJBLxh5iTZ.AxisCollect[0];
+            HXAxis axis = driverBus.AxisCollect[0];
             // The homing command acts on axis 0, while the older homing and the move commands use
             // axis 1.
-            int result = YJBLxh5iTZ.R1GoHome(axis);
+            int result = driverBus.R1GoHome(axis);
         }
         #endregion
         private void channel_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -193,7 +193,7 @@ namespace DriverTest.UIView
             // Empty and non-numeric text are rejected above, so the parse below succeeds.
             float liquidVolumeUl = float.Parse(txtLiquidVolume.Text);
             AlarmCodeType alarmCode = default;
-            if (hL65K0siQe.Aspirate(ref alarmCode, axisSet.Z, liquidVolumeUl, false, true))
+            if (tipDriver.Aspirate(ref alarmCode, axisSet.Z, liquidVolumeUl, false, true))
                 Message.Set("");
             else
                 Message.Set("");
@@ -211,7 +211,7 @@ namespace DriverTest.UIView
             AxisSet axisSet = AxesComp.AxesSet(BGj5Yhub6n, head.SelectedIndex + 1);
             float liquidVolumeUl = float.Parse(txtLiquidVolume.Text);
             AlarmCodeType alarmCode = default;
-            if (hL65K0siQe.Dispense(ref alarmCode, axisSet.Z, liquidVolumeUl, 0f, false))
+            if (tipDriver.Dispense(ref alarmCode, axisSet.Z, liquidVolumeUl, 0f, false))
                 Message.Set("");
             else
                 Message.Set("");
