@@ -17,7 +17,7 @@ namespace DriverTest.UIView
     {
         private DriverManager.AxesComp nqvvPl6rFe;
         private DriverManager.TipsComp YIRvVobfIP;
-        private DriverManager.GrippersComp xUIvEg9qcb;
+        private DriverManager.GrippersComp grippersComp;
         private bool updateEnd;
 
         private int currentAxesIndex;
@@ -39,8 +39,8 @@ namespace DriverTest.UIView
                         Parallel.ForEach(nqvvPl6rFe.Axes, AxisStateUpdates);
                     if (YIRvVobfIP != null && YIRvVobfIP.Axes != null)
                         Parallel.ForEach(YIRvVobfIP.Axes, AxisStateUpdatesS);
-                    if (xUIvEg9qcb != null && xUIvEg9qcb.Axes != null)
-                        Parallel.ForEach(xUIvEg9qcb.Axes, AxisStateUpdatesG);
+                    if (grippersComp != null && grippersComp.Axes != null)
+                        Parallel.ForEach(grippersComp.Axes, AxisStateUpdatesG);
 
                     try
                     {

@@ -214,7 +214,7 @@ namespace DriverTest.UIView
         {
             // The reset waits with a timeout argument of 60. Its result only drives the success or
             // failure text shown to the user.
-            bool ret = this.xUIvEg9qcb.ResetDevice("W0_G3", 60);
+            bool ret = this.grippersComp.ResetDevice("W0_G3", 60);
 
             MessageBoxInvoke("Xreset复位" + (ret ? "成功" : "失败"));
         }

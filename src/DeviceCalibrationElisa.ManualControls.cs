@@ -33,21 +33,21 @@ namespace DriverTest.UIView
                     // other Tag, including none, stops ElisaPlateSub.
                     if ((string)(((FrameworkElement)sender).Tag) == "shuttle_slot1")
                     {
-                        xUIvEg9qcb.StopMove(new string[] { AxisType.ElisaPlate.ToString() });
+                        grippersComp.StopMove(new string[] { AxisType.ElisaPlate.ToString() });
                     }
                     else
                     {
-                        xUIvEg9qcb.StopMove(new string[] { AxisType.ElisaPlateSub.ToString() });
+                        grippersComp.StopMove(new string[] { AxisType.ElisaPlateSub.ToString() });
                     }
                     break;
                 case "btnElisaMoveFrontWardPlate":
                     if ((string)(((FrameworkElement)sender).Tag) == "shuttle_slot1")
                     {
-                        xUIvEg9qcb.StopMove(new string[] { AxisType.ElisaPlate.ToString() });
+                        grippersComp.StopMove(new string[] { AxisType.ElisaPlate.ToString() });
                     }
                     else
                     {
-                        xUIvEg9qcb.StopMove(new string[] { AxisType.ElisaPlateSub.ToString() });
+                        grippersComp.StopMove(new string[] { AxisType.ElisaPlateSub.ToString() });
                     }
                     break;
                 case "btnElisaYUp":

@@ -259,8 +259,8 @@ namespace DriverTest.UIView
         /// <summary>Turns the gripper to r, then grabs at x, y, z with the grip at grab.</summary>
         private bool GripperGrab(AxisSet axisSet, float x, float y, float z, float r, float grab, bool isLoosenFirst)
         {
-            return xUIvEg9qcb.MoveAbs(axisSet.AxisGrabRotate, r, 100, true, 60)
-                && GrabAt(axisSet, isLoosenFirst, xUIvEg9qcb.GetAxisByType(axisSet.AxisGrab).FsLimit, x, y, z, grab);
+            return grippersComp.MoveAbs(axisSet.AxisGrabRotate, r, 100, true, 60)
+                && GrabAt(axisSet, isLoosenFirst, grippersComp.GetAxisByType(axisSet.AxisGrab).FsLimit, x, y, z, grab);
         }
 
         /// <summary>Moves the head over x, y, lowers the channel to z and puts its plunger at d.</summary>
@@ -289,11 +289,11 @@ namespace DriverTest.UIView
         private bool MoveAxisSetZ(int channelIndex) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(1).ZAxisNames[channelIndex], moveTarget.Z, 100, true);
         private bool MoveAxisSetZSafe(float safeZ) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(1).Z, safeZ, 100, true);
         private bool MoveArmROrigin() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, 0f, 100, true);
-        private bool CloseArmGripper() => xUIvEg9qcb.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, 0f, 100, 0f, 60);
+        private bool CloseArmGripper() => grippersComp.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, 0f, 100, 0f, 60);
         private bool CloseArmGripperAtTarget() => nqvvPl6rFe.MoveToXY(nqvvPl6rFe.GetAxisSet(2).AxisX, nqvvPl6rFe.GetAxisSet(2).AxisY, moveTarget.X, moveTarget.Y, 100, true)
             && nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, moveTarget.R, 100, true) && nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).Z, moveTarget.Z, 100, true) && CloseArmGripper();
         private bool MoveArmRHome() => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, nqvvPl6rFe.GetAxis(nqvvPl6rFe.GetAxisSet(2).R).ResetPos, 100, true);
-        private bool ExecuteArmGripper() => xUIvEg9qcb.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, nqvvPl6rFe.GetAxisSet(2).Gripper.MaxStroke, 100, 0f, 60);
+        private bool ExecuteArmGripper() => grippersComp.MoveAbs(nqvvPl6rFe.GetAxisSet(2).Gripper, nqvvPl6rFe.GetAxisSet(2).Gripper.MaxStroke, 100, 0f, 60);
         private bool RestoreArmR(float position) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).R, position, 100, true);
         private bool MoveArmZ(float position) => nqvvPl6rFe.MoveTo(nqvvPl6rFe.GetAxisSet(2).Z, position, 100, true);
         #endregion
@@ -392,7 +392,7 @@ namespace DriverTest.UIView
 
             internal bool Rotate()
             {
-                Succeeded = Owner.xUIvEg9qcb.MoveAbs(Owner.xUIvEg9qcb.GetAxisSet(1).AxisGrabRotate, TargetRotation, 100, 0f, 60);
+                Succeeded = Owner.grippersComp.MoveAbs(Owner.grippersComp.GetAxisSet(1).AxisGrabRotate, TargetRotation, 100, 0f, 60);
                 return Succeeded;
             }
         }

@@ -86,11 +86,11 @@ namespace DriverTest.UIView
             bool result;
             if (releaseFirst)
             {
-                HXAxis grabAxis = xUIvEg9qcb.GetAxisByType(axisSet.AxisGrab);
+                HXAxis grabAxis = grippersComp.GetAxisByType(axisSet.AxisGrab);
                 // Opens the grip 8 units past its current position but never beyond the axis
                 // limit, so with CurPos 95 and FsLimit 100 it goes to 100 rather than 103.
                 float position = (grabAxis.CurPos + 8f > grabAxis.FsLimit) ? grabAxis.FsLimit : (grabAxis.CurPos + 8f);
-                result = xUIvEg9qcb.Grab(axisSet.Gripper, position, 100, 100f, 60);
+                result = grippersComp.Grab(axisSet.Gripper, position, 100, 100f, 60);
                 if (!result)
                 {
                     return false;
@@ -98,7 +98,7 @@ namespace DriverTest.UIView
             }
             // The gripper opens before the XY and Z moves so it is not closed while lowering onto
             // the item.
-            result = xUIvEg9qcb.MoveAbs(axisSet.Gripper, openPosition, 100, 0f, 60);
+            result = grippersComp.MoveAbs(axisSet.Gripper, openPosition, 100, 0f, 60);
             if (!result)
             {
                 return false;
@@ -113,7 +113,7 @@ namespace DriverTest.UIView
             {
                 return false;
             }
-            return xUIvEg9qcb.Grab(axisSet.Gripper, gripPosition, 100, 30f, 60);
+            return grippersComp.Grab(axisSet.Gripper, gripPosition, 100, 30f, 60);
         }
     }
 }

@@ -195,17 +195,17 @@ namespace DriverTest.UIView
                 MessageBox.Show("Please enter a target position!");
                 return;
             }
-            HXAxis axis = (HXAxis)this.xUIvEg9qcb.GetAxis(AxisType.Wormgear.ToString());
+            HXAxis axis = (HXAxis)this.grippersComp.GetAxis(AxisType.Wormgear.ToString());
             bool moved;
             // Moving to a lower position than the current one uses 30 instead of 100 for the
             // fourth argument.
             if (grabDestPos < axis.CurrentPosition)
             {
-                moved = this.xUIvEg9qcb.MoveAbsolute("Wormgear", grabDestPos, 100, 30f, 10);
+                moved = this.grippersComp.MoveAbsolute("Wormgear", grabDestPos, 100, 30f, 10);
             }
             else
             {
-                moved = this.xUIvEg9qcb.MoveAbsolute("Wormgear", grabDestPos, 100, 100f, 10);
+                moved = this.grippersComp.MoveAbsolute("Wormgear", grabDestPos, 100, 100f, 10);
             }
             MessageBox.Show(string.Concat("Gripper move ", moved ? "succeeded" : "failed"));
         }

@@ -65,12 +65,12 @@ namespace DriverTest.UIView
         private void CalibrationHeadBasic(object sender, RoutedEventArgs e)
         {
             // X and Y are stopped through nqvvPl6rFe. Both gripper axes are stopped through
-            // xUIvEg9qcb.
+            // grippersComp.
             nqvvPl6rFe.StopMove(new string[] {
                     AxisType.XAxis.ToString(),
                     AxisType.YAxis.ToString(),
              });
-            xUIvEg9qcb.StopMove(new string[] {
+            grippersComp.StopMove(new string[] {
                 AxisType.GripUpperAxis.ToString(),
                  AxisType.GripLowerAxis.ToString()
              });

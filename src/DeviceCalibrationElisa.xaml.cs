@@ -65,7 +65,7 @@ namespace DriverTest.UIView
             }
             if (ComponentsManager.Instance.ComponentDic.ContainsKey(DeviceDriverInstance.DeviceDriver.Grippers))
             {
-                xUIvEg9qcb = ComponentsManager.Instance.ComponentDic[DeviceDriverInstance.DeviceDriver.Grippers] as GrippersComp;
+                grippersComp = ComponentsManager.Instance.ComponentDic[DeviceDriverInstance.DeviceDriver.Grippers] as GrippersComp;
             }
             var items = GetChildObjects<System.Windows.Controls.ListViewItem>(listviewPlate, typeof(System.Windows.Controls.ListViewItem));
 
