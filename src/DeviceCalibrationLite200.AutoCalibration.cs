@@ -16,7 +16,7 @@ namespace DriverTest.UIView
         {
             // This flag is set while a calibration runs, so a second start is refused until the
             // first one finishes.
-            if (grINDXsJlX)
+            if (isAutoCalibrating)
             {
                 MessageBox.Show("当前已开启自动标定");
                 return;
@@ -85,7 +85,7 @@ namespace DriverTest.UIView
 
             // The flag is set only after every check and the confirmation, so an early return
             // never leaves it set.
-            grINDXsJlX = true;
+            isAutoCalibrating = true;
 
             // The calibration runs on a pool thread so the UI stays responsive. The positions are
             // captured before it starts.
@@ -106,12 +106,12 @@ namespace DriverTest.UIView
             }
             catch (Exception ex)
             {
-                grINDXsJlX = false;
+                isAutoCalibrating = false;
                 MessageBox.Show(ex.Message);
                 return;
             }
 
-            grINDXsJlX = false;
+            isAutoCalibrating = false;
 
             // isSetParams is never changed from false, so this always reports the get branch.
             MessageBox.Show("Calibrate: " + (isSetParams ? "Set Calibrate Params" : " Get Calibrate Params"));

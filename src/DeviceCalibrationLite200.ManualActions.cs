@@ -289,7 +289,7 @@ namespace DriverTest.UIView
             // first channel gives 1.
             if ((channel.SelectedIndex >= 0))
             {
-                this.EFKN8YTW5q = (channel.SelectedIndex + 1);
+                this.selectedChannel = (channel.SelectedIndex + 1);
             }
         }
 

@@ -32,15 +32,15 @@ namespace DriverTest.UIView
             DKrNUjYUDO = null;
             eMwNpgoZe0 = null;
             //Combox update option when bind, combox data originized here.
-            XeSNqBtBaJ = new List<String>() { "INITIAL", "Range_5" };
+            headItems = new List<String>() { "INITIAL", "Range_5" };
             YUVN2Qs4S2 = new List<string>() { "Grab", "Tip", "Hand" };
-            w0NNwLWN0N = new List<String>() { "INITIAL", "Range_5", "Range_20" };
+            channelItems = new List<String>() { "INITIAL", "Range_5", "Range_20" };
             jogStepList = new List<string>() { "Big", "Small", "INITIAL", "Small2", "Edit" };
             tipTestTypeList = new List<string>() { "Only Teaching", "Only Test", "Only Heat", "Heat + Temperature", "All Test", "Auto Heat" };
             tO3N5eoUiD = new List<DriverTest.UIView.Common.PositionCoord>();
             NruNLxghap = Path.Combine((string)AppDomain.CurrentDomain.BaseDirectory, "MotorStepDataFile");
             k2xN9aosup = false;
-            grINDXsJlX = false;
+            isAutoCalibrating = false;
             m_AxisX = 0;
             m_AxisY1 = 0;
             m_AxisZ1 = 0;
@@ -63,7 +63,7 @@ namespace DriverTest.UIView
             m_AxisIsMoveGrabUD = false;
             m_AxisIsMoveGrabFB = false;
             m_AxisIsMoveGrabRotate = false;
-            EFKN8YTW5q = 1;
+            selectedChannel = 1;
             viiNkyTptw = false;
             m_IsMountTip = false;
             InitializeComponent();
@@ -108,21 +108,21 @@ namespace DriverTest.UIView
             List<ListViewItem> plateLists = this.GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));
             // These replace the head and arm choices set in the constructor, so the combo boxes
             // show only what is assigned here, not the constructor lists.
-            XeSNqBtBaJ = new List<String>() { "INITIAL" };
+            headItems = new List<String>() { "INITIAL" };
             YUVN2Qs4S2 = new List<string>() { "Grab/Tip", "Hand" };
             plateLists.ForEach(i => i.IsSelected = false);
-            head.ItemsSource = XeSNqBtBaJ;
-            if (XeSNqBtBaJ.Count > 0)
+            head.ItemsSource = headItems;
+            if (headItems.Count > 0)
                 head.SelectedIndex = 0;
             idArmComboBox.ItemsSource = YUVN2Qs4S2;
             if (YUVN2Qs4S2.Count > 0)
                 idArmComboBox.SelectedIndex = 0;
-            channel.ItemsSource = w0NNwLWN0N;
-            if (w0NNwLWN0N.Count > 0)
+            channel.ItemsSource = channelItems;
+            if (channelItems.Count > 0)
                 channel.SelectedIndex = 0;
             // Channel numbers are one-based: the first entry, "INITIAL", gives 1, "Range_5" gives
             // 2, "Range_20" gives 3.
-            EFKN8YTW5q = channel.SelectedIndex + 1;
+            selectedChannel = channel.SelectedIndex + 1;
 
             channel.IsEnabled = false;
             idBtnGrabCWRotate.IsEnabled = false;

@@ -30,9 +30,9 @@ namespace DriverTest.UIView
         /// These coordinate lists are separate from tO3N5eoUiD, so changing one does not
         /// update the other.
         /// </summary>
-        List<String> XeSNqBtBaJ = new List<string>();
+        List<String> headItems = new List<string>();
         List<String> YUVN2Qs4S2 = new List<string>();
-        List<String> w0NNwLWN0N = new List<string>();
+        List<String> channelItems = new List<string>();
         List<String> jogStepList = new List<string>();
         List<string> tipTestTypeList = new List<string>();
         List<PositionCoord> tO3N5eoUiD = new List<PositionCoord>();
@@ -40,7 +40,7 @@ namespace DriverTest.UIView
 
         string NruNLxghap = null;
         bool k2xN9aosup = false;
-        bool grINDXsJlX = false;
+        bool isAutoCalibrating = false;
 
         /// <summary>
         /// The 1 and 2 suffixes split the Y, Z and S axes into two independent sets, and the Grab
@@ -72,7 +72,7 @@ namespace DriverTest.UIView
         bool m_AxisIsMoveGrabUD = false;
         bool m_AxisIsMoveGrabFB = false;
         bool m_AxisIsMoveGrabRotate = false;
-        int EFKN8YTW5q = 0;
+        int selectedChannel = 0;
 
         HCMotorDriverBus board = null;
 
