@@ -30,7 +30,7 @@ namespace DriverTest.UIView
                 // maps to channel 1; with no selection (index -1) the stored channel is left
                 // unchanged.
                 int axisCount = channel.SelectedIndex + 1; //通道号 从1开始
-                DsEwDNKdqV = axisCount;
+                selectedChannel = axisCount;
             }
         }
         #endregion
@@ -210,10 +210,10 @@ namespace DriverTest.UIView
             {
                 // Uses the channel chosen in the combo box, not the head selection used by the
                 // laser-spot routine.
-                var axisSeq = rBY2Jbotao.GetAxisSet(DsEwDNKdqV);
+                var axisSeq = rBY2Jbotao.GetAxisSet(selectedChannel);
                 if (axisSeq == null)
                 {
-                    result.AlarmInfo = $"获取通道[{DsEwDNKdqV}]轴组为空，异常";
+                    result.AlarmInfo = $"获取通道[{selectedChannel}]轴组为空，异常";
                     return;
                 }
 

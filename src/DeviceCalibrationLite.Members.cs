@@ -33,8 +33,8 @@ namespace DriverTest.UIView
         AxesComp axesComp => Axes;
         AxesComp _armAxesComp => Axes;
         AxesComp _liftAxesComp => Axes;
-        List<PositionCoord> nAM2oamfLn { get => plate; set => plate = value; }
-        int DsEwDNKdqV { get => channelNum; set => channelNum = value; }
+        List<PositionCoord> positionCoords { get => plate; set => plate = value; }
+        int selectedChannel { get => channelNum; set => channelNum = value; }
         /// <summary>Set to end the status poll loop.</summary>
         bool isStatusPollStop;
         bool _isCalibrating;
@@ -167,7 +167,7 @@ namespace DriverTest.UIView
         /// </summary>
         private StationPosition GetPositionCoord(int armId, string name, int stationId, float[] limit)
         {
-            PositionCoord coord = nAM2oamfLn.FirstOrDefault(p => p.PosName == name && p.HoldarmId == armId);
+            PositionCoord coord = positionCoords.FirstOrDefault(p => p.PosName == name && p.HoldarmId == armId);
             Point3D point = coord?.Points.Values.FirstOrDefault();
             bool inside = point != null && point.X >= 0 && point.X <= limit[0] && point.Y >= 0 && point.Y <= limit[1] && point.Z >= 0 && point.Z <= limit[2];
             return new StationPosition { Point = point, Region = inside ? RegionTag.MACHINE : RegionTag.NONE };

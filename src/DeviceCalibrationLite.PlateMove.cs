@@ -70,7 +70,7 @@ namespace DriverTest.UIView
             {
                 string name = string.Format("{0}", plateNo);
                 // Single throws if no entry, or more than one entry, has this plate number.
-                var plate = nAM2oamfLn.Single(p => p.PlateNo == plateNo);
+                var plate = positionCoords.Single(p => p.PlateNo == plateNo);
                 // The indexer throws KeyNotFoundException if the plate has no "MoveOffset" point.
                 var moveinfo = plate.Points["MoveOffset"];
                 bb = new DriverLibrary.Point3D();
@@ -93,7 +93,7 @@ namespace DriverTest.UIView
             {
                 plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
             }
-            var listp = nAM2oamfLn.Single(p => p.PlateNo == plateNo);
+            var listp = positionCoords.Single(p => p.PlateNo == plateNo);
 
             int index;
             if (rbPos1.IsChecked == true)
@@ -188,7 +188,7 @@ namespace DriverTest.UIView
                 rbPos4.Content = "移动到该点";
             }
 
-            PositionCoord pos = nAM2oamfLn.Single(p => p.PlateNo == (idArmComboBox.SelectedIndex == 0 ? 2080 : 2081));
+            PositionCoord pos = positionCoords.Single(p => p.PlateNo == (idArmComboBox.SelectedIndex == 0 ? 2080 : 2081));
 
             var mo = pos.Points["MoveOffset"];
             {

@@ -35,7 +35,7 @@ namespace DriverTest.UIView
 			}
 			// Single throws if no position or more than one position matches the selected arm
 			// name, and that happens before the try block.
-			PositionCoord positionCoord1 = nAM2oamfLn.Single<PositionCoord>(position => (position.selectName == idArmComboBox.SelectedItem.ToString()));
+			PositionCoord positionCoord1 = positionCoords.Single<PositionCoord>(position => (position.selectName == idArmComboBox.SelectedItem.ToString()));
 			try
 			{
 				Point3D posClass;
@@ -121,7 +121,7 @@ namespace DriverTest.UIView
 						// Any plate without a matching entry or point throws, and the catch shows
 						// its message, leaving plates before it already changed and nothing
 						// saved.
-						positionCoord1 = nAM2oamfLn.Single<PositionCoord>(position => (position.selectName == plateName));
+						positionCoord1 = positionCoords.Single<PositionCoord>(position => (position.selectName == plateName));
 						if (rbPos1.IsChecked.HasValue && (bool)rbPos1.IsChecked)
 						{
 							posClass = positionCoord1.Points["RPoint1"];

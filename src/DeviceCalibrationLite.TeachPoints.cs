@@ -73,7 +73,7 @@ namespace DriverTest.UIView
 
             // Single throws unless exactly one entry has PosName "Grab", so a missing or
             // duplicated "Grab" entry stops the load before any point is touched.
-            var info = nAM2oamfLn.Single(t => t.PosName == "Grab");
+            var info = positionCoords.Single(t => t.PosName == "Grab");
 
             if (rbPos1.IsChecked == true)
             {
@@ -174,7 +174,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            var info = nAM2oamfLn.Single(t => t.PosName == "Grab");
+            var info = positionCoords.Single(t => t.PosName == "Grab");
 
             // A text box that does not parse as a number throws inside this block before the point
             // is changed, so the save at the end is skipped and the error is shown.
