@@ -160,7 +160,7 @@ namespace DriverTest.UIView
                 AlarmCodeType[] alarmCodes = null;
                 // Detection result alone decides OK or SystemError; Abort is never set here, so
                 // that message branch is not reached from this method.
-                var detectFlag = ODG2fXrhhl.SOPALiqDet(ref alarmCodes, axisNames2, 100, 10, false, detectFuncs);
+                var detectFlag = tipsComp.SOPALiqDet(ref alarmCodes, axisNames2, 100, 10, false, detectFuncs);
                 result.Result = detectFlag ? ResultType.OK : ResultType.SystemError;
             }
             catch (Exception ex)
@@ -279,7 +279,7 @@ namespace DriverTest.UIView
 
         private async void CAL_BEAMNoCovered_Click(object sender, RoutedEventArgs e)
         {
-            var re = await ODG2fXrhhl.F_BeamNoCovered();
+            var re = await tipsComp.F_BeamNoCovered();
             // A dialog is shown only on failure, so the success branch of the message text is
             // never used.
             if (!re)

@@ -26,7 +26,7 @@ namespace DriverTest.UIView
     {
         #region 成员变量
         /// <summary>The decompiled pieces' names of the components, the taught positions and the channel.</summary>
-        TipsComp ODG2fXrhhl { get => tips; set => tips = value; }
+        TipsComp tipsComp { get => tips; set => tips = value; }
         GrippersComp fOa2XGCMOl { get => gripper; set => gripper = value; }
         AxesComp rBY2Jbotao { get => Axes; set => Axes = value; }
         /// <summary>The arm, lift and move pieces' names of the same axes component.</summary>
@@ -132,7 +132,7 @@ namespace DriverTest.UIView
         /// </summary>
         private void OpenAxisZSensor(string axisName)
         {
-            ODG2fXrhhl.OpenZSensor(axisName);
+            tipsComp.OpenZSensor(axisName);
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace DriverTest.UIView
             foreach (int id in channelIds)
             {
                 bool mounted = false;
-                state &= ODG2fXrhhl.CheckTipMound("P" + id, ref mounted);
+                state &= tipsComp.CheckTipMound("P" + id, ref mounted);
                 if (!mounted)
                 {
                     failedCount++;

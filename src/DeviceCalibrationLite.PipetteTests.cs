@@ -106,7 +106,7 @@ using DataRWDalDrive;
             // empty box is caught above.
             var volume = float.Parse(this.txtLiquidVolume.Text);
             var alarmCode = default(AlarmCodeType);
-            var success = ODG2fXrhhl.Aspirate(ref alarmCode, axisSet.P, volume, false, true);
+            var success = tipsComp.Aspirate(ref alarmCode, axisSet.P, volume, false, true);
             if (success)
             {
                 Log.Info("取头点吸液");
@@ -132,7 +132,7 @@ using DataRWDalDrive;
             // float.Parse uses the current culture and throws on text that is not a number.
             var volume = float.Parse(this.txtLiquidVolume.Text);
             var alarmCode = default(AlarmCodeType);
-            var success = ODG2fXrhhl.Dispense(ref alarmCode, axisSet.P, volume, 0f, false);
+            var success = tipsComp.Dispense(ref alarmCode, axisSet.P, volume, 0f, false);
             if (success)
             {
                 Log.Info("取头点吐液");
@@ -147,8 +147,8 @@ using DataRWDalDrive;
         {
             var axisSet = (AxisSet)rBY2Jbotao[this.head.SelectedIndex + 1];
             var mounted = false;
-            var opened = ODG2fXrhhl.OpenZSensor(axisSet.P);
-            var checkedOk = ODG2fXrhhl.CheckTipMound(axisSet.P, false, ref mounted);
+            var opened = tipsComp.OpenZSensor(axisSet.P);
+            var checkedOk = tipsComp.CheckTipMound(axisSet.P, false, ref mounted);
             // All three must be true: the sensor opened, the check call succeeded, and a tip was
             // reported mounted. The non-short-circuit & has no effect here because both calls have
             // already run.
@@ -166,7 +166,7 @@ using DataRWDalDrive;
         {
             var axisSet = (AxisSet)rBY2Jbotao[this.head.SelectedIndex + 1];
             var mounted = false;
-            var checkedOk = ODG2fXrhhl.CheckTipMound(axisSet.P, ref mounted);
+            var checkedOk = tipsComp.CheckTipMound(axisSet.P, ref mounted);
             // Success needs both the call result and the mounted flag to be true.
             if (checkedOk & mounted)
             {
@@ -181,9 +181,9 @@ using DataRWDalDrive;
         private async void Btn_CheckTipClick1(object sender, RoutedEventArgs e)
         {
             var axisSet = (AxisSet)rBY2Jbotao[this.head.SelectedIndex + 1];
-            var opened = ODG2fXrhhl.OpenZSensor(axisSet.P);
+            var opened = tipsComp.OpenZSensor(axisSet.P);
             // The last out value is the change amount that is written to the log in both outcomes.
-            var found = await ODG2fXrhhl.CheckTipOffSearch(axisSet.P, false, out _, out var flag);
+            var found = await tipsComp.CheckTipOffSearch(axisSet.P, false, out _, out var flag);
             if (opened & found)
             {
                 Log.Info($"点{axisSet}体积检查变化量:{flag},结果符合预期.");
@@ -234,7 +234,7 @@ using DataRWDalDrive;
             var thresholdText = LiquidThreshold.Text;
             var threshold2Text = LiquidThreshold2.Text;
 
-            await WorkFlowCore.CalibrateZ(this.ODG2fXrhhl, this.rBY2Jbotao, this.kDPwRnDB4n, this.head.SelectedIndex + 1, stepsText, thresholdText, threshold2Text);
+            await WorkFlowCore.CalibrateZ(this.tipsComp, this.rBY2Jbotao, this.kDPwRnDB4n, this.head.SelectedIndex + 1, stepsText, thresholdText, threshold2Text);
         }
 
 
