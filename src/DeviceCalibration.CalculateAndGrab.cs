@@ -37,7 +37,7 @@ namespace DriverTest.UIView
                 return;
             }
             // 获取孔板对象
-            var posCoord = AxgWxlLniA.Single(IsSelectedPlate);
+            var posCoord = positionCoords.Single(IsSelectedPlate);
             try
             {
                 // 获取选中孔位对应的坐标信息
@@ -114,7 +114,7 @@ namespace DriverTest.UIView
                         int plateNo = i * MethodAction.Instance.BoardColumnCount + j + 1;
                         // Single throws if any plate is absent or duplicated; the catch below
                         // then drops the whole save, so nothing is persisted.
-                        var platePosCoord = AxgWxlLniA.Single(_posCoord => _posCoord.PositionIndex == plateNo);
+                        var platePosCoord = positionCoords.Single(_posCoord => _posCoord.PositionIndex == plateNo);
                         Point3D holePosCoord;
                         // Only the grip position chosen by the radio buttons is rewritten; the
                         // other grip positions of each plate stay as they were.
@@ -202,7 +202,7 @@ namespace DriverTest.UIView
                         (kvCWc13kJU.Axs[key] as Axis).SetEnable(true);
                     }
                 });
-                Common.PositionCoord gripperCoord = AxgWxlLniA.Single(_posCoord => _posCoord.LPosID == "夹手角度");
+                Common.PositionCoord gripperCoord = positionCoords.Single(_posCoord => _posCoord.LPosID == "夹手角度");
                 // ARM1 uses gripper LGripper011; any other selection uses LGripper021.
                 var _temp = kvCWc13kJU.Grippers[(idArmComboBox.SelectedItem as string) == "ARM1" ? "LGripper011" : "LGripper021"] as LGripper;
                 (_temp.MoveArmAob as Axis).Mod_Delta(gripperCoord.Points["摆动角"].X);

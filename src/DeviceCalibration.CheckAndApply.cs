@@ -82,7 +82,7 @@ namespace DriverTest.UIView
                     plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
                 }
                 // Single throws if no PositionCoord, or more than one, has this plate number.
-                PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
+                PositionCoord coord = positionCoords.Single(C => C.PositionIndex == plateNo);
                 Point3D posA = CreateTouchPoint(coord, plateNo);
                 result = PipeTouchMove(moveA, posA, null, null, this.idArmComboBox.SelectedIndex + 1, MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
                 return result;
@@ -95,7 +95,7 @@ namespace DriverTest.UIView
                 if (this.idArmComboBox.SelectedIndex < 2)
                 {
                     string moveA = string.Format("Plate{0}", plateNo);
-                    PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
+                    PositionCoord coord = positionCoords.Single(C => C.PositionIndex == plateNo);
                     Point3D posA = CreateTouchPoint(coord, plateNo);
                     result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
                 }
@@ -106,7 +106,7 @@ namespace DriverTest.UIView
                     {
                         plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
                     }
-                    PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
+                    PositionCoord coord = positionCoords.Single(C => C.PositionIndex == plateNo);
                     Point3D posA = CreatePoint(coord, @"Pos1");
                     result = TeachingMove(moveA, posA, this.idArmComboBox.SelectedIndex + 1, 1);
                 }
@@ -118,7 +118,7 @@ namespace DriverTest.UIView
             if (this.idArmComboBox.SelectedIndex == 0)
             {
                 string moveA = string.Format("Plate{0}", plateNo);
-                PositionCoord coord = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
+                PositionCoord coord = positionCoords.Single(C => C.PositionIndex == plateNo);
                 Point3D posA = CreateTouchPoint(coord, plateNo);
                 result = PipeTouchMove(moveA, posA, null, null, MethodAction.Instance.ArmIds[this.idArmComboBox.SelectedIndex], MethodAction.Instance.PipeTouchSpeed, MethodAction.Instance.PipeTouchAcc, 14.4f, 11.25f);
                 return result;
@@ -129,7 +129,7 @@ namespace DriverTest.UIView
             {
                 plateNo = MethodAction.Instance.ReplacePlateNo[plateNo];
             }
-            PositionCoord position = AxgWxlLniA.Single(C => C.PositionIndex == plateNo);
+            PositionCoord position = positionCoords.Single(C => C.PositionIndex == plateNo);
 
             // num passes the selected point's index, 1 to 4, to TeachingMove.
             int num = 1;

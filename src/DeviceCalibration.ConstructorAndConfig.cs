@@ -27,7 +27,7 @@ namespace DriverTest.UIView
                 "Plate",
                 "Position"
             };
-            UsCWeIhwTk = new List<string>()
+            armItems = new List<string>()
             {
                 "Standard Microwell Plate",
                 "Standard Deepwell Plate",
@@ -56,7 +56,7 @@ namespace DriverTest.UIView
                         "No5",
                         "No6",
                     };
-            AxgWxlLniA = new List<DriverTest.UIView.Common.PositionCoord>();
+            positionCoords = new List<DriverTest.UIView.Common.PositionCoord>();
             // The config is a single file named MagazineConfig beside the executable, not a
             // folder.
             plateConfigFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MagazineConfig");
@@ -98,13 +98,13 @@ namespace DriverTest.UIView
                 if (fileExists)
                 {
                     var json = File.ReadAllText(plateConfigFile);
-                    AxgWxlLniA = Newtonsoft.Json.JsonConvert.DeserializeObject<List<DriverTest.UIView.Common.PositionCoord>>(json)
+                    positionCoords = Newtonsoft.Json.JsonConvert.DeserializeObject<List<DriverTest.UIView.Common.PositionCoord>>(json)
                         ?? new List<DriverTest.UIView.Common.PositionCoord>();
                 }
 
                 // A missing file, an empty file or JSON that deserializes to null all end here
                 // with an empty list, so a fresh table is built.
-                var isEmpty = AxgWxlLniA.Count == 0;
+                var isEmpty = positionCoords.Count == 0;
                 if (isEmpty)
                 {
                     // Builds DeviceCount × PlateCount slots, e.g. 2 devices and 6 plates give 12
@@ -128,7 +128,7 @@ namespace DriverTest.UIView
                             posCoor.Points.Add("Pos3", new DriverLibrary.Point3D(0, 0, 0, 0));
                             posCoor.Points.Add("Zero", new DriverLibrary.Point3D(0, 0, 0, 0));
 
-                            AxgWxlLniA.Add(posCoor);
+                            positionCoords.Add(posCoor);
                         }
                     }
 
@@ -136,7 +136,7 @@ namespace DriverTest.UIView
                     // still reports false.
                     success = SavePlateConfig();
                 }
-                else if (AxgWxlLniA.Count(a => a.Type == "MagazineConfig") != MethodAction.Instance.DeviceCount * MethodAction.Instance.PlateCount)
+                else if (positionCoords.Count(a => a.Type == "MagazineConfig") != MethodAction.Instance.DeviceCount * MethodAction.Instance.PlateCount)
                 {
                     for (int i = 1; i <= MethodAction.Instance.DeviceCount; i++)
                     {
@@ -146,7 +146,7 @@ namespace DriverTest.UIView
 
                             // A slot is identified by the pair of name and column, so the same
                             // "PlateN" name can appear once per device column.
-                            var posCoor = AxgWxlLniA.FirstOrDefault(a => a.Name == posName && a.PositionColumn == i);
+                            var posCoor = positionCoords.FirstOrDefault(a => a.Name == posName && a.PositionColumn == i);
                             if (posCoor == null)
                             {
                                 posCoor = new DriverTest.UIView.Common.PositionCoord();
@@ -160,7 +160,7 @@ namespace DriverTest.UIView
                                 posCoor.Points.Add("Pos3", new DriverLibrary.Point3D(0, 0, 0, 0));
                                 posCoor.Points.Add("Zero", new DriverLibrary.Point3D(0, 0, 0, 0));
 
-                                AxgWxlLniA.Add(posCoor);
+                                positionCoords.Add(posCoor);
                             }
                         }
                     }
@@ -175,12 +175,12 @@ namespace DriverTest.UIView
 
                 // The gripper angle calibration reads its swing angles from the entry "夹手角度";
                 // a table without it gets one at zero.
-                if (!AxgWxlLniA.Any(a => a.LPosID == "夹手角度"))
+                if (!positionCoords.Any(a => a.LPosID == "夹手角度"))
                 {
                     var angleCoor = new DriverTest.UIView.Common.PositionCoord();
                     angleCoor.LPosID = "夹手角度";
                     angleCoor.Points.Add("摆动角", new DriverLibrary.Point3D(0, 0, 0, 0));
-                    AxgWxlLniA.Add(angleCoor);
+                    positionCoords.Add(angleCoor);
                     success &= SavePlateConfig();
                 }
             }
@@ -203,7 +203,7 @@ namespace DriverTest.UIView
             {
                 // Writes the whole list, overwriting the file each time; the same path is read
                 // back by LoadPlateConfig.
-                var okSaveFile = JsonConvert.SerializeObject(AxgWxlLniA, Formatting.Indented);
+                var okSaveFile = JsonConvert.SerializeObject(positionCoords, Formatting.Indented);
                 File.WriteAllText(plateConfigFile, okSaveFile);
 
                 return true;

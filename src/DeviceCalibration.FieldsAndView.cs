@@ -53,12 +53,12 @@ namespace DriverTest.UIView
         /// Item sources for the selection lists. They are null until filled, so any code that walks
         /// them must expect null.
         /// </summary>
-        List<string> UsCWeIhwTk = null;
+        List<string> armItems = null;
         List<string> headNames = null;
         List<string> channelNames = null;
         List<string> jogMoveSteps = null;
         List<string> tipTestTypes = null;
-        List<PositionCoord> AxgWxlLniA = null;
+        List<PositionCoord> positionCoords = null;
 
         #endregion
 

@@ -117,12 +117,12 @@ namespace DriverTest.UIView
                     break;
                 case ModelType.ASSAY:
                     headNames = new List<string> { "模拟器", "轴组" };
-                    UsCWeIhwTk = new List<string> { "模拟器", "实机", "dispTip1000+" };
+                    armItems = new List<string> { "模拟器", "实机", "dispTip1000+" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.Pip3D:
                     headNames = new List<string> { "模拟器" };
-                    UsCWeIhwTk = new List<string> { "模拟器", "实机" };
+                    armItems = new List<string> { "模拟器", "实机" };
                     // Channel choices run from 1 to TipsAll; this reads TipsAll from the "Tips"
                     // component fetched above, so that component must be registered for this
                     // model.
@@ -131,22 +131,22 @@ namespace DriverTest.UIView
                     break;
                 case ModelType.UltraPure9600:
                     headNames = new List<string> { "模拟器" };
-                    UsCWeIhwTk = new List<string> { "模拟器", "实机" };
+                    armItems = new List<string> { "模拟器", "实机" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.TestModule:
                     headNames = new List<string> { "模拟器" };
-                    UsCWeIhwTk = new List<string> { "模拟器", "实机" };
+                    armItems = new List<string> { "模拟器", "实机" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.NAAT:
                     headNames = new List<string> { "模拟器" };
-                    UsCWeIhwTk = new List<string> { "模拟器" };
+                    armItems = new List<string> { "模拟器" };
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
                 case ModelType.EquipCali:
                     headNames = new List<string> { "模拟器" };
-                    UsCWeIhwTk = new List<string> { "模拟器", "实机" };
+                    armItems = new List<string> { "模拟器", "实机" };
                     channelNames = Enumerable.Range(1, zNbWrYowfP.TipsAll).Select(p => p.ToString()).ToList();
                     listViewItemCollection.ForEach(itme => itme.IsEnabled = false);
                     break;
@@ -154,8 +154,8 @@ namespace DriverTest.UIView
                     break;
             }
 
-            idArmComboBox.ItemsSource = UsCWeIhwTk;
-            if (UsCWeIhwTk.Count > 0)
+            idArmComboBox.ItemsSource = armItems;
+            if (armItems.Count > 0)
             {
                 idArmComboBox.SelectedIndex = 0;
             }

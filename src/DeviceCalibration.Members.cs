@@ -34,7 +34,7 @@ namespace DriverTest.UIView
         /// <summary>The storage slots by number, each at the first position taught for it (Pos1 of
         /// its plate entry on the first device), the bed they are on (0 upper) and the record the
         /// last slot move names.</summary>
-        Dictionary<int, Point3D> Dic => AxgWxlLniA.Where(coord => coord.PositionColumn == 1).ToDictionary(coord => coord.PositionIndex, coord => coord.Points["Pos1"]);
+        Dictionary<int, Point3D> Dic => positionCoords.Where(coord => coord.PositionColumn == 1).ToDictionary(coord => coord.PositionIndex, coord => coord.Points["Pos1"]);
         int WarehousePos;
         string recordFileName;
 

@@ -89,7 +89,7 @@ namespace DriverTest.UIView
             }
 
             // Single throws unless exactly one entry is the chosen plate.
-            var dev = AxgWxlLniA.Single(IsSelectedPlate);
+            var dev = positionCoords.Single(IsSelectedPlate);
             bool singleArmModel = model == ModelType.CP240 || model == ModelType.CP340
                 || model == ModelType.CP246 || model == ModelType.CP346;
             // Must match the label thresholds above. An arm whose positions carry the Left/Right,

@@ -84,7 +84,7 @@ namespace DriverTest.UIView
                     return;
                 }
                 // Single throws if no plate entry, or more than one, is the chosen plate.
-                var coord = AxgWxlLniA.Single(IsSelectedPlate);
+                var coord = positionCoords.Single(IsSelectedPlate);
 
                 if (rbPos1.IsChecked == true)
                 {
@@ -179,7 +179,7 @@ namespace DriverTest.UIView
                 {
                     return;
                 }
-                var coord = AxgWxlLniA.Single(IsSelectedPlate);
+                var coord = positionCoords.Single(IsSelectedPlate);
 
                 // A parse failure or a missing key jumps to the catch. Nothing is saved and the
                 // exception message is shown.
