@@ -17,44 +17,44 @@ namespace DriverTest.UIView
         /// </summary>
         public bool AxisIsMoveX2
         {
-            get => QVoh5sPysX;
-            set => QVoh5sPysX = value;
+            get => _axisIsMoveX2;
+            set => _axisIsMoveX2 = value;
         }
 
         public bool AxisIsMoveY1
         {
-            get => thXhL6SheW;
-            set => thXhL6SheW = value;
+            get => _axisIsMoveY1;
+            set => _axisIsMoveY1 = value;
         }
 
         public bool AxisIsMoveY2
         {
-            get => vjAh9HvPaS;
-            set => vjAh9HvPaS = value;
+            get => _axisIsMoveY2;
+            set => _axisIsMoveY2 = value;
         }
 
         public bool AxisIsMoveZ1
         {
-            get => ai7hDifkfe;
-            set => ai7hDifkfe = value;
+            get => _axisIsMoveZ1;
+            set => _axisIsMoveZ1 = value;
         }
 
         public bool AxisIsMoveZ2
         {
-            get => avXhRNhwk2;
-            set => avXhRNhwk2 = value;
+            get => _axisIsMoveZ2;
+            set => _axisIsMoveZ2 = value;
         }
 
         public bool AxisIsMoveS1
         {
-            get => AA7hdDANFB;
-            set => AA7hdDANFB = value;
+            get => _axisIsMoveS1;
+            set => _axisIsMoveS1 = value;
         }
 
         public bool AxisIsMoveS2
         {
-            get => lfbhr3sPGM;
-            set => lfbhr3sPGM = value;
+            get => _axisIsMoveS2;
+            set => _axisIsMoveS2 = value;
         }
 
         public bool AxisIsMoveGrab

@@ -42,13 +42,13 @@ namespace DriverTest.UIView
         private bool IsWaitFeedBack;
         private AutoResetEvent m_are_HX = new AutoResetEvent(false);
 
-        private bool QVoh5sPysX;
-        private bool thXhL6SheW;
-        private bool vjAh9HvPaS;
-        private bool ai7hDifkfe;
-        private bool avXhRNhwk2;
-        private bool AA7hdDANFB;
-        private bool lfbhr3sPGM;
+        private bool _axisIsMoveX2;
+        private bool _axisIsMoveY1;
+        private bool _axisIsMoveY2;
+        private bool _axisIsMoveZ1;
+        private bool _axisIsMoveZ2;
+        private bool _axisIsMoveS1;
+        private bool _axisIsMoveS2;
         private bool ArYhc9FT1p;
         private bool u5fhvJQ8FG;
         private bool PGchex2UAq;
