@@ -59,50 +59,50 @@ namespace DriverTest.UIView
 
         public bool AxisIsMoveGrab
         {
-            get => ArYhc9FT1p;
-            set => ArYhc9FT1p = value;
+            get => _axisIsMoveGrab;
+            set => _axisIsMoveGrab = value;
         }
 
         public bool AxisIsMoveGrab2
         {
-            get => u5fhvJQ8FG;
-            set => u5fhvJQ8FG = value;
+            get => _axisIsMoveGrab2;
+            set => _axisIsMoveGrab2 = value;
         }
 
         public bool AxisIsMoveGrabUD
         {
-            get => PGchex2UAq;
-            set => PGchex2UAq = value;
+            get => _axisIsMoveGrabUD;
+            set => _axisIsMoveGrabUD = value;
         }
 
         public bool AxisIsMoveGrabUD2
         {
-            get => Yfnh4INFol;
-            set => Yfnh4INFol = value;
+            get => _axisIsMoveGrabUD2;
+            set => _axisIsMoveGrabUD2 = value;
         }
 
         public bool AxisIsMoveGrabFB
         {
-            get => AoehtunaRa;
-            set => AoehtunaRa = value;
+            get => _axisIsMoveGrabFB;
+            set => _axisIsMoveGrabFB = value;
         }
 
         public bool AxisIsMoveGrabFB2
         {
-            get => GxghWbJ00p;
-            set => GxghWbJ00p = value;
+            get => _axisIsMoveGrabFB2;
+            set => _axisIsMoveGrabFB2 = value;
         }
 
         public bool AxisIsMoveGrabRotate
         {
-            get => GNqhxYiKbV;
-            set => GNqhxYiKbV = value;
+            get => _axisIsMoveGrabRotate;
+            set => _axisIsMoveGrabRotate = value;
         }
 
         public bool AxisIsMoveGrabRotate2
         {
-            get => E5Lh6FAqnS;
-            set => E5Lh6FAqnS = value;
+            get => _axisIsMoveGrabRotate2;
+            set => _axisIsMoveGrabRotate2 = value;
         }
 
         /// <summary>
@@ -110,26 +110,26 @@ namespace DriverTest.UIView
         /// </summary>
         public bool AxisIsMovePump1
         {
-            get => qyWhI7DvDV;
-            set => qyWhI7DvDV = value;
+            get => _axisIsMovePump1;
+            set => _axisIsMovePump1 = value;
         }
 
         public bool AxisIsMovePump2
         {
-            get => elThGffZPh;
-            set => elThGffZPh = value;
+            get => _axisIsMovePump2;
+            set => _axisIsMovePump2 = value;
         }
 
         public bool AxisIsMovePump3
         {
-            get => eI9hT8QdNq;
-            set => eI9hT8QdNq = value;
+            get => _axisIsMovePump3;
+            set => _axisIsMovePump3 = value;
         }
 
         public bool AxisIsMovePump4
         {
-            get => e1XhmObfaA;
-            set => e1XhmObfaA = value;
+            get => _axisIsMovePump4;
+            set => _axisIsMovePump4 = value;
         }
 
     }

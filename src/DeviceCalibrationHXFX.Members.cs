@@ -49,18 +49,18 @@ namespace DriverTest.UIView
         private bool _axisIsMoveZ2;
         private bool _axisIsMoveS1;
         private bool _axisIsMoveS2;
-        private bool ArYhc9FT1p;
-        private bool u5fhvJQ8FG;
-        private bool PGchex2UAq;
-        private bool Yfnh4INFol;
-        private bool AoehtunaRa;
-        private bool GxghWbJ00p;
-        private bool GNqhxYiKbV;
-        private bool E5Lh6FAqnS;
-        private bool qyWhI7DvDV;
-        private bool elThGffZPh;
-        private bool eI9hT8QdNq;
-        private bool e1XhmObfaA;
+        private bool _axisIsMoveGrab;
+        private bool _axisIsMoveGrab2;
+        private bool _axisIsMoveGrabUD;
+        private bool _axisIsMoveGrabUD2;
+        private bool _axisIsMoveGrabFB;
+        private bool _axisIsMoveGrabFB2;
+        private bool _axisIsMoveGrabRotate;
+        private bool _axisIsMoveGrabRotate2;
+        private bool _axisIsMovePump1;
+        private bool _axisIsMovePump2;
+        private bool _axisIsMovePump3;
+        private bool _axisIsMovePump4;
 
         /// <summary>The selected channel, counted from 1 (0 when the head has no channel).</summary>
         private int IUFhMjXDlL;
