@@ -22,7 +22,7 @@ namespace DriverTest.UIView
         private AxesComp dkurBmwqcS { get => axesComp; set => axesComp = value; }
         private TipsComp eAcr8jBqpV { get => tipsComp; set => tipsComp = value; }
         private GrippersComp I21rOOogjK { get => grippersComp; set => grippersComp = value; }
-        private List<PositionCoord> BGdrXPKZG2 { get => positionCoordinates; set => positionCoordinates = value; }
+        private List<PositionCoord> posCoords { get => positionCoordinates; set => positionCoordinates = value; }
         /// <summary>The arms' and gripper's components under the names the move-to-position and gripper pieces use.</summary>
         private AxesComp _optList => axesComp;
         private GrippersComp _bjList => grippersComp;
@@ -124,13 +124,13 @@ namespace DriverTest.UIView
         /// </summary>
         private PositionCoord PlateCoord(int plateIndex)
         {
-            return BGdrXPKZG2.Single(t => t.Describle == "Inplate" && t.index == plateIndex);
+            return posCoords.Single(t => t.Describle == "Inplate" && t.index == plateIndex);
         }
 
         /// <summary>Adds a plate's record with its points at 0 unless the teach file has it.</summary>
         private void AddPlateCoord(int plateIndex)
         {
-            if (BGdrXPKZG2.Any(t => t.Describle == "Inplate" && t.index == plateIndex))
+            if (posCoords.Any(t => t.Describle == "Inplate" && t.index == plateIndex))
             {
                 return;
             }
@@ -141,7 +141,7 @@ namespace DriverTest.UIView
                 positionCoord.Points.Add(pointName, new Point3D(0, 0, 0, 0));
             }
 
-            BGdrXPKZG2.Add(positionCoord);
+            posCoords.Add(positionCoord);
         }
 
         /// <summary>Moves one axis of the arms to a target and waits.</summary>

@@ -33,13 +33,13 @@ namespace DriverTest.UIView
                     string posCoordsContext = File.ReadAllText(teachFilePath);
                     // Replaces the whole list with the file contents; a read or parse exception
                     // makes the method return false.
-                    BGdrXPKZG2 = JsonConvert.DeserializeObject<List<PositionCoord>>(posCoordsContext) ?? new List<PositionCoord>();
+                    posCoords = JsonConvert.DeserializeObject<List<PositionCoord>>(posCoordsContext) ?? new List<PositionCoord>();
                 }
 
                 // An empty list, or a missing file with the list at its initial value, gets a full
                 // default grid: with 2 tips and 3 positions that is 6 entries, Pos1 to Pos3 for
                 // each tip.
-                if (BGdrXPKZG2.Count() == 0)
+                if (posCoords.Count() == 0)
                 {
                     for (int t = 1; t <= MethodAction.Instance.TipCount; t++)
                     {
@@ -59,7 +59,7 @@ namespace DriverTest.UIView
                             positionCoord.Points.Add("Z", new Point3D(0, 0, 0, 0));
                             positionCoord.Points.Add("R", new Point3D(0, 0, 0, 0));
 
-                            BGdrXPKZG2.Add(positionCoord);
+                            posCoords.Add(positionCoord);
                         }
                     }
 
@@ -70,7 +70,7 @@ namespace DriverTest.UIView
 
                 // Compares the total entry count with the tip count times the per-tip position
                 // count; only entries missing for a tip and position name are appended.
-                if (BGdrXPKZG2.Count() != MethodAction.Instance.TipCount * MethodAction.Instance.TipPosCount)
+                if (posCoords.Count() != MethodAction.Instance.TipCount * MethodAction.Instance.TipPosCount)
                 {
                     for (int t = 1; t <= MethodAction.Instance.TipCount; t++)
                     {
@@ -80,7 +80,7 @@ namespace DriverTest.UIView
 
                             // An entry matches by tip number and position name; the stored
                             // position number is not checked.
-                            PositionCoord coord = BGdrXPKZG2.FirstOrDefault(p => p.GetTipNumber() == t && p.GetPositionName() == posName);
+                            PositionCoord coord = posCoords.FirstOrDefault(p => p.GetTipNumber() == t && p.GetPositionName() == posName);
                             if (coord == null)
                             {
                                 var positionCoord = new PositionCoord();
@@ -94,7 +94,7 @@ namespace DriverTest.UIView
                                 positionCoord.Points.Add("Z", new Point3D(0, 0, 0, 0));
                                 positionCoord.Points.Add("R", new Point3D(0, 0, 0, 0));
 
-                                BGdrXPKZG2.Add(positionCoord);
+                                posCoords.Add(positionCoord);
                             }
                         }
                     }
@@ -118,7 +118,7 @@ namespace DriverTest.UIView
         {
             try
             {
-                string posCoordsContext = JsonConvert.SerializeObject(BGdrXPKZG2, Formatting.Indented);
+                string posCoordsContext = JsonConvert.SerializeObject(posCoords, Formatting.Indented);
 
                 File.WriteAllText(teachFilePath, posCoordsContext);
 
