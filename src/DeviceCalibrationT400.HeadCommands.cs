@@ -114,32 +114,32 @@ namespace DriverTest.UIView
             int err = 0;
             // These test handlers drive a fixed entry in AxisCollect (index 1), and stop uses the
             // same index, so stop addresses the same axis.
-            DriverLibrary.HXAxis hXAxis = tjbcuDUCMn.AxisCollect[1];
+            DriverLibrary.HXAxis hXAxis = motorDriverBus.AxisCollect[1];
             // The returned error code is stored but never checked or shown.
-            err = tjbcuDUCMn.HomeSingle(hXAxis, 60);
+            err = motorDriverBus.HomeSingle(hXAxis, 60);
         }
 
         private void OnControllerMoveAbs(object sender, RoutedEventArgs e)
         {
             int err = 0;
             float position = 90f;
-            DriverLibrary.HXAxis hXAxis = tjbcuDUCMn.AxisCollect[1];
-            err = tjbcuDUCMn.MoveAbsSingleSync(hXAxis, position);
+            DriverLibrary.HXAxis hXAxis = motorDriverBus.AxisCollect[1];
+            err = motorDriverBus.MoveAbsSingleSync(hXAxis, position);
         }
 
         private void OnControllerMoveAsync(object sender, RoutedEventArgs e)
         {
             int err = 0;
             float position = 10f;
-            DriverLibrary.HXAxis hXAxis = tjbcuDUCMn.AxisCollect[1];
-            err = tjbcuDUCMn.MoveAbsSingleAsync(hXAxis, position, 100);
+            DriverLibrary.HXAxis hXAxis = motorDriverBus.AxisCollect[1];
+            err = motorDriverBus.MoveAbsSingleAsync(hXAxis, position, 100);
         }
 
         private void OnControllerStop(object sender, RoutedEventArgs e)
         {
             int err = 0;
-            DriverLibrary.HXAxis hXAxis = tjbcuDUCMn.AxisCollect[1];
-            err = tjbcuDUCMn.StopMove(hXAxis);
+            DriverLibrary.HXAxis hXAxis = motorDriverBus.AxisCollect[1];
+            err = motorDriverBus.StopMove(hXAxis);
         }
 
         #endregion

@@ -102,7 +102,7 @@ namespace DriverTest.UIView
 
 
 
-        private HCMotorDriverBus tjbcuDUCMn = new HCMotorDriverBus();
+        private HCMotorDriverBus motorDriverBus = new HCMotorDriverBus();
         private bool isDebugMode;
 
         /// <summary>
