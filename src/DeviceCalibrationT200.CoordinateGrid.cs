@@ -17,16 +17,16 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationT200 : UserControl
     {
         /// <summary>
-        /// Builds or repairs the calibration grid in Qxv4MArAFt, then writes it back to kcE4PVTYgm.
+        /// Builds or repairs the calibration grid in Qxv4MArAFt, then writes it back to positionFilePath.
         /// Returns false on any exception, and an exception can leave the grid partly filled.
         /// </summary>
         private bool InitializationCoord()
         {
             try
             {
-                if (File.Exists(kcE4PVTYgm))
+                if (File.Exists(positionFilePath))
                 {
-                    var strData = File.ReadAllText(kcE4PVTYgm);
+                    var strData = File.ReadAllText(positionFilePath);
                     // Replaces the list with the file's contents. If the file is missing, the
                     // existing list is kept as it is.
                     Qxv4MArAFt = JsonConvert.DeserializeObject<List<PositionCoord>>(strData) ?? new List<PositionCoord>();
@@ -121,7 +121,7 @@ namespace DriverTest.UIView
             {
                 // Indented JSON in the same file that InitializationCoord reads.
                 var strData = JsonConvert.SerializeObject(Qxv4MArAFt, Newtonsoft.Json.Formatting.Indented);
-                File.WriteAllText(kcE4PVTYgm, strData);
+                File.WriteAllText(positionFilePath, strData);
                 return true;
             }
             catch (Exception ex)

@@ -28,9 +28,9 @@ namespace DriverTest.UIView
         private AxesComp axesComp => Axes;
         private GrippersComp gripAxesComp => Grippers;
 
-        /// <summary>The taught positions, read from and written to the calibration file kcE4PVTYgm.</summary>
+        /// <summary>The taught positions, read from and written to the calibration file positionFilePath.</summary>
         private List<PositionCoord> Qxv4MArAFt;
-        private string kcE4PVTYgm;
+        private string positionFilePath;
 
         /// <summary>Choices of the head, arm, channel, tip test angle and jog step selectors.</summary>
         private List<string> headItems;

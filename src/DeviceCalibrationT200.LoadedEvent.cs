@@ -27,7 +27,7 @@ namespace DriverTest.UIView
             // The configuration file name is rebuilt from the device model and, when present, its
             // version, for example model T200 with version 2 gives "Calibration_T200_2.json"; an
             // empty version drops the underscore part and gives "Calibration_T200.json".
-            kcE4PVTYgm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+            positionFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                 string.Concat("Calibration_", robotConfig.DeviceModel,
                     string.IsNullOrEmpty(robotConfig.Version) ? string.Empty : string.Concat("_", robotConfig.Version),
                     ".json"));

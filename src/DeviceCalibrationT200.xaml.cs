@@ -106,7 +106,7 @@ namespace DriverTest.UIView
 
             Qxv4MArAFt = new List<PositionCoord>();
 
-            kcE4PVTYgm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calibration.json");
+            positionFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calibration.json");
 
             this.Loaded += DeviceCalibration_Loaded;
             Dispatcher.ShutdownStarted += onDispatcherShutdownStarted;
