@@ -42,7 +42,7 @@ namespace DriverTest.UIView
 
             // MatchesSelectedPlate1 picks the path of the selected plate; Single throws if none or several
             // match, and that happens before the try block.
-            PositionCoord currentPos = Qxv4MArAFt.Single(MatchesSelectedPlate1);
+            PositionCoord currentPos = positionList.Single(MatchesSelectedPlate1);
 
             try
 
@@ -113,7 +113,7 @@ namespace DriverTest.UIView
                         // Gripper paths are numbered from 1 in slot order, group by group,
                         // matching the listview order.
                         string pathId = string.Format("PathGripper{0}", groupIndex * MethodAction.Instance.GroupPlate + plateNumorIndex + 1);
-                        currentPos = Qxv4MArAFt.Single(g => ("PathGripper" + g.ID).Equals(pathId) && Convert.ToInt32(g.ArmType) == idArmComboBox.SelectedIndex + 1);
+                        currentPos = positionList.Single(g => ("PathGripper" + g.ID).Equals(pathId) && Convert.ToInt32(g.ArmType) == idArmComboBox.SelectedIndex + 1);
 
                         if (rbPos1.IsChecked == true)
                         {

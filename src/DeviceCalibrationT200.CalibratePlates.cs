@@ -58,7 +58,7 @@ namespace DriverTest.UIView
             if (armZero)
             {
                 // Single throws unless exactly one stored coordinate of the arm has this plate number.
-                PositionCoord posCoord = Qxv4MArAFt.Single(p => p.PlateNo == plateNo && Convert.ToInt32(p.ArmType) == idArmComboBox.SelectedIndex + 1);
+                PositionCoord posCoord = positionList.Single(p => p.PlateNo == plateNo && Convert.ToInt32(p.ArmType) == idArmComboBox.SelectedIndex + 1);
                 // z is the arm's tip-touch height minus the plate height. For example, 120 and 15
                 // give z = 105. PlateHeights is indexed by plate number, not plate number minus
                 // one.
@@ -83,7 +83,7 @@ namespace DriverTest.UIView
             { // 替换板号
                 plateNo = (MethodAction.Instance.ReplacePlateNo[plateNo]);
             }
-            var pc = Qxv4MArAFt.Single(p => p.PlateNo == plateNo && Convert.ToInt32(p.ArmType) == idArmComboBox.SelectedIndex + 1);
+            var pc = positionList.Single(p => p.PlateNo == plateNo && Convert.ToInt32(p.ArmType) == idArmComboBox.SelectedIndex + 1);
             int posTypeIndex;
             string key;
             // No checked radio button means no move. In batch mode this fails the first plate and
@@ -158,7 +158,7 @@ namespace DriverTest.UIView
                 rbPos3.Content = "--";
                 rbPos4.Content = "--";
             }
-            var pc = Qxv4MArAFt.Single(MatchesSelectedPlate1);
+            var pc = positionList.Single(MatchesSelectedPlate1);
             var it = pc.Points[StringManager.POINT_ON_KEY_STATE_P1];
             tbXMovePos1.Text = Math.Round(it.X, 3).ToString();
             tbYMovePos1.Text = Math.Round(it.Y, 3).ToString();

@@ -17,7 +17,7 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationT200 : UserControl
     {
         /// <summary>
-        /// Builds or repairs the calibration grid in Qxv4MArAFt, then writes it back to positionFilePath.
+        /// Builds or repairs the calibration grid in positionList, then writes it back to positionFilePath.
         /// Returns false on any exception, and an exception can leave the grid partly filled.
         /// </summary>
         private bool InitializationCoord()
@@ -29,14 +29,14 @@ namespace DriverTest.UIView
                     var strData = File.ReadAllText(positionFilePath);
                     // Replaces the list with the file's contents. If the file is missing, the
                     // existing list is kept as it is.
-                    Qxv4MArAFt = JsonConvert.DeserializeObject<List<PositionCoord>>(strData) ?? new List<PositionCoord>();
+                    positionList = JsonConvert.DeserializeObject<List<PositionCoord>>(strData) ?? new List<PositionCoord>();
                 }
 
                 // An empty grid gets one entry per row and column. For example, 3 rows by 4
                 // columns gives 12 entries, each with U from "-1" to "-4" and four zeroed points.
                 // A row is an arm and a column a plate: each entry names its plate as the plate
                 // list, the teach and the calibration lookups find it.
-                if (Qxv4MArAFt.Count == 0)
+                if (positionList.Count == 0)
                 {
                     for (int row = 1; row <= MethodAction.Instance.UnitRow; row++)
                     {
@@ -59,7 +59,7 @@ namespace DriverTest.UIView
                             position.Points.Add(StringManager.POINT_ON_KEY_STATE_Z1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
                             position.Points.Add(StringManager.POINT_ON_KEY_STATE_P2, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
                             position.Points.Add(StringManager.POINT_ON_KEY_STATE_Z2, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
-                            Qxv4MArAFt.Add(position);
+                            positionList.Add(position);
                         }
                     }
 
@@ -68,7 +68,7 @@ namespace DriverTest.UIView
 
                 // A list whose count equals UnitRow times UnitColumn is complete: it skips the gap
                 // fill and is not saved.
-                var isON = Qxv4MArAFt.Count != MethodAction.Instance.UnitRow * MethodAction.Instance.UnitColumn;
+                var isON = positionList.Count != MethodAction.Instance.UnitRow * MethodAction.Instance.UnitColumn;
                 if (isON)
                 {
                     for (int row = 1; row <= MethodAction.Instance.UnitRow; row++)
@@ -79,7 +79,7 @@ namespace DriverTest.UIView
                             // An existing entry is matched on Y and U only, and X is not checked.
                             // Each entry the loops add is appended to the list, so a later pass
                             // finds it.
-                            PositionCoord coord = Qxv4MArAFt.FirstOrDefault(cen => cen.Y == row && cen.U == Uindex);
+                            PositionCoord coord = positionList.FirstOrDefault(cen => cen.Y == row && cen.U == Uindex);
                             if (coord == null)
                             {
                                 coord = new PositionCoord()
@@ -98,7 +98,7 @@ namespace DriverTest.UIView
                                 coord.Points.Add(StringManager.POINT_ON_KEY_STATE_Z1, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
                                 coord.Points.Add(StringManager.POINT_ON_KEY_STATE_P2, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
                                 coord.Points.Add(StringManager.POINT_ON_KEY_STATE_Z2, new Point3D(0.0F, 0.0F, 0.0F, 0.0F));
-                                Qxv4MArAFt.Add(coord);
+                                positionList.Add(coord);
                             }
                         }
                     }
@@ -120,7 +120,7 @@ namespace DriverTest.UIView
             try
             {
                 // Indented JSON in the same file that InitializationCoord reads.
-                var strData = JsonConvert.SerializeObject(Qxv4MArAFt, Newtonsoft.Json.Formatting.Indented);
+                var strData = JsonConvert.SerializeObject(positionList, Newtonsoft.Json.Formatting.Indented);
                 File.WriteAllText(positionFilePath, strData);
                 return true;
             }

@@ -29,7 +29,7 @@ namespace DriverTest.UIView
         private GrippersComp gripAxesComp => Grippers;
 
         /// <summary>The taught positions, read from and written to the calibration file positionFilePath.</summary>
-        private List<PositionCoord> Qxv4MArAFt;
+        private List<PositionCoord> positionList;
         private string positionFilePath;
 
         /// <summary>Choices of the head, arm, channel, tip test angle and jog step selectors.</summary>

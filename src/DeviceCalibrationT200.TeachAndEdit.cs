@@ -69,7 +69,7 @@ namespace DriverTest.UIView
             // The entry of the selected arm and plate, as the other teach jobs find it; Single
             // throws if there is no match or more than one, and this handler has no try/catch
             // around it.
-            var coord = Qxv4MArAFt.Single(MatchesSelectedPlate1);
+            var coord = positionList.Single(MatchesSelectedPlate1);
             if (rbPos1.IsChecked == true)
             {
                 DriverLibrary.Point3D point = coord.Points[@lan.gY0XLtGFv0[1678]];
@@ -167,7 +167,7 @@ namespace DriverTest.UIView
                 return;
             }
 
-            var coord = Qxv4MArAFt.Single(MatchesSelectedPlate1);
+            var coord = positionList.Single(MatchesSelectedPlate1);
             try
             {
                 if (rbPos1.IsChecked == true)

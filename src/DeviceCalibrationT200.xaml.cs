@@ -104,7 +104,7 @@ namespace DriverTest.UIView
 
             plateCollection = new ObservableCollection<string>();
 
-            Qxv4MArAFt = new List<PositionCoord>();
+            positionList = new List<PositionCoord>();
 
             positionFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calibration.json");
 
