@@ -133,7 +133,7 @@ namespace DriverTest.UIView
                     }
 
                     HXAxis grpXAx = axisDriver.Axes.First(o => o.Name == set.Axes[0]);
-                    float orgaGrp3Xx = Calibration_GetAxisPos_Act(grpXAx);
+                    float oldGrpXPos = Calibration_GetAxisPos_Act(grpXAx);
 
                     // The gripper name is also used as an axis name: its R axis is looked up below
                     // by the same string.
@@ -158,7 +158,7 @@ namespace DriverTest.UIView
                         }
 
                         // 抓手回到母料框
-                        if (Math.Abs(orgaGrp3Xx - grp.GetHomeXPos()) > 0.01)
+                        if (Math.Abs(oldGrpXPos - grp.GetHomeXPos()) > 0.01)
                         {
                             // Home is reached before the work move, so the gripper always goes out
                             // from the same start position.
