@@ -37,12 +37,12 @@ namespace DriverTest.UIView
                 {
                     string json = File.ReadAllText(taughtPositionsFile);
                     // Deserializing an empty file yields null, which gives an empty list.
-                    ACdUZCE9Eq = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
+                    coordList = JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>();
                 }
 
                 // If the file is absent, the list keeps whatever it held before this call; when
                 // that is empty, a full grid of axes times positions is built.
-                if (ACdUZCE9Eq.Count == 0)
+                if (coordList.Count == 0)
                 {
                     for (int axisNumber = 1; axisNumber <= MethodAction.Instance.CheckDeviceAxesCount(); axisNumber++)
                     {
@@ -72,7 +72,7 @@ namespace DriverTest.UIView
                             positionCoord.Points.Add("Pos3", new Point3D(0, 0, 0, 0));
                             positionCoord.Points.Add("Pos4", new Point3D(0, 0, 0, 0));
 
-                            ACdUZCE9Eq.Add(positionCoord);
+                            coordList.Add(positionCoord);
                         }
                     }
 
@@ -84,7 +84,7 @@ namespace DriverTest.UIView
                 // The whole list is compared with the axes times the positions of each; entries
                 // already present are kept and only missing axis/code pairs are added before
                 // saving again.
-                if (ACdUZCE9Eq.Count != MethodAction.Instance.CheckDeviceAxesCount() * MethodAction.Instance.CheckDevicePositionCount())
+                if (coordList.Count != MethodAction.Instance.CheckDeviceAxesCount() * MethodAction.Instance.CheckDevicePositionCount())
                 {
                     for (int axisNumber = 1; axisNumber <= MethodAction.Instance.CheckDeviceAxesCount(); axisNumber++)
                     {
@@ -92,7 +92,7 @@ namespace DriverTest.UIView
                         {
                             string code = "H" + index;
 
-                            PositionCoord axesToSet = ACdUZCE9Eq.FirstOrDefault(x => x.AxisNumber == axisNumber && x.Code == code);
+                            PositionCoord axesToSet = coordList.FirstOrDefault(x => x.AxisNumber == axisNumber && x.Code == code);
 
                             if (axesToSet == null)
                             {
@@ -115,7 +115,7 @@ namespace DriverTest.UIView
                                 axesToSet.Points.Add("Pos3", new Point3D(0, 0, 0, 0));
                                 axesToSet.Points.Add("Pos4", new Point3D(0, 0, 0, 0));
 
-                                ACdUZCE9Eq.Add(axesToSet);
+                                coordList.Add(axesToSet);
                             }
                         }
                     }
@@ -143,7 +143,7 @@ namespace DriverTest.UIView
         {
             try
             {
-                string json = JsonConvert.SerializeObject(ACdUZCE9Eq, Newtonsoft.Json.Formatting.Indented);
+                string json = JsonConvert.SerializeObject(coordList, Newtonsoft.Json.Formatting.Indented);
                 // The whole file is overwritten with the current list each time.
                 File.WriteAllText(taughtPositionsFile, json);
                 return true;

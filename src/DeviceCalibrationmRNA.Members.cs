@@ -29,7 +29,7 @@ namespace DriverTest.UIView
         private AxesComp axisGroup => axesComp;
         private GrippersComp gripperGroup => grippersComp;
         private TipsComp tipDriver => tipsComp;
-        private List<PositionCoord> ACdUZCE9Eq { get => positionCoords; set => positionCoords = value; }
+        private List<PositionCoord> coordList { get => positionCoords; set => positionCoords = value; }
         /// <summary>The file of the taught positions.</summary>
         private string taughtPositionsFile => dataFilePath;
         private Dispatcher dispatcher => Dispatcher;
@@ -114,10 +114,10 @@ namespace DriverTest.UIView
         {
             foreach (PositionCoord entry in JsonConvert.DeserializeObject<List<PositionCoord>>(json) ?? new List<PositionCoord>())
             {
-                PositionCoord taught = ACdUZCE9Eq.FirstOrDefault(p => p.Name == entry.Name && p.AreaName == entry.AreaName);
+                PositionCoord taught = coordList.FirstOrDefault(p => p.Name == entry.Name && p.AreaName == entry.AreaName);
                 if (taught == null)
                 {
-                    ACdUZCE9Eq.Add(entry);
+                    coordList.Add(entry);
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace DriverTest.UIView
         /// <summary>Whether plate number plateNo (1-based) has positions and each has a taught (not zero) point.</summary>
         private bool CheckPosition(int plateNo)
         {
-            var plate = ACdUZCE9Eq.FindAll(p => p.PlateNo == plateNo);
+            var plate = coordList.FindAll(p => p.PlateNo == plateNo);
             return plate.Count > 0 && plate.All(p => p.Points.Values.Any(pt => pt.X != 0f || pt.Y != 0f || pt.Z != 0f));
         }
 
@@ -148,14 +148,14 @@ namespace DriverTest.UIView
             for (int index = 1; index <= MethodAction.Instance.GridAmountTipsPerColumn * MethodAction.Instance.GridAmountTipsPerRow; index++)
             {
                 string name = string.Format("tipADEmRNAColumn12_{0}", index);
-                if (!ACdUZCE9Eq.Any(p => p.Name == name))
+                if (!coordList.Any(p => p.Name == name))
                 {
                     var cell = new PositionCoord { Name = name, 行 = -1, 列 = -1 };
                     for (int pos = 1; pos <= 4; pos++)
                     {
                         cell.Points.Add("Pos" + pos, new Point3D(0f, 0f, 0f, 0f));
                     }
-                    ACdUZCE9Eq.Add(cell);
+                    coordList.Add(cell);
                 }
             }
         }
@@ -176,7 +176,7 @@ namespace DriverTest.UIView
         private void InitPlateItem(ListViewItem item)
         {
             string name = item.Content?.ToString();
-            item.FontWeight = ACdUZCE9Eq.Any(p => p.Name == name) ? FontWeights.Bold : FontWeights.Normal;
+            item.FontWeight = coordList.Any(p => p.Name == name) ? FontWeights.Bold : FontWeights.Normal;
         }
 
         /// <summary>A position of the selected plate.</summary>

@@ -90,7 +90,7 @@ namespace DriverTest.UIView
 
             tbPlate.Text = listviewPlate.SelectedItem.ToString();
             //加载当前标定物的区域
-            cmbArea.ItemsSource = ACdUZCE9Eq.FindAll(IsAreaOfSelectedPlate).Select(p => p.AreaName);
+            cmbArea.ItemsSource = coordList.FindAll(IsAreaOfSelectedPlate).Select(p => p.AreaName);
             // Select the first area so FindPosition has an area to show. With no areas the
             // selection stays empty.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)
@@ -145,7 +145,7 @@ namespace DriverTest.UIView
 
             // Single throws unless exactly one entry matches the selected plate and area, so
             // duplicate or missing area entries abort the click.
-            PositionCoord coord = ACdUZCE9Eq.Single(IsSelectedCoord);
+            PositionCoord coord = coordList.Single(IsSelectedCoord);
             Point3D point;
 
             #region 赋值卡爪坐标

@@ -25,11 +25,11 @@ namespace DriverTest.UIView
             if (idArmComboBox.SelectedIndex == 0)
             {
                 string plateName = $"{plateNo}_1";
-                int[] wellFirstRun = ACdUZCE9Eq.FindAll((PositionCoord a) => a.Name == plateName).Select((PositionCoord a) => a.WellNo).ToArray();
+                int[] wellFirstRun = coordList.FindAll((PositionCoord a) => a.Name == plateName).Select((PositionCoord a) => a.WellNo).ToArray();
 
                 for (int i = 0; i < wellFirstRun.Length; i++)
                 {
-                    PositionCoord item_yx = ACdUZCE9Eq.Single((PositionCoord a) => a.PlateNo == plateNo && a.WellNo == wellFirstRun[i]);
+                    PositionCoord item_yx = coordList.Single((PositionCoord a) => a.PlateNo == plateNo && a.WellNo == wellFirstRun[i]);
 
                     DriverLibrary.Point3D origin = new DriverLibrary.Point3D
                     {
@@ -54,7 +54,7 @@ namespace DriverTest.UIView
             }
 
             string name = $"{plateNo}_1";
-            int[] wells = ACdUZCE9Eq.FindAll((PositionCoord a) => a.Name == name).Select((PositionCoord a) => a.WellNo).ToArray();
+            int[] wells = coordList.FindAll((PositionCoord a) => a.Name == name).Select((PositionCoord a) => a.WellNo).ToArray();
 
             for (int j = 0; j < wells.Length; j++)
             {
@@ -67,7 +67,7 @@ namespace DriverTest.UIView
                 }
 
                 // Single throws if the plate has no coordinate for this well or has more than one.
-                PositionCoord coord = ACdUZCE9Eq.Single((PositionCoord a) => a.PlateNo == plateNo && a.WellNo == wells[j]);
+                PositionCoord coord = coordList.Single((PositionCoord a) => a.PlateNo == plateNo && a.WellNo == wells[j]);
 
                 int col;
                 string key;
@@ -129,7 +129,7 @@ namespace DriverTest.UIView
                 head.SelectedIndex = idArmComboBox.SelectedIndex;
             }
 
-            cmbArea.ItemsSource = ACdUZCE9Eq.FindAll(IsPlateArea).Select((PositionCoord a) => a.AreaName);
+            cmbArea.ItemsSource = coordList.FindAll(IsPlateArea).Select((PositionCoord a) => a.AreaName);
 
             // Selects the first area so the area box never stays empty after the arm changes.
             if (cmbArea.Items != null && cmbArea.Items.Count > 0)

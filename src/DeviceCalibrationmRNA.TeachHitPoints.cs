@@ -37,7 +37,7 @@ namespace DriverTest.UIView
 
             // Only the entry of the selected window (plate) and area is used; Single throws when
             // none or several match.
-            var curWinPoints = ACdUZCE9Eq.Single(IsSelectedWindowCoord);
+            var curWinPoints = coordList.Single(IsSelectedWindowCoord);
 
             try
             {
@@ -138,7 +138,7 @@ namespace DriverTest.UIView
                         // name, or Single throws and the loop stops part-way, leaving the cells
                         // already written changed and nothing saved.
                         var name = string.Format("tipADEmRNAColumn12_{0}", index);
-                        var cellPoints = ACdUZCE9Eq.Single(m => m.Name == name);
+                        var cellPoints = coordList.Single(m => m.Name == name);
 
                         Point3D cell;
                         if (rbPos1.IsChecked == true)

@@ -46,7 +46,7 @@ namespace DriverTest.UIView
             // The entry of the selected plate and area, as the calculation takes it; Single throws
             // if none or several match. The call sits outside the try block, so that exception is
             // not swallowed.
-            var item = ACdUZCE9Eq.Single(IsSelectedCoord);
+            var item = coordList.Single(IsSelectedCoord);
             try
             {
                 // The Point3D taken from the dictionary is edited field by field and never stored

@@ -157,7 +157,7 @@ namespace DriverTest.UIView
                 };
                 listviewPlate.ItemsSource = plateCollection;
                 // The default grid's entries get the plate names of this list.
-                ACdUZCE9Eq.FindAll(p => p.Name == null).ForEach(SetCoordKeys);
+                coordList.FindAll(p => p.Name == null).ForEach(SetCoordKeys);
                 AddTipCells();
                 // Selecting index 0 raises SelectionChanged, so tbPlate is filled right away.
                 listviewPlate.SelectedIndex = 0;
