@@ -226,32 +226,32 @@ public partial class DeviceCalibrationSH : UserControl
     {
         // The gripper axis handlers use AxisCollect entry 1, except the last one, which uses entry
         // 0.
-        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
+        HXAxis haxis = this.motorBus.AxisCollect[1];
         // The last argument, 60, is passed as given and carries no unit in this code.
-        RestoreZ(this.oYrqxYHKQd, haxis, 60);
+        RestoreZ(this.motorBus, haxis, 60);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void BtnTestGrabRotateMove_Click(object sender, RoutedEventArgs e)
     {
         float angle = 90f;
-        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
-        RotateFull(this.oYrqxYHKQd, haxis, angle);
+        HXAxis haxis = this.motorBus.AxisCollect[1];
+        RotateFull(this.motorBus, haxis, angle);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void BtnTestGrabGripMove_Click(object sender, RoutedEventArgs e)
     {
         float speed = 10f;
-        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[1];
+        HXAxis haxis = this.motorBus.AxisCollect[1];
         // Speed 10 is sent together with a second fixed value of 100.
-        RotateTo(this.oYrqxYHKQd, haxis, speed, 100);
+        RotateTo(this.motorBus, haxis, speed, 100);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void BtnPumpZReturnZero_Click(object sender, RoutedEventArgs e)
     {
-        HXAxis haxis = this.oYrqxYHKQd.AxisCollect[0];
-        PumpZReturnZero(this.oYrqxYHKQd, haxis);
+        HXAxis haxis = this.motorBus.AxisCollect[0];
+        PumpZReturnZero(this.motorBus, haxis);
     }
 }

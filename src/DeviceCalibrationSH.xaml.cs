@@ -168,7 +168,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// The pump and gripper motor bus of the screen's own driver board.
         /// </summary>
-        HCMotorDriverBus oYrqxYHKQd = new HCMotorDriverBus();
+        HCMotorDriverBus motorBus = new HCMotorDriverBus();
         /// <summary>
         /// Starts false, so the screen is treated as open until it is set.
         /// </summary>
