@@ -35,7 +35,7 @@ namespace DriverTest.UIView
 
             // Matches the selected plate's ID, its list row, as Teach and Edit do; Single throws
             // unless exactly one coordinate matches.
-            coord = LbopyHulU3.Single(c => c.ID == listviewPlate.SelectedIndex);
+            coord = positionCoords.Single(c => c.ID == listviewPlate.SelectedIndex);
 
             try
             {
@@ -93,7 +93,7 @@ namespace DriverTest.UIView
                         // Plate IDs are the list rows, in the same row-major order as the list
                         // view; Single throws if an ID is absent or duplicated.
                         int plateId = i * MethodAction.Instance.ColumnCount + j;
-                        PositionCoord plate = LbopyHulU3.Single(c => c.ID == plateId);
+                        PositionCoord plate = positionCoords.Single(c => c.ID == plateId);
                         // The indexer throws when a plate lacks this key; the seeded plates hold
                         // every key, and only Pos4 is also added on demand, on the selected
                         // plate.

@@ -29,7 +29,7 @@ namespace DriverTest.UIView
             JcapaFwN2p = new List<string>() { "1", "2", "3" };
             jogSteps = new List<string>() { "1", "2", "3", "4", "5" };
             tipTestTypes = new List<string>() { "101", "102", "103", "104", "105", "106" };
-            LbopyHulU3 = new List<PositionCoord>();
+            positionCoords = new List<PositionCoord>();
             Cbep0awCY9 = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceCalibration.cfg");
             Ja4pzQ1Bbl = false;
             G5Qq1fVk5L = false;

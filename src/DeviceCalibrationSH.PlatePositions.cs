@@ -61,7 +61,7 @@ namespace DriverTest.UIView
 
             // Single throws unless exactly one entry has Plated equal to the list row index, so
             // list order must match the Plated numbers.
-            PositionCoord coord = this.LbopyHulU3.Single(p => p.Plated == this.listviewPlate.SelectedIndex);
+            PositionCoord coord = this.positionCoords.Single(p => p.Plated == this.listviewPlate.SelectedIndex);
 
             this.tbXMovePos1.Text = Math.Round(coord.Points["Pos1"].X, 3).ToString();
             this.tbYMovePos1.Text = Math.Round(coord.Points["Pos1"].Y, 3).ToString();
@@ -153,7 +153,7 @@ namespace DriverTest.UIView
             if (this.idArmComboBox.SelectedIndex == 0)
             {
                 string plateNo = string.Format("P{0}", a);
-                PositionCoord coord = this.LbopyHulU3.Single(p => p.Plated == a - 1);
+                PositionCoord coord = this.positionCoords.Single(p => p.Plated == a - 1);
 
                 Point3D touchPoint = new Point3D
                 {
@@ -177,7 +177,7 @@ namespace DriverTest.UIView
             }
 
             // Plate numbers are 1-based and Plated is the list row, as in ShowPlatePositions.
-            PositionCoord platcoord = this.LbopyHulU3.Single(p => p.Plated == a - 1);
+            PositionCoord platcoord = this.positionCoords.Single(p => p.Plated == a - 1);
 
             int posIndex = 1;
             Point3D platCoordHaveJob;

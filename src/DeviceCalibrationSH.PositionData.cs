@@ -104,26 +104,26 @@ namespace DriverTest.UIView
                 if (isRoute)
                 {
                     var datas = File.ReadAllText(Cbep0awCY9);
-                    LbopyHulU3 = JsonConvert.DeserializeObject<List<PositionCoord>>(datas) ?? new List<PositionCoord>();
+                    positionCoords = JsonConvert.DeserializeObject<List<PositionCoord>>(datas) ?? new List<PositionCoord>();
                 }
 
                 // If the file is absent, the previously held list is used. A file whose content
                 // deserializes to null gives an empty list.
-                bool tpty = LbopyHulU3.Count == 0;
+                bool tpty = positionCoords.Count == 0;
                 if (tpty)
                 {
                     // One entry per plate of the list, so an empty list grows to PlateCount
                     // entries.
                     for (int i = 1; i <= MethodAction.Instance.PlateCount; i++)
                     {
-                        LbopyHulU3.Add(NewPlateCoord(i));
+                        positionCoords.Add(NewPlateCoord(i));
                     }
 
                     return SaveData();
                 }
 
                 // With 6 plates a full list holds 6 entries; a full list is kept as loaded.
-                bool wmst = LbopyHulU3.Count == MethodAction.Instance.PlateCount;
+                bool wmst = positionCoords.Count == MethodAction.Instance.PlateCount;
                 if (wmst)
                 {
                     return true;
@@ -134,10 +134,10 @@ namespace DriverTest.UIView
                     // Entries are matched by their plate row (Plated), not Index. Existing ones
                     // are kept as loaded, and missing ones are appended at the end, so the list
                     // is not sorted by plate.
-                    var lpca = LbopyHulU3.FirstOrDefault(p => p.Plated == i - 1);
+                    var lpca = positionCoords.FirstOrDefault(p => p.Plated == i - 1);
                     if (lpca != null) continue;
 
-                    LbopyHulU3.Add(NewPlateCoord(i));
+                    positionCoords.Add(NewPlateCoord(i));
                 }
 
                 return SaveData();
@@ -154,7 +154,7 @@ namespace DriverTest.UIView
         private bool SaveData() {
 
             try {
-                string data = JsonConvert.SerializeObject(LbopyHulU3, Newtonsoft.Json.Formatting.Indented);
+                string data = JsonConvert.SerializeObject(positionCoords, Newtonsoft.Json.Formatting.Indented);
                 // The whole file is rewritten. Any write error returns false instead of throwing.
                 File.WriteAllText(Cbep0awCY9, data);
                 return true;

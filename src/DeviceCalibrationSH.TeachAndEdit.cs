@@ -49,7 +49,7 @@ namespace DriverTest.UIView
             }
             // Single throws unless exactly one entry has an ID equal to the list's selected index,
             // so plate IDs must match their list positions.
-            var selPos = LbopyHulU3.Single(m => m.ID == listviewPlate.SelectedIndex);
+            var selPos = positionCoords.Single(m => m.ID == listviewPlate.SelectedIndex);
             if (rbPos1.IsChecked == true)
             {
                 Point3D p3d;
@@ -150,7 +150,7 @@ namespace DriverTest.UIView
             }
             // Single throws unless exactly one entry has an ID equal to the list's selected index.
             // This runs outside the try block, so that exception is not caught here.
-            var selPos = LbopyHulU3.Single(m => m.ID == listviewPlate.SelectedIndex);
+            var selPos = positionCoords.Single(m => m.ID == listviewPlate.SelectedIndex);
             try
             {
                 Point3D p3d;

@@ -45,7 +45,7 @@ namespace DriverTest.UIView
         private List<string> JcapaFwN2p = new List<string>();		//载入架列表
         private List<string> jogSteps = new List<string>();        //整板列表
         private List<string> tipTestTypes = new List<string>();        //散孔列表
-        private List<PositionCoord> LbopyHulU3 = new List<PositionCoord>();//坐标位置
+        private List<PositionCoord> positionCoords = new List<PositionCoord>();//坐标位置
         #endregion
         #region 变量:（2）轴ConNo与对应的轴X、Y1、Z1、S1、Y2、Z2、S2以及轴是否活动
         /// <summary>
