@@ -25,7 +25,7 @@ namespace DriverTest.UIView
             {
                 // The stop flag is checked once per pass, so after it is set, the loop can still
                 // run one more pass of polling and the 100 ms sleep.
-                while (!Ja4pzQ1Bbl)
+                while (!IsStop)
                 {
                     // Each axis group is skipped while it or its Axes list is null, so one missing
                     // group does not stop the other two.

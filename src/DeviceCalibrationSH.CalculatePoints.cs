@@ -155,7 +155,7 @@ namespace DriverTest.UIView
         {
             // Resets first so the level test starts from a known state.
             UserControl_Unloaded(null, null);
-            Ja4pzQ1Bbl = true;
+            IsStop = true;
             MethodAction.Instance.Start();
         }
     }

@@ -31,7 +31,7 @@ namespace DriverTest.UIView
             tipTestTypes = new List<string>() { "101", "102", "103", "104", "105", "106" };
             positionCoords = new List<PositionCoord>();
             Cbep0awCY9 = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceCalibration.cfg");
-            Ja4pzQ1Bbl = false;
+            IsStop = false;
             G5Qq1fVk5L = false;
             AxisPosX = 0.00f;
             AxisPosY1 = 0.00f;

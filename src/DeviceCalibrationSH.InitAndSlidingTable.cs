@@ -108,7 +108,7 @@ namespace DriverTest.UIView
             // The handler is called with null sender and args before the flag is set and motion is
             // stopped.
             UserControl_Unloaded(null, null);
-            Ja4pzQ1Bbl = true;
+            IsStop = true;
             MethodAction.Instance.Stop();
         }
 

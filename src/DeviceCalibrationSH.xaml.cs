@@ -53,7 +53,7 @@ namespace DriverTest.UIView
         /// made.
         /// </summary>
         private string Cbep0awCY9 = "";//连接的配置号码
-        private bool Ja4pzQ1Bbl;
+        private bool IsStop;
         private bool G5Qq1fVk5L;
         /// <summary>
         /// Fody adds change notification to each auto-property, so assigning a new position updates
