@@ -46,7 +46,7 @@ namespace DriverTest.UIView
 
 
                         // Invoke blocks this thread until the UI thread runs the increment.
-                        Dispatcher.Invoke(new Action(() => qqfqWEkcG7++));
+                        Dispatcher.Invoke(new Action(() => selectedChannel++));
                     }
                     catch (Exception ex)
                     {
@@ -114,8 +114,8 @@ namespace DriverTest.UIView
             {
                 case "Z1":
                     // The channel number is the tag's last character, so "Z1" gives 1; Z1 is shown
-                    // only while qqfqWEkcG7 equals 1.
-                    bool isCurrent = qqfqWEkcG7 == Convert.ToInt32(name.Substring(name.Length - 1));
+                    // only while selectedChannel equals 1.
+                    bool isCurrent = selectedChannel == Convert.ToInt32(name.Substring(name.Length - 1));
                     if (isCurrent)
                     {
                         AxisPosZ1 = e.Current;

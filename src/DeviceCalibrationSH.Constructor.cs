@@ -56,7 +56,7 @@ namespace DriverTest.UIView
             AxisIsMoveGrabUD = false;
             AxisIsMoveGrabFB = false;
             AxisIsMoveGrabRotate = false;
-            qqfqWEkcG7 = 1;
+            selectedChannel = 1;
             Tkwq6xNmg0 = false;
 
             InitializeComponent();
@@ -162,7 +162,7 @@ namespace DriverTest.UIView
             }
             // Stored as a 1-based channel number; with an empty channel list the index stays -1
             // and this yields 0.
-            qqfqWEkcG7 = channel.SelectedIndex + 1;
+            selectedChannel = channel.SelectedIndex + 1;
 
             JogMoveStep.ItemsSource = jogSteps;
             // Preselects the second step size, "2", from the five jog steps.

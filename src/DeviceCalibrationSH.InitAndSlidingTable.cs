@@ -75,7 +75,7 @@ namespace DriverTest.UIView
                 if (channel.SelectedIndex >= 0)
                 {
                     // Channels are numbered from 1, so the first list entry maps to channel 1.
-                    qqfqWEkcG7 = channel.SelectedIndex + 1;
+                    selectedChannel = channel.SelectedIndex + 1;
                 }
             };
             #endregion

@@ -164,7 +164,7 @@ namespace DriverTest.UIView
         /// <summary>
         /// Starts at zero; any count of operations builds on this value.
         /// </summary>
-        private int qqfqWEkcG7 = 0;
+        private int selectedChannel = 0;
         /// <summary>
         /// The pump and gripper motor bus of the screen's own driver board.
         /// </summary>
