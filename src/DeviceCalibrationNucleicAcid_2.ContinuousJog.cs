@@ -54,7 +54,7 @@ namespace DriverTest.UIView
                     break;
             }
 
-            EK7D4Wn2Hq = false;
+            isJogging = false;
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace DriverTest.UIView
 
             }
 
-            EK7D4Wn2Hq = false;
+            isJogging = false;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationNucleicAcid_2 : UserControl
     {
-        private void qvdLyd2w2m(object e, RoutedEventArgs o)
+        private void PauseResumeHeadAxes(object e, RoutedEventArgs o)
         {
             bool result = true;
             // Head list is zero based while axis set numbers start at 1.
@@ -74,7 +74,7 @@ namespace DriverTest.UIView
             UnregisterSignalHandler(MethodAction.Instance);
         }
 
-        private void sLS92ZQCsy(object e, SignalChangedEventArgs o)
+        private void HandleSignalChanged(object e, SignalChangedEventArgs o)
         {
         }
 
@@ -122,21 +122,21 @@ namespace DriverTest.UIView
         private void BusStepForward(object e, RoutedEventArgs o)
         {
             HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
-            naG7yd1P3iD8jVTpUl0(this.uJKDeKQeG4, index, 60);
+            OneStepForwardAxis(this.uJKDeKQeG4, index, 60);
         }
 
         private void BusMoveAbs(object e, RoutedEventArgs o)
         {
             float distance = 90f;
             HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
-            O8OoBU1iLUnoHyP7agY(this.uJKDeKQeG4, index, distance);
+            MoveAbsAxis(this.uJKDeKQeG4, index, distance);
         }
 
         private void BusLimitedHome(object e, RoutedEventArgs o)
         {
             float retractDistance = 10f;
             HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
-            mwiWW71o443uGN8v8Wi(this.uJKDeKQeG4, index, retractDistance, 100);
+            MoveLimitedHome(this.uJKDeKQeG4, index, retractDistance, 100);
         }
 
         private void BusReturnHome(object e, RoutedEventArgs o) => ReturnHome(this.uJKDeKQeG4, this.uJKDeKQeG4.AxisCollect[0]);

@@ -35,7 +35,7 @@ namespace DriverTest.UIView
         private GrippersComp gripper_comp { get => _grippersComp; set => _grippersComp = value; }
         private HCMotorDriverBus uJKDeKQeG4 => _motorDriverBus ??= new HCMotorDriverBus();
         private List<PositionCoord> CalibrationData => cok97VL9Xn;
-        private string configFilePath { get => ydA9anehYL; set => ydA9anehYL = value; }
+        private string configFilePath { get => _configFilePath; set => _configFilePath = value; }
         private int channelSelectId { get => q8ODvVn8Qe; set => q8ODvVn8Qe = value; }
 
         private void ShowInfo(string message) => thY0oxxt0Q8Tiaew63d(message);
@@ -49,19 +49,19 @@ namespace DriverTest.UIView
         private void StopAll_Click(object sender, RoutedEventArgs e) => StopAllAxes(sender, e);
         private void ReleaseMethodAction(MethodAction action) => UnregisterSignalHandler(action);
         private void RefreshStatusLoop() => ThreadCb();
-        private void OnSignalChanged(object sender, SignalChangedEventArgs e) => sLS92ZQCsy(sender, e);
+        private void OnSignalChanged(object sender, SignalChangedEventArgs e) => HandleSignalChanged(sender, e);
         private void RefreshPosition() => RefreshPlatePositions();
-        private void eSSL7Sy6eO() => RefreshPlatePositions();
+        private void RefreshTaughtPositions() => RefreshPlatePositions();
         private void cmbArea_SelectionChanged(object sender, SelectionChangedEventArgs e) => ComboBox_SelectionChanged(sender, e);
         private void idArmComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e) => IdArmComboBox_SelectionChanged(sender, e);
 
         #endregion
 
-        /// <summary>The taught positions, read from and saved to ydA9anehYL.</summary>
+        /// <summary>The taught positions, read from and saved to _configFilePath.</summary>
         private List<PositionCoord> cok97VL9Xn = new List<PositionCoord>();
 
         /// <summary>The file of the taught positions: CalibrationConfig_(model).json.</summary>
-        private string ydA9anehYL;
+        private string _configFilePath;
 
         /// <summary>The selected channel, from 1.</summary>
         private int q8ODvVn8Qe = 1;
@@ -70,7 +70,7 @@ namespace DriverTest.UIView
         private bool UuT9gKqpZS;
 
         /// <summary>Set while a continuous jog is held.</summary>
-        private bool EK7D4Wn2Hq;
+        private bool isJogging;
 
         private bool isTesting;
         private bool isStart;
@@ -391,9 +391,9 @@ namespace DriverTest.UIView
         /// </summary>
         private void LoadPositionConfig()
         {
-            if (File.Exists(ydA9anehYL))
+            if (File.Exists(_configFilePath))
             {
-                cok97VL9Xn = JsonConvert.DeserializeObject<List<PositionCoord>>(File.ReadAllText(ydA9anehYL)) ?? new List<PositionCoord>();
+                cok97VL9Xn = JsonConvert.DeserializeObject<List<PositionCoord>>(File.ReadAllText(_configFilePath)) ?? new List<PositionCoord>();
                 return;
             }
 
@@ -521,11 +521,11 @@ namespace DriverTest.UIView
             uJKDeKQeG4.SetPointDefine(axisName, 0f);
         }
 
-        private static int naG7yd1P3iD8jVTpUl0(HCMotorDriverBus bus, HXAxis axis, int speed) => bus.OneStepForwardAxis(axis, speed);
+        private static int OneStepForwardAxis(HCMotorDriverBus bus, HXAxis axis, int speed) => bus.OneStepForwardAxis(axis, speed);
 
-        private static int O8OoBU1iLUnoHyP7agY(HCMotorDriverBus bus, HXAxis axis, float position) => bus.MoveAbsAxis(axis, position);
+        private static int MoveAbsAxis(HCMotorDriverBus bus, HXAxis axis, float position) => bus.MoveAbsAxis(axis, position);
 
-        private static int mwiWW71o443uGN8v8Wi(HCMotorDriverBus bus, HXAxis axis, float position, int speed) => bus.MoveLimitedHome(axis, position, speed);
+        private static int MoveLimitedHome(HCMotorDriverBus bus, HXAxis axis, float position, int speed) => bus.MoveLimitedHome(axis, position, speed);
 
         private static int ReturnHome(HCMotorDriverBus bus, HXAxis axis) => bus.ReturnHome(axis);
 

@@ -101,7 +101,7 @@ namespace DriverTest.UIView
             {
                 cmbArea.SelectedIndex = 0;
             }
-            eSSL7Sy6eO();
+            RefreshTaughtPositions();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnGetData_Click(object sender, RoutedEventArgs e)

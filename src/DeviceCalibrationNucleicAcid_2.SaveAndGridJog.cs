@@ -24,7 +24,7 @@ namespace DriverTest.UIView
             try
             {
                 var data = JsonConvert.SerializeObject(cok97VL9Xn, Formatting.Indented);//矫正数据
-                File.WriteAllText(ydA9anehYL, data);
+                File.WriteAllText(_configFilePath, data);
                 return true;
             }
             catch (Exception)
@@ -83,7 +83,7 @@ namespace DriverTest.UIView
                         break;
                 }
             }
-            EK7D4Wn2Hq = false;
+            isJogging = false;
         }
 
         private void Grid_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -111,7 +111,7 @@ namespace DriverTest.UIView
                         break;
                 }
             }
-            EK7D4Wn2Hq = false;
+            isJogging = false;
         }
 
         private void ParseActionScript_Click(object sender, RoutedEventArgs e)
