@@ -121,25 +121,25 @@ namespace DriverTest.UIView
 
         private void BusStepForward(object e, RoutedEventArgs o)
         {
-            HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
-            OneStepForwardAxis(this.uJKDeKQeG4, index, 60);
+            HXAxis index = this.motorDriverBus.AxisCollect[1];
+            OneStepForwardAxis(this.motorDriverBus, index, 60);
         }
 
         private void BusMoveAbs(object e, RoutedEventArgs o)
         {
             float distance = 90f;
-            HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
-            MoveAbsAxis(this.uJKDeKQeG4, index, distance);
+            HXAxis index = this.motorDriverBus.AxisCollect[1];
+            MoveAbsAxis(this.motorDriverBus, index, distance);
         }
 
         private void BusLimitedHome(object e, RoutedEventArgs o)
         {
             float retractDistance = 10f;
-            HXAxis index = this.uJKDeKQeG4.AxisCollect[1];
-            MoveLimitedHome(this.uJKDeKQeG4, index, retractDistance, 100);
+            HXAxis index = this.motorDriverBus.AxisCollect[1];
+            MoveLimitedHome(this.motorDriverBus, index, retractDistance, 100);
         }
 
-        private void BusReturnHome(object e, RoutedEventArgs o) => ReturnHome(this.uJKDeKQeG4, this.uJKDeKQeG4.AxisCollect[0]);
+        private void BusReturnHome(object e, RoutedEventArgs o) => ReturnHome(this.motorDriverBus, this.motorDriverBus.AxisCollect[0]);
 
         private void btnRunTipsAxis_Click(object e, RoutedEventArgs o)
         {
@@ -196,7 +196,7 @@ namespace DriverTest.UIView
                 }
 
                 string[] Band = new string[count];
-                Array.Copy((string[])qaNCEWxxVLosxGLjVnr(axis), 0, Band, 0, count);
+                Array.Copy((string[])GetChannelAxisNames(axis), 0, Band, 0, count);
 
                 // Band axes are moved to 35 synchronously, so the following steps start only after
                 // they have arrived.
@@ -226,10 +226,10 @@ namespace DriverTest.UIView
                 List<Func<object>> actions = new List<Func<object>>();
                 for (int i = 0; i < count; i++)
                 {
-                    var action = new I2oCoexJbnJGMmRqOuy();
-                    action.s6k0IJXWpy = this;
-                    action.IQh06EiLdV = ((string[])qaNCEWxxVLosxGLjVnr(axis))[i];
-                    actions.Add(action.SHS0xuq4rn);
+                    var action = new SetAxisZeroAction();
+                    action.Owner = this;
+                    action.AxisName = ((string[])GetChannelAxisNames(axis))[i];
+                    actions.Add(action.Run);
                 }
 
                 // Alarms are filled by reference and not read here; only the boolean result

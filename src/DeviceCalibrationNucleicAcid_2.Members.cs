@@ -33,7 +33,7 @@ namespace DriverTest.UIView
         private GrippersComp Rrl9HMbCNQ => _grippersComp;
         private GrippersComp grippersComp => _grippersComp;
         private GrippersComp gripper_comp { get => _grippersComp; set => _grippersComp = value; }
-        private HCMotorDriverBus uJKDeKQeG4 => _motorDriverBus ??= new HCMotorDriverBus();
+        private HCMotorDriverBus motorDriverBus => _motorDriverBus ??= new HCMotorDriverBus();
         private List<PositionCoord> CalibrationData => cok97VL9Xn;
         private string configFilePath { get => _configFilePath; set => _configFilePath = value; }
         private int channelSelectId { get => q8ODvVn8Qe; set => q8ODvVn8Qe = value; }
@@ -44,7 +44,7 @@ namespace DriverTest.UIView
         private static bool RunTipsAxis(TipsComp tips, object tipName) => RunTipAxisToStart(tips, tipName);
         private object GetAxisItems(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
         private object GetTipNames(AxisSet set) => vbvHitxvfwJmFCjLIxd(set);
-        private object GetAxisNames(AxisSet set) => qaNCEWxxVLosxGLjVnr(set);
+        private object GetAxisNames(AxisSet set) => GetChannelAxisNames(set);
         private static object GetAxisSet(AxesComp comp, int armNo) => comp.GetAxisSet(armNo);
         private void StopAll_Click(object sender, RoutedEventArgs e) => StopAllAxes(sender, e);
         private void ReleaseMethodAction(MethodAction action) => UnregisterSignalHandler(action);
@@ -298,14 +298,14 @@ namespace DriverTest.UIView
         /// <summary>Sets the speed of the bus axis that the bus tests move to the global speed.</summary>
         private void idBtnTest_SetSpeed_Click(object sender, RoutedEventArgs e)
         {
-            uJKDeKQeG4.DriverSetMaxSpeed(true, uJKDeKQeG4.AxisCollect[1], (int)MethodAction.Instance.GlobalSpeed);
+            motorDriverBus.DriverSetMaxSpeed(true, motorDriverBus.AxisCollect[1], (int)MethodAction.Instance.GlobalSpeed);
         }
 
         private void idBtnTest_Move_Click(object sender, RoutedEventArgs e) => BusMoveAbs(sender, e);
 
         private void idBtnTest_Stop_Click(object sender, RoutedEventArgs e)
         {
-            uJKDeKQeG4.StopMove(uJKDeKQeG4.AxisCollect[1]);
+            motorDriverBus.StopMove(motorDriverBus.AxisCollect[1]);
         }
 
         private async void idBtnTestGripper_Click(object sender, RoutedEventArgs e) => await Gripcircle();
@@ -459,7 +459,7 @@ namespace DriverTest.UIView
         }
 
         /// <summary>The channel axis names of a head.</summary>
-        private object qaNCEWxxVLosxGLjVnr(AxisSet axisSet)
+        private object GetChannelAxisNames(AxisSet axisSet)
         {
             return axisSet.AxisNames;
         }
@@ -518,7 +518,7 @@ namespace DriverTest.UIView
 
         private void SetAxisZero(string axisName)
         {
-            uJKDeKQeG4.SetPointDefine(axisName, 0f);
+            motorDriverBus.SetPointDefine(axisName, 0f);
         }
 
         private static int OneStepForwardAxis(HCMotorDriverBus bus, HXAxis axis, int speed) => bus.OneStepForwardAxis(axis, speed);
@@ -530,14 +530,14 @@ namespace DriverTest.UIView
         private static int ReturnHome(HCMotorDriverBus bus, HXAxis axis) => bus.ReturnHome(axis);
 
         /// <summary>Sets a band axis's present place as its zero, when the liquid detection runs.</summary>
-        private sealed class I2oCoexJbnJGMmRqOuy
+        private sealed class SetAxisZeroAction
         {
-            public DeviceCalibrationNucleicAcid_2 s6k0IJXWpy;
-            public string IQh06EiLdV;
+            public DeviceCalibrationNucleicAcid_2 Owner;
+            public string AxisName;
 
-            public object SHS0xuq4rn()
+            public object Run()
             {
-                return s6k0IJXWpy.uJKDeKQeG4.SetPointDefine(IQh06EiLdV, 0f);
+                return Owner.motorDriverBus.SetPointDefine(AxisName, 0f);
             }
         }
 
@@ -658,7 +658,7 @@ namespace DriverTest.UIView
         /// <summary>The channel's Z axis of the tips goes down, or up, to the target.</summary>
         private class ZJogDownTask : JogTask
         {
-            public override bool Run() => Owner.gFt9smQaQn.MoveAbsZ(((string[])Owner.qaNCEWxxVLosxGLjVnr(AxisSet))[ChannelIndex], TargetPosition, 100);
+            public override bool Run() => Owner.gFt9smQaQn.MoveAbsZ(((string[])Owner.GetChannelAxisNames(AxisSet))[ChannelIndex], TargetPosition, 100);
         }
 
         private class ZJogUpTask : ZJogDownTask
