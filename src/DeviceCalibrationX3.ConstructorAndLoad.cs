@@ -74,7 +74,7 @@ namespace DriverTest.UIView
             this.tbGlobalSpeed.Text = MethodAction.Instance.Global_JogSpeed.ToString();
 
             int count = 1;
-            while (count <= EHBcFPyxIqqodWxB6NP(MethodAction.Instance))
+            while (count <= GetPlateCount(MethodAction.Instance))
             {
                 // Plate labels are 1-based. High plates get another prefix plus "0", so plate 3
                 // becomes "…03" and plate 12 becomes "…012".
@@ -194,14 +194,14 @@ namespace DriverTest.UIView
                     while (plate <= QF6t9WyZr0m8NWwfLhX(MethodAction.Instance))
                     {
                         int arm = 1;
-                        while (arm <= EHBcFPyxIqqodWxB6NP(MethodAction.Instance))
+                        while (arm <= GetPlateCount(MethodAction.Instance))
                         {
                             string name = "Pos" + arm.ToString();
                             DriverTest.UIView.Common.PositionCoord original = new DriverTest.UIView.Common.PositionCoord();
-                            FYV3Ely51AyMF4ZPhlT(original, arm);
-                            jAdRFmypNPoEKg9Swm7(original, plate);
-                            s8bruoyU4si1mrkkm1g(original, name);
-                            Eg3qZrykuEmJIDb5Enc(original, pmSvdsyeDyUkSQdIoyP(1668));
+                            SetPositionIndex(original, arm);
+                            SetPositionColumn(original, plate);
+                            SetCoordName(original, name);
+                            SetCoordType(original, pmSvdsyeDyUkSQdIoyP(1668));
                             // Every new entry starts with the same point keys, all at zero
                             // coordinates.
                             original.Points.Add("B11", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
@@ -221,12 +221,12 @@ namespace DriverTest.UIView
                 // A stored list whose size differs from the full grid is topped up rather than
                 // rebuilt. Existing entries and their points are kept, and only missing plate/name
                 // pairs are created.
-                if (FXrRo5NhQH.Count != QF6t9WyZr0m8NWwfLhX(MethodAction.Instance) * EHBcFPyxIqqodWxB6NP(MethodAction.Instance))
+                if (FXrRo5NhQH.Count != QF6t9WyZr0m8NWwfLhX(MethodAction.Instance) * GetPlateCount(MethodAction.Instance))
                 {
                     for (int plate = 1; plate <= QF6t9WyZr0m8NWwfLhX(MethodAction.Instance); plate++)
                     {
                         int arm = 1;
-                        while (arm <= EHBcFPyxIqqodWxB6NP(MethodAction.Instance))
+                        while (arm <= GetPlateCount(MethodAction.Instance))
                         {
                             string name = "Pos" + arm.ToString();
                             // Entries are matched by plate number and the "Pos" + arm name, so
@@ -235,10 +235,10 @@ namespace DriverTest.UIView
                             if (original == null)
                             {
                                 original = new DriverTest.UIView.Common.PositionCoord();
-                                FYV3Ely51AyMF4ZPhlT(original, arm);
-                                jAdRFmypNPoEKg9Swm7(original, plate);
-                                s8bruoyU4si1mrkkm1g(original, name);
-                                Eg3qZrykuEmJIDb5Enc(original, pmSvdsyeDyUkSQdIoyP(1668));
+                                SetPositionIndex(original, arm);
+                                SetPositionColumn(original, plate);
+                                SetCoordName(original, name);
+                                SetCoordType(original, pmSvdsyeDyUkSQdIoyP(1668));
                                 original.Points.Add("B11", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                                 original.Points.Add("B3", new DriverLibrary.Point3D(0f, 0f, 0f, 0f));
                                 original.Points.Add((string)pmSvdsyeDyUkSQdIoyP(1690), new DriverLibrary.Point3D(0f, 0f, 0f, 0f));

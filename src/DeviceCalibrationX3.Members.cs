@@ -101,7 +101,7 @@ namespace DriverTest.UIView
         private static void AddSignalChanged(MethodAction action, SignalChangedEventHandler handler) => action.SignalChanged += handler;
 
         /// <summary>Plates in the list, each with its own entries.</summary>
-        private static int EHBcFPyxIqqodWxB6NP(MethodAction action) => action.PlateCount;
+        private static int GetPlateCount(MethodAction action) => action.PlateCount;
 
         /// <summary>Entries of each plate, one per plate magazine.</summary>
         private static int QF6t9WyZr0m8NWwfLhX(MethodAction action) => action.DeviceCount;
@@ -110,15 +110,15 @@ namespace DriverTest.UIView
 
         private static int GetTipCount(TipCollection tips) => tips.Count;
 
-        private static void FYV3Ely51AyMF4ZPhlT(PositionCoord coord, int index) => coord.PositionIndex = index;
+        private static void SetPositionIndex(PositionCoord coord, int index) => coord.PositionIndex = index;
 
-        private static void jAdRFmypNPoEKg9Swm7(PositionCoord coord, int column) => coord.PositionColumn = column;
+        private static void SetPositionColumn(PositionCoord coord, int column) => coord.PositionColumn = column;
 
-        private static void s8bruoyU4si1mrkkm1g(PositionCoord coord, string name) => coord.Name = name;
+        private static void SetCoordName(PositionCoord coord, string name) => coord.Name = name;
 
-        private static void Eg3qZrykuEmJIDb5Enc(PositionCoord coord, string type) => coord.Type = type;
+        private static void SetCoordType(PositionCoord coord, string type) => coord.Type = type;
 
-        private static AxisSet oM3CKxybNnkv3AKUMdh(AxesComp comp, int id) => comp.GetAxisSet(id);
+        private static AxisSet GetAxisSet(AxesComp comp, int id) => comp.GetAxisSet(id);
 
         private static string F7SJBxh5SMH3HwGEyCq(AxisSet set) => set.AxisX;
 

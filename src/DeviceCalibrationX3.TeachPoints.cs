@@ -185,7 +185,7 @@ namespace DriverTest.UIView
             // The pause caption is on the clicked button, so the motor on/off button keeps its own.
             var idBtnXYZPause = (Button)sender;
             // Head indices are zero-based in the list, but the lookup takes them one-based.
-            var xset = (AxisSet)oM3CKxybNnkv3AKUMdh(this.e7ZRJCK0qg, this.head.SelectedIndex + 1);
+            var xset = (AxisSet)GetAxisSet(this.e7ZRJCK0qg, this.head.SelectedIndex + 1);
             // The button caption holds the current state. Each branch flips the caption first and
             // then sends the call for all four axes; the combined result is not used.
             if (idBtnXYZPause.Content.ToString() == "暂停")
