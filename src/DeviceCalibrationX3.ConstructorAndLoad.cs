@@ -19,9 +19,9 @@ namespace DriverTest.UIView
         public DeviceCalibrationX3()
         {
             rroRAMP4L3 = new List<string>() { "全部", "01" };
-            Xm4Rsp2ZeZ = new List<string>() { "移载模组X轴复位", "升降版模组Z轴复位", "全部", "整板模组Z轴低速复位", "传输模组Y轴复位" };
+            resetItems = new List<string>() { "移载模组X轴复位", "升降版模组Z轴复位", "全部", "整板模组Z轴低速复位", "传输模组Y轴复位" };
             qNTd5U9qca = false;
-            a91RQRmsCr = new List<string>() { "全部", "01", "02", };
+            channelItems = new List<string>() { "全部", "01", "02", };
             RhbRjY3Km9 = 0f;
             C89RzgrFyd = 0f;
             qiZd1BNmul = 0f;
@@ -43,7 +43,7 @@ namespace DriverTest.UIView
             cYTRKpw4MW = false;
             isMopBarCalcRunning = false;
             dDwd9bNpWp = false;
-            CgLdDsYb4T = 1;
+            selectedChannel = 1;
             plateCollection = new ObservableCollection<string>();
             jGgdUbViVe = false;
             xHkdp2U110 = false;
@@ -111,7 +111,7 @@ namespace DriverTest.UIView
             // One channel entry per tip, numbered from "1". For example, 8 tips give "1" to "8".
             if (jfpRfmfIu0 != null)
             {
-                a91RQRmsCr = Enumerable.Range(1, GetTipCount(jfpRfmfIu0.TipsAll)).Select(x => x.ToString()).ToList();
+                channelItems = Enumerable.Range(1, GetTipCount(jfpRfmfIu0.TipsAll)).Select(x => x.ToString()).ToList();
             }
             s.ForEach(x => this.listviewPlate.Items.Remove(x));
 
@@ -125,13 +125,13 @@ namespace DriverTest.UIView
             {
                 this.idArmComboBox.SelectedIndex = 0;
             }
-            this.channel.ItemsSource = a91RQRmsCr;
-            if (this.a91RQRmsCr.Count > 0)
+            this.channel.ItemsSource = channelItems;
+            if (this.channelItems.Count > 0)
             {
                 this.channel.SelectedIndex = 0;
             }
-            // CgLdDsYb4T holds a 1-based channel number, so selected index 0 maps to channel 1.
-            CgLdDsYb4T = channel.SelectedIndex + 1;
+            // selectedChannel holds a 1-based channel number, so selected index 0 maps to channel 1.
+            selectedChannel = channel.SelectedIndex + 1;
             this.TipTestType.ItemsSource = tipTestTypeItems;
             // No tip action is preselected, so nothing runs until the user picks one.
             this.TipTestType.SelectedIndex = -1;

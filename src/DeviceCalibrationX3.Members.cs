@@ -40,11 +40,11 @@ namespace DriverTest.UIView
         /// <summary>Set while a MOP bar calculation runs.</summary>
         private bool isMopBarCalcRunning;
         /// <summary>The selected channel, numbered from 1.</summary>
-        private int CgLdDsYb4T;
+        private int selectedChannel;
         /// <summary>Choices of the head, reset, channel, arm and tip test lists.</summary>
         private List<string> rroRAMP4L3;
-        private List<string> Xm4Rsp2ZeZ;
-        private List<string> a91RQRmsCr;
+        private List<string> resetItems;
+        private List<string> channelItems;
         private List<string> knKRlpoMeL;
         private List<string> tipTestTypeItems;
         private bool qNTd5U9qca, zyTduPA4pm, n9MdhqBWrg, cbSd2ra9wP, tbCdwOg34v, YZwddexfqi, dJ6dLl271w, dDwd9bNpWp, jGgdUbViVe, xHkdp2U110, TYQditaDjW, CKvdqq5cuR;

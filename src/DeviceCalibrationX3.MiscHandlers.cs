@@ -154,7 +154,7 @@ namespace DriverTest.UIView
             {
                 return;
             }
-            CgLdDsYb4T = channel.SelectedIndex + 1;
+            selectedChannel = channel.SelectedIndex + 1;
            
         }
 
