@@ -28,9 +28,9 @@ namespace DriverTest.UIView
         private AxesComp wkfGRk1wBP { get => axesComp; set => axesComp = value; }
         private TipsComp mpwGdTa32Q { get => tipsComp; set => tipsComp = value; }
         private GrippersComp qncGrQKhHi { get => grippersComp; set => grippersComp = value; }
-        private List<string> aYyGcROQmu { get => listDriver; set => listDriver = value; }
-        private List<string> jSOGvtdANq { get => listLiquidMotor; set => listLiquidMotor = value; }
-        private List<string> lavGek5Tcj { get => listLoadMotor; set => listLoadMotor = value; }
+        private List<string> HeadItems { get => listDriver; set => listDriver = value; }
+        private List<string> ArmItems { get => listLiquidMotor; set => listLiquidMotor = value; }
+        private List<string> ChannelItems { get => listLoadMotor; set => listLoadMotor = value; }
         private List<string> Head96MotorList { get => listHead96Motor; set => listHead96Motor = value; }
         private List<string> TipTestTypes { get => listHead8Motor; set => listHead8Motor = value; }
         private List<PositionCoord> v8aGWtmx0N { get => dicOriginCoordX9; set => dicOriginCoordX9 = value; }

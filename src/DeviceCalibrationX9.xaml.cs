@@ -26,9 +26,9 @@ namespace DriverTest.UIView
             wkfGRk1wBP = null;
             mpwGdTa32Q = null;
             qncGrQKhHi = null;
-            aYyGcROQmu = new List<string>() { "IDA", "IDD" };
-            jSOGvtdANq = new List<string>() { "LEFT", "RIGHT", "BOTH" };
-            lavGek5Tcj = new List<string>() { "Channel1", "IsPlate", "Vacuum" };
+            HeadItems = new List<string>() { "IDA", "IDD" };
+            ArmItems = new List<string>() { "LEFT", "RIGHT", "BOTH" };
+            ChannelItems = new List<string>() { "Channel1", "IsPlate", "Vacuum" };
             Head96MotorList = new List<string>() { "Fixed", "EveryTime", "AutoCalibration", "Gripper", "Sefety" };
             TipTestTypes = new List<string>() { "IDD1_RACK2", "IDD1_RACK3", "IDD1_RACK4", "IDD1_RACK5", "IDD1_RACK1", "IDD1_DRAG" };
             v8aGWtmx0N = new List<PositionCoord>();
@@ -105,25 +105,25 @@ namespace DriverTest.UIView
             var x = GetChildObjects<ListViewItem>(this.listviewPlate, typeof(ListViewItem));
             // These lists replace the ones set in the constructor before any combo box is bound to
             // them. The step jogs act on the head DecodeString(792), the X jog and the stop on "X".
-            aYyGcROQmu = new List<string>() { "IDA", DecodeString(792), "X" };
-            jSOGvtdANq = new List<string>() { "PLATE1", "PLATE2" };
+            HeadItems = new List<string>() { "IDA", DecodeString(792), "X" };
+            ArmItems = new List<string>() { "PLATE1", "PLATE2" };
             // If no "Tips" entry was registered, mpwGdTa32Q is still null here and the channel
             // list is empty. With TipsAll of 8 the channel list is "1" to "8".
-            lavGek5Tcj = mpwGdTa32Q == null ? new List<string>() : Enumerable.Range(1, Convert.ToInt32(mpwGdTa32Q.TipsAll)).Select(item => item.ToString()).ToList();
+            ChannelItems = mpwGdTa32Q == null ? new List<string>() : Enumerable.Range(1, Convert.ToInt32(mpwGdTa32Q.TipsAll)).Select(item => item.ToString()).ToList();
             x.ForEach(item =>
             {
                 var border = Common.UIHelper.GetChild<Border>(item);
                 border.MouseLeftButtonDown += SelectBorder_MouseLeftButtonDown;
             });
 
-            head.ItemsSource = aYyGcROQmu;
-            if (aYyGcROQmu.Count > 0) head.SelectedIndex = 0;
+            head.ItemsSource = HeadItems;
+            if (HeadItems.Count > 0) head.SelectedIndex = 0;
 
-            this.idArmComboBox.ItemsSource = jSOGvtdANq;
-            if (jSOGvtdANq.Count > 0) this.idArmComboBox.SelectedIndex = 0;
+            this.idArmComboBox.ItemsSource = ArmItems;
+            if (ArmItems.Count > 0) this.idArmComboBox.SelectedIndex = 0;
 
-            this.channel.ItemsSource = lavGek5Tcj;
-            if (lavGek5Tcj.Count > 0) channel.SelectedIndex = 0;
+            this.channel.ItemsSource = ChannelItems;
+            if (ChannelItems.Count > 0) channel.SelectedIndex = 0;
             // The channel number is 1-based, so the first channel gives 1 and an empty list gives
             // 0.
             q8yGH1UTIG = Convert.ToInt32((channel.SelectedIndex + 1).ToString());
