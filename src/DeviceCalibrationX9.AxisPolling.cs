@@ -137,9 +137,9 @@ namespace DriverTest.UIView
                                              || n == ConfigurationName.AxisTipUD_6
                                              || n == ConfigurationName.AxisTipUD_7
                                              || n == ConfigurationName.AxisTipUD_8:
-                                 if (q8yGH1UTIG == Convert.ToInt32(e.Name.Substring(e.Name.Length - 1)))
+                                 if (SelectedChannel == Convert.ToInt32(e.Name.Substring(e.Name.Length - 1)))
                                  {
-                                     // Only the axis whose channel matches q8yGH1UTIG is shown.
+                                     // Only the axis whose channel matches SelectedChannel is shown.
                                      // The channel is the last character of the axis name as a
                                      // number, so a name ending in 3 matches 3. One character
                                      // allows channels 0 to 9, and Convert.ToInt32 throws if that
@@ -161,7 +161,7 @@ namespace DriverTest.UIView
                                              || n == ConfigurationName.AxisTipLR_6
                                              || n == ConfigurationName.AxisTipLR_7
                                              || n == ConfigurationName.AxisTipLR_8:
-                                 if (q8yGH1UTIG == Convert.ToInt32(e.Name.Substring(e.Name.Length - 1)))
+                                 if (SelectedChannel == Convert.ToInt32(e.Name.Substring(e.Name.Length - 1)))
                                  {
                                      // This writes the same Y1 fields as the Y1 case above. The
                                      // tip group is read after the first group, so when both

@@ -37,7 +37,7 @@ namespace DriverTest.UIView
         private string TeachFilePath { get => strDataRootRelativePath; set => strDataRootRelativePath = value; }
         private bool nN2G6jpDkX { get => bIsContinuouslyJog; set => bIsContinuouslyJog = value; }
         private bool IsLoosenFirst { get => bIsLoosenFirst; set => bIsLoosenFirst = value; }
-        private int q8yGH1UTIG { get => armNo; set => armNo = value; }
+        private int SelectedChannel { get => armNo; set => armNo = value; }
         private bool IsHomed { get => _bHome; set => _bHome = value; }
         private DriverManager.HXGripper_HC.HCMotorDriverBus DD1GoFJRRV { get => _gripper; set => _gripper = value; }
 

@@ -301,7 +301,7 @@ namespace DriverTest.UIView
                 return;
             }
             // The selector is 1-based, so channel index 0 is looked up as "1".
-            q8yGH1UTIG = ToInt32(ToObject((channel.SelectedIndex + 1).ToString()));
+            SelectedChannel = ToInt32(ToObject((channel.SelectedIndex + 1).ToString()));
         }
 
         private void DeviceCalibrationX9_Closing(object sender, CancelEventArgs e)

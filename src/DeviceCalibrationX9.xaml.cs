@@ -57,7 +57,7 @@ namespace DriverTest.UIView
             AxisIsMoveGrabUD = false;
             AxisIsMoveGrabFB = false;
             AxisIsMoveGrabRotate = false;
-            q8yGH1UTIG = 1;
+            SelectedChannel = 1;
             IsHomed = false;
 
             InitializeComponent();
@@ -126,7 +126,7 @@ namespace DriverTest.UIView
             if (ChannelItems.Count > 0) channel.SelectedIndex = 0;
             // The channel number is 1-based, so the first channel gives 1 and an empty list gives
             // 0.
-            q8yGH1UTIG = Convert.ToInt32((channel.SelectedIndex + 1).ToString());
+            SelectedChannel = Convert.ToInt32((channel.SelectedIndex + 1).ToString());
 
             TipTestType.ItemsSource = TipTestTypes;
             // No tip test type is selected at first, so the user has to make a choice.
