@@ -154,7 +154,7 @@ namespace DriverTest.UIView
                 case CommEnum.Hx_Tip8:
                     // Takes the last character of the name as the tip number, e.g. a name ending
                     // in "3" gives 3. This holds only while tip numbers stay single digits.
-                    if (IUFhMjXDlL == Convert.ToInt32(name.Substring(name.Length - 1)))
+                    if (selectedChannel == Convert.ToInt32(name.Substring(name.Length - 1)))
                     {
                         AxisPosZ1 = e.PositionFb;
                         AxisIsMoveZ1 = e.IsPositiveMoving || e.IsNegativeMoving;

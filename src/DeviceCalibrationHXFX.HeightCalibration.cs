@@ -32,13 +32,13 @@ namespace DriverTest.UIView
 
                 // Single throws unless exactly one entry matches. Each TipsLoadPos must be "a,b"
                 // with both parts parseable as bytes, or Byte.Parse throws. The second part is
-                // compared with IUFhMjXDlL, which head_SelectionChanged sets to the selected
+                // compared with selectedChannel, which head_SelectionChanged sets to the selected
                 // channel number.
                 var pos = listPositionCoord.Single(q =>
                 {
                     bool match = Byte.Parse(q.TipsLoadPos.Split(',')[0]) == productIndex;
 
-                    match = match && Byte.Parse(q.TipsLoadPos.Split(',')[1]) == IUFhMjXDlL;
+                    match = match && Byte.Parse(q.TipsLoadPos.Split(',')[1]) == selectedChannel;
 
                     return match;
                 });
@@ -105,7 +105,7 @@ namespace DriverTest.UIView
                 {
                     bool match = Byte.Parse(q.TipsLoadPos.Split(',')[0]) == productIndex;
 
-                    match = match && Byte.Parse(q.TipsLoadPos.Split(',')[1]) == IUFhMjXDlL;
+                    match = match && Byte.Parse(q.TipsLoadPos.Split(',')[1]) == selectedChannel;
 
                     return match;
                 });
@@ -191,13 +191,13 @@ namespace DriverTest.UIView
             {
                 channel.SelectedIndex = 0;
                 // Channels are numbered from 1, so the first item maps to 1.
-                IUFhMjXDlL = channel.SelectedIndex + 1;
+                selectedChannel = channel.SelectedIndex + 1;
             }
             else
             {
-                // With no channels, IUFhMjXDlL is 0, so the lookup at calibration only matches
+                // With no channels, selectedChannel is 0, so the lookup at calibration only matches
                 // entries whose second part is 0.
-                IUFhMjXDlL = 0;
+                selectedChannel = 0;
             }
         }
 

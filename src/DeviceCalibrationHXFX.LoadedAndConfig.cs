@@ -132,9 +132,9 @@ namespace DriverTest.UIView
             {
                 this.channel.SelectedIndex = 0;
             }
-            // Channels are numbered from 1, so IUFhMjXDlL is the selected index plus one. With an
+            // Channels are numbered from 1, so selectedChannel is the selected index plus one. With an
             // empty channel list it becomes 0.
-            this.IUFhMjXDlL = this.channel.SelectedIndex + 1;
+            this.selectedChannel = this.channel.SelectedIndex + 1;
             this.TipTestType.ItemsSource = tipTestTypeNames;
             this.TipTestType.SelectedIndex = -1;
             this.chkIsContinuouslyJog.IsChecked = false;

@@ -63,7 +63,7 @@ namespace DriverTest.UIView
         private bool _axisIsMovePump4;
 
         /// <summary>The selected channel, counted from 1 (0 when the head has no channel).</summary>
-        private int IUFhMjXDlL;
+        private int selectedChannel;
 
         /// <summary>The position file of the station type.</summary>
         private string positionConfigPath;

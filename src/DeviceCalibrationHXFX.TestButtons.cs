@@ -79,9 +79,9 @@ namespace DriverTest.UIView
         private void MachineConfigName_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var isValid = (this.channel.SelectedIndex >= 0);
-            // IUFhMjXDlL holds the channel as 1-based: the first entry (index 0) stores 1. A
+            // selectedChannel holds the channel as 1-based: the first entry (index 0) stores 1. A
             // cleared selection (-1) leaves the previous value unchanged.
-            if (isValid) IUFhMjXDlL = this.channel.SelectedIndex + 1;
+            if (isValid) selectedChannel = this.channel.SelectedIndex + 1;
         }
          
         //名称：ConfigCompForm_Closing

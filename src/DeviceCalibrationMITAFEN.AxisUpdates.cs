@@ -29,11 +29,11 @@ namespace DriverTest.UIView
                 case "T2-P处":
                 case "T2-R处":
                     // The last character of the axis name, ignoring the trailing "处", is parsed as
-                    // an integer and compared with IUFhMjXDlL. Names without a digit there (for
+                    // an integer and compared with selectedChannel. Names without a digit there (for
                     // example "X处") do not match.
                     string axisName = e.Name.TrimEnd('处');
                     int axisNo;
-                    bool isMoving = int.TryParse(axisName.Substring(axisName.Length - 1), out axisNo) && IUFhMjXDlL == axisNo;
+                    bool isMoving = int.TryParse(axisName.Substring(axisName.Length - 1), out axisNo) && selectedChannel == axisNo;
                     if (isMoving)
                     {
                         // Every listed axis that passes the check writes into the Z1 fields,
@@ -42,7 +42,7 @@ namespace DriverTest.UIView
                         AxisIsMoveZ1 = (InstanceManager.IsMoveDone(e));
                     }
                     break;
-                // The S2 pump fields are updated for this axis with no check against IUFhMjXDlL.
+                // The S2 pump fields are updated for this axis with no check against selectedChannel.
                 case "Pw-S2-T处":
                     AxisPosS2 = e.Posission;
                     AxisIsMoveS2 = (InstanceManager.IsMoveDone(e));

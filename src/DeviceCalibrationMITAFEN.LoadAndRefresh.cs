@@ -23,7 +23,7 @@ namespace DriverTest.UIView
     public partial class DeviceCalibrationMITAFEN : UserControl
     {
         /// <summary>The channel the Z1 readout follows, numbered from 1: the first, which Loaded selects.</summary>
-        private int IUFhMjXDlL = 1;
+        private int selectedChannel = 1;
 
         /// <summary>
         /// The taught points, one entry per arm and plate slot, kept in a file beside the program.
