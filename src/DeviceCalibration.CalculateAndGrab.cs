@@ -162,12 +162,13 @@ namespace DriverTest.UIView
                 }
                 HXAxis xAxis = (HXAxis)kvCWc13kJU.Axs[DriverLibrary.AxisType.XAxis.ToString()];
                 b = false;
-                // Targets below the X axis maximum move with the 30f argument; targets at or
-                // beyond it use 100f.
+                // Targets at or beyond the X axis maximum are refused; the others move with the
+                // 30f argument.
                 bool isLegalValue = grabDestPos < xAxis.PosMax;
                 if (!isLegalValue)
                 {
-                    b = kvCWc13kJU.TimingBeltGantryMoveTo("X", grabDestPos, 100, 100f, 10);
+                    MessageBox.Show("抓板位置超出X轴最大位置！");
+                    return;
                 }
                 else
                     b = kvCWc13kJU.TimingBeltGantryMoveTo("X", grabDestPos, 100, 30f, 10);
