@@ -73,7 +73,7 @@ namespace DriverTest.UIView
 
         private bool IsSelectedArmTipBox(PositionCoord coord, int index)
         {
-            return coord.ArmId == idArmComboBox.SelectedIndex + 1 && coord.Region == string.Format("{0}{1}", index);
+            return coord.ArmId == idArmComboBox.SelectedIndex + 1 && coord.Region == string.Format("{0}{1}", "Tip", index);
         }
 
         private int CheckTips(ref bool hasTip, int[] tipStates)
