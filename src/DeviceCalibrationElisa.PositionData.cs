@@ -146,9 +146,8 @@ namespace DriverTest.UIView
 
         private void StopMove(object sender, RoutedEventArgs e)
         {
-            // Stopping only takes effect while the selected head item is "Check"; otherwise the
-            // click does nothing.
-            bool temp = this.head.SelectedItem.ToString() == "Check";
+            // Stopping needs a selected head; with none the click does nothing.
+            bool temp = this.head.SelectedItem != null;
             if (!temp)
             {
                 return;
