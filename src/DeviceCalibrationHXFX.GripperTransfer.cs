@@ -208,9 +208,8 @@ namespace DriverTest.UIView
         /// </summary>
         private async void tb_button_StagingAging_Click(object sender, RoutedEventArgs e)
         {
-            // hr is captured by the loop body and persists across iterations; only the SafePose
-            // transfer updates it, so a failure there skips every later step in this and all
-            // following cycles.
+            // hr is captured by the loop body and persists across iterations; every step updates
+            // it, so a failed step skips every later step in this and all following cycles.
             HxResult hr = HxResult.OK;
             await Task<HxResult>.Factory.StartNew(
                 () => templateHelper.ExcuteAgingLogic("夹爪老化", () =>
@@ -220,19 +219,19 @@ namespace DriverTest.UIView
                         hr = MethodAction.Instance.Transfer(SafePose);
                     //XY安全位置
                     if (hr == HxResult.OK)
-                        idAxis.MoveToXY(DevService.ActiveAxis.AxisX?.Name, DevService.ActiveAxis.AxisGrabFB?.Name, 20, 10, 30, true);
+                        hr = idAxis.MoveToXY(DevService.ActiveAxis.AxisX?.Name, DevService.ActiveAxis.AxisGrabFB?.Name, 20, 10, 30, true) ? HxResult.OK : new HxResult() { Result = ResultType.Fail };
                     //夹起
                     if (hr == HxResult.OK)
-                        MethodAction.Instance.Transfer(GripTransportMParam);
+                        hr = MethodAction.Instance.Transfer(GripTransportMParam);
                     //下探
                     if (hr == HxResult.OK)
-                        idAxis.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, 55, 20, true);
+                        hr = idAxis.MoveAbsSingleSync(DevService.ActiveAxis.AxisGrabUD?.Name, 55, 20, true) ? HxResult.OK : new HxResult() { Result = ResultType.Fail };
                     //放下
                     if (hr == HxResult.OK)
-                        MethodAction.Instance.Transfer(GripArgsParam);
+                        hr = MethodAction.Instance.Transfer(GripArgsParam);
                     //回安全位置
                     if (hr == HxResult.OK)
-                        MethodAction.Instance.Transfer(SafePose);
+                        hr = MethodAction.Instance.Transfer(SafePose);
 
                 })
                );
