@@ -114,15 +114,23 @@ namespace DriverTest.UIView
             // Only heads 4 and 5 start a run; any other head skips straight to the report, which
             // then shows the failure text since Succeeded stays false.
             int headNo = int.Parse(head.SelectedValue.ToString());
-            if (headNo == 4)
+            try
             {
-                // The run goes to a worker thread so the UI stays responsive; the await resumes on
-                // the UI thread before the flag is cleared.
-                await Task.Factory.StartNew(() => { grabJob.RunForHead4(); });
+                if (headNo == 4)
+                {
+                    // The run goes to a worker thread so the UI stays responsive; the await resumes on
+                    // the UI thread before the flag is cleared.
+                    await Task.Factory.StartNew(() => { grabJob.RunForHead4(); });
+                }
+                else if (headNo == 5)
+                {
+                    await Task.Factory.StartNew(() => { grabJob.RunForHead5(); });
+                }
             }
-            else if (headNo == 5)
+            catch (Exception ex)
             {
-                await Task.Factory.StartNew(() => { grabJob.RunForHead5(); });
+                // A run that throws shows its message, then the failure report below.
+                MessageBox.Show(ex.Message);
             }
             isGrabbing = false;
             MessageBox.Show("Message 14596" + (grabJob.Succeeded ? "Message 14614" : "Message 2902"));
