@@ -17,11 +17,10 @@ namespace DriverTest.UIView
         /// modal dialog back on the calling thread. Because the method is async void, the caller
         /// cannot await it, and an exception from an action is not returned to the caller.
         /// </summary>
-        public async void Calibration_Execute()
+        public async void Calibration_Execute(int step)
         {
             // Only step values 1 to 10 match a case. Any other value runs no action and shows no
             // dialog.
-            int step = 0;
 
             switch (step)
             {
