@@ -7,6 +7,7 @@ using PropertyChanged;
 using System;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -25,65 +26,86 @@ namespace DriverTest.UIView
             methodWindow.Show();
         }
 
-        private void button8_Click(object sender, RoutedEventArgs e)
+        private async void button8_Click(object sender, RoutedEventArgs e)
         {
-            int i = 0;
-            // The loop runs 200 times, with a 1 s pause after even passes and a 3 s pause after
-            // odd ones.
-            while (i < 200)
+            // The loop runs on a pool thread so the window stays responsive; the button stays
+            // disabled until it ends.
+            ((UIElement)sender).IsEnabled = false;
+            await Task.Run(() =>
             {
-                if (0 == i % 2)
+                int i = 0;
+                // The loop runs 200 times, with a 1 s pause after even passes and a 3 s pause after
+                // odd ones.
+                while (i < 200)
                 {
-                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
-                    Thread.Sleep(1000);
+                    if (0 == i % 2)
+                    {
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                        Thread.Sleep(1000);
+                    }
+                    else
+                    {
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                        Thread.Sleep(3000);
+                    }
+                    i++;
                 }
-                else
-                {
-                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
-                    Thread.Sleep(3000);
-                }
-                i++;
-            }
+            });
+            ((UIElement)sender).IsEnabled = true;
         }
 
-        private void button4_Click(object sender, RoutedEventArgs e)
+        private async void button4_Click(object sender, RoutedEventArgs e)
         {
-            int i = 0;
-            while (i < 200)
+            // The loop runs on a pool thread so the window stays responsive; the button stays
+            // disabled until it ends.
+            ((UIElement)sender).IsEnabled = false;
+            await Task.Run(() =>
             {
-                // Even passes rotate to 0 and odd passes rotate to 60, so 200 passes give 100
-                // back-and-forth cycles. The sleeps alone add 100 × (1 s + 3 s) = 400 s.
-                if (0 == i % 2)
+                int i = 0;
+                while (i < 200)
                 {
-                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
-                    Thread.Sleep(1000);
+                    // Even passes rotate to 0 and odd passes rotate to 60, so 200 passes give 100
+                    // back-and-forth cycles. The sleeps alone add 100 × (1 s + 3 s) = 400 s.
+                    if (0 == i % 2)
+                    {
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                        Thread.Sleep(1000);
+                    }
+                    else
+                    {
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 60, 100, true);
+                        Thread.Sleep(3000);
+                    }
+                    i++;
                 }
-                else
-                {
-                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 60, 100, true);
-                    Thread.Sleep(3000);
-                }
-                i++;
-            }
+            });
+            ((UIElement)sender).IsEnabled = true;
         }
 
-        private void button9_Click(object sender, RoutedEventArgs e)
+        private async void button9_Click(object sender, RoutedEventArgs e)
         {
-            int i = 0;
-            while (i < 200)
+            // The loop runs on a pool thread so the window stays responsive; the button stays
+            // disabled until it ends.
+            ((UIElement)sender).IsEnabled = false;
+            await Task.Run(() =>
             {
-                if (0 == i % 2)
+                int i = 0;
+                while (i < 200)
                 {
-                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
-                    Thread.Sleep(1000);
+                    if (0 == i % 2)
+                    {
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                        Thread.Sleep(1000);
+                    }
+                    else
+                    {
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                        Thread.Sleep(3000);
+                    }
+                    i++;
                 }
-                else
-                {
-                    idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
-                    Thread.Sleep(3000);
-                }
-                i++;
-            }
+            });
+            ((UIElement)sender).IsEnabled = true;
         }
 
         private void Button10_Click(object sender, RoutedEventArgs e)
