@@ -51,7 +51,7 @@ namespace DriverTest.UIView
             posSampleComboBox.ItemsSource = ls;
 
 
-            armIdComboBox.ItemsSource = new List<string>() { "右料层","左料层"};
+            armIdComboBox.ItemsSource = new List<string>() { "左夹爪", "右夹爪"};
 
             // Bind data source
             listviewRgripperPlate.ItemsSource = ls;
@@ -61,7 +61,7 @@ namespace DriverTest.UIView
 
             InitializeImages(2);
 
-            idArmComboBox.ItemsSource = new List<string>() { "左夹爪", "右夹爪"};
+            idArmComboBox.ItemsSource = new List<string>() { "右料层","左料层"};
 
             return true;
         }
@@ -108,8 +108,8 @@ namespace DriverTest.UIView
             }
             else
             {
-                // With no selection, this box's items become the layer names rather than the
-                // gripper names InitRegion uses.
+                // With no selection, this box's items become the layer names, as InitRegion
+                // sets them.
                 idArmComboBox.ItemsSource = new List<string>() {  "右料层","左料层" };
             }
             #endregion
