@@ -49,6 +49,11 @@ namespace DriverTest.UIView
                         // pipetting axis is the one at the selected channel's index in that set's
                         // names.
                         task.AxisSet = (AxisSet)GetAxisSet(axesComp, 1);
+                        if (channel.SelectedIndex < 0)
+                        {
+                            MessageBox.Show("Please select a channel.");
+                            return;
+                        }
                         HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, ((object[])GetAxisNames(task.AxisSet))[channel.SelectedIndex]);
                         float step;
                         if (!float.TryParse(tbZJogMoveStep.Text, out step))
@@ -75,6 +80,11 @@ namespace DriverTest.UIView
                         ZJogUpTask task = new ZJogUpTask();
                         task.Owner = this;
                         task.AxisSet = (AxisSet)GetAxisSet(axesComp, 1);
+                        if (channel.SelectedIndex < 0)
+                        {
+                            MessageBox.Show("Please select a channel.");
+                            return;
+                        }
                         HXAxis axis = (HXAxis)GetTipsAxis(tipsComp, ((object[])GetAxisNames(task.AxisSet))[channel.SelectedIndex]);
                         float step;
                         if (!float.TryParse(tbZJogMoveStep.Text, out step))
