@@ -148,13 +148,12 @@ namespace DriverTest.UIView
             bool isCleaning = false;
             bool isTipMount = false;
             isCleaning = blo4WA2jpp.UnloadTip(axis.Ax4Type);
-            // Success needs the unload, the tip check and a mounted reading all true; a mounted
-            // tip after unloading gives the first message.
+            // Success needs the unload and the tip check true and no tip mounted afterwards.
             isCleaning &= blo4WA2jpp.CheckTipMound(axis.Ax4Type, false, ref isTipMount);
-            isCleaning &= isTipMount;
+            isCleaning &= !isTipMount;
             if (isCleaning)
             {
-                MessageBox.Show("You should unload tips");
+                MessageBox.Show("Unload tips succeeded");
             }
             else
             {
