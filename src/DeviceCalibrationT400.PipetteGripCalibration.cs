@@ -783,8 +783,8 @@ namespace DriverTest.UIView
         {
             var na = new AxisSet().ConvertObj<AxisSet>();
             // 抓手在左
-            na.ArmIdU = 1;
-            na.ArmIdL = 0;
+            na.ArmIdU = 0;
+            na.ArmIdL = 1;
             na.TipsType = 0;
             var param = new GripTransportMParam()
             {
