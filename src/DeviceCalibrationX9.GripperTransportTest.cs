@@ -52,7 +52,7 @@ namespace DriverTest.UIView
                     await Task.Factory.StartNew(() => { HappyResult(driver, ref result); });
                     if (result.Result != ResultType.OK)
                     {
-                        return;
+                        break;
                     }
 
                     if (!IsTesting)
@@ -75,7 +75,7 @@ namespace DriverTest.UIView
                     await Task.Factory.StartNew(() => { HappyResult(driver, ref result); });
                     if (result.Result != ResultType.OK)
                     {
-                        return;
+                        break;
                     }
 
                     if (!IsTesting)
@@ -98,7 +98,7 @@ namespace DriverTest.UIView
                     await Task.Factory.StartNew(() => { HappyResult(driver, ref result); });
                     if (result.Result != ResultType.OK)
                     {
-                        return;
+                        break;
                     }
 
                     if (!IsTesting)
@@ -123,7 +123,7 @@ namespace DriverTest.UIView
                     await Task.Factory.StartNew(() => { HappyResult(driver, ref result); });
                     if (result.Result != ResultType.OK)
                     {
-                        return;
+                        break;
                     }
 
                     // The count is updated only after all four moves succeed, so it shows whole
