@@ -191,8 +191,12 @@ namespace DriverTest.UIView
             chkIsContinuouslyJog.IsChecked = false;
 
             // LongRunning asks for a dedicated thread, so the refresh loop does not hold a
-            // thread-pool worker.
-            Task.Factory.StartNew(RefreshDeviceStatus, TaskCreationOptions.LongRunning);
+            // thread-pool worker. A control loaded again keeps the loop it has.
+            if (!isRefreshStarted)
+            {
+                isRefreshStarted = true;
+                Task.Factory.StartNew(RefreshDeviceStatus, TaskCreationOptions.LongRunning);
+            }
             // Removing the handler before adding it keeps exactly one subscription, even when
             // Loaded fires again after the control is re-shown.
             MethodAction.Instance.SignalChanged -= new SignalChangedEventHandler(MethodAction_SignalChanged);

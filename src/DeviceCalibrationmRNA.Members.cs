@@ -51,6 +51,8 @@ namespace DriverTest.UIView
         private bool _active;
         /// <summary>True until the dispatcher shuts down: the status refresh runs while it is.</summary>
         private bool isRefreshing = true;
+        /// <summary>Set once the status refresh loop has started.</summary>
+        private bool isRefreshStarted;
         private float SqueezeVelocityAxisX = 100f;
         private float ReleaseVelocityAxisX = 100f;
 

@@ -93,6 +93,8 @@ namespace DriverTest.UIView
         /// </summary>
         private bool isConnect = false;
         private bool isSetSpeed = false;
+        /// <summary>Set once the status polling loop has started.</summary>
+        private bool isQuerying = false;
 
         private void MCTests_Loaded(object sender, RoutedEventArgs e)
         {
@@ -170,8 +172,12 @@ namespace DriverTest.UIView
             }
 #pragma warning disable CS4014
             // The returned task is not awaited on purpose. QueryStatues only starts the background
-            // loop and returns at once.
-            QueryStatues();
+            // loop and returns at once; a control loaded again keeps the loop it has.
+            if (!isQuerying)
+            {
+                isQuerying = true;
+                QueryStatues();
+            }
 #pragma warning restore CS4014
         }
         /// <summary>
@@ -181,7 +187,7 @@ namespace DriverTest.UIView
         async Task QueryStatues()
         {
             // The loop never exits, so polling lasts for the life of the process. It is started
-            // once per Loaded event, and a control loaded again starts a second loop.
+            // on the first Loaded event only.
             _ = Task.Run(async () =>
             {
                 int devid = LocalDebugMode.CurrentDev;
