@@ -122,6 +122,10 @@ namespace DriverTest.UIView
                 axisState &= idAxis.Resume(axisInfo.ZAxis);
                 axisState &= idAxis.Resume(axisInfo.RAxis);
             }
+            if (!axisState)
+            {
+                MessageBox.Show("轴暂停或恢复失败！");
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -146,6 +150,10 @@ namespace DriverTest.UIView
                 pauseButton.Content = "XYZ暂停";
                 axisState &= idAxis.Resume(axisInfo.PumpAxis);
                 axisState &= idAxis.Resume(axisInfo.GripAxis);
+            }
+            if (!axisState)
+            {
+                MessageBox.Show("轴暂停或恢复失败！");
             }
         }
 

@@ -36,6 +36,10 @@ using DataRWDalDrive;
                 success &= rBY2Jbotao.Resume(axisSet.Y);
                 success &= rBY2Jbotao.Resume(axisSet.Z);
                 success &= rBY2Jbotao.Resume(axisSet.P);
+                if (!success)
+                {
+                    MessageBox.Show("轴暂停或恢复失败！");
+                }
                 // Returning here matters: the caption has just become "暂停", so falling through
                 // would match the pause branch below and pause the axes again straight away.
                 return;
@@ -49,6 +53,10 @@ using DataRWDalDrive;
                 success &= rBY2Jbotao.Pause(axisSet.Z);
                 success &= rBY2Jbotao.Pause(axisSet.P);
             }
+            if (!success)
+            {
+                MessageBox.Show("轴暂停或恢复失败！");
+            }
         }
 
         private void Btn_PipettePauseClick(object sender, RoutedEventArgs e)
@@ -61,6 +69,10 @@ using DataRWDalDrive;
                 ((ContentControl)sender).Content = "暂停";
                 success &= rBY2Jbotao.Resume(axisSet.P2);
                 success &= rBY2Jbotao.Resume(axisSet.Z2);
+                if (!success)
+                {
+                    MessageBox.Show("轴暂停或恢复失败！");
+                }
                 // Returning here keeps the pause branch below from matching the caption that was
                 // just set.
                 return;
@@ -71,6 +83,10 @@ using DataRWDalDrive;
                 ((ContentControl)sender).Content = "启动";
                 success &= rBY2Jbotao.Pause(axisSet.P2);
                 success &= rBY2Jbotao.Pause(axisSet.Z2);
+            }
+            if (!success)
+            {
+                MessageBox.Show("轴暂停或恢复失败！");
             }
         }
 

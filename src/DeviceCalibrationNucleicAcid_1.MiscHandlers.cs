@@ -19,8 +19,8 @@ namespace DriverTest.UIView
         private void idBtnXYZPause_Click(object sender, RoutedEventArgs e)
         {
 
-            // The combined result of the pause or resume calls is gathered but never acted on, so
-            // a failed call leaves the caption toggled anyway.
+            // The combined result of the pause or resume calls is gathered; a failed call leaves
+            // the caption toggled anyway, and the failure is then shown.
             bool ret = true;
             AxisSet axisSet;
             // The head combo box is zero-based while axis sets are numbered from 1, so index 0
@@ -42,6 +42,10 @@ namespace DriverTest.UIView
                     ret &= BGj5Yhub6n.Resume(axisSet.X);
                     ret &= BGj5Yhub6n.Resume(axisSet.Y);
                 }
+            }
+            if (!ret)
+            {
+                MessageBox.Show("轴暂停或恢复失败！");
             }
         }
 

@@ -179,8 +179,8 @@ namespace DriverTest.UIView
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnXYZP_Pause(object sender, RoutedEventArgs e)
         {
-            // The combined pause or reset result is gathered here but never read, so the caption
-            // flips even when an axis call fails.
+            // The combined pause or reset result is gathered here; the caption flips even when an
+            // axis call fails, and the failure is then shown.
             bool s = true;
             // Axis sets are numbered from 1, so head index 0 maps to set 1.
             var x = axisService.GetAxisSet(head.SelectedIndex + 1);
@@ -204,6 +204,10 @@ namespace DriverTest.UIView
                 s &= axisService.Reset(x.AxisY);
                 s &= axisService.Reset(x.AxisZ);
                 s &= axisService.Reset(x.AxisR);
+            }
+            if (!s)
+            {
+                MessageBox.Show("轴急停或复位失败！");
             }
         }
 

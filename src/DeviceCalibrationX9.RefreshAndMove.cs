@@ -122,6 +122,10 @@ namespace DriverTest.UIView
                 bRet &= wkfGRk1wBP.Resume(setAxis.Z);
                 bRet &= wkfGRk1wBP.Resume(setAxis.R);
             }
+            if (!bRet)
+            {
+                MessageBox.Show("轴暂停或恢复失败！");
+            }
         }
 
         /// <summary>
