@@ -186,10 +186,9 @@ namespace DriverTest.UIView
             try
             {
                 //初始化夹手角度
-                Task.Factory.StartNew(() =>
+                await Task.Factory.StartNew(() =>
                 {
-                    // This homing task is not awaited, so it can still be running while the axes
-                    // below are re-initialised.
+                    // The homing ends before the axes below are re-initialised.
                     HomeHelper.Instance.GrippersHomes(kvCWc13kJU, ((XYAxis)kvCWc13kJU.Axs["XAxis"]).InitSpeed);
                 });
                 //然后进行夹手角度校准
