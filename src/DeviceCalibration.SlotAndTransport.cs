@@ -19,9 +19,8 @@ namespace DriverTest.UIView
         /// </summary>
         private async void BtnMoveSlot_Click(object sender, RoutedEventArgs e)
         {
-            // Only an empty box is caught here; non-numeric text makes Convert.ToInt32 throw a
-            // FormatException below.
-            if (string.IsNullOrEmpty(txtSlot.Text))
+            // An empty or non-numeric box, or a slot with no entry in Dic, asks for the slot again.
+            if (!int.TryParse(txtSlot.Text, out int slot) || !Dic.ContainsKey(slot))
             {
                 MessageBox.Show("请输入库位");
                 return;
