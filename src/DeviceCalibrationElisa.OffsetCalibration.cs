@@ -139,6 +139,11 @@ namespace DriverTest.UIView
                         }
                         else if (this.rbPos4.IsChecked == true)
                         {
+                            // As on the taught coordinate, a missing drop point is created first.
+                            if (!coord.Points.ContainsKey("pkDrop"))
+                            {
+                                coord.Points.Add("pkDrop", new Point3D(0f, 0f, 0f, 0f));
+                            }
                             point = coord.Points["pkDrop"];
                         }
                         else
