@@ -98,6 +98,8 @@ namespace DriverTest.UIView
 
             this.tbTeachLabwareName.Text = "labware" + MethodAction.Instance.TeachLabwareName;
 
+            // The list is laid out first, so the rows just bound have their containers.
+            listviewPlate.UpdateLayout();
             // This collects ListViewItem containers only once, at load time. Rows produced later
             // by the list are not found here and get no double-click handler.
             var s = this.GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));

@@ -156,6 +156,7 @@ namespace DriverTest.UIView
 
             // This walks the visual tree, so it only finds items whose containers have already
             // been generated after ItemsSource was set.
+            listviewPlate.UpdateLayout();
             List<ListViewItem> listViewItems = GetChildObjects<ListViewItem>(listviewPlate, typeof(ListViewItem));
             // These lists replace the ones built in the constructor, so the combo boxes only ever
             // show what is set here.
