@@ -45,7 +45,7 @@ namespace DriverTest.UIView
                     }
                     else
                     {
-                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 60, 100, true);
                         Thread.Sleep(3000);
                     }
                     i++;
@@ -99,7 +99,7 @@ namespace DriverTest.UIView
                     }
                     else
                     {
-                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 0, 100, true);
+                        idAxis.Axes_V_Rotate(Convert.ToInt32(DriverAxisNameHXFX.Axis_GrabRotate), 60, 100, true);
                         Thread.Sleep(3000);
                     }
                     i++;
