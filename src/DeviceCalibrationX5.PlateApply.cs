@@ -12,13 +12,18 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationX5 : UserControl
     {
-        private void Button_Click(object e, RoutedEventArgs o)
+        private async void Button_Click(object e, RoutedEventArgs o)
         {
+            // The loop runs on a pool thread so the window stays responsive; the button stays
+            // disabled until it ends.
+            ((UIElement)e).IsEnabled = false;
+            await System.Threading.Tasks.Task.Run(() =>
+            {
             //循环控制
             for (int i = 0; i < 200; i++)
             {
                 // Even passes go to 0 and wait 1 s, and odd passes go to 60 and wait 3 s. The 200
-                // passes make 100 round trips with 400 s of sleep, all on the UI thread.
+                // passes make 100 round trips with 400 s of sleep.
                 if (i % 2 == 0)
                 {
                     Kir6exkpOl.AxisMove("X", 0f, 100, true);
@@ -30,6 +35,8 @@ namespace DriverTest.UIView
                     System.Threading.Thread.Sleep(3000);
                 }
             }
+            });
+            ((UIElement)e).IsEnabled = true;
         }
 
 
