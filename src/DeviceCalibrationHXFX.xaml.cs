@@ -522,13 +522,15 @@ namespace DriverTest.UIView
             {
                 bool isCome = idAxis.IsSwapTipCome1(out string msg);
                 // The swap-tip arrival check is enforced unless the axes are set to ignore all
-                // error codes. On failure the message is shown and then thrown, so no axis moves.
+                // error codes. On failure the message is shown, the controls are enabled again and
+                // no axis moves.
                 if (!idAxis.IgnoreAllErrCode)
                 {
                     if (!isCome)
                     {
                         MessageBox.Show(msg);
-                        throw new Exception(msg);
+                        UIHelper.Controls_Enable(UIValue);
+                        return;
                     }
 
                 }
@@ -551,7 +553,8 @@ namespace DriverTest.UIView
                     if (!isCome)
                     {
                         MessageBox.Show(msg);
-                        throw new Exception(msg);
+                        UIHelper.Controls_Enable(UIValue);
+                        return;
                     }
                 }
                 idAxis.MoveAbsolute(AxesComp.IDAxisHead2Z, 1, StaticParam.AxisPositionZ2[(int)PositionName.TIP2_CHANNEL1_XY] + 300F, ActivityConst.MovementSpeedVertical);
