@@ -15,7 +15,7 @@ namespace DriverTest.UIView
 
 		/// <summary>
 		/// Parses the semicolon list as groups of four: height, channel id, a third float, and a
-		/// value that must be nonzero. Any parse failure throws out of this async void handler.
+		/// value that must be nonzero. A box that does not parse shows the error and sends nothing.
 		/// </summary>
 		private async void OnBtnLoadTipsMHClickFcn(object sender, RoutedEventArgs e)
 		{
@@ -39,71 +39,78 @@ namespace DriverTest.UIView
 			}
 			else
 			{
-				int num2 = i / 4;
-				float[] array5 = new float[num2];
-				int[] array6 = new int[num2];
-				float[] array7 = new float[num2];
-				int num3 = 0;
-				int num4 = 0;
-				while (num3 < num2)
+				try
 				{
-					int num5 = num4 + 1;
-					array5[num3] = float.Parse(array[num4]);
-					int num6 = num5 + 1;
-					array6[num3] = int.Parse(array[num5]);
-					int num7 = num6 + 1;
-					array7[num3] = float.Parse(array[num6]);
-					int num8 = num7 + 1;
-					// A zero in the fourth field of any group stops the whole command before
-					// anything is sent.
-					if (double.Parse(array[num7]) == 0.0)
+					int num2 = i / 4;
+					float[] array5 = new float[num2];
+					int[] array6 = new int[num2];
+					float[] array7 = new float[num2];
+					int num3 = 0;
+					int num4 = 0;
+					while (num3 < num2)
 					{
-						MessageBox.Show(GlobalData.accessor.WhLiquidhadlingFive);
-						return;
+						int num5 = num4 + 1;
+						array5[num3] = float.Parse(array[num4]);
+						int num6 = num5 + 1;
+						array6[num3] = int.Parse(array[num5]);
+						int num7 = num6 + 1;
+						array7[num3] = float.Parse(array[num6]);
+						int num8 = num7 + 1;
+						// A zero in the fourth field of any group stops the whole command before
+						// anything is sent.
+						if (double.Parse(array[num7]) == 0.0)
+						{
+							MessageBox.Show(GlobalData.accessor.WhLiquidhadlingFive);
+							return;
+						}
+						num3++;
+						num4 = num8;
 					}
-					num3++;
-					num4 = num8;
+					// Only load model "2" checks liquid levels: waste must be at least 30 and water at
+					// least 20.
+					if (txtLoadModel.Text == "2")
+					{
+						int num9 = Convert.ToInt32(picWaste.Text);
+						int num10 = Convert.ToInt32(remainWater.Text);
+						if (num9 < 30)
+						{
+							MessageBox.Show(GlobalData.accessor.WasteLiquidLighter30);
+							return;
+						}
+						if (num10 < 20)
+						{
+							MessageBox.Show(GlobalData.accessor.WasteLiquidLighter20);
+							return;
+						}
+					}
+					LoadTipsMParamWH loadTipsMParamWH = new LoadTipsMParamWH();
+					loadTipsMParamWH.armId = armId;
+					loadTipsMParamWH.xAxisVal = float.Parse(TbLoadXMH.Text);
+					loadTipsMParamWH.yAxisVal = float.Parse(TbLoadYMH.Text);
+					loadTipsMParamWH.channelCount = num2;
+					loadTipsMParamWH.zAxisVal = array5;
+					loadTipsMParamWH.channelId = array6;
+					loadTipsMParamWH.basezAxisVal = float.Parse(TbLoadPickHeighMH.Text);
+					loadTipsMParamWH.loadModel = Convert.ToInt32(txtLoadModel.Text);
+					// The send runs off the UI thread; a result of 1001 is only logged, never shown to
+					// the operator.
+					await Task.Factory.StartNew(() =>
+					{
+						IAPISend driveIns = MyDriverManager.DriveIns;
+						LoadTipsMParamWH loadParam = loadTipsMParamWH;
+						loadParam.channelCount = num2;
+						loadParam.channelId = array6;
+						int num11 = driveIns.Send(TopicCode.LOADTIPSMULTIPLESWH, driveIns.mainID, loadParam);
+						if (num11 == 1001)
+						{
+							DriverLib.Common.LogHelper.Error(string.Concat(new object[] { "Resp: ", num11, "   ArmMachine ", driveIns.mainID, " val is error" }));
+						}
+					});
 				}
-				// Only load model "2" checks liquid levels: waste must be at least 30 and water at
-				// least 20.
-				if (txtLoadModel.Text == "2")
+				catch (FormatException)
 				{
-					int num9 = Convert.ToInt32(picWaste.Text);
-					int num10 = Convert.ToInt32(remainWater.Text);
-					if (num9 < 30)
-					{
-						MessageBox.Show(GlobalData.accessor.WasteLiquidLighter30);
-						return;
-					}
-					if (num10 < 20)
-					{
-						MessageBox.Show(GlobalData.accessor.WasteLiquidLighter20);
-						return;
-					}
+					MessageBox.Show(Tag_Error);
 				}
-				LoadTipsMParamWH loadTipsMParamWH = new LoadTipsMParamWH();
-				loadTipsMParamWH.armId = armId;
-				loadTipsMParamWH.xAxisVal = float.Parse(TbLoadXMH.Text);
-				loadTipsMParamWH.yAxisVal = float.Parse(TbLoadYMH.Text);
-				loadTipsMParamWH.channelCount = num2;
-				loadTipsMParamWH.zAxisVal = array5;
-				loadTipsMParamWH.channelId = array6;
-				loadTipsMParamWH.basezAxisVal = float.Parse(TbLoadPickHeighMH.Text);
-				loadTipsMParamWH.loadModel = Convert.ToInt32(txtLoadModel.Text);
-				// The send runs off the UI thread; a result of 1001 is only logged, never shown to
-				// the operator.
-				await Task.Factory.StartNew(() =>
-				{
-					IAPISend driveIns = MyDriverManager.DriveIns;
-					LoadTipsMParamWH loadParam = loadTipsMParamWH;
-					loadParam.channelCount = num2;
-					loadParam.channelId = array6;
-					int num11 = driveIns.Send(TopicCode.LOADTIPSMULTIPLESWH, driveIns.mainID, loadParam);
-					if (num11 == 1001)
-					{
-						DriverLib.Common.LogHelper.Error(string.Concat(new object[] { "Resp: ", num11, "   ArmMachine ", driveIns.mainID, " val is error" }));
-					}
-				});
 			}
 		}
 	}
