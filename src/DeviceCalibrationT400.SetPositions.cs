@@ -139,8 +139,11 @@ namespace DriverTest.UIView
                         }
                         else if (rbPos4.IsChecked != null & rbPos4.IsChecked == true)
                         {
-                            // P3TIPMax is only added to the selected slot above, so a slot
-                            // lacking it makes this lookup throw and ends the loop early.
+                            // As on the selected slot, a missing P3TIPMax is created first.
+                            if (!position.Points.ContainsKey("P3TIPMax"))
+                            {
+                                position.Points.Add("P3TIPMax", new Point3D(0f, 0f, 0f, 0f));
+                            }
                             target = position.Points["P3TIPMax"];
                         }
                         else
