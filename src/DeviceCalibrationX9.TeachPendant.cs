@@ -70,8 +70,8 @@ namespace DriverTest.UIView
                     }
                     else if (rbPos4.IsChecked == true)
                     {
-                        // The 层 point is created on first use for the taught slot only. The loop
-                        // below still indexes 层 on every slot, so a slot without one throws.
+                        // The 层 point is created on first use, here and on each slot in the loop
+                        // below.
                         if (!selectPoi.Points.ContainsKey("层"))
                         {
                             selectPoi.Points.Add("层", new Point3D(0f, 0f, 0f, 0f));
@@ -124,6 +124,10 @@ namespace DriverTest.UIView
                             }
                             else if (rbPos4.IsChecked == true)
                             {
+                                if (!selectPot.Points.ContainsKey("层"))
+                                {
+                                    selectPot.Points.Add("层", new Point3D(0f, 0f, 0f, 0f));
+                                }
                                 point = selectPot.Points["层"];
                             }
                             else
