@@ -125,7 +125,12 @@ namespace DriverTest.UIView
                         else if (rbPos3.IsChecked == true)
                             holePosCoord = platePosCoord.Points["Pos3"];
                         else if (rbPos4.IsChecked == true)
+                        {
+                            // As on the taught plate, a missing grip position 4 is created first.
+                            if (!platePosCoord.Points.ContainsKey("Zero"))
+                                platePosCoord.Points.Add("Zero", new Point3D(0f, 0f, 0f, 0f));
                             holePosCoord = platePosCoord.Points["Zero"];
+                        }
                         else
                             continue;
                         holePosCoord.X = xZero + (MethodAction.Instance.YPosCompensateEnable ? -1f : 1f) * i * MethodAction.Instance.YPosCompensate;
