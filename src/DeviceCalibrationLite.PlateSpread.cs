@@ -80,8 +80,8 @@ namespace DriverTest.UIView
 				}
 				else if (rbPos4.IsChecked.HasValue && (bool)rbPos4.IsChecked)
 				{
-					// RPoint may be absent on the arm entry, so it is created here; the plate
-					// entries below get no such check and throw if they lack it.
+					// RPoint may be absent on the arm entry, so it is created here, as on the
+					// plate entries below.
 					if (!positionCoord1.Points.ContainsKey("RPoint"))
 					{
 						positionCoord1.Points.Add("RPoint", new Point3D(0f, 0f, 0f, 0f));
@@ -136,6 +136,10 @@ namespace DriverTest.UIView
 						}
 						else if (rbPos4.IsChecked.HasValue && (bool)rbPos4.IsChecked)
 						{
+							if (!positionCoord1.Points.ContainsKey("RPoint"))
+							{
+								positionCoord1.Points.Add("RPoint", new Point3D(0f, 0f, 0f, 0f));
+							}
 							posClass = positionCoord1.Points["RPoint"];
 						}
 						else
