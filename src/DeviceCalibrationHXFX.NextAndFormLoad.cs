@@ -17,9 +17,9 @@ namespace DriverTest.UIView
     {
         private void btnNext_Click(object sender, RoutedEventArgs e)
         {
-            // Only a positive number passes. Text that is not a number makes the conversion throw
-            // rather than show the message.
-            if (!(Convert.ToDouble(tbGrabDestPos.Text) > 0))
+            // Only a positive number passes. Empty text, or text that is not a number, shows the
+            // message too.
+            if (!(double.TryParse(tbGrabDestPos.Text, out double grabDest) && grabDest > 0))
             {
                 Growl.InfoGlobal("请输入正确的目标位置！");
                 return;
