@@ -17,7 +17,7 @@ namespace DriverTest.UIView
     /// </summary>
     public partial class DeviceCalibrationHXFX : UserControl
     {
-        private void ExecuteMoveCalibrationGuaDuo(object obj)
+        private async void ExecuteMoveCalibrationGuaDuo(object obj)
         {
             // With no arm selected (SelectedIndex -1) this falls back to arm 0. Otherwise the
             // combo index is shifted to the 1-based ArmId, so index 0 becomes arm 1.
@@ -170,10 +170,9 @@ namespace DriverTest.UIView
                     DataRecord.Instance.WriteError("DeviceCalibration", ex, "");
                 }
             });
-            // Waits at most 2 seconds for the background sequence. The IsBusy and IsBoolPopup
-            // reset below runs only if the task has stopped by then. A motion still running after
-            // 2 seconds leaves both flags for other code to clear.
-            Task.WaitAny(currentTask, Task.Delay(2000));
+            // Waits, without blocking the window, for the background sequence to end, so the
+            // IsBusy and IsBoolPopup reset below runs once the motion has stopped.
+            await currentTask;
             if (currentTask.Status != TaskStatus.Running)
             {
                 DriverFactory.machineBase.IsBusy = false;
