@@ -264,11 +264,9 @@ namespace DriverTest.UIView
             }
 
             #endregion
-            // The move targets below (Z, ResLM, X) come from the calibration record for
-            // location.ptPoint, not from location's own X/Z/ResLM. Callers that build location
-            // with coordinates but leave ptPoint at its default still get the coordinates stored
-            // for that point.
-            hsmApp.Calib.GetPosCoord(location.ptPoint, out PositionCoord p);
+            // The move targets below (Z, ResLM, X) are location's own X/Z/ResLM, the coordinates
+            // that the callers build.
+            PositionCoord p = location;
 
             // armType other than "left" or "right" (for example "gripper") skips the zero reset.
             // msg then still holds the EnableAxis reply for "X", and that reply is what the next
@@ -962,9 +960,7 @@ namespace DriverTest.UIView
                     };
                 }
 
-                // GotoPtZero reads its coordinates from the calibration record of p.ptPoint. Here
-                // ptPoint is left at its default, so the X/Z/ResLM set above are not used as
-                // targets.
+                // GotoPtZero moves to the X/Z/ResLM set above.
                 bool resultgripper = GotoPtZero(typeStr, p, "zj");
                 LoggerExtensions.WriteLog("Monitor", "运动信号1-手臂到位信号" + resultgripper);
 
