@@ -191,9 +191,8 @@ namespace DriverTest.UIView
             {
             for (var i = 0; i < 200; i++)
             {
-                // Every pass sends X to the same absolute target 0 with the same arguments; only
-                // the pause after it differs between even and odd passes.
-                Kir6exkpOl.SetAxisMoveAbsolute(DriverLibrary.AxisType.X.ToString(), 0, 100, true);
+                // Even passes send X to 0 and odd passes to 60, as the cycle test does.
+                Kir6exkpOl.SetAxisMoveAbsolute(DriverLibrary.AxisType.X.ToString(), i % 2 == 0 ? 0 : 60, 100, true);
                 // Even passes wait 1000 ms and odd passes wait 3000 ms.
                 var opposite = (i % 2 == 0);
                 if (opposite)
