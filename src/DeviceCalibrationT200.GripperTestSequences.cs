@@ -207,8 +207,6 @@ namespace DriverTest.UIView
             // from it into the MoveRackTo request further down.
             param = new GripTransportMParam();this.gripTransportMParam = param;
                 param = new GripTransportMParam();
-                param.bGripRow = 1;
-                param.bGripColumn = 24;
             await GripBackToZeroP();
             param = null;
             param = new GripTransportMParam();
@@ -223,6 +221,8 @@ namespace DriverTest.UIView
             param.bTargetRackID = 3;
             param.bTargetWell = 1;
             param.bTargetGripHold = 0;
+            param.bGripRow = 1;
+            param.bGripColumn = 24;
 			// MoveRackTo starts the rack move without awaiting it. The loop below polls the task
 			// for completion instead.
 			var task = API.MoveRackTo(param);
