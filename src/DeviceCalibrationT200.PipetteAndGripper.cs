@@ -84,15 +84,13 @@ namespace DriverTest.UIView
             {
                 return;
             }
-            if (string.IsNullOrEmpty(txtLiquidVolume.Text))
+            // Empty or non-numeric text such as "abc" shows the prompt.
+            if (!float.TryParse(txtLiquidVolume.Text, out float value))
             {
                 MessageBox.Show("请输入液体体积");
                 return;
             }
             AxisSet axis = JQE4tDlXet.GetAxis(head.SelectedIndex + 1);
-            // Convert.ToSingle throws FormatException on non-numeric text such as "abc"; only
-            // empty text is caught above.
-            float value = Convert.ToSingle(txtLiquidVolume.Text);
             bool isMove = false;
             AlarmCodeType code = default(AlarmCodeType);
             // The pipette channel is always Ax4Type of the selected head; any alarm code is
@@ -118,15 +116,14 @@ namespace DriverTest.UIView
             {
                 return;
             }
-            if (string.IsNullOrEmpty(txtLiquidVolume.Text))
+            // Parsing follows the current culture, so "1.5" and "1,5" can read differently on
+            // different machines.
+            if (!float.TryParse(txtLiquidVolume.Text, out float value))
             {
                 MessageBox.Show("请输入液体体积");
                 return;
             }
             AxisSet axis = JQE4tDlXet.GetAxis(head.SelectedIndex + 1);
-            // Parsing follows the current culture, so "1.5" and "1,5" can read differently on
-            // different machines.
-            float value = Convert.ToSingle(txtLiquidVolume.Text);
             bool isMove = false;
             AlarmCodeType code = default(AlarmCodeType);
             // The dispense runs with a 0 argument and false for its last flag, unlike the aspirate
