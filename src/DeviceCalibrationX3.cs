@@ -78,8 +78,8 @@ namespace DriverTest.UIView
                 }
                 else if (rbPos4.IsChecked == true)
                 {
-                    // Pos4 may be absent in older data, so it is created at zero before being
-                    // written. Pos1 to Pos3 must already exist or the lookup throws.
+                    // Pos4 may be absent in older data, so it is created at zero, here and on each
+                    // cell in the loop below. Pos1 to Pos3 must already exist or the lookup throws.
                     if (!plateSelected.Points.ContainsKey(PosEnum.Pos4.ToString()))
                     {
                         plateSelected.Points.Add(PosEnum.Pos4.ToString(), new Point3D(0, 0, 0, 0));
@@ -145,6 +145,10 @@ namespace DriverTest.UIView
                         }
                         else if (rbPos4.IsChecked == true)
                         {
+                            if (!plateNext.Points.ContainsKey(PosEnum.Pos4.ToString()))
+                            {
+                                plateNext.Points.Add(PosEnum.Pos4.ToString(), new Point3D(0, 0, 0, 0));
+                            }
                             ptNext = plateNext.Points[PosEnum.Pos4.ToString()];
                         }
                         else
