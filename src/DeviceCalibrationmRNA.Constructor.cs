@@ -162,10 +162,9 @@ namespace DriverTest.UIView
             // show what is set here.
             headItems = new List<string>() { "Left" };
             armItems = new List<string>() { "AA", "text_1650" };
-            // Channels are numbered from the tip count, e.g. 8 tips gives "1".."8". The tips
-            // component must have been found in the component dictionary above for this line to
-            // run.
-            channelItems = Enumerable.Range(1, tipsComp.TipsAll.Count).Select(i => i.ToString()).ToList();
+            // Channels are numbered from the tip count, e.g. 8 tips gives "1".."8". Without a tips
+            // component in the component dictionary above, the list is empty.
+            channelItems = Enumerable.Range(1, tipsComp?.TipsAll.Count ?? 0).Select(i => i.ToString()).ToList();
             listViewItems.ForEach(InitPlateItem);
 
             head.ItemsSource = headItems;
