@@ -72,7 +72,7 @@ namespace DriverTest.UIView
             headItems = new List<string>() { "1" };
             armItems = new List<string>() { "Left", "Right" };
             // One channel choice per tip, numbered from 1. For example, 8 tips give "1" to "8".
-            channelItems = Enumerable.Range(1, YIRvVobfIP.TipsAll.Count).Select(i => i.ToString()).ToList();
+            channelItems = Enumerable.Range(1, YIRvVobfIP?.TipsAll.Count ?? 0).Select(i => i.ToString()).ToList();
 
             items.ForEach((item) =>
             {
