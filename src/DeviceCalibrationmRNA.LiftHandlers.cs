@@ -233,7 +233,7 @@ namespace DriverTest.UIView
                 // offset between them is kept.
                 mRNAParamEntity.liftAxisBasePosition[liftAxisId] += steps;
                 mRNAParamEntity.liftAxisCurrentBasePosition[liftAxisId] += steps;
-                macLib.SetActualPos(0, (int)mRNAParamEntity.liftAxisCurrentBasePosition[liftAxisId]);
+                macLib.SetActualPos(liftAxisId, (int)mRNAParamEntity.liftAxisCurrentBasePosition[liftAxisId]);
                 mRNAParamEntity.aspirateHomePath[liftAxisId] = mRNAParamEntity.aspirateBasePath[liftAxisId];
 
                 return true;
