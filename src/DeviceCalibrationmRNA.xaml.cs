@@ -965,10 +965,14 @@ namespace DriverTest.UIView
             int time;
             MethodBase mb;
             List<MethodBase> mbList = new List<MethodBase>();
-            // The count box must hold an integer; Convert.ToInt32 throws on any other text. It is
+            // The count box must hold an integer; any other text shows a message. It is
             // reset to "0" right after reading, so it counts completed methods rather than showing
             // the number requested.
-            time = Convert.ToInt32(tbGripperCount.Text);
+            if (!int.TryParse(tbGripperCount.Text, out time))
+            {
+                MessageBox.Show("次数格式不正确！");
+                return;
+            }
             // 5. 进SpinCloumn
             tbGripperCount.Text = "0";
             // The bound is inclusive, so the loop runs time+1 times. With 2 in the count box it
