@@ -1052,7 +1052,11 @@ namespace DriverTest.UIView
             int time;
             MethodBase mb = GetMethod_010501();
             List<MethodBase> mbList = new List<MethodBase>();
-            time = Convert.ToInt32(tbGripperCount.Text);
+            if (!int.TryParse(tbGripperCount.Text, out time))
+            {
+                MessageBox.Show("次数格式不正确！");
+                return;
+            }
             // 5. 进SpinCloumn
             tbGripperCount.Text = "0";
             // Inclusive bound as in idBtnRepeatMove_Click. Entering 0 still queues one entry pass
