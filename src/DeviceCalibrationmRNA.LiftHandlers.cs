@@ -251,7 +251,7 @@ namespace DriverTest.UIView
             {
                 double Angle = RotateEncoderAxis[channelId] / endRatio;
                 mRNAParamEntity.aspirateHomePath[channelId] = (int)(mRNAParamEntity.aspirateBasePath[channelId] + Angle);
-                macLib.SetActualPos(0, (int)mRNAParamEntity.liftAxisCurrentBasePosition[rotaryAxisId]);
+                macLib.SetActualPos(rotaryAxisId, (int)mRNAParamEntity.liftAxisCurrentBasePosition[rotaryAxisId]);
             }
         }
 
